@@ -1,0 +1,11 @@
+namespace Opus.Control.Domain.Bodega
+{
+    public enum ConfiguracionCostoSalidasDeBodega
+    {
+        Promedio,
+        UltimaEntrada,
+        Planeado,
+        PrecioOferta,
+        PrecioPromedioPonderado
+    }
+}

@@ -1,0 +1,11 @@
+namespace Opus.Control.Domain.Bodega
+{
+    public enum ConfiguracionSalidasDeBodega
+    {
+        Contratista,
+        Contrato,
+        ContratoActividad,
+        Agrupador,
+        OrdenDeTrabajo
+    }
+}

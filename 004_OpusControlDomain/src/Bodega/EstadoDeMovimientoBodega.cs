@@ -1,0 +1,9 @@
+namespace Opus.Control.Domain.Bodega
+{
+    public enum EstadoDeMovimientoBodega
+    {
+        Nuevo,
+        Modificado,
+        Ninguno
+    }
+}

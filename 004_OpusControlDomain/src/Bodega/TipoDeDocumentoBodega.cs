@@ -1,0 +1,8 @@
+namespace Opus.Control.Domain.Bodega
+{
+    public enum TipoDeDocumentoBodega
+    {
+        Entrada,
+        Salida
+    }
+}

@@ -1,0 +1,9 @@
+namespace Opus.Control.Domain.Bodega
+{
+    public enum TipoMovimientoEstadoBodega
+    {
+        Entrada,
+        Salida,
+        Requisicion
+    }
+}

@@ -1,0 +1,8 @@
+namespace Opus.Control.Domain.Comunes
+{
+    public interface ICosto
+    {
+        int Id { get; set; }
+        decimal CostoPlaneacion { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Opus.Control.Domain.Comunes
+{
+    public interface IOdooObject
+    {
+        int IdOdoo { get; set; }
+    }
+}

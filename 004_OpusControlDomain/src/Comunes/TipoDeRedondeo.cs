@@ -1,0 +1,10 @@
+namespace Opus.Control.Domain.Comunes
+{
+    public enum TipoDeRedondeo
+    {
+        Round,
+        Ceiling,
+        Floor,
+        Max
+    }
+}

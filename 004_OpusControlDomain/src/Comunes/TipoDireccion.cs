@@ -1,0 +1,8 @@
+namespace Opus.Control.Domain.Comunes
+{
+    public enum TipoDireccion
+    {
+        Domicilio,
+        Fiscal
+    }
+}

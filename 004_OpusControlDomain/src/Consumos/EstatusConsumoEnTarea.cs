@@ -1,0 +1,10 @@
+namespace Opus.Control.Domain.Consumos
+{
+    public enum EstatusConsumoEnTarea
+    {
+        SinConsumos,
+        ParcialmenteConsumido,
+        Consumido,
+        Cancelado
+    }
+}

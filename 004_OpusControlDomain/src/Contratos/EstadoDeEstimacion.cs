@@ -1,0 +1,14 @@
+using System.ComponentModel;
+using JalreRex.Commons.Localization;
+
+namespace Opus.Control.Domain.Contratos
+{
+    [TypeConverter(typeof(LocalizedEnumConverter))]
+    public enum EstadoDeEstimacion
+    {
+        Nueva,
+        PorPagar,
+        ParcialmentePagado,
+        Pagado
+    }
+}

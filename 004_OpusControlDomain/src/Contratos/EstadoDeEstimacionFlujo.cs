@@ -1,0 +1,12 @@
+using System.ComponentModel;
+using JalreRex.Commons.Localization;
+
+namespace Opus.Control.Domain.Contratos
+{
+    [TypeConverter(typeof(LocalizedEnumConverter))]
+    public enum EstadoDeEstimacionFlujo
+    {
+        Nueva,
+        PorPagar
+    }
+}

@@ -1,0 +1,8 @@
+namespace Opus.Control.Domain.Contratos
+{
+    public enum EstatusUsoEquipo
+    {
+        EnUso,
+        Finalizado
+    }
+}

@@ -1,0 +1,12 @@
+namespace Opus.Control.Domain.Contratos
+{
+    public enum TipoAvance
+    {
+        Estimacion,
+        Personalizado,
+        Aditiva,
+        Suministro,
+        Consumo,
+        SinContrato
+    }
+}

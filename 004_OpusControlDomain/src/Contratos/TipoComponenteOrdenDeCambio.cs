@@ -1,0 +1,7 @@
+namespace Opus.Control.Domain.Contratos
+{
+    public enum TipoComponenteOrdenDeCambio
+    {
+        Agregada, Modificada
+    }
+}

@@ -1,0 +1,11 @@
+using System.ComponentModel;
+using JalreRex.Commons.Localization;
+
+namespace Opus.Control.Domain.Contratos
+{
+    [TypeConverter(typeof(LocalizedEnumConverter))]
+    public enum TipoDeCalculoAnticipo
+    {
+        Porcentaje, Monto
+    }
+}

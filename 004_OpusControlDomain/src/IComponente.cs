@@ -1,0 +1,6 @@
+namespace Opus.Control.Domain
+{
+    public interface IComponente {
+        Comunes.IDesglosable EntidadPadre { get; set; }
+    }
+}

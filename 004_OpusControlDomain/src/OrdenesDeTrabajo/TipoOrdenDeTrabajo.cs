@@ -1,0 +1,8 @@
+namespace Opus.Control.Domain.OrdenesDeTrabajo
+{
+    public enum TipoOrdenDeTrabajo
+    {
+        PorContrato,
+        PorAditivas
+    }
+}

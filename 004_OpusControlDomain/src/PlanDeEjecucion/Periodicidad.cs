@@ -1,0 +1,10 @@
+namespace Opus.Control.Domain.PlanDeEjecucion
+{
+    public enum Periodicidad
+    {
+        Diaria,
+        Semanal,
+        Quincenal,
+        Mensual
+    }
+}

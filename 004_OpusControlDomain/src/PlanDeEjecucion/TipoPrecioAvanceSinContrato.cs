@@ -1,0 +1,9 @@
+namespace Opus.Control.Domain.PlanDeEjecucion
+{
+    public enum TipoPrecioAvanceSinContrato
+    {
+        Ninguno,
+        ManoDeObra,
+        Total
+    }
+}

@@ -1,0 +1,9 @@
+using JalreRex.Commons.Localization;
+
+namespace Opus.Control.Domain.PlanDeEjecucion
+{
+    public enum TurnoDeTrabajo
+    {
+        Diurno, Mixto, Nocturno
+    }
+}

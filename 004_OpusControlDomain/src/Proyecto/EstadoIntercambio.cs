@@ -1,0 +1,9 @@
+namespace Opus.Control.Domain.Proyecto
+{
+    public enum EstadoIntercambio
+    {
+        Creado = 0,
+        EnEspera,
+        Procesado
+    }
+}

@@ -1,0 +1,7 @@
+namespace Opus.Control.Domain.Proyecto
+{
+    public enum TipoAjusteRecursosIndivisibles
+    {
+        Redondear, HaciaArriba, HaciaAbajo
+    }
+}

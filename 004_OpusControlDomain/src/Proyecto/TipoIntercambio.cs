@@ -1,0 +1,8 @@
+namespace Opus.Control.Domain.Proyecto
+{
+    public enum TipoIntercambio
+    {
+        Requisicion = 0,
+        Surtido
+    }
+}

@@ -1,0 +1,8 @@
+namespace Opus.Control.Domain.Recursos
+{
+    public enum TipoComponentePadre
+    {
+        Recurso,
+        Tarea
+    }
+}

@@ -1,0 +1,10 @@
+namespace Opus.Control.Domain.ValorGanado
+{
+    public enum TipoCorte
+    {
+        Diario,
+        Semanal,
+        Quincenal,
+        Mensual
+    }
+}

@@ -1,0 +1,23 @@
+using System.ComponentModel;
+using System.Resources;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.DXErrorProvider;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using JalreRex.Commons;
+using JalreRex.Presentation.Util;
+
+namespace JalreRex.Gui {
+    /// <summary>
+    /// Hidden from the designer toolbox so it is only attached in code.
+    /// </summary>
+    [ToolboxItem(false)]
+    public class JalreRexErrorProvider : DXErrorProvider {
+
+        public void ValidateProperty(Control control,string errorMessage){
+
+        }
+
+    }
+}

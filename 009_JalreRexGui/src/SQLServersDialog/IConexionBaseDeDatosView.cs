@@ -1,0 +1,14 @@
+namespace JalreRex.Gui.SQLServersDialog
+{
+    /// <summary>
+    /// Server login settings. SeguridadIntegrada selects integrated Windows authentication instead
+    /// of Usuario and Contrasenia.
+    /// </summary>
+    public interface IConexionBaseDeDatosView
+    {
+        string Servidor { get; }
+        string Usuario { get; }
+        string Contrasenia { get; }
+        bool SeguridadIntegrada { get; }
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using JalreRex.Data.Services.UserDefinedFields;
+
+namespace JalreRex.Gui.UDFServices
+{
+    /// <summary>
+    /// Wraps the default descriptor with one that adds the user-defined fields.
+    /// </summary>
+    public class UdfTypeDescriptionProvider : TypeDescriptionProvider
+    {
+        private List<IUserDefinedField> udfs;
+        private Type type;
+
+        /// <summary>
+        /// A new descriptor is built on every call, so it picks up the current udfs list.
+        /// </summary>
+        public override ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance)
+        {
+            ICustomTypeDescriptor defaultTypeDescriptor =
+                base.GetTypeDescriptor(objectType, instance);
+            UdfTypeDescriptor descriptor = new UdfTypeDescriptor(defaultTypeDescriptor, udfs);
+            return descriptor;
+        }
+    }
+}

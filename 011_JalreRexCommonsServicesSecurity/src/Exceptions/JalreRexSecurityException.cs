@@ -1,0 +1,11 @@
+namespace JalreRex.Commons.Services.Security.Exceptions
+{
+    /// <summary>
+    /// Excepcion generica en el modulos de seguridad.
+    /// </summary>
+      public  class JalreRexSecurityException:JalreRexException
+      {
+
+
+      }
+}

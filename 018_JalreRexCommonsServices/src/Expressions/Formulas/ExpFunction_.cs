@@ -1,0 +1,24 @@
+using A = USP.Express.Pro.Functions;
+
+namespace JalreRex.Commons.Services.Expressions.Formulas
+{
+    /// <summary>
+    /// Library exponential function with resource-based name and help texts, listed under the
+    /// arithmetic category.
+    /// </summary>
+    internal class ExpFunction_ : A.ExpFunction, IOpusFunction
+    {
+        private FunctionResourcesHelper resources;
+
+        public override string Name => this.resources.Name;
+        public string Description => this.resources.GetDescription("FUNC.DESC");
+        public string Prototype => this.resources.GetDescription("FUNC.PROT");
+        public string Example => this.resources.GetDescription("FUNC.EXEM");
+        public FunctionCategory Category => FunctionCategory.Aritmetica;
+
+        public ExpFunction_()
+            : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using A = USP.Express.Pro.Functions;
+
+namespace JalreRex.Commons.Services.Expressions.Formulas
+{
+    /// <summary>
+    /// Library floor function carrying resource-based name, description, prototype and example for
+    /// the arithmetic category.
+    /// </summary>
+    internal class FloorFunction_ : A.FloorFunction, IOpusFunction
+    {
+        private FunctionResourcesHelper resources;
+
+        public override string Name => this.resources.Name;
+        public string Description => this.resources.GetDescription("FUNC.DESC");
+        public string Prototype => this.resources.GetDescription("FUNC.PROT");
+        public string Example => this.resources.GetDescription("FUNC.EXEM");
+        public FunctionCategory Category => FunctionCategory.Aritmetica;
+
+        public FloorFunction_()
+            : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using A = USP.Express.Pro.Functions;
+
+namespace JalreRex.Commons.Services.Expressions.Formulas
+{
+    /// <summary>
+    /// Library format function; although it formats values, the editor lists it under the
+    /// arithmetic category.
+    /// </summary>
+    internal class FormatFunction_ : A.FormatFunction, IOpusFunction
+    {
+        private FunctionResourcesHelper resources;
+
+        public override string Name => this.resources.Name;
+        public string Description => this.resources.GetDescription("FUNC.DESC");
+        public string Prototype => this.resources.GetDescription("FUNC.PROT");
+        public string Example => this.resources.GetDescription("FUNC.EXEM");
+        public FunctionCategory Category => FunctionCategory.Aritmetica;
+
+        public FormatFunction_()
+            : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,57 @@
+namespace JalreRex.Commons.Services.Expressions
+{
+	/// <summary>
+	/// Being a struct, a descriptor is copied on every assignment or pass, so changes to one copy
+	/// never reach the others.
+	/// </summary>
+	public struct FunctionDescriptor
+	{
+		#region Private Fields (5) 
+
+		private string name;
+		private string description;
+		private string prototype;
+		private string example;
+		private int category;
+
+		#endregion Private Fields 
+
+		#region Public Properties (5) 
+
+		public string Name { get { return null; } }
+
+		public string Description { get { return null; } }
+
+		public string Prototype { get { return null; } }
+
+		public string Example { get { return null; } }
+
+		public int Category { get { return 0; } }
+
+		#endregion Public Properties 
+
+		#region Public Methods (1) 
+
+		public override string ToString()
+		{
+			return null;
+		}
+
+		#endregion Public Methods 
+
+		#region Constructors (1) 
+
+		public FunctionDescriptor(string name, string description, string prototype, string example, FunctionCategory category)
+		{
+			this.name = name;
+			this.description = description;
+			this.prototype = prototype;
+			this.example = example;
+			// The category is kept as the enum's underlying int, so a default descriptor carries
+			// category 0.
+			this.category = (int)category;
+		}
+
+		#endregion Constructors 
+	}
+}

@@ -1,0 +1,29 @@
+namespace JalreRex.Commons.Services.Expressions
+{
+	public class FunctionResourcesHelper
+	{
+		public string GetName(string name)
+		{
+			
+			return null;
+		}
+
+		public string GetDescription(string name)
+		{
+			
+			return null;
+		}
+
+		public string GetPrototype(string name)
+		{
+			
+			return null;
+		}
+
+		public string GetExample(string name)
+		{
+			
+			return null;
+		}
+	}
+}

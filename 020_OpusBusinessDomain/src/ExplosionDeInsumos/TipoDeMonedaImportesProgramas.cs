@@ -1,0 +1,12 @@
+namespace Opus.BusinessDomain.ExplosionDeInsumos
+{
+    public enum TipoDeMonedaImportesProgramas
+    {
+        /// <summary>
+        /// Combinada is the default, value 0; the other two select a single currency.
+        /// </summary>
+        Combinada,
+        Nacional,
+        Extranjera,
+    }
+}

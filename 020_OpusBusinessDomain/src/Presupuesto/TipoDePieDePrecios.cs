@@ -1,0 +1,13 @@
+namespace Opus.BusinessDomain.Presupuesto
+{
+    public enum TipoDePieDePrecios
+    {
+        Estandar,
+        Personalizado,
+        /// <summary>
+        /// Indefinido is kept separate from Ninguno.
+        /// </summary>
+        Ninguno,
+        Indefinido
+    }
+}

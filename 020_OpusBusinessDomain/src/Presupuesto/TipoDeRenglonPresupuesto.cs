@@ -1,0 +1,17 @@
+using JalreRex.Commons.Localization;
+using System.ComponentModel;
+
+namespace Opus.BusinessDomain.Presupuesto
+{
+    [TypeConverter(typeof(LocalizedEnumConverter))]
+    public enum TipoDeRenglonPresupuesto
+    {
+        /// <summary>
+        /// Ninguno is set to 0 so default-initialized rows are not mistaken for a real row type.
+        /// </summary>
+        Ninguno = 0,
+        Agrupador,
+        PrecioUnitario,
+        Raiz
+    }
+}

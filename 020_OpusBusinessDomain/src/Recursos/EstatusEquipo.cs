@@ -1,0 +1,12 @@
+namespace Opus.BusinessDomain.Recursos
+{
+    public enum EstatusEquipo
+    {
+        /// <summary>
+        /// Ninguno is the default value, 0.
+        /// </summary>
+        Ninguno,
+        Espera,
+        Reserva
+    }
+}

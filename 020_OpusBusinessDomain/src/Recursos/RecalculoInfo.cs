@@ -1,0 +1,89 @@
+using Opus.BusinessDomain.Propuesta;
+
+
+namespace Opus.BusinessDomain.Recursos
+{
+    /// <summary>
+    /// Carries decimal settings and the base, national and foreign currencies used when
+    /// recalculating.
+    /// </summary>
+    public class RecalculoInfo
+    {
+        private CalculosDecimalesInfo decimalesInfo;
+
+        public RecalculoInfo() 
+        {
+            decimalesInfo = new CalculosDecimalesInfo();
+            MonedaBase = null;
+            MonedaNacional = null;
+            MonedaExtranjera = null;
+        }
+
+        /// <summary>
+        /// A null configDecimales is allowed; DecimalesInfo replaces it lazily.
+        /// </summary>
+        public RecalculoInfo(CalculosDecimalesInfo configDecimales)
+        {
+            decimalesInfo = configDecimales;
+            MonedaBase = null;
+            MonedaNacional = null;
+            MonedaExtranjera = null;
+        }
+
+        /// <summary>
+        /// The currencies here remain as passed, including null.
+        /// </summary>
+        public RecalculoInfo(CalculosDecimalesInfo configDecimales, Moneda monedaBase, Moneda monedaNacional, Moneda monedaExtranjera)
+            : this(configDecimales)
+        {
+            MonedaBase = monedaBase;
+            MonedaNacional = monedaNacional;
+            MonedaExtranjera = monedaExtranjera;
+        }
+
+        /// <summary>
+        /// Only the base currency is set; national and foreign stay null.
+        /// </summary>
+        public RecalculoInfo(CalculosDecimalesInfo configDecimales, Moneda monedaBase)
+            : this(configDecimales)
+        {
+            MonedaBase = monedaBase;
+        }
+
+        public CalculosDecimalesInfo DecimalesInfo
+        {
+            get { return GetDecimalesInfo(); }
+        }
+
+        private CalculosDecimalesInfo GetDecimalesInfo()
+        {
+            // Creates and keeps a default instance on first read, so the property never returns
+            // null.
+            return decimalesInfo ?? (decimalesInfo = new CalculosDecimalesInfo());
+        }
+
+        public Moneda MonedaBase { get; private set; }
+
+        public Moneda MonedaNacional { get; private set; }
+
+        public Moneda MonedaExtranjera { get; private set; }
+
+        /// <summary>
+        /// True for the same instance; otherwise compares national and foreign currency names, and
+        /// throws when this instance lacks either currency.
+        /// </summary>
+        public bool MonedasIguales(RecalculoInfo otro)
+        {
+            if (otro == null)
+            {
+                return false;
+            }
+            if (ReferenceEquals(this, otro))
+            {
+                return true;
+            }
+            return MonedaNacional.TieneElMismoNombre(otro.MonedaNacional) &&
+                   MonedaExtranjera.TieneElMismoNombre(otro.MonedaExtranjera);
+        }
+    }
+}

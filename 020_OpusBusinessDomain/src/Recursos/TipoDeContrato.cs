@@ -1,0 +1,18 @@
+using System.ComponentModel;
+using JalreRex.Commons.Localization;
+
+namespace Opus.BusinessDomain.Recursos
+{
+    [TypeConverter(typeof(LocalizedEnumConverter))]
+    public enum TipoDeContrato
+    {
+        /// <summary>
+        /// Zero value, meaning the resource carries no contract type.
+        /// </summary>
+        Ninguno,
+        [LocalizedDescription(typeof(Resources), "TipoDeContrato.Subcontarato")]
+        Subcontrato,
+        Acarreo,
+        Destajo
+    }
+}

@@ -1,0 +1,5 @@
+namespace Opus.BusinessDomain {
+    
+    internal sealed partial class Settings {
+    }
+}

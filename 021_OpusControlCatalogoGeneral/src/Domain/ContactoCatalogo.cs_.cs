@@ -1,0 +1,54 @@
+using CatalogoGeneral.Utils;
+
+namespace Opus.Control.CatalogoGeneral.Domain
+{
+	public class ContactoCatalogo 
+	{
+        private string _nombre;
+        public virtual string Nombre
+        {
+            get { return _nombre; }
+            set { _nombre = EncryptionService.Encrypt(value); }
+        }
+        private string _telefonos;
+        public virtual string Telefonos
+        {
+            get { return _telefonos; }
+            set { _telefonos = EncryptionService.Encrypt(value); }
+        }
+
+        private string _correoElectronico;
+        public virtual string CorreoElectronico
+        {
+            get { return _correoElectronico; }
+            set { _correoElectronico = EncryptionService.Encrypt(value); }
+        }
+
+        private string _movil;
+        public virtual string Movil
+        {
+            get { return _movil; }
+            set { _movil = EncryptionService.Encrypt(value); }
+        }
+        private string _fax;
+        public virtual string Fax
+        {
+            get { return _fax; }
+            set { _fax = EncryptionService.Encrypt(value); }
+        }
+        public override int GetHashCode()
+			{
+				return 0;
+			}
+			
+			public override bool Equals( object obj )
+			{
+				return true;
+			}
+			
+			public bool Equals( ContactoCatalogo otro )
+			{
+				return true;
+			}
+	}
+}

@@ -1,0 +1,19 @@
+using Opus.Control.Domain;
+using Opus.Control.Domain.EstructuraDeOrganizacion;
+using System.Collections.Generic;
+
+namespace Opus.Control.AdministradorReportes.Datos
+{
+    /// <summary>
+    /// Report data source for the organisation structure accounts.
+    /// </summary>
+    public class DatosReporteEDO : DatosReporteModulo2
+    {
+        IList<CuentaEDO> ned;
+        public IList<CuentaEDO> CuentaEDO
+        {
+            get { return ned; }
+            set { ned = value; }
+        }
+    }
+}

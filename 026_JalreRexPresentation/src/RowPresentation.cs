@@ -1,0 +1,147 @@
+namespace JalreRex.Presentation
+{
+	#region using directives
+
+	using System;
+	using System.Drawing;
+
+	using JalreRex.Commons.Reflection;
+	using JalreRex.Presentation.Reporting;
+
+	using NHibernate;
+	using NHibernate.Proxy;
+
+	using Jalrerex.Commons.Services.Utility;
+    using Newtonsoft.Json;
+
+    #endregion
+
+    /// <summary>
+    /// Descripción breve de RowPresentation.
+    /// </summary>
+    [Jalrerex.Commons.Services.Utility.UndoService.NotUndoableClass]
+    public class RowPresentation : ICloneable
+    {
+        #region Members
+
+		private int oid;
+        private ControlPresentation controlPresentation;
+        private string caption;
+        private int level;
+        private Font font;
+        private Color color;
+        private Color backColor;
+
+        #endregion Members
+
+        #region Constructors
+
+		/// <summary>
+		/// Protected parameterless constructor used by Json.NET and by Clone.
+		/// </summary>
+		[JsonConstructor]
+		protected RowPresentation()
+        {
+        }
+
+        public RowPresentation(TreeControlPresentation controlPresentation, int level)
+        {
+			this.controlPresentation = controlPresentation;
+            Level = level;
+        }
+
+        #endregion Constructors
+
+      
+
+        #region Properties
+
+		[JsonIgnore]
+		public virtual int Oid
+		{
+			get { return oid; }
+			set { oid = value; }
+		}
+
+		public virtual ControlPresentation ControlPresentation
+		{
+			get { return controlPresentation; }
+			set { controlPresentation = value; }
+		}
+        
+        public virtual string Caption
+        {
+            get { return caption; }
+            set { caption = value; }
+        }
+
+        public virtual int Level
+        {
+            get { return level; }
+            set { level = value; }
+        }
+
+		public virtual Font Font
+		{
+			get { return font; }
+			set { font = value; }
+		}
+
+		public virtual Color Color
+		{
+			get { return color; }
+			set { color = value; }
+		}
+
+		public virtual Color BackColor
+		{
+			get { return backColor; }
+			set { backColor = value; }
+		}
+        #endregion Properties
+
+        #region ICloneable
+        /// <summary>
+        /// Retorna una copia de la fila Presentación
+        /// </summary>
+        /// <returns></returns>
+        public virtual object Clone()
+        {
+			// Shallow copy: font and parent ControlPresentation are shared with the source; Oid is
+			// reset to 0 so the copy is saved as a new row.
+			RowPresentation presentation = new RowPresentation();
+
+			presentation.oid = 0;
+			presentation.controlPresentation = controlPresentation;
+            presentation.caption = caption;
+            presentation.level = level;
+            presentation.font = font;
+            presentation.color = color;
+            presentation.backColor = backColor;
+            return presentation;
+        }
+
+        #endregion ICloneable
+
+        #region Métodos Públicos
+        #region Cambiar Presentación
+        public virtual void ChangePresentation(Font newFont, Color newColor, Color newBackColor)
+        {
+            Font = newFont;
+            Color = newColor;
+            BackColor = newBackColor;
+        }
+        #endregion Cambiar Presentation
+
+        /// <summary>
+        /// Desvincula la fila de su identidad persistida para poder copiarla.
+        /// </summary>
+        protected internal virtual void EvictToCopy()
+        {
+            // Clearing the id makes NHibernate treat the row as new on the next save, so it is
+            // inserted as a copy instead of updating the original.
+            oid = 0;
+        }
+        #endregion Métodos Públicos
+    }
+}

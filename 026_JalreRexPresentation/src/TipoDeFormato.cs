@@ -1,0 +1,17 @@
+namespace JalreRex.Presentation
+{
+    /// <summary>
+    /// Formatos de configuracion de Datos. 
+    /// </summary>
+    public enum TipoDeFormato
+    {
+        /// <summary>
+        /// Formato por renglones.
+        /// </summary>
+        Renglones,
+        /// <summary>
+        ///  Formato por columnas.
+        /// </summary>
+        Columnas
+    }
+}

@@ -1,0 +1,64 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using NHibernate;
+using NHibernate.Criterion;
+using JalreRex.Dao;
+
+namespace Opus.BusinessComponents.Repositories
+{
+    /// <summary>
+    /// Base for the NHibernate repositories. It holds the data-session provider and the project id
+    /// that a repository works against.
+    /// </summary>
+    public class NHBaseRepository
+    {
+        protected IDataSessionProvider SessionProvider { get; set; }
+        protected string ProjectId { get; set; }
+
+        public NHBaseRepository(string projectSessionId)
+        {
+        }
+
+        /// <summary>
+        /// Overloads for queries filtered by a set of integer ids on the named property. The Func
+        /// lets the caller add to the criteria.
+        /// </summary>
+        public static IList<TEntidad> QueryListIn<TEntidad>(IDataSessionProvider sessionProvider, string property, int[] ids, Func<ICriteria, ICriteria> FuncCustomCriteria)
+        {
+            return null;
+        }
+
+        public static IList<TEntidad> QueryListIn<TEntidad>(IDataSessionProvider sessionProvider, string property, int[] ids, ICriterion criteriaAdd)
+        {
+            return null;
+        }
+
+        public static IList<TEntidad> QueryListIn<TEntidad>(IDataSessionProvider sessionProvider, string property, int[] ids, ICriterion criteriaAdd, Func<ICriteria, ICriteria> FuncCustomCriteria)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// String-key variant of QueryListIn, taking claves rather than integer ids.
+        /// </summary>
+        public static IList<TEntidad> QueryListIn<TEntidad>(IDataSessionProvider sessionProvider, string property, string[] claves, ICriterion criteriaAdd)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// Runs strQuery with the ids bound to the parameter named nombreParametro and gives a
+        /// single decimal aggregate.
+        /// </summary>
+        protected decimal QueryAggregateDecimalIn(string strQuery, string nombreParametro, int[] ids)
+        {
+            return default(decimal);
+        }
+
+        public static IList<TEntidad> QueryUpdateListIn<TEntidad>(string strQuery, IDataSessionProvider sessionProvider, int[] ids)
+        {
+            return null;
+        }
+    }
+}

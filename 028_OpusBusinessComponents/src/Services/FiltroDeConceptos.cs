@@ -1,0 +1,11 @@
+using System.Runtime.CompilerServices;
+
+namespace Opus.BusinessComponents.Services
+{
+	public enum FiltroDeConceptos
+	{
+		Todos,
+		Presupuesto,
+		FueraDeCatalogo
+	}
+}

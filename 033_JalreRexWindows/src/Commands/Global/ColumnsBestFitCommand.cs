@@ -1,0 +1,17 @@
+using JalreRex.Windows.Services;
+using System.Runtime.CompilerServices;
+
+namespace JalreRex.Windows.Commands.Global
+{
+    public class ColumnsBestFitCommand : Command
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void Initialize()
+        {
+            Text = Resources.CommandResources.IdCommandAplicarMejorAjusteColumnas_Text;
+            ToolTip = Resources.CommandResources.IdCommandAplicarMejorAjusteColumnas_ToolTip;
+            Image = Resources.CommandResources.ajustar_16;
+            LargeImage = Resources.CommandResources.AjustarColumna16.ToBitmap();
+        }
+    }
+}

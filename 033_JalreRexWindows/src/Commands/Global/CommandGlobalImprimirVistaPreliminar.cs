@@ -1,0 +1,21 @@
+using JalreRex.Windows.Services.PreviewButtons;
+using Jalrerex.Windows.Commands.Global.Resources;
+using Commons = Jalrerex.Commons;
+using JalreRex.Windows.Commands.Global.Resources22;
+
+namespace JalreRex.Windows.Commands.Global
+{
+    /// <summary>
+    /// Sets the ribbon text, tooltip and SVG icon of the print preview command from
+    /// CommandResources22.
+    /// </summary>
+    public class CommandGlobalImprimirVistaPreliminar : Command
+    {
+        protected override void Initialize()
+        {
+            Text = CommandResources22.CommandGlobalImprimirVistaPreliminar_Text;
+            ToolTip = CommandResources22.CommandGlobalImprimirVistaPreliminar_ToolTip;
+            SvgImage = CommandResources22.GlobalImprimirVistaPreliminar;
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using JalreRex.Windows.Services;
+using System.Runtime.CompilerServices;
+namespace JalreRex.Windows.Commands.Global
+{
+    public class ExpandirHastaNivelCommand : Command
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void Initialize()
+        {
+            Text = Resources.CommandResources.IdCommandExpandirHastaNivel_Text;
+            ToolTip = Resources.CommandResources.IdCommandExpandirHastaNivel_ToolTip;
+        }
+    }
+}

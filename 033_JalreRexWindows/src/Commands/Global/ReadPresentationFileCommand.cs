@@ -1,0 +1,17 @@
+using JalreRex.Windows.Services;
+using System.Runtime.CompilerServices;
+
+namespace JalreRex.Windows.Commands.Global
+{
+    public class ReadPresentationFileCommand : Command
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void Initialize()
+        {
+            Text = Resources.CommandResources.IdCommandReadPresentationFile_Text;
+            ToolTip = Resources.CommandResources.IdCommandReadPresentationFile_ToolTip;
+            Image = Resources.CommandResources.leer_formato_16;
+            LargeImage = Resources.CommandResources.leerformato32.ToBitmap();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using JalreRex.Windows.Services;
+using System.Runtime.CompilerServices;
+namespace JalreRex.Windows.Commands.Global
+{
+    public class RemoveElementCommand : Command
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void Initialize()
+        {
+            Text = Resources.CommandResources.IdCommandEliminarElemento_Text;
+            ToolTip = Resources.CommandResources.IdCommandEliminarElemento_ToolTip;
+            Image = Resources.CommandResources.eliminar161;
+            LargeImage = Resources.CommandResources.eliminar321;
+        }
+    }
+}

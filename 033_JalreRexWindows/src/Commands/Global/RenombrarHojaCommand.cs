@@ -1,0 +1,17 @@
+using JalreRex.Windows.Services;
+using System.Runtime.CompilerServices;
+
+namespace JalreRex.Windows.Commands.Global
+{
+    public class RenombrarHojaCommand : Command
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void Initialize()
+        {
+            Text = Resources.CommandResources.IdCommandRenombrarHoja_Text;
+            ToolTip = Resources.CommandResources.IdCommandRenombrarHoja_ToolTip;
+            Image = Resources.CommandResources.renombrar_hoja_16;
+            LargeImage = Resources.CommandResources.reescrib_cad_32X32.ToBitmap();
+        }
+    }
+}

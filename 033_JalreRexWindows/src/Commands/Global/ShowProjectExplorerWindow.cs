@@ -1,0 +1,16 @@
+using JalreRex.Windows.Services;
+using System.Runtime.CompilerServices;
+namespace JalreRex.Windows.Commands.Global
+{
+    public class ShowProjectExplorerWindow : Command
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void Initialize()
+        {
+            Text = Resources.CommandResources.IdCommandShowProjectExplorerWindow_Text;
+            ToolTip = Resources.CommandResources.IdCommandShowProjectExplorerWindow_ToolTip;
+            Image = Resources.CommandResources.explorador_16;
+            LargeImage = Resources.CommandResources.explorador_32;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using JalreRex.Windows.Services;
+using System.Runtime.CompilerServices;
+
+namespace JalreRex.Windows.Commands.Global
+{
+    public class ShowViewFilterEditorCommand : Command
+    {
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        protected override void Initialize()
+        {
+            Text = Resources.CommandResources.idCommandShowFilterEditor_Text;
+            ToolTip = Resources.CommandResources.idCommandShowFilterEditor_ToolTip;
+            Image = Resources.CommandResources.filtrar_Editor16;
+            LargeImage = Resources.CommandResources.filtrar_Editor32;
+        }
+    }
+}

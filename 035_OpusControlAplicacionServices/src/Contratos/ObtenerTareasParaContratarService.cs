@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+using Opus.Control.Domain.PlanDeEjecucion;
+using Opus.Control.Domain.Presupuesto.GestionDeCartas;
+
+namespace Opus.Control.Aplicacion.Services.Contratos
+{
+	public class ObtenerTareasParaContratarService
+	{
+		private readonly List<string> mensajes;
+		private bool hayTareasContratables;
+
+		public string Incidencias { get; }
+
+		public ObtenerTareasParaContratarService()
+		{
+		}
+
+		public List<VistaTarea> Ejecutar(VistaTarea[] tareasSeleccionadas)
+		{
+			return null;
+		}
+	}
+}

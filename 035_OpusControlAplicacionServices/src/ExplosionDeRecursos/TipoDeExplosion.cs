@@ -1,0 +1,34 @@
+namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
+{
+    /// <summary>
+    /// Explicit values keep stored or bound numbers stable if members are reordered.
+    /// </summary>
+    public enum TipoDeExplosion {
+        Recursos = 0,
+        Actividades = 1,
+    }
+
+    /// <summary>
+    /// Tipo de ajuste de explosión
+    /// </summary>
+    public enum TipoDeAjusteDeExplosion
+    {
+        PorPorcentaje,
+        PorPrecioUnitario
+    }
+
+    /// <summary>
+    /// Nivel de Explosion por recursos
+    /// </summary>
+    public enum NivelDeExplosion
+    {
+        /// <summary>
+        /// Numbered by depth of breakdown, from basic resources up to the first level.
+        /// </summary>
+        RecursosBasicos = 0,
+        RecursosCompuestos = 1,
+        PrimerNivel = 2
+    }
+
+    
+}

@@ -1,0 +1,12 @@
+namespace Opus.Control.Aplicacion.Services.Users
+{
+    /// <summary>
+    /// Row shown by the user selection dialog; the grid binds its columns by the names Account and
+    /// Name.
+    /// </summary>
+    public class User
+    {
+        public string Account { get; set; }
+        public string Name { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using Opus.BusinessDomain;
+
+namespace Opus.Planet.AdministradorReportes.Datos
+{
+    /// <summary>
+    /// Adds no members and carries only what DatosReporteModulo1 defines.
+    /// </summary>
+    public class DatosReporteTipoDocumento : DatosReporteModulo1
+    {
+    }
+}

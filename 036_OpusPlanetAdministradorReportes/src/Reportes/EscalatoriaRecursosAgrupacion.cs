@@ -1,0 +1,16 @@
+using JalreRex.Commons.Services.Reporting.Custom;
+
+namespace Opus.Planet.AdministradorReportes.Reportes
+{
+    /// <summary>
+    /// Members are numbered 0 to 3 by position, so add new ones at the end.
+    /// </summary>
+    [KnownTypeToReportCfg]
+    public enum EscalatoriaRecursosAgrupacion
+    {
+        SinAgrupar,
+        PorTipo,
+        PorFamilia,
+        PorFamiliaDeIndices
+    }
+}

@@ -1,0 +1,30 @@
+namespace Opus.Exportador2010.Cms.Domain
+{
+    public partial class TablaX
+    {
+        /// <summary>
+        /// Every new TablaX passes itself to ObtenerPropiedades, which this partial class does not
+        /// declare.
+        /// </summary>
+        public TablaX()
+        {
+            // Any object initializer runs after this call and overwrites what it sets.
+            ObtenerPropiedades(this);
+        }
+        public int Prefijo { get; set; }
+        public string Nombre { get; set; }
+        public string Claveusuar { get; set; }
+        public decimal Unipor { get; set; }
+        public decimal Cantidad { get; set; }
+        public decimal Precio { get; set; }
+        public decimal Monto { get; set; }
+        public string Estotal { get; set; }
+        public string Exp_grupo { get; set; }
+        public decimal Peso { get; set; }
+        public bool Ajusta { get; set; }
+        /// <summary>
+        /// Monto_sinaj is kept beside Monto, presumably the amount before the Ajusta adjustment.
+        /// </summary>
+        public decimal Monto_sinaj { get; set; }
+    }
+}

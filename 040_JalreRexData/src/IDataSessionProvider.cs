@@ -1,0 +1,22 @@
+using System;
+using NHibernate;
+
+namespace JalreRex.Data
+{
+    /// <summary>
+    /// Disposable: SessionsContainer.Release disposes a provider when it is removed.
+    /// </summary>
+    public interface IDataSessionProvider : IDisposable
+    {
+        /// <summary>
+        /// Obtiene la factoría de sesiones de NHibernate
+        /// </summary>
+        ISessionFactory SessionFactory { get; }
+
+        /// <summary>
+        /// Obtiene la cadena de conexión que fue utilizada en la creación de la factoría
+        /// </summary>
+        string GetConnectionString();
+    
+    }
+}

@@ -1,0 +1,25 @@
+using System.Collections.Generic;
+using System.Runtime.Serialization;
+using System.Xml.Serialization;
+using Jalrerex.Commons.Services.Utility.Generic;
+
+namespace JalreRex.Data.ProjectSession
+{
+    /// <summary>
+    /// Summary description for ProjectSessionList.
+    /// </summary>
+    [CollectionDataContract()]
+    public class ProjectSessionList : List<DataRepositoryInfo>
+    {
+        /// <summary>
+        /// Filters the list in place by project type.
+        /// </summary>
+        public void RemoveByProjectType(string projectType)
+        {
+        }
+
+        internal void SaveAs(string fileName)
+        {
+        }
+    }
+}

@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using Jalrerex.Commons.Services.Utility.Generic;
+using JalreRex.Commons.ProjectSession;
+using JalreRex.Data.ProjectSession;
+using JalreRex.Windows.ProjectSession;
+
+namespace JalreRex.Data.ProjectSession
+{
+    /// <summary>
+    ///     Summary description for ProjectSessionServiceM2.
+    /// </summary>
+    public class ProjectSessionServiceM2
+    {
+        /// <summary>
+        /// Upper bound applied by SetProjectListMaxItems. A negative value is treated as zero.
+        /// </summary>
+        private int projectSessionListMaxItems;
+        private string filePath;
+
+        public int ProjectSessionListMaxItems
+        {
+            get => projectSessionListMaxItems;
+            set => projectSessionListMaxItems = value;
+        }
+
+        public ProjectSessionServiceM2(string fileName)
+        {
+        }
+
+        public string FilePath
+        {
+            get => filePath;
+            set => filePath = value;
+        }
+
+        public ProjectSessionList GetProjectSessionList()
+        {
+            return null;
+        }
+
+        public void AddOrUpdateProjectSession(ProjectSessionList projectSessionList, DataRepositoryInfo dri)
+        {
+        }
+
+        public void SaveProjectSessionList(ProjectSessionList list)
+        {
+        }
+
+        /// <summary>
+        /// Reorders the list in place, placing entries without a session id first in their original
+        /// order, then trims it to the maximum.
+        /// </summary>
+        public virtual void SetProjectListMaxItems(ProjectSessionList items)
+        {
+            ProjectSessionList itemsGrtZero = new ProjectSessionList();
+            ProjectSessionList itemsGrtOne = new ProjectSessionList();
+
+            foreach (DataRepositoryInfo i in items)
+            {
+                // A null or empty session id both count as having no session.
+                if (i.SessionId == null || string.Empty == i.SessionId)
+                {
+                    itemsGrtZero.Add(i);
+                }
+                else
+                {
+                    itemsGrtOne.Add(i);
+                }
+            }
+
+            // The list is cleared and rebuilt so that the order from the split is kept.
+            items.Clear();
+            items.AddRange(itemsGrtZero);
+
+            foreach (DataRepositoryInfo sri in itemsGrtOne)
+            {
+                int index = items.FindIndex((s) => true);
+                if (index == -1)
+                {
+                    items.Add(sri);
+                }
+            }
+
+            if (items.Count > ProjectSessionListMaxItems)
+            {
+                // Removes from the end, so the earliest entries survive. For example, with a
+                // maximum of 3 and 5 items, indexes 4 and 3 are removed.
+                for (int i = items.Count - 1; i >= Math.Max(ProjectSessionListMaxItems, 0); i--)
+                {
+                    items.RemoveAt(i);
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Windows.Forms;
+using App.Startup;
+
+namespace App.Startup {
+	internal class Initializer {
+		/// <summary>
+		/// NoInlining keeps this empty hook as a real call.
+		/// </summary>
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static void Initialize() { }
+
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public Initializer() { }
+
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		static Initializer() { }
+	}
+} // end of namespace App.Startup
+
+namespace App.Metadata {
+	internal class MetadataResolver {
+		/// <summary>
+		/// Captured once when the class is first touched; GetModules()[0] is the manifest module of
+		/// this assembly, so tokens passed to the methods below must come from this module's
+		/// metadata.
+		/// </summary>
+		internal static global::System.ModuleHandle Module = typeof(global::App.Metadata.MetadataResolver).Assembly.GetModules()[0].ModuleHandle;
+
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public MetadataResolver() { }
+
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static global::System.RuntimeTypeHandle GetTypeHandle(int token) {
+			// Throws ArgumentOutOfRangeException when the token is not a valid type token in this
+			// module.
+			var RuntimeTypeHandle = Module.GetRuntimeTypeHandleFromMetadataToken(token);
+			return RuntimeTypeHandle;
+		}
+
+		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		internal static global::System.RuntimeFieldHandle GetFieldHandle(int token) {
+			// Field tokens must also belong to this module; a token from another module resolves
+			// nothing here and throws.
+			var RuntimeFieldHandle = Module.GetRuntimeFieldHandleFromMetadataToken(token);
+			return RuntimeFieldHandle;
+		}
+	}
+} // end of namespace App.Metadata

@@ -1,0 +1,8 @@
+namespace Y0uWKixkSSffrww0YI {
+    /// <summary>
+    /// Contract yielding a value for the object passed in.
+    /// </summary>
+    internal interface IValueProvider {
+        object GetValue(object p0);
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using JalreRex.Commons.DataBaseUpdate;
+using System.Data.SqlClient;
+using Jalrerex.Commons.Services.Utility;
+using Opus.Core;
+using Opus.Core.DataBaseUpdate;
+using Opus.DataAccess;
+
+namespace Opus.Modulo1.DatabaseUpdate
+{
+    /// <summary>
+    /// One overhead-cost line, rendered as a value list.
+    /// </summary>
+    class Sobrecosto
+    {
+        public int Posicion { get; set; }
+
+        public string Nombre { get; set; }
+
+        public string Descripcion { get; set; }
+
+        public string Expresion { get; set; }
+
+        public decimal ValorMn { get; set; }
+
+        public decimal ValorMo { get; set; }
+
+        public decimal ValorMe { get; set; }
+
+        public int Tipo { get; set; }
+        public int SumaEnTotal { get; set; }
+
+        public int SeImprime { get; set; }
+
+        public int IngresoDeFinanciamiento { get; set; }
+
+        public int EgresoDeFinanciamiento { get; set; }
+
+        public int ParentId { get; set; }
+
+        public string Variable
+        {
+            // Prefixes the name with "P"; Nombre "X1" gives "PX1".
+            get { return "P" + Nombre; }
+        }
+
+        public override string ToString()
+        {
+            // Order differs from the declared properties: ValorMe comes before ValorMo, so the
+            // list must match that column order. Text fields are wrapped in single quotes with no
+            // escaping, and decimals use the current culture's separator.
+            return String.Format("'{0}', '{1}', {2}, {3}, {4}, '{5}', {6}, {7}, {8}, {9}, {10}, {11}, {12}",
+                Nombre, Descripcion, Tipo, Posicion, ParentId, Expresion, ValorMn, ValorMe, ValorMo, SumaEnTotal, SeImprime, IngresoDeFinanciamiento, EgresoDeFinanciamiento);
+        }
+    }
+}
