@@ -1,5 +1,4 @@
 // Stand-in for SpreadsheetGear: a workbook held by NPOI (.xls through HSSF, .xlsx through XSSF).
-using System;
 using System.IO;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
@@ -31,10 +30,10 @@ namespace SpreadsheetGear
 
         public byte[] SaveToMemory(FileFormat fileFormat)
         {
-            if ((fileFormat == FileFormat.Excel8) != (Book is HSSFWorkbook))
-                throw new NotSupportedException("This workbook is " + (Book is HSSFWorkbook ? ".xls" : ".xlsx") + " and can't be converted to " + fileFormat);
+            var toXls = fileFormat == FileFormat.Excel8;
+            var book = toXls == (Book is HSSFWorkbook) ? Book : WorkbookConverter.Convert(Book, toXls);
             var memory = new MemoryStream();
-            Book.Write(memory, true);
+            book.Write(memory, true);
             return memory.ToArray();
         }
 

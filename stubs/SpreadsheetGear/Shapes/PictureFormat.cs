@@ -3,11 +3,14 @@ namespace SpreadsheetGear.Shapes
 {
     public class PictureFormat
     {
-        internal PictureFormat(byte[] data)
+        internal PictureFormat(byte[] data, NPOI.SS.UserModel.PictureType type)
         {
             Data = data;
+            Type = type;
         }
 
         internal byte[] Data { get; }
+
+        internal NPOI.SS.UserModel.PictureType Type { get; }
     }
 }

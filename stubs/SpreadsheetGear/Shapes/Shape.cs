@@ -17,13 +17,16 @@ namespace SpreadsheetGear.Shapes
         {
             Type = ShapeType.Picture;
             var anchor = picture.ClientAnchor;
+            Anchor = anchor;
             TopLeftCell = new Range(worksheet, anchor.Row1, anchor.Col1, 1, 1);
             Left = worksheet.WindowInfo.ColumnToPoints(anchor.Col1);
             Top = worksheet.WindowInfo.RowToPoints(anchor.Row1);
             Width = worksheet.WindowInfo.ColumnToPoints(anchor.Col2) - Left;
             Height = worksheet.WindowInfo.RowToPoints(anchor.Row2) - Top;
-            PictureFormat = new PictureFormat(picture.PictureData.Data);
+            PictureFormat = new PictureFormat(picture.PictureData.Data, picture.PictureData.PictureType);
         }
+
+        internal IClientAnchor Anchor { get; }
 
         public ShapeType Type { get; }
 
