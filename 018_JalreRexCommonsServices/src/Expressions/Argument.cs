@@ -18,6 +18,8 @@ namespace JalreRex.Commons.Services.Expressions
 		private Type type;
 		private string category;
 		private bool isAvailable;
+		private string key;
+		private string displayName;
 
 		/// <summary>
 		/// Gets or sets the variable's name.
@@ -26,6 +28,24 @@ namespace JalreRex.Commons.Services.Expressions
 		{
 			get{ return name; }
 			set{ name = value; }
+		}
+
+		/// <summary>
+		/// Gets or sets the key formulas use for this argument.
+		/// </summary>
+		public string Key
+		{
+			get{ return key; }
+			set{ key = value; }
+		}
+
+		/// <summary>
+		/// Gets or sets the name shown to users.
+		/// </summary>
+		public string DisplayName
+		{
+			get{ return displayName; }
+			set{ displayName = value; }
 		}
 
 		/// <summary>
@@ -56,6 +76,15 @@ namespace JalreRex.Commons.Services.Expressions
 		}
 
 		/// <summary>
+		/// Gets or sets the type of this argument; the same as DataType.
+		/// </summary>
+		public Type Type
+		{
+			get{ return type; }
+			set{ type = value; }
+		}
+
+		/// <summary>
 		/// Gets or sets the category this argument belongs to.
 		/// </summary>
 		public string Category
@@ -71,6 +100,13 @@ namespace JalreRex.Commons.Services.Expressions
 		{
 			get{ return isAvailable; }
 			set{ isAvailable = value; }
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the Argument class whose members are set one by one.
+		/// </summary>
+		public Argument()
+		{
 		}
 
 		/// <summary>

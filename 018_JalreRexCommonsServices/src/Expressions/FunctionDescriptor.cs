@@ -18,15 +18,17 @@ namespace JalreRex.Commons.Services.Expressions
 
 		#region Public Properties (5) 
 
-		public string Name { get { return null; } }
+		public string Key { get; set; }
 
-		public string Description { get { return null; } }
+		public string Name { get { return name; } set { name = value; } }
 
-		public string Prototype { get { return null; } }
+		public string Description { get { return description; } }
 
-		public string Example { get { return null; } }
+		public string Prototype { get { return prototype; } }
 
-		public int Category { get { return 0; } }
+		public string Example { get { return example; } }
+
+		public int Category { get { return category; } }
 
 		#endregion Public Properties 
 
@@ -34,7 +36,7 @@ namespace JalreRex.Commons.Services.Expressions
 
 		public override string ToString()
 		{
-			return null;
+			return name;
 		}
 
 		#endregion Public Methods 

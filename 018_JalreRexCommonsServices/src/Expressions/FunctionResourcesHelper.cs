@@ -2,6 +2,8 @@ namespace JalreRex.Commons.Services.Expressions
 {
 	public class FunctionResourcesHelper
 	{
+		public string Name { get; set; }
+
 		public string GetName(string name)
 		{
 			

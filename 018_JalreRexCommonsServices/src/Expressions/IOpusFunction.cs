@@ -12,7 +12,7 @@ namespace JalreRex.Commons.Services.Expressions
         /// <summary>
         /// Mathematical nformation
         /// </summary>
-        Aritmeticas,
+        Aritmetica,
         /// <summary>
         /// Trigonometric information
         /// </summary>
@@ -29,6 +29,10 @@ namespace JalreRex.Commons.Services.Expressions
         /// Text information
         /// </summary>
         Texto,
+        /// <summary>
+        /// Logical and text information together
+        /// </summary>
+        LogicaCadena,
     }
     /// <summary>
     /// Interface for a Function of Opus

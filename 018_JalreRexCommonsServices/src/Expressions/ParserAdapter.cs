@@ -181,7 +181,7 @@ namespace JalreRex.Commons.Services.Expressions
         /// </summary>
         public bool ValidateFormula(string formula, Type type, ref string message)
         {
-            if (!this.parser.Parse(formula))
+            if (this.parser.Parse(formula) == null)
             {
                 if (this.parser.ErrorCount > 0)
                     message = (string)this.parser.Errors[0];

@@ -1,3 +1,5 @@
+using System;
+using System.Collections;
 using USP.Express.Pro;
 
 namespace JalreRex.Commons.Services.Expressions.Variables
@@ -5,6 +7,15 @@ namespace JalreRex.Commons.Services.Expressions.Variables
     /// <summary>The class defines an Identity Variable.</summary>
     public class OpusVariable : USP.Express.Pro.Variable, IOpusVariable
     {
+        public OpusVariable()
+        {
+        }
+
+        public OpusVariable(string name, Type type)
+            : base(name, type)
+        {
+        }
+
         #region Properties
 
         /// <value>Value.</value>
@@ -22,8 +33,18 @@ namespace JalreRex.Commons.Services.Expressions.Variables
             }
         }
 
-        /// <value>Formula string.</value>
-        public string Formula { get; set; }
+        /// <value>Formula string, kept in the base variable where the parser follows it.</value>
+        public new string Formula
+        {
+            get
+            {
+                return base.Formula;
+            }
+            set
+            {
+                base.Formula = value;
+            }
+        }
 
         /// <value>Category string.</value>
         public string Category { get; set; }
@@ -33,6 +54,25 @@ namespace JalreRex.Commons.Services.Expressions.Variables
 
         /// <value>Available flag.</value>
         public bool IsAvailable { get; set; } = true;
+
+        /// <value>Whether its value is a list of values rather than one.</value>
+        public bool IsListVariable
+        {
+            get { return ValueType != null && ValueType != typeof(string) && typeof(IEnumerable).IsAssignableFrom(ValueType); }
+        }
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>
+        /// The name shown to users: its first alias (a column's caption), else its name. Variables
+        /// carry no translated names, so it is the same in every language.
+        /// </summary>
+        public string GetDisplayName(string language)
+        {
+            return Aliases.Count > 0 ? Aliases[0] : Name;
+        }
 
         #endregion
     }
