@@ -1,0 +1,44 @@
+// Stand-in for DevExpress Utils.Drawing: GraphicsCache, a Graphics with cached brushes for painters.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace DevExpress.Utils.Drawing
+{
+    public class GraphicsCache : IDisposable
+    {
+        private readonly Dictionary<Color, SolidBrush> brushes = new Dictionary<Color, SolidBrush>();
+
+        public GraphicsCache(Graphics graphics)
+        {
+            Graphics = graphics;
+        }
+
+        public Graphics Graphics { get; }
+
+        public Brush GetSolidBrush(Color color)
+        {
+            SolidBrush brush;
+            if (!brushes.TryGetValue(color, out brush))
+            {
+                brush = new SolidBrush(color);
+                brushes.Add(color, brush);
+            }
+            return brush;
+        }
+
+        public void FillRectangle(Brush brush, Rectangle rectangle)
+        {
+            Graphics.FillRectangle(brush, rectangle);
+        }
+
+        public void Dispose()
+        {
+            foreach (SolidBrush brush in brushes.Values)
+            {
+                brush.Dispose();
+            }
+            brushes.Clear();
+        }
+    }
+}

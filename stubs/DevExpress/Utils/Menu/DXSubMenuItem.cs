@@ -1,0 +1,17 @@
+// Stand-in for DevExpress Utils.Menu: DXSubMenuItem, a menu item holding further items.
+namespace DevExpress.Utils.Menu
+{
+    public class DXSubMenuItem : DXMenuItem
+    {
+        public DXSubMenuItem()
+        {
+        }
+
+        public DXSubMenuItem(string caption)
+            : base(caption)
+        {
+        }
+
+        public DXMenuItemCollection Items { get; } = new DXMenuItemCollection();
+    }
+}

@@ -1,0 +1,17 @@
+// Stand-in for DevExpress XtraEditors.Controls: ButtonPressedEventArgs and its handler, for a pressed editor button.
+using System;
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
+
+    public class ButtonPressedEventArgs : EventArgs
+    {
+        public ButtonPressedEventArgs(EditorButton button)
+        {
+            Button = button;
+        }
+
+        public EditorButton Button { get; }
+    }
+}

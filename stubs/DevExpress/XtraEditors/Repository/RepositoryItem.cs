@@ -1,0 +1,66 @@
+// Stand-in for DevExpress XtraEditors: RepositoryItem, the settings an editor (or a grid's in-place
+// editor) is built from. An editor applies them when Changed is raised.
+using System;
+using System.ComponentModel;
+using DevExpress.Utils;
+
+namespace DevExpress.XtraEditors.Repository
+{
+    public partial class RepositoryItem : Component, ISupportInitialize
+    {
+        private bool readOnly;
+        private int initCount;
+
+        public string Name { get; set; }
+
+        public bool AutoHeight { get; set; } = true;
+
+        public bool ReadOnly
+        {
+            get { return readOnly; }
+            set { readOnly = value; OnChanged(); }
+        }
+
+        public FormatInfo DisplayFormat { get; } = new FormatInfo();
+
+        public FormatInfo EditFormat { get; } = new FormatInfo();
+
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+        public event EventHandler Changed;
+
+        public void BeginInit()
+        {
+            initCount++;
+        }
+
+        public void EndInit()
+        {
+            if (initCount > 0 && --initCount == 0)
+            {
+                OnChanged();
+            }
+        }
+
+        public virtual void Assign(RepositoryItem item)
+        {
+            readOnly = item.readOnly;
+            AutoHeight = item.AutoHeight;
+            OnChanged();
+        }
+
+        /// <summary>The text the editor shows for a value, through DisplayFormat.</summary>
+        public virtual string DisplayText(object value)
+        {
+            return DisplayFormat.GetDisplayText(value);
+        }
+
+        protected void OnChanged()
+        {
+            if (initCount == 0)
+            {
+                Changed?.Invoke(this, EventArgs.Empty);
+            }
+        }
+    }
+}

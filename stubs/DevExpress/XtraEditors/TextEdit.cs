@@ -1,0 +1,63 @@
+// Stand-in for DevExpress XtraEditors: TextEdit, a one-line text editor over TextBox.
+using System;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+    public class TextEdit : TextBox, BaseEdit
+    {
+        private object editValue;
+
+        public TextEdit()
+        {
+            Properties.Changed += delegate { ApplyProperties(); };
+        }
+
+        public RepositoryItemTextEdit Properties => PropertiesCore;
+
+        protected virtual RepositoryItemTextEdit PropertiesCore { get; } = new RepositoryItemTextEdit();
+
+        public object EditValue
+        {
+            get { return editValue; }
+            set
+            {
+                editValue = value;
+                string text = Properties.DisplayText(value);
+                if (Text != text)
+                {
+                    Text = text;
+                }
+                else
+                {
+                    OnEditValueChanged(EventArgs.Empty);
+                }
+            }
+        }
+
+        public event EventHandler EditValueChanged;
+
+        protected override void OnTextChanged(EventArgs e)
+        {
+            if (Properties.DisplayText(editValue) != Text)
+            {
+                editValue = Text;
+            }
+            base.OnTextChanged(e);
+            OnEditValueChanged(e);
+        }
+
+        protected virtual void OnEditValueChanged(EventArgs e)
+        {
+            EditValueChanged?.Invoke(this, e);
+        }
+
+        protected virtual void ApplyProperties()
+        {
+            ReadOnly = Properties.ReadOnly;
+            PasswordChar = Properties.PasswordChar;
+            MaxLength = Properties.MaxLength > 0 ? Properties.MaxLength : 32767;
+        }
+    }
+}
