@@ -15,6 +15,8 @@ namespace DevExpress.XtraEditors
 
         public event ButtonPressedEventHandler ButtonClick;
 
+        public ImageOptions ImageOptions { get; } = new ImageOptions();
+
         protected override void ApplyProperties()
         {
             base.ApplyProperties();

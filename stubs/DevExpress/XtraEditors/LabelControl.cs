@@ -6,13 +6,43 @@ namespace DevExpress.XtraEditors
 {
     public class LabelControl : Label
     {
+        private LabelAutoSizeMode autoSizeMode;
+
         public LabelControl()
         {
             AutoSize = true;
             Appearance = new AppearanceObject();
-            Appearance.Changed += delegate { Appearance.ApplyTo(this); };
+            Appearance.Changed += delegate
+            {
+                Appearance.ApplyTo(this);
+                TextAlign = ToContentAlignment(Appearance.TextOptions);
+            };
         }
 
         public AppearanceObject Appearance { get; }
+
+        public object StyleController { get; set; }
+
+        public LabelLineOrientation LineOrientation { get; set; }
+
+        public bool LineVisible { get; set; }
+
+        /// <summary>None keeps the given size; Vertical keeps the width and wraps the text; the others fit the text.</summary>
+        public LabelAutoSizeMode AutoSizeMode
+        {
+            get { return autoSizeMode; }
+            set
+            {
+                autoSizeMode = value;
+                AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal;
+            }
+        }
+
+        private static System.Drawing.ContentAlignment ToContentAlignment(TextOptions options)
+        {
+            int column = options.HAlignment == HorzAlignment.Center ? 1 : options.HAlignment == HorzAlignment.Far ? 2 : 0;
+            int row = options.VAlignment == VertAlignment.Center ? 1 : options.VAlignment == VertAlignment.Bottom ? 2 : 0;
+            return (System.Drawing.ContentAlignment)(1 << (row * 4 + column));
+        }
     }
 }

@@ -17,10 +17,13 @@ namespace DevExpress.XtraEditors
 
         protected override RepositoryItemTextEdit PropertiesCore { get; } = new RepositoryItemMemoEdit();
 
+        public bool UseOptimizedRendering { get; set; }
+
         protected override void ApplyProperties()
         {
             base.ApplyProperties();
             ScrollBars = Properties.ScrollBars;
+            WordWrap = Properties.WordWrap;
         }
     }
 }

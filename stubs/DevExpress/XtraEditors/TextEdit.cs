@@ -1,6 +1,8 @@
 // Stand-in for DevExpress XtraEditors: TextEdit, a one-line text editor over TextBox.
 using System;
 using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
@@ -37,6 +39,14 @@ namespace DevExpress.XtraEditors
         }
 
         public event EventHandler EditValueChanged;
+
+        public event InvalidValueExceptionEventHandler InvalidValue;
+
+        public object StyleController { get; set; }
+
+        public string ErrorText { get; set; }
+
+        public SuperToolTip SuperTip { get; set; }
 
         protected override void OnTextChanged(EventArgs e)
         {

@@ -2,7 +2,9 @@
 // editor) is built from. An editor applies them when Changed is raised.
 using System;
 using System.ComponentModel;
+using DevExpress.LookAndFeel;
 using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors.Repository
 {
@@ -26,6 +28,14 @@ namespace DevExpress.XtraEditors.Repository
         public FormatInfo EditFormat { get; } = new FormatInfo();
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+        public BorderStyles BorderStyle { get; set; }
+
+        public bool AllowFocused { get; set; } = true;
+
+        public bool UseParentBackground { get; set; }
+
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
 
         public event EventHandler Changed;
 

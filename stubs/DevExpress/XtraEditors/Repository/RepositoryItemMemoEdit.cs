@@ -6,11 +6,18 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit
     {
         private ScrollBars scrollBars = ScrollBars.Vertical;
+        private bool wordWrap = true;
 
         public ScrollBars ScrollBars
         {
             get { return scrollBars; }
             set { scrollBars = value; OnChanged(); }
+        }
+    
+        public bool WordWrap
+        {
+            get { return wordWrap; }
+            set { wordWrap = value; OnChanged(); }
         }
     }
 }
