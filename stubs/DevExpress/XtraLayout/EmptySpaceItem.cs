@@ -1,0 +1,7 @@
+// Stand-in for DevExpress XtraLayout: EmptySpaceItem, a blank layout cell.
+namespace DevExpress.XtraLayout
+{
+    public class EmptySpaceItem : BaseLayoutItem
+    {
+    }
+}
