@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
@@ -11,12 +12,12 @@ namespace DevExpress.XtraEditors
     {
         public ComboBoxEdit()
         {
+            // A registered custom editor takes its settings from the type it was registered with.
+            Properties = EditorRegistrationInfo.Default.CreateRepositoryItem(EditorTypeName) as RepositoryItemComboBox ?? new RepositoryItemComboBox();
             Properties.Changed += delegate { ApplyProperties(); };
         }
 
-        public RepositoryItemComboBox Properties => PropertiesCore;
-
-        protected virtual RepositoryItemComboBox PropertiesCore { get; } = new RepositoryItemComboBox();
+        public RepositoryItemComboBox Properties { get; }
 
         public virtual string EditorTypeName => "ComboBoxEdit";
 
@@ -55,8 +56,32 @@ namespace DevExpress.XtraEditors
 
         protected override void OnDropDown(EventArgs e)
         {
-            Properties.RaiseQueryPopUp(this, new CancelEventArgs());
+            CancelEventArgs query = new CancelEventArgs();
+            Properties.RaiseQueryPopUp(this, query);
+            if (query.Cancel)
+            {
+                BeginInvoke((Action)(() => DroppedDown = false));
+            }
             base.OnDropDown(e);
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (DroppedDown)
+            {
+                OnMouseDownClosePopup();
+            }
+            base.OnMouseDown(e);
+        }
+
+        protected virtual void OnMouseDownClosePopup()
+        {
+            DroppedDown = false;
+        }
+
+        public void DoClosePopup(PopupCloseMode closeMode)
+        {
+            DroppedDown = false;
         }
 
         protected virtual void ApplyProperties()

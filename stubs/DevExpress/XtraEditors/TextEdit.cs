@@ -68,6 +68,7 @@ namespace DevExpress.XtraEditors
             ReadOnly = Properties.ReadOnly;
             PasswordChar = Properties.PasswordChar;
             MaxLength = Properties.MaxLength > 0 ? Properties.MaxLength : 32767;
+            BorderStyle = Properties.BorderStyle == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.Fixed3D;
         }
     }
 }

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.ViewInfo;
 
 namespace DevExpress.XtraEditors.Repository
 {
@@ -38,6 +39,26 @@ namespace DevExpress.XtraEditors.Repository
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
 
         public event EventHandler Changed;
+
+        /// <summary>The name the editor of these settings is registered under.</summary>
+        public virtual string EditorTypeName => GetType().Name.Replace("RepositoryItem", string.Empty);
+
+        public bool IsDesignMode => DesignMode;
+
+        public virtual BaseEditViewInfo CreateViewInfo()
+        {
+            return new BaseEditViewInfo(this);
+        }
+
+        public void BeginUpdate()
+        {
+            BeginInit();
+        }
+
+        public void EndUpdate()
+        {
+            EndInit();
+        }
 
         public void BeginInit()
         {

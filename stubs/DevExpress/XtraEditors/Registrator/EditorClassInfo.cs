@@ -1,0 +1,23 @@
+// Stand-in for DevExpress XtraEditors.Registrator: EditorClassInfo, a registered editor type and its settings type.
+using System;
+using System.Drawing;
+using DevExpress.XtraEditors.Drawing;
+
+namespace DevExpress.XtraEditors.Registrator
+{
+    public class EditorClassInfo
+    {
+        public EditorClassInfo(string name, Type editorType, Type propertiesType, Type viewInfoType, BaseEditPainter painter, bool designTimeVisible, Image image)
+        {
+            Name = name;
+            EditorType = editorType;
+            PropertiesType = propertiesType;
+        }
+
+        public string Name { get; }
+
+        public Type EditorType { get; }
+
+        public Type PropertiesType { get; }
+    }
+}
