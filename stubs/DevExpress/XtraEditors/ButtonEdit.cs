@@ -31,6 +31,7 @@ namespace DevExpress.XtraEditors
                 Button button = new Button
                 {
                     Text = editorButton.DisplayText,
+                    Image = editorButton.ImageOptions.Image,
                     Dock = DockStyle.Right,
                     Width = 18,
                     Enabled = editorButton.Enabled,
@@ -39,6 +40,7 @@ namespace DevExpress.XtraEditors
                 };
                 EditorButton pressed = editorButton;
                 button.Click += delegate { OnButtonClick(new ButtonPressedEventArgs(pressed)); };
+                new ToolTip().SetToolTip(button, editorButton.ToolTip);
                 Controls.Add(button);
             }
         }

@@ -48,6 +48,9 @@ namespace DevExpress.XtraEditors
 
         public SuperToolTip SuperTip { get; set; }
 
+        /// <summary>Whether the editor has the input focus.</summary>
+        public bool IsEditorActive => Focused;
+
         protected override void OnTextChanged(EventArgs e)
         {
             if (Properties.DisplayText(editValue) != Text)

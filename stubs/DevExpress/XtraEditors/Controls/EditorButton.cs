@@ -1,4 +1,6 @@
 // Stand-in for DevExpress XtraEditors.Controls: EditorButton, a button of a button editor.
+using DevExpress.Utils;
+
 namespace DevExpress.XtraEditors.Controls
 {
     public class EditorButton
@@ -13,7 +15,22 @@ namespace DevExpress.XtraEditors.Controls
             Kind = kind;
         }
 
+        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, EditorButtonImageOptions imageOptions, KeyShortcut shortcut, AppearanceObject appearance, AppearanceObject appearanceHovered, AppearanceObject appearancePressed, AppearanceObject appearanceDisabled, string toolTip, object tag, SuperToolTip superTip, ToolTipAnchor toolTipAnchor)
+            : this(kind)
+        {
+            Caption = caption;
+            Enabled = enabled;
+            Visible = visible;
+            ImageOptions = imageOptions;
+            ToolTip = toolTip;
+            Tag = tag;
+        }
+
         public ButtonPredefines Kind { get; set; }
+
+        public EditorButtonImageOptions ImageOptions { get; set; } = new EditorButtonImageOptions();
+
+        public string ToolTip { get; set; }
 
         public string Caption { get; set; }
 
@@ -32,7 +49,7 @@ namespace DevExpress.XtraEditors.Controls
                 {
                     return Caption;
                 }
-                return Kind == ButtonPredefines.Combo ? "▾" : "…";
+                return Kind == ButtonPredefines.Combo ? "▾" : Kind == ButtonPredefines.Glyph && ImageOptions.Image != null ? string.Empty : "…";
             }
         }
     }
