@@ -42,6 +42,8 @@ namespace DevExpress.XtraEditors
 
         public event InvalidValueExceptionEventHandler InvalidValue;
 
+        public event CancelEventHandler QueryPopUp;
+
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
@@ -57,6 +59,7 @@ namespace DevExpress.XtraEditors
         protected override void OnDropDown(EventArgs e)
         {
             CancelEventArgs query = new CancelEventArgs();
+            QueryPopUp?.Invoke(this, query);
             Properties.RaiseQueryPopUp(this, query);
             if (query.Cancel)
             {
