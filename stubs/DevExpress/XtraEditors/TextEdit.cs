@@ -1,6 +1,8 @@
 // Stand-in for DevExpress XtraEditors: TextEdit, a one-line text editor over TextBox.
 using System;
 using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
@@ -38,6 +40,17 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler EditValueChanged;
 
+        public event InvalidValueExceptionEventHandler InvalidValue;
+
+        public object StyleController { get; set; }
+
+        public string ErrorText { get; set; }
+
+        public SuperToolTip SuperTip { get; set; }
+
+        /// <summary>Whether the editor has the input focus.</summary>
+        public bool IsEditorActive => Focused;
+
         protected override void OnTextChanged(EventArgs e)
         {
             if (Properties.DisplayText(editValue) != Text)
@@ -58,6 +71,7 @@ namespace DevExpress.XtraEditors
             ReadOnly = Properties.ReadOnly;
             PasswordChar = Properties.PasswordChar;
             MaxLength = Properties.MaxLength > 0 ? Properties.MaxLength : 32767;
+            BorderStyle = Properties.BorderStyle == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.Fixed3D;
         }
     }
 }

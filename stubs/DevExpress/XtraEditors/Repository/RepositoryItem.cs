@@ -2,7 +2,10 @@
 // editor) is built from. An editor applies them when Changed is raised.
 using System;
 using System.ComponentModel;
+using DevExpress.LookAndFeel;
 using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.ViewInfo;
 
 namespace DevExpress.XtraEditors.Repository
 {
@@ -27,7 +30,35 @@ namespace DevExpress.XtraEditors.Repository
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
 
+        public BorderStyles BorderStyle { get; set; }
+
+        public bool AllowFocused { get; set; } = true;
+
+        public bool UseParentBackground { get; set; }
+
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+
         public event EventHandler Changed;
+
+        /// <summary>The name the editor of these settings is registered under.</summary>
+        public virtual string EditorTypeName => GetType().Name.Replace("RepositoryItem", string.Empty);
+
+        public bool IsDesignMode => DesignMode;
+
+        public virtual BaseEditViewInfo CreateViewInfo()
+        {
+            return new BaseEditViewInfo(this);
+        }
+
+        public void BeginUpdate()
+        {
+            BeginInit();
+        }
+
+        public void EndUpdate()
+        {
+            EndInit();
+        }
 
         public void BeginInit()
         {
