@@ -1,0 +1,94 @@
+// Stand-in for DevExpress XtraReports (not served by any registry): report parameters and the
+// parameter-request event data.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace DevExpress.XtraReports.Parameters
+{
+    public class Parameter : Component
+    {
+        private object value;
+        private Type type = typeof(string);
+
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public bool Visible { get; set; } = true;
+        public bool MultiValue { get; set; }
+        public bool AllowNull { get; set; }
+        public object Tag { get; set; }
+        public LookUpSettings LookUpSettings { get; set; }
+
+        public Type Type
+        {
+            get => type;
+            set { type = value ?? typeof(string); if (this.value != null) this.value = Convert(this.value); }
+        }
+
+        public object Value
+        {
+            get => value ?? (type.IsValueType ? Activator.CreateInstance(type) : null);
+            set => this.value = Convert(value);
+        }
+
+        /// <summary>The value as the designer writes it: a string converted to the parameter's type.</summary>
+        public string ValueInfo
+        {
+            get => System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+            set => Value = value;
+        }
+
+        private object Convert(object v)
+        {
+            if (v == null || type.IsInstanceOfType(v)) return v;
+            var s = v as string;
+            if (type.IsEnum) return s != null ? Enum.Parse(type, s) : Enum.ToObject(type, v);
+            if (s != null) return TypeDescriptor.GetConverter(type).ConvertFromInvariantString(s);
+            return System.Convert.ChangeType(v, type, System.Globalization.CultureInfo.InvariantCulture);
+        }
+    }
+
+    public class ParameterCollection : List<Parameter>
+    {
+        public Parameter this[string name] => this.FirstOrDefault(p => p.Name == name);
+
+        public void AddRange(Parameter[] parameters) => base.AddRange(parameters);
+    }
+
+    public abstract class LookUpSettings
+    {
+    }
+
+    public class LookUpValue
+    {
+        public LookUpValue() { }
+        public LookUpValue(object value, string description) { Value = value; Description = description; }
+        public object Value { get; set; }
+        public string Description { get; set; }
+    }
+
+    public class LookUpValueCollection : List<LookUpValue>
+    {
+        public void AddRange(LookUpValue[] values) => base.AddRange(values);
+    }
+
+    public class StaticListLookUpSettings : LookUpSettings
+    {
+        public LookUpValueCollection LookUpValues { get; } = new LookUpValueCollection();
+    }
+
+    public class ParameterInfo
+    {
+        public ParameterInfo(Parameter parameter, Control editor) { Parameter = parameter; Editor = editor; }
+        public Parameter Parameter { get; }
+        public Control Editor { get; set; }
+    }
+
+    public class ParametersRequestEventArgs : EventArgs
+    {
+        public ParametersRequestEventArgs(ParameterInfo[] parametersInformation) { ParametersInformation = parametersInformation; }
+        public ParameterInfo[] ParametersInformation { get; }
+    }
+}

@@ -1,0 +1,207 @@
+// Stand-in for DevExpress XtraReports (not served by any registry): the controls the reports
+// create (labels, tables, panels, pictures, page info, lines) and the summary of a label.
+using System;
+using System.Collections;
+using System.Drawing;
+using System.Linq;
+using DevExpress.XtraPrinting;
+
+namespace DevExpress.XtraReports.UI
+{
+    public class XRLabel : XRControl
+    {
+        public XRSummary Summary { get; set; }
+        public float Angle { get; set; }
+        public bool AutoWidth { get; set; }
+        public event SummaryGetResultHandler SummaryGetResult;
+        public event EventHandler SummaryReset;
+        public event EventHandler SummaryRowChanged;
+
+        internal bool HasCustomSummary => SummaryGetResult != null;
+
+        internal void RaiseSummaryReset() => SummaryReset?.Invoke(this, EventArgs.Empty);
+
+        internal void RaiseSummaryRowChanged() => SummaryRowChanged?.Invoke(this, EventArgs.Empty);
+
+        internal object RaiseSummaryGetResult(System.Collections.IList values)
+        {
+            var e = new SummaryGetResultEventArgs(values);
+            SummaryGetResult?.Invoke(this, e);
+            return e.Handled ? e.Result : null;
+        }
+    }
+
+    public class XRTableCell : XRLabel
+    {
+        public XRTableRow Row => Parent as XRTableRow;
+        public XRTable Table => Row?.Table;
+        public int RowSpan { get; set; } = 1;
+        public double Weight { get; set; } = 1;
+    }
+
+    public class XRTableRow : XRControl
+    {
+        public XRTableRow()
+        {
+            Cells = new XRTableCellCollection(this);
+        }
+
+        public XRTableCellCollection Cells { get; }
+        public XRTable Table => Parent as XRTable;
+        public double Weight { get; set; } = 1;
+        public int Index => Table?.Rows.IndexOf(this) ?? -1;
+    }
+
+    public class XRTableCellCollection : IEnumerable
+    {
+        private readonly XRTableRow row;
+
+        public XRTableCellCollection(XRTableRow row) { this.row = row; }
+
+        public int Count => row.Controls.Count;
+        public XRTableCell this[int index] => (XRTableCell)row.Controls[index];
+        public XRTableCell this[string name] => (XRTableCell)row.Controls[name];
+        public void Add(XRTableCell cell) => row.Controls.Add(cell);
+        public void AddRange(XRTableCell[] cells) { foreach (var c in cells) Add(c); }
+        public void Insert(int index, XRTableCell cell) => row.Controls.Insert(index, cell);
+        public void Remove(XRTableCell cell) => row.Controls.Remove(cell);
+        public void RemoveAt(int index) => row.Controls.RemoveAt(index);
+        public void Clear() => row.Controls.Clear();
+        public bool Contains(XRTableCell cell) => row.Controls.Contains(cell);
+        public int IndexOf(XRTableCell cell) => row.Controls.IndexOf(cell);
+        public IEnumerator GetEnumerator() => row.Controls.GetEnumerator();
+    }
+
+    public class XRTableRowCollection : IEnumerable
+    {
+        private readonly XRTable table;
+
+        public XRTableRowCollection(XRTable table) { this.table = table; }
+
+        public int Count => table.Controls.Count;
+        public XRTableRow this[int index] => (XRTableRow)table.Controls[index];
+        public XRTableRow FirstRow => Count > 0 ? this[0] : null;
+        public XRTableRow LastRow => Count > 0 ? this[Count - 1] : null;
+        public void Add(XRTableRow row) => table.Controls.Add(row);
+        public void AddRange(XRTableRow[] rows) { foreach (var r in rows) Add(r); }
+        public void Insert(int index, XRTableRow row) => table.Controls.Insert(index, row);
+        public void Remove(XRTableRow row) => table.Controls.Remove(row);
+        public void RemoveAt(int index) => table.Controls.RemoveAt(index);
+        public void Clear() => table.Controls.Clear();
+        public bool Contains(XRTableRow row) => table.Controls.Contains(row);
+        public int IndexOf(XRTableRow row) => table.Controls.IndexOf(row);
+        public IEnumerator GetEnumerator() => table.Controls.GetEnumerator();
+    }
+
+    public class XRTable : XRControl
+    {
+        public XRTable()
+        {
+            Rows = new XRTableRowCollection(this);
+        }
+
+        public XRTableRowCollection Rows { get; }
+
+        /// <summary>Sets the table height to the sum of its rows and each row's width to the table's.</summary>
+        public void AdjustSize()
+        {
+            float top = 0;
+            foreach (XRTableRow row in Rows)
+            {
+                row.LocationF = new PointF(0, top);
+                row.WidthF = WidthF;
+                top += row.HeightF;
+            }
+            HeightF = top;
+        }
+
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    public class XRPanel : XRControl
+    {
+    }
+
+    public class XRLine : XRControl
+    {
+        public int LineWidth { get; set; } = 1;
+        public System.Drawing.Drawing2D.DashStyle LineStyle { get; set; }
+    }
+
+    public class XRShape : XRControl
+    {
+        public int LineWidth { get; set; } = 1;
+        public Color FillColor { get; set; }
+    }
+
+    public class XRPictureBox : XRControl
+    {
+        public Image Image { get; set; }
+        public string ImageUrl { get; set; }
+        public ImageSizeMode Sizing { get; set; }
+    }
+
+    public class XRPageInfo : XRLabel
+    {
+        public PageInfo PageInfo { get; set; } = PageInfo.NumberOfTotal;
+        public int StartPageNumber { get; set; } = 1;
+        public string Format { get => TextFormatString; set => TextFormatString = value; }
+    }
+
+    public class XRCrossBandLine : XRControl
+    {
+        public Band StartBand { get; set; }
+        public Band EndBand { get; set; }
+        public PointF StartPointF { get; set; }
+        public PointF EndPointF { get; set; }
+    }
+
+    /// <summary>Named for type tests only: the reports create no subreport, chart or rich text.</summary>
+    public class XRSubreport : XRControl
+    {
+    }
+
+    public class XRChart : XRControl
+    {
+    }
+
+    public class XRRichText : XRLabel
+    {
+    }
+
+    public enum SummaryRunning { None, Group, Page, Report }
+
+    public enum SummaryFunc
+    {
+        Sum, Avg, Count, DCount, Max, Min, Median, DAvg, DSum, StdDev, StdDevP, Var, VarP,
+        Percentage, RunningSum, RecordNumber, Custom
+    }
+
+    public class XRSummary
+    {
+        public XRSummary() { }
+
+        public XRSummary(SummaryRunning running, SummaryFunc func, string formatString)
+        {
+            Running = running; Func = func; FormatString = formatString;
+        }
+
+        public XRSummary(SummaryRunning running) { Running = running; }
+
+        public SummaryRunning Running { get; set; }
+        public SummaryFunc Func { get; set; }
+        public string FormatString { get; set; }
+        public bool IgnoreNullValues { get; set; }
+    }
+
+    public class SummaryGetResultEventArgs : EventArgs
+    {
+        public SummaryGetResultEventArgs(System.Collections.IList calculatedValues) { CalculatedValues = calculatedValues; }
+        public System.Collections.IList CalculatedValues { get; }
+        public object Result { get; set; }
+        public bool Handled { get; set; }
+    }
+
+    public delegate void SummaryGetResultHandler(object sender, SummaryGetResultEventArgs e);
+}
