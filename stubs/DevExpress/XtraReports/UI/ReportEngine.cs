@@ -435,7 +435,11 @@ namespace DevExpress.XtraReports.UI
             }
             ApplyExpressionBindings(control, frame, scope, summary ? textExpression : null);
             if (summary)
-                control.Text = Format(Summarize(label, textBinding, textExpression, frame, scope, band), label.Summary.FormatString ?? textBinding?.FormatString ?? control.TextFormatString, control);
+            {
+                var value = Summarize(label, textBinding, textExpression, frame, scope, band);
+                var format = label.Summary.FormatString ?? textBinding?.FormatString ?? control.TextFormatString;
+                control.Text = label.RaiseSummaryCalculated(Format(value, format, control), value, format);
+            }
             else if (textBinding == null && textExpression == null && control is XRLabel && !(control is XRPageInfo))
                 control.Text = MailMerge(textTemplates[control], frame);
         }

@@ -16,6 +16,15 @@ namespace DevExpress.XtraReports.UI
         public event SummaryGetResultHandler SummaryGetResult;
         public event EventHandler SummaryReset;
         public event EventHandler SummaryRowChanged;
+        public event TextFormatEventHandler SummaryCalculated;
+
+        /// <summary>Lets handlers of SummaryCalculated change the text of a calculated summary.</summary>
+        internal string RaiseSummaryCalculated(string text, object value, string format)
+        {
+            var e = new TextFormatEventArgs(text, value, format);
+            SummaryCalculated?.Invoke(this, e);
+            return e.Text;
+        }
 
         internal bool HasCustomSummary => SummaryGetResult != null;
 
@@ -202,6 +211,16 @@ namespace DevExpress.XtraReports.UI
         public object Result { get; set; }
         public bool Handled { get; set; }
     }
+
+    public class TextFormatEventArgs : EventArgs
+    {
+        public TextFormatEventArgs(string text, object value, string format) { Text = text; Value = value; Format = format; }
+        public string Text { get; set; }
+        public object Value { get; }
+        public string Format { get; }
+    }
+
+    public delegate void TextFormatEventHandler(object sender, TextFormatEventArgs e);
 
     public delegate void SummaryGetResultHandler(object sender, SummaryGetResultEventArgs e);
 }

@@ -77,6 +77,7 @@ namespace DevExpress.XtraReports.UI
         public XtraReport()
         {
             Margins = new Margins(100, 100, 100, 100);
+            fDataContext = new Native.Data.ReportDataContext(CalculatedFields);
         }
 
         public override BandKind BandKind => BandKind.None;
@@ -98,6 +99,16 @@ namespace DevExpress.XtraReports.UI
         public string ScriptReferencesString { get; set; } = "";
         public PrintingSystemBase PrintingSystem => printingSystem ?? (printingSystem = new PrintingSystem());
         public PageList Pages => new PageList(PrintingSystem.Document.Pages);
+
+        /// <summary>The report's data context, made by the report over its calculated fields.</summary>
+        protected Native.Data.ReportDataContext fDataContext;
+
+        /// <summary>Adds the report's parameters that match to the list.</summary>
+        public void CollectParameters(System.Collections.Generic.IList<Parameter> list, Predicate<Parameter> match)
+        {
+            foreach (var parameter in Parameters)
+                if (match(parameter)) list.Add(parameter);
+        }
 
         /// <summary>Lays the report out over its data: bands, groups, detail reports, summaries and pages.</summary>
         public void CreateDocument()
