@@ -6,6 +6,5 @@ namespace DevExpress.XtraPrinting.Native { internal static class NamespaceMarker
 namespace DevExpress.XtraPrintingLinks { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraReports.Serialization { internal static class NamespaceMarker { } }
 namespace DevExpress.XtraReports.UI.PivotGrid { internal static class NamespaceMarker { } }
-namespace DevExpress.Data.Browsing { internal static class NamespaceMarker { } }
 namespace DevExpress.Export { internal static class NamespaceMarker { } }
 namespace DevExpress.Printing.ExportHelpers { internal static class NamespaceMarker { } }

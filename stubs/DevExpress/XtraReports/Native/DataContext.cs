@@ -170,12 +170,3 @@ namespace DevExpress.XtraReports.Native.Parameters
     {
     }
 }
-
-namespace DevExpress.Data.Browsing.Design
-{
-    public class DataContextFilterPropertiesEventArgs : EventArgs
-    {
-        public DataContextFilterPropertiesEventArgs(List<PropertyDescriptor> properties) { Properties = properties; }
-        public List<PropertyDescriptor> Properties { get; }
-    }
-}
