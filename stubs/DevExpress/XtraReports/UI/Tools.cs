@@ -18,7 +18,14 @@ namespace DevExpress.XtraReports.UI
         public ReportPrintTool(XtraReport report)
         {
             this.report = report;
-            parametersInfo = report.Parameters.Where(p => p.Visible).Select(p => new ParameterInfo(p, null)).ToList();
+            parametersInfo = new List<ParameterInfo>();
+        }
+
+        /// <summary>Prepares an editor for each visible parameter given.</summary>
+        public void ApproveParameters(Parameter[] parameters, bool requestParameters)
+        {
+            parametersInfo.Clear();
+            parametersInfo.AddRange(parameters.Where(p => p.Visible).Select(p => new ParameterInfo(p, Native.ParametersControl.CreateEditor(p))));
         }
 
         public XtraReport Report => report;

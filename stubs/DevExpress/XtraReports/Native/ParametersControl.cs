@@ -1,0 +1,85 @@
+// Stand-in for DevExpress XtraReports (not served by any registry): the panel that asks for the
+// values of a report's parameters: one editor a parameter, and submit, reset and cancel buttons.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using DevExpress.XtraPrinting.Control;
+using DevExpress.XtraReports.Parameters;
+using DevExpress.XtraReports.UI;
+
+namespace DevExpress.XtraReports.Native
+{
+    public class ParametersControl : UserControl
+    {
+        protected SimpleButton submitButton;
+        private readonly SimpleButton resetButton;
+        private readonly SimpleButton cancelButton;
+        private readonly TableLayoutPanel editors;
+        private XtraReport report;
+        private List<ParameterInfo> parameters = new List<ParameterInfo>();
+
+        public ParametersControl(bool showCancelButton)
+        {
+            editors = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, AutoScroll = true };
+            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 36 };
+            submitButton = new SimpleButton { Text = "Submit", DialogResult = DialogResult.OK };
+            resetButton = new SimpleButton { Text = "Reset" };
+            cancelButton = new SimpleButton { Text = "Cancel", DialogResult = DialogResult.Cancel, Visible = showCancelButton };
+            buttons.Controls.AddRange(new Control[] { cancelButton, submitButton, resetButton });
+            submitButton.Click += (s, e) => Submit();
+            resetButton.Click += (s, e) => Reset();
+            Controls.Add(editors);
+            Controls.Add(buttons);
+        }
+
+        public Size BestSize => new Size(Math.Max(360, editors.PreferredSize.Width + 20), editors.PreferredSize.Height + 60);
+
+        /// <summary>Shows one labelled editor a parameter, holding the parameter's value.</summary>
+        public void Update(XtraReport report, PrintControl printControl, List<ParameterInfo> parametersInfo)
+        {
+            this.report = report;
+            parameters = parametersInfo ?? new List<ParameterInfo>();
+            report?.RaiseParametersRequestBeforeShow(new ParametersRequestEventArgs(parameters.ToArray()));
+            editors.Controls.Clear();
+            editors.RowCount = parameters.Count;
+            foreach (var info in parameters)
+            {
+                editors.Controls.Add(new Label { Text = info.Parameter.Description ?? info.Parameter.Name, AutoSize = true, Anchor = AnchorStyles.Left });
+                info.Editor.Width = 200;
+                editors.Controls.Add(info.Editor);
+            }
+            Reset();
+        }
+
+        private void Reset()
+        {
+            foreach (var info in parameters)
+                ((BaseEdit)info.Editor).EditValue = info.Parameter.Value;
+        }
+
+        private void Submit()
+        {
+            foreach (var info in parameters)
+                if (!(info.Editor is CheckEdit))
+                    info.Parameter.Value = ((BaseEdit)info.Editor).EditValue;
+            report?.RaiseParametersRequestSubmit(new ParametersRequestEventArgs(parameters.ToArray()));
+        }
+
+        /// <summary>The editor for a parameter's type.</summary>
+        internal static Control CreateEditor(Parameter parameter)
+        {
+            var type = parameter.Type;
+            if (type == typeof(bool)) return new CheckEdit();
+            if (type == typeof(DateTime)) return new DateEdit();
+            if (type.IsEnum)
+            {
+                var combo = new ComboBoxEdit { DropDownStyle = ComboBoxStyle.DropDownList };
+                foreach (var value in Enum.GetValues(type)) combo.Items.Add(value);
+                return combo;
+            }
+            return new TextEdit();
+        }
+    }
+}
