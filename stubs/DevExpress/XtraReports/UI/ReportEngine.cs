@@ -79,7 +79,10 @@ namespace DevExpress.XtraReports.UI
             report.ActiveEngine = this;
             try
             {
-                StartPage();
+                // On the first page the report header comes before the page header.
+                page = new Page();
+                pages.Add(page);
+                PrintPageBand(report.Bands[BandKind.TopMargin]);
                 PrintReport(report, null);
                 EndPage();
                 var document = report.PrintingSystem.Document;
@@ -275,9 +278,17 @@ namespace DevExpress.XtraReports.UI
             if (parent == null) mainFrame = frame;
             rb.CurrentRows = frame.Rows;
             rb.EngineFrame = frame;
-            if (frame.Rows.Count == 0 && !rb.ReportPrintOptions.PrintOnEmptyDataSource) return;
+            if (frame.Rows.Count == 0 && !rb.ReportPrintOptions.PrintOnEmptyDataSource)
+            {
+                if (parent == null) PrintPageBand(report.Bands[BandKind.PageHeader]);
+                return;
+            }
 
             PrintBand(rb.Bands[BandKind.ReportHeader], frame, AllRows(frame));
+            if (parent == null)
+            {
+                PrintPageBand(report.Bands[BandKind.PageHeader]);
+            }
             var headers = Headers(rb);
             var footers = rb.Bands.AsEnumerable().OfType<GroupFooterBand>().OrderBy(f => f.Level).ToList();
             var detail = rb.Bands[BandKind.Detail];
@@ -290,8 +301,8 @@ namespace DevExpress.XtraReports.UI
                 foreach (var header in headers)
                     if (i == 0 || !SameGroup(frame, header.Level, i - 1, i))
                         PrintBand(header, frame, GroupRange(frame, header.Level, i));
-                if (parent == null) pageRows.Add(i);
                 PrintBand(detail, frame, new[] { i });
+                if (parent == null) pageRows.Add(i);
                 foreach (var detailReport in detailReports)
                     PrintReport(detailReport, frame);
                 frame.Index = i;
