@@ -34,6 +34,7 @@ namespace DevExpress.XtraPrinting
         public TextBrick() { }
         public TextBrick(IBrickOwner owner) : base(owner) { }
         public object TextValue { get; set; }
+        public Font Font { get; set; }
     }
 
     public class LabelBrick : TextBrick

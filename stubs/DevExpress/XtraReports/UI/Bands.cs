@@ -28,6 +28,7 @@ namespace DevExpress.XtraReports.UI
         public abstract BandKind BandKind { get; }
         public PageBreak PageBreak { get; set; }
         public SubBandCollection SubBands { get; }
+        public bool Expanded { get; set; } = true;
         public override float WidthF { get => Report is XtraReport r ? r.PageWidth - r.Margins.Left - r.Margins.Right : base.WidthF; set => base.WidthF = value; }
         public override XtraReportBase Report => Parent as XtraReportBase;
     }
@@ -59,10 +60,19 @@ namespace DevExpress.XtraReports.UI
         protected override void OnInsertComplete(int index, object value) => ((SubBand)value).Parent = owner;
     }
 
+    public class HierarchyPrintOptions
+    {
+        public float Indent { get; set; }
+        public string KeyFieldName { get; set; }
+        public string ParentFieldName { get; set; }
+        public string ChildListFieldName { get; set; }
+    }
+
     public class DetailBand : Band
     {
         public override BandKind BandKind => BandKind.Detail;
         public GroupFieldCollection SortFields { get; } = new GroupFieldCollection();
+        public HierarchyPrintOptions HierarchyPrintOptions { get; } = new HierarchyPrintOptions();
         public bool KeepTogetherWithDetailReports { get; set; }
     }
 

@@ -13,6 +13,10 @@ namespace DevExpress.XtraReports.UI
         public XRBinding(string propertyName, object dataSource, string dataMember)
             : this(propertyName, dataSource, dataMember, null) { }
 
+        /// <summary>Binds a property to a report parameter.</summary>
+        public XRBinding(Parameters.Parameter parameter, string propertyName, string formatString)
+            : this(propertyName, new Native.Parameters.ParametersDataSource(), parameter.Name, formatString) { }
+
         public XRBinding(string propertyName, object dataSource, string dataMember, string formatString)
         {
             PropertyName = propertyName; DataSource = dataSource; DataMember = dataMember; FormatString = formatString;

@@ -55,6 +55,7 @@ namespace DevExpress.XtraReports.UI
         private Frame mainFrame;
         private readonly List<int> pageRows = new List<int>();
         private readonly HashSet<Band> printedOnce = new HashSet<Band>();
+        private readonly Dictionary<XRControl, string> lastTexts = new Dictionary<XRControl, string>();
 
         public ReportEngine(XtraReport report)
         {
@@ -438,7 +439,9 @@ namespace DevExpress.XtraReports.UI
             foreach (XRBinding binding in control.DataBindings)
             {
                 if (summary && binding == textBinding) continue;
-                var value = Resolve(frame, binding.DataMember);
+                var value = binding.DataSource is Native.Parameters.ParametersDataSource
+                    ? report.Parameters[binding.DataMember]?.Value
+                    : Resolve(frame, binding.DataMember);
                 if (binding.PropertyName == "Text")
                     control.Text = Format(value, binding.FormatString ?? control.TextFormatString, control);
                 else
@@ -453,6 +456,12 @@ namespace DevExpress.XtraReports.UI
             }
             else if (textBinding == null && textExpression == null && control is XRLabel && !(control is XRPageInfo))
                 control.Text = MailMerge(textTemplates[control], frame);
+            if (control.ProcessDuplicates != ValueSuppressType.Leave)
+            {
+                lastTexts.TryGetValue(control, out var last);
+                lastTexts[control] = control.Text;
+                if (last == control.Text) control.Text = "";
+            }
         }
 
         private void ApplyExpressionBindings(XRControl control, Frame frame, IList<int> scope, ExpressionBinding skip = null)

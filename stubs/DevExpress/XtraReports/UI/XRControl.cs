@@ -41,6 +41,10 @@ namespace DevExpress.XtraReports.UI
         public string TextFormatString { get; set; }
         public string NullValueText { get; set; }
         public string StyleName { get; set; }
+        public string Bookmark { get; set; }
+        public string XlsxFormatString { get; set; }
+        public ValueSuppressType ProcessDuplicates { get; set; }
+        public XRControlScripts Scripts { get; } = new XRControlScripts();
         public PaddingInfo Padding { get; set; }
         public BorderDashStyle BorderDashStyle { get; set; }
         public XRControlCollection Controls { get; }
@@ -124,12 +128,27 @@ namespace DevExpress.XtraReports.UI
         {
             var e = new PrintEventArgs();
             OnBeforePrint(e);
+            RunScript(Scripts.OnBeforePrint, e);
             return !e.Cancel;
         }
 
         protected virtual void OnBeforePrint(PrintEventArgs e) => BeforePrint?.Invoke(this, e);
 
-        protected internal virtual void RaiseAfterPrint() => OnAfterPrint(EventArgs.Empty);
+        protected internal virtual void RaiseAfterPrint()
+        {
+            OnAfterPrint(EventArgs.Empty);
+            RunScript(Scripts.OnAfterPrint, EventArgs.Empty);
+        }
+
+        /// <summary>Runs the report's method of that name, with this control as the sender.</summary>
+        private void RunScript(string methodName, EventArgs e)
+        {
+            var report = RootReport;
+            if (string.IsNullOrEmpty(methodName) || report == null) return;
+            var method = report.GetType().GetMethod(methodName, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic,
+                null, new[] { typeof(object), e.GetType() }, null);
+            method?.Invoke(report, new object[] { this, e });
+        }
 
         protected virtual void OnAfterPrint(EventArgs e) => AfterPrint?.Invoke(this, e);
 
@@ -149,6 +168,7 @@ namespace DevExpress.XtraReports.UI
             brick.Text = Text;
             brick.ForeColor = ForeColor;
             brick.BackColor = BackColor;
+            if (brick is TextBrick text) text.Font = Font;
         }
 
         internal VisualBrick MakeBrick(PrintingSystemBase ps)
@@ -160,6 +180,15 @@ namespace DevExpress.XtraReports.UI
             PutStateToBrick(brick, ps);
             return brick;
         }
+    }
+
+    public enum ValueSuppressType { Leave, Suppress, SuppressAndShrink, MergeByValue, MergeByTag }
+
+    /// <summary>Names of report methods to run as the control's event handlers.</summary>
+    public class XRControlScripts
+    {
+        public string OnBeforePrint { get; set; }
+        public string OnAfterPrint { get; set; }
     }
 
     public class StylePriority

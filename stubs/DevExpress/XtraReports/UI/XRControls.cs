@@ -45,6 +45,24 @@ namespace DevExpress.XtraReports.UI
         public XRTableRow Row => Parent as XRTableRow;
         public XRTable Table => Row?.Table;
         public int RowSpan { get; set; } = 1;
+
+        public XRTableCell NextCell
+        {
+            get
+            {
+                int index = Row?.Cells.IndexOf(this) ?? -1;
+                return index >= 0 && index + 1 < Row.Cells.Count ? Row.Cells[index + 1] : null;
+            }
+        }
+
+        public XRTableCell PreviousCell
+        {
+            get
+            {
+                int index = Row?.Cells.IndexOf(this) ?? -1;
+                return index > 0 ? Row.Cells[index - 1] : null;
+            }
+        }
         public double Weight { get; set; } = 1;
     }
 
@@ -59,6 +77,17 @@ namespace DevExpress.XtraReports.UI
         public XRTable Table => Parent as XRTable;
         public double Weight { get; set; } = 1;
         public int Index => Table?.Rows.IndexOf(this) ?? -1;
+
+        /// <summary>Removes a cell; the cell before it (or after, for the first) takes its width.</summary>
+        public void DeleteCell(XRTableCell cell)
+        {
+            int index = Cells.IndexOf(cell);
+            if (index < 0) return;
+            Cells.Remove(cell);
+            if (Cells.Count == 0) return;
+            var neighbour = Cells[index > 0 ? index - 1 : 0];
+            neighbour.WidthF += cell.WidthF;
+        }
     }
 
     public class XRTableCellCollection : IEnumerable
@@ -164,6 +193,18 @@ namespace DevExpress.XtraReports.UI
         public Band EndBand { get; set; }
         public PointF StartPointF { get; set; }
         public PointF EndPointF { get; set; }
+    }
+
+    /// <summary>Prints a Windows Forms component (a pivot grid, a Gantt chart) as the text it shows.</summary>
+    public class PrintableComponentContainer : XRControl
+    {
+        public object PrintableComponent { get; set; }
+
+        protected override void PutStateToBrick(VisualBrick brick, PrintingSystemBase ps)
+        {
+            base.PutStateToBrick(brick, ps);
+            brick.Text = (PrintableComponent as System.Windows.Forms.Control)?.Text ?? PrintableComponent?.ToString();
+        }
     }
 
     /// <summary>Named for type tests only: the reports create no subreport, chart or rich text.</summary>
