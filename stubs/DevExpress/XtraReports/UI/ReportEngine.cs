@@ -486,6 +486,7 @@ namespace DevExpress.XtraReports.UI
                 if (property.PropertyType == typeof(bool)) value = ReportExpression.ToBool(value);
                 else if (property.PropertyType == typeof(string)) value = Convert.ToString(value, CultureInfo.CurrentCulture);
                 else if (property.PropertyType == typeof(System.Drawing.Color) && value is string colour) value = System.Drawing.ColorTranslator.FromHtml(colour);
+                else if (property.PropertyType == typeof(System.Drawing.Image) && value is byte[] bytes) value = System.Drawing.Image.FromStream(new System.IO.MemoryStream(bytes));
                 else value = Convert.ChangeType(value, property.PropertyType, CultureInfo.CurrentCulture);
             }
             property.SetValue(control, value);
