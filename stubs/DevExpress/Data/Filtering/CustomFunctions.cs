@@ -28,5 +28,5 @@ namespace DevExpress.Data.Filtering
         bool IsValidOperandType(int operandIndex, int operandCount, Type type);
     }
 
-    public enum FunctionCategory { DateTime, Logical, Math, Text, All }
+    public enum FunctionCategory { DateTime, Logical, Math, Text, Custom, All }
 }

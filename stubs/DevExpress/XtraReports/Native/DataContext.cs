@@ -159,7 +159,62 @@ namespace DevExpress.XtraReports.Native.Data
     /// <summary>The data context of a report: its calculated fields over its data source.</summary>
     public class ReportDataContext : Native.XRDataContext
     {
-        public ReportDataContext(IEnumerable<CalculatedField> calculatedFields) : base(calculatedFields, true) { }
+        private readonly XtraReport report;
+
+        public ReportDataContext(XtraReport report) : base(report.CalculatedFields, true) { this.report = report; }
+
+        /// <summary>The item at a data member path: the row being printed while the report lays out, else the first.</summary>
+        public DataBrowser GetDataBrowser(object dataSource, string dataMember, bool suppressListFilling)
+            => new DataBrowser(report.CurrentAt(dataSource, dataMember));
+
+        /// <summary>The properties of the items at a data member path, with the report's calculated fields for that path.</summary>
+        public PropertyDescriptorCollection GetItemProperties(object dataSource, string dataMember)
+        {
+            var type = GetPropertyType(dataSource, dataMember);
+            var itemType = type == null ? null : ItemTypeOf(type);
+            var properties = itemType == null ? new List<PropertyDescriptor>() : TypeDescriptor.GetProperties(itemType).Cast<PropertyDescriptor>().ToList();
+            foreach (var field in report.CalculatedFields)
+                if (string.IsNullOrEmpty(field.DataMember) || field.DataMember == (dataMember ?? ""))
+                    properties.Add(new CalculatedFieldPropertyDescriptor(report, field));
+            return new PropertyDescriptorCollection(properties.ToArray());
+        }
+
+        private static Type ItemTypeOf(Type type)
+        {
+            if (type == typeof(string)) return type;
+            var enumerable = type.GetInterfaces().Concat(new[] { type })
+                .FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>));
+            return enumerable != null ? enumerable.GetGenericArguments()[0] : type;
+        }
+
+        private class CalculatedFieldPropertyDescriptor : PropertyDescriptor
+        {
+            private readonly XtraReport report;
+            private readonly CalculatedField calculatedField;
+
+            public CalculatedFieldPropertyDescriptor(XtraReport report, CalculatedField calculatedField) : base(calculatedField.Name, null)
+            {
+                this.report = report;
+                this.calculatedField = calculatedField;
+            }
+
+            public override Type ComponentType => typeof(object);
+            public override bool IsReadOnly => true;
+            public override Type PropertyType => typeof(object);
+            public override string DisplayName => calculatedField.DisplayName ?? calculatedField.Name;
+            public override bool CanResetValue(object component) => false;
+            public override object GetValue(object component) => report.GetFieldValue(component, calculatedField.Name);
+            public override void ResetValue(object component) { }
+            public override void SetValue(object component, object value) { }
+            public override bool ShouldSerializeValue(object component) => false;
+        }
+    }
+
+    public class DataBrowser
+    {
+        public DataBrowser(object current) { Current = current; }
+
+        public object Current { get; }
     }
 }
 

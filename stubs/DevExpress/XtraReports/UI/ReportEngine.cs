@@ -164,6 +164,20 @@ namespace DevExpress.XtraReports.UI
             return Resolve(frame, path);
         }
 
+        /// <summary>The current item at a data member path of a data source.</summary>
+        public object CurrentAt(object dataSource, string path)
+        {
+            path = path ?? "";
+            var source = Unwrap(dataSource);
+            if (!ReferenceEquals(source, root)) return FirstOf(Member(null, source, path, out _));
+            foreach (var rb in new[] { (XtraReportBase)report }.Concat(report.Bands.AsEnumerable().OfType<DetailReportBand>()))
+                if (rb.EngineFrame is Frame f && f.ListPath == path) return f.Row;
+            return FirstOf(path.Length == 0 ? root : Resolve(mainFrame, path));
+        }
+
+        private static object FirstOf(object value)
+            => value is IList list && !(value is string) ? (list.Count > 0 ? list[0] : null) : value;
+
         private Frame ActiveFrameOf(object row)
         {
             if (mainFrame == null) return null;

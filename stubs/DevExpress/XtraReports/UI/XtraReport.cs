@@ -77,7 +77,7 @@ namespace DevExpress.XtraReports.UI
         public XtraReport()
         {
             Margins = new Margins(100, 100, 100, 100);
-            fDataContext = new Native.Data.ReportDataContext(CalculatedFields);
+            fDataContext = new Native.Data.ReportDataContext(this);
         }
 
         public override BandKind BandKind => BandKind.None;
@@ -125,6 +125,8 @@ namespace DevExpress.XtraReports.UI
         public object GetFieldValue(object row, string path) => (ActiveEngine ?? new ReportEngine(this)).ValueOf(row, path);
 
         internal ReportEngine ActiveEngine { get; set; }
+
+        internal object CurrentAt(object dataSource, string dataMember) => (ActiveEngine ?? new ReportEngine(this)).CurrentAt(dataSource, dataMember);
 
         public void ShowPreview() => ShowPreviewDialog();
 
