@@ -14,6 +14,7 @@ using Opus.BusinessDomain.Propuesta;
 using JalreRex.Windows.ProjectContext;
 using DevExpress.XtraReports.Parameters;
 using Opus.BusinessComponents;
+using ReportCustomFunctions = Opus.Planet.AdministradorReportes.Services.ReportCustomFunctions;
 
 namespace Opus.Planet.AdministradorReportes
 {
