@@ -287,6 +287,13 @@ namespace DevExpress.XtraReports.UI
 
         private void PrintReport(XtraReportBase rb, Frame parent)
         {
+            if (parent != null && (!rb.Visible || !rb.RaiseBeforePrint())) return;
+            PrintRows(rb, parent);
+            if (parent != null) rb.RaiseAfterPrint();
+        }
+
+        private void PrintRows(XtraReportBase rb, Frame parent)
+        {
             var frame = new Frame { Report = rb, Parent = parent, Index = 0 };
             frame.Rows = RowsOf(rb, parent, out frame.ListPath);
             frame.Rows = Arrange(rb, frame);

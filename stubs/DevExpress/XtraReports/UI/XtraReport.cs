@@ -115,6 +115,7 @@ namespace DevExpress.XtraReports.UI
         {
             InitializeScripts();
             PrintingSystem.ClearContent();
+            if (!RaiseBeforePrint()) return;
             new ReportEngine(this).Run();
             OnAfterPrint(EventArgs.Empty);
         }
