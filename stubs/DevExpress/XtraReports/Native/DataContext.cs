@@ -14,7 +14,7 @@ using DevExpress.XtraReports.UI;
 
 namespace DevExpress.XtraReports.Native
 {
-    public class XRDataContext : IDisposable
+    public class XRDataContext : DevExpress.Data.Browsing.DataContextBase, IDisposable
     {
         private readonly IEnumerable<CalculatedField> calculatedFields;
 
