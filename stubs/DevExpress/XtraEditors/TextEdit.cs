@@ -48,6 +48,9 @@ namespace DevExpress.XtraEditors
 
         public SuperToolTip SuperTip { get; set; }
 
+        /// <summary>Whether the editor has the input focus.</summary>
+        public bool IsEditorActive => Focused;
+
         protected override void OnTextChanged(EventArgs e)
         {
             if (Properties.DisplayText(editValue) != Text)
@@ -68,6 +71,7 @@ namespace DevExpress.XtraEditors
             ReadOnly = Properties.ReadOnly;
             PasswordChar = Properties.PasswordChar;
             MaxLength = Properties.MaxLength > 0 ? Properties.MaxLength : 32767;
+            BorderStyle = Properties.BorderStyle == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.Fixed3D;
         }
     }
 }
