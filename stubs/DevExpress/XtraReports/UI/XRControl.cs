@@ -64,6 +64,7 @@ namespace DevExpress.XtraReports.UI
         public PointF LocationF { get; set; }
         public virtual SizeF SizeF { get; set; }
         public Point Location { get => Point.Round(LocationF); set => LocationF = value; }
+        public DevExpress.Utils.PointFloat LocationFloat { get => new DevExpress.Utils.PointFloat(LocationF.X, LocationF.Y); set => LocationF = new PointF(value.X, value.Y); }
         public Size Size { get => Size.Round(SizeF); set => SizeF = value; }
         public RectangleF BoundsF { get => new RectangleF(LocationF, SizeF); set { LocationF = value.Location; SizeF = value.Size; } }
         public virtual float WidthF { get => SizeF.Width; set => SizeF = new SizeF(value, SizeF.Height); }
