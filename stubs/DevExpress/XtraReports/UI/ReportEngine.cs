@@ -93,6 +93,8 @@ namespace DevExpress.XtraReports.UI
             finally
             {
                 report.ActiveEngine = null;
+                // The printed values live in the bricks; the controls get their design text back.
+                foreach (var template in textTemplates) template.Key.Text = template.Value;
             }
         }
 
