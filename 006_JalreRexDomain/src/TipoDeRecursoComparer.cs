@@ -15,9 +15,8 @@ namespace JalreRex.Domain
         /// <returns>Entero con el resultado de la comparación.</returns>
         public int Compare(TipoRecurso x, TipoRecurso y)
         {
-            // Orders by Id alone, ascending, so two types with the same Id compare as equal
-            // whatever their other values. A null x or y throws rather than sorting first.
-            int value = x.Id.CompareTo(y.Id);
+            // Orders by the enum's stored number, ascending.
+            int value = ((int)x).CompareTo((int)y);
             return value;
         }
     }

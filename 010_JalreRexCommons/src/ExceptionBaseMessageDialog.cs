@@ -48,6 +48,12 @@ namespace JalreRex.Commons
             this.textLogError.Text = logError;
         }
 
+        public ExceptionBaseMessageDialog(string msgOperacion, string msgError, string logError)
+            : this(msgError, logError)
+        {
+            this.textEditEtiqueta.Text = msgOperacion;
+        }
+
         #endregion
 
         #region Component Designer generated code

@@ -1,5 +1,7 @@
 using System.ComponentModel;
 
+namespace Opus.BusinessDomain.Estimaciones
+{
 /// <summary>
 /// Cached event-argument instances, one per property name, so raising PropertyChanged reuses a
 /// shared object instead of allocating a new one on every notification. The string passed to each
@@ -64,4 +66,5 @@ internal static class PropertyChangedEventArgs
     internal static readonly System.ComponentModel.PropertyChangedEventArgs TotalImpuesto = new System.ComponentModel.PropertyChangedEventArgs("TotalImpuesto");
     internal static readonly System.ComponentModel.PropertyChangedEventArgs TotalNeto = new System.ComponentModel.PropertyChangedEventArgs("TotalNeto");
     internal static readonly System.ComponentModel.PropertyChangedEventArgs Volumenes = new System.ComponentModel.PropertyChangedEventArgs("Volumenes");
+}
 }

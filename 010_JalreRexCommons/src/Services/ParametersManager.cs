@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.IO;
+using CatalogoGeneral.Utils;
 
 namespace JalreRex.Commons.Services
 {

@@ -22,7 +22,7 @@ namespace Opus.Control.Commons.ConfigSettings
 
 		public void Save()
 		{
-			this.ParamsManager.Save(this);
+			this.ParamsManager.Save();
 		}
 	}
 }

@@ -40,6 +40,14 @@ namespace JalreRex.Commons.Data
 		}
 
 		/// <summary>
+		/// Starts the object without an identifier.
+		/// </summary>
+		private void InitializeOid()
+		{
+			_oid = 0;
+		}
+
+		/// <summary>
 		/// Managed properties store.
 		/// </summary>
 		private IDictionary _customPropertyStore;

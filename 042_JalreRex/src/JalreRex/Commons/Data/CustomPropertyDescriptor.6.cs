@@ -8,6 +8,26 @@ namespace JalreRex.Commons.Data
     /// </summary>
     public partial class CustomPropertyDescriptor : PropertyDescriptor
     {
+        private readonly CustomPropertyInfo customPropertyInfo;
+
+        /// <summary>
+        /// Describes the custom property <paramref name="customPropertyInfo"/> under its property name.
+        /// </summary>
+        /// <param name="customPropertyInfo">The custom property this descriptor reads and writes.</param>
+        public CustomPropertyDescriptor(CustomPropertyInfo customPropertyInfo)
+            : base(customPropertyInfo.PropertyName, null)
+        {
+            this.customPropertyInfo = customPropertyInfo;
+        }
+
+        /// <summary>
+        /// Gets the custom property this descriptor stands for.
+        /// </summary>
+        public CustomPropertyInfo Component
+        {
+            get { return this.customPropertyInfo; }
+        }
+
         /// <summary>
         /// Gets a value indicating whether reset operations for the property is supported.
         /// </summary>
