@@ -49,7 +49,8 @@ namespace JalreRex.Domain
     [TypeConverter(typeof(JalreRex.Commons.Localization.LocalizedEnumConverter))]
     public enum TipoRenglon
     {
-        Root, Group, Leaf
+        Root, Group, Leaf,
+        Raiz = Root, Agrupador = Group, Hoja = Leaf, Item = Leaf
     }
 
     [TypeConverter(typeof(JalreRex.Commons.Localization.LocalizedEnumConverter))]
@@ -67,7 +68,17 @@ namespace JalreRex.Domain
         SubContrato = 5,
         Concepto = 6,
         Matriz = 7,
-        Avance = 8
+        Avance = 8,
+        Generico = 9,
+        ServicioSubContratado = 10,
+        Desconocido = Ninguno,
+        Mano = ManoDeObra,
+        Mano_de_obra = ManoDeObra,
+        Empleado = ManoDeObra,
+        Maquinaria = Equipo,
+        Subcontrato = SubContrato,
+        ActividadSubContratada = SubContrato,
+        AvanceTarea = Avance
     }
     #endregion
 }

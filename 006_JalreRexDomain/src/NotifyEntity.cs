@@ -47,5 +47,14 @@ namespace JalreRex.Domain
                 this.propertyChangedEvent(this, eventArgs);
             }
         }
+
+        /// <summary>
+        /// Método que lanza el evento para notificar el cambio de la propiedad indicada.
+        /// </summary>
+        /// <param name="propertyName">Nombre de la propiedad que cambió.</param>
+        protected void NotifyPropertyChanged(string propertyName)
+        {
+            this.OnPropertyChanged(new PropertyChangedEventArgs(propertyName));
+        }
     }
 }

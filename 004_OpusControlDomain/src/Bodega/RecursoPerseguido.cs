@@ -1,7 +1,6 @@
 #region Using
 
 using JalreRex.Domain;
-using JalreRex.Domain.Validators;
 using Opus.Control.Domain.ExplosionDeRecursos;
 using Opus.Control.Domain.Recursos;
 using System;

@@ -10,11 +10,6 @@ namespace Opus.Control.Domain.Comunes
     {
         private decimal monto;
         private decimal montoPagado;
-        /// <summary>
-        /// Readonly and never assigned here, so it stays 0 unless a derived constructor or mapping
-        /// sets it.
-        /// </summary>
-        private readonly decimal montoPendiente;
         protected bool tienePagosConfirmados;
 
         public virtual decimal Monto
@@ -31,7 +26,7 @@ namespace Opus.Control.Domain.Comunes
 
         public virtual decimal MontoPendiente
         {
-            get { return montoPendiente; }
+            get { return this.Monto - this.MontoPagado; }
         }
 
         public virtual EstatusPago EstatusPago

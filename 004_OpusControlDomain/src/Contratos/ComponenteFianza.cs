@@ -1,6 +1,5 @@
 using System;
 using JalreRex.Domain;
-using Opus.Control.Domain.Organizaciones;
 
 namespace Opus.Control.Domain.Contratos
 {

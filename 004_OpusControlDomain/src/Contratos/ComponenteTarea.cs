@@ -4,7 +4,6 @@ using Jalrerex.Container;
 using JalreRex.Commons.Localization;
 using JalreRex.Domain;
 using Opus.Control.Domain.Comunes;
-using Opus.Control.Domain.Cuentas;
 using Opus.Control.Domain.PlanDeEjecucion;
 
 namespace Opus.Control.Domain.Contratos

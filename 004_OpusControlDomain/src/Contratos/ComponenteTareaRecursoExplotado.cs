@@ -1,4 +1,3 @@
-using JalreRex.Commons.Utilities;
 using JalreRex.Domain;
 using Opus.Control.Domain.ExplosionDeRecursos;
 using Opus.Control.Domain.PlanDeEjecucion;

@@ -94,24 +94,24 @@ namespace Opus.Control.Domain.Contratos
 
                 // Every tax figure and contract-derived value reads through Contrato, so all of
                 // them are re-announced when it changes.
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteImpuestoDeEstimado);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteEstimadoConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImpuestoMonto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.TotalAPagarConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.MontoPendiente);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteImpuestoAmortizacionAnticipo);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAmortizacionAnticipoConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteImpuestoRetencionFondoGarantia);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteRetencionFondoGarantiaConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteImpuestoOtrasDeducciones);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteOtrasDeduccionesConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ContratistaNombre);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ContratistaRazonSocial);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ContratoClave);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteContratoOriginal);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteContratoActual);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImportePorEstimar);
-                this.OnPropertyChanged(Estimacion.InformationProperty.Contrato);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteImpuestoDeEstimado);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteEstimadoConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImpuestoMonto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.TotalAPagarConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.MontoPendiente);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteImpuestoAmortizacionAnticipo);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAmortizacionAnticipoConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteImpuestoRetencionFondoGarantia);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteRetencionFondoGarantiaConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteImpuestoOtrasDeducciones);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteOtrasDeduccionesConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ContratistaNombre);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ContratistaRazonSocial);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ContratoClave);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteContratoOriginal);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteContratoActual);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImportePorEstimar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.Contrato);
             }
         }
 
@@ -127,7 +127,7 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.componentes = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.Componentes);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.Componentes);
             }
         }
 
@@ -143,7 +143,7 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.composicion = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.Composicion);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.Composicion);
             }
         }
 
@@ -159,7 +159,7 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.tipoEstimacion = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.TipoEstimacion);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.TipoEstimacion);
             }
         }
 
@@ -175,7 +175,7 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.fecha = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.Fecha);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.Fecha);
             }
         }
 
@@ -191,7 +191,7 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.fechaInicio = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.FechaInicio);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.FechaInicio);
             }
         }
 
@@ -207,7 +207,7 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.fechaFin = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.FechaFin);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.FechaFin);
             }
         }
 
@@ -223,7 +223,7 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.estimacionPorCobrar = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.EstimacionPorCobrar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.EstimacionPorCobrar);
             }
         }
 
@@ -240,8 +240,8 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.estadoDeEstimacionFlujo = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.EstadoDeEstimacion);
-                this.OnPropertyChanged(Estimacion.InformationProperty.EstadoDeEstimacionFlujo);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.EstadoDeEstimacion);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.EstadoDeEstimacionFlujo);
             }
         }
 
@@ -270,17 +270,17 @@ namespace Opus.Control.Domain.Contratos
 
                 // Switching mode changes which of percentage and amount is stored and which is
                 // derived, so both are re-announced together with every total built on them.
-                this.OnPropertyChanged(Estimacion.InformationProperty.PorcentajeAmortizacionAnticipos);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAmortizacionAnticipos);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAmortizadoAcumuladoActual);
-                this.OnPropertyChanged(Estimacion.InformationProperty.FaltantePorAmortizar);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteImpuestoAmortizacionAnticipo);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAmortizacionAnticipoConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImpuestoMonto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.TotalAPagarConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.MontoPendiente);
-                this.OnPropertyChanged(Estimacion.InformationProperty.TotalAPagar);
-                this.OnPropertyChanged(Estimacion.InformationProperty.TipoDeAmortizacionAnticipo);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.PorcentajeAmortizacionAnticipos);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAmortizacionAnticipos);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAmortizadoAcumuladoActual);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.FaltantePorAmortizar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteImpuestoAmortizacionAnticipo);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAmortizacionAnticipoConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImpuestoMonto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.TotalAPagarConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.MontoPendiente);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.TotalAPagar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.TipoDeAmortizacionAnticipo);
             }
         }
 
@@ -301,16 +301,16 @@ namespace Opus.Control.Domain.Contratos
 
                 this.porcentajeAmortizacionAnticipos = value;
                 // In Porcentaje mode the amount, its tax and all totals depend on this value.
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAmortizacionAnticipos);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAmortizadoAcumuladoActual);
-                this.OnPropertyChanged(Estimacion.InformationProperty.FaltantePorAmortizar);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteImpuestoAmortizacionAnticipo);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAmortizacionAnticipoConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImpuestoMonto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.TotalAPagarConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.MontoPendiente);
-                this.OnPropertyChanged(Estimacion.InformationProperty.TotalAPagar);
-                this.OnPropertyChanged(Estimacion.InformationProperty.PorcentajeAmortizacionAnticipos);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAmortizacionAnticipos);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAmortizadoAcumuladoActual);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.FaltantePorAmortizar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteImpuestoAmortizacionAnticipo);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAmortizacionAnticipoConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImpuestoMonto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.TotalAPagarConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.MontoPendiente);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.TotalAPagar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.PorcentajeAmortizacionAnticipos);
             }
         }
 
@@ -325,9 +325,9 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.importeAmortizadoAcumulado = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAmortizadoAcumuladoActual);
-                this.OnPropertyChanged(Estimacion.InformationProperty.FaltantePorAmortizar);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAmortizadoAcumulado);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAmortizadoAcumuladoActual);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.FaltantePorAmortizar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAmortizadoAcumulado);
             }
         }
 
@@ -349,16 +349,16 @@ namespace Opus.Control.Domain.Contratos
                 this.importeAmortizacionAnticipos = value;
                 // In Monto mode the percentage is derived from this amount, so it is re-announced
                 // too.
-                this.OnPropertyChanged(Estimacion.InformationProperty.PorcentajeAmortizacionAnticipos);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAmortizadoAcumuladoActual);
-                this.OnPropertyChanged(Estimacion.InformationProperty.FaltantePorAmortizar);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteImpuestoAmortizacionAnticipo);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAmortizacionAnticipoConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImpuestoMonto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.TotalAPagarConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.MontoPendiente);
-                this.OnPropertyChanged(Estimacion.InformationProperty.TotalAPagar);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAmortizacionAnticipos);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.PorcentajeAmortizacionAnticipos);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAmortizadoAcumuladoActual);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.FaltantePorAmortizar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteImpuestoAmortizacionAnticipo);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAmortizacionAnticipoConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImpuestoMonto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.TotalAPagarConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.MontoPendiente);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.TotalAPagar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAmortizacionAnticipos);
             }
         }
 
@@ -384,7 +384,7 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.porcentajeFondoGarantia = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.PorcentajeFondoGarantia);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.PorcentajeFondoGarantia);
             }
         }
 
@@ -401,8 +401,8 @@ namespace Opus.Control.Domain.Contratos
                 this.montoFondoGarantiaAcumulado = value;
                 // Only the running retention depends on the accumulated amount; totals use
                 // MontoFondoGarantia alone.
-                this.OnPropertyChanged(Estimacion.InformationProperty.RetencionFondoGarantiaActual);
-                this.OnPropertyChanged(Estimacion.InformationProperty.MontoFondoGarantiaAcumulado);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.RetencionFondoGarantiaActual);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.MontoFondoGarantiaAcumulado);
             }
         }
 
@@ -419,14 +419,14 @@ namespace Opus.Control.Domain.Contratos
                 this.montoFondoGarantia = value;
                 // The current retention feeds the retention tax, the tax total and the totals to
                 // pay.
-                this.OnPropertyChanged(Estimacion.InformationProperty.RetencionFondoGarantiaActual);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteImpuestoRetencionFondoGarantia);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteRetencionFondoGarantiaConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImpuestoMonto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.TotalAPagarConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.MontoPendiente);
-                this.OnPropertyChanged(Estimacion.InformationProperty.TotalAPagar);
-                this.OnPropertyChanged(Estimacion.InformationProperty.MontoFondoGarantia);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.RetencionFondoGarantiaActual);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteImpuestoRetencionFondoGarantia);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteRetencionFondoGarantiaConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImpuestoMonto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.TotalAPagarConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.MontoPendiente);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.TotalAPagar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.MontoFondoGarantia);
             }
         }
 
@@ -448,14 +448,14 @@ namespace Opus.Control.Domain.Contratos
 
                 this.importeOtrasDeducciones = value;
 
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteOtrasDeduccionesAcumuladoActual);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteImpuestoOtrasDeducciones);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteOtrasDeduccionesConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImpuestoMonto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.TotalAPagarConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.MontoPendiente);
-                this.OnPropertyChanged(Estimacion.InformationProperty.TotalAPagar);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteOtrasDeducciones);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteOtrasDeduccionesAcumuladoActual);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteImpuestoOtrasDeducciones);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteOtrasDeduccionesConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImpuestoMonto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.TotalAPagarConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.MontoPendiente);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.TotalAPagar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteOtrasDeducciones);
             }
         }
 
@@ -470,8 +470,8 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.importeOtrasDeduccionesAcumulado = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteOtrasDeduccionesAcumuladoActual);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteOtrasDeduccionesAcumulado);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteOtrasDeduccionesAcumuladoActual);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteOtrasDeduccionesAcumulado);
             }
         }
 
@@ -535,10 +535,10 @@ namespace Opus.Control.Domain.Contratos
                 this.aplicarImpuestoAlTotal = value;
                 // Changing the tax mode only changes the tax total and what depends on it;
                 // line-level taxes stay the same.
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImpuestoMonto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.TotalAPagarConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.MontoPendiente);
-                this.OnPropertyChanged(Estimacion.InformationProperty.AplicarImpuestoAlTotal);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImpuestoMonto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.TotalAPagarConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.MontoPendiente);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.AplicarImpuestoAlTotal);
             }
         }
 
@@ -577,9 +577,9 @@ namespace Opus.Control.Domain.Contratos
                 this.importeAcumuladoAnterior = value;
                 // Accumulated and remaining-to-estimate amounts both depend on the prior
                 // accumulated amount.
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAcumuladoActual);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImportePorEstimar);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAcumuladoAnterior);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAcumuladoActual);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImportePorEstimar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAcumuladoAnterior);
             }
         }
 
@@ -636,7 +636,7 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.contratistaNombre = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.ContratistaNombre);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ContratistaNombre);
             }
         }
 
@@ -672,7 +672,7 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.contratistaRazonSocial = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.ContratistaRazonSocial);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ContratistaRazonSocial);
             }
         }
 
@@ -689,17 +689,17 @@ namespace Opus.Control.Domain.Contratos
                 this.descuentoMonto = value;
                 // The discount reduces the amortization base, so the percentage or amount,
                 // whichever is derived, changes along with every total.
-                this.OnPropertyChanged(Estimacion.InformationProperty.PorcentajeAmortizacionAnticipos);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAmortizacionAnticipos);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAmortizadoAcumuladoActual);
-                this.OnPropertyChanged(Estimacion.InformationProperty.FaltantePorAmortizar);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteImpuestoAmortizacionAnticipo);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteAmortizacionAnticipoConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImpuestoMonto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.TotalAPagarConImpuesto);
-                this.OnPropertyChanged(Estimacion.InformationProperty.MontoPendiente);
-                this.OnPropertyChanged(Estimacion.InformationProperty.TotalAPagar);
-                this.OnPropertyChanged(Estimacion.InformationProperty.DescuentoMonto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.PorcentajeAmortizacionAnticipos);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAmortizacionAnticipos);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAmortizadoAcumuladoActual);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.FaltantePorAmortizar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteImpuestoAmortizacionAnticipo);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteAmortizacionAnticipoConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImpuestoMonto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.TotalAPagarConImpuesto);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.MontoPendiente);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.TotalAPagar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.DescuentoMonto);
             }
         }
 
@@ -725,8 +725,8 @@ namespace Opus.Control.Domain.Contratos
 
                 this.importeContratoAnticipos = value;
                 // Only the remaining amortization reads the contract advances.
-                this.OnPropertyChanged(Estimacion.InformationProperty.FaltantePorAmortizar);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteContratoAnticipos);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.FaltantePorAmortizar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteContratoAnticipos);
             }
         }
 
@@ -743,9 +743,9 @@ namespace Opus.Control.Domain.Contratos
                 this.importeContratoAditivas = value;
                 // Additions raise the current contract amount and with it the remaining balance to
                 // estimate.
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteContratoActual);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImportePorEstimar);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteContratoAditivas);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteContratoActual);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImportePorEstimar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteContratoAditivas);
             }
         }
 
@@ -760,9 +760,9 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.importeContratoDeductivas = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteContratoActual);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImportePorEstimar);
-                this.OnPropertyChanged(Estimacion.InformationProperty.ImporteContratoDeductivas);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteContratoActual);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImportePorEstimar);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.ImporteContratoDeductivas);
             }
         }
 
@@ -784,7 +784,7 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.registrado = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.Registrado);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.Registrado);
             }
         }
 
@@ -800,7 +800,7 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.autorizado = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.Autorizado);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.Autorizado);
             }
         }
 
@@ -818,7 +818,7 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.fechaRegistro = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.FechaRegistro);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.FechaRegistro);
             }
         }
 
@@ -833,7 +833,7 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.fechaAutorizacion = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.FechaAutorizacion);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.FechaAutorizacion);
             }
         }
 
@@ -859,7 +859,7 @@ namespace Opus.Control.Domain.Contratos
                 }
 
                 this.idOdoo = value;
-                this.OnPropertyChanged(Estimacion.InformationProperty.IdOdoo);
+                this.OnPropertyChanged(PropertyChangedEventArgsConstants.IdOdoo);
             }
         }
         #endregion

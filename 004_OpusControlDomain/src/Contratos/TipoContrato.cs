@@ -11,6 +11,7 @@ namespace Opus.Control.Domain.Contratos
         Servicio,
         Fletes,
         Equipo,
-        Suministro
+        Suministro,
+        MontoFijo
     }
 }

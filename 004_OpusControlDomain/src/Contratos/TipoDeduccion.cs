@@ -1,4 +1,3 @@
-using JalreRex.Commons.Utilities;
 using JalreRex.Domain;
 
 namespace Opus.Control.Domain.Contratos

@@ -1,7 +1,6 @@
 using System;
 using JalreRex.Domain;
 using Opus.Control.Domain.Comunes;
-using Opus.Control.Domain.Organizaciones;
 
 namespace Opus.Control.Domain.Contratos
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using JalreRex.Domain;
 using Opus.Control.Domain.PlanDeEjecucion;
-using Opus.Control.Domain.Inventarios;
 using Opus.Control.Domain.EstructuraDeOrganizacion;
 
 namespace Opus.Control.Domain.ExplosionDeRecursos

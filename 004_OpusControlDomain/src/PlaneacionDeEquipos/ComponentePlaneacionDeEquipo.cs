@@ -2,10 +2,8 @@ namespace Opus.Control.Domain.PlaneacionDeEquipos
 {
     using System;
     using System.Collections.Generic;
-    using JalreRex.Domain.Attributes;
     using Opus.Control.Domain.Comunes;
     using Opus.Control.Domain.Recursos;
-    using Opus.Control.Domain.Tarjetas;
 
 
     /// <summary>

@@ -1,7 +1,6 @@
 namespace Opus.Control.Domain.PlaneacionDeEquipos
 {
     using Opus.Control.Domain.ExplosionDeRecursos;
-    using Opus.Control.Domain.Tarjetas;
     using Opus.Control.Domain.Recursos;
     using Opus.Control.Domain.Comunes;
 

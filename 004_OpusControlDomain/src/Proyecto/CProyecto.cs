@@ -3,6 +3,7 @@
 using System;
 using System.IO;
 using Jalrerex.Commons.Data.Atributos;
+using CatalogoGeneral.Utils;
 using JalreRex.Commons.Services;
 using JalreRex.Domain;
 using Newtonsoft.Json.Linq;

@@ -4,16 +4,10 @@ using JalreRex.Domain;
 using Opus.Control.Domain.Comunes;
 using Opus.Control.Domain.PlanDeEjecucion;
 using Opus.Control.Domain.EstructuraDeCostos;
-using Opus.Control.Domain.Providers;
 using Jalrerex.Commons.Data.Atributos;
-using Opus.Control.Domain.Proyectos;
 using Opus.Control.Domain.Recursos;
 using System.Linq.Expressions;
-using Utils.Conversiones;
-using Opus.Control.Domain.Includes;
-using Opus.Control.Domain.Organigramas;
 using Opus.Control.Domain.Contratistas;
-using Opus.Control.Domain.Plantillas;
 
 namespace Opus.Control.Domain.Requisiciones
 {

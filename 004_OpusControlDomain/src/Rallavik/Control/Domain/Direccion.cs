@@ -1,16 +1,9 @@
 using System;
 using JalreRex.Commons.Localization;
 using JalreRex.Domain;
-using Rallavik.Control.Domain.Bodega;
-using Rallavik.Control.Domain.Cobranza;
-using Rallavik.Control.Domain.Contratistas;
-using Rallavik.Control.Domain.Formularios;
-using Rallavik.Control.Domain.Municipios;
-using Rallavik.Control.Domain.OrdenesDeTrabajo;
-using Rallavik.Control.Domain.Permisos;
-using Rallavik.Control.Domain.Plantillas;
+using Opus.Control.Domain.Comunes;
 
-namespace Rallavik.Control.Domain
+namespace Opus.Control.Domain
 {
     /// <summary>
     /// Postal address entity; it also implements IEntityDTO, so the same type serves as its own
@@ -26,7 +19,7 @@ namespace Rallavik.Control.Domain
         /// </summary>
         public Direccion()
         {
-            this.tipo = Rallavik.Control.Domain.TipoDireccion.Fiscal;
+            this.tipo = TipoDireccion.Fiscal;
         }
 
         private int id;

@@ -6,6 +6,8 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain
     public enum TipoDeUnidadDeProgramable
     {
         Tiempo = 0,
-        Otro = 1
+        Otro = 1,
+        Generica = Otro,
+        CantidadVolumen = Otro
     }
 }

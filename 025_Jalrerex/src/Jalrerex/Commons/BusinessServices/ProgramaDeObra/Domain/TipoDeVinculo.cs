@@ -8,6 +8,10 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain
         FinInicio = 0,
         FinFin = 1,
         InicioInicio = 2,
-        InicioFin = 3
+        InicioFin = 3,
+        FI = FinInicio,
+        FF = FinFin,
+        II = InicioInicio,
+        IF = InicioFin
     }
 }

@@ -12,6 +12,9 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain
         /// <summary>
         /// La actividad es extraordinaria, es decir, se ha añadido al programa a posteriori.
         /// </summary>
-        Extraordinario = 1
+        Extraordinario = 1,
+        Obra = Ordinario,
+        Presupuesto = Ordinario,
+        Propuesta = Extraordinario
     }
 }

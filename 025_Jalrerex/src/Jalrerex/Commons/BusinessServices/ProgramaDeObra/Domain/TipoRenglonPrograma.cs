@@ -11,6 +11,10 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain
         Ninguno = 0,
         Agrupador = 1,
         Actividad = 2,
-        Raiz = 3
+        Raiz = 3,
+        Indefinido = Ninguno,
+        Grupo = Raiz,
+        Paquete = Actividad,
+        Concepto = Actividad
     }
 }
