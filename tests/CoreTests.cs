@@ -1,0 +1,62 @@
+using System.ComponentModel;
+using Castle.Windsor;
+using JalreRex.Commons.Data;
+using JalreRex.Commons.Localization;
+using Jalrerex.Container;
+using Opus.Control.Domain.Contratos;
+using Xunit;
+
+namespace Tests
+{
+    public class CoreTests
+    {
+        [Fact]
+        public void EstimateTotalSubtractsDeductionsAndPendingSubtractsWhatWasPaid()
+        {
+            var container = new WindsorContainer();
+            container.Register(Castle.MicroKernel.Registration.Component.For<ICultureFormat>().Instance(new TwoDigitsFormat()));
+            IocContainer.Instance.SetContainer(container);
+
+            var estimacion = new EstimacionPorPagar { Monto = 1000.004m, DescuentoMonto = 100.001m, MontoFondoGarantia = 50m };
+
+            Assert.Equal(850.00m, estimacion.TotalAPagar);
+            Assert.Equal(850.00m, estimacion.MontoPendiente);
+        }
+
+        [Fact]
+        public void CustomPropertyIsReadAndWrittenThroughTheTypeDescriptor()
+        {
+            var tipo = new CustomTypeInfo();
+            tipo.CreateCustomProperty("Avance", typeof(decimal), "Tarea", "Avance", null, true, null);
+            var obra = new Obra(tipo);
+
+            PropertyDescriptor avance = TypeDescriptor.GetProperties(obra)["Avance"];
+            avance.SetValue(obra, 12.5m);
+
+            Assert.Equal(typeof(decimal), avance.PropertyType);
+            Assert.Equal(12.5m, avance.GetValue(obra));
+            Assert.Equal(12.5m, ((ICustomPropertyStore)obra).GetCustomPropertiesValues()["Avance"]);
+        }
+
+        private class Obra : BaseBusinessObject
+        {
+            public Obra(CustomTypeInfo customTypeInfo) : base(customTypeInfo)
+            {
+            }
+        }
+
+        private class TwoDigitsFormat : ICultureFormat
+        {
+            public int NumberDecimalDigits { get; set; } = 2;
+            public int CurrencyDecimalDigits { get; set; } = 2;
+            public int PercentDecimalDigits { get; set; } = 2;
+            public int MatrixDecimalDigits { get; set; } = 2;
+            public int ExecutionPlanDigits { get; set; } = 2;
+            public string MatrixDecimaDigitsFormat => "N2";
+            public string ExecutionPlanFormat => "N2";
+            public string CurrencySymbol { get; set; } = "$";
+            public string CultureName => "es-MX";
+            public void SetCulture(string cultureName) { }
+        }
+    }
+}
