@@ -14,6 +14,7 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain
         /// </summary>
         Extraordinario = 1,
         Obra = Ordinario,
+        Insertado = Ordinario,
         Presupuesto = Ordinario,
         Propuesta = Extraordinario
     }

@@ -18,7 +18,7 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services
         /// <returns>
         /// True if the relative difference of both numbers is lower than epsilon
         /// </returns>
-        public static bool NearlyEqual(double a, double b, double epsilon)
+        public static bool NearlyEqual(double a, double b, double epsilon = 1e-07)
         {
             double absA = Math.Abs(a);
             double absB = Math.Abs(b);

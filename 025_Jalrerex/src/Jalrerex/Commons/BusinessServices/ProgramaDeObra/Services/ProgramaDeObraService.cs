@@ -1,4 +1,3 @@
-using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Converter;
 using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain;
 using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario;
 using Opus.Gantt;
@@ -14,7 +13,7 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services
         where TVinculo : class, IVinculo<TProgramable,TVinculo, TComponenteDeProgramable>, new()
         where TComponenteDeProgramable : IComponenteDeProgramable
     {
-        private Calendario.Calendario calendario;
+        private Calendario calendario;
         private Schedule schedule;
         private ChangeTracker<TProgramable> changeTracker;
         private TipoCorrimientoFechas tipoCorrimientoFechas;
@@ -36,6 +35,28 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services
         /// check.
         /// </summary>
         private bool cicloEncontrado = false; //En la búsqueda de vínculos duplicados cíclicos 
+
+        /// <summary>
+        ///     Crea el servicio sin calendario; ChangeTrackerRenglones queda vacío.
+        /// </summary>
+        public ProgramaDeObraService()
+        {
+            this.changeTracker = new ChangeTracker<TProgramable>();
+        }
+
+        /// <summary>
+        ///     Crea el servicio para programar con el calendario de jornada de trabajo dado.
+        /// </summary>
+        public ProgramaDeObraService(Schedule schedule, Calendario calendario, int jornadaDeTrabajo, short decimalesCostos, short decimalesCantidades, TipoCorrimientoFechas tipoCorrimientoFechas)
+            : this()
+        {
+            this.schedule = schedule;
+            this.calendario = calendario;
+            this.tipoCorrimientoFechas = tipoCorrimientoFechas;
+            this.decimalesCantidad = decimalesCantidades;
+            this.servicioDistribucion = new ServicioCalculoDistribucionPorCantidades<TProgramable, TVinculo, TComponenteDeProgramable>(schedule, calendario, decimalesCostos, decimalesCantidades, jornadaDeTrabajo);
+            this.fechasProgramaService = new FechasProgramaService(jornadaDeTrabajo, schedule);
+        }
 
         /// <summary>
         ///     El change tracker generado por el servicio. Es el registro de los componentes que han sufrido
@@ -974,7 +995,7 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services
             // Amounts are converted to quantities through the unit price, and a zero price gives
             // 0. Percentages become quantities of the row's total quantity. The flags are checked
             // independently.
-            if ((distribucionActual & TipoDeDistribucionEnGantt.Importe) != 0)
+            if ((distribucionActual & TipoDeDistribucionEnGantt.Monto) != 0)
             {
                 valor = renglon.PrecioUnitario!=0 ? Math.Round(valor / renglon.PrecioUnitario, decimalesCantidad) : 0;
                 valorAnterior = renglon.PrecioUnitario!=0 ? Math.Round(valorAnterior / renglon.PrecioUnitario, decimalesCantidad) : 0;
@@ -1143,7 +1164,7 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services
         public void CalculaDistribucionesConcepto(TProgramable renglon, DateTime diaInicio, DateTime diaFin, decimal cantidadPorDistribuir, bool programaSegunRendimiento)
         {
             // Every distribution recalculation tracks the row as changed.
-            servicioDistribucion.CalculaDistribuciones(renglon, diaInicio, diaFin, cantidadPorDistribuir, programaSegunRendimiento);
+            servicioDistribucion.CalculaDistribuciones(renglon, diaInicio, diaFin, cantidadPorDistribuir);
 
             ChangeTrackerRenglones.TrackAddOrUpdate(renglon);
         }        

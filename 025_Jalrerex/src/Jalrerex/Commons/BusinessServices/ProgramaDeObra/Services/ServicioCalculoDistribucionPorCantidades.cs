@@ -6,7 +6,7 @@ using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario;
 using JalreRex.Commons.Services;
 using Opus.Gantt;
 
-namespace Opus.BusinessComponents.Services.ProgramaDeObra.Services
+namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services
 {
     public class ServicioCalculoDistribucionPorCantidades<TProgramable,TVinculo, TComponenteDeProgramable>
         where TProgramable : class, IProgramable<TProgramable, TVinculo, TComponenteDeProgramable>
@@ -655,7 +655,7 @@ namespace Opus.BusinessComponents.Services.ProgramaDeObra.Services
             // Only inserted and scheduled children feed the group. Activities are converted to
             // amounts at their unit price; nested groups already hold amounts, so they use a
             // factor of 1.
-            foreach (var renglon in renglonAgrupador.RenglonesHijos.Where(r => r.OrigenEnPrograma == Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.OrigenEnPrograma.Insertado && r.EstaProgramada))
+            foreach (var renglon in renglonAgrupador.RenglonesHijos.Where(r => r.OrigenEnPrograma == TipoOrigenEnPrograma.Insertado && r.EstaProgramada))
             {
 
                 decimal PrecioParaDistribuir = renglon.TipoRenglonPrograma == TipoRenglonPrograma.Actividad ? renglon.PrecioUnitario : decimal.One;
