@@ -15,6 +15,8 @@ namespace DevExpress.XtraEditors
 
         public event ButtonPressedEventHandler ButtonClick;
 
+        public ImageOptions ImageOptions { get; } = new ImageOptions();
+
         protected override void ApplyProperties()
         {
             base.ApplyProperties();
@@ -29,6 +31,7 @@ namespace DevExpress.XtraEditors
                 Button button = new Button
                 {
                     Text = editorButton.DisplayText,
+                    Image = editorButton.ImageOptions.Image,
                     Dock = DockStyle.Right,
                     Width = 18,
                     Enabled = editorButton.Enabled,
@@ -37,6 +40,7 @@ namespace DevExpress.XtraEditors
                 };
                 EditorButton pressed = editorButton;
                 button.Click += delegate { OnButtonClick(new ButtonPressedEventArgs(pressed)); };
+                new ToolTip().SetToolTip(button, editorButton.ToolTip);
                 Controls.Add(button);
             }
         }
