@@ -8,6 +8,8 @@ namespace JalreRex.Windows.ProjectSession
     public enum DataRepositoryModule
     {
         PresupuestoProgramable,
-        ControlIntegral
+        ControlIntegral,
+        Budgeting = PresupuestoProgramable,
+        DamEstimating = ControlIntegral
     }
 }

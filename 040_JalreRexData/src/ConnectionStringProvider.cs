@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Jalrerex.Commons.Services.Utility.DataBaseManagement;
 
 namespace JalreRex.Data
 {
@@ -39,7 +40,7 @@ namespace JalreRex.Data
         /// </summary>
         public virtual string GetConnectionString()
         {
-            return SqlServerConnectionStringFactory.CreateForDataBase(dataRepositoryInfo.DataRepositoryType,
+            return SQLServerConnectionStringFactory.CreateForDataBase(dataRepositoryInfo.DataRepositoryType,
                 dataRepositoryInfo.Path, dataRepositoryInfo.DataBaseName, dataRepositoryInfo.UserId,
                 dataRepositoryInfo.Password, dataRepositoryInfo.IntegratedSecurity);
         }

@@ -2,11 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Security.Cryptography;
-using JalreRex.Commons.Exceptions;
-using JalreRex.Commons.Roles;
-using JalreRex.Utilities;
 using JalreRex.Windows.ProjectSession;
-using Jalrerex.Windows.ProjectSession;
 using Jalrerex.Commons.Services.Utility.DataBaseManagement;
 using JalreRex.Commons;
 using System.Runtime.Versioning;
@@ -50,16 +46,16 @@ namespace JalreRex.Data
         {
             // The key combines server and credential mode, so one server reached both with and
             // without credentials gives two distinct names.
-            this.name = new ServerConnectionIdentifier(ic.Servidor, ic.TieneCredenciales).ToString();
+            this.name = new ServerConnectionIdentifier(ic.Server, !ic.IntegratedSecurity).ToString();
             this.title = ic.ObtenerDescripcion();
             // The database name is stored lowercased so differently cased entries compare equal as
             // text. A null name stays null.
             this.DataBaseName = databaseName?.ToLower();
             // Integrated security is exactly the opposite of having credentials. ToString relies
             // on this to decide whether to append the user and password.
-            this.IntegratedSecurity = !ic.TieneCredenciales;
-            this.userId = ic.Usuario;
-            this.password = ic.Contrasenia;
+            this.IntegratedSecurity = ic.IntegratedSecurity;
+            this.userId = ic.UserName;
+            this.password = ic.Password;
         }
 
         /// <summary>
@@ -68,12 +64,12 @@ namespace JalreRex.Data
         /// </summary>
         public DataRepositoryInfo(InfoConexion ic, ProjectSessionInfoBase psib)
         {
-            this.name = new ServerConnectionIdentifier(ic.Servidor, ic.TieneCredenciales).ToString();
+            this.name = new ServerConnectionIdentifier(ic.Server, !ic.IntegratedSecurity).ToString();
             this.title = ic.ObtenerDescripcion();
             this.DataBaseName = psib.DataBaseName?.ToLower();
-            this.IntegratedSecurity = !ic.TieneCredenciales;
-            this.userId = ic.Usuario;
-            this.password = ic.Contrasenia;
+            this.IntegratedSecurity = ic.IntegratedSecurity;
+            this.userId = ic.UserName;
+            this.password = ic.Password;
         }
 
         #endregion
@@ -91,6 +87,7 @@ namespace JalreRex.Data
         private string dataBaseName;
         private bool integratedSecurity;
         private string sessionId;
+        private DataRepositoryType dataRepositoryType;
 
         #endregion
 
@@ -180,6 +177,13 @@ namespace JalreRex.Data
         {
             get => password;
             set => password = value;
+        }
+
+        [DataMember()]
+        public DataRepositoryType DataRepositoryType
+        {
+            get => dataRepositoryType;
+            set => dataRepositoryType = value;
         }
 
         [DataMember()]

@@ -90,7 +90,6 @@ namespace Budgeting
 		public PriceMargins()
 		{
 			Initialize();
-			InitializeInstance(this);
 		}
 	}
 }

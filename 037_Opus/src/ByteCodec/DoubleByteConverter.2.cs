@@ -25,7 +25,6 @@ namespace ByteCodec
             public StringAccumulator()
             {
                 StartupGuard.DoNothing();
-                bv(this);
             }
         }
     }

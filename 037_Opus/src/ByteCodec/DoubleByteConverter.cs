@@ -90,9 +90,7 @@ namespace ByteCodec
         [MethodImpl(MethodImplOptions.NoInlining)]
         public DoubleByteConverter()
         {
-            // br and bv are not described here.
             StartupGuard.DoNothing();
-            br(this);
         }
     }
 }

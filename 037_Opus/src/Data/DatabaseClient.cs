@@ -73,7 +73,6 @@ namespace Data
 		public DatabaseClient()
 		{
 			Initialize();
-			InitializeInstance(this);
 		}
 	}
 }

@@ -187,8 +187,8 @@ namespace Exporter
             context.opusOleDbConnection = opusOleDbConnection;
             context.noMatch = new Dictionary<string, string>();
             string grilla = string.Format("SELECT * FROM '{0}'", context.tableName);
-            context.dataTable = context.opusOleDbConnection.hl(grilla, context.tableName);
-            context.cmd = context.opusOleDbConnection.hq();
+            context.dataTable = context.opusOleDbConnection.ObtenerTodo(grilla, context.tableName);
+            context.cmd = context.opusOleDbConnection.ObtenerComando();
             // ToList copies the sequence first, so a lazy source is enumerated only once here.
             list.ToList().ForEach(context.BuildUpdateCommand);
         }
@@ -251,9 +251,9 @@ namespace Exporter
             context.opusOleDbConnection = opusOleDbConnection;
             context.Accessors = this;
             context.tableName = tableName;
-            context.dataTable = context.opusOleDbConnection.hl(grilla, context.tableName);
+            context.dataTable = context.opusOleDbConnection.ObtenerTodo(grilla, context.tableName);
             list.ToList().ForEach(context.SaveNewRow);
-            context.opusOleDbConnection.hm(context.dataTable, context.tableName);
+            context.opusOleDbConnection.ActualizarTabla(context.dataTable, context.tableName);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

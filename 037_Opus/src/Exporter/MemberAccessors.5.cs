@@ -39,7 +39,7 @@ namespace Exporter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.RuntimeTypeHandle GetTypeHandleFromToken(int token)
         {
-            return global::Metadata.MetadataResolver.ResolveTypeHandle(token);
+            return typeof(MemberAccessors).Module.ModuleHandle.GetRuntimeTypeHandleFromMetadataToken(token);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -688,7 +688,7 @@ namespace Exporter
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void Persist(object connection, object command)
             {
-                ((d.CommandRunner)connection).hr((OleDbCommand)command);
+                ((d.CommandRunner)connection).EjecutarComando((OleDbCommand)command);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -51,7 +51,6 @@ public partial class OpusExportForm : XtraForm
     public OpusExportForm(string projectSessionId)
     {
         conversionToken = "CONV";
-        dk(this);
         InitializeComponent();
         pathProviderService = new PathProviderService("Jalrerex\\2021\\Propuestas", "Plantillas", "Formatos", "Usuario", "Sistema", "Reportes", "Encabezados");
         exporter = new MemberAccessors();
@@ -223,18 +222,18 @@ public partial class OpusExportForm : XtraForm
         }
 
         d.CommandRunner runner = new d.CommandRunner();
-        runner.hi(opusPath);
+        runner.Abrir_Conexion(opusPath);
         if (exists)
         {
             // The delete runs only when the directory is already catalogued. It narrows by both
             // directory and name before the fresh row is inserted.
             string deleteSql = string.Format("DELETE FROM CUCB WHERE DIRECTORIO = '{0}' AND NOMBRE = '{1}'", EscapeSql(directory.Trim().ToUpper()), EscapeSql(fileName.ToUpper()));
-            runner.hp(deleteSql);
+            runner.EjecutarConsulta(deleteSql);
         }
 
         string insertSql = string.Format("INSERT INTO CUCB (NOMBRE, CLIENTE, AUTOR, DIRECTORIO, RECALCULAR, INDIRECTOS, FINANCIA, UTILIDAD, OTROS) VALUES ('{0}', '','','{1}',0,0,0,0,0)", EscapeSql(fileName.ToUpper()), EscapeSql(directory.ToUpper()));
-        runner.hp(insertSql);
-        runner.hj();
+        runner.EjecutarConsulta(insertSql);
+        runner.Cerrar_Conexion();
     }
 
     private static string EscapeSql(string value)
@@ -256,9 +255,9 @@ public partial class OpusExportForm : XtraForm
             return table;
         }
 
-        runner.hi(opusPath);
-        table = (DataTable)runner.hl(sql, "CUCB");
-        runner.hj();
+        runner.Abrir_Conexion(opusPath);
+        table = (DataTable)runner.ObtenerTodo(sql, "CUCB");
+        runner.Cerrar_Conexion();
 
         foreach (DataRow row in table.Rows)
         {

@@ -244,9 +244,6 @@ namespace d
         /// </summary>
         public CommandRunner()
         {
-            // Each new instance is registered as soon as it is built, before any connection is
-            // open.
-            RegistrarInstancia(this);
         }
 
         #endregion Constructores

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Jalrerex.Commons.Services.Utility.DataBaseManagement;
 
 namespace JalreRex.Data.Conexiones
 {

@@ -278,17 +278,9 @@ namespace Opus.Exportador2010.Cms.Domain
 
         #region CONSTRUCTORES
 
-        /// <summary>
-        /// Initialize runs before InitializeInstance on every construction, so the static step is
-        /// always complete before any per-instance setup sees this object. Moving the call below
-        /// InitializeInstance would let instance setup run first.
-        /// </summary>
         public Tabla8()
         {
             Initialize();
-            // The method is not declared in this file. Because the class is partial, a matching
-            // declaration must exist in another part of Tabla8 for this call to compile.
-            InitializeInstance(this);
         }
 
         /// <summary>

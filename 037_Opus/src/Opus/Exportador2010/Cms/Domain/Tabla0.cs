@@ -126,7 +126,6 @@ namespace Opus.Exportador2010.Cms.Domain
 		public Tabla0()
 		{
 			Initialize();
-			InitializeInstance(this);
 		}
 	}
 }

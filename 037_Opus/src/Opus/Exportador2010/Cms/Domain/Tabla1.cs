@@ -445,7 +445,6 @@ namespace Opus.Exportador2010.Cms.Domain
 		public Tabla1()
 		{
 			Initialize();
-			InitializeInstance(this);
 		}
 	}
 }

@@ -62,14 +62,12 @@ namespace Opus.Exportador2010.Cms.Domain
 
         public Tabla6()
         {
-            // The static Initialize runs before the InitializeInstance call on every construction.
             Initialize();
-            InitializeInstance(this);
         }
 
         internal static void Initialize()
         {
-            AppCore.StartupGuard.DoNothing();
+            StartupGuard.DoNothing();
         }
     }
 }

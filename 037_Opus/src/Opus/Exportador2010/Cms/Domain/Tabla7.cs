@@ -16,14 +16,12 @@ namespace Opus.Exportador2010.Cms.Domain
 
         public Tabla7()
         {
-            // Initialize runs before InitializeInstance on every construction.
             Initialize();
-            InitializeInstance(this);
         }
 
         internal static void Initialize()
         {
-            AppCore.StartupGuard.DoNothing();
+            StartupGuard.DoNothing();
         }
     }
 }

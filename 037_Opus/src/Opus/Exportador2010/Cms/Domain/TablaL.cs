@@ -176,12 +176,7 @@ namespace Opus.Exportador2010.Cms.Domain
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TablaL()
         {
-            // Initialize runs first so that the startup guard call happens before p_LlenarCampos
-            // receives this instance. Keep that order if more steps are added here.
             Initialize();
-            // Until this call returns, the string fields hold null and the numeric fields hold
-            // zero, as the C# defaults give them.
-            p_LlenarCampos(this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

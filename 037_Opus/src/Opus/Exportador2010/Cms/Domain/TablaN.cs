@@ -308,12 +308,7 @@ namespace Opus.Exportador2010.Cms.Domain
         [MethodImpl(MethodImplOptions.NoInlining)]
         public TablaN()
         {
-            // Initialize must come before p_LlenarCampos, as in TablaL. Reordering would run the
-            // field filling ahead of the startup guard call.
             Initialize();
-            // Until this call returns, Nombre and Sinporce are null and every decimal field is
-            // zero, since C# gives fields those defaults.
-            p_LlenarCampos(this);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -4,15 +4,8 @@ namespace Opus.Exportador2010.Cms.Domain
 {
     public partial class TablaW
     {
-        /// <summary>
-        /// Partial class: ObtenerPropiedades is not declared in this file, so it must come from
-        /// another part of TablaW.
-        /// </summary>
         public TablaW()
         {
-            // Runs before any caller sets a property, so values it assigns can be overwritten by
-            // an object initializer.
-            ObtenerPropiedades(this);
         }
         public int Res_tip { get; set; }
         public string Res_num { get; set; }

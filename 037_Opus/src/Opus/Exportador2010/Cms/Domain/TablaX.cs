@@ -2,14 +2,8 @@ namespace Opus.Exportador2010.Cms.Domain
 {
     public partial class TablaX
     {
-        /// <summary>
-        /// Every new TablaX passes itself to ObtenerPropiedades, which this partial class does not
-        /// declare.
-        /// </summary>
         public TablaX()
         {
-            // Any object initializer runs after this call and overwrites what it sets.
-            ObtenerPropiedades(this);
         }
         public int Prefijo { get; set; }
         public string Nombre { get; set; }

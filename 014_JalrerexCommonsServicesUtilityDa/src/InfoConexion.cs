@@ -2,9 +2,9 @@ using System;
 using System.Xml.Serialization;
 using System.IO;
 using System.Runtime.Serialization;
+using JalreRex.Data;
 
-
-namespace JalreRex.Data.Conexiones
+namespace Jalrerex.Commons.Services.Utility.DataBaseManagement
 {
     /// <summary>
     /// Only members marked DataMember are serialized, whether they are properties or fields.
@@ -12,6 +12,24 @@ namespace JalreRex.Data.Conexiones
     [DataContract]
 	public class InfoConexion
     {
+        public InfoConexion()
+        {
+        }
+
+        public InfoConexion(string server, string userName = null, string password = null, bool integratedSecurity = true, string folder = null)
+        {
+            this.server = server;
+            this.userName = userName;
+            this.password = password;
+            this.integratedSecurity = integratedSecurity;
+            this.folder = folder;
+        }
+
+        public InfoConexion(JalreRex.Windows.ProjectSession.IDataRepositoryInfo dataRepositoryInfo)
+            : this(dataRepositoryInfo.Path, dataRepositoryInfo.UserId, dataRepositoryInfo.Password, dataRepositoryInfo.IntegratedSecurity)
+        {
+        }
+
         DataRepositoryType type;
         
 		[DataMember]
@@ -68,6 +86,26 @@ namespace JalreRex.Data.Conexiones
         {
 			get { return this.password; }
 			set { this.password = value; }
+        }
+
+        string folder;
+
+        /// <summary>
+        /// Folder of the database files, for a LocalDB server.
+        /// </summary>
+        [DataMember]
+        public string Folder
+        {
+            get { return folder; }
+            set { folder = value; }
+        }
+
+        /// <summary>
+        /// The server, and the user when it logs on with credentials.
+        /// </summary>
+        public string ObtenerDescripcion()
+        {
+            return integratedSecurity ? server : server + " (" + userName + ")";
         }
 
         /// <summary>

@@ -1,26 +1,37 @@
 using System;
 using System.Data.SqlClient;
 using System.IO;
+using JalreRex.Data;
 
-namespace JalreRex.Data
+namespace Jalrerex.Commons.Services.Utility.DataBaseManagement
 {
-    public class SqlServerConnectionStringFactory
+    public class SQLServerConnectionStringFactory
     {
-        public static string CreateForDataBase(DataRepositoryInfo dr)
+        public static string CreateForDataBase(JalreRex.Windows.ProjectSession.IDataRepositoryInfo dr)
         {
             // Both wrapper overloads reject a null argument before reading any member.
             if (dr == null) throw new ArgumentNullException("dr");
 
-            return CreateForDataBase(dr.DataRepositoryType,
+            return CreateForDataBase(DataRepositoryType.Server,
                 dr.Path, dr.DataBaseName, dr.UserId, dr.Password, dr.IntegratedSecurity);
         }
 
-        public static string CreateForDataBase(Conexiones.InfoConexion ic, string dataBase)
+        public static string CreateForDataBase(InfoConexion ic, string dataBase)
         {
             if (ic == null) throw new ArgumentNullException("ic");
 
             return CreateForDataBase(ic.Type,
                 ic.Server, dataBase, ic.UserName, ic.Password, ic.IntegratedSecurity);
+        }
+
+        public static SqlConnection CreateDbConnection(InfoConexion ic, string dataBase)
+        {
+            return new SqlConnection(CreateForDataBase(ic, dataBase));
+        }
+
+        public static SqlConnection CreateDbConnection(string serverName, string databaseName, string userId, string password, bool integratedSecurity)
+        {
+            return new SqlConnection(CreateForDataBase(DataRepositoryType.Server, serverName, databaseName, userId, password, integratedSecurity));
         }
 
 		/// <summary>
@@ -68,7 +79,7 @@ namespace JalreRex.Data
                 dr.Path, dr.UserId, dr.Password, dr.IntegratedSecurity);
         }
 
-        public static string CreateForServer(Conexiones.InfoConexion ic)
+        public static string CreateForServer(InfoConexion ic)
         {
             if (ic == null) throw new ArgumentNullException("ic");
 
