@@ -1,4 +1,4 @@
-namespace JalreRex.Windows.ProjectSession
+namespace Jalrerex.Windows.ProjectSession
 {
     /// <summary>
     /// A project database found on a server, before it becomes a saved session.

@@ -3,6 +3,7 @@ using System.IO;
 using System.Runtime.Serialization;
 using System.Security.Cryptography;
 using JalreRex.Windows.ProjectSession;
+using Jalrerex.Windows.ProjectSession;
 using Jalrerex.Commons.Services.Utility.DataBaseManagement;
 using JalreRex.Commons;
 using System.Runtime.Versioning;

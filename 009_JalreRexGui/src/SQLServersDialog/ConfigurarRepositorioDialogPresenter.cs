@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using JalreRex.Data;
 using JalreRex.Data.Conexiones;
+using Jalrerex.Commons.Services.Utility.DataBaseManagement;
 
 namespace JalreRex.Gui.SQLServersDialog {
       /// <summary>
