@@ -1,0 +1,37 @@
+// Stand-in for Microsoft SQL Server: what each PostgreSQL database gets on its first use, so
+// that the T-SQL forms the program sends run there as they are: bit columns compared with and
+// set from integers, + on strings, LEN, DB_NAME, DB_ID, OBJECT_ID, and the catalogue views
+// sys.databases, sys.objects, sys.tables and sys.columns.
+namespace SqlServer
+{
+    public static class Catalogue
+    {
+        public const string Setup = @"
+UPDATE pg_cast SET castcontext = 'i' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;
+DO $$ BEGIN
+  IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '+' AND oprleft = 'text'::regtype AND oprright = 'text'::regtype) THEN
+    CREATE OPERATOR + (LEFTARG = text, RIGHTARG = text, FUNCTION = textcat);
+  END IF;
+END $$;
+CREATE SCHEMA IF NOT EXISTS sys;
+CREATE OR REPLACE FUNCTION len(text) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT length(rtrim($1)) $$;
+CREATE OR REPLACE FUNCTION db_name() RETURNS text LANGUAGE sql STABLE
+  AS $$ SELECT CASE current_database() WHEN 'postgres' THEN 'master' ELSE current_database()::text END $$;
+CREATE OR REPLACE FUNCTION db_id(text) RETURNS integer LANGUAGE sql STABLE
+  AS $$ SELECT oid::integer FROM pg_database WHERE lower(datname) = lower(CASE lower($1) WHEN 'master' THEN 'postgres' ELSE $1 END) $$;
+CREATE OR REPLACE FUNCTION db_id() RETURNS integer LANGUAGE sql STABLE AS $$ SELECT db_id(current_database()::text) $$;
+CREATE OR REPLACE FUNCTION object_id(text) RETURNS integer LANGUAGE sql STABLE
+  AS $$ SELECT to_regclass(lower(replace(replace(regexp_replace($1, '^\[?dbo\]?\.', '', 'i'), '[', ''), ']', '')))::oid::integer $$;
+CREATE OR REPLACE VIEW sys.databases AS
+  SELECT CASE datname WHEN 'postgres' THEN 'master' ELSE datname::text END AS name, oid::integer AS database_id
+  FROM pg_database WHERE NOT datistemplate;
+CREATE OR REPLACE VIEW sys.objects AS
+  SELECT c.oid::integer AS object_id, c.relname::text AS name, CASE c.relkind WHEN 'v' THEN 'V' ELSE 'U' END AS type
+  FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace WHERE n.nspname = 'public' AND c.relkind IN ('r', 'v', 'p');
+CREATE OR REPLACE VIEW sys.tables AS SELECT object_id, name FROM sys.objects WHERE type = 'U';
+CREATE OR REPLACE VIEW sys.columns AS
+  SELECT a.attrelid::integer AS object_id, a.attname::text AS name, a.attnum::integer AS column_id
+  FROM pg_attribute a JOIN sys.objects o ON o.object_id = a.attrelid::integer WHERE a.attnum > 0 AND NOT a.attisdropped;
+";
+    }
+}
