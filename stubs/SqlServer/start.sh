@@ -23,4 +23,4 @@ export SQLSERVER_SERVER="127.0.0.1,$sqlserver_port"
 dotnet "$sqlserver_dir/bin/Debug/SqlServer.dll" "$sqlserver_port" "Host=127.0.0.1;Port=$pg_port" >"$pg_data/sqlserver.log" 2>&1 &
 sqlserver_pid=$!
 until (exec 3<>"/dev/tcp/127.0.0.1/$sqlserver_port") 2>/dev/null; do sleep 0.2; done
-trap 'kill $sqlserver_pid; runuser -u postgres -- "$pg_bin/pg_ctl" -D "$pg_data/db" -m fast stop >/dev/null' EXIT
+trap 'kill $sqlserver_pid; runuser -u postgres -- "$pg_bin/pg_ctl" -D "$pg_data/db" -m fast stop >/dev/null; rm -rf "$pg_data"' EXIT

@@ -1,0 +1,86 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using Xunit;
+
+namespace Tests
+{
+    // The first commit's SQL on the SQL Server stand-in (stubs/SqlServer), which .ci/build-and-test
+    // starts with PostgreSQL and names in SQLSERVER_SERVER, SQLSERVER_USER and SQLSERVER_PASSWORD.
+    public class SqlServerTests
+    {
+        private const string ProjectDatabase = "Proyecto Prueba";
+        private static readonly Lazy<string> Project = new Lazy<string>(CreateProject);
+
+        private static string ConnectionString(string database)
+        {
+            return new SqlConnectionStringBuilder
+            {
+                DataSource = Environment.GetEnvironmentVariable("SQLSERVER_SERVER"),
+                UserID = Environment.GetEnvironmentVariable("SQLSERVER_USER"),
+                Password = Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD"),
+                InitialCatalog = database,
+            }.ConnectionString;
+        }
+
+        // A small project database, made as the program's own schema scripts would make it.
+        private static string CreateProject()
+        {
+            using (var connection = new SqlConnection(ConnectionString("master")))
+            {
+                connection.Open();
+                new SqlCommand("CREATE DATABASE [" + ProjectDatabase + "]", connection).ExecuteNonQuery();
+                connection.ChangeDatabase(ProjectDatabase);
+                new SqlCommand(@"CREATE TABLE [dbo].[RenglonDePresupuesto] ([RenglonDePresupuestoId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
+                    [RenglonPadreId] int NULL, [TipoRenglonPresupuesto] int NOT NULL, [Indice] int NOT NULL, [Nivel] int NOT NULL,
+                    [Clave] nvarchar(50) NULL, [Descripcion] nvarchar(max) NULL, [PrecioUnitario] money NULL, [EstaProgramada] bit NOT NULL);
+                    CREATE TABLE [dbo].[ProyectoPropuesta] ([ProyectoPropuestaId] int NOT NULL PRIMARY KEY, [Nombre] nvarchar(255) NULL,
+                    [ProjectTypeId] nvarchar(50) NULL, [FechaCreacion] datetime NULL)", connection).ExecuteNonQuery();
+                var insert = new SqlCommand(@"INSERT INTO RenglonDePresupuesto (TipoRenglonPresupuesto, Indice, Nivel, Clave, Descripcion, PrecioUnitario, EstaProgramada)
+                    VALUES (@tipo, @indice, 0, @clave, @descripcion, @precio, 0)", connection);
+                foreach (var (tipo, indice, clave) in new[] { (3, 2, "B"), (1, 1, "X"), (3, 1, "A") })
+                {
+                    insert.Parameters.Clear();
+                    insert.Parameters.AddWithValue("@tipo", tipo);
+                    insert.Parameters.AddWithValue("@indice", indice);
+                    insert.Parameters.AddWithValue("@clave", clave);
+                    insert.Parameters.AddWithValue("@descripcion", "Partida " + clave);
+                    insert.Parameters.AddWithValue("@precio", 12.5m);
+                    insert.ExecuteNonQuery();
+                }
+                new SqlCommand("INSERT INTO ProyectoPropuesta VALUES (1, N'Prueba', N'proyectoPropuesta', GETDATE())", connection).ExecuteNonQuery();
+            }
+            return ProjectDatabase;
+        }
+
+        private static DataTable Query(string sql)
+        {
+            using (var connection = new SqlConnection(ConnectionString(Project.Value)))
+            {
+                var table = new DataTable();
+                new SqlDataAdapter(new SqlCommand(sql, connection)).Fill(table);
+                return table;
+            }
+        }
+
+        [Fact]
+        public void ExportReadsTheTopBudgetLinesInOrder()
+        {
+            var table = Query("SELECT * FROM RenglonDePresupuesto WHERE TipoRenglonPresupuesto = 3 order by Indice");
+
+            Assert.Equal(new[] { "A", "B" }, table.Rows.Cast<DataRow>().Select(row => (string)row["Clave"]));
+            Assert.Equal(12.5m, table.Rows[0]["PrecioUnitario"]);
+            Assert.Equal(false, table.Rows[0]["EstaProgramada"]);
+        }
+
+        [Fact]
+        public void ABadStatementComesBackAsASqlExceptionWithTheServersMessage()
+        {
+            var error = Assert.Throws<SqlException>(() => Query("SELECT * FROM RenglonDePresupuestos"));
+
+            Assert.Equal(208, error.Number);
+            Assert.Contains("renglondepresupuestos", error.Message);
+        }
+    }
+}
