@@ -7,6 +7,7 @@ namespace SqlServer
     public static class Catalogue
     {
         public const string Setup = @"
+CREATE EXTENSION IF NOT EXISTS citext;
 UPDATE pg_cast SET castcontext = 'i' WHERE castsource = 'integer'::regtype AND casttarget = 'boolean'::regtype;
 DO $$ BEGIN
   IF NOT EXISTS (SELECT 1 FROM pg_operator WHERE oprname = '+' AND oprleft = 'text'::regtype AND oprright = 'text'::regtype) THEN
@@ -23,15 +24,21 @@ CREATE OR REPLACE FUNCTION db_id() RETURNS integer LANGUAGE sql STABLE AS $$ SEL
 CREATE OR REPLACE FUNCTION object_id(text) RETURNS integer LANGUAGE sql STABLE
   AS $$ SELECT to_regclass(lower(replace(replace(regexp_replace($1, '^\[?dbo\]?\.', '', 'i'), '[', ''), ']', '')))::oid::integer $$;
 CREATE OR REPLACE VIEW sys.databases AS
-  SELECT CASE datname WHEN 'postgres' THEN 'master' ELSE datname::text END AS name, oid::integer AS database_id
+  SELECT (CASE datname WHEN 'postgres' THEN 'master' ELSE datname::text END)::citext AS name, oid::integer AS database_id
   FROM pg_database WHERE NOT datistemplate;
 CREATE OR REPLACE VIEW sys.objects AS
-  SELECT c.oid::integer AS object_id, c.relname::text AS name, CASE c.relkind WHEN 'v' THEN 'V' ELSE 'U' END AS type
+  SELECT c.oid::integer AS object_id, COALESCE(obj_description(c.oid, 'pg_class'), c.relname)::citext AS name, CASE c.relkind WHEN 'v' THEN 'V' ELSE 'U' END AS type
   FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace WHERE n.nspname = 'public' AND c.relkind IN ('r', 'v', 'p');
 CREATE OR REPLACE VIEW sys.tables AS SELECT object_id, name FROM sys.objects WHERE type = 'U';
 CREATE OR REPLACE VIEW sys.columns AS
-  SELECT a.attrelid::integer AS object_id, a.attname::text AS name, a.attnum::integer AS column_id
+  SELECT a.attrelid::integer AS object_id, COALESCE(col_description(a.attrelid, a.attnum), a.attname)::citext AS name, a.attnum::integer AS column_id
   FROM pg_attribute a JOIN sys.objects o ON o.object_id = a.attrelid::integer WHERE a.attnum > 0 AND NOT a.attisdropped;
 ";
+
+        // The names of tables and columns as they were written when made (see Statement.Comments).
+        public const string Names = @"
+SELECT d FROM (SELECT obj_description(c.oid, 'pg_class') AS d FROM pg_class c WHERE c.relnamespace = 'public'::regnamespace
+  UNION ALL SELECT col_description(a.attrelid, a.attnum) FROM pg_attribute a JOIN pg_class c ON c.oid = a.attrelid
+  WHERE c.relnamespace = 'public'::regnamespace AND a.attnum > 0) names WHERE d IS NOT NULL";
     }
 }

@@ -16,6 +16,7 @@ namespace SqlServer
     {
         private const string ServerName = "SQLSERVER";
         private static readonly ConcurrentDictionary<string, object> PreparedDatabases = new ConcurrentDictionary<string, object>();
+        private static readonly ConcurrentDictionary<string, Dictionary<string, string>> CatalogueNames = new ConcurrentDictionary<string, Dictionary<string, string>>();
 
         private readonly TcpClient client;
         private readonly NetworkStream stream;
@@ -166,7 +167,7 @@ namespace SqlServer
 
         private NpgsqlConnection Connect(string pgDatabase)
         {
-            var builder = new NpgsqlConnectionStringBuilder(postgres) { Username = user, Password = password, Database = pgDatabase };
+            var builder = new NpgsqlConnectionStringBuilder(postgres) { Username = user, Password = password, Database = pgDatabase, SearchPath = "public,sys" };
             var result = new NpgsqlConnection(builder.ConnectionString);
             result.Open();
             return result;
@@ -193,6 +194,7 @@ namespace SqlServer
                 if (!PreparedDatabases.ContainsKey(found + "\0"))
                 {
                     using (var command = new NpgsqlCommand(Catalogue.Setup, opened)) command.ExecuteNonQuery();
+                    opened.ReloadTypes();
                     PreparedDatabases[found + "\0"] = true;
                 }
             }
@@ -234,7 +236,7 @@ namespace SqlServer
                 {
                     Execute(statement, parameters, response, done, more);
                 }
-                catch (Exception e) when (e is PostgresException || e is SqlServerException || e is NpgsqlException)
+                catch (Exception e) when (!(e is System.IO.IOException))
                 {
                     var error = SqlServerException.From(e);
                     if (e is PostgresException && transaction != null) RollbackToSavepoint();
@@ -293,6 +295,7 @@ namespace SqlServer
                     response.DoneToken(done, more, 0);
                     return;
             }
+            var catalogue = Names();
             if (transaction != null) transaction.Save("statement");
             using (var command = new NpgsqlCommand(statement.Sql, connection, transaction))
             {
@@ -329,7 +332,7 @@ namespace SqlServer
                             for (int i = 0; i < columns.Length; i++)
                             {
                                 var name = reader.GetName(i);
-                                if (statement.Names.TryGetValue(name, out var written)) name = written;
+                                if (statement.Names.TryGetValue(name, out var written) || catalogue.TryGetValue(name, out written)) name = written;
                                 columns[i] = Column.For(name, reader.GetFieldType(i), reader.GetDataTypeName(i), rows, i);
                             }
                             response.ColumnMetadata(columns);
@@ -347,7 +350,26 @@ namespace SqlServer
                     running = null;
                 }
             }
+            foreach (var comment in statement.Comments)
+            {
+                using (var command = new NpgsqlCommand(comment, connection, transaction)) command.ExecuteNonQuery();
+            }
+            if (statement.Comments.Count > 0) CatalogueNames.TryRemove(database, out _);
             if (transaction != null) transaction.Release("statement");
+        }
+
+        private Dictionary<string, string> Names()
+        {
+            return CatalogueNames.GetOrAdd(database, _ =>
+            {
+                var names = new Dictionary<string, string>();
+                using (var command = new NpgsqlCommand(Catalogue.Names, connection, transaction))
+                using (var reader = command.ExecuteReader())
+                {
+                    while (reader.Read()) names[reader.GetString(0).ToLowerInvariant()] = reader.GetString(0);
+                }
+                return names;
+            });
         }
 
         private void Rpc(byte[] data, TdsWriter response)

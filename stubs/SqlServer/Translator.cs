@@ -16,6 +16,8 @@ namespace SqlServer
         public string Sql;
         public string Name;
         public Dictionary<string, string> Names = new Dictionary<string, string>();
+        // Keeps the names of a new table and its columns as written, for result sets and sys views.
+        public List<string> Comments = new List<string>();
     }
 
     public static class Translator
@@ -30,13 +32,28 @@ namespace SqlServer
             public bool Is(string word) => (Kind == T.Word || Kind == T.Symbol) && string.Equals(Text, word, StringComparison.OrdinalIgnoreCase);
         }
 
+        // Strings are citext, which compares without regard to case as SQL Server's default collation does.
         private static readonly Dictionary<string, string> Types = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
-            ["nvarchar"] = "varchar", ["nchar"] = "char", ["ntext"] = "text", ["datetime"] = "timestamp(3)",
+            ["nvarchar"] = "citext", ["varchar"] = "citext", ["nchar"] = "citext", ["char"] = "citext",
+            ["ntext"] = "citext", ["text"] = "citext", ["datetime"] = "timestamp(3)",
             ["datetime2"] = "timestamp", ["smalldatetime"] = "timestamp(0)", ["tinyint"] = "smallint",
             ["bit"] = "boolean", ["money"] = "numeric(19,4)", ["smallmoney"] = "numeric(10,4)",
             ["uniqueidentifier"] = "uuid", ["image"] = "bytea", ["varbinary"] = "bytea", ["binary"] = "bytea",
             ["float"] = "double precision",
+        };
+
+        // Words after which a name is an expression, not a type.
+        private static readonly HashSet<string> BeforeExpression = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "select", "where", "and", "or", "on", "by", "set", "from", "join", "when", "then", "else", "not",
+            "distinct", "in", "is", "values", "having", "case", "into", "update", "table", "exists", "return",
+        };
+
+        private static readonly HashSet<string> Hints = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "nolock", "updlock", "rowlock", "holdlock", "readpast", "tablock", "tablockx", "xlock", "paglock", "readcommitted",
+            "readuncommitted", "repeatableread", "serializable",
         };
 
         // Words that PostgreSQL reserves and SQL Server takes as plain names.
@@ -96,6 +113,10 @@ namespace SqlServer
             {
                 tokens.Insert(1, new Token(T.Word, first.Is("delete") ? "FROM" : "INTO"));
             }
+            if ((first.Is("create") || first.Is("alter")) && tokens.Count > 3 && tokens[1].Is("table"))
+            {
+                Comments(tokens, statement.Comments);
+            }
             foreach (var token in tokens.Where(t => t.Kind == T.Word || t.Kind == T.Quoted))
             {
                 statement.Names[token.Text.ToLowerInvariant()] = token.Text;
@@ -112,7 +133,37 @@ namespace SqlServer
             return statement;
         }
 
-        private static string Name(Token token) => token.Kind == T.Quoted ? token.Text : token.Text;
+        private static string Name(Token token) => token.Text;
+
+        private static string Literal(string text) => "'" + text.Replace("'", "''") + "'";
+
+        private static string Identifier(string text) => "\"" + text.ToLowerInvariant().Replace("\"", "\"\"") + "\"";
+
+        // CREATE TABLE t (c type, ...) and ALTER TABLE t ADD c type, ...
+        private static void Comments(List<Token> tokens, List<string> comments)
+        {
+            int i = 2;
+            while (i + 2 < tokens.Count && tokens[i + 1].Is(".")) i += 2;
+            var table = tokens[i].Text;
+            bool create = tokens[0].Is("create");
+            if (create) comments.Add("COMMENT ON TABLE " + Identifier(table) + " IS " + Literal(table));
+            else if (!tokens[i + 1].Is("add")) return;
+            int depth = create ? 0 : 1;
+            bool columnStart = !create;
+            for (int j = i + 1; j < tokens.Count; j++)
+            {
+                var token = tokens[j];
+                if (columnStart && depth == 1 && (token.Kind == T.Quoted || token.Kind == T.Word && !token.Is("add") && !token.Is("constraint")
+                    && !token.Is("primary") && !token.Is("foreign") && !token.Is("unique") && !token.Is("check") && !token.Is("column")))
+                {
+                    comments.Add("COMMENT ON COLUMN " + Identifier(table) + "." + Identifier(token.Text) + " IS " + Literal(token.Text));
+                }
+                if (token.Is("constraint") || token.Is("primary") || token.Is("foreign") || token.Is("unique") || token.Is("check")) columnStart = false;
+                if (token.Is("(")) depth++;
+                else if (token.Is(")")) depth--;
+                if (!token.Is("add") && !token.Is("column")) columnStart = depth == 1 && (token.Is("(") || token.Is(","));
+            }
+        }
 
         // Copies tokens[start, end) to output, rewriting T-SQL forms; a SELECT's TOP becomes a LIMIT
         // at the end of that SELECT, and "SELECT name = expr" becomes "SELECT expr AS name".
@@ -209,7 +260,7 @@ namespace SqlServer
             switch (token.Kind)
             {
                 case T.Quoted:
-                    if (token.Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) && next(".")) return i + 2;
+                    if ((token.Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) || token.Text.Equals("master", StringComparison.OrdinalIgnoreCase)) && next(".")) return i + 2;
                     output.Add(new Token(T.Quoted, "\"" + token.Text.ToLowerInvariant().Replace("\"", "\"\"") + "\""));
                     return i + 1;
                 case T.String:
@@ -233,7 +284,7 @@ namespace SqlServer
             bool qualified = i > 0 && tokens[i - 1].Is(".");
             if (qualified || next("."))
             {
-                if (word == "dbo" && !qualified) return i + 2;
+                if (word == "dbo" || word == "master") return i + 2;
                 output.Add(Reserved.Contains(word) ? new Token(T.Quoted, "\"" + word + "\"") : token);
                 return i + 1;
             }
@@ -253,7 +304,7 @@ namespace SqlServer
                     output.Add(new Token(T.Word, "GENERATED BY DEFAULT AS IDENTITY"));
                     return next("(") ? Close(tokens, i + 1, end) + 1 : i + 1;
                 case "with":
-                    if (next("(") && tokens[i + 2].Is("nolock")) return Close(tokens, i + 1, end) + 1;
+                    if (next("(") && Hints.Contains(tokens[i + 2].Text)) return Close(tokens, i + 1, end) + 1;
                     break;
                 case "convert":
                     if (next("("))
@@ -273,21 +324,15 @@ namespace SqlServer
                     }
                     break;
             }
-            if (Types.TryGetValue(word, out var type))
+            var before = i > 0 ? tokens[i - 1] : null;
+            bool typePosition = before != null && (before.Kind == T.Quoted || before.Is("as")
+                || before.Kind == T.Word && !BeforeExpression.Contains(before.Text)
+                || before.Is("(") && i > 1 && tokens[i - 2].Is("convert"));
+            if (typePosition && Types.TryGetValue(word, out var type))
             {
-                bool max = next("(") && i + 2 < end && tokens[i + 2].Is("max");
-                if (max || type == "bytea")
-                {
-                    output.Add(new Token(T.Word, type == "bytea" ? "bytea" : "text"));
-                    return next("(") ? Close(tokens, i + 1, end) + 1 : i + 1;
-                }
                 output.Add(new Token(T.Word, type));
-                return i + 1;
-            }
-            if ((word == "varchar" || word == "char") && next("(") && i + 2 < end && tokens[i + 2].Is("max"))
-            {
-                output.Add(new Token(T.Word, "text"));
-                return Close(tokens, i + 1, end) + 1;
+                bool sized = type == "citext" || type == "bytea" || type == "double precision";
+                return sized && next("(") ? Close(tokens, i + 1, end) + 1 : i + 1;
             }
             output.Add(Reserved.Contains(word) ? new Token(T.Quoted, "\"" + word + "\"") : token);
             return i + 1;
