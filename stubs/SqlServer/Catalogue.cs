@@ -26,6 +26,7 @@ CREATE OR REPLACE FUNCTION object_id(text) RETURNS integer LANGUAGE sql STABLE
 CREATE OR REPLACE VIEW sys.databases AS
   SELECT (CASE datname WHEN 'postgres' THEN 'master' ELSE datname::text END)::citext AS name, oid::integer AS database_id
   FROM pg_database WHERE NOT datistemplate;
+CREATE OR REPLACE VIEW sys.sysdatabases AS SELECT name, database_id AS dbid FROM sys.databases;
 CREATE OR REPLACE VIEW sys.objects AS
   SELECT c.oid::integer AS object_id, COALESCE(obj_description(c.oid, 'pg_class'), c.relname)::citext AS name, CASE c.relkind WHEN 'v' THEN 'V' ELSE 'U' END AS type
   FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace WHERE n.nspname = 'public' AND c.relkind IN ('r', 'v', 'p');

@@ -56,6 +56,11 @@ namespace SqlServer
             "readuncommitted", "repeatableread", "serializable",
         };
 
+        private static readonly HashSet<string> NativeTypes = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
+        {
+            "int", "integer", "bigint", "smallint", "decimal", "numeric", "real", "date", "time",
+        };
+
         // Words that PostgreSQL reserves and SQL Server takes as plain names.
         private static readonly HashSet<string> Reserved = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
@@ -260,6 +265,11 @@ namespace SqlServer
             switch (token.Kind)
             {
                 case T.Quoted:
+                    if (TypePosition(tokens, i) && (Types.ContainsKey(token.Text) || NativeTypes.Contains(token.Text)))
+                    {
+                        token = new Token(T.Word, token.Text);
+                        break;
+                    }
                     if ((token.Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) || token.Text.Equals("master", StringComparison.OrdinalIgnoreCase)) && next(".")) return i + 2;
                     output.Add(new Token(T.Quoted, "\"" + token.Text.ToLowerInvariant().Replace("\"", "\"\"") + "\""));
                     return i + 1;
@@ -324,11 +334,8 @@ namespace SqlServer
                     }
                     break;
             }
-            var before = i > 0 ? tokens[i - 1] : null;
-            bool typePosition = before != null && (before.Kind == T.Quoted || before.Is("as")
-                || before.Kind == T.Word && !BeforeExpression.Contains(before.Text)
-                || before.Is("(") && i > 1 && tokens[i - 2].Is("convert"));
-            if (typePosition && Types.TryGetValue(word, out var type))
+            if (word == "clustered" || word == "nonclustered" || word == "asc") return i + 1;
+            if (TypePosition(tokens, i) && Types.TryGetValue(word, out var type))
             {
                 output.Add(new Token(T.Word, type));
                 bool sized = type == "citext" || type == "bytea" || type == "double precision";
@@ -336,6 +343,14 @@ namespace SqlServer
             }
             output.Add(Reserved.Contains(word) ? new Token(T.Quoted, "\"" + word + "\"") : token);
             return i + 1;
+        }
+
+        private static bool TypePosition(List<Token> tokens, int i)
+        {
+            var before = i > 0 ? tokens[i - 1] : null;
+            return before != null && (before.Kind == T.Quoted || before.Is("as")
+                || before.Kind == T.Word && !BeforeExpression.Contains(before.Text)
+                || before.Is("(") && i > 1 && tokens[i - 2].Is("convert"));
         }
 
         private static IEnumerable<Token> Tokenize(string sql)
