@@ -57,8 +57,11 @@ namespace SqlServer
                     if (!response.IsEmpty) response.Send(stream, packetSize);
                 }
             }
-            catch (IOException) { }
-            catch (ObjectDisposedException) { }
+            catch (Exception e) when (!(e is IOException || e is ObjectDisposedException))
+            {
+                Console.Error.WriteLine("Session closed: " + e);
+            }
+            catch (Exception) { }
             finally
             {
                 connection?.Dispose();
