@@ -1,7 +1,8 @@
 // Stand-in for Microsoft SQL Server: what each PostgreSQL database gets on its first use, so
 // that the T-SQL forms the program sends run there as they are: bit columns compared with and
-// set from integers, + on strings, LEN, DB_NAME, DB_ID, OBJECT_ID, and the catalogue views
-// sys.databases, sys.objects, sys.tables and sys.columns.
+// set from integers, + on strings, LEN, DB_NAME, DB_ID, OBJECT_ID, OBJECTPROPERTY, and the
+// catalogue views sys.databases, sys.sysdatabases, sys.objects, sys.sysobjects, sys.tables and
+// sys.columns (sys is on the search path, so dbo.sysobjects finds it too).
 namespace SqlServer
 {
     public static class Catalogue
@@ -21,15 +22,23 @@ CREATE OR REPLACE FUNCTION db_name() RETURNS text LANGUAGE sql STABLE
 CREATE OR REPLACE FUNCTION db_id(text) RETURNS integer LANGUAGE sql STABLE
   AS $$ SELECT oid::integer FROM pg_database WHERE lower(datname) = lower(CASE lower($1) WHEN 'master' THEN 'postgres' ELSE $1 END) $$;
 CREATE OR REPLACE FUNCTION db_id() RETURNS integer LANGUAGE sql STABLE AS $$ SELECT db_id(current_database()::text) $$;
-CREATE OR REPLACE FUNCTION object_id(text) RETURNS integer LANGUAGE sql STABLE
-  AS $$ SELECT to_regclass(lower(replace(replace(regexp_replace($1, '^\[?dbo\]?\.', '', 'i'), '[', ''), ']', '')))::oid::integer $$;
+CREATE OR REPLACE FUNCTION object_id(text) RETURNS integer LANGUAGE sql STABLE AS $$
+  SELECT COALESCE(to_regclass(n)::oid, (SELECT oid FROM pg_constraint WHERE conname = n LIMIT 1))::integer
+  FROM (SELECT lower(replace(replace(regexp_replace($1, '^\[?dbo\]?\.', '', 'i'), '[', ''), ']', '')) AS n) names $$;
 CREATE OR REPLACE VIEW sys.databases AS
   SELECT (CASE datname WHEN 'postgres' THEN 'master' ELSE datname::text END)::citext AS name, oid::integer AS database_id
   FROM pg_database WHERE NOT datistemplate;
 CREATE OR REPLACE VIEW sys.sysdatabases AS SELECT name, database_id AS dbid FROM sys.databases;
 CREATE OR REPLACE VIEW sys.objects AS
-  SELECT c.oid::integer AS object_id, COALESCE(obj_description(c.oid, 'pg_class'), c.relname)::citext AS name, CASE c.relkind WHEN 'v' THEN 'V' ELSE 'U' END AS type
-  FROM pg_class c JOIN pg_namespace n ON n.oid = c.relnamespace WHERE n.nspname = 'public' AND c.relkind IN ('r', 'v', 'p');
+  SELECT c.oid::integer AS object_id, COALESCE(obj_description(c.oid, 'pg_class'), c.relname)::citext AS name,
+    CASE c.relkind WHEN 'v' THEN 'V' ELSE 'U' END AS type, 0 AS parent_object_id
+  FROM pg_class c WHERE c.relnamespace = 'public'::regnamespace AND c.relkind IN ('r', 'v', 'p')
+  UNION ALL
+  SELECT k.oid::integer, k.conname::citext, CASE k.contype WHEN 'f' THEN 'F' WHEN 'p' THEN 'PK' WHEN 'u' THEN 'UQ' ELSE 'C' END, k.conrelid::integer
+  FROM pg_constraint k WHERE k.connamespace = 'public'::regnamespace;
+CREATE OR REPLACE VIEW sys.sysobjects AS SELECT object_id AS id, name, type AS xtype FROM sys.objects;
+CREATE OR REPLACE FUNCTION objectproperty(integer, text) RETURNS integer LANGUAGE sql STABLE
+  AS $$ SELECT count(*)::integer FROM sys.objects WHERE object_id = $1 AND lower($2) = 'isusertable' AND type = 'U' $$;
 CREATE OR REPLACE VIEW sys.tables AS SELECT object_id, name FROM sys.objects WHERE type = 'U';
 CREATE OR REPLACE VIEW sys.columns AS
   SELECT a.attrelid::integer AS object_id, COALESCE(col_description(a.attrelid, a.attnum), a.attname)::citext AS name, a.attnum::integer AS column_id

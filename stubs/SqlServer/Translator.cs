@@ -114,6 +114,17 @@ namespace SqlServer
             {
                 tokens.RemoveRange(1, tokens.Count - 1);
             }
+            if (first.Is("if") && tokens.Count > 2)
+            {
+                // IF [NOT] EXISTS (...) statement, as NHibernate's schema export sends it
+                int open = tokens.FindIndex(token => token.Is("("));
+                int close = Close(tokens, open, tokens.Count);
+                var body = Translate(tokens.GetRange(close + 1, tokens.Count - close - 1));
+                var condition = new List<Token>();
+                Rewrite(tokens, 1, close + 1, condition);
+                body.Sql = "DO $tds$ BEGIN IF " + Render(condition) + " THEN " + body.Sql + "; END IF; END $tds$";
+                return body;
+            }
             if ((first.Is("delete") && !tokens[1].Is("from")) || (first.Is("insert") && !tokens[1].Is("into")))
             {
                 tokens.Insert(1, new Token(T.Word, first.Is("delete") ? "FROM" : "INTO"));
@@ -128,15 +139,11 @@ namespace SqlServer
             }
             var output = new List<Token>();
             Rewrite(tokens, 0, tokens.Count, output);
-            var sql = new StringBuilder();
-            foreach (var token in output)
-            {
-                if (sql.Length > 0) sql.Append(' ');
-                sql.Append(token.Text);
-            }
-            statement.Sql = sql.ToString();
+            statement.Sql = Render(output);
             return statement;
         }
+
+        private static string Render(List<Token> tokens) => string.Join(" ", tokens.Select(token => token.Text));
 
         private static string Name(Token token) => token.Text;
 
