@@ -242,6 +242,7 @@ namespace SqlServer
                 catch (Exception e) when (!(e is System.IO.IOException))
                 {
                     var error = SqlServerException.From(e);
+                    Console.Error.WriteLine(error.Number + " " + error.Message + "\n  in: " + (statement.Sql ?? statement.Kind + " " + statement.Name));
                     if (e is PostgresException && transaction != null) RollbackToSavepoint();
                     response.Message(true, error.Number, 1, error.Class, error.Message, ServerName);
                     response.DoneToken(done, (ushort)(TdsWriter.DoneError | more), 0);
