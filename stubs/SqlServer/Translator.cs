@@ -307,6 +307,16 @@ namespace SqlServer
             }
             switch (word)
             {
+                case "count":
+                    if (!next("(")) break;
+                    {
+                        // COUNT is an int in SQL Server, a bigint in PostgreSQL
+                        int close = Close(tokens, i + 1, end);
+                        output.Add(new Token(T.Word, "CAST ( COUNT"));
+                        Rewrite(tokens, i + 1, Math.Min(close + 1, end), output);
+                        output.Add(new Token(T.Word, "AS integer )"));
+                        return close + 1;
+                    }
                 case "isnull":
                     output.Add(new Token(T.Word, "COALESCE"));
                     return i + 1;
