@@ -20,15 +20,16 @@ CREATE SCHEMA IF NOT EXISTS sys;
 CREATE OR REPLACE FUNCTION len(text) RETURNS integer LANGUAGE sql IMMUTABLE AS $$ SELECT length(rtrim($1)) $$;
 CREATE OR REPLACE FUNCTION db_name() RETURNS text LANGUAGE sql STABLE
   AS $$ SELECT CASE current_database() WHEN 'postgres' THEN 'master' ELSE current_database()::text END $$;
-CREATE OR REPLACE FUNCTION db_id(text) RETURNS integer LANGUAGE sql STABLE
-  AS $$ SELECT oid::integer FROM pg_database WHERE lower(datname) = lower(CASE lower($1) WHEN 'master' THEN 'postgres' ELSE $1 END) $$;
-CREATE OR REPLACE FUNCTION db_id() RETURNS integer LANGUAGE sql STABLE AS $$ SELECT db_id(current_database()::text) $$;
 CREATE OR REPLACE FUNCTION object_id(text) RETURNS integer LANGUAGE sql STABLE AS $$
   SELECT COALESCE(to_regclass(n)::oid, (SELECT oid FROM pg_constraint WHERE conname = n LIMIT 1))::integer
   FROM (SELECT lower(replace(replace(regexp_replace($1, '^\[?dbo\]?\.', '', 'i'), '[', ''), ']', '')) AS n) names $$;
 CREATE OR REPLACE VIEW sys.databases AS
-  SELECT (CASE datname WHEN 'postgres' THEN 'master' ELSE datname::text END)::citext AS name, oid::integer AS database_id
+  SELECT (CASE datname WHEN 'postgres' THEN 'master' ELSE datname::text END)::citext AS name,
+    CASE datname WHEN 'postgres' THEN 1 ELSE oid::integer END AS database_id
   FROM pg_database WHERE NOT datistemplate;
+CREATE OR REPLACE FUNCTION db_id(text) RETURNS integer LANGUAGE sql STABLE
+  AS $$ SELECT database_id FROM sys.databases WHERE name = $1::citext $$;
+CREATE OR REPLACE FUNCTION db_id() RETURNS integer LANGUAGE sql STABLE AS $$ SELECT db_id(db_name()) $$;
 CREATE OR REPLACE VIEW sys.sysdatabases AS SELECT name, database_id AS dbid FROM sys.databases;
 CREATE OR REPLACE VIEW sys.objects AS
   SELECT c.oid::integer AS object_id, COALESCE(obj_description(c.oid, 'pg_class'), c.relname)::citext AS name,
