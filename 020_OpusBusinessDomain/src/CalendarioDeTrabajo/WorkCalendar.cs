@@ -777,6 +777,15 @@ namespace Opus.BusinessDomain.CalendarioDeTrabajo
 		}
 
 		/// <summary>
+		/// Returns true when the period works the default working times of a new working day
+		/// </summary>
+		/// <param name="period">Period or working day</param>
+		/// <returns>True when the period's times are the standard ones</returns>
+		internal bool HasStandardWorkingTimes(CalendarPeriod period) {
+			return period.SameWorkingTimes(new WorkingDay(this, true, DayOfWeek.Monday));
+		}
+
+		/// <summary>
 		/// Handles inheritence of the periods from the base calendar to 
 		/// this calendar. Called when required.
 		/// </summary>

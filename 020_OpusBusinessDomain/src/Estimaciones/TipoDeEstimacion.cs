@@ -11,5 +11,6 @@ namespace Opus.BusinessDomain.Estimaciones
         /// </summary>
         Ordinaria,
         VolumenExtraordinario,
+        Normal = Ordinaria
     }
 }

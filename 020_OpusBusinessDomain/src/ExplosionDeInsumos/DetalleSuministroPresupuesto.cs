@@ -1,7 +1,6 @@
 using Jalrerex.Commons.Data.Atributos;
 using JalreRex.Commons.Rounding;
 using Opus.BusinessDomain.ExplosionDeInsumos.Interfaces;
-using Opus.BusinessDomain.Presupuesto.DTOS;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Propuesta;
 

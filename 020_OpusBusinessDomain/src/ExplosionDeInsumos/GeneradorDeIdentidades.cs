@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using JalreRex.Commons.Data;
-using JalreRex.Commons.Data.Manipulacion;
 using Opus.BusinessDomain.Presupuesto;
-using Opus.BusinessDomain.Presupuesto.DTOS;
 using Opus.BusinessDomain.Propuesta;
 
 namespace Opus.BusinessDomain.ExplosionDeInsumos

@@ -1,9 +1,6 @@
-using Opus.BusinessDomain.BasesAnalisis;
 using Opus.BusinessDomain.Indirectos.DTOS;
 using Opus.BusinessDomain.Presupuesto;
 using JalreRex.Commons.Data;
-using JalreRex.Commons.Data.Manipulacion;
-using Opus.BusinessDomain.Presupuesto.DTOS;
 using Opus.BusinessDomain.Propuesta;
 using Opus.BusinessDomain.Recursos;
 

@@ -7,6 +7,8 @@ namespace Opus.BusinessDomain.Indirectos
 		/// </summary>
 		Ninguna,
 		PrestacionesDeLey,
-		CuotasPatronales
+		CuotasPatronales,
+		Campo,
+		OficinaCentral
 	}
 }

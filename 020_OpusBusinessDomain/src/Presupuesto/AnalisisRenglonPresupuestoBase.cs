@@ -1,5 +1,4 @@
 using System;
-using JalreRex.Commons.Data.Managers.Utils;
 using Opus.BusinessDomain.Estimaciones;
 using Opus.BusinessDomain.Propuesta;
 

@@ -1,3 +1,4 @@
+using Castle.MicroKernel;
 using System.Collections.Generic;
 using System.Linq;
 using Jalrerex.Commons.Data.Atributos;
@@ -241,7 +242,7 @@ namespace Opus.BusinessDomain.Presupuesto
             // insertarComoHijo flag, so both sides must agree on the placement computed above.
             constructorDeRenglones.Insertar(renglon, renglonReferencia, insertarComoHijo);
 
-            var dictionary = new Dictionary<string, string>() { { "projectSessionId", projectSessionId } };
+            var dictionary = new Arguments() { { "projectSessionId", projectSessionId } };
             // The repository is resolved per call with the session id as a constructor argument,
             // so each insertion is bound to the project session passed in.
             var repo = IocContainer.Instance.GetContainer().Resolve<IHojaDePresupuestoRepository>(dictionary);
@@ -290,7 +291,7 @@ namespace Opus.BusinessDomain.Presupuesto
             List<RenglonDePresupuesto> preciosUnitarios,
             RenglonDePresupuestoOpcionesCalculo opciones)
         {
-            var dictionary = new Dictionary<string, object>() { { "recalculoInfo", opciones.RecalculoInfo } };
+            var dictionary = new Arguments() { { "recalculoInfo", opciones.RecalculoInfo } };
             dictionary.Add("sesionId", opciones.ProjectSessionId);
             var calculoSobrecostosService = IocContainer.Instance.GetContainer().Resolve<ICalculoSobrecostosService>(dictionary);
             calculoSobrecostosService.InicializarSobrecostos(ObtenerPieDePrecios().ObtenerSobrecostos());
@@ -524,18 +525,18 @@ namespace Opus.BusinessDomain.Presupuesto
         /// </summary>
         private void EstablecerTotalesPorLetra(RenglonDePresupuesto renglonDePresupuesto, RecalculoInfo recalculoInfo)
         {
-            renglonDePresupuesto.TotalTexto = renglonDePresupuesto.Total.ToString().NumeroLetra(recalculoInfo.MonedaBase.Nombre, recalculoInfo.MonedaBase.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
-            renglonDePresupuesto.TotalMonedaNacionalTexto = renglonDePresupuesto.TotalMonedaNacional.ToString().NumeroLetra(recalculoInfo.MonedaNacional.Nombre, recalculoInfo.MonedaNacional.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
-            renglonDePresupuesto.TotalMonedaExtranjeraTexto = renglonDePresupuesto.TotalMonedaExtranjera.ToString().NumeroLetra(recalculoInfo.MonedaExtranjera.Nombre, recalculoInfo.MonedaExtranjera.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
-            renglonDePresupuesto.PrecioUnitarioTexto = renglonDePresupuesto.PrecioUnitario.ToString().NumeroLetra(recalculoInfo.MonedaBase.Nombre, recalculoInfo.MonedaBase.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
-            renglonDePresupuesto.PrecioUnitarioMonedaNacionalTexto = renglonDePresupuesto.PrecioUnitarioMonedaNacional.ToString().NumeroLetra(recalculoInfo.MonedaNacional.Nombre, recalculoInfo.MonedaNacional.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
-            renglonDePresupuesto.PrecioUnitarioMonedaExtranjeraTexto = renglonDePresupuesto.PrecioUnitarioMonedaExtranjera.ToString().NumeroLetra(recalculoInfo.MonedaExtranjera.Nombre, recalculoInfo.MonedaExtranjera.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
-            renglonDePresupuesto.TotalCostoDirectoTexto = renglonDePresupuesto.TotalCostoDirecto.ToString().NumeroLetra(recalculoInfo.MonedaNacional.Nombre, recalculoInfo.MonedaNacional.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
-            renglonDePresupuesto.TotalCostoDirectoMnTexto = renglonDePresupuesto.TotalCostoDirectoMn.ToString().NumeroLetra(recalculoInfo.MonedaNacional.Nombre, recalculoInfo.MonedaNacional.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
-            renglonDePresupuesto.TotalCostoDirectoMeTexto = renglonDePresupuesto.TotalCostoDirectoMe.ToString().NumeroLetra(recalculoInfo.MonedaExtranjera.Nombre, recalculoInfo.MonedaExtranjera.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
-            renglonDePresupuesto.CostoBaseTexto = renglonDePresupuesto.CostoBase.ToString().NumeroLetra(recalculoInfo.MonedaBase.Nombre, recalculoInfo.MonedaBase.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
-            renglonDePresupuesto.CostoBaseMnTexto = renglonDePresupuesto.CostoBaseMn.ToString().NumeroLetra(recalculoInfo.MonedaNacional.Nombre, recalculoInfo.MonedaNacional.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
-            renglonDePresupuesto.CostoBaseMeTexto = renglonDePresupuesto.CostoBaseMe.ToString().NumeroLetra(recalculoInfo.MonedaExtranjera.Nombre, recalculoInfo.MonedaExtranjera.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
+            renglonDePresupuesto.TotalTexto = NumeroALetraFunction.NumeroLetra(renglonDePresupuesto.Total.ToString(), recalculoInfo.MonedaBase.Nombre, recalculoInfo.MonedaBase.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
+            renglonDePresupuesto.TotalMonedaNacionalTexto = NumeroALetraFunction.NumeroLetra(renglonDePresupuesto.TotalMonedaNacional.ToString(), recalculoInfo.MonedaNacional.Nombre, recalculoInfo.MonedaNacional.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
+            renglonDePresupuesto.TotalMonedaExtranjeraTexto = NumeroALetraFunction.NumeroLetra(renglonDePresupuesto.TotalMonedaExtranjera.ToString(), recalculoInfo.MonedaExtranjera.Nombre, recalculoInfo.MonedaExtranjera.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
+            renglonDePresupuesto.PrecioUnitarioTexto = NumeroALetraFunction.NumeroLetra(renglonDePresupuesto.PrecioUnitario.ToString(), recalculoInfo.MonedaBase.Nombre, recalculoInfo.MonedaBase.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
+            renglonDePresupuesto.PrecioUnitarioMonedaNacionalTexto = NumeroALetraFunction.NumeroLetra(renglonDePresupuesto.PrecioUnitarioMonedaNacional.ToString(), recalculoInfo.MonedaNacional.Nombre, recalculoInfo.MonedaNacional.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
+            renglonDePresupuesto.PrecioUnitarioMonedaExtranjeraTexto = NumeroALetraFunction.NumeroLetra(renglonDePresupuesto.PrecioUnitarioMonedaExtranjera.ToString(), recalculoInfo.MonedaExtranjera.Nombre, recalculoInfo.MonedaExtranjera.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
+            renglonDePresupuesto.TotalCostoDirectoTexto = NumeroALetraFunction.NumeroLetra(renglonDePresupuesto.TotalCostoDirecto.ToString(), recalculoInfo.MonedaNacional.Nombre, recalculoInfo.MonedaNacional.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
+            renglonDePresupuesto.TotalCostoDirectoMnTexto = NumeroALetraFunction.NumeroLetra(renglonDePresupuesto.TotalCostoDirectoMn.ToString(), recalculoInfo.MonedaNacional.Nombre, recalculoInfo.MonedaNacional.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
+            renglonDePresupuesto.TotalCostoDirectoMeTexto = NumeroALetraFunction.NumeroLetra(renglonDePresupuesto.TotalCostoDirectoMe.ToString(), recalculoInfo.MonedaExtranjera.Nombre, recalculoInfo.MonedaExtranjera.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
+            renglonDePresupuesto.CostoBaseTexto = NumeroALetraFunction.NumeroLetra(renglonDePresupuesto.CostoBase.ToString(), recalculoInfo.MonedaBase.Nombre, recalculoInfo.MonedaBase.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
+            renglonDePresupuesto.CostoBaseMnTexto = NumeroALetraFunction.NumeroLetra(renglonDePresupuesto.CostoBaseMn.ToString(), recalculoInfo.MonedaNacional.Nombre, recalculoInfo.MonedaNacional.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
+            renglonDePresupuesto.CostoBaseMeTexto = NumeroALetraFunction.NumeroLetra(renglonDePresupuesto.CostoBaseMe.ToString(), recalculoInfo.MonedaExtranjera.Nombre, recalculoInfo.MonedaExtranjera.Abreviacion, recalculoInfo.DecimalesInfo.Costos, false, true);
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using Castle.MicroKernel;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -462,7 +463,7 @@ namespace Opus.BusinessDomain.ProgramaDeObra
         /// <returns>Colección de pedecesoras</returns>
         public virtual IList<Actividad> ObtenerActividadesPredecesoras(string sessionId)
         {
-            var parameters = new Dictionary<string, string> { { "sessionId", sessionId } };
+            var parameters = new Arguments { { "sessionId", sessionId } };
             return IocContainer.Instance.GetContainer().Resolve<IProgramaDeObraRepository>(parameters).ObtenerActividadesPredecesoras(this);
         }
 
@@ -472,7 +473,7 @@ namespace Opus.BusinessDomain.ProgramaDeObra
         /// <returns>Colección de sucesoras</returns>
         public virtual IList<Actividad> ObtenerActividadesSucesoras(string sessionId)
         {
-            var parameters = new Dictionary<string, string> { { "sessionId", sessionId } };
+            var parameters = new Arguments { { "sessionId", sessionId } };
             return IocContainer.Instance.GetContainer().Resolve<IProgramaDeObraRepository>(parameters).ObtenerActividadesSucesoras(this);
         }
 
@@ -484,7 +485,7 @@ namespace Opus.BusinessDomain.ProgramaDeObra
         /// <returns></returns>
         public virtual IList<Actividad> ObtenerActividadesHijo(string sessionId)
         {
-            var parameters = new Dictionary<string, string> { { "sessionId", sessionId } };
+            var parameters = new Arguments { { "sessionId", sessionId } };
             return IocContainer.Instance.GetContainer().Resolve<IProgramaDeObraRepository>(parameters).ObtenerActividadesHijos(this);
         }
         #endregion

@@ -1,3 +1,4 @@
+using Castle.MicroKernel;
 namespace Opus.BusinessDomain.Propuesta
 {
     using System;
@@ -198,7 +199,7 @@ namespace Opus.BusinessDomain.Propuesta
         {
             if (decInfo == null)
             {
-                IDictionary arguments = new Dictionary<string, string>
+                var arguments = new Arguments
                 {
                     { "projectSessionId", projectSessionId }
                 };

@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain;
-using JalreRex.Commons.BusinessServices;
 using JalreRex.Commons.Data;
 using Jalrerex.Commons.Data.Atributos;
-using JalreRex.Reflexion.Infraestructure.Tool;
 using Opus.BusinessDomain.CatalogoUniversal;
-using Opus.BusinessDomain.Util.ImportExport;
 
 namespace Opus.BusinessDomain.Propuesta
 {

@@ -1,8 +1,6 @@
-using JalreRex.Commons.Localization.Resources;
 using JalreRex.Commons.Localization;
 
 using JalreRex.Commons.Data;
-using JalreRex.Reflexion.Infraestructure.Tool;
 
 namespace Opus.BusinessDomain.Propuesta
 {

@@ -1,8 +1,6 @@
 using Opus.BusinessDomain.Recursos;
 
 using JalreRex.Commons.Data;
-using Rubro = Opus.BusinessDomain.Recursos.Rubro;
-using JalreRex.Commons.Localization.Resources;
 
 using JalreRex.Commons.Localization;
 using Opus.BusinessDomain.Propuesta;

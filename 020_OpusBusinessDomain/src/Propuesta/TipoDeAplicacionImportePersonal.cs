@@ -7,5 +7,7 @@ namespace Opus.BusinessDomain.Propuesta
 		/// </summary>
 		SalarioBase,
 		SalarioReal,
+		TabularEnAmbos,
+		NoAplicar
 	}
 }

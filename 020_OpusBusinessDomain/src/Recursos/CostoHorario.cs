@@ -176,6 +176,7 @@ namespace Opus.BusinessDomain.Recursos
             {
                 return consumos[FactorDeCostoHorario.Combustible].Cantidad;
             }
+            set { consumos[FactorDeCostoHorario.Combustible].Cantidad = value; }
         }
 
         public virtual decimal ConsumoDeLubricante
@@ -184,6 +185,7 @@ namespace Opus.BusinessDomain.Recursos
             {
                 return consumos[FactorDeCostoHorario.Lubricante].Cantidad;
             }
+            set { consumos[FactorDeCostoHorario.Lubricante].Cantidad = value; }
         }
 
         public virtual decimal ConsumoDeLlantas
@@ -192,6 +194,7 @@ namespace Opus.BusinessDomain.Recursos
             {
                 return consumos[FactorDeCostoHorario.Llantas].Cantidad;
             }
+            set { consumos[FactorDeCostoHorario.Llantas].Cantidad = value; }
         }
 
         public virtual decimal ConsumoDePiezasEspeciales
@@ -200,6 +203,7 @@ namespace Opus.BusinessDomain.Recursos
             {
                 return consumos[FactorDeCostoHorario.PiezasEspeciales].Cantidad;
             }
+            set { consumos[FactorDeCostoHorario.PiezasEspeciales].Cantidad = value; }
         }
 
         public virtual decimal ConsumoDeOtrasFuentesDeEnergia
@@ -213,6 +217,7 @@ namespace Opus.BusinessDomain.Recursos
         public virtual decimal ConsumoDeCapacidadInstalada
         {
             get { return consumos[FactorDeCostoHorario.CapacidadInstalada].Cantidad; }
+            set { consumos[FactorDeCostoHorario.CapacidadInstalada].Cantidad = value; }
         }
 
         /// <summary>
@@ -1195,61 +1200,73 @@ namespace Opus.BusinessDomain.Recursos
         public virtual decimal PorcentajeDeCapacidadInstaladaEnEspera
         {
             get { return porcentajes[FactorDeCostoHorario.CapacidadInstalada].EnEspera; }
+            set { porcentajes[FactorDeCostoHorario.CapacidadInstalada].EnEspera = value; }
         }
 
         public virtual decimal PorcentajeDeCapacidadInstaladaInactivo
         {
             get { return porcentajes[FactorDeCostoHorario.CapacidadInstalada].Inactivo; }
+            set { porcentajes[FactorDeCostoHorario.CapacidadInstalada].Inactivo = value; }
         }
 
         public virtual decimal PorcentajeDeCombustibleEnEspera
         {
             get { return porcentajes[FactorDeCostoHorario.Combustible].EnEspera; }
+            set { porcentajes[FactorDeCostoHorario.Combustible].EnEspera = value; }
         }
 
         public virtual decimal PorcentajeDeCombustibleInactivo
         {
             get { return porcentajes[FactorDeCostoHorario.Combustible].Inactivo; }
+            set { porcentajes[FactorDeCostoHorario.Combustible].Inactivo = value; }
         }
 
         public virtual decimal PorcentajeDeLubricanteEnEspera
         {
             get { return porcentajes[FactorDeCostoHorario.Lubricante].EnEspera; }
+            set { porcentajes[FactorDeCostoHorario.Lubricante].EnEspera = value; }
         }
 
         public virtual decimal PorcentajeDeLubricanteInactivo
         {
             get { return porcentajes[FactorDeCostoHorario.Lubricante].Inactivo; }
+            set { porcentajes[FactorDeCostoHorario.Lubricante].Inactivo = value; }
         }
 
         public virtual decimal PorcentajeDeLlantasEnEspera
         {
             get { return porcentajes[FactorDeCostoHorario.Llantas].EnEspera; }
+            set { porcentajes[FactorDeCostoHorario.Llantas].EnEspera = value; }
         }
 
         public virtual decimal PorcentajeDeLlantasInactivo
         {
             get { return porcentajes[FactorDeCostoHorario.Llantas].Inactivo; }
+            set { porcentajes[FactorDeCostoHorario.Llantas].Inactivo = value; }
         }
 
         public virtual decimal PorcentajeDePiezasEspecialesEnEspera
         {
             get { return porcentajes[FactorDeCostoHorario.PiezasEspeciales].EnEspera; }
+            set { porcentajes[FactorDeCostoHorario.PiezasEspeciales].EnEspera = value; }
         }
 
         public virtual decimal PorcentajeDePiezasEspecialesInactivo
         {
             get { return porcentajes[FactorDeCostoHorario.PiezasEspeciales].Inactivo; }
+            set { porcentajes[FactorDeCostoHorario.PiezasEspeciales].Inactivo = value; }
         }
 
         public virtual decimal PorcentajeDeOtrasFuentesDeEnergiaEnEspera
         {
             get { return porcentajes[FactorDeCostoHorario.OtrasFuentesDeEnergia].EnEspera; }
+            set { porcentajes[FactorDeCostoHorario.OtrasFuentesDeEnergia].EnEspera = value; }
         }
 
         public virtual decimal PorcentajeDeOtrasFuentesDeEnergiaInactivo
         {
             get { return porcentajes[FactorDeCostoHorario.OtrasFuentesDeEnergia].Inactivo; }
+            set { porcentajes[FactorDeCostoHorario.OtrasFuentesDeEnergia].Inactivo = value; }
         }
 
         public virtual decimal PorcentajeDeOtrosConsumosEnEspera
@@ -3224,22 +3241,16 @@ namespace Opus.BusinessDomain.Recursos
         public virtual void AgregarLlantas(RecursoMaterial recurso)
         {
             consumos[FactorDeCostoHorario.Llantas].Insumo = recurso;
-            // Writes the unit cost as well, through a setter that is not visible here. A null
-            // resource gives zero.
-            ValorDeLlantas = recurso == null ? decimal.Zero : recurso.CostoUnitario;
         }
 
         public virtual void AgregarInsumoValorDeAdquisicion(Recurso recurso)
         {
             InsumoValorDeAdquisicion = recurso;
-            // Null clears both the resource and the value to zero.
-            ValorDeAdquisicion = recurso == null ? decimal.Zero : recurso.CostoUnitario;
         }
 
         public virtual void AgregarPiezasEspeciales(RecursoMaterial recurso)
         {
             consumos[FactorDeCostoHorario.PiezasEspeciales].Insumo = recurso;
-            ValorDePiezasEspeciales = recurso == null ? decimal.Zero : recurso.CostoUnitario;
         }
 
         public virtual void AgregarOtraFuenteDeEnergia(RecursoMaterial recurso)

@@ -7,6 +7,7 @@ namespace Opus.BusinessDomain.Recursos
         /// </summary>
         Ninguno,
         Espera,
-        Reserva
+        Reserva,
+        Indefinido = Ninguno
     }
 }

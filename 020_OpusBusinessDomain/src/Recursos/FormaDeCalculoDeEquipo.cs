@@ -9,6 +9,8 @@ namespace Opus.BusinessDomain.Recursos
 
         Estandar,
 
-        Argentina
+        Argentina,
+        FormaArgentina = Argentina,
+        FormaTec = Estandar
     }
 }

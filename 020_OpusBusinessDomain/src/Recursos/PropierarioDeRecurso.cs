@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using JalreRex.Commons.Localization;
+using Opus.BusinessDomain.Properties;
 
 namespace Opus.BusinessDomain.Recursos
 {

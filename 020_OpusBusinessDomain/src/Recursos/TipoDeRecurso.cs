@@ -1,5 +1,6 @@
 using System.ComponentModel;
 using JalreRex.Commons.Localization;
+using Opus.BusinessDomain.Properties;
 
 namespace Opus.BusinessDomain.Recursos
 {
@@ -27,7 +28,8 @@ namespace Opus.BusinessDomain.Recursos
         [LocalizedDescription(typeof(Resources), "TipoDeRecurso.CargoFijo")]
         CargoFijo,
         [LocalizedDescription(typeof(Resources), "TipoDeRecurso.Flete")]
-        Flete        
+        Flete,
+        ManoDeObraPorcentaje
     }
 
 }

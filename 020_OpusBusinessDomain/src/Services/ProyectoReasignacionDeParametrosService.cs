@@ -33,7 +33,7 @@ namespace Opus.BusinessDomain.Services
                 // The Argentine fixed-charge calculation maps to the Argentine form. Every other
                 // setting falls back to the other form.
                 ch.FormaDeCalculo =
-                    config.TipoDeCalculoCargosFijos == EquipoCostoHorario.TipoDeCalculoCargosFijos.Argentina
+                    config.TipoDeCalculoCargosFijos == Recursos.EquipoCostoHorario.TipoDeCalculoCargosFijos.Argentina
                     ? FormaDeCalculoDeEquipo.FormaArgentina
                     : FormaDeCalculoDeEquipo.FormaTec;
                 // The calculation form is set before the factor percentages are applied.

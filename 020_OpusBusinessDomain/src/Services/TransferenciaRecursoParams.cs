@@ -21,7 +21,7 @@ namespace Opus.BusinessDomain.Services
             TransferenciaRecursoParams target = default(TransferenciaRecursoParams);
             target.ReemplazarRecursosExistentes = source.ReemplazarRecursosExistentes;
             target.ConfirmarReemplazoRecursos = source.ConfirmarReemplazoRecursos;
-            target.TipoTransferencia = source.TipoTransferencia = TipoDeTransferenciaRecurso.Redondeo;
+            target.TipoTransferencia = source.TipoTransferencia;
             return target;
         }
     }

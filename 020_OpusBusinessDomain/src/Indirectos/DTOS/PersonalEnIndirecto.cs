@@ -3,14 +3,11 @@ using System.ComponentModel;
 using JalreRex.Commons;
 using JalreRex.Commons.Data;
 using Jalrerex.Commons.Data.Atributos;
-using JalreRex.Commons.Data.Manipulacion;
 using JalreRex.Commons.Data.Programacion;
 using JalreRex.Commons.Rounding;
 using Opus.BusinessDomain.Presupuesto;
-using Opus.BusinessDomain.Presupuesto.DTOS;
 using Opus.BusinessDomain.Propuesta;
 using System.Collections.Generic;
-using Opus.BusinessDomain.Congeladores.Report;
 
 
 namespace Opus.BusinessDomain.Indirectos.DTOS

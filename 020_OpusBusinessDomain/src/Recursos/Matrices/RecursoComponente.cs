@@ -3,8 +3,6 @@ using Jalrerex.Container;
 using Opus.BusinessDomain.Services;
 using Jalrerex.Commons.Data;
 using Jalrerex.Commons.Data.Atributos;
-using Jalrerex.Commons.BusinessServices.Utils;
-using Jalrerex.Commons.BusinessServices.IdActions;
 using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain;
 using JalreRex.Commons.Rounding;
 

@@ -1,3 +1,4 @@
+using Castle.MicroKernel;
 namespace Opus.BusinessDomain.Services.EquipoCostoHorario
 {
     using System;
@@ -216,7 +217,7 @@ namespace Opus.BusinessDomain.Services.EquipoCostoHorario
 
         private IRecursoRepository ObtenerRepositorio(string proyectoId)
         {
-            var parametros = new Dictionary<string, string>();
+            var parametros = new Arguments();
             parametros.Add("projectSessionId", proyectoId);
 
             // The repository is resolved from the container for each key with the session id as a

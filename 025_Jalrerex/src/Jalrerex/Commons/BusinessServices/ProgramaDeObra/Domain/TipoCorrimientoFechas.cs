@@ -17,6 +17,7 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain
         /// <summary>
         /// Dates move only across working days.
         /// </summary>
-        DiaLaborable = 1
+        DiaLaborable = 1,
+        NoPermitirCorrimientos = 2
     }
 }

@@ -19,6 +19,7 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain
         /// Representa un tipo de componente que no es ni Mano de Obra ni Equipo
         /// </summary>
 
-        Otro = 2
+        Otro = 2,
+        Desconocido = 3
     }
 }

@@ -14,6 +14,11 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain
         Semanal = 2,
         Diaria = 3,
         DiasCalendario = 4,
-        Ninguna = 5
+        Ninguna = 5,
+        Mes = Mensual,
+        Quincena = Quincenal,
+        Semana = Semanal,
+        Dia = Diaria,
+        Diario = Diaria
     }
 }

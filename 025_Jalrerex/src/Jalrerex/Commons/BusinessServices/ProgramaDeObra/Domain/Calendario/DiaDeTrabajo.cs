@@ -7,6 +7,10 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario {
         private System.DayOfWeek diaDeSemana;
         public DiaDeTrabajo() {
         }
+        public DiaDeTrabajo(Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario.Calendario calendario, System.DayOfWeek diaDeSemana) {
+            Calendario = calendario;
+            this.diaDeSemana = diaDeSemana;
+        }
         public virtual System.DayOfWeek DiaDeSemana {
             get => diaDeSemana;
             set => diaDeSemana = value;
