@@ -1,5 +1,5 @@
 // Stand-in for DevExpress XtraEditors: ButtonEdit, a text editor with buttons at its right edge.
-// Each EditorButton shows as a small Button inside the text box; pressing it raises ButtonClick.
+// Each EditorButton shows as a small bordered box inside the text box; clicking it raises ButtonClick.
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
@@ -28,14 +28,16 @@ namespace DevExpress.XtraEditors
                 {
                     continue;
                 }
-                Button button = new Button
+                Label button = new Label
                 {
                     Text = editorButton.DisplayText,
                     Image = editorButton.ImageOptions.Image,
                     Dock = DockStyle.Right,
-                    Width = 18,
+                    Width = 20,
+                    BorderStyle = BorderStyle.FixedSingle,
+                    BackColor = System.Drawing.SystemColors.Control,
+                    TextAlign = System.Drawing.ContentAlignment.MiddleCenter,
                     Enabled = editorButton.Enabled,
-                    TabStop = false,
                     Cursor = Cursors.Default
                 };
                 EditorButton pressed = editorButton;

@@ -35,6 +35,32 @@ namespace DevExpress.XtraEditors
             {
                 autoSizeMode = value;
                 AutoSize = value == LabelAutoSizeMode.Default || value == LabelAutoSizeMode.Horizontal;
+                FitHeight();
+            }
+        }
+
+        protected override void OnTextChanged(System.EventArgs e)
+        {
+            base.OnTextChanged(e);
+            FitHeight();
+        }
+
+        protected override void OnResize(System.EventArgs e)
+        {
+            base.OnResize(e);
+            FitHeight();
+        }
+
+        /// <summary>In Vertical mode the label keeps its width and grows to the height of its wrapped text.</summary>
+        private void FitHeight()
+        {
+            if (autoSizeMode == LabelAutoSizeMode.Vertical && Width > 0)
+            {
+                int height = TextRenderer.MeasureText(Text, Font, new System.Drawing.Size(Width, int.MaxValue), TextFormatFlags.WordBreak).Height;
+                if (height != Height)
+                {
+                    Height = height;
+                }
             }
         }
 

@@ -49,7 +49,7 @@ namespace DevExpress.XtraEditors.Controls
                 {
                     return Caption;
                 }
-                return Kind == ButtonPredefines.Combo ? "▾" : Kind == ButtonPredefines.Glyph && ImageOptions.Image != null ? string.Empty : "…";
+                return Kind == ButtonPredefines.Combo ? "v" : Kind == ButtonPredefines.Glyph && ImageOptions.Image != null ? string.Empty : "...";
             }
         }
     }
