@@ -13,6 +13,7 @@ using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Menu;
@@ -81,6 +82,7 @@ namespace DevExpress.XtraTreeList
         public event EventHandler ShownEditor;
         public event EventHandler HiddenEditor;
         public event EventHandler TopVisibleNodeIndexChanged;
+        public event BaseContainerValidateEditorEventHandler ValidatingEditor;
 
         #endregion
 
@@ -127,6 +129,13 @@ namespace DevExpress.XtraTreeList
         public object StateImageList { get; set; }
 
         public object ColumnsImageList { get; set; }
+
+        public object MenuManager { get; set; }
+
+        public ToolTipController ToolTipController { get; set; }
+
+        /// <summary>The customization form, once ColumnsCustomization opened it.</summary>
+        public TreeListCustomizationForm CustomizationForm { get; private set; }
 
         public string KeyFieldName { get; set; } = "ID";
 
@@ -432,6 +441,22 @@ namespace DevExpress.XtraTreeList
             LayoutChanged();
         }
 
+        /// <summary>Opens the form that lists the hidden columns; double-clicking one shows it again.</summary>
+        public void ColumnsCustomization()
+        {
+            if (CustomizationForm == null || CustomizationForm.IsDisposed)
+            {
+                CustomizationForm = new TreeListCustomizationForm(this);
+            }
+            CustomizationForm.Show(FindForm());
+        }
+
+        public void DestroyCustomization()
+        {
+            CustomizationForm?.Close();
+            CustomizationForm = null;
+        }
+
         public TreeListHitInfo CalcHitInfo(Point point)
         {
             return ViewInfo.CalcHitInfo(point);
@@ -478,7 +503,18 @@ namespace DevExpress.XtraTreeList
             TreeListColumn column = (TreeListColumn)closing.Tag;
             if (!Equals(Convert.ToString(focusedNode.GetValue(column)), closing.Text))
             {
-                focusedNode.SetValue(column, closing.Text);
+                BaseContainerValidateEditorEventArgs validate = new BaseContainerValidateEditorEventArgs(closing.Text);
+                ValidatingEditor?.Invoke(this, validate);
+                if (!validate.Valid)
+                {
+                    editor = closing;
+                    if (!string.IsNullOrEmpty(validate.ErrorText))
+                    {
+                        MessageBox.Show(this, validate.ErrorText, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
+                    return;
+                }
+                focusedNode.SetValue(column, validate.Value);
             }
             RemoveEditor(closing);
         }

@@ -1,5 +1,7 @@
-// Stand-in for DevExpress XtraGrid: CustomizationForm, the small window that lists a view's hidden
-// columns; double-clicking one shows it again.
+// Stand-in for DevExpress XtraGrid: CustomizationForm, the small window that lists the hidden
+// columns of a grid view or tree; double-clicking one shows it again.
+using System;
+using System.Collections;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraGrid.Columns;
@@ -8,11 +10,18 @@ namespace DevExpress.XtraGrid.Views.Grid
 {
     public class CustomizationForm : Form
     {
-        private readonly GridView view;
+        private readonly Func<IEnumerable> hiddenColumns;
+        private readonly Action<object> showColumn;
 
         public CustomizationForm(GridView view)
+            : this(() => HiddenColumns(view), column => ((GridColumn)column).Visible = true)
         {
-            this.view = view;
+        }
+
+        protected CustomizationForm(Func<IEnumerable> hiddenColumns, Action<object> showColumn)
+        {
+            this.hiddenColumns = hiddenColumns;
+            this.showColumn = showColumn;
             Text = "Columnas";
             Width = 200;
             Height = 300;
@@ -21,9 +30,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             ActiveListBox = new ListBox { Dock = DockStyle.Fill, DisplayMember = "Caption" };
             ActiveListBox.DoubleClick += delegate
             {
-                if (ActiveListBox.SelectedItem is GridColumn column)
+                if (ActiveListBox.SelectedItem != null)
                 {
-                    column.Visible = true;
+                    showColumn(ActiveListBox.SelectedItem);
                     FillList();
                 }
             };
@@ -38,11 +47,19 @@ namespace DevExpress.XtraGrid.Views.Grid
         private void FillList()
         {
             ActiveListBox.Items.Clear();
+            foreach (object column in hiddenColumns())
+            {
+                ActiveListBox.Items.Add(column);
+            }
+        }
+
+        private static IEnumerable HiddenColumns(GridView view)
+        {
             foreach (GridColumn column in view.Columns)
             {
                 if (!column.Visible && column.OptionsColumn.ShowInCustomizationForm)
                 {
-                    ActiveListBox.Items.Add(column);
+                    yield return column;
                 }
             }
         }

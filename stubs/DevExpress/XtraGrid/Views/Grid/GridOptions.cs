@@ -18,7 +18,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool ShowAutoFilterRow { get; set; }
         public bool ShowDetailButtons { get; set; } = true;
         public bool ShowGroupExpandCollapseButtons { get; set; } = true;
-        public bool ShowPreviewRowLines { get; set; } = true;
+        public DefaultBoolean ShowPreviewRowLines { get; set; }
         public DefaultBoolean ShowHorizontalLines { get; set; }
         public DefaultBoolean ShowVerticalLines { get; set; }
         public int RowSeparatorHeight { get; set; }
@@ -42,6 +42,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool AllowFilter { get; set; } = true;
         public bool AllowGroup { get; set; } = true;
         public bool AllowColumnMoving { get; set; } = true;
+        public bool AllowColumnResizing { get; set; } = true;
         public bool AllowRowSizing { get; set; }
         public bool AllowQuickHideColumns { get; set; } = true;
     }

@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Drawing;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;
@@ -199,6 +200,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public GridColumn Column { get; }
 
         /// <summary>The view info of the cell's editor; the grid stand-in draws cells as text and keeps none.</summary>
-        public object ViewInfo { get { return null; } }
+        public BaseEditViewInfo ViewInfo { get { return null; } }
     }
 }

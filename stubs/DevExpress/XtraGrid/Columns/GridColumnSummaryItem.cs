@@ -3,7 +3,7 @@
 using System.Collections.ObjectModel;
 using DevExpress.Data;
 
-namespace DevExpress.XtraGrid
+namespace DevExpress.XtraGrid.Columns
 {
     public class GridSummaryItem
     {
