@@ -48,6 +48,12 @@ namespace JalreRex.Commons
             this.textLogError.Text = logError;
         }
 
+        public ExceptionBaseMessageDialog(string msgOperacion, string msgError, string logError)
+            : this(msgError, logError)
+        {
+            this.textEditEtiqueta.Text = msgOperacion;
+        }
+
         #endregion
 
         #region Component Designer generated code
@@ -81,7 +87,7 @@ namespace JalreRex.Commons
 
         public static DialogResult Mostrar(string mensaje, string excepcion)
         {
-            using (ExceptionMessageDialog dlg = new ExceptionMessageDialog(mensaje, excepcion))
+            using (ExceptionBaseMessageDialog dlg = new ExceptionBaseMessageDialog(mensaje, excepcion))
             {
                 dlg.ShowDetails = true;
                 return dlg.ShowDialog(); 

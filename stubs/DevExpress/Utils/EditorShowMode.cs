@@ -1,5 +1,4 @@
-// Stand-in for DevExpress Utils (needed by the grid stand-in): EditorShowMode, when a click opens
-// a cell's editor.
+// Stand-in for DevExpress Utils: EditorShowMode, when a grid opens a cell's editor.
 namespace DevExpress.Utils
 {
     public enum EditorShowMode
