@@ -28,7 +28,6 @@ namespace DevExpress.XtraTreeList
     {
         private const int LevelIndent = 18;
         private readonly VScrollBar scrollBar = new VScrollBar();
-        private readonly Dictionary<int, TreeListNode> nodesById = new Dictionary<int, TreeListNode>();
         private object dataSource;
         private IList list;
         private PropertyDescriptorCollection properties;
@@ -171,7 +170,7 @@ namespace DevExpress.XtraTreeList
             }
         }
 
-        public int AllNodesCount { get { return nodesById.Count; } }
+        public int AllNodesCount { get { return GetNodeList().Count; } }
 
         public TreeListNode FocusedNode
         {
@@ -300,7 +299,6 @@ namespace DevExpress.XtraTreeList
                 list.Remove(node.record);
             }
             node.Owner.Remove(node);
-            nodesById.Remove(node.Id);
             Selection.Remove(node);
             if (focusedNode == node)
             {
@@ -312,7 +310,6 @@ namespace DevExpress.XtraTreeList
         public void ClearNodes()
         {
             Nodes.Clear();
-            nodesById.Clear();
             Selection.Clear();
             focusedNode = null;
             topVisibleNodeIndex = 0;
@@ -327,8 +324,7 @@ namespace DevExpress.XtraTreeList
 
         public TreeListNode FindNodeByID(int nodeID)
         {
-            TreeListNode node;
-            return nodesById.TryGetValue(nodeID, out node) ? node : null;
+            return GetNodeList().Find(node => node.Id == nodeID);
         }
 
         /// <summary>The node whose KeyFieldName value equals the key.</summary>
@@ -863,9 +859,7 @@ namespace DevExpress.XtraTreeList
 
         private TreeListNode CreateNode(TreeListNodes owner)
         {
-            TreeListNode node = new TreeListNode(nextId++, owner);
-            nodesById[node.Id] = node;
-            return node;
+            return new TreeListNode(nextId++, owner);
         }
 
         private void OnNodeAdded(TreeListNode node)
@@ -1016,7 +1010,6 @@ namespace DevExpress.XtraTreeList
                 }
             }
             Nodes.Clear();
-            nodesById.Clear();
             Selection.Clear();
             focusedNode = null;
             if (list == null)

@@ -20,7 +20,8 @@ namespace DevExpress.XtraTreeList.Nodes
             Nodes = new TreeListNodes(owner.TreeList, this);
         }
 
-        public int Id { get; }
+        /// <summary>The node's number; unique unless code renumbers the nodes.</summary>
+        public int Id { get; set; }
 
         internal TreeListNodes Owner { get; set; }
 
