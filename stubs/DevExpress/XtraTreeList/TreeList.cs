@@ -40,6 +40,7 @@ namespace DevExpress.XtraTreeList
         private int topVisibleNodeIndex;
         private int columnPanelRowHeight = -1;
         private List<TreeListNode> shownNodes;
+        private TreeListOptionsView optionsView;
 
         public TreeList()
         {
@@ -99,7 +100,7 @@ namespace DevExpress.XtraTreeList
 
         public TreeListPainter Painter { get { return painter ?? (painter = CreatePainter()); } }
 
-        public TreeListOptionsView OptionsView { get; } = new TreeListOptionsView();
+        public TreeListOptionsView OptionsView { get { return optionsView ?? (optionsView = CreateOptionsView()); } }
 
         public TreeListOptionsBehavior OptionsBehavior { get; } = new TreeListOptionsBehavior();
 
@@ -545,6 +546,11 @@ namespace DevExpress.XtraTreeList
         #endregion
 
         #region Overridables
+
+        protected virtual TreeListOptionsView CreateOptionsView()
+        {
+            return new TreeListOptionsView();
+        }
 
         protected virtual TreeListPainter CreatePainter()
         {

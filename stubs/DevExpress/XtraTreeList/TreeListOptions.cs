@@ -45,6 +45,7 @@ namespace DevExpress.XtraTreeList
     public class TreeListOptionsCustomization
     {
         public bool AllowFilter { get; set; } = true;
+        public bool AllowSort { get; set; } = true;
     }
 
     public class TreeListOptionsFilter
