@@ -30,6 +30,9 @@ namespace DevExpress.XtraGantt.Chart
 
         public DateTime FinishDate { get; set; }
 
+        /// <summary>The caption of the column: its day, week or month.</summary>
+        public string Text { get; set; }
+
         public Rectangle Bounds { get; set; }
     }
 }

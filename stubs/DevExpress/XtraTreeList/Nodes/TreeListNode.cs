@@ -10,6 +10,7 @@ namespace DevExpress.XtraTreeList.Nodes
     {
         private bool expanded;
         private bool visible = true;
+        private bool hasChildren;
         internal object record;
         internal object[] values;
 
@@ -46,7 +47,12 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public int Level { get { return ParentNode == null ? 0 : ParentNode.Level + 1; } }
 
-        public bool HasChildren { get { return Nodes.Count > 0; } }
+        /// <summary>Whether the node shows an expand button: it has child nodes, or was marked to get them when first expanded.</summary>
+        public bool HasChildren
+        {
+            get { return hasChildren || Nodes.Count > 0; }
+            set { hasChildren = value; TreeList?.LayoutChanged(); }
+        }
 
         public object Tag { get; set; }
 
