@@ -9,6 +9,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using DevExpress.Data.Filtering;
+using DevExpress.Data.Filtering.Helpers;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
@@ -41,6 +43,7 @@ namespace DevExpress.XtraTreeList
         private int columnPanelRowHeight = -1;
         private List<TreeListNode> shownNodes;
         private TreeListOptionsView optionsView;
+        private string activeFilterString = string.Empty;
 
         public TreeList()
         {
@@ -136,6 +139,17 @@ namespace DevExpress.XtraTreeList
 
         /// <summary>The customization form, once ColumnsCustomization opened it.</summary>
         public TreeListCustomizationForm CustomizationForm { get; private set; }
+
+        /// <summary>The filter nodes must meet to be shown; a node is shown too when a node below it is.</summary>
+        public string ActiveFilterString
+        {
+            get { return activeFilterString; }
+            set
+            {
+                activeFilterString = value ?? string.Empty;
+                ApplyFilter();
+            }
+        }
 
         public string KeyFieldName { get; set; } = "ID";
 
@@ -452,6 +466,21 @@ namespace DevExpress.XtraTreeList
         {
             CustomizationForm?.Close();
             CustomizationForm = null;
+        }
+
+        /// <summary>Asks for a filter string and applies it.</summary>
+        public void ShowFilterEditor(TreeListColumn defaultColumn)
+        {
+            string filter = XtraGrid.FilterPrompt.Ask(this, ActiveFilterString);
+            if (filter != null)
+            {
+                ActiveFilterString = filter;
+            }
+        }
+
+        public void ClearColumnsFilter()
+        {
+            ActiveFilterString = string.Empty;
         }
 
         public TreeListHitInfo CalcHitInfo(Point point)
@@ -1058,12 +1087,38 @@ namespace DevExpress.XtraTreeList
                     node.Expanded = true;
                 }
             }
+            if (activeFilterString.Length > 0)
+            {
+                ApplyFilter();
+            }
             LayoutChanged();
             TreeListNode focus = created.Find(n => n.record == focusedRecord) ?? (Nodes.Count > 0 ? Nodes[0] : null);
             if (focus != null)
             {
                 SetFocusedNode(focus);
             }
+        }
+
+        /// <summary>Shows the nodes whose record meets the filter, with their parents; unbound nodes stay shown.</summary>
+        private void ApplyFilter()
+        {
+            CriteriaOperator criteria = CriteriaOperator.Parse(activeFilterString);
+            ExpressionEvaluator evaluator = criteria == null ? null : new ExpressionEvaluator(properties, criteria);
+            BeginUpdate();
+            Filter(Nodes, evaluator);
+            EndUpdate();
+        }
+
+        private static bool Filter(TreeListNodes nodes, ExpressionEvaluator evaluator)
+        {
+            bool any = false;
+            foreach (TreeListNode node in nodes)
+            {
+                bool childShown = Filter(node.Nodes, evaluator);
+                node.Visible = evaluator == null || node.record == null || childShown || evaluator.Fit(node.record);
+                any |= node.Visible;
+            }
+            return any;
         }
 
         private static bool SameValue(object a, object b)

@@ -207,17 +207,10 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>Asks for a filter string and applies it.</summary>
         public void ShowFilterEditor(GridColumn defaultColumn)
         {
-            using (Form form = new Form { Text = "Filtro", Width = 420, Height = 130, FormBorderStyle = FormBorderStyle.FixedDialog, StartPosition = FormStartPosition.CenterParent })
+            string filter = FilterPrompt.Ask(GridControl, ActiveFilterString);
+            if (filter != null)
             {
-                TextBox text = new TextBox { Dock = DockStyle.Top, Text = ActiveFilterString };
-                Button ok = new Button { Text = "Aceptar", DialogResult = DialogResult.OK, Dock = DockStyle.Bottom };
-                form.Controls.Add(text);
-                form.Controls.Add(ok);
-                form.AcceptButton = ok;
-                if (form.ShowDialog(GridControl) == DialogResult.OK)
-                {
-                    ActiveFilterString = text.Text;
-                }
+                ActiveFilterString = filter;
             }
         }
 
