@@ -44,6 +44,7 @@ namespace DevExpress.XtraTreeList
         private List<TreeListNode> shownNodes;
         private TreeListOptionsView optionsView;
         private string activeFilterString = string.Empty;
+        private bool focusedNodeModified;
 
         public TreeList()
         {
@@ -391,6 +392,7 @@ namespace DevExpress.XtraTreeList
             }
             CloseEditor();
             focusedNode = node;
+            focusedNodeModified = false;
             for (TreeListNode parent = node?.ParentNode; parent != null; parent = parent.ParentNode)
             {
                 parent.Expanded = true;
@@ -852,6 +854,7 @@ namespace DevExpress.XtraTreeList
 
         internal void RaiseCellValueChanged(TreeListNode node, TreeListColumn column, object value)
         {
+            focusedNodeModified |= node == focusedNode;
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(node, column, value));
             Invalidate();
         }
@@ -908,7 +911,7 @@ namespace DevExpress.XtraTreeList
 
         private bool ValidateFocusedNode()
         {
-            if (focusedNode == null || ValidateNode == null)
+            if (focusedNode == null || ValidateNode == null || !focusedNodeModified)
             {
                 return true;
             }
@@ -918,6 +921,7 @@ namespace DevExpress.XtraTreeList
             {
                 MessageBox.Show(this, args.ErrorText, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
+            focusedNodeModified = !args.Valid;
             return args.Valid;
         }
 

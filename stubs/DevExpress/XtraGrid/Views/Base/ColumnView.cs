@@ -27,6 +27,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private bool activeFilterEnabled = true;
         private int selectionLock;
         private TextEdit editor;
+        private bool focusedRowModified;
 
         protected ColumnView()
         {
@@ -198,6 +199,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 : type.IsEnum ? Enum.Parse(type, Convert.ToString(value))
                 : Convert.ChangeType(value, type);
             property.SetValue(row, converted);
+            focusedRowModified |= rowHandle == focusedRowHandle;
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, converted));
             Invalidate();
         }
@@ -266,6 +268,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             int handle = focusedRecord == null ? -1 : rows.FindIndex(i => list[i] == focusedRecord);
             focusedRowHandle = GridControl.InvalidRowHandle;
+            focusedRowModified = false;
             SetFocusedRow(handle >= 0 ? handle : rows.Count > 0 ? 0 : GridControl.InvalidRowHandle);
             LayoutChanged();
         }
@@ -442,13 +445,7 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 return true;
             }
-            if (!RaiseValidateRow(focusedRowHandle))
-            {
-                return false;
-            }
-            (row as IEditableObject)?.EndEdit();
-            RowUpdated?.Invoke(this, new RowObjectEventArgs(focusedRowHandle, row));
-            return true;
+            return EndRowEdit();
         }
 
         #endregion
@@ -489,11 +486,11 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 return;
             }
-            if (IsDataRow(focusedRowHandle) && !RaiseValidateRow(focusedRowHandle))
+            HideEditor();
+            if (IsDataRow(focusedRowHandle) && !EndRowEdit())
             {
                 return;
             }
-            HideEditor();
             int previous = focusedRowHandle;
             focusedRowHandle = rowHandle;
             OnFocusedRowChanged(previous, rowHandle);
@@ -555,6 +552,24 @@ namespace DevExpress.XtraGrid.Views.Base
             {
                 ActiveFilterString = string.Empty;
             }
+        }
+
+        /// <summary>A modified focused row is validated, ended and reported updated; an unmodified one passes.</summary>
+        private bool EndRowEdit()
+        {
+            object row = GetFocusedRow();
+            if (!focusedRowModified || row == null)
+            {
+                return true;
+            }
+            if (!RaiseValidateRow(focusedRowHandle))
+            {
+                return false;
+            }
+            focusedRowModified = false;
+            (row as IEditableObject)?.EndEdit();
+            RowUpdated?.Invoke(this, new RowObjectEventArgs(focusedRowHandle, row));
+            return true;
         }
 
         private bool RaiseValidateRow(int rowHandle)
