@@ -386,11 +386,15 @@ namespace DevExpress.XtraTreeList
             TreeListNode oldNode = focusedNode;
             BeforeFocusNodeEventArgs before = new BeforeFocusNodeEventArgs(oldNode, node);
             BeforeFocusNode?.Invoke(this, before);
-            if (!before.CanFocus || !ValidateFocusedNode())
+            if (!before.CanFocus)
             {
                 return;
             }
             CloseEditor();
+            if (editor != null || !ValidateFocusedNode())
+            {
+                return;
+            }
             focusedNode = node;
             focusedNodeModified = false;
             for (TreeListNode parent = node?.ParentNode; parent != null; parent = parent.ParentNode)
