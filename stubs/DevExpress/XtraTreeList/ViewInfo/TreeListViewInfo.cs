@@ -74,6 +74,11 @@ namespace DevExpress.XtraTreeList.ViewInfo
             int y = client.Top + header;
             RowsInfo.Rows.Clear();
             List<TreeListNode> shown = TreeList.GetShownNodes();
+            int lastTop = Math.Max(0, shown.Count - Math.Max(1, (client.Height - header) / (rowHeight + 1)));
+            if (TreeList.TopVisibleNodeIndex > lastTop)
+            {
+                TreeList.TopVisibleNodeIndex = lastTop;
+            }
             for (int i = TreeList.TopVisibleNodeIndex; i < shown.Count && y < client.Bottom; i++)
             {
                 RowsInfo.Rows.Add(new RowInfo(shown[i], i, new Rectangle(client.Left + indicator, y, Math.Max(0, x - client.Left - indicator), rowHeight)));

@@ -105,6 +105,11 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
             ViewRects.IndicatorWidth = indicator;
             RowsInfo.Clear();
             int y = bounds.Top + header;
+            int lastTop = Math.Max(0, View.RowCount - VisibleRowCount(bounds));
+            if (View.TopRowIndex > lastTop)
+            {
+                View.TopRowIndex = lastTop;
+            }
             for (int handle = View.TopRowIndex; handle < View.RowCount && y < bounds.Bottom; handle++)
             {
                 RowsInfo.Add(new GridRowInfo(this, handle, new Rectangle(bounds.Left + indicator, y, Math.Max(0, x - bounds.Left - indicator), RowHeight)));
