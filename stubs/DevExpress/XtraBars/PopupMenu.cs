@@ -18,6 +18,8 @@ namespace DevExpress.XtraBars
             container.Add(this);
         }
 
+        public string Name { get; set; }
+
         public BarManager Manager { get; set; }
 
         public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();

@@ -14,7 +14,10 @@ namespace DevExpress.XtraEditors
         public TextEdit()
         {
             Properties.Changed += delegate { ApplyProperties(); };
+            Appearance.Changed += delegate { Appearance.ApplyTo(this); };
         }
+
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
 
         public RepositoryItemTextEdit Properties => PropertiesCore;
 
