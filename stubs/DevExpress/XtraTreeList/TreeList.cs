@@ -798,17 +798,17 @@ namespace DevExpress.XtraTreeList
         {
             AppearanceObject appearance = new AppearanceObject();
             appearance.Assign(OptionsView.EnableAppearanceEvenRow && rowIndex % 2 == 1 ? Appearance.EvenRow : Appearance.Row);
-            Merge(appearance, column.AppearanceCell);
+            XtraGrid.AppearanceMerge.Over(appearance, column.AppearanceCell);
             foreach (StyleFormatCondition condition in FormatConditions)
             {
                 if (condition.Applies(node, column))
                 {
-                    Merge(appearance, condition.Appearance);
+                    XtraGrid.AppearanceMerge.Over(appearance, condition.Appearance);
                 }
             }
             if (node.Selected || node == focusedNode)
             {
-                Merge(appearance, node == focusedNode ? Appearance.FocusedRow : Appearance.SelectedRow);
+                XtraGrid.AppearanceMerge.Over(appearance, node == focusedNode ? Appearance.FocusedRow : Appearance.SelectedRow);
             }
             NodeCellStyle?.Invoke(this, new GetCustomNodeCellStyleEventArgs(node, column, appearance));
             return appearance;
@@ -1169,30 +1169,6 @@ namespace DevExpress.XtraTreeList
             {
                 all.Add(node);
                 AddAll(node.Nodes, all);
-            }
-        }
-
-        private static void Merge(AppearanceObject target, AppearanceObject source)
-        {
-            if (source.Options.UseBackColor || !source.BackColor.IsEmpty)
-            {
-                target.BackColor = source.BackColor;
-            }
-            if (source.Options.UseForeColor || !source.ForeColor.IsEmpty)
-            {
-                target.ForeColor = source.ForeColor;
-            }
-            if (source.Options.UseFont)
-            {
-                target.Font = source.Font;
-            }
-            if (source.FontStyleDelta != FontStyle.Regular)
-            {
-                target.FontStyleDelta = source.FontStyleDelta;
-            }
-            if (source.Options.UseTextOptions)
-            {
-                target.TextOptions.Assign(source.TextOptions);
             }
         }
     }

@@ -5,6 +5,7 @@ using System.Drawing;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Menu;
 using DevExpress.XtraTreeList.Nodes;
@@ -116,27 +117,6 @@ namespace DevExpress.XtraTreeList
         public RowClickEventArgs(TreeListNode node) : base(node)
         {
         }
-    }
-
-    /// <summary>Data of the events raised while a part of the tree is drawn.</summary>
-    public class CustomDrawEventArgs : EventArgs
-    {
-        public CustomDrawEventArgs(GraphicsCache cache, Rectangle bounds, AppearanceObject appearance)
-        {
-            Cache = cache;
-            Bounds = bounds;
-            Appearance = appearance;
-        }
-
-        public GraphicsCache Cache { get; }
-
-        public Graphics Graphics { get { return Cache.Graphics; } }
-
-        public Rectangle Bounds { get; }
-
-        public AppearanceObject Appearance { get; }
-
-        public bool Handled { get; set; }
     }
 
     public class CustomDrawNodeCellEventArgs : CustomDrawEventArgs

@@ -94,25 +94,25 @@ namespace DevExpress.XtraGrid.Views.Grid.Drawing
                 Rectangle cell = new Rectangle(column.Bounds.Left, row.Bounds.Top, column.Bounds.Width, row.Bounds.Height);
                 AppearanceObject appearance = new AppearanceObject();
                 appearance.Assign(View.Appearance.Row);
-                Merge(appearance, column.Column.AppearanceCell);
+                AppearanceMerge.Over(appearance, column.Column.AppearanceCell);
                 foreach (GridFormatRule rule in View.FormatRules)
                 {
                     if (rule.Applies(View, row.RowHandle, column.Column))
                     {
-                        Merge(appearance, rule.Rule.Appearance);
+                        AppearanceMerge.Over(appearance, rule.Rule.Appearance);
                     }
                 }
                 if (focused && column.Column == View.FocusedColumn && View.OptionsSelection.EnableAppearanceFocusedCell && View.FocusRectStyle == DrawFocusRectStyle.CellFocus)
                 {
-                    Merge(appearance, View.Appearance.FocusedCell);
+                    AppearanceMerge.Over(appearance, View.Appearance.FocusedCell);
                 }
                 else if (focused)
                 {
-                    Merge(appearance, View.Appearance.FocusedRow);
+                    AppearanceMerge.Over(appearance, View.Appearance.FocusedRow);
                 }
                 else if (selected)
                 {
-                    Merge(appearance, View.Appearance.SelectedRow);
+                    AppearanceMerge.Over(appearance, View.Appearance.SelectedRow);
                 }
                 object value = View.GetRowCellValue(row.RowHandle, column.Column);
                 RowCellCustomDrawEventArgs args = new RowCellCustomDrawEventArgs(e.Cache, cell, appearance, row.RowHandle, column.Column, value, View.GetDisplayText(row.RowHandle, column.Column, value));
@@ -137,30 +137,6 @@ namespace DevExpress.XtraGrid.Views.Grid.Drawing
                 {
                     ElementsPainter.Indicator.DrawObject(indicator);
                 }
-            }
-        }
-
-        private static void Merge(AppearanceObject target, AppearanceObject source)
-        {
-            if (source.Options.UseBackColor || !source.BackColor.IsEmpty)
-            {
-                target.BackColor = source.BackColor;
-            }
-            if (source.Options.UseForeColor || !source.ForeColor.IsEmpty)
-            {
-                target.ForeColor = source.ForeColor;
-            }
-            if (source.Options.UseFont)
-            {
-                target.Font = source.Font;
-            }
-            if (source.FontStyleDelta != FontStyle.Regular)
-            {
-                target.FontStyleDelta = source.FontStyleDelta;
-            }
-            if (source.Options.UseTextOptions)
-            {
-                target.TextOptions.Assign(source.TextOptions);
             }
         }
     }
