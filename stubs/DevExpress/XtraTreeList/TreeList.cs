@@ -506,6 +506,11 @@ namespace DevExpress.XtraTreeList
             {
                 return;
             }
+            RepositoryItem item = GetColumnEdit(focusedNode, column);
+            if (item != null && item.ReadOnly)
+            {
+                return;
+            }
             ColumnInfo columnInfo = ViewInfo.ColumnsInfo[column];
             RowInfo rowInfo = ViewInfo.RowsInfo[focusedNode];
             if (columnInfo == null || rowInfo == null)
