@@ -10,7 +10,6 @@ namespace DevExpress.XtraBars
     public class BarManager : Component, ISupportInitialize
     {
         private Control form;
-        private BarItemLink highlighted;
 
         public BarManager()
         {
@@ -95,9 +94,7 @@ namespace DevExpress.XtraBars
             {
                 view.MouseEnter += delegate
                 {
-                    BarItemLink previous = highlighted;
-                    highlighted = view.Tag as BarItemLink;
-                    HighlightedLinkChanged?.Invoke(this, new HighlightedLinkChangedEventArgs(highlighted, previous));
+                    HighlightedLinkChanged?.Invoke(this, new HighlightedLinkChangedEventArgs(view.Tag as BarItemLink));
                 };
             }
         }

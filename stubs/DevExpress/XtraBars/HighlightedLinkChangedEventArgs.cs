@@ -7,14 +7,11 @@ namespace DevExpress.XtraBars
 
     public class HighlightedLinkChangedEventArgs : EventArgs
     {
-        public HighlightedLinkChangedEventArgs(BarItemLink link, BarItemLink prevLink)
+        public HighlightedLinkChangedEventArgs(BarItemLink link)
         {
             Link = link;
-            PrevLink = prevLink;
         }
 
         public BarItemLink Link { get; }
-
-        public BarItemLink PrevLink { get; }
     }
 }

@@ -6,7 +6,5 @@ namespace DevExpress.XtraEditors.Mask
         public MaskType MaskType { get; set; }
 
         public string EditMask { get; set; }
-
-        public bool UseMaskAsDisplayFormat { get; set; }
     }
 }

@@ -10,13 +10,10 @@ namespace DevExpress.XtraEditors.Registrator
         public EditorClassInfo(string name, Type editorType, Type propertiesType, Type viewInfoType, BaseEditPainter painter, bool designTimeVisible, Image image)
         {
             Name = name;
-            EditorType = editorType;
             PropertiesType = propertiesType;
         }
 
         public string Name { get; }
-
-        public Type EditorType { get; }
 
         public Type PropertiesType { get; }
     }
