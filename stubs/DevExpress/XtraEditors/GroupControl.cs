@@ -1,12 +1,21 @@
 // Stand-in for DevExpress XtraEditors: GroupControl, a captioned group over GroupBox.
+using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors
 {
-    public class GroupControl : GroupBox
+    public class GroupControl : GroupBox, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         private bool showCaption = true;
         private string caption = string.Empty;
 

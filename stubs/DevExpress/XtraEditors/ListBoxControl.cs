@@ -1,5 +1,6 @@
 // Stand-in for DevExpress XtraEditors: ListBoxControl, a list over ListBox. With a DrawItem handler the
 // items are drawn by their owner, each with the text and appearance the handler leaves.
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
@@ -7,8 +8,16 @@ using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors
 {
-    public class ListBoxControl : ListBox
+    public class ListBoxControl : ListBox, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         private ListBoxDrawItemEventHandler drawItem;
         private BorderStyles borderStyle;
 

@@ -1,4 +1,5 @@
 // Stand-in for DevExpress XtraEditors: PanelControl, a bordered panel over Panel.
+using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -6,8 +7,16 @@ using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors
 {
-    public class PanelControl : Panel
+    public class PanelControl : Panel, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         private BorderStyles borderStyle;
 
         public PanelControl()

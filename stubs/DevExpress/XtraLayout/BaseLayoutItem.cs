@@ -1,12 +1,21 @@
 // Stand-in for DevExpress XtraLayout: BaseLayoutItem, a cell of a LayoutControl (a control item, a group or empty space).
+using System.ComponentModel;
 using System.Drawing;
 using DevExpress.Utils;
 using DevExpress.XtraLayout.Utils;
 
 namespace DevExpress.XtraLayout
 {
-    public class BaseLayoutItem
+    public class BaseLayoutItem : ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         private LayoutVisibility visibility = LayoutVisibility.Always;
 
         public string Name { get; set; }

@@ -2,6 +2,7 @@
 // its Root group: at the cells' designer locations and sizes, or stacked top to bottom where a cell has
 // no size. Each visible caption is a Label at the cell's left (or right); group captions are painted.
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
@@ -9,8 +10,16 @@ using DevExpress.XtraLayout.Utils;
 
 namespace DevExpress.XtraLayout
 {
-    public class LayoutControl : Panel
+    public class LayoutControl : Panel, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         private const int RootPadding = 10;
         private const int GroupCaptionHeight = 20;
         private readonly List<KeyValuePair<LayoutControlGroup, Rectangle>> groupBounds = new List<KeyValuePair<LayoutControlGroup, Rectangle>>();

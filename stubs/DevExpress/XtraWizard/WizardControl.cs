@@ -1,14 +1,23 @@
 // Stand-in for DevExpress XtraWizard: WizardControl, which shows its pages one at a time with a title
 // and Back, Next (Finish on the last page) and Cancel buttons. Next raises NextClick before moving on;
 // Finish and Cancel close the form.
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
 
 namespace DevExpress.XtraWizard
 {
-    public class WizardControl : Panel
+    public class WizardControl : Panel, ISupportInitialize
     {
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+
         private readonly Label title = new Label { Dock = DockStyle.Top, Height = 40, Padding = new Padding(8, 4, 8, 4), Font = new Font(SystemFonts.DefaultFont, FontStyle.Bold) };
         private readonly FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(4) };
         private readonly Button back = new Button { Text = "< Atrás" };
