@@ -89,7 +89,7 @@ namespace DevExpress.XtraEditors
 
         protected virtual void ApplyProperties()
         {
-            object selected = SelectedItem;
+            object value = EditValue;
             BeginUpdate();
             Items.Clear();
             foreach (object item in Properties.Items)
@@ -99,9 +99,9 @@ namespace DevExpress.XtraEditors
             EndUpdate();
             DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
             Enabled = !Properties.ReadOnly;
-            if (selected != null)
+            if (value != null && !Equals(value, string.Empty))
             {
-                SelectedIndex = Items.IndexOf(selected);
+                EditValue = value;
             }
         }
     }

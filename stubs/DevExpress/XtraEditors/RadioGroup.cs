@@ -10,6 +10,8 @@ namespace DevExpress.XtraEditors
     public class RadioGroup : Panel, BaseEdit
     {
         private int selectedIndex = -1;
+        private object pendingValue;
+        private bool hasPendingValue;
 
         public RadioGroup()
         {
@@ -43,15 +45,14 @@ namespace DevExpress.XtraEditors
             get { return selectedIndex >= 0 && selectedIndex < Properties.Items.Count ? Properties.Items[selectedIndex].Value : null; }
             set
             {
-                int index = -1;
-                for (int i = 0; i < Properties.Items.Count; i++)
+                // A value set before the items exist is picked once they are added.
+                if (Properties.Items.Count == 0)
                 {
-                    if (Equals(Properties.Items[i].Value, value))
-                    {
-                        index = i;
-                    }
+                    pendingValue = value;
+                    hasPendingValue = true;
+                    return;
                 }
-                SelectedIndex = index;
+                SelectedIndex = IndexOfValue(value);
             }
         }
 
@@ -77,8 +78,25 @@ namespace DevExpress.XtraEditors
             }
         }
 
+        private int IndexOfValue(object value)
+        {
+            for (int i = 0; i < Properties.Items.Count; i++)
+            {
+                if (Equals(Properties.Items[i].Value, value))
+                {
+                    return i;
+                }
+            }
+            return -1;
+        }
+
         private void BuildButtons()
         {
+            if (hasPendingValue && Properties.Items.Count > 0)
+            {
+                hasPendingValue = false;
+                selectedIndex = IndexOfValue(pendingValue);
+            }
             Controls.Clear();
             for (int i = 0; i < Properties.Items.Count; i++)
             {
