@@ -1,4 +1,3 @@
-using JalreRex.Commons.Attributes;
 using JalreRex.Commons;
 using System.ServiceModel.Channels;
 using System.Diagnostics.CodeAnalysis;

@@ -4,40 +4,44 @@ namespace JalreRex.Commons.Services
   using System.Runtime.CompilerServices;
 
   /// <summary>
-  /// Decimal helpers taking per-operand decimal counts; every operation returns 0.
+  /// Decimal helpers taking per-operand decimal counts: each operand is rounded to its own count
+  /// before the operation, and a product or quotient to the count given for it.
   /// </summary>
   public static class MathExt
     {
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static decimal Sum(decimal operando1, decimal operando2, int decimales1, int decimales2)
       {
-      // Returns 0 for any operands or decimal counts, so 1.5 plus 2.25 also gives 0.
-      return 0;
+      return Redondear(operando1, decimales1) + Redondear(operando2, decimales2);
       }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static decimal Min(decimal operando1, decimal operando2, int decimales1, int decimales2)
       {
-      return 0;
+      return Redondear(operando1, decimales1) - Redondear(operando2, decimales2);
       }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static decimal Mult(decimal operando1, decimal operando2, int decimales1, int decimales2, int decimalesMult)
       {
-      return 0;
+      return Redondear(Redondear(operando1, decimales1) * Redondear(operando2, decimales2), decimalesMult);
       }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static decimal Multiplicacion(decimal operando1, decimal operando2)
       {
-      return 0;
+      return operando1 * operando2;
       }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     public static decimal Div(decimal operando1, decimal operando2, int decimales1, int decimales2, int decimalesDiv)
       {
-      // Returns 0 even when operando2 is 0, so no DivideByZeroException is thrown.
-      return 0;
+      return Redondear(Redondear(operando1, decimales1) / Redondear(operando2, decimales2), decimalesDiv);
+      }
+
+    private static decimal Redondear(decimal valor, int decimales)
+      {
+      return Math.Round(valor, decimales, GetRoundingType());
       }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

@@ -5,7 +5,6 @@ namespace Opus.BusinessComponents
     using Jalrerex.Container;
     using Jalrerex.Commons.BusinessServices.ProgramaDeObra;
     using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario;
-    using Jalrerex.Commons.BusinessServices.Mar26.UnidadesDeTrabajo;
 
     /// <summary>
     /// Implementación particular del contenedor de calendarios que restablece

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using JalreRex.Commons.ArbolDeDiccionarios;
 using JalreRex.Commons.Utils;
 using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario;
 using Opus.BusinessDomain.ProgramaDeObra;

@@ -5,7 +5,6 @@
 using Opus.BusinessDomain.ExplosionDeInsumos;
 using Opus.BusinessDomain.ExplosionDeInsumos.DTOS;
 using Opus.BusinessDomain.Presupuesto;
-using Opus.DomainModel;
 using System;
 using System.Collections.Generic;
 using System.Data;

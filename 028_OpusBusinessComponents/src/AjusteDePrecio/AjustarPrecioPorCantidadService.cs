@@ -1,12 +1,9 @@
-using Jalrerex.Spring.Context;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Opus.BusinessComponents.Services.ControladoresMD;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Recursos;
 using Opus.BusinessDomain.Recursos.Matrices;
-using Opus.BusinessDomain.RegAcumulador;
 
 namespace Opus.BusinessComponents.AjusteDePrecio
 {

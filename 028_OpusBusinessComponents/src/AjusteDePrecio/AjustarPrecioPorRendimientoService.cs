@@ -1,17 +1,10 @@
-using Jalrerex.Spring.Context;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using JalreRex.Windows.ProjectSession;
-using Opus.BusinessComponents.Services.ControladoresMD;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Recursos;
 using Opus.BusinessDomain.Recursos.Matrices;
-using Opus.BusinessComponents.BaseInfo;
-using Opus.BusinessDomain.BaseInfo;
-using Opus.BusinessDomain.BaseInfo.UnidadesDeMedida;
-using Opus.BusinessDomain.RegAcumulador;
-using JalreRex.Dao.Criteria;
 
 
 

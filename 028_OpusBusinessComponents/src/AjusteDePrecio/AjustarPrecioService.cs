@@ -2,10 +2,8 @@ using System.Collections;
 using NHibernate.Criterion;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Recursos;
-using Opus.BusinessDomain.Recursos.Calculos;
 using Opus.BusinessDomain.Recursos.Matrices;
 using System.Collections.Generic;
-using Opus.BusinessDomain.Recursos.Maestros;
 using JalreRex.Dao;
 
 namespace Opus.BusinessComponents.AjusteDePrecio

@@ -1,28 +1,15 @@
 using System.Collections.Generic;
-using Jalrerex.Windows.Context;
 using JalreRex.Commons.Utils;
-using JalreRex.Commons.Collections;
-using JalreRex.Commons.Configurations;
-using JalreRex.Commons.Logging;
 using JalreRex.Dao;
-using JalreRex.Presentation.Classes;
-using JalreRex.Presentation.Controls.Templates;
 using JalreRex.Presentation.Reporting;
-using Jalrerex.Windows.Structure;
-using JalreRex.Windows.Controllers;
 using NHibernate;
 using NHibernate.Linq;
 using Opus.BusinessComponents.Services;
 using Opus.BusinessDomain;
-using Opus.BusinessDomain.Base;
-using Opus.BusinessDomain.Contabilidad;
 using Opus.BusinessDomain.Estimaciones;
-using Opus.BusinessDomain.INEGI;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Propuesta;
 using Opus.BusinessDomain.Recursos.FSR;
-using Opus.BusinessDomain.Reportes;
-using Grupo = Opus.BusinessDomain.INEGI.Grupo;
 
 namespace Opus.BusinessComponents.Bootstrapper
 {

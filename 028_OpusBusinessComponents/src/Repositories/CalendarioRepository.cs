@@ -8,7 +8,6 @@ namespace Opus.BusinessComponents.Repositories
 
     using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario;
 
-    using JalreRex.Commons.Unit;
 
     using NHibernate.Linq;
 

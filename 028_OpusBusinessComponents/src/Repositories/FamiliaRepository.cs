@@ -1,5 +1,3 @@
-using JalreRex.Presentation.Persistence;
-using JalreRex.Presentation.Persistence.Impl;
 using NHibernate;
 using NHibernate.Linq;
 

@@ -2,7 +2,6 @@ namespace Opus.BusinessComponents.Repositories
 {
     using Opus.BusinessDomain;
     using Opus.BusinessDomain.Repositories;
-    using Opus.BusinessDomain.Repositories.Exceptions;
 
     using NHibernate;
 

@@ -5,7 +5,6 @@ namespace Opus.BusinessComponents.Repositories
     using System.Collections.Generic;
     using System.Linq;
 
-    using JalreRex.Commons.Unit;
 
     using NHibernate.Linq;
 

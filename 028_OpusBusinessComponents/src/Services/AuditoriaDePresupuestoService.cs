@@ -3,12 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using JalreRex.Windows.ProjectContext;
-using JalreRex.Persistence.Queries;
 using JalreRex.Windows;
 using Opus;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Recursos;
-using Opus.OptimizadorPresupuestario.Utilidades;
 using SpreadsheetGear;
 
 namespace Opus.BusinessComponents.Services

@@ -1,6 +1,5 @@
 using System;
 using JalreRex.Commons.Data.Programacion;
-using Opus.BusinessComponents.Utilerias;
 using Opus.BusinessDomain;
 using Opus.BusinessDomain.Presupuesto;
 

@@ -6,17 +6,10 @@ using Opus.BusinessDomain.Presupuesto.Sobrecostos;
 using Opus.BusinessDomain.Recursos;
 using System.Collections.Generic;
 using Opus.BusinessDomain.ExplosionDeInsumos.DTOS;
-using Opus.BusinessDomain.ExplosionDeInsumos.Services;
-using Jalrerex.Windows.ProjectSession.Services;
-using Opus.BusinessDomain.Commons;
 using Spring.Context;
 using Spring.Context.Support;
-using Opus.BusinessDomain.Configuracion.Presupuesto.TiposDeInsumo.DTO;
 using Opus.BusinessDomain.Propuesta;
-using Opus.BusinessDomain.Configuracion.Presupuesto.Unidades.Entities;
 using JalreRex.Dao;
-using Opus.Gantt.PresentationNet;
-using Opus.BusinessDomain.Configuracion.Presupuesto.TiposDeInsumo.Entities;
 using System.Linq;
 
 namespace Opus.BusinessComponents.Services

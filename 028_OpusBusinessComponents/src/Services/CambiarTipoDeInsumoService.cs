@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Jalrerex.Windows.ProjectSession;
 using JalreRex.Windows.ProjectContext;
 using NHibernate;
 using NHibernate.Linq;
-using Opus.BusinessComponents.Recursos;
 using Opus.BusinessDomain.Recursos;
 using Opus.BusinessDomain.Recursos.Matrices;
-using Opus.BusinessDomain.Search;
 
 namespace Opus.BusinessComponents.Services
 {

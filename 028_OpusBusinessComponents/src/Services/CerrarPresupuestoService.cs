@@ -1,10 +1,8 @@
 using JalreRex.Windows.ProjectContext;
 using Opus.BusinessComponents.Exceptions;
-using Opus.BenderServices;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Repositories;
 using Opus.BusinessDomain;
-using Opus.Core;
 using System.Windows.Forms;
 using Opus.BusinessComponents.Repositories;
 

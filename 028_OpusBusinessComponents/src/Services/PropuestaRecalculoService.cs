@@ -2,24 +2,17 @@ namespace Opus.BusinessComponents.Services
 {
     using Castle.Windsor;
     using Jalrerex.Commons.BusinessServices;
-    using Jalrerex.Commons.BusinessServices.ProgramaDeObra.BusinessLogic.ProgramaDeObra.Operaciones;
     using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services;
     using JalreRex.Commons;
     using JalreRex.Commons.Data;
-    using JalreRex.Commons.Data.Queryable;
-    using JalreRex.Commons.Data.Transactions;
     using JalreRex.Dao;
     using NHibernate.Criterion;
-    using Opus.BusinessComponents.Logs;
     using Opus.BusinessComponents.Repositories;
-    using Opus.BusinessDomain.Codificadores;
     using Opus.BusinessDomain.Presupuesto;
-    using Opus.BusinessDomain.Presupuesto.Estados;
     using Opus.BusinessDomain.Presupuesto.Sobrecostos;
     using Opus.BusinessDomain.Propuesta;
     using Opus.BusinessDomain.Recursos;
     using Opus.BusinessDomain.Services.InspeccionReglasOpus;
-    using Opus.ExpressionVariables.Variables.Numerics;
     using Spring.Context;
     using Spring.Context.Support;
     using System;

@@ -3,8 +3,6 @@ namespace Opus.BusinessComponents.Services
     using JalreRex.Commons.Services.Expressions.Variables;
     using Opus.BusinessDomain.Presupuesto.Sobrecostos;
     using Opus.BusinessDomain.Recursos;
-    using Opus.ExpressionVariables.Variables.Numerics;
-    using Opus.ExpressionVariables.Variables.Ok;
     using System;
     using System.Collections.Generic;
     using System.Linq;

@@ -1,3 +1,4 @@
+using JalreRex.Commons.Data;
 using System.Collections.Generic;
 using System.Data;
 using System.Xml;
@@ -22,6 +23,7 @@ namespace JalreRex.Commons.Services.Adu.Interfaces
 
         void AddAduField(IAduInfo aduInfo);
         bool ContainsAdu(IAduInfo aduInfo);
+        CustomTypeInfo GetAdusForViewDescriptor(string projectId, string viewDescriptor);
 
         List<XmlDocument> GetAduMappings(string projectId);
 

@@ -3,14 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Runtime.CompilerServices;
-using Jalrerex.Commons.BusinessServices.Aplicacion.Concretas;
-using Opus.BusinessComponents.BusinessRule.ComposicionPrecios;
-using Opus.BusinessComponents.Services.Explosion;
 using Opus.BusinessComponents.Services.ExplosionDeInsumos;
-using Opus.BusinessComponents.Services.Presupuesto;
-using JalreRex.Commons.BusinessDomain;
-using Jalrerex.Commons.BusinessServices.Aplicacion;
-using JalreRex.Commons.BusinessServices.Aplicacion.Util;
 using Jalrerex.Container;
 using JalreRex.Windows.ProjectContext;
 using JalreRex.Windows.ProjectSession;
@@ -20,10 +13,7 @@ using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Escalatorias;
 using Opus.BusinessDomain.Recursos;
 
-using Opus.BusinessComponents.Util;
 using Opus.BusinessComponents.Services.Recursos;
-using Jalrerex.Commons.BusinessServices.Aplicacion.Proyecto;
-using Opus.BusinessServices.Aplicacion.Proyecto;
 
 namespace Opus.BusinessComponents.Services.Escalatorias
 {

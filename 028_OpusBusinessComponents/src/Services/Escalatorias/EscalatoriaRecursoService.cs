@@ -2,25 +2,14 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Transactions;
 using System.Runtime.CompilerServices;
-using Jalrerex.Commons.BusinessServices.Aplicacion;
-using Jalrerex.Commons.BusinessServices.Aplicacion.Concretas;
-using JalreRex.Commons.BusinessDomain;
-using Opus.BusinessComponents.Util;
 using Jalrerex.Container;
 using JalreRex.Windows.ProjectContext;
 using Opus.BusinessDomain.Escalatorias;
 using Opus.BusinessDomain.ExplosionDeInsumos;
-using Opus.BusinessDomain.ExplosionDeInsumos.Strategies;
 using Opus.BusinessDomain.Presupuesto;
-using Opus.BusinessDomain.Concretas;
-using Opus.BusinessDomain.Proyecto;
 using Opus.BusinessDomain.Recursos;
-using Opus.BusinessDomain.Concretas.Escalatorias;
 using Opus.BusinessDomain;
-using Opus.BusinessComponents.Util.Extensions;
 using JalreRex.Windows.ProjectSession;
-using Jalrerex.Commons.BusinessServices.Aplicacion.Proyecto;
-using Opus.BusinessServices.Aplicacion.Proyecto;
 
 namespace Opus.BusinessComponents.Services.Escalatorias
 {

@@ -7,7 +7,6 @@ namespace Opus.BusinessComponents.Services.Escalatorias
     using JalreRex.Windows.ProjectContext;
     using Opus.BusinessDomain.Escalatorias;
     using Util;
-    using Opus.BusinessComponents.Util.Extensions;
 
     /// <summary>
     /// Builds the rows of relative weights for an escalation.

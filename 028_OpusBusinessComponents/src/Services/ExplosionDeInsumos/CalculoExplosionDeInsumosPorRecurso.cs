@@ -3,7 +3,6 @@ using Opus.BusinessDomain.ExplosionDeInsumos.DTOS;
 using Opus.BusinessDomain.ExplosionDeInsumos.Interfaces;
 using Opus.BusinessDomain.Propuesta;
 using Opus.BusinessDomain.Recursos;
-using Opus.Core;
 using System;
 using System.Collections.Generic;
 

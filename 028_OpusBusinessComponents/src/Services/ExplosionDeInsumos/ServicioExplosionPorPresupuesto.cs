@@ -3,16 +3,11 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Jalrerex.Container;
-using Jalrerex.Share.Forms.Controles.Clasificador;
 using JalreRex.Commons.Data.Programacion;
-using JalreRex.Commons.Log;
-using Opus.BusinessComponents.Services.ExplosionDeInsumos.Helpers;
-using Opus.BusinessComponents.Services.ExplosionDeInsumos.Interface;
 using Opus.BusinessDomain.ExplosionDeInsumos;
 using Opus.BusinessDomain.ExplosionDeInsumos.DTOS;
 using Opus.BusinessDomain.ExplosionDeInsumos.Interfaces;
 using Opus.BusinessDomain.Presupuesto;
-using Jalrerex.Windows.ProjectSession;
 
 namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
 {

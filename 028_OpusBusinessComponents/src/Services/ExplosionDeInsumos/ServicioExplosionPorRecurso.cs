@@ -12,14 +12,12 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
     using Opus.BusinessDomain.ExplosionDeInsumos;
     using Opus.BusinessDomain.ExplosionDeInsumos.DTOS;
     using Opus.BusinessDomain.ExplosionDeInsumos.Interfaces;
-    using Opus.BusinessDomain.ExplosionDeInsumos.Strategies;
     using Opus.BusinessDomain.Presupuesto;
     using Opus.BusinessDomain.Propuesta;
     using Opus.BusinessDomain.Recursos;
     using Util;
     using DomainUtil;
     using BusinessServices.Aplicacion.Proyecto;
-    using Jalrerex.Commons.Services.ProjectContext;
 
     /// <summary>
     /// Breaks a list of resources down into their basic inputs for one project session, returning

@@ -5,8 +5,6 @@ using System.Data;
 using System.Linq;
 using Opus.BusinessDomain.ExplosionDeInsumos.DTOS;
 using Opus.BusinessDomain.Recursos;
-using JalreRex.Windows.Resources;
-using Opus.BusinessDomain.Security;
 using Opus.BusinessDomain.ExplosionDeInsumos;
 
 namespace Opus.BusinessComponents.Services.Recalculo

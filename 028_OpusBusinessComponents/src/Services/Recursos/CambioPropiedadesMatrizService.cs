@@ -1,8 +1,5 @@
-using JalreRex.Commons.Validation;
-using JalreRex.Commons.BusinessServices;
 using JalreRex.Dao;
 using Opus.BusinessDomain.Recursos;
-using Opus.BusinessDomain.Recursos.Resources;
 using Opus.BusinessComponents.Repositories;
 using static Opus.BusinessComponents.Contracts.DalFactory;
 
