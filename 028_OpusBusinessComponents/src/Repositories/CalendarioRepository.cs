@@ -16,6 +16,11 @@ namespace Opus.BusinessComponents.Repositories
     /// </summary>
     public class CalendarioRepository : NHBaseRepository, ICalendarioRepository
     {
+        public CalendarioRepository(string projectSessionId)
+            : base(projectSessionId)
+        {
+        }
+
         /// <summary>
         /// Loads the first calendar together with its adjustments and their working hours in one
         /// query, so they can be read after the session closes.

@@ -14,6 +14,11 @@ namespace Opus.BusinessComponents.Repositories
     /// </summary>
     public class FamiliaRepository : NHBaseRepository
     {
+        public FamiliaRepository(string projectSessionId)
+            : base(projectSessionId)
+        {
+        }
+
         public void Save(Familia familia)
         {
             Session.SaveOrUpdate(familia);

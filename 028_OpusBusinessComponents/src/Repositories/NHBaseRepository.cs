@@ -20,6 +20,33 @@ namespace Opus.BusinessComponents.Repositories
         {
         }
 
+        private ISession session;
+
+        /// <summary>
+        /// The session of the project's provider, opened on first use.
+        /// </summary>
+        protected ISession Session => session ?? (session = SessionProvider.OpenSession());
+
+        /// <summary>
+        /// Saves or updates the entity in its own transaction.
+        /// </summary>
+        protected void GuardarEntidad(object entidad)
+        {
+            GuardarEntidades(new[] { entidad });
+        }
+
+        protected void GuardarEntidades(IEnumerable entidades)
+        {
+            using (var transaccion = Session.BeginTransaction())
+            {
+                foreach (var entidad in entidades)
+                {
+                    Session.SaveOrUpdate(entidad);
+                }
+                transaccion.Commit();
+            }
+        }
+
         /// <summary>
         /// Overloads for queries filtered by a set of integer ids on the named property. The Func
         /// lets the caller add to the criteria.

@@ -13,6 +13,11 @@ namespace Opus.BusinessComponents.Repositories
     /// </remarks>
     public class NHDocumentosOleRepository : NHBaseRepository, IDocumentosOleRepository
     {
+        public NHDocumentosOleRepository(string projectSessionId)
+            : base(projectSessionId)
+        {
+        }
+
         /// <summary>
         /// Obtiene la instancia del objeto identificado por el parametro dado.
         /// </summary>

@@ -34,6 +34,11 @@ namespace Opus.BusinessComponents.Repositories
 
     public class NHEncabezadoReporteRepository : NHBaseRepository
     {
+        public NHEncabezadoReporteRepository(string projectSessionId)
+            : base(projectSessionId)
+        {
+        }
+
         /// <summary>
         /// Despite its name, nothing is saved here; it only builds an unsaved header from the bytes
         /// and name.

@@ -11,6 +11,11 @@ namespace Opus.BusinessComponents.Repositories
 {
     public partial class NHEscalatoriaRepository : NHBaseRepository
     {
+        public NHEscalatoriaRepository(string projectSessionId)
+            : base(projectSessionId)
+        {
+        }
+
         /// <summary>
         /// Saves a whole array of escalation records. GuardarEscalatoria handles a single one.
         /// </summary>

@@ -13,6 +13,11 @@ namespace Opus.BusinessComponents.Repositories
     /// </remarks>
     public class NHEstimacionesRepository : NHBaseRepository
     {
+        public NHEstimacionesRepository(string projectSessionId)
+            : base(projectSessionId)
+        {
+        }
+
         /// <summary>
         /// Each estimate is queued for save or update in array order.
         /// </summary>

@@ -15,6 +15,11 @@ namespace Opus.BusinessComponents.Repositories
     /// </summary>
     public class NHFamiliaDeIndicesRepository : NHBaseRepository
     {
+        public NHFamiliaDeIndicesRepository(string projectSessionId)
+            : base(projectSessionId)
+        {
+        }
+
         /// <summary>
         /// Single, array and collection saves all go through the base helpers.
         /// </summary>

@@ -10,6 +10,11 @@ namespace Opus.BusinessComponents.Repositories
     /// </summary>
     public class NHIndirectoRepository : NHBaseRepository, IIndirectoRepository
     {
+        public NHIndirectoRepository(string projectSessionId)
+            : base(projectSessionId)
+        {
+        }
+
         public IList<T> ObtenerListaIndirectos<T>() where T : Indirecto
         {
             return null;

@@ -10,6 +10,11 @@ namespace Opus.BusinessComponents.Repositories
     /// </summary>
     public class NHMatrizDeRecursosRepository : NHBaseRepository, IMatrizDeRecursosRepository
     {
+        public NHMatrizDeRecursosRepository(string projectSessionId)
+            : base(projectSessionId)
+        {
+        }
+
         #region IMatrizDeRecursosRepository Members
 
         public MatrizDeRecursos ObtenerMatrizDeRecursos(IRecurso recurso)

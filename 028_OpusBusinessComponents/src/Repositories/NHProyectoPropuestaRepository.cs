@@ -14,6 +14,11 @@ namespace Opus.BusinessComponents.Repositories
 {
     public partial class NHProyectoPropuestaRepository : NHBaseRepository, IProyectoPropuestaRepository
     {
+        public NHProyectoPropuestaRepository(string projectSessionId)
+            : base(projectSessionId)
+        {
+        }
+
         /// <summary>
         /// Gives the proposal's project info as IProjectInfo rather than the full ProyectoPropuesta
         /// entity.

@@ -15,6 +15,11 @@ namespace Opus.BusinessComponents.Repositories
     /// </summary>
     public class NHRecursoDesglosableRepository : NHBaseRepository, IRecursoDesglosableRepository, IRecursoRepository, IMatrizDeRecursosRepository
     {
+        public NHRecursoDesglosableRepository(string projectSessionId)
+            : base(projectSessionId)
+        {
+        }
+
         /// <summary>
         /// Neither field is assigned in the code shown, so both stay null and are never
         /// dereferenced here.

@@ -9,6 +9,11 @@ namespace Opus.BusinessComponents.Repositories
 {
     public partial class NHTablaDeConceptosRepository : NHBaseRepository
     {
+        public NHTablaDeConceptosRepository(string projectSessionId)
+            : base(projectSessionId)
+        {
+        }
+
         public TablaDeConceptos ObtenerTablaDeConceptos(int oid)
         {
             return null;

@@ -8,6 +8,11 @@ namespace Opus.BusinessComponents.Repositories
 
     public class NHVistaReporteRepository : NHBaseRepository
     {
+        public NHVistaReporteRepository(string projectSessionId)
+            : base(projectSessionId)
+        {
+        }
+
         /// <summary>
         /// Returns a new unsaved view, never null, when none matches the report and source
         /// document.
