@@ -55,6 +55,7 @@ namespace DevExpress.XtraReports.UI
         private Frame mainFrame;
         private readonly List<int> pageRows = new List<int>();
         private readonly HashSet<Band> printedOnce = new HashSet<Band>();
+        private readonly Dictionary<XRControl, string> lastTexts = new Dictionary<XRControl, string>();
 
         public ReportEngine(XtraReport report)
         {
@@ -92,6 +93,8 @@ namespace DevExpress.XtraReports.UI
             finally
             {
                 report.ActiveEngine = null;
+                // The printed values live in the bricks; the controls get their design text back.
+                foreach (var template in textTemplates) template.Key.Text = template.Value;
             }
         }
 
@@ -162,6 +165,20 @@ namespace DevExpress.XtraReports.UI
             var frame = ActiveFrameOf(row) ?? new Frame { Report = report, ListPath = report.DataMember ?? "", Rows = new ArrayList { row }, Index = 0 };
             return Resolve(frame, path);
         }
+
+        /// <summary>The current item at a data member path of a data source.</summary>
+        public object CurrentAt(object dataSource, string path)
+        {
+            path = path ?? "";
+            var source = Unwrap(dataSource);
+            if (!ReferenceEquals(source, root)) return FirstOf(Member(null, source, path, out _));
+            foreach (var rb in new[] { (XtraReportBase)report }.Concat(report.Bands.AsEnumerable().OfType<DetailReportBand>()))
+                if (rb.EngineFrame is Frame f && f.ListPath == path) return f.Row;
+            return FirstOf(path.Length == 0 ? root : Resolve(mainFrame, path));
+        }
+
+        private static object FirstOf(object value)
+            => value is IList list && !(value is string) ? (list.Count > 0 ? list[0] : null) : value;
 
         private Frame ActiveFrameOf(object row)
         {
@@ -271,6 +288,13 @@ namespace DevExpress.XtraReports.UI
         // ---------- layout ----------
 
         private void PrintReport(XtraReportBase rb, Frame parent)
+        {
+            if (parent != null && (!rb.Visible || !rb.RaiseBeforePrint())) return;
+            PrintRows(rb, parent);
+            if (parent != null) rb.RaiseAfterPrint();
+        }
+
+        private void PrintRows(XtraReportBase rb, Frame parent)
         {
             var frame = new Frame { Report = rb, Parent = parent, Index = 0 };
             frame.Rows = RowsOf(rb, parent, out frame.ListPath);
@@ -438,7 +462,9 @@ namespace DevExpress.XtraReports.UI
             foreach (XRBinding binding in control.DataBindings)
             {
                 if (summary && binding == textBinding) continue;
-                var value = Resolve(frame, binding.DataMember);
+                var value = binding.DataSource is Native.Parameters.ParametersDataSource
+                    ? report.Parameters[binding.DataMember]?.Value
+                    : Resolve(frame, binding.DataMember);
                 if (binding.PropertyName == "Text")
                     control.Text = Format(value, binding.FormatString ?? control.TextFormatString, control);
                 else
@@ -453,6 +479,12 @@ namespace DevExpress.XtraReports.UI
             }
             else if (textBinding == null && textExpression == null && control is XRLabel && !(control is XRPageInfo))
                 control.Text = MailMerge(textTemplates[control], frame);
+            if (control.ProcessDuplicates != ValueSuppressType.Leave)
+            {
+                lastTexts.TryGetValue(control, out var last);
+                lastTexts[control] = control.Text;
+                if (last == control.Text) control.Text = "";
+            }
         }
 
         private void ApplyExpressionBindings(XRControl control, Frame frame, IList<int> scope, ExpressionBinding skip = null)
@@ -477,6 +509,7 @@ namespace DevExpress.XtraReports.UI
                 if (property.PropertyType == typeof(bool)) value = ReportExpression.ToBool(value);
                 else if (property.PropertyType == typeof(string)) value = Convert.ToString(value, CultureInfo.CurrentCulture);
                 else if (property.PropertyType == typeof(System.Drawing.Color) && value is string colour) value = System.Drawing.ColorTranslator.FromHtml(colour);
+                else if (property.PropertyType == typeof(System.Drawing.Image) && value is byte[] bytes) value = System.Drawing.Image.FromStream(new System.IO.MemoryStream(bytes));
                 else value = Convert.ChangeType(value, property.PropertyType, CultureInfo.CurrentCulture);
             }
             property.SetValue(control, value);
