@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
+using JalreRex.Commons.Services.DbAccess;
 
 namespace JalreRex.Data.Services.UserDefinedFields.DbAccess
 {

@@ -1,4 +1,5 @@
 using System.Runtime.CompilerServices;
+using JalreRex.Commons.Services.DbAccess;
 
 namespace JalreRex.Data.Services.UserDefinedFields.DbAccess
 {

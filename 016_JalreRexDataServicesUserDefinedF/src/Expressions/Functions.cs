@@ -1,6 +1,7 @@
 #region Usings
 
 using System;
+using System.Data;
 using System.Runtime.CompilerServices;
 using Spring.Expressions;
 

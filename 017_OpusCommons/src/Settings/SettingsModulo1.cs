@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using CatalogoGeneral.Utils;
 using JalreRex.Commons.Services;
 using Opus.Commons.Services;
 using System.IO;
