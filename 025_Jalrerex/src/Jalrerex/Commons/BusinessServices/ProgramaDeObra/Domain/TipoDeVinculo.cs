@@ -12,6 +12,10 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain
         FI = FinInicio,
         FF = FinFin,
         II = InicioInicio,
-        IF = InicioFin
+        IF = InicioFin,
+        FinAInicio = FinInicio,
+        FinAFin = FinFin,
+        InicioAInicio = InicioInicio,
+        InicioAFin = InicioFin
     }
 }
