@@ -1,12 +1,14 @@
 using System.ComponentModel;
 
+namespace Opus.BusinessDomain.Estimaciones
+{
 /// <summary>
 /// Cached event-argument instances, one per property name, so raising PropertyChanged reuses a
 /// shared object instead of allocating a new one on every notification. The string passed to each
 /// constructor must match the property name exactly, because bindings compare names as strings and
 /// a mismatch silently stops the UI from refreshing.
 /// </summary>
-internal static class PropertyChangedEventArgs
+internal static class cq
 {
     /// <summary>
     /// Each field name equals the property name it carries; renaming a property requires renaming
@@ -64,4 +66,5 @@ internal static class PropertyChangedEventArgs
     internal static readonly System.ComponentModel.PropertyChangedEventArgs TotalImpuesto = new System.ComponentModel.PropertyChangedEventArgs("TotalImpuesto");
     internal static readonly System.ComponentModel.PropertyChangedEventArgs TotalNeto = new System.ComponentModel.PropertyChangedEventArgs("TotalNeto");
     internal static readonly System.ComponentModel.PropertyChangedEventArgs Volumenes = new System.ComponentModel.PropertyChangedEventArgs("Volumenes");
+}
 }
