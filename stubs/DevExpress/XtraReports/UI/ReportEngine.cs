@@ -444,9 +444,16 @@ namespace DevExpress.XtraReports.UI
             }
             else
             {
-                var brick = control.MakeBrick(report.PrintingSystem);
-                brick.Location = new System.Drawing.PointF(left + (control.Parent is XRTableRow ? 0 : control.LeftF), control.TopF);
-                line.InnerBricks.Add(brick);
+                var x = left + (control.Parent is XRTableRow ? 0 : control.LeftF);
+                // A cell that holds controls prints them in its place instead of its own text.
+                if (control.Controls.Count == 0 || !string.IsNullOrEmpty(control.Text))
+                {
+                    var brick = control.MakeBrick(report.PrintingSystem);
+                    brick.Location = new System.Drawing.PointF(x, control.TopF);
+                    line.InnerBricks.Add(brick);
+                }
+                foreach (var child in control.Controls.AsEnumerable().ToList())
+                    line = PrintControl(child, frame, scope, band, line, x);
             }
             control.RaiseAfterPrint();
             return line;

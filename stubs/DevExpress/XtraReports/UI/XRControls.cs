@@ -45,6 +45,7 @@ namespace DevExpress.XtraReports.UI
         public XRTableRow Row => Parent as XRTableRow;
         public XRTable Table => Row?.Table;
         public int RowSpan { get; set; } = 1;
+        public bool Override { get; set; }
 
         public XRTableCell NextCell
         {
