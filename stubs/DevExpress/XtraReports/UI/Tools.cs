@@ -32,7 +32,7 @@ namespace DevExpress.XtraReports.UI
         public bool AutoShowParametersPanel { get; set; } = true;
         public PrintingSystemBase PrintingSystem => report.PrintingSystem;
 
-        public void ShowPreview() => report.ShowPreviewDialog();
+        public void ShowPreview() => report.ShowPreview();
 
         public void ShowPreviewDialog() => report.ShowPreviewDialog();
 

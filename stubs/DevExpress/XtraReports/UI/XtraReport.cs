@@ -129,7 +129,11 @@ namespace DevExpress.XtraReports.UI
 
         internal object CurrentAt(object dataSource, string dataMember) => (ActiveEngine ?? new ReportEngine(this)).CurrentAt(dataSource, dataMember);
 
-        public void ShowPreview() => ShowPreviewDialog();
+        public void ShowPreview()
+        {
+            CreateDocument();
+            new ReportPreviewForm(this).Show();
+        }
 
         public void ShowPreviewDialog()
         {
