@@ -1,0 +1,213 @@
+using System.Collections.Generic;
+using System.Linq;
+using NHibernate.Linq;
+using Opus.BusinessDomain.Presupuesto;
+using Opus.BusinessDomain.ProgramaDeObra;
+using Opus.BusinessDomain.Recursos;
+using Opus.BusinessDomain.Repositories;
+
+namespace Opus.BusinessComponents.Repositories
+{
+    /// <summary>
+    /// The budget sheet of a project session and its tree of rows. A row's Indice is its place in the
+    /// sheet read top to bottom (a group, then its rows, then the next group), so inserting or removing
+    /// rows renumbers the rows after them.
+    /// </summary>
+    public class NHHojaDePresupuestoRepository : NHBaseRepository, IHojaDePresupuestoRepository
+    {
+        public NHHojaDePresupuestoRepository(string projectSessionId)
+            : base(projectSessionId)
+        {
+        }
+
+        public HojaDePresupuesto ObtenerHojaDePresupuesto()
+        {
+            return Session.Query<HojaDePresupuesto>().FirstOrDefault();
+        }
+
+        public IList<RenglonDePresupuesto> ObtenerAgrupadoresDePrimerNivel(int hojaDePresupuestoOid)
+        {
+            return Session.Query<RenglonDePresupuesto>()
+                .Where(r => r.HojaDePresupuesto.Oid == hojaDePresupuestoOid && r.Tipo == TipoDeRenglonPresupuesto.Agrupador && r.Nivel == 0)
+                .OrderBy(r => r.Indice).ToList();
+        }
+
+        public void GuardarRenglon(RenglonDePresupuesto renglon, bool sinGuardarMatriz)
+        {
+            if (sinGuardarMatriz || renglon.Concepto == null)
+                GuardarEntidad(renglon);
+            else
+                GuardarEntidades(new object[] { renglon.Concepto, renglon });
+        }
+
+        public void GuardarRenglones(RenglonDePresupuesto[] renglones)
+        {
+            GuardarEntidades(renglones);
+        }
+
+        /// <summary>
+        /// The new row goes right after the reference row and everything under it, whether it is the
+        /// reference's last child or its next sibling; the rows below move down one place.
+        /// </summary>
+        public void InsertaRenglon(RenglonDePresupuesto renglon, int oidRenglonReferencia, bool esHijo, out IList<RenglonDePresupuesto> updatedRows)
+        {
+            var referencia = Session.Get<RenglonDePresupuesto>(oidRenglonReferencia);
+            var renglones = RenglonesDeLaHoja(referencia.HojaDePresupuesto);
+            var subarbol = Descendientes(referencia, renglones);
+            var indice = (subarbol.Count > 0 ? subarbol.Max(r => r.Indice) : referencia.Indice) + 1;
+
+            updatedRows = renglones.Where(r => r.Indice >= indice).ToList();
+            foreach (var siguiente in updatedRows)
+                siguiente.Indice++;
+
+            renglon.Indice = indice;
+            renglon.HojaDePresupuesto = referencia.HojaDePresupuesto;
+            GuardarEntidades(new[] { renglon }.Concat(updatedRows).ToList());
+        }
+
+        /// <summary>
+        /// Removes the rows with every row under them; the rows below close the gap.
+        /// </summary>
+        public void EliminarRenglones(RenglonDePresupuesto[] renglones, out IList<RenglonDePresupuesto> updatedRows)
+        {
+            updatedRows = new List<RenglonDePresupuesto>();
+            if (renglones.Length == 0)
+                return;
+
+            var hoja = RenglonesDeLaHoja(renglones[0].HojaDePresupuesto);
+            var eliminados = new HashSet<RenglonDePresupuesto>(renglones.SelectMany(r => new[] { r }.Concat(Descendientes(r, hoja))));
+
+            using (var transaccion = Session.BeginTransaction())
+            {
+                foreach (var renglon in eliminados)
+                    Session.Delete(renglon);
+
+                var indice = 0;
+                foreach (var renglon in hoja.Where(r => !eliminados.Contains(r)))
+                {
+                    indice++;
+                    if (renglon.Indice == indice)
+                        continue;
+                    renglon.Indice = indice;
+                    Session.SaveOrUpdate(renglon);
+                    updatedRows.Add(renglon);
+                }
+                transaccion.Commit();
+            }
+        }
+
+        public void EliminarRenglones(int[] renglonesId, out IList<RenglonDePresupuesto> updatedRows)
+        {
+            EliminarRenglones(renglonesId.Select(ObtenerRenglonDePresupuestoPorId).Where(r => r != null).ToArray(), out updatedRows);
+        }
+
+        public IList<RenglonDePresupuesto> ObtenerConceptosDelAgrupador(int oidRenglonPadre)
+        {
+            return Session.Query<RenglonDePresupuesto>()
+                .Where(r => r.RenglonPadre.Oid == oidRenglonPadre && r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario)
+                .OrderBy(r => r.Indice).ToList();
+        }
+
+        public IList<RenglonDePresupuesto> ObtenerRenglonesDePresupuesto()
+        {
+            return Session.Query<RenglonDePresupuesto>().OrderBy(r => r.Indice).ToList();
+        }
+
+        public IList<RenglonDePresupuesto> ObtenerRenglonesPorAgrupador(RenglonDePresupuesto agrupador)
+        {
+            return Descendientes(agrupador, RenglonesDeLaHoja(agrupador.HojaDePresupuesto));
+        }
+
+        public RenglonDePresupuesto ObtenerRenglonDePresupuestoPorId(int oid)
+        {
+            return Session.Get<RenglonDePresupuesto>(oid);
+        }
+
+        public IList<RenglonDePresupuesto> ObtenerRenglonesPorTipo(TipoDeRenglonPresupuesto tipo)
+        {
+            return Session.Query<RenglonDePresupuesto>().Where(r => r.Tipo == tipo).OrderBy(r => r.Indice).ToList();
+        }
+
+        public IList<RenglonDePresupuesto> ObtenerRenglonesDePresupuestoPorMatriz(RecursoConcepto matriz, HojaDePresupuesto hojaPresupuesto)
+        {
+            return Session.Query<RenglonDePresupuesto>()
+                .Where(r => r.Concepto == matriz && r.HojaDePresupuesto == hojaPresupuesto)
+                .OrderBy(r => r.Indice).ToList();
+        }
+
+        /// <summary>
+        /// From the row's parent up to the top of the tree.
+        /// </summary>
+        public IList<RenglonDePresupuesto> ObtenerJerarquiaSuperior(RenglonDePresupuesto destino)
+        {
+            var jerarquia = new List<RenglonDePresupuesto>();
+            for (var padre = destino.RenglonPadre; padre != null; padre = padre.RenglonPadre)
+                jerarquia.Add(padre);
+            return jerarquia;
+        }
+
+        public IList<RenglonDePresupuesto> ObtenerRenglonesDePresupuestoHijos(RenglonDePresupuesto renglonPadre)
+        {
+            return Session.Query<RenglonDePresupuesto>().Where(r => r.RenglonPadre == renglonPadre).OrderBy(r => r.Indice).ToList();
+        }
+
+        public IList<RenglonDePresupuesto> ObtenerActividadesPredecesoras(RenglonDePresupuesto renglon)
+        {
+            return Session.Query<Vinculo>().Where(v => v.RenglonFin == renglon).Select(v => v.RenglonInicio).ToList();
+        }
+
+        public IList<RenglonDePresupuesto> ObtenerActividadesSucesoras(RenglonDePresupuesto renglon)
+        {
+            return Session.Query<Vinculo>().Where(v => v.RenglonInicio == renglon).Select(v => v.RenglonFin).ToList();
+        }
+
+        public IList<RenglonDePresupuesto> ObtenerRenglonesPorNivel(int nivel)
+        {
+            return Session.Query<RenglonDePresupuesto>().Where(r => r.Nivel == nivel).OrderBy(r => r.Indice).ToList();
+        }
+
+        public void ActualizaRequiereRecalculo(bool activar)
+        {
+            var hoja = ObtenerHojaDePresupuesto();
+            hoja.RequiereRecalculo = activar;
+            GuardarEntidad(hoja);
+        }
+
+        /// <summary>
+        /// The scheduled amounts of the first-level groups and rows, as the sheet totals them.
+        /// </summary>
+        public decimal ObtenerTotalDePresupuestoProgramado()
+        {
+            return Session.Query<RenglonDePresupuesto>()
+                .Where(r => r.Nivel == 0 && (r.Tipo == TipoDeRenglonPresupuesto.Agrupador || r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario))
+                .ToList().Sum(r => r.TotalProgramado);
+        }
+
+        public RenglonDePresupuestoVista ObtenerRenglonDePresupuestoVistaPorId(int oid)
+        {
+            return Session.Get<RenglonDePresupuestoVista>(oid);
+        }
+
+        public IList<RenglonDePresupuestoVista> ObtenerRenglonesDePresupuestoVista(HojaDePresupuesto hojaDePresupuesto)
+        {
+            var oids = new HashSet<int>(RenglonesDeLaHoja(hojaDePresupuesto).Select(r => r.Oid));
+            return Session.Query<RenglonDePresupuestoVista>().ToList().Where(v => oids.Contains(v.Oid)).ToList();
+        }
+
+        private List<RenglonDePresupuesto> RenglonesDeLaHoja(HojaDePresupuesto hoja)
+        {
+            return Session.Query<RenglonDePresupuesto>().Where(r => r.HojaDePresupuesto == hoja).OrderBy(r => r.Indice).ToList();
+        }
+
+        private static List<RenglonDePresupuesto> Descendientes(RenglonDePresupuesto renglon, IList<RenglonDePresupuesto> renglones)
+        {
+            var descendientes = new List<RenglonDePresupuesto>();
+            foreach (var hijo in renglones.Where(r => r.RenglonPadre == renglon))
+            {
+                descendientes.Add(hijo);
+                descendientes.AddRange(Descendientes(hijo, renglones));
+            }
+            return descendientes.OrderBy(r => r.Indice).ToList();
+        }
+    }
+}
