@@ -4,6 +4,7 @@ namespace Opus.Commons.Services
     using System.Collections.Generic;
     using System.Data;
     using Jalrerex.Commons.Services.Utility.DataBaseManagement.Dialogos;
+    using Jalrerex.Windows.ProjectSession;
     using JalreRex.Commons.Services.DbAccess;
     using Jalrerex.Commons.Services.Utility.DataBaseManagement;
     using JalreRex.Windows.ProjectSession;
