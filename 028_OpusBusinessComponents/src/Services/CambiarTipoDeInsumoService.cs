@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Jalrerex.Windows.ProjectSession;
 using JalreRex.Windows.ProjectContext;
 using NHibernate;
 using NHibernate.Linq;

@@ -8,6 +8,7 @@ using Opus.BusinessDomain.ExplosionDeInsumos;
 using Opus.BusinessDomain.ExplosionDeInsumos.DTOS;
 using Opus.BusinessDomain.ExplosionDeInsumos.Interfaces;
 using Opus.BusinessDomain.Presupuesto;
+using Jalrerex.Windows.ProjectSession;
 
 namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
 {
