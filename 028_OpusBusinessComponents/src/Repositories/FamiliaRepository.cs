@@ -1,5 +1,3 @@
-using JalreRex.Presentation.Persistence;
-using JalreRex.Presentation.Persistence.Impl;
 using NHibernate;
 using NHibernate.Linq;
 
@@ -16,6 +14,11 @@ namespace Opus.BusinessComponents.Repositories
     /// </summary>
     public class FamiliaRepository : NHBaseRepository
     {
+        public FamiliaRepository(string projectSessionId)
+            : base(projectSessionId)
+        {
+        }
+
         public void Save(Familia familia)
         {
             Session.SaveOrUpdate(familia);
