@@ -3,8 +3,6 @@ namespace DevExpress.LookAndFeel
 {
     public class UserLookAndFeel
     {
-        public static UserLookAndFeel Default { get; } = new UserLookAndFeel();
-
         public LookAndFeelStyle Style { get; set; } = LookAndFeelStyle.Skin;
 
         public string SkinName { get; set; }
