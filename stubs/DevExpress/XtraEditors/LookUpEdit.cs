@@ -1,7 +1,11 @@
 // Stand-in for DevExpress XtraEditors: LookUpEdit, an editor that picks one item of a data source,
 // over a drop-down list ComboBox. EditValue is the picked item's ValueMember.
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
+using DevExpress.Data;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
@@ -74,7 +78,7 @@ namespace DevExpress.XtraEditors
                 DataSource = null;
                 DisplayMember = display;
                 ValueMember = Properties.ValueMember;
-                DataSource = Properties.DataSource;
+                DataSource = SortedDataSource();
                 Enabled = !Properties.ReadOnly;
                 ShowEditValue();
             }
@@ -82,6 +86,30 @@ namespace DevExpress.XtraEditors
             {
                 applying = false;
             }
+        }
+
+        protected override void OnDropDown(EventArgs e)
+        {
+            // A sort order given to a column after the data source is applied when the list opens.
+            if (Properties.Columns.Any(c => c.SortOrder != ColumnSortOrder.None))
+            {
+                ApplyProperties();
+            }
+            base.OnDropDown(e);
+        }
+
+        /// <summary>The data source's items in the order of the first column that has a sort order.</summary>
+        private object SortedDataSource()
+        {
+            LookUpColumnInfo sortColumn = Properties.Columns.FirstOrDefault(c => c.SortOrder != ColumnSortOrder.None);
+            IEnumerable items = Properties.DataSource == null ? null : ListBindingHelper.GetList(Properties.DataSource) as IEnumerable;
+            if (sortColumn == null || items == null)
+            {
+                return Properties.DataSource;
+            }
+            Func<object, object> key = item => RepositoryItemLookUpEditBase.GetMemberValue(item, sortColumn.FieldName);
+            IEnumerable<object> rows = items.Cast<object>();
+            return (sortColumn.SortOrder == ColumnSortOrder.Descending ? rows.OrderByDescending(key) : rows.OrderBy(key)).ToList();
         }
 
         private void ShowEditValue()

@@ -51,6 +51,8 @@ namespace DevExpress.XtraEditors
 
         public SuperToolTip SuperTip { get; set; }
 
+        public string ToolTip { get; set; }
+
         /// <summary>Whether the editor has the input focus.</summary>
         public bool IsEditorActive => Focused;
 

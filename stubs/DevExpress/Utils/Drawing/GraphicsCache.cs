@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 
 namespace DevExpress.Utils.Drawing
 {
@@ -27,9 +28,19 @@ namespace DevExpress.Utils.Drawing
             return brush;
         }
 
-        public void FillRectangle(Brush brush, Rectangle rectangle)
+        public void FillRectangle(Brush brush, RectangleF rectangle)
         {
             Graphics.FillRectangle(brush, rectangle);
+        }
+
+        public void DrawRectangle(Pen pen, RectangleF rectangle)
+        {
+            Graphics.DrawRectangle(pen, rectangle.X, rectangle.Y, rectangle.Width, rectangle.Height);
+        }
+
+        public void TranslateTransform(float dx, float dy, MatrixOrder order)
+        {
+            Graphics.TranslateTransform(dx, dy, order);
         }
 
         public void Dispose()

@@ -1,4 +1,6 @@
 // Stand-in for DevExpress XtraEditors.Controls: LookUpColumnInfo, a column of a lookup editor's list.
+using DevExpress.Data;
+
 namespace DevExpress.XtraEditors.Controls
 {
     public class LookUpColumnInfo
@@ -22,5 +24,8 @@ namespace DevExpress.XtraEditors.Controls
         public string Caption { get; set; }
 
         public bool Visible { get; set; } = true;
+
+        /// <summary>The order the lookup list shows its items in by this column.</summary>
+        public ColumnSortOrder SortOrder { get; set; }
     }
 }

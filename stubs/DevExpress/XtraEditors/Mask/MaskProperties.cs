@@ -6,5 +6,7 @@ namespace DevExpress.XtraEditors.Mask
         public MaskType MaskType { get; set; }
 
         public string EditMask { get; set; }
+
+        public bool IgnoreMaskBlank { get; set; } = true;
     }
 }
