@@ -15,6 +15,7 @@ namespace DevExpress.XtraEditors
         {
             Properties.Changed += delegate { ApplyProperties(); };
             Appearance.Changed += delegate { Appearance.ApplyTo(this); };
+            Properties.Appearance.Changed += delegate { Properties.Appearance.ApplyTo(this); };
         }
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
