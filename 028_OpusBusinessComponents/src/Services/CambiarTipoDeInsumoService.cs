@@ -5,10 +5,8 @@ using Jalrerex.Windows.ProjectSession;
 using JalreRex.Windows.ProjectContext;
 using NHibernate;
 using NHibernate.Linq;
-using Opus.BusinessComponents.Recursos;
 using Opus.BusinessDomain.Recursos;
 using Opus.BusinessDomain.Recursos.Matrices;
-using Opus.BusinessDomain.Search;
 
 namespace Opus.BusinessComponents.Services
 {
