@@ -1,14 +1,8 @@
-using Opus.Core;
 using System.Collections.Generic;
 using NHibernate;
 using Opus.Control.CatalogoGeneral.Repositorio;
 using Opus.Control.CatalogoGeneral.Domain;
-using Jalrerex.Domain;
 using NHibernate.Exceptions;
-using JalrerexSession = Jalrerex.Domain.Session;
-using JalrerexUser = Jalrerex.Domain.User;
-using JalrerexCompanySession = global::Jalrerex.Domain.CompanySession;
-using JalrerexProyectSession = global::Jalrerex.Domain.ProjectSession;
 using Opus.Control.CatalogoGeneral.Localization;
 using System.ServiceModel;
 using System.Security.Cryptography.X509Certificates;

@@ -1,0 +1,11 @@
+namespace Opus.Control.CatalogoGeneral.Domain
+{
+    /// <summary>
+    /// A stored template, addressed by its name; Plantilla holds the template document.
+    /// </summary>
+    public class PlantillaProyecto : Entity
+    {
+        public virtual string Nombre { get; set; }
+        public virtual string Plantilla { get; set; }
+    }
+}
