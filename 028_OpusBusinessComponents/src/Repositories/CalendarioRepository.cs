@@ -8,7 +8,6 @@ namespace Opus.BusinessComponents.Repositories
 
     using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario;
 
-    using JalreRex.Commons.Unit;
 
     using NHibernate.Linq;
 
@@ -17,6 +16,11 @@ namespace Opus.BusinessComponents.Repositories
     /// </summary>
     public class CalendarioRepository : NHBaseRepository, ICalendarioRepository
     {
+        public CalendarioRepository(string projectSessionId)
+            : base(projectSessionId)
+        {
+        }
+
         /// <summary>
         /// Loads the first calendar together with its adjustments and their working hours in one
         /// query, so they can be read after the session closes.
