@@ -9,10 +9,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using DevExpress.Data.Filtering;
+using DevExpress.Data.Filtering.Helpers;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Menu;
@@ -27,7 +30,6 @@ namespace DevExpress.XtraTreeList
     {
         private const int LevelIndent = 18;
         private readonly VScrollBar scrollBar = new VScrollBar();
-        private readonly Dictionary<int, TreeListNode> nodesById = new Dictionary<int, TreeListNode>();
         private object dataSource;
         private IList list;
         private PropertyDescriptorCollection properties;
@@ -40,6 +42,9 @@ namespace DevExpress.XtraTreeList
         private int topVisibleNodeIndex;
         private int columnPanelRowHeight = -1;
         private List<TreeListNode> shownNodes;
+        private TreeListOptionsView optionsView;
+        private string activeFilterString = string.Empty;
+        private bool focusedNodeModified;
 
         public TreeList()
         {
@@ -81,6 +86,7 @@ namespace DevExpress.XtraTreeList
         public event EventHandler ShownEditor;
         public event EventHandler HiddenEditor;
         public event EventHandler TopVisibleNodeIndexChanged;
+        public event BaseContainerValidateEditorEventHandler ValidatingEditor;
 
         #endregion
 
@@ -98,7 +104,7 @@ namespace DevExpress.XtraTreeList
 
         public TreeListPainter Painter { get { return painter ?? (painter = CreatePainter()); } }
 
-        public TreeListOptionsView OptionsView { get; } = new TreeListOptionsView();
+        public TreeListOptionsView OptionsView { get { return optionsView ?? (optionsView = CreateOptionsView()); } }
 
         public TreeListOptionsBehavior OptionsBehavior { get; } = new TreeListOptionsBehavior();
 
@@ -127,6 +133,24 @@ namespace DevExpress.XtraTreeList
         public object StateImageList { get; set; }
 
         public object ColumnsImageList { get; set; }
+
+        public object MenuManager { get; set; }
+
+        public ToolTipController ToolTipController { get; set; }
+
+        /// <summary>The customization form, once ColumnsCustomization opened it.</summary>
+        public TreeListCustomizationForm CustomizationForm { get; private set; }
+
+        /// <summary>The filter nodes must meet to be shown; a node is shown too when a node below it is.</summary>
+        public string ActiveFilterString
+        {
+            get { return activeFilterString; }
+            set
+            {
+                activeFilterString = value ?? string.Empty;
+                ApplyFilter();
+            }
+        }
 
         public string KeyFieldName { get; set; } = "ID";
 
@@ -162,7 +186,7 @@ namespace DevExpress.XtraTreeList
             }
         }
 
-        public int AllNodesCount { get { return nodesById.Count; } }
+        public int AllNodesCount { get { return GetNodeList().Count; } }
 
         public TreeListNode FocusedNode
         {
@@ -291,7 +315,6 @@ namespace DevExpress.XtraTreeList
                 list.Remove(node.record);
             }
             node.Owner.Remove(node);
-            nodesById.Remove(node.Id);
             Selection.Remove(node);
             if (focusedNode == node)
             {
@@ -303,7 +326,6 @@ namespace DevExpress.XtraTreeList
         public void ClearNodes()
         {
             Nodes.Clear();
-            nodesById.Clear();
             Selection.Clear();
             focusedNode = null;
             topVisibleNodeIndex = 0;
@@ -318,8 +340,7 @@ namespace DevExpress.XtraTreeList
 
         public TreeListNode FindNodeByID(int nodeID)
         {
-            TreeListNode node;
-            return nodesById.TryGetValue(nodeID, out node) ? node : null;
+            return GetNodeList().Find(node => node.Id == nodeID);
         }
 
         /// <summary>The node whose KeyFieldName value equals the key.</summary>
@@ -365,12 +386,17 @@ namespace DevExpress.XtraTreeList
             TreeListNode oldNode = focusedNode;
             BeforeFocusNodeEventArgs before = new BeforeFocusNodeEventArgs(oldNode, node);
             BeforeFocusNode?.Invoke(this, before);
-            if (!before.CanFocus || !ValidateFocusedNode())
+            if (!before.CanFocus)
             {
                 return;
             }
             CloseEditor();
+            if (editor != null || !ValidateFocusedNode())
+            {
+                return;
+            }
             focusedNode = node;
+            focusedNodeModified = false;
             for (TreeListNode parent = node?.ParentNode; parent != null; parent = parent.ParentNode)
             {
                 parent.Expanded = true;
@@ -432,6 +458,37 @@ namespace DevExpress.XtraTreeList
             LayoutChanged();
         }
 
+        /// <summary>Opens the form that lists the hidden columns; double-clicking one shows it again.</summary>
+        public void ColumnsCustomization()
+        {
+            if (CustomizationForm == null || CustomizationForm.IsDisposed)
+            {
+                CustomizationForm = new TreeListCustomizationForm(this);
+            }
+            CustomizationForm.Show(FindForm());
+        }
+
+        public void DestroyCustomization()
+        {
+            CustomizationForm?.Close();
+            CustomizationForm = null;
+        }
+
+        /// <summary>Asks for a filter string and applies it.</summary>
+        public void ShowFilterEditor(TreeListColumn defaultColumn)
+        {
+            string filter = XtraGrid.FilterPrompt.Ask(this, ActiveFilterString);
+            if (filter != null)
+            {
+                ActiveFilterString = filter;
+            }
+        }
+
+        public void ClearColumnsFilter()
+        {
+            ActiveFilterString = string.Empty;
+        }
+
         public TreeListHitInfo CalcHitInfo(Point point)
         {
             return ViewInfo.CalcHitInfo(point);
@@ -478,7 +535,18 @@ namespace DevExpress.XtraTreeList
             TreeListColumn column = (TreeListColumn)closing.Tag;
             if (!Equals(Convert.ToString(focusedNode.GetValue(column)), closing.Text))
             {
-                focusedNode.SetValue(column, closing.Text);
+                BaseContainerValidateEditorEventArgs validate = new BaseContainerValidateEditorEventArgs(closing.Text);
+                ValidatingEditor?.Invoke(this, validate);
+                if (!validate.Valid)
+                {
+                    editor = closing;
+                    if (!string.IsNullOrEmpty(validate.ErrorText))
+                    {
+                        MessageBox.Show(this, validate.ErrorText, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    }
+                    return;
+                }
+                focusedNode.SetValue(column, validate.Value);
             }
             RemoveEditor(closing);
         }
@@ -513,6 +581,11 @@ namespace DevExpress.XtraTreeList
         #endregion
 
         #region Overridables
+
+        protected virtual TreeListOptionsView CreateOptionsView()
+        {
+            return new TreeListOptionsView();
+        }
 
         protected virtual TreeListPainter CreatePainter()
         {
@@ -785,6 +858,7 @@ namespace DevExpress.XtraTreeList
 
         internal void RaiseCellValueChanged(TreeListNode node, TreeListColumn column, object value)
         {
+            focusedNodeModified |= node == focusedNode;
             CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(node, column, value));
             Invalidate();
         }
@@ -827,9 +901,7 @@ namespace DevExpress.XtraTreeList
 
         private TreeListNode CreateNode(TreeListNodes owner)
         {
-            TreeListNode node = new TreeListNode(nextId++, owner);
-            nodesById[node.Id] = node;
-            return node;
+            return new TreeListNode(nextId++, owner);
         }
 
         private void OnNodeAdded(TreeListNode node)
@@ -843,7 +915,7 @@ namespace DevExpress.XtraTreeList
 
         private bool ValidateFocusedNode()
         {
-            if (focusedNode == null || ValidateNode == null)
+            if (focusedNode == null || ValidateNode == null || !focusedNodeModified)
             {
                 return true;
             }
@@ -853,6 +925,7 @@ namespace DevExpress.XtraTreeList
             {
                 MessageBox.Show(this, args.ErrorText, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
+            focusedNodeModified = !args.Valid;
             return args.Valid;
         }
 
@@ -980,7 +1053,6 @@ namespace DevExpress.XtraTreeList
                 }
             }
             Nodes.Clear();
-            nodesById.Clear();
             Selection.Clear();
             focusedNode = null;
             if (list == null)
@@ -1023,12 +1095,38 @@ namespace DevExpress.XtraTreeList
                     node.Expanded = true;
                 }
             }
+            if (activeFilterString.Length > 0)
+            {
+                ApplyFilter();
+            }
             LayoutChanged();
             TreeListNode focus = created.Find(n => n.record == focusedRecord) ?? (Nodes.Count > 0 ? Nodes[0] : null);
             if (focus != null)
             {
                 SetFocusedNode(focus);
             }
+        }
+
+        /// <summary>Shows the nodes whose record meets the filter, with their parents; unbound nodes stay shown.</summary>
+        private void ApplyFilter()
+        {
+            CriteriaOperator criteria = CriteriaOperator.Parse(activeFilterString);
+            ExpressionEvaluator evaluator = criteria == null ? null : new ExpressionEvaluator(properties, criteria);
+            BeginUpdate();
+            Filter(Nodes, evaluator);
+            EndUpdate();
+        }
+
+        private static bool Filter(TreeListNodes nodes, ExpressionEvaluator evaluator)
+        {
+            bool any = false;
+            foreach (TreeListNode node in nodes)
+            {
+                bool childShown = Filter(node.Nodes, evaluator);
+                node.Visible = evaluator == null || node.record == null || childShown || evaluator.Fit(node.record);
+                any |= node.Visible;
+            }
+            return any;
         }
 
         private static bool SameValue(object a, object b)

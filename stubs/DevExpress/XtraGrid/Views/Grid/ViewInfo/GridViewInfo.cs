@@ -4,6 +4,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Drawing;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;
@@ -104,6 +105,11 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
             ViewRects.IndicatorWidth = indicator;
             RowsInfo.Clear();
             int y = bounds.Top + header;
+            int lastTop = Math.Max(0, View.RowCount - VisibleRowCount(bounds));
+            if (View.TopRowIndex > lastTop)
+            {
+                View.TopRowIndex = lastTop;
+            }
             for (int handle = View.TopRowIndex; handle < View.RowCount && y < bounds.Bottom; handle++)
             {
                 RowsInfo.Add(new GridRowInfo(this, handle, new Rectangle(bounds.Left + indicator, y, Math.Max(0, x - bounds.Left - indicator), RowHeight)));
@@ -199,6 +205,6 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         public GridColumn Column { get; }
 
         /// <summary>The view info of the cell's editor; the grid stand-in draws cells as text and keeps none.</summary>
-        public object ViewInfo { get { return null; } }
+        public BaseEditViewInfo ViewInfo { get { return null; } }
     }
 }
