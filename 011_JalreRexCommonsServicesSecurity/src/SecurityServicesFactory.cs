@@ -1,11 +1,6 @@
 using System.Security.Cryptography;
 using DevExpress.XtraEditors;
-using JalreRex.Commons.Components;
-using JalreRex.Commons.Resources;
-using JalreRex.Commons.Security;
 using JalreRex.Commons.Services.Security.Configuration;
-using JalreRex.Commons.Services.Security.Controllers;
-using JalreRex.Commons.Services.Security.Forms;
 using JalreRex.Commons.Services.Security.Interfaces;
 using JalreRex.Commons.Services.Security.Policies;
 using JalreRex.Commons.Services.Security.Serialization;

@@ -1,3 +1,4 @@
+using Opus.BusinessComponents;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,3 +1,4 @@
+using Opus.BusinessComponents;
 using JalreRex.Commons.Services;
 using JalreRex.Data.NHibernate;
 using JalreRex.DataBaseUpdate;

@@ -53,7 +53,7 @@ namespace JalreRex.Commons.Services.Security.Configuration {
         public SecurityObject AddNewSecurityObject(SecurityObjectType type, SecurityObject parent) {
             var securityObject = new SecurityObject();
             securityObject.ObjectType = type;
-            securityObject.ApplicationContext = ApplicationContextType.ObnoVan1S1;
+            securityObject.ApplicationContext = ApplicationContextType.None;
             securityObject.IdParent = parent.Id;
             securityObject.Id = this.GetNextObjectId();
             securityObject.DocumentType = this;

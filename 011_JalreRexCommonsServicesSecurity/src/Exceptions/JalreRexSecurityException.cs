@@ -5,6 +5,9 @@ namespace JalreRex.Commons.Services.Security.Exceptions
     /// </summary>
       public  class JalreRexSecurityException:JalreRexException
       {
+          public JalreRexSecurityException() : base(null)
+          {
+          }
 
 
       }

@@ -11,7 +11,6 @@ using DevExpress.Utils;
 
 using JalreRex.Commons.Services.Security.Policies;
 using JalreRex.Commons.Services.Security.Exceptions;
-using JalreRex.Commons.Services.Security.Internationalization;
 using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid.Views.Card;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
-using JalreRex.Commons.Services.Security.Internationalization;
 
 namespace JalreRex.Commons.Services.Security.IU
 {

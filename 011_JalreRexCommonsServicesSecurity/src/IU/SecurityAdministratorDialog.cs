@@ -2,14 +2,12 @@ using System;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Resources;
-using JalreRex.Commons.Services.Security.Packager;
 using JalreRex.Commons.Services.Security.Configuration;
 using DevExpress.Skins;
 
 using JalreRex.Commons.Services.Security.Interfaces;
 using DevExpress.XtraEditors;
 using DevExpress.LookAndFeel;
-using JalreRex.Commons.Services.Security.Internationalization;
 
 namespace JalreRex.Commons.Services.Security.IU
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Security;
-using JalreRex.Commons.Exceptions;
 using JalreRex.Commons.Services.Security.Configuration;
 using JalreRex.Commons.Services.Security.Exceptions;
 

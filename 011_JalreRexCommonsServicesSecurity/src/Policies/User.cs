@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using JalreRex.Commons.Exceptions;
 using JalreRex.Commons.Services.Security.Exceptions;
 
 namespace JalreRex.Commons.Services.Security.Policies

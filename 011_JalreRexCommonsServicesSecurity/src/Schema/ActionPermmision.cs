@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JalreRex.Commons.Exceptions;
 using JalreRex.Commons.Services.Security.Configuration;
 using JalreRex.Commons.Services.Security.Exceptions;
 using JalreRex.Commons.Services.Security.Interfaces;

@@ -2,7 +2,6 @@ namespace JalreRex.Commons.Services.Security.Schema
 {
     using System.Collections.Generic;
     using System.Linq;
-    using JalreRex.Commons.Exceptions;
     using JalreRex.Commons.Services.Security.Configuration;
     using JalreRex.Commons.Services.Security.Exceptions;
     using JalreRex.Commons.Services.Security.Policies;

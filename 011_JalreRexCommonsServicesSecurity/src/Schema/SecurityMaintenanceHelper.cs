@@ -4,7 +4,6 @@ using JalreRex.Commons.Services ;
 using JalreRex.Commons.Services.Security.Configuration;
 using JalreRex.Commons.Services.Security.Policies;
 using JalreRex.Commons.Services.Security.Exceptions;
-using JalreRex.Commons.Services.Security.Utils;
 
 namespace JalreRex.Commons.Services.Security.Schema
 {

@@ -5,7 +5,6 @@ using System.Text;
 using NHibernate;
 using NHibernate.Criterion;
 
-using Jalrerex.Framework.Domain;
 using Jalrerex.Commons.Services.Security.Domain;
 
 namespace Jalrerex.Commons.Services.Security
