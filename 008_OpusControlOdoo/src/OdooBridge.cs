@@ -1,19 +1,15 @@
 using JalreRex.Dao;
 using JalreRex.Data;
 using JalreRex.Domain;
-using JalreRex.Gui.Dao;
 using JalreRex.Odoo;
 using NHibernate;
 using NHibernate.Criterion;
 using Opus.Control.Domain;
 using Opus.Control.Domain.Bodega;
 using Opus.Control.Domain.Comunes;
-using Opus.Control.Domain.Contabilidad;
 using Opus.Control.Domain.Contratos;
-using Opus.Control.Domain.Presupuesto;
 using Opus.Control.Domain.Proyecto;
 using Opus.Control.Domain.Requisiciones;
-using Opus.Control.Domain.Administracion;
 using System.Collections.Generic;
 
 

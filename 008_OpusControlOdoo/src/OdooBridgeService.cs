@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using JalreRex.Data;
 using JalreRex.Domain;
 using JalreRex.Odoo;
-using JalreRex.Infraestructura.Common;
 using Opus.Control.Odoo;
 using Opus.Control.Aplicacion.Services;
 using Opus.Control.Aplicacion.Services.Contratos;

@@ -28,7 +28,7 @@ namespace Opus.Control.DataBaseUpdate
         /// </summary>
         public void ActualizarBaseDeDatos(DataRepositoryInfo databaseInfo)
         {
-            string connectionString = SQLServerConnectionStringFactory.CreateForDataBase((IDataRepositoryInfo)databaseInfo, false);
+            string connectionString = SQLServerConnectionStringFactory.CreateForDataBase((JalreRex.Windows.ProjectSession.IDataRepositoryInfo)databaseInfo);
 
             using (SqlConnection connection = new SqlConnection(connectionString))
             {

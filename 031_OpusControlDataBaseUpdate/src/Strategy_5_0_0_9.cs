@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using JalreRex.Data.NHibernate;
 using JalreRex.DataBaseUpdate;
 
 namespace Opus.Control.DataBaseUpdate

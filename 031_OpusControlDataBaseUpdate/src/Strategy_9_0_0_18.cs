@@ -1,6 +1,5 @@
 using Opus.BusinessComponents;
 using JalreRex.Commons.Services;
-using JalreRex.Data.NHibernate;
 using JalreRex.DataBaseUpdate;
 using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services;
 using System;

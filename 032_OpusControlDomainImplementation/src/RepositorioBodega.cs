@@ -2,7 +2,6 @@ using JalreRex.Data;
 using JalreRex.Domain;
 using Opus.Control.Domain.Bodega;
 using Opus.Control.Domain.Contratos;
-using Opus.Control.Domain.Implementation.Annotations.Reports;
 using Opus.Control.Domain.OrdenesDeTrabajo;
 using Opus.Control.Domain.PlanDeEjecucion;
 using Opus.Control.Domain.Recursos;

@@ -1,7 +1,5 @@
 using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario;
 using JalreRex.Data;
-using JalreRex.Data.NHibernate;
-using JalreRex.Dao;
 using NHibernate;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using JalreRex.Data;
-using JalreRex.Data.NHibernate;
 using JalreRex.Domain;
 using Opus.Control.Domain.Comunes;
 using Opus.Control.Domain.Contratos;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 using System.Linq;
-using Jalrerex.Bienes.Common;
 using JalreRex.Data;
 using JalreRex.Domain;
 using NHibernate;
@@ -19,9 +18,6 @@ using Opus.Control.Domain.OrdenesDeTrabajo;
 using Opus.Control.Domain.PlanDeEjecucion;
 using Opus.Control.Domain.Recursos;
 using Opus.Control.Domain.EstructuraDeCostos;
-using Cuenta = Opus.Control.Domain.EstructuraDeOrganizacion.Cuenta;
-using Jalrerex.Commons.Services.Reporting.Custom;
-using FisicProgress = Opus.Control.Domain.PlanDeEjecucion.FisicProgress;
 using OrdenDeCambio = Opus.Control.Domain.Contratos.OrdenDeCambio;
 
 namespace Opus.Control.Domain.Implementation

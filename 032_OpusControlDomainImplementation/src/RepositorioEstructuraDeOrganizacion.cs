@@ -4,7 +4,6 @@ using NHibernate.Criterion;
 using JalreRex.Data;
 using JalreRex.Domain;
 using Opus.Control.Domain.EstructuraDeOrganizacion;
-using Cuenta = Opus.Control.Domain.EstructuraDeOrganizacion.Cuenta;
 
 namespace Opus.Control.Domain.Implementation
 {

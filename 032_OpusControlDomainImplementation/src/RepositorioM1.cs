@@ -5,8 +5,6 @@ using System.Data.OleDb;
 using NHibernate;
 using JalreRex.Domain;
 using Opus.Control.Domain.Recursos;
-using JalreRex.Dao;
-using Opus.Core;
 using JalreRex.Data;
 using NHibernate.Exceptions;
 using NHibernate.Linq;

@@ -27,11 +27,11 @@ namespace Opus.Control.Aplicacion.Services
         /// Documents passed here must be entities that also implement IOdooObject, so they can
         /// carry their ERP counterpart.
         /// </summary>
-        void AddInvoice<T>(CProyecto proyecto, T documento) where T : IOdooObject, Entity;
+        void AddInvoice<T>(CProyecto proyecto, T documento) where T : Entity, IOdooObject;
         void DeleteInvoices<T>(CProyecto proyecto, System.Collections.Generic.IList<T> documento) where T : Entity, IOdooObject;
         void AddProject(CProyecto proyecto);
         void UpdateProject<T>(CProyecto proyecto, T documento) where T : Entity;
-        void AddPurchaseOrder<T>(CProyecto proyecto, T documento) where T : IOdooObject, Entity;
+        void AddPurchaseOrder<T>(CProyecto proyecto, T documento) where T : Entity, IOdooObject;
         void CancelPurchaseOrder(CProyecto proyecto, Contrato contrato);
         void DeletePurchaseOrder(CProyecto proyecto, Contrato contrato);
         /// <summary>

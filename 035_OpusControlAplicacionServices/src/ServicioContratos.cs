@@ -3,7 +3,6 @@ using System.Linq;
 using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.PlanDeEjecucion;
 using NHibernate;
-using JalreRex.Dao.NHibernate;
 using JalreRex.Domain;
 using System;
 using JalreRex.Commons;

@@ -2,9 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using DevExpress.Utils;
-using JalreRex.Commons.Log;
 using JalreRex.Data;
-using JalreRex.Infraestructura.Security.Impl.Dao;
 using NHibernate.Criterion;
 using Opus.Control.Domain;
 using Opus.Control.Domain.Bodega;
@@ -13,7 +11,6 @@ using Opus.Control.Domain.ExplosionDeRecursos;
 using Opus.Control.Domain.Recursos;
 using NHibernate;
 using JalreRex.Domain;
-using JalreRex.Dao.NHibernate;
 using Opus.Commons;
 
 namespace Opus.Control.Aplicacion.Services

@@ -1,10 +1,6 @@
 using System;
-using JalreRex.Commons.DataBaseUpdate;
 using System.Data.SqlClient;
 using Jalrerex.Commons.Services.Utility;
-using Opus.Core;
-using Opus.Core.DataBaseUpdate;
-using Opus.DataAccess;
 
 namespace Opus.Modulo1.DatabaseUpdate
 {

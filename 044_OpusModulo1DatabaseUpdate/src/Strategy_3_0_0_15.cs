@@ -4,7 +4,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using Opus.BusinessComponents;
-using Opus.Modulo1.DatabaseUpdate.Properties;
 
 namespace Opus.Modulo1.DatabaseUpdate
 {

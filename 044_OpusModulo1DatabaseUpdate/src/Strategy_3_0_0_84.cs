@@ -1,6 +1,5 @@
 using System.Data.SqlClient;
 using JalreRex.DataBaseUpdate;
-using Opus.Modulo1.DatabaseUpdate.Properties;
 
 namespace Opus.Modulo1.DatabaseUpdate
 {

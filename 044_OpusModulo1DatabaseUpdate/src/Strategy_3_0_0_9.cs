@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using Opus.Modulo1.DatabaseUpdate.Equipo;
-using Opus.Modulo1.DatabaseUpdate.Properties;
 
 namespace Opus.Modulo1.DatabaseUpdate
 {

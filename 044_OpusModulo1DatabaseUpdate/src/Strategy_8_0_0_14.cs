@@ -4,8 +4,6 @@ using System.Data.SqlClient;
 using System.Runtime.CompilerServices;
 using SpreadsheetGear;
 using SpreadsheetGear.Windows.Forms;
-using JalreRex.DataBaseUpdate.Interfaces;
-using JalreRex.DataBaseUpdate.Updates;
 
 namespace Opus.Modulo1.DatabaseUpdate
 {

@@ -3,8 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Runtime.CompilerServices;
 using JalreRex.Commons.Rounding;
-using JalreRex.DataBaseUpdate.Interfaces;
-using JalreRex.DataBaseUpdate.Updates;
 
 namespace Opus.Modulo1.DatabaseUpdate
 {

@@ -5,8 +5,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using JalreRex.Commons.Services;
-using JalreRex.DataBaseUpdate.Interfaces;
-using JalreRex.DataBaseUpdate.Updates;
 using Opus.BusinessComponents;
 using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services;
 

@@ -1,5 +1,3 @@
-using Opus.Control.Bodega;
-using Opus.Control.Contrato;
 using Opus.Control.Domain.Bodega;
 using Opus.Control.Domain.Proyecto;
 using Opus.Control.Domain.Recursos;
@@ -10,7 +8,6 @@ namespace Opus.Control.Odoo.Catorce
 {
     using JalreRex.Commons.Localization;
     using JalreRex.Data;
-    using Opus.Control.Odoo.Labels;
     using Opus.Control.Odoo.Trece;
 
     /// <summary>

@@ -1,5 +1,3 @@
-using Opus.Control.Bodega;
-using Opus.Control.Domain.Costeo;
 using Opus.Control.Domain.Proyecto;
 using Opus.Control.Odoo.Model;
 using OdooService = JalreRex.Odoo.OdooService;

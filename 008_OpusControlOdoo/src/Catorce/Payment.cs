@@ -1,7 +1,6 @@
 using CookComputing.XmlRpc;
 using JalreRex.Data;
 using JalreRex.Odoo;
-using Opus.Control.Domain.Caja;
 using Opus.Control.Domain.Comunes;
 using Opus.Control.Domain.Proyecto;
 

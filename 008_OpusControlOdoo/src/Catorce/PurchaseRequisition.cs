@@ -1,6 +1,5 @@
 using JalreRex.Data;
 using JalreRex.Odoo;
-using Opus.Control.Domain.Caja;
 using Opus.Control.Domain.Proyecto;
 
 namespace Opus.Control.Odoo.Catorce

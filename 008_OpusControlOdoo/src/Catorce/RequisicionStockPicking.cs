@@ -1,9 +1,7 @@
 using CookComputing.XmlRpc;
 using JalreRex.Data;
 using JalreRex.Odoo;
-using Opus.Control.Domain.Comunes.Empleados;
 using Opus.Control.Domain.Proyecto;
-using Opus.Control.Domain.Ubicacion;
 using Opus.Control.Odoo.Trece;
 
 namespace Opus.Control.Odoo.Catorce

@@ -1,6 +1,5 @@
 using JalreRex.Data;
 using JalreRex.Odoo;
-using Opus.Control.Domain.Almacen;
 using Opus.Control.Domain.Contratos;
 
 namespace Opus.Control.Odoo.Catorce

@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using JalreRex.Commons.Rounding;
 using JalreRex.Data;
-using JalreRex.Infraestructura.Common;
-using JalreRex.NHibernateExtensions.Linq;
 using JalreRex.Odoo;
 using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.EstructuraDeCostos;
@@ -84,7 +82,7 @@ namespace Opus.Control.Odoo.Dieciseis
             return id;
         }
 
-        protected override void AddFondoDeGarantiaInvoice(Contrato contrato, int productTemplateId, int accountExpenseId,
+        protected void AddFondoDeGarantiaInvoice(Contrato contrato, int productTemplateId, int accountExpenseId,
             int taxId, int accountAnalyticAccountId, int analyticAccountTagId, int partnerId)
         {
             decimal fondoDeGarantia;

@@ -1,7 +1,5 @@
 using JalreRex.Commons.Rounding;
 using JalreRex.Data;
-using JalreRex.Infraestructura.Common;
-using JalreRex.NHibernateExtensions.Linq;
 using JalreRex.Odoo;
 using Opus.Control.Domain.EstructuraDeCostos;
 using Opus.Control.Domain.Proyecto;

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using JalreRex.Commons.Rounding;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Data;
-using JalreRex.NHibernateExtensions.Linq;
 using JalreRex.Odoo;
 using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.EstructuraDeCostos;

@@ -4,7 +4,6 @@ using CookComputing.XmlRpc;
 using JalreRex.Commons.Localization;
 using JalreRex.Commons.Rounding;
 using JalreRex.Data;
-using JalreRex.NHibernateExtensions.Linq;
 using JalreRex.Odoo;
 using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.Proyecto;

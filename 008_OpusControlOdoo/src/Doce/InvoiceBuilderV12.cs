@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using JalreRex.Commons.Localization;
 using JalreRex.Data;
 using JalreRex.Odoo;
-using JalreRex.Odoo.OdooEntity.Common;
 using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.Proyecto;
 using Opus.Control.Odoo.Model;

@@ -1,11 +1,9 @@
 using JalreRex.Commons.Localization;
 using JalreRex.Data;
 using JalreRex.Odoo;
-using Opus.Control.Contrato;
 using Opus.Control.Domain.Bodega;
 using Opus.Control.Domain.Proyecto;
 using Opus.Control.Domain.Recursos;
-using Opus.Control.Odoo.Labels;
 using Opus.Control.Odoo.Once;
 using System.Collections.Generic;
 using System.Linq;

@@ -16,7 +16,6 @@ using JalreRex.Commons.Localization;
 using Jalrerex.Container;
 using JalreRex.Data;
 using JalreRex.Odoo;
-using JalreRex.Infraestructura.Common;
 
 namespace Opus.Control.Odoo.Interfaces
 {
@@ -150,7 +149,7 @@ namespace Opus.Control.Odoo.Interfaces
         /// With the "proyecto" setting every line shares the project's analytic account; otherwise
         /// one is inserted for the cost structure account.
         /// </summary>
-        protected int GetAccountAnalyticAccountId(CProyecto project, CuentaEDC edc)
+        protected virtual int GetAccountAnalyticAccountId(CProyecto project, CuentaEDC edc)
         {
             OdooEdcAccountAnalyticAccountModel model = new Model.OdooEdcAccountAnalyticAccountModel(Context, Odoo, CompanyId, CurrencyId);
             return project.ConfiguracionOdoo.UseAnalyticAccountFor == "proyecto" ? project.IdentificadoresOdoo["ProjectAccountAnalyticId"] : model.Insert(edc);

@@ -20,6 +20,14 @@ namespace Opus.Control.Odoo.Interfaces
 
         internal abstract OdooModel<T> MakeAccountAnalyticAccountModel<T>(ProjectDataContext contex, OdooService odoo, int companyId, int currencyId) where T : Entity;
 
+        /// <summary>
+        /// Analytic plans exist from Odoo 16 on; the factories of earlier versions don't support them.
+        /// </summary>
+        internal virtual OdooModel<T> MakeAccountAnalyticPlanModel<T>(ProjectDataContext context, OdooService service, int companyId, int currencyId) where T : Entity
+        {
+            throw new NotSupportedException(string.Format(NotSupportedTypeMsg, typeof(T).Name));
+        }
+
         internal abstract OdooModel<T> MakeInvoiceModel<T>(ProjectDataContext context, OdooService odoo, int companyId, int currencyId, CProyecto project)
             where T : Entity, IOdooObject;
 

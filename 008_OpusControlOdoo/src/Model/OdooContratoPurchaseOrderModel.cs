@@ -2,12 +2,10 @@ using System.Collections.Generic;
 using System.Linq;
 using JalreRex.Commons;
 using JalreRex.Data;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using NHibernate.Criterion;
 using Opus.Control.Aplicacion.Services.EstructuraDeCostos;
 using Opus.Control.Domain;
-using Opus.Control.Domain.Common;
 using Opus.Control.Domain.Contratistas;
 using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.EstructuraDeCostos;
@@ -177,7 +175,7 @@ namespace Opus.Control.Odoo.Model
             }
         }
 
-        protected override OdooOrdenDeCambioPurchaseOrderModel BuildOrdenDeCambioPurchaseOrder()
+        protected virtual OdooOrdenDeCambioPurchaseOrderModel BuildOrdenDeCambioPurchaseOrder()
         {
             return new OdooOrdenDeCambioPurchaseOrderModel(Context, Odoo, CompanyId, CurrencyId, Project);
         }

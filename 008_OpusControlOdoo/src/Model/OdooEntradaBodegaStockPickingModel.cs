@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using JalreRex.Data;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using Opus.Control.Aplicacion.Services.EstructuraDeCostos;
 using Opus.Control.Domain.Bodega;

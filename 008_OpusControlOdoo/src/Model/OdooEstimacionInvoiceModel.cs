@@ -2,15 +2,11 @@ using System.Collections.Generic;
 using NHibernate.Criterion;
 using System.Linq;
 using JalreRex.Data;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using NHibernate;
 using Opus.Control.Aplicacion.Services.EstructuraDeCostos;
-using Opus.Control.Domain.Common;
 using Opus.Control.Domain.Contratistas;
 using Opus.Control.Domain.Contratos;
-using Opus.Control.Domain.Reportes;
-using EstatusComplemento = Opus.Control.Domain.Contratos.EstatusComplemento;
 using Opus.Control.Domain.EstructuraDeCostos;
 using Opus.Control.Domain.Proyecto;
 using Opus.Control.Odoo.Interfaces;
@@ -125,7 +121,7 @@ namespace Opus.Control.Odoo.Model
             });
         }
 
-        private void AddFondoDeGarantiaInvoice(Contrato contrato, int productTemplateId, int accountExpenseId,
+        protected void AddFondoDeGarantiaInvoice(Contrato contrato, int productTemplateId, int accountExpenseId,
             int taxId, int accountAnalyticAccountId, int analyticAccountTagId, int partnerId)
         {
             decimal totalFondoDeGarantia;

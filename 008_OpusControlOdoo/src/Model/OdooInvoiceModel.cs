@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using JalreRex.Data;
 using JalreRex.Domain;
 using JalreRex.Odoo;
-using Opus.Control.Domain.Common;
 using Opus.Control.Domain.Contratistas;
 using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.Proyecto;

@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using JalreRex.Data;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.EstructuraDeCostos;
 using Opus.Control.Domain.Proyecto;
 using Opus.Control.Odoo.Once;
-using Opus.Control.Odoo.Once.Common;
 
 namespace Opus.Control.Odoo.Model
 {	

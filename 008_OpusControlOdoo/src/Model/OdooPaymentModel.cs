@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using CookComputing.XmlRpc;
 using JalreRex.Data;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.Proyecto;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using JalreRex.Data;
 using JalreRex.Domain;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using Opus.Control.Domain.Comunes;
 using Opus.Control.Domain.Contratistas;

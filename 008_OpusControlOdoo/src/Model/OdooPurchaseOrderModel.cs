@@ -4,7 +4,6 @@ using JalreRex.Commons.Localization;
 using JalreRex.Commons.Rounding;
 using JalreRex.Data;
 using JalreRex.Domain;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using Opus.Control.Domain.Comunes;
 using Opus.Control.Domain.Contratistas;

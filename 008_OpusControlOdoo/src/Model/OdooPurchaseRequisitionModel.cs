@@ -3,7 +3,6 @@ using JalreRex.Commons;
 using JalreRex.Commons.Localization;
 using JalreRex.Commons.Rounding;
 using JalreRex.Data;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using Opus.Control.Domain.EstructuraDeCostos;
 using Opus.Control.Domain.Proyecto;

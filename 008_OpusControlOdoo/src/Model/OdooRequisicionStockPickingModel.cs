@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using JalreRex.Commons.Rounding;
 using JalreRex.Data;
-using JalreRex.Data.Dao;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using Opus.Control.Domain.Comunes;
 using Opus.Control.Odoo.Interfaces;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using JalreRex.Data;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using Opus.Control.Domain.Bodega;
 using Opus.Control.Odoo.Interfaces;

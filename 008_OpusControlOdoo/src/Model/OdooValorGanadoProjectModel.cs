@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using JalreRex.Data;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using Opus.Control.Domain.Comunes;
 using Opus.Control.Domain.Proyecto;

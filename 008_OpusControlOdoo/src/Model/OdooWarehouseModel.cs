@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using JalreRex.Data;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using Opus.Control.Domain.Proyecto;
 using Opus.Control.Odoo.Interfaces;

@@ -523,7 +523,7 @@ namespace Opus.Control.Odoo.Once
             return prams;
         }
 
-        private Dictionary<string, object> GetDetailArgs(IPurchaseOrder entity, int accountAnalyticAccountId, int productTemplateId, string productDescription, decimal quantity, decimal productPrice, string unitOfMeasure, int accountAnalyticTagId, int taxId)
+        protected virtual Dictionary<string, object> GetDetailArgs(IPurchaseOrder entity, int accountAnalyticAccountId, int productTemplateId, string productDescription, decimal quantity, decimal productPrice, string unitOfMeasure, int accountAnalyticTagId, int taxId)
         {
             var unitOfMeasureId = GetUnitOfMeasureId(unitOfMeasure);
             var fecha = OdooDateTime.ToOdooDate(entity.Fecha);

@@ -3,8 +3,6 @@ using JalreRex.Data;
 using JalreRex.Odoo;
 using Opus.Control.Odoo.Interfaces;
 using Opus.Control.Odoo.Model;
-using Opus.Control.Domain.Facturas;
-using Opus.Control.Domain.Models.EVM;
 using Opus.Control.Domain.Proyecto;
 using Opus.Control.Domain.Requisiciones;
 

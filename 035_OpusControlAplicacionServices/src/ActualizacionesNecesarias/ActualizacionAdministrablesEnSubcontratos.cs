@@ -1,7 +1,6 @@
 using JalreRex.Data;
 using NHibernate;
 using Opus.Control.Aplicacion.Services.Contratos;
-using Opus.Control.Dao;
 using Opus.Control.Domain.Bodega;
 using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.PlanDeEjecucion;

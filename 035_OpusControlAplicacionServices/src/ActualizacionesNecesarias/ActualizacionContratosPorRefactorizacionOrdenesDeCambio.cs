@@ -1,16 +1,13 @@
-using JalreRex.Commons.Domain.Types;
 using JalreRex.Data;
 using JalreRex.Domain;
 using JalreRex.Infraestructura;
 using NHibernate;
-using Opus.Control.Dao;
 using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.PlanDeEjecucion;
 using Opus.Control.Domain.Proyecto;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Opus.Control.Domain.Catalogos.Impuestos;
 
 namespace Opus.Control.Aplicacion.Services.ActualizacionesNecesarias
 {

@@ -1,7 +1,5 @@
-using JalreRex.Commons.Domain.Types;
 using JalreRex.Data;
 using NHibernate;
-using Opus.Control.Dao;
 using Opus.Control.Domain.PlanDeEjecucion;
 using Opus.Control.Domain.Proyecto;
 using System;

@@ -1,7 +1,6 @@
 using JalreRex.Data;
 using JalreRex.Gui;
 using NHibernate;
-using Opus.Control.Dao;
 using Opus.Control.Domain.Comunes;
 using Opus.Control.Domain.Proyecto;
 using System;

@@ -1,16 +1,12 @@
 using JalreRex.Commons;
 using JalreRex.Commons.Localization;
-using JalreRex.Commons.Validation;
 using JalreRex.Data;
 using JalreRex.Presentation;
 using NHibernate;
-using Opus.Control.Aplicacion.Services.Utility;
 using Opus.Control.Commons;
 using Opus.Control.Domain;
 using Opus.Control.Domain.Comunes;
-using Opus.Control.Domain.Constants;
 using Opus.Control.Domain.Contratos;
-using Opus.Control.Domain.Operaciones;
 using Opus.Control.Domain.Proyecto;
 
 namespace Opus.Control.Aplicacion.Services.ActualizacionesNecesarias

@@ -1,7 +1,6 @@
 using JalreRex.Dao;
 using JalreRex.Domain;
 using JalreRex.Gui;
-using JalreRex.Gui.Views;
 using Opus.Control.Domain;
 using Opus.Control.Domain.Comunes;
 

@@ -6,9 +6,7 @@ using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.Proyecto;
 using Opus.Control.Domain.PlanDeEjecucion;
 using Opus.Control.Domain.Bodega;
-using Opus.Control.Domain.SeguimientoDeCampo;
 using Opus.Control.Domain.Comunes;
-using Jalrerex.Commons.Utilities;
 
 namespace Opus.Control.Aplicacion.Services.Avances
 {

@@ -22,7 +22,6 @@ namespace Opus.Control.Aplicacion.Services.Bodega
     using Opus.Control.Domain.PlanDeEjecucion;
     using Opus.Control.Domain.Proyecto;
     using Opus.Control.Domain.Recursos;
-    using Opus.Control.Domain.Servicios;
 
     /// <summary>
     /// Esta es le CppBodega

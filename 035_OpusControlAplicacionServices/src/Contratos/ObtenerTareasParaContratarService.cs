@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Opus.Control.Domain.PlanDeEjecucion;
-using Opus.Control.Domain.Presupuesto.GestionDeCartas;
 
 namespace Opus.Control.Aplicacion.Services.Contratos
 {

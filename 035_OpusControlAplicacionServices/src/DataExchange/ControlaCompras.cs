@@ -5,7 +5,6 @@ namespace Opus.Control.Aplicacion.Services.DataExchange
     using System.Xml;
 
     using JalreRex.Commons.Localization;
-    using JalreRex.Commons.Services.Log;
     using JalreRex.Dao;
     using JalreRex.Domain;
 

@@ -4,22 +4,14 @@ namespace Opus.Control.Aplicacion.Services.DataExchange
     using System.Windows.Forms;
 
     using JalreRex.Commons.Localization;
-    using JalreRex.Commons.MensajesCommons;
-    using JalreRex.Commons.Services.Idioma;
-    using JalreRex.Commons.Services.Log;
-    using JalreRex.Commons.Services.Message;
-    using JalreRex.Commons.Threading;
     using JalreRex.Data;
     using JalreRex.Dao;
     using JalreRex.Domain;
     using JalreRex.Gui;
-    using JalreRex.Infraestructura.BD;
 
     using NHibernate;
 
     using Opus.Control.Domain;
-    using Opus.Control.Domain.Integracion;
-    using Opus.Control.Domain.Mensajes;
 
     /// <summary>
     /// The enviara compras.

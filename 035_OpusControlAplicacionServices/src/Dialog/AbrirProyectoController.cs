@@ -14,12 +14,9 @@ namespace Opus.Control.Aplicacion.Services.Dialog
 
     using Opus.Control.Domain;
     using Opus.Control.Domain.Bodega;
-    using Opus.Control.Domain.Bodega.Inventario;
     using Opus.Control.Domain.ExplosionDeRecursos;
     using Opus.Control.Domain.Implementation;
     using System.Data.SqlClient;
-    using Opus.Control.Aplicacion.Utilerias;
-    using Jalrerex.Commons.Utilities;
 
     public class AbrirProyectoController
     {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Jalrerex.Commons.Utility;
 using JalreRex.Domain;
 using Opus.Control.Aplicacion.Services.ExplosionDeRecursos.Interfaces;
 using Opus.Control.Domain.ExplosionDeRecursos;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using Jalrerex.Commons.Utility;
 using Opus.Control.Aplicacion.Services.ExplosionDeRecursos.Interfaces;
 using Opus.Control.Domain.ExplosionDeRecursos;
 using Opus.Control.Domain.Recursos;

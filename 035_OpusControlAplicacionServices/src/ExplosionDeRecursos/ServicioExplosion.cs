@@ -4,7 +4,6 @@ using System.Linq;
 using JalreRex.Data;
 using JalreRex.Domain;
 using Opus.Control.Aplicacion.Services.ExplosionDeRecursos.Interfaces;
-using Opus.Control.Aplicacion.Services.PlanDeEjecucion;
 using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.ExplosionDeRecursos;
 using Opus.Control.Domain.PlanDeEjecucion;

@@ -5,11 +5,8 @@ namespace Opus.Control.Aplicacion.Services.Recalculo
     using Control.Commons;
     using Control.Domain.Comunes;
     using Control.Domain.Contratos;
-    using Control.Domain.Generacion;
-    using Control.Domain.Hipotesis;
     using Control.Domain.Implementation;
     using Control.Domain.PlanDeEjecucion;
-    using Control.Domain.Programacion;
     using Control.Domain.Recursos;
     using System.Collections.Generic;
     using System.Linq;
@@ -17,7 +14,6 @@ namespace Opus.Control.Aplicacion.Services.Recalculo
     using JalreRex.Data.NHibernate;
     using JalreRex.Domain;
     using Model = Control.Model;
-    using Opus.Control.Aplicacion.Services.Generacion;
 
     /// <summary>
     /// Recalculation strategy for plan tasks: rebuilds each concept's work schedule, relinks the

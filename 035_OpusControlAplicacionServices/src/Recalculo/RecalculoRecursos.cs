@@ -2,7 +2,6 @@ namespace Opus.Control.Aplicacion.Services.Recalculo
 {
     using NHibernate;
     using NHibernate.Criterion;
-    using Opus.Domain.Util;
     using Control.Domain.Comunes;
     using Control.Domain.PlanDeEjecucion;
     using Control.Domain.Recursos;

@@ -14,7 +14,6 @@ namespace Opus.Control.Aplicacion.Services.Recalculo
     using System.Linq;
     using Microsoft.Practices.Composite.Events;
     using Microsoft.Practices.Composite.Presentation.Events;
-    using Control.Controles.Eventos;
     using NHibernate.Linq;
 
     /// <summary>

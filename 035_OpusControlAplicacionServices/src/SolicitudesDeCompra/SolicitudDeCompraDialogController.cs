@@ -3,17 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Opus.Control.Domain.Contratos;
-using Opus.Control.Domain.Costos;
 using Opus.Control.Domain.EstructuraDeCostos;
 using Opus.Control.Domain.OrdenesDeTrabajo;
 using Opus.Control.Domain.PlanDeEjecucion;
-using Opus.Control.Domain.PreciosUnitarios;
 using Opus.Control.Domain.SolicitudesDeCompra;
-using Opus.Control.Domain.Inventario;
 using JalreRex.Commons.Localization;
 using JalreRex.Gui;
 using Opus.Control.Domain;
-using Opus.Control.Domain.Servicios;
 using Opus.Control.Dialog;
 
 namespace Opus.Control.Aplicacion.Services.SolicitudesDeCompra

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using JalreRex.Dao.NHibernate;
 using JalreRex.Data;
-using Opus.Control.Domain.CatalogosGenerales;
 using Opus.Control.Domain.EstructuraDeOrganizacion;
 using NHibernate;
 

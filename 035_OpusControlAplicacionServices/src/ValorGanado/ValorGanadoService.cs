@@ -5,14 +5,10 @@ using System.Linq;
 using JalreRex.Dao;
 using JalreRex.Gui;
 
-using Opus.Control.Domain.Applications;
 using Opus.Control.Domain.Bodega;
 using Opus.Control.Domain.Consumos;
 using Opus.Control.Domain.Contratos;
-using Opus.Control.Domain.Contratos.Criterios;
 using Opus.Control.Domain.PlanDeEjecucion;
-using Opus.Control.Domain.PlanDeEjecucion.Criterios;
-using Opus.Control.Domain.Precios;
 using Opus.Control.Domain.ValorGanado;
 
 namespace Opus.Control.Aplicacion.Services.ValorGanado

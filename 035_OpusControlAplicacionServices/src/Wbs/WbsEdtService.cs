@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using JalreRex.Dao.NHibernate;
 using JalreRex.Domain;
 using JalreRex.Gui;
 using NHibernate;
-using Opus.Control.Domain.Materiales;
 using Opus.Control.Domain.PlanDeEjecucion;
-using Opus.Control.Domain.PlanDeEjecucion.Impl.Dao;
 
 namespace Opus.Control.Aplicacion.Services.Wbs
 {

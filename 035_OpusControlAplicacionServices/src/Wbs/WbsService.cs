@@ -4,12 +4,8 @@ using System.Linq;
 using JalreRex.Domain;
 using JalreRex.Gui;
 using NHibernate;
-using Opus.Control.Domain.Materiales;
 using Opus.Control.Domain.PlanDeEjecucion;
-using Opus.Control.Domain.PlanDeEjecucion.Impl.Dao;
 using NHibernate.Criterion;
-using JalreRex.Dao.NHibernate.HqlGenerator;
-using JalreRex.Dao.NHibernate;
 
 namespace Opus.Control.Aplicacion.Services.Wbs
 {

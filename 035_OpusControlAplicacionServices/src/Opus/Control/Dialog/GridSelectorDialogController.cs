@@ -14,7 +14,6 @@ using Opus.Control.Domain.EstructuraDeOrganizacion;
 using Opus.Control.Domain.PlanDeEjecucion;
 using DevExpress.XtraEditors.Controls;
 
-using Jalrerex.Commons.Localization;
 
 namespace Opus.Control.Dialog
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Jalrerex.Commons.Services.Utility;
 using JalreRex.Data;
-using JalreRex.Utils.NHibernate;
 using NHibernate;
 using Opus.Control.Domain;
 using Opus.Control.Domain.Bodega;

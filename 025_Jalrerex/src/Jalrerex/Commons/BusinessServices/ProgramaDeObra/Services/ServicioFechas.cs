@@ -36,6 +36,21 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services
             return date;
         }
 
+        /// <summary>
+        /// The start of the week that holds the date, the week starting on the project's configured day.
+        /// </summary>
+        public static DateTime ObtenerSemanaParGuardar(DateTime dateTime, JalreRex.Commons.Services.InicioDeSemana inicioDeSemana)
+        {
+            DateTime date = dateTime.Date;
+
+            while (date.DayOfWeek != (DayOfWeek)(int)inicioDeSemana)
+            {
+                date = date.AddDays(-1);
+            }
+
+            return date;
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static DateTime ObtenerQuincena(DateTime dateTime)
         {
