@@ -71,6 +71,7 @@ namespace JalreRex.Domain
         Avance = 8,
         Generico = 9,
         ServicioSubContratado = 10,
+        Indirecto = 11,
         Desconocido = Ninguno,
         Mano = ManoDeObra,
         Mano_de_obra = ManoDeObra,

@@ -1,3 +1,4 @@
+using JalreRex.Infraestructura.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -648,7 +649,7 @@ namespace Opus.Control.Odoo
                 return odoo.Execute("res.users", "get_companies");
             }
 
-            return odoo.Execute("res.users", "get_assigned_companies", new() { { "user_id", userId } });
+            return odoo.Execute("res.users", "get_assigned_companies", new Dictionary<string, object>() { { "user_id", userId } });
         }// GetCompaniesDataset()
 
         /// <summary>

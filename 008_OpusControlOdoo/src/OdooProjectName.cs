@@ -16,8 +16,8 @@ namespace Opus.Control.Odoo
             {
                 // Assumes the name ends with the three-character suffix; a name shorter than the
                 // suffix throws on Substring.
-                case TipoMoneda.Local: return project.Nombre.Substring(0, project.Nombre.Length - OdooProjectName.LocalCurrencySufix.Length);
-                case TipoMoneda.Extranjera: return project.Nombre.Substring(0, project.Nombre.Length - ForeignCurrecySufix.Length);
+                case TipoMoneda.MonedaNacional: return project.Nombre.Substring(0, project.Nombre.Length - OdooProjectName.LocalCurrencySufix.Length);
+                case TipoMoneda.MonedaExtranjera: return project.Nombre.Substring(0, project.Nombre.Length - ForeignCurrecySufix.Length);
             }
             // Any other currency type keeps the full name unchanged.
             return project.Nombre;

@@ -14,6 +14,11 @@ namespace JalreRex.Data
         ISessionFactory SessionFactory { get; }
 
         /// <summary>
+        /// Abre una sesión de NHibernate sobre la factoría.
+        /// </summary>
+        ISession OpenSession();
+
+        /// <summary>
         /// Obtiene la cadena de conexión que fue utilizada en la creación de la factoría
         /// </summary>
         string GetConnectionString();

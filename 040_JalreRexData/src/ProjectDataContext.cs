@@ -3,6 +3,7 @@ using JalreRex.Dao;
 using Jalrerex.Container;
 using Jalrerex.Windows.ProjectSession;
 using Castle.Windsor;
+using NHibernate;
 
 namespace JalreRex.Data
 {
@@ -19,6 +20,7 @@ namespace JalreRex.Data
         private IDataSessionProvider mSessionProvider;
         private IDataSessionProvider mCatalogSessionProvider;
         private DalServiceParameters mDalParameters;
+        private ISession mSession;
 
         #region Constructor(es)
 
@@ -67,6 +69,32 @@ namespace JalreRex.Data
         {
             get => mDalParameters;
             set => mDalParameters = value;
+        }
+
+        /// <summary>
+        ///     La sesión de trabajo del contexto; se abre al primer uso.
+        /// </summary>
+        public ISession Session => mSession != null && mSession.IsOpen ? mSession : OpenSession();
+
+        #endregion
+
+        #region Método(s)
+
+        /// <summary>
+        ///     Abre una sesión nueva del proveedor, que pasa a ser la sesión de trabajo del contexto.
+        /// </summary>
+        public ISession OpenSession()
+        {
+            mSession = mSessionProvider.OpenSession();
+            return mSession;
+        }
+
+        /// <summary>
+        ///     Crea una consulta HQL sobre la sesión de trabajo del contexto.
+        /// </summary>
+        public IQuery CreateQuery(string hql)
+        {
+            return Session.CreateQuery(hql);
         }
 
         #endregion

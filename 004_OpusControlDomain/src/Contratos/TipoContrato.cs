@@ -12,6 +12,8 @@ namespace Opus.Control.Domain.Contratos
         Fletes,
         Equipo,
         Suministro,
-        MontoFijo
+        MontoFijo,
+        ConceptoGeneral,
+        Obra
     }
 }

@@ -10,6 +10,7 @@ namespace Opus.Control.Domain.SolicitudesDeCompra
         SinReferencia,
         Contrato,
         Aditivas,
-        Administrable
+        Administrable,
+        Anticipo
     }
 }

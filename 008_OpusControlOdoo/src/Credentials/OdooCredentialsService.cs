@@ -1,3 +1,4 @@
+using CatalogoGeneral.Utils;
 using JalreRex.Commons.Services;
 using Opus.Control.Domain.Proyecto;
 using System;

@@ -1,3 +1,4 @@
+using JalreRex.Infraestructura.Common;
 using JalreRex.Commons.Rounding;
 using JalreRex.Data;
 using JalreRex.Odoo;

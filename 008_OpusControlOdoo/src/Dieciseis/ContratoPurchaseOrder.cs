@@ -1,3 +1,4 @@
+using JalreRex.Infraestructura.Common;
 using System.Collections.Generic;
 using System.Linq;
 using JalreRex.Commons.Rounding;

@@ -1,3 +1,4 @@
+using JalreRex.Infraestructura.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -397,11 +398,11 @@ namespace Opus.Control.Odoo.Interfaces
         protected string GetProjectNameForOdoo(CProyecto project)
         {
             string name = project.Nombre;
-            if (project.TipoMoneda == TipoMoneda.Nacional)
+            if (project.TipoMoneda == TipoMoneda.MonedaNacional)
             {
                 name = name.Substring(0, name.Length - LocalCurrencySufix.Length);
             }
-            else if (project.TipoMoneda == TipoMoneda.Extranjera)
+            else if (project.TipoMoneda == TipoMoneda.MonedaExtranjera)
             {
                 name = name.Substring(0, name.Length - ForeignCurrecySufix.Length);
             }

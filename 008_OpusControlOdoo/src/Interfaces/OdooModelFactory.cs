@@ -25,7 +25,7 @@ namespace Opus.Control.Odoo.Interfaces
         /// </summary>
         internal virtual OdooModel<T> MakeAccountAnalyticPlanModel<T>(ProjectDataContext context, OdooService service, int companyId, int currencyId) where T : Entity
         {
-            throw new NotSupportedException(string.Format(NotSupportedTypeMsg, typeof(T).Name));
+            throw new System.NotSupportedException(string.Format(NotSupportedTypeMsg, typeof(T).Name));
         }
 
         internal abstract OdooModel<T> MakeInvoiceModel<T>(ProjectDataContext context, OdooService odoo, int companyId, int currencyId, CProyecto project)

@@ -1,5 +1,6 @@
 namespace Opus.Control.Odoo.Model
 {
+    using JalreRex.Infraestructura.Common;
     using Opus.Control.Domain.Contratos;
     using Opus.Control.Domain.Proyecto;
     using Opus.Control.Odoo.Interfaces;

@@ -1,3 +1,4 @@
+using JalreRex.Infraestructura.Common;
 using JalreRex.Commons.Rounding;
 using JalreRex.Commons;
 using JalreRex.Data;

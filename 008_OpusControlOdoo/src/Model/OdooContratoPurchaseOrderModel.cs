@@ -1,3 +1,4 @@
+using JalreRex.Infraestructura.Common;
 using System.Collections.Generic;
 using System.Linq;
 using JalreRex.Commons;
@@ -96,7 +97,7 @@ namespace Opus.Control.Odoo.Model
         /// </summary>
         internal override void Cancel(Contrato entity)
         {
-            AssertionConcern.AssertArgumentEquals(entity.Estatus, EstatusAvanceContrato.Cancelada,
+            AssertionConcern.AssertArgumentEquals(entity.Estatus, EstatusAvanceContrato.Cancelado,
                 StatusIsNotCancelMsg);
             AssertionConcern.AssertArgumentNotEquals(entity.IdOdoo, 0, ItDoesNotExistsInOdooMsg);
             // The existing notes are read first so the cancellation line is appended to them
@@ -160,15 +161,14 @@ namespace Opus.Control.Odoo.Model
         {
             switch (entity.Estatus)
             {
-                case EstatusAvanceContrato.EnEstimacion:
-                case EstatusAvanceContrato.AEstimacionX:
+                case EstatusAvanceContrato.PorValidar:
                     return PurchaseOrderBuilder.OdooContractStateToValidate;
-                case EstatusAvanceContrato.EnProceso:
-                case EstatusAvanceContrato.EnProcesoEnconvenio:
+                case EstatusAvanceContrato.EnCurso:
+                case EstatusAvanceContrato.EnNegociacion:
                     return PurchaseOrderBuilder.OdooContractStateInProgress;
-                case EstatusAvanceContrato.Terminada:
+                case EstatusAvanceContrato.Finiquitado:
                     return PurchaseOrderBuilder.OdooContractStateTerminated;
-                case EstatusAvanceContrato.Cancelada:
+                case EstatusAvanceContrato.Cancelado:
                     return PurchaseOrderBuilder.OdooContractStateCancelled;
                 default:
                     return PurchaseOrderBuilder.OdooContractStateToValidate;

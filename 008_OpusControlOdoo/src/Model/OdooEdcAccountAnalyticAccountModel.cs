@@ -3,6 +3,7 @@ using JalreRex.Data;
 using JalreRex.Odoo;
 using Opus.Control.Aplicacion.Services.EstructuraDeCostos;
 using Opus.Control.Domain.EstructuraDeCostos;
+using Opus.Control.Domain.Proyecto;
 using Opus.Control.Odoo.Interfaces;
 
 namespace Opus.Control.Odoo.Model
@@ -16,6 +17,14 @@ namespace Opus.Control.Odoo.Model
             : base(context, service, companyId, currencyId)
         {
         }
+
+        internal OdooEdcAccountAnalyticAccountModel(ProjectDataContext context, OdooService service, int companyId, int currencyId, CProyecto project)
+            : this(context, service, companyId, currencyId)
+        {
+            Project = project;
+        }
+
+        protected CProyecto Project { get; }
 
         protected override string ModelName => "account.analytic.account";
 

@@ -1,3 +1,4 @@
+using JalreRex.Infraestructura.Common;
 using System.Collections.Generic;
 using NHibernate.Criterion;
 using System.Linq;
@@ -72,7 +73,7 @@ namespace Opus.Control.Odoo.Model
 
             // The refund invoice is only created when the contract holds a positive warranty-fund
             // amount. A zero fund creates no refund invoice.
-            if((entity.TipoEstimacion == TipoEstimacion.Liquidacion || entity.TipoEstimacion == TipoEstimacion.Finiquito) && entity.Contrato.MontoFondoGarantia > decimal.Zero)
+            if((entity.TipoEstimacion == TipoEstimacion.Cancelacion || entity.TipoEstimacion == TipoEstimacion.Finiquito) && entity.Contrato.MontoFondoGarantia > decimal.Zero)
             {
                 AddFondoDeGarantiaInvoice(entity.Contrato, gtiaProductTemplateId, accountExpenseId, taxId, accountAnalyticAccountId, analyticAccountTagId, partnerId);
             }
@@ -130,7 +131,7 @@ namespace Opus.Control.Odoo.Model
                 // Adds up the warranty-fund amounts of this contract's estimates that have moved
                 // past the Creado state. When no such estimates exist, the sum is 0.
                 totalFondoDeGarantia = session.QueryOver<EstimacionPorPagar>()
-                    .Where(ep => ep.Contrato == contrato && ep.EstadoDeEstimacionFlujo != EstadoDeEstimacionFlujo.Creado)
+                    .Where(ep => ep.Contrato == contrato && ep.EstadoDeEstimacionFlujo != EstadoDeEstimacionFlujo.Nueva)
                     .SelectList(list => list.SelectSum(ep => ep.MontoFondoGarantia))
                     .SingleOrDefault<decimal>();
             }
@@ -148,7 +149,7 @@ namespace Opus.Control.Odoo.Model
 
         private bool IsSettlementOrCancelation(EstimacionPorPagar estimacion)
         {
-            return estimacion.TipoEstimacion == TipoEstimacion.Liquidacion ||
+            return estimacion.TipoEstimacion == TipoEstimacion.Cancelacion ||
                    estimacion.TipoEstimacion == TipoEstimacion.Finiquito;
         }
     }

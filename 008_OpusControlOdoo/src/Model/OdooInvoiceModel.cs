@@ -93,7 +93,7 @@ namespace Opus.Control.Odoo.Model
         {
             // Returns null for fixed contracts and for contracts not yet in Odoo; callers must
             // handle this null.
-            if (contrato.TipoContrato == TipoContrato.Fijo || contrato.IdOdoo == 0)
+            if (contrato.TipoContrato == TipoContrato.MontoFijo || contrato.IdOdoo == 0)
             {
                 return null;
             }

@@ -1,3 +1,4 @@
+using JalreRex.Infraestructura.Common;
 using System;
 using System.Collections.Generic;
 using JalreRex.Data;

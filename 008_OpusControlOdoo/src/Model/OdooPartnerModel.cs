@@ -1,3 +1,4 @@
+using JalreRex.Infraestructura.Common;
 using System.Collections.Generic;
 using JalreRex.Data;
 using JalreRex.Domain;
@@ -97,7 +98,7 @@ namespace Opus.Control.Odoo.Model
                 new object[] { OpusPartnerCodeField, "=ilike", partner.Clave }
             };
 			
-            if (Project.ConfiguracionOdoo.PartnerUnicity == PartnerUnicity.Company)
+            if (Project.ConfiguracionOdoo.PartnerUnicity == PartnerUnicity.ByCompany)
             {
                 clauses.Add(new object[] {CompanyIdField, "=", CompanyId});
             }

@@ -1,3 +1,4 @@
+using JalreRex.Infraestructura.Common;
 using System.Collections.Generic;
 using JalreRex.Data;
 using JalreRex.Domain;
@@ -276,7 +277,7 @@ namespace Opus.Control.Odoo.Model
         {
             switch (opusType)
             {
-                case TipoRecurso.TrabajoTerceros:
+                case TipoRecurso.ServicioSubContratado:
                 case TipoRecurso.Indirecto:
                     return ProductTypeService;
                 default:

@@ -1,3 +1,4 @@
+using JalreRex.Infraestructura.Common;
 using System;
 using System.Collections.Generic;
 using JalreRex.Data;
@@ -43,7 +44,7 @@ namespace Opus.Control.Odoo.Model
 			
             // A peso project may be sent only once; if it already exists this throws. Projects in
             // other currencies are allowed through to update their direct cost.
-            if (project.TipoMoneda == TipoMoneda.PesosMexicanos && id > 0)
+            if (project.TipoMoneda == TipoMoneda.MonedaDeLaObra && id > 0)
             {
                 throw new InvalidOperationException(ProjectExistsErrorMessage);
             }
@@ -95,7 +96,7 @@ namespace Opus.Control.Odoo.Model
             {
                 // Only a peso project is also filtered by currency in the search, so projects in
                 // other currencies match by company and name only.
-                return Search(projectName, project.TipoMoneda != TipoMoneda.PesosMexicanos);
+                return Search(projectName, project.TipoMoneda != TipoMoneda.MonedaDeLaObra);
             }
             return project.IdentificadoresOdoo[ProjectKey];
         }
@@ -122,7 +123,7 @@ namespace Opus.Control.Odoo.Model
         /// </summary>
         private string GetDirectCostField(CProyecto project)
         {
-            if (project.TipoMoneda != TipoMoneda.PesosMexicanos && 
+            if (project.TipoMoneda != TipoMoneda.MonedaDeLaObra && 
 				!project.Nombre.EndsWith(LocalCurrencySufix))
             {
                 return DirectCostForeignCurrencyField;

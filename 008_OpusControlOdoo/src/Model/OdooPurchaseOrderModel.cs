@@ -1,3 +1,4 @@
+using JalreRex.Infraestructura.Common;
 using CookComputing.XmlRpc;
 using JalreRex.Commons;
 using JalreRex.Commons.Localization;

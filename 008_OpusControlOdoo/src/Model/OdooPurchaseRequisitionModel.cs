@@ -1,3 +1,4 @@
+using JalreRex.Infraestructura.Common;
 using CookComputing.XmlRpc;
 using JalreRex.Commons;
 using JalreRex.Commons.Localization;
@@ -56,7 +57,7 @@ namespace Opus.Control.Odoo.Model
         {
             // Only contract, additive, change-order and over-escalation requisitions are accepted.
             // Any other type throws before any remote work.
-            if (entity.TipoDeRequisicion != TipoDeRequisicion.Contratos && entity.TipoDeRequisicion != TipoDeRequisicion.Aditivas
+            if (entity.TipoDeRequisicion != TipoDeRequisicion.Contrato && entity.TipoDeRequisicion != TipoDeRequisicion.Aditivas
                 && entity.TipoDeRequisicion != TipoDeRequisicion.OrdenDeCambio && entity.TipoDeRequisicion != TipoDeRequisicion.SobreEscalacion)
                 throw new InvalidOperationException(InvalidRequisitionTypeMsg);
             // An IdOdoo other than 0 means the requisition was already sent, so the insert is

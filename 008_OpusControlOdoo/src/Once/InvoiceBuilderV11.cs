@@ -367,7 +367,7 @@ namespace Opus.Control.Odoo.Once
 		{
 			switch (estimacion.TipoEstimacion)
 			{
-				case TipoEstimacion.Avance:
+				case TipoEstimacion.Normal:
 					return string.Format(EstimacionNameString, estimacion.Contrato.Clave);
 				case TipoEstimacion.Finiquito:
 					return string.Format(FiniquitoNameString, estimacion.Contrato.Clave);

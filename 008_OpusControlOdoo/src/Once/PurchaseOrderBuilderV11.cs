@@ -553,12 +553,11 @@ namespace Opus.Control.Odoo.Once
         {
             switch (entity.Estatus)
             {
-                case EstatusAvanceContrato.PorAutorizar:
-                case EstatusAvanceContrato.Autorizado:
+                case EstatusAvanceContrato.PorValidar:
                     return OdooContractStateToValidate;
 
-                case EstatusAvanceContrato.Iniciado:
-                case EstatusAvanceContrato.Devengado:
+                case EstatusAvanceContrato.EnCurso:
+                case EstatusAvanceContrato.EnNegociacion:
                     return OdooContractStateInProgress;
 
                 case EstatusAvanceContrato.Finiquitado:
@@ -582,7 +581,7 @@ namespace Opus.Control.Odoo.Once
             {
                 var utilidades = new UtilidadesContratos(Context);
                 // Only construction material resources are turned into order lines.
-                var types = new List<TipoRecurso>() { TipoRecurso.MaterialdeObra };
+                var types = new List<TipoRecurso>() { TipoRecurso.Material };
 
                 perseguidos.AddRange(utilidades.GetPerseguidosContrato(c, types));
             }

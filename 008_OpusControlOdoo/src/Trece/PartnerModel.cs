@@ -72,7 +72,7 @@ namespace Opus.Control.Odoo.Trece
 				};
 				// When partners are unique per company, the new partner is bound to this company;
 				// otherwise it is left shared across companies.
-				if (Project.ConfiguracionOdoo.PartnerUnicity == PartnerUnicity.PerCompany)
+				if (Project.ConfiguracionOdoo.PartnerUnicity == PartnerUnicity.ByCompany)
 				{
 					prams[CompanyIdField] = CompanyId;
 				}
