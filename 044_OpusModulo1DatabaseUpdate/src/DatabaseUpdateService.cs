@@ -129,7 +129,7 @@ namespace Opus.Modulo1.DatabaseUpdate
             }
             catch (Exception e)
             {
-                XtraMessageBox.Show("Se intentó realizar un respaldo de la obra , pero ocurrió un error al realizarlo. " + e, Application.ProductName);
+                XtraMessageBox.Show("Se intentó realizar un respaldo de la obra , pero ocurrió un error al realizarlo. " + e, System.Windows.Forms.Application.ProductName);
                 throw;
             }
         }

@@ -71,7 +71,7 @@ namespace Opus.Modulo1.DatabaseUpdate
                 // Showing the error and returning -1, rather than throwing, lets the rest of the
                 // update continue.
                 XtraMessageBox.Show(
-                    "No se pudo inicializar la categoría de FSR predeterminada. \nEs necesario hacerlo manualmente utilizando la opción \"Categorias de FSR\" del menú Herramientas en la vista del catálogo de Mano de obra. \nPara mayores detalles consulte con soporte técnico de OPUS \n" + "Error en: " + ex.Message, Application.ProductName);
+                    "No se pudo inicializar la categoría de FSR predeterminada. \nEs necesario hacerlo manualmente utilizando la opción \"Categorias de FSR\" del menú Herramientas en la vista del catálogo de Mano de obra. \nPara mayores detalles consulte con soporte técnico de OPUS \n" + "Error en: " + ex.Message, System.Windows.Forms.Application.ProductName);
 
                 return -1;
             }

@@ -42,7 +42,7 @@ namespace Opus.Modulo1.DatabaseUpdate
             {
                 // Any failure, including a missing base.encabezado, is only reported to the user,
                 // and the update goes on.
-                XtraMessageBox.Show("No se pudo importar el formato de encabezado predefinido. \nEs necesario hacerlo manualmente utilizando la opción \"Configuraciones de página\" del menú Informes. \nPara mayores detalles consulte con soporte técnico de OPUS \nError en: " + ex.Message, Application.ProductName);
+                XtraMessageBox.Show("No se pudo importar el formato de encabezado predefinido. \nEs necesario hacerlo manualmente utilizando la opción \"Configuraciones de página\" del menú Informes. \nPara mayores detalles consulte con soporte técnico de OPUS \nError en: " + ex.Message, System.Windows.Forms.Application.ProductName);
             }
         }
 

@@ -47,7 +47,7 @@ namespace Opus.Modulo1.DatabaseUpdate
 			}
 			catch (Exception ex)
 			{
-				XtraMessageBox.Show("No se pudo actualizar las presentaciones del proyecto. \nError en: " + ex.Message, Application.ProductName);
+				XtraMessageBox.Show("No se pudo actualizar las presentaciones del proyecto. \nError en: " + ex.Message, System.Windows.Forms.Application.ProductName);
 			}
 		}
 

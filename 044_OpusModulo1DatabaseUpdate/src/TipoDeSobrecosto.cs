@@ -11,6 +11,7 @@ namespace Opus.Modulo1.DatabaseUpdate
         FormulaSistema,
         VariableUsuario,
         FormulaUsuario,
-        FormulaUsuarioME
+        FormulaUsuarioME,
+        SubTotal
     }
 }
