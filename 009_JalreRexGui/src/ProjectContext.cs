@@ -10,6 +10,16 @@ namespace JalreRex.Gui {
 
         #region Properties
 
+        private string id;
+
+        /// <summary>
+        /// The key under which the project context container holds this context.
+        /// </summary>
+        public string Id {
+            get { return id; }
+            set { id = value; }
+        }
+
         private DataRepositoryInfo dataRepositoryInfo;
 
         public DataRepositoryInfo DataRepositoryInfo {

@@ -25,7 +25,7 @@ namespace Opus.Control.Aplicacion.Services.CatalogosGenerales
                 Departamento = cuentaEdo.Departamento,
                 Puesto = cuentaEdo.Puesto,
                 Responsable = cuentaEdo.Responsable,
-                Tipo = cuentaEdo.Tipo,
+                Tipo = (CatalogoTipoRenglon)cuentaEdo.Tipo,
                 Usuario = cuentaEdo.Usuario
             };
         }
@@ -51,7 +51,7 @@ namespace Opus.Control.Aplicacion.Services.CatalogosGenerales
                 Departamento = edoCatalogo.Departamento,
                 Puesto = edoCatalogo.Puesto,
                 Responsable = edoCatalogo.Responsable,
-                Tipo = edoCatalogo.Tipo,
+                Tipo = (JalreRex.Domain.TipoRenglon)edoCatalogo.Tipo,
                 Usuario = edoCatalogo.Usuario
             };
         }

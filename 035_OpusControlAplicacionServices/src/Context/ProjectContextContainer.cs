@@ -84,7 +84,7 @@ namespace Opus.Control.Aplicacion.Services.Context
             // The key check makes a repeat call, or a call after the context was released
             // elsewhere, a no-op instead of releasing a missing entry. The stored id is not
             // cleared afterwards, so it keeps pointing at the released key.
-            if (this.ContainsKey(this.currentIdContext))
+            if (this.Contains(this.currentIdContext))
             {
                 // Goes through the overridable Release, so a subclass override of Release also
                 // applies here.
