@@ -1,3 +1,4 @@
+using JalreRex.Infraestructura.Common;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +17,6 @@ using JalreRex.Commons.Localization;
 using Jalrerex.Container;
 using JalreRex.Data;
 using JalreRex.Odoo;
-using JalreRex.Infraestructura.Common;
 
 namespace Opus.Control.Odoo.Interfaces
 {
@@ -150,7 +150,7 @@ namespace Opus.Control.Odoo.Interfaces
         /// With the "proyecto" setting every line shares the project's analytic account; otherwise
         /// one is inserted for the cost structure account.
         /// </summary>
-        protected int GetAccountAnalyticAccountId(CProyecto project, CuentaEDC edc)
+        protected virtual int GetAccountAnalyticAccountId(CProyecto project, CuentaEDC edc)
         {
             OdooEdcAccountAnalyticAccountModel model = new Model.OdooEdcAccountAnalyticAccountModel(Context, Odoo, CompanyId, CurrencyId);
             return project.ConfiguracionOdoo.UseAnalyticAccountFor == "proyecto" ? project.IdentificadoresOdoo["ProjectAccountAnalyticId"] : model.Insert(edc);
@@ -398,11 +398,11 @@ namespace Opus.Control.Odoo.Interfaces
         protected string GetProjectNameForOdoo(CProyecto project)
         {
             string name = project.Nombre;
-            if (project.TipoMoneda == TipoMoneda.Nacional)
+            if (project.TipoMoneda == TipoMoneda.MonedaNacional)
             {
                 name = name.Substring(0, name.Length - LocalCurrencySufix.Length);
             }
-            else if (project.TipoMoneda == TipoMoneda.Extranjera)
+            else if (project.TipoMoneda == TipoMoneda.MonedaExtranjera)
             {
                 name = name.Substring(0, name.Length - ForeignCurrecySufix.Length);
             }
