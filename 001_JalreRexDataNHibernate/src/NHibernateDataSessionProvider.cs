@@ -1,6 +1,7 @@
 using Castle.Windsor;
 
 using Jalrerex.Commons.Services.Utility;
+using JalreRex.Data;
 
 using NHibernate;
 using NHibernate.Cfg;
@@ -15,7 +16,7 @@ using System.Xml;
 
 using Configuration = NHibernate.Cfg.Configuration;
 
-namespace JalreRex.Data.NHibernate
+namespace JalreRex.Dao
 {
     public class NHibernateDataSessionProvider : IDataSessionProvider, IDisposable
     {
@@ -34,6 +35,11 @@ namespace JalreRex.Data.NHibernate
                 return;
 
             this.sessionFactory = LoadSessionFactoryWithAdus(dalParameters, xmlDynamicComponents);
+        }
+
+        protected NHibernateDataSessionProvider(ISessionFactory sessionFactory)
+        {
+            this.sessionFactory = sessionFactory;
         }
 
         #endregion
@@ -161,7 +167,7 @@ namespace JalreRex.Data.NHibernate
             // Mappings come from the assembly named in the parameters. The factory also runs the
             // startup schema check, so construction can reach the database.
             var configuration = new Configuration();
-            configuration.AddFromAssembly(dalServiceParameters.AssemblyName);
+            configuration.AddAssembly(dalServiceParameters.AssemblyName);
 
             if (xmlDynamicComponents != null)
                 configuration = xmlDynamicComponents.Aggregate(configuration, (current, document) => { current.AddDocument(document); return current; });

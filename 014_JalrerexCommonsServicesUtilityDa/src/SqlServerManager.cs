@@ -2,7 +2,6 @@ namespace Jalrerex.Commons.Services.Utility.DataBaseManagement
 {
     using System;
     using System.Data.SqlClient;
-    using JalreRex.Infraestructura.DataBaseManagement;
     using Microsoft.SqlServer.Management.Common;
     using Microsoft.SqlServer.Management.Smo;
 
@@ -219,6 +218,10 @@ namespace Jalrerex.Commons.Services.Utility.DataBaseManagement
         /// </summary>
         private string path;
 
+        public SqlServerManagerLocaldb(InfoConexion infoConexion) : base(infoConexion)
+        {
+        }
+
         /// <summary>
         /// directorio de datos local
         /// </summary>
@@ -367,6 +370,10 @@ namespace Jalrerex.Commons.Services.Utility.DataBaseManagement
     /// </summary>
     public class SqlServerManagerServer : SqlServerManager
     {
+        public SqlServerManagerServer(InfoConexion infoConexion) : base(infoConexion)
+        {
+        }
+
         /// <summary>
         /// directorio de datos remoto
         /// </summary>

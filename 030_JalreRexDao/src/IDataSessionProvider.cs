@@ -6,10 +6,10 @@ namespace JalreRex.Dao
 	/// <summary>
 	/// Disposing a provider releases its session factory.
 	/// </summary>
-	public interface IDataSessionProvider : IDisposable
+	public interface IDataSessionProvider : JalreRex.Data.IDataSessionProvider, IDisposable
 	{
-		ISessionFactory SessionFactory { get; }
+		new ISessionFactory SessionFactory { get; }
 		ISession OpenSession();
-		string GetConnectionString();
+		new string GetConnectionString();
 	}
 }

@@ -1,8 +1,6 @@
 using System;
 using System.Security.Cryptography;
-using JalreRex.Commons.Exceptions;
 using JalreRex.Dao;
-using JalreRex.Utilities;
 
 namespace JalreRex.Data
 {

@@ -39,6 +39,23 @@ namespace JalreRex.Data
             get { return _modulo; }
         }
 
+        /// <summary>
+        /// Indica si se genera o actualiza el esquema de la base de datos
+        /// </summary>
+        public virtual bool GenerarBaseDeDatos { get; set; }
+
+        public virtual bool TestMode { get; set; }
+
         public DataBaseConfig() { }
+
+        /// <summary>
+        /// Configuración con la que se pide generar la base de datos de la versión dada.
+        /// </summary>
+        public DataBaseConfig(string version, bool testMode)
+        {
+            _version = version;
+            TestMode = testMode;
+            GenerarBaseDeDatos = true;
+        }
     }
 }

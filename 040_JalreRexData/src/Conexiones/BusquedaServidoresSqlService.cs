@@ -14,7 +14,7 @@ namespace JalreRex.Data.Conexiones
         public static bool ConectarConServidor(string serverName, string userName = null, string password = null, bool usarSeguridadIntegrada = true)
         {
             bool verifica;
-            String connString = SqlServerConnectionStringFactory.CreateForServer(DataRepositoryType.Server,
+            String connString = SQLServerConnectionStringFactory.CreateForServer(DataRepositoryType.Server,
                 serverName, userName, password, usarSeguridadIntegrada);
             // The using block disposes, and so closes, the connection whether or not Open
             // succeeds.

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using Jalrerex.Commons.Services.Utility.Generic;
 
 namespace JalreRex.Data.ProjectSession
 {

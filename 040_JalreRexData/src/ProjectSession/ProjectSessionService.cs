@@ -49,9 +49,9 @@ namespace JalreRex.Data.ProjectSession
             // localizar el ID en la lista de proyectos
             ProjectSessionList prList = GetProjectSessionList();
             // Skips the search on an empty list and returns null.
-            if (prList.ProjectList.Count > 0)
+            if (prList.Count > 0)
             {
-                result = prList.ProjectList.Find(delegate(DataRepositoryInfo project)
+                result = prList.Find(delegate(DataRepositoryInfo project)
                 {
                     // Ordinal, case-sensitive; the first match wins if ids repeat.
                     return project.SessionId == id;

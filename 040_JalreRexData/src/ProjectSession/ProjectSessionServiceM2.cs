@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml.Serialization;
-using Jalrerex.Commons.Services.Utility.Generic;
-using JalreRex.Commons.ProjectSession;
 using JalreRex.Data.ProjectSession;
 using JalreRex.Windows.ProjectSession;
 
