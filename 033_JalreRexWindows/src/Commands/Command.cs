@@ -336,6 +336,11 @@ namespace JalreRex.Windows.Commands
         }
         #endregion
 
+        /// <summary>
+        /// Imagen vectorial del comando: el documento SVG tal como lo guardan los recursos
+        /// </summary>
+        public byte[] SvgImage { get; set; }
+
         #region Comando imagen grande 22x22 (Large Image) | Commands (Large image)
         
         Image largeImage;

@@ -19,7 +19,7 @@ namespace JalreRex.Windows.Commands
 			commandExecutors = new Dictionary<Type, CommandExecutor>();
 			commands = new CommandCollection(this);
 			// This static event keeps the manager alive until Dispose unsubscribes it.
-			Application.Idle += ApplicationIdle;
+			System.Windows.Forms.Application.Idle += ApplicationIdle;
 		}
 
 		public void Dispose()
@@ -34,7 +34,7 @@ namespace JalreRex.Windows.Commands
 			{
 				if (disposing)
 				{
-					Application.Idle -= ApplicationIdle;
+					System.Windows.Forms.Application.Idle -= ApplicationIdle;
 					foreach (Command command in commands)
 					{
 						command.Dispose();

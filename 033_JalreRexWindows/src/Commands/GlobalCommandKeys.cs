@@ -57,6 +57,7 @@ namespace JalreRex.Windows.Commands
 		public static readonly string ExpandirNivel1Command;
 		public static readonly string ExpandirNivel2Command;
 		public static readonly string ExpandirNivel3Command;
+		public static readonly string ExpandirNivel4Command;
 		public static readonly string ExpandirHastaNivelCommand;
 
 		public static readonly string ShowViewDetailCommand;
@@ -146,6 +147,7 @@ namespace JalreRex.Windows.Commands
 			ExpandirNivel1Command = "ExpandirNivel1";
 			ExpandirNivel2Command = "ExpandirNivel2";
 			ExpandirNivel3Command = "ExpandirNivel3";
+			ExpandirNivel4Command = "ExpandirNivel4";
 			ExpandirHastaNivelCommand = "ExpandirHastaNivel";
 
 			ShowViewDetailCommand = "ShowViewDetail";

@@ -12,8 +12,8 @@ namespace JalreRex.Windows.Commands.Executors
     {
         public override Type CommandExecutorType
         {
-            // Overridden so this executor reports its own type rather than the base executor's.
-            get { return typeof (ButtonCommandExecutor); }
+            // The type of the targets this executor serves; CommandManager finds the executor of a target by it.
+            get { return typeof (Button); }
         }
 
         /// <summary>

@@ -11,9 +11,8 @@ namespace JalreRex.Windows.Commands.Executors
     {
         public override Type CommandExecutorType
         {
-            // Overridden so this executor reports its own type rather than
-            // DxBarItemCommandExecutor.
-            get { return typeof (DxBarEditItemCommandExecutor); }
+            // The type of the targets this executor serves; CommandManager finds the executor of a target by it.
+            get { return typeof (BarEditItem); }
         }
 
         /// <summary>

@@ -10,8 +10,8 @@ namespace JalreRex.Windows.Commands.Executors
     {
         public override Type CommandExecutorType
         {
-            // Overridden so this executor reports its own type; each subclass overrides it again.
-            get { return typeof (DxBarItemCommandExecutor); }
+            // The type of the targets this executor serves; CommandManager finds the executor of a target by it.
+            get { return typeof (BarItem); }
         }
 
         /// <summary>

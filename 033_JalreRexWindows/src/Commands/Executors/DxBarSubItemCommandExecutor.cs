@@ -14,7 +14,8 @@ namespace JalreRex.Windows.Commands.Executors
         /// </summary>
         public override Type CommandExecutorType
         {
-            get { return typeof (DxBarSubItemCommandExecutor); }
+            // The type of the targets this executor serves; CommandManager finds the executor of a target by it.
+            get { return typeof (BarSubItem); }
         }
 
         /// <summary>

@@ -10,7 +10,8 @@ namespace JalreRex.Windows.Commands.Executors
     {
         public override Type CommandExecutorType
         {
-            get { return typeof (DxMenuCheckItemCommandExecutor); }
+            // The type of the targets this executor serves; CommandManager finds the executor of a target by it.
+            get { return typeof (DXMenuCheckItem); }
         }
 
         /// <summary>

@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class AllScreenCommand : Command
     {
+        public AllScreenCommand() : base(GlobalCommandKeys.AllScreenCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

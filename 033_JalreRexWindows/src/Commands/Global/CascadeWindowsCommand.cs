@@ -1,9 +1,12 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 namespace JalreRex.Windows.Commands.Global
 {
     public class CascadeWindowsCommand : Command
     {
+        public CascadeWindowsCommand() : base(GlobalCommandKeys.CascadeWindowsCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

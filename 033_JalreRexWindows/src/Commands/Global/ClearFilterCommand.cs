@@ -1,9 +1,12 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 namespace JalreRex.Windows.Commands.Global
 {
     public class ClearFilterCommand : Command
     {
+        public ClearFilterCommand() : base(GlobalCommandKeys.ClearFilterCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -12,6 +12,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalAgruparAgrupar : Command
     {
+        public CommandGlobalAgruparAgrupar() : base(nameof(CommandGlobalAgruparAgrupar))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -11,6 +11,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalAgruparOrdenar : Command
     {
+        public CommandGlobalAgruparOrdenar() : base(nameof(CommandGlobalAgruparOrdenar))
+        {
+        }
+
         /// <summary>
         /// NoInlining keeps this override as its own frame, so it appears separately in stack
         /// traces.

@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalAgruparQuitarGrupos : Command
     {
+        public CommandGlobalAgruparQuitarGrupos() : base(nameof(CommandGlobalAgruparQuitarGrupos))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

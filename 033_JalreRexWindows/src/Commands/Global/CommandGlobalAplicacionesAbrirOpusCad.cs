@@ -7,6 +7,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalAplicacionesAbrirOpusCad : Command
     {
+        public CommandGlobalAplicacionesAbrirOpusCad() : base(nameof(CommandGlobalAplicacionesAbrirOpusCad))
+        {
+        }
+
         protected override void Initialize()
         {
             Text = CommandResources22.CommandGlobalAplicacionesAbrirOpusCad_Text;

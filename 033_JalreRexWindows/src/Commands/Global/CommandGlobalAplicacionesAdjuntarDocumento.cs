@@ -7,6 +7,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalAplicacionesAdjuntarDocumento : Command
     {
+        public CommandGlobalAplicacionesAdjuntarDocumento() : base(nameof(CommandGlobalAplicacionesAdjuntarDocumento))
+        {
+        }
+
         protected override void Initialize()
         {
             Text = CommandResources22.CommandGlobalAplicacionesAdjuntarDocumento_Text;

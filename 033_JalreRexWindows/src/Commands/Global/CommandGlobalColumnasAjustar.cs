@@ -7,6 +7,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalColumnasAjustar : Command
     {
+        public CommandGlobalColumnasAjustar() : base(nameof(CommandGlobalColumnasAjustar))
+        {
+        }
+
         protected override void Initialize()
         {
             Text = CommandResources22.CommandGlobalColumnasAjustar_Text;

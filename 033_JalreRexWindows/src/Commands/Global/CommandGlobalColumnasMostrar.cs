@@ -7,6 +7,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalColumnasMostrar : Command
     {
+        public CommandGlobalColumnasMostrar() : base(nameof(CommandGlobalColumnasMostrar))
+        {
+        }
+
         protected override void Initialize()
         {
             Text = CommandResources22.CommandGlobalColumnasMostrar_Text;

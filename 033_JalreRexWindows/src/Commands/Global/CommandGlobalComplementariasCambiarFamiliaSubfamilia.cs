@@ -7,6 +7,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalComplementariasCambiarFamiliaSubfamilia : Command
     {
+        public CommandGlobalComplementariasCambiarFamiliaSubfamilia() : base(nameof(CommandGlobalComplementariasCambiarFamiliaSubfamilia))
+        {
+        }
+
         protected override void Initialize()
         {
             Text = CommandResources22.CommandGlobalComplementariasCambiarFamiliaSubfamilia_Text;

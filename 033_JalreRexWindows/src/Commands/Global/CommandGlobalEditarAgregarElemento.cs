@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalEditarAgregarElemento : Command
     {
+        public CommandGlobalEditarAgregarElemento() : base(nameof(CommandGlobalEditarAgregarElemento))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -13,6 +13,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalEditarDesglosar : Command
     {
+        public CommandGlobalEditarDesglosar() : base(nameof(CommandGlobalEditarDesglosar))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalEditarDeshacer : Command
     {
+        public CommandGlobalEditarDeshacer() : base(nameof(CommandGlobalEditarDeshacer))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

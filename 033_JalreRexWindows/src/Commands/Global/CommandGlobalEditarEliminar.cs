@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalEditarEliminar : Command
     {
+        public CommandGlobalEditarEliminar() : base(nameof(CommandGlobalEditarEliminar))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalEditarModificar : Command
     {
+        public CommandGlobalEditarModificar() : base(nameof(CommandGlobalEditarModificar))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -9,6 +9,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalPresentacionMantenerPresentaciones : Command
     {
+        public CommandGlobalPresentacionMantenerPresentaciones() : base(nameof(CommandGlobalPresentacionMantenerPresentaciones))
+        {
+        }
+
 
         /// <summary>
         /// Sets the label, tooltip and icon of the command that maintains presentations. All three
@@ -29,6 +33,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalPresentacionActualizar : Command
     {
+        public CommandGlobalPresentacionActualizar() : base(nameof(CommandGlobalPresentacionActualizar))
+        {
+        }
+
 
         /// <summary>
         /// NoInlining keeps this override as its own frame in stack traces, as in the other

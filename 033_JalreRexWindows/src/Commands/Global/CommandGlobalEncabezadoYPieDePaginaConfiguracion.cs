@@ -7,6 +7,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalEncabezadoYPieDePaginaConfiguracion : Command
     {
+        public CommandGlobalEncabezadoYPieDePaginaConfiguracion() : base(nameof(CommandGlobalEncabezadoYPieDePaginaConfiguracion))
+        {
+        }
+
         protected override void Initialize()
         {
             Text = CommandResources22.CommandGlobalEncabezadoYPieDePaginaConfiguracion_Text;

@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalFiltrarEditor : Command
     {
+        public CommandGlobalFiltrarEditor() : base(nameof(CommandGlobalFiltrarEditor))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

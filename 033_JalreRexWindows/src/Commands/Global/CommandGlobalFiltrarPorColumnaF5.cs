@@ -6,6 +6,10 @@ namespace JalreRex.Windows.Commands.Global
 {
     public class CommandGlobalFiltrarPorColumnaF5 : Command
     {
+        public CommandGlobalFiltrarPorColumnaF5() : base(nameof(CommandGlobalFiltrarPorColumnaF5))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

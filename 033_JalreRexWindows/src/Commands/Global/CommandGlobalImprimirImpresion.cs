@@ -1,5 +1,3 @@
-using JalreRex.Windows.Services.PreviewButtons;
-using Jalrerex.Windows.Commands.Global.Resources;
 using Commons = Jalrerex.Commons;
 using JalreRex.Windows.Commands.Global.Resources22;
 
@@ -10,6 +8,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalImprimirImpresion : Command
     {
+        public CommandGlobalImprimirImpresion() : base(nameof(CommandGlobalImprimirImpresion))
+        {
+        }
+
         protected override void Initialize()
         {
             Text = CommandResources22.CommandGlobalImprimirImpresion_Text;

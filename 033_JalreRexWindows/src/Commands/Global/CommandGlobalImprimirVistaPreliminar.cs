@@ -1,5 +1,3 @@
-using JalreRex.Windows.Services.PreviewButtons;
-using Jalrerex.Windows.Commands.Global.Resources;
 using Commons = Jalrerex.Commons;
 using JalreRex.Windows.Commands.Global.Resources22;
 
@@ -11,6 +9,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalImprimirVistaPreliminar : Command
     {
+        public CommandGlobalImprimirVistaPreliminar() : base(nameof(CommandGlobalImprimirVistaPreliminar))
+        {
+        }
+
         protected override void Initialize()
         {
             Text = CommandResources22.CommandGlobalImprimirVistaPreliminar_Text;

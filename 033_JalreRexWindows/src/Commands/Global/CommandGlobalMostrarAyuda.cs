@@ -7,6 +7,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalMostrarAyuda : Command
     {
+        public CommandGlobalMostrarAyuda() : base(nameof(CommandGlobalMostrarAyuda))
+        {
+        }
+
         protected override void Initialize()
         {
             Text = CommandResources22.CommandGlobalMostrarAyuda_Text;

@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalPortapapelesCopiar : Command
     {
+        public CommandGlobalPortapapelesCopiar() : base(nameof(CommandGlobalPortapapelesCopiar))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -11,6 +11,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalPortapapelesCortar : Command
     {
+        public CommandGlobalPortapapelesCortar() : base(nameof(CommandGlobalPortapapelesCortar))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -11,6 +11,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalPortapapelesPegar : Command
     {
+        public CommandGlobalPortapapelesPegar() : base(nameof(CommandGlobalPortapapelesPegar))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

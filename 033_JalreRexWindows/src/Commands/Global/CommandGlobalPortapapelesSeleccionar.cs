@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalPortapapelesSeleccionar : Command
     {
+        public CommandGlobalPortapapelesSeleccionar() : base(nameof(CommandGlobalPortapapelesSeleccionar))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -11,6 +11,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalVentanasMosaicoHorizontal : Command
     {
+        public CommandGlobalVentanasMosaicoHorizontal() : base(nameof(CommandGlobalVentanasMosaicoHorizontal))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalVentanasMosaicoVertical : Command
     {
+        public CommandGlobalVentanasMosaicoVertical() : base(nameof(CommandGlobalVentanasMosaicoVertical))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

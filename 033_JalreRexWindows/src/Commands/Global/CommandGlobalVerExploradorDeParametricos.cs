@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalVerExploradorDeParametricos : Command
     {
+        public CommandGlobalVerExploradorDeParametricos() : base(nameof(CommandGlobalVerExploradorDeParametricos))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalVerExploradorDeReportes : Command
     {
+        public CommandGlobalVerExploradorDeReportes() : base(nameof(CommandGlobalVerExploradorDeReportes))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandGlobalVerExploradorDeVistas : Command
     {
+        public CommandGlobalVerExploradorDeVistas() : base(nameof(CommandGlobalVerExploradorDeVistas))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandProyectoRespaldar : Command
     {
+        public CommandProyectoRespaldar() : base(nameof(CommandProyectoRespaldar))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {
@@ -25,6 +29,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandProyectoRestaurar : Command
     {
+        public CommandProyectoRestaurar() : base(nameof(CommandProyectoRestaurar))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {
@@ -40,6 +48,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandProyectoRespaldarVariasObras : Command
     {
+        public CommandProyectoRespaldarVariasObras() : base(nameof(CommandProyectoRespaldarVariasObras))
+        {
+        }
+
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
@@ -52,6 +64,10 @@ namespace JalreRex.Windows.Commands.Global
 
     public class CommandProyectoRestaurarMasDeUnaObra : Command
     {
+        public CommandProyectoRestaurarMasDeUnaObra() : base(nameof(CommandProyectoRestaurarMasDeUnaObra))
+        {
+        }
+
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()

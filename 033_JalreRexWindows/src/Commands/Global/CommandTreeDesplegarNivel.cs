@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandTreeDesplegarNivel : Command
     {
+        public CommandTreeDesplegarNivel() : base(nameof(CommandTreeDesplegarNivel))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -11,6 +11,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandTreeEstructuraBajar : Command
     {
+        public CommandTreeEstructuraBajar() : base(nameof(CommandTreeEstructuraBajar))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -11,6 +11,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandTreeEstructuraDecrementar : Command
     {
+        public CommandTreeEstructuraDecrementar() : base(nameof(CommandTreeEstructuraDecrementar))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

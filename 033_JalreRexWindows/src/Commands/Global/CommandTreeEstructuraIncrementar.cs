@@ -11,6 +11,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandTreeEstructuraIncrementar : Command
     {
+        public CommandTreeEstructuraIncrementar() : base(nameof(CommandTreeEstructuraIncrementar))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

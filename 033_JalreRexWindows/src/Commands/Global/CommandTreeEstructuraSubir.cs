@@ -11,6 +11,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class CommandTreeEstructuraSubir : Command
     {
+        public CommandTreeEstructuraSubir() : base(nameof(CommandTreeEstructuraSubir))
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

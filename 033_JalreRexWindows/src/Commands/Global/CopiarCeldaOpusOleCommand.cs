@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class CopiarCeldaOpusOleCommand : Command
     {
+        public CopiarCeldaOpusOleCommand() : base(GlobalCommandKeys.CopiarCeldaOpusOleCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

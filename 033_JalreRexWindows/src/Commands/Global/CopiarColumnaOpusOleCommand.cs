@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class CopiarColumnaOpusOleCommand : Command
     {
+        public CopiarColumnaOpusOleCommand() : base(GlobalCommandKeys.CopiarColumnaOpusOleCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

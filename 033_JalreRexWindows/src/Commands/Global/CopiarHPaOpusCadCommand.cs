@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class CopiarHPaOpusCadCommand : Command
     {
+        public CopiarHPaOpusCadCommand() : base(GlobalCommandKeys.CopiarHPaOpusCadCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

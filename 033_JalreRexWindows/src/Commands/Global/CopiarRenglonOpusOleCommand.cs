@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class CopiarRenglonOpusOleCommand : Command
     {
+        public CopiarRenglonOpusOleCommand() : base(GlobalCommandKeys.CopiarRenglonOpusOleCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

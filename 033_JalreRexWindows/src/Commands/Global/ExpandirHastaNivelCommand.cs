@@ -1,9 +1,12 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 namespace JalreRex.Windows.Commands.Global
 {
     public class ExpandirHastaNivelCommand : Command
     {
+        public ExpandirHastaNivelCommand() : base(GlobalCommandKeys.ExpandirHastaNivelCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

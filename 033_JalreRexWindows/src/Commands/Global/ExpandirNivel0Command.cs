@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class ExpandirNivel0Command : Command
     {
+        public ExpandirNivel0Command() : base(GlobalCommandKeys.ExpandirNivel0Command)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class ExpandirNivel1Command : Command
     {
+        public ExpandirNivel1Command() : base(GlobalCommandKeys.ExpandirNivel1Command)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

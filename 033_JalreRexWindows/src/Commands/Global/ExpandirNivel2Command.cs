@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class ExpandirNivel2Command : Command
     {
+        public ExpandirNivel2Command() : base(GlobalCommandKeys.ExpandirNivel2Command)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

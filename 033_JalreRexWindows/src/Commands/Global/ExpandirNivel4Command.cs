@@ -4,6 +4,10 @@ namespace JalreRex.Windows.Commands.Global
 {
     public class ExpandirNivel4Command : Command
     {
+        public ExpandirNivel4Command() : base(GlobalCommandKeys.ExpandirNivel4Command)
+        {
+        }
+
         /// <summary>
         /// Sets only the localized caption and tooltip; expanding behaviour is not defined here.
         /// </summary>

@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class ExpandirTodoElAgrupadorCommand : Command
     {
+        public ExpandirTodoElAgrupadorCommand() : base(GlobalCommandKeys.ExpandirTodoElAgrupadorCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class ExpandirTodosLosAgrupadoresCommand : Command
     {
+        public ExpandirTodosLosAgrupadoresCommand() : base(GlobalCommandKeys.ExpandirTodosLosAgrupadoresCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class GuardarPresentacionesCommand : Command
     {
+        public GuardarPresentacionesCommand() : base(GlobalCommandKeys.GuardarPresentacionesCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

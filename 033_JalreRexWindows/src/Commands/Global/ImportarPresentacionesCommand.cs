@@ -1,9 +1,12 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 namespace JalreRex.Windows.Commands.Global
 {
     public class ImportarPresentacionesCommand : Command
     {
+        public ImportarPresentacionesCommand() : base(GlobalCommandKeys.ImportarPresentacionesCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class IndentNodeCommand : Command
     {
+        public IndentNodeCommand() : base(GlobalCommandKeys.IndentNodeCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
 

@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class ManageColumnExpressionsCommand : Command
     {
+        public ManageColumnExpressionsCommand() : base(GlobalCommandKeys.ManageColumnExpressionsCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -1,9 +1,12 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 namespace JalreRex.Windows.Commands.Global
 {
     public class ManageUserCustomAttributesCommand : Command
     {
+        public ManageUserCustomAttributesCommand() : base(GlobalCommandKeys.ManageUserCustomAttributesCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class ManageViewPresentationsCommand : Command
     {
+        public ManageViewPresentationsCommand() : base(GlobalCommandKeys.ManageViewPresentationsCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

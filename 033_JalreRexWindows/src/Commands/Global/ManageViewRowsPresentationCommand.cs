@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class ManageViewRowsPresentationCommand : Command
     {
+        public ManageViewRowsPresentationCommand() : base(GlobalCommandKeys.ManageViewRowsPresentationCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

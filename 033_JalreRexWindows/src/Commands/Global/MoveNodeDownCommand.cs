@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class MoveNodeDownCommand: Command
     {
+        public MoveNodeDownCommand() : base(GlobalCommandKeys.MoveNodeDownCommand)
+        {
+        }
+
         /// <summary>
         /// Public and not readonly, so other code can overwrite the identifier after the static
         /// constructor sets it.

@@ -11,6 +11,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class MoveNodeUpCommand : Command
     {
+        public MoveNodeUpCommand() : base(GlobalCommandKeys.MoveNodeUpCommand)
+        {
+        }
+
         /// <summary>
         /// Public and not readonly, so other code can overwrite the identifier after the static
         /// constructor sets it.

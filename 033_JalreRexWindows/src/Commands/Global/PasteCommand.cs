@@ -9,6 +9,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class PasteCommand : Command
     {
+        public PasteCommand() : base(GlobalCommandKeys.PasteCommand)
+        {
+        }
+
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()

@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class PrintPreviewCommand : Command
     {
+        public PrintPreviewCommand() : base(GlobalCommandKeys.PrintPreviewCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class ReadPresentationFileCommand : Command
     {
+        public ReadPresentationFileCommand() : base(GlobalCommandKeys.ReadPresentationFileCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

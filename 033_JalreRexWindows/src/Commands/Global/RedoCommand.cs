@@ -9,6 +9,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class RedoCommand : Command
     {
+        public RedoCommand() : base(GlobalCommandKeys.RedoCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -1,9 +1,12 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 namespace JalreRex.Windows.Commands.Global
 {
     public class RefreshDataCommand : Command
     {
+        public RefreshDataCommand() : base(GlobalCommandKeys.RefreshDataCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -1,9 +1,12 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 namespace JalreRex.Windows.Commands.Global
 {
     public class RemoveGridGroupsCommand : Command
     {
+        public RemoveGridGroupsCommand() : base(GlobalCommandKeys.RemoveGridGroupsCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

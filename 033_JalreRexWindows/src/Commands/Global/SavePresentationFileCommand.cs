@@ -11,6 +11,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class SavePresentationFileCommand : Command
     {
+        public SavePresentationFileCommand() : base(GlobalCommandKeys.SavePresentationFileCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class SearchElementCommand : Command
     {
+        public SearchElementCommand() : base(GlobalCommandKeys.SearchElementCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class SelectAllCommand : Command
     {
+        public SelectAllCommand() : base(GlobalCommandKeys.SelectAllCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class SetupDefaultViewPresentationCommand : Command
     {
+        public SetupDefaultViewPresentationCommand() : base(GlobalCommandKeys.SetupDefaultViewPresentationCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

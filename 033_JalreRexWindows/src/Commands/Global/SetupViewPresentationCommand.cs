@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class SetupViewPresentationCommand : Command
     {
+        public SetupViewPresentationCommand() : base(GlobalCommandKeys.SetupViewPresentationCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -1,9 +1,12 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 namespace JalreRex.Windows.Commands.Global
 {
     public class ShowColumnChooserCommand : Command
     {
+        public ShowColumnChooserCommand() : base(GlobalCommandKeys.ShowColumnChooserCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -11,6 +11,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class ShowGridGroupPanelCommand : Command
     {
+        public ShowGridGroupPanelCommand() : base(GlobalCommandKeys.ShowGridGroupPanelCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -1,9 +1,12 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 namespace JalreRex.Windows.Commands.Global
 {
     public class ShowParametricasExplorer : Command
     {
+        public ShowParametricasExplorer() : base(GlobalCommandKeys.ShowParametricasExplorerCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -1,9 +1,12 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 namespace JalreRex.Windows.Commands.Global
 {
     public class ShowProjectExplorerWindow : Command
     {
+        public ShowProjectExplorerWindow() : base(GlobalCommandKeys.ShowProjectExplorerWindowCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

@@ -11,6 +11,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class ShowViewDetailCommand: Command
     {
+        public ShowViewDetailCommand() : base(GlobalCommandKeys.ShowViewDetailCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

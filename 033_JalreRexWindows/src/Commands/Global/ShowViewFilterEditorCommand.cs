@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class ShowViewFilterEditorCommand : Command
     {
+        public ShowViewFilterEditorCommand() : base(GlobalCommandKeys.ShowViewFilterEditorCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

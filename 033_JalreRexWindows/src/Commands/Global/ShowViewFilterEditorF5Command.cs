@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class ShowViewFilterEditorF5Command : Command
     {
+        public ShowViewFilterEditorF5Command() : base(GlobalCommandKeys.ShowViewFilterEditorF5Command)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

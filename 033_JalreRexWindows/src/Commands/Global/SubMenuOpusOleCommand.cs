@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class SubMenuOpusOleCommand : Command
     {
+        public SubMenuOpusOleCommand() : base(GlobalCommandKeys.SubMenuOpusOleCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

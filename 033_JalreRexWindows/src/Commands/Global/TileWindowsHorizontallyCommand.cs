@@ -10,6 +10,10 @@ namespace JalreRex.Windows.Commands.Global
     /// </summary>
     public class TileWindowsHorizontallyCommand : Command
     {
+        public TileWindowsHorizontallyCommand() : base(GlobalCommandKeys.TileWindowsHorizontallyCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

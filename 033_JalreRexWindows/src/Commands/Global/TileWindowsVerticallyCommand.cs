@@ -1,10 +1,13 @@
-using JalreRex.Windows.Services;
 using System.Runtime.CompilerServices;
 
 namespace JalreRex.Windows.Commands.Global
 {
     public class TileWindowsVerticallyCommand : Command
     {
+        public TileWindowsVerticallyCommand() : base(GlobalCommandKeys.TileWindowsVerticallyCommand)
+        {
+        }
+
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Initialize()
         {

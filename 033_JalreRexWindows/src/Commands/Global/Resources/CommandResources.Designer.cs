@@ -1995,6 +1995,24 @@ namespace JalreRex.Windows.Commands.Global.Resources {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Desplegar a Nivel 4.
+        /// </summary>
+        internal static string IdCommandExpandirNivel4_Text {
+            get {
+                return ResourceManager.GetString("IdCommandExpandirNivel4_Text", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Desplegar el agrupador hasta el nivel 4.
+        /// </summary>
+        internal static string IdCommandExpandirNivel4_ToolTip {
+            get {
+                return ResourceManager.GetString("IdCommandExpandirNivel4_ToolTip", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized string similar to Desplegar todo el agrupador.
         /// </summary>
         internal static string IdCommandExpandirTodoElAgrupador_Text {
