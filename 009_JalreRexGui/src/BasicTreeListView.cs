@@ -9,18 +9,13 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Nodes.Operations;
-using JalreRex.Common;
-using JalreRex.Common.DataStructures;
 using JalreRex.Commons.Localization;
 using JalreRex.Data.Services;
-using JalreRex.Data.Services.Attributes;
 using JalreRex.Data.Services.UserDefinedFields;
 using JalreRex.Data.Services.UserDefinedFields.Expressions;
 using JalreRex.Domain;
 using JalreRex.Gui.DataTransfer;
-using JalreRex.Gui.ErrorControls;
 using JalreRex.Gui.ViewControl;
-using JalreRex.Gui.Xceed.Editors;
 
 namespace JalreRex.Gui
 {

@@ -10,8 +10,6 @@ using Castle.Windsor;
 using DevExpress.Utils.Menu;
 using DevExpress.XtraLayout.Utils;
 using JalreRex.Commons.Localization;
-using JalreRex.Container;
-using JalreRex.Data.Dao;
 using JalreRex.Data.Services;
 using JalreRex.Data.Services.UserDefinedFields;
 using JalreRex.Data.Services.UserDefinedFields.Expressions;
@@ -24,8 +22,6 @@ using DevExpress.XtraBars;
 using DevExpress.XtraBars.Docking;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
-using JalreRex.Common;
-using JalreRex.Commands;
 
 namespace JalreRex.Gui
 {

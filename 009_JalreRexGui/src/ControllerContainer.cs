@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JalreRex.Commons;
-using JalreRex.Gui.Main;
 using JalreRex.Gui.ViewPresentation;
 using Jalrerex.Container;
 using ContainerException = Jalrerex.Container.ContainerException;

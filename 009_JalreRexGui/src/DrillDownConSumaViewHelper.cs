@@ -3,7 +3,6 @@ using DevExpress.Data;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using JalreRex.Commons.Services.Presentation;
 
 namespace JalreRex.Gui {
       /// <summary>

@@ -9,8 +9,6 @@ using JalreRex.Gui.DataTransfer;
 using JalreRex.Gui.ViewPresentation;
 using JalreRex.Presentation;
 using DevExpress.XtraBars.Docking;
-using JalreRex.Gui.ManagerGui;
-using JalreRex.Commons.ModelTypes;
 
 namespace JalreRex.Gui
 {

@@ -17,15 +17,8 @@ using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraTab;
 using JalreRex.Commons;
 using JalreRex.Commons.Utils;
-using JalreRex.Controllers.Parameters;
 using JalreRex.Data;
-using JalreRex.Data.Validations;
 using JalreRex.Presentation;
-using JalreRex.Presentation.Filtering;
-using JalreRex.Presentation.Presenters;
-using JalreRex.Presentation.Representators;
-using JalreRex.Presentation.Util;
-using JalreRex.Services.Filtering;
 using Castle.Windsor;
 
 namespace JalreRex.Gui {

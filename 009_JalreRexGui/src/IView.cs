@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using JalreRex.Domain;
 using JalreRex.Gui.DataTransfer;
 using JalreRex.Gui.UDFServices;
-using JalreRex.Gui.ViewDragDropServices;
 using JalreRex.Gui.ViewPresentation;
 using JalreRex.Presentation;
 using JalreRex.Data.Services.UserDefinedFields.Expressions;

@@ -6,7 +6,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using JalreRex.Commons;
-using JalreRex.Presentation.Util;
 
 namespace JalreRex.Gui {
     /// <summary>

@@ -6,16 +6,9 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraEditors.Registrator;
 using JalreRex.Commons;
-using JalreRex.Commons.ModelInformation;
 using JalreRex.Commons.Utils;
 using JalreRex.Data;
-using JalreRex.Data.Representation;
 using JalreRex.Presentation;
-using JalreRex.Presentation.Commanding;
-using JalreRex.Presentation.Presenters;
-using JalreRex.Presentation.Representators;
-using JalreRex.Presentation.Util;
-using JalreRex.Services.Filtering;
 using System.Drawing.Printing;
 using System;
 

@@ -5,15 +5,9 @@ using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using JalreRex.Commons.Lists;
-using JalreRex.Container;
 using JalreRex.Data.Services.UserDefinedFields;
-using JalreRex.Dictionary;
 using JalreRex.Gui.DataTransfer;
-using JalreRex.Gui.RowFormat;
-using JalreRex.Gui.UDF;
 using JalreRex.Gui.ViewControl;
-using JalreRex.Percepcion;
 using JalreRex.Presentation;
 
 namespace JalreRex.Gui

@@ -4,15 +4,10 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Columns;
 using System.Windows.Forms;
 using DevExpress.Utils;
-using JalreRex.Dictionary;
-using JalreRex.Gui.UDF;
 using JalreRex.Gui.ViewControl;
-using JalreRex.Percepcion;
 using JalreRex.Presentation;
-using JalreRex.Commons.Lists;
 using JalreRex.Data.Services.UserDefinedFields;
 using JalreRex.Gui.DataTransfer;
-using JalreRex.Gui.RowFormat;
 
 namespace JalreRex.Gui
 {

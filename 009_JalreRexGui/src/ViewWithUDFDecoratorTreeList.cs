@@ -4,15 +4,10 @@ using System.Windows.Forms;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.Utils;
 using DevExpress.XtraTreeList.Columns;
-using JalreRex.Dictionary;
-using JalreRex.Gui.UDF;
 using JalreRex.Gui.ViewControl;
-using JalreRex.Percepcion;
 using JalreRex.Presentation;
-using JalreRex.Commons.Lists;
 using JalreRex.Data.Services.UserDefinedFields;
 using JalreRex.Gui.DataTransfer;
-using JalreRex.Gui.RowFormat;
 using DevExpress.XtraTreeList;
 
 namespace JalreRex.Gui

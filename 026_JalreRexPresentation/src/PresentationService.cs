@@ -18,10 +18,8 @@ namespace JalreRex.Presentation
 	using DevExpress.XtraEditors.Repository;
 
 	using JalreRex.Commons;
-	using JalreRex.Commons.Collections;
 	using JalreRex.Commons.Localization;
 	using JalreRex.Dao;
-	using JalreRex.DaoContainer;
 	using JalreRex.Presentation.Reporting;
 
 	using NHibernate;

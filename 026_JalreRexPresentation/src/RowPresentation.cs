@@ -5,7 +5,6 @@ namespace JalreRex.Presentation
 	using System;
 	using System.Drawing;
 
-	using JalreRex.Commons.Reflection;
 	using JalreRex.Presentation.Reporting;
 
 	using NHibernate;

@@ -1,4 +1,3 @@
-using Jalrerex.Commons.Services.Utility.UndoService;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Linq;

@@ -10,8 +10,6 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Nodes.Operations;
 
-using JalreRex.Container;
-using JalreRex.Utils;
 
 namespace JalreRex.Gui.ViewControl
 {

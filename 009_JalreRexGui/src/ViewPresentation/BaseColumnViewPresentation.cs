@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using JalreRex.Commons;
-using JalreRex.Commons.Services.Presentation;
 using JalreRex.Domain;
 
 namespace JalreRex.Gui.ViewPresentation {

@@ -4,7 +4,6 @@ using System.Linq;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Columns;
-using JalreRex.Commons.Services.Presentation;
 using JalreRex.Domain;
 using DevExpress.XtraGrid.Menu;
 using JalreRex.Commons.Localization;

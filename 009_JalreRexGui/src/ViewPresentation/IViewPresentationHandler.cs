@@ -1,4 +1,3 @@
-using JalreRex.Commons.Services.Presentation;
 
 namespace JalreRex.Gui.ViewPresentation
 {

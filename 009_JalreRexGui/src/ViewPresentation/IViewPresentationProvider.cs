@@ -1,4 +1,3 @@
-using JalreRex.Commons.Services.Presentation;
 using System;
 
 namespace JalreRex.Gui.ViewPresentation

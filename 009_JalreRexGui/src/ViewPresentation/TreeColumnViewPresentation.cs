@@ -4,7 +4,6 @@ using System.Linq;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.StyleFormatConditions;
-using JalreRex.Commons.Services.Presentation;
 using System.Windows.Forms;
 using System.Drawing;
 using JalreRex.Domain;

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using JalreRex.Commons.Services.Presentation;
-using JalreRex.Commons.Services.UserDefinedFields;
 
 namespace JalreRex.Gui.ViewPresentation {
       public struct ViewPresentationInfo {

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using System.ComponentModel;
-using Jalrerex.Commons.Localization;
 using System.Drawing;
 using JalreRex.Presentation.OpusTypes;
 using System.Drawing.Imaging;

@@ -1,4 +1,3 @@
-using Jalrerex.Commons.Services.Utility.UndoService;
 using JalreRex.Dao;
 using JalreRex.Presentation.OpusTypes;
 using Newtonsoft.Json;

@@ -1,5 +1,7 @@
 namespace JalreRex.Windows.Application
 {
+    using JalreRex.Commons.Utils;
+    using JalreRex.Commons.Services;
     using System.Collections.Generic;
     using Core.EventArguments;
     using UserInterfaceControls.ProjectExplorer;
@@ -9,10 +11,7 @@ namespace JalreRex.Windows.Application
     using System.IO;
     using System;
     using System.Linq;
-    using ProjectContext.DataAccess;
-    using Commons.Utils;
     using Jalrerex.Container;
-    using Commons.Services;
     using JalreRex.Windows.ProjectSchema.Interfaces;
     using ProjectContext;
     using Commands;

@@ -21,7 +21,7 @@ namespace JalreRex.Windows.Application
             _strip = strip;
         }
 
-        public override void AddItem(int index, MenuItem menu)
+        public override void AddItem(int index, UserInterfaceModel.MenuItem menu)
         {
             ToolStripMenuItem m = new ToolStripMenuItem();
             m.Name = menu.Name;
@@ -44,7 +44,7 @@ namespace JalreRex.Windows.Application
             }
         }
         
-        public override void AddItem(MenuItem menu)
+        public override void AddItem(UserInterfaceModel.MenuItem menu)
         {
             if (menu.Parent != null)
             {
@@ -62,7 +62,7 @@ namespace JalreRex.Windows.Application
         /// RemoveByKey ignores names that are absent; a missing parent entry means nothing is
         /// removed.
         /// </summary>
-        public override void RemoveItem(MenuItem menu)
+        public override void RemoveItem(UserInterfaceModel.MenuItem menu)
         {
             if (menu.Parent != null)
             {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DevExpress.Skins;
 using DevExpress.XtraTab;
-using JalreRex.Presentation.InterfacesGraficas;
 using JalreRex.Windows.UserInterfaceControls.ViewControls;
 using Castle.MicroKernel;
 using JalreRex.Windows.Core.EventArguments;

@@ -2,8 +2,6 @@ namespace JalreRex.Windows.UserInterfaceModel
 {
 	#region using directives
 		using	System;
-		using	Commons.Core.UserInterface;
-		using	UserInterface;
 	#endregion
 
 	/// <summary>

@@ -2,7 +2,6 @@ namespace JalreRex.Windows.UserInterfaceModel
 {
 	#region using directives
 		using	System;
-		using	UserInterface;
 	#endregion
 
 	/// <summary>

@@ -1,4 +1,3 @@
-using JalreRex.Commons.Services.Presentation;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.Utils;
 using System.Drawing;

@@ -1,4 +1,5 @@
 using System;
+using JalreRex.Windows.OPUSHelp;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -10,7 +11,6 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using JalreRex.Commons.Data;
 using JalreRex.Commons.Services.Adu.Interfaces;
-using JalreRex.Windows.OPUSHelp;
 using JalreRex.Windows.ProjectSchema;
 using JalreRex.Windows.ProjectSession;
 using Jalrerex.Container;

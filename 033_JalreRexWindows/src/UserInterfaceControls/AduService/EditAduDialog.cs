@@ -1,12 +1,11 @@
 using DevExpress.XtraEditors;
+using JalreRex.Windows.OPUSHelp;
 
 using JalreRex.Commons.Services.Adu.Interfaces;
 
 using System;
 using System.Windows.Forms;
 using Jalrerex.Container;
-using JalreRex.Windows.OPUSHelp;
-using JalreRex.Windows.Properties;
 
 namespace JalreRex.Windows.UserInterfaceControls.AduService
 {

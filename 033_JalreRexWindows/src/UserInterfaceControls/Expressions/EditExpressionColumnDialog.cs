@@ -1,14 +1,12 @@
 using System;
+using JalreRex.Windows.OPUSHelp;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using JalreRex.Commons.Services.Expressions;
 using Jalrerex.Container;
 using JalreRex.Commons.Services.Adu.Interfaces;
-using JalreRex.Windows.OPUSHelp;
-using JalreRex.Windows.Properties;
 using DevExpress.XtraEditors.Controls;
-using JalreRex.Commons.Types;
 
 
 namespace JalreRex.Windows.UserInterfaceControls.Expressions

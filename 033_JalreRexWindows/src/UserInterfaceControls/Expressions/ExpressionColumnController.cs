@@ -7,8 +7,6 @@ using JalreRex.Windows.Views;
 using JalreRex.Commons.Services.Adu.Interfaces;
 using JalreRex.Commons.Data;
 using JalreRex.Windows.Commons;
-using JalreRex.Commons.Services.Adu.Beans;
-using JalreRex.Windows.BusinessServices;
 using JalreRex.Commons.Services.Expressions;
 using JalreRex.Commons.Services.Reporting;
 

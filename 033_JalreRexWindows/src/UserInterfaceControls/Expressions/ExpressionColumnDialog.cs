@@ -1,4 +1,5 @@
 using System;
+using JalreRex.Windows.OPUSHelp;
 using System.ComponentModel;
 using System.Drawing;
 using System.Collections.Generic;
@@ -10,7 +11,6 @@ using ParserAdapter = JalreRex.Commons.Services.Expressions.ParserAdapter;
 using JalreRex.Commons.Data;
 using DevExpress.XtraGrid.Columns;
 using Jalrerex.Container;
-using JalreRex.Windows.OPUSHelp;
 
 namespace JalreRex.Windows.UserInterfaceControls.Expressions
 {

@@ -2,8 +2,6 @@ using System;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Nodes.Operations;
-using JalreRex.Presentation.Presenter;
-using Jalrerex.Windows.ProjectSession.ProjectExplorer;
 
 namespace JalreRex.Windows.UserInterfaceControls.ProjectExplorer
 {

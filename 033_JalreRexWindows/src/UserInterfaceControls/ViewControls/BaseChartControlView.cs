@@ -6,20 +6,10 @@ using DevExpress.Data.PivotGrid;
 using DevExpress.XtraCharts;
 using DevExpress.XtraPivotGrid;
 using DevExpress.XtraReports.UI;
-using JalreRex.Commons.Exceptions;
 using JalreRex.Commons.Services;
-using JalreRex.Commons.Services.Exporting;
 using JalreRex.Presentation;
-using JalreRex.Windows.Forms.ApplicationForms;
-using JalreRex.Windows.Forms.Exporting;
-using JalreRex.Windows.Forms.Inputs;
-using JalreRex.Windows.ProjectDescriptors;
-using JalreRex.Windows.Services.PreviewButtons;
-using JalreRex.Windows.UserInterfaceControls.OpusControls;
 using JalreRex.Windows.Views;
 using JalreRex.Windows.Views.DataTransfer;
-using JalreRex.Windows.Views.EventHandlers;
-using JalreRex.Windows.Views.Presentation;
 using System.Drawing;
 
 namespace JalreRex.Windows.UserInterfaceControls.ViewControls

@@ -1,22 +1,13 @@
-using JalreRex.Windows.Forms.Inputs;
 using System;
 using System.Linq;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using DevExpress.XtraPivotGrid;
-using JalreRex.Windows.Forms.ApplicationForms;
-using JalreRex.Windows.Forms.Exporting;
-using JalreRex.Windows.Services.PreviewButtons;
 using JalreRex.Windows.Views;
 using JalreRex.Windows.Views.DataTransfer;
-using JalreRex.Windows.Views.EventHandlers;
-using JalreRex.Windows.Views.Presentation;
-using JalreRex.Windows.UserInterfaceControls.OpusControls;
 using JalreRex.Commons;
-using JalreRex.Windows.ProjectDescriptors;
 using JalreRex.Commons.Services;
-using JalreRex.Commons.Services.Exporting;
 using JalreRex.Presentation;
 
 namespace JalreRex.Windows.UserInterfaceControls.ViewControls

@@ -1,11 +1,11 @@
 namespace JalreRex.Windows.UserInterfaceControls.ViewControls
 {
     using System;
+    using JalreRex.Windows.OPUSHelp;
     using System.Collections.Generic;
     using System.Windows.Forms;
     using DevExpress.XtraEditors;
     using JalreRex.Windows.Commands;
-    using JalreRex.Windows.OPUSHelp;
     using JalreRex.Windows.Views;
     using SpreadsheetGear.Windows.Forms;
     using DevExpress.XtraBars;

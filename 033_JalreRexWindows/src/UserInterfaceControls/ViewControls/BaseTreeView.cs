@@ -17,7 +17,6 @@ using DevExpress.XtraBars;
 using JalreRex.Commons.Services;
 using JalreRex.Presentation;
 using JalreRex.Windows.Commands;
-using JalreRex.Windows.UserInterfaceControls.BuscarDialog;
 using JalreRex.Windows.Views;
 using JalreRex.Windows.Views.DataTransfer;
 

@@ -1,9 +1,9 @@
 using System.Collections.ObjectModel;
+using JalreRex.Commons.Services;
 using System.IO;
 
 namespace JalreRex.Windows.UserInterfaceControls.ViewControls
 {
-    using Commons.Services;
     using Jalrerex.Container;
 
     internal class TreeListStateService

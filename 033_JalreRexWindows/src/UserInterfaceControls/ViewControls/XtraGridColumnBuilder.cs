@@ -1,6 +1,6 @@
 namespace JalreRex.Windows.UserInterfaceControls.ViewControls
 {
-    using Commons.Data;
+    using JalreRex.Commons.Data;
     using DevExpress.XtraGrid.Views.Base;
 
     public class XtraGridColumnBuilder : BaseColumnBuilder

@@ -1,6 +1,6 @@
 namespace JalreRex.Windows.UserInterfaceControls.ViewControls
 {
-    using Commons.Data;
+    using JalreRex.Commons.Data;
     using DevExpress.XtraTreeList;
 
     public class XtraTreeListColumnBuilder : BaseColumnBuilder
