@@ -1,5 +1,6 @@
 namespace JalreRex.Windows.Views
 {
+    using ViewDataDTO = JalreRex.Gui.DataTransfer.ViewDataDTO;
     using System;
     using DataTransfer;
     using JalreRex.Windows.ProjectContext;

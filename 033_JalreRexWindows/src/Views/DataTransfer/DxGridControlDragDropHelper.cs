@@ -1,4 +1,5 @@
 using System;
+using JalreRex.Gui.DataTransfer;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;

@@ -1,5 +1,7 @@
 namespace JalreRex.Windows.Views.DataTransfer
 {
+    using JalreRex.Gui.DataTransfer;
+
     /// <summary>
     /// Obtiene o establece el objeto que abstrae el acceso a la información del editor
     /// activo sobre la vista.
