@@ -1,3 +1,4 @@
+using Jalrerex.Commons.Services.Utility.UndoService;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 using System.Linq;

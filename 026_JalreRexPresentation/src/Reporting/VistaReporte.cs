@@ -1,3 +1,4 @@
+using Jalrerex.Commons.Services.Utility.UndoService;
 using JalreRex.Dao;
 using JalreRex.Presentation.OpusTypes;
 using Newtonsoft.Json;
