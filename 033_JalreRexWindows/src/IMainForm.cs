@@ -5,6 +5,7 @@ namespace JalreRex.Windows
     using JalreRex.Commons.Services.Reporting.Custom;
     using JalreRex.Windows.EventsArgs;
     using JalreRex.Windows.Views;
+    using Opus.Planet.AdministradorReportes.Reportes;
 
     /// <summary>
     /// Define el contrato que debe cumplir la ventana principal de la aplicación.
