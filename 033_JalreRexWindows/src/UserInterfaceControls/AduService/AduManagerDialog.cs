@@ -10,6 +10,7 @@ using DevExpress.Skins;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using JalreRex.Commons.Data;
+using JalreRexErrorProvider = JalreRex.Gui.JalreRexErrorProvider;
 using JalreRex.Commons.Services.Adu.Interfaces;
 using JalreRex.Windows.ProjectSchema;
 using JalreRex.Windows.ProjectSession;
