@@ -206,6 +206,22 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls
         }
 
         /// <summary>
+        /// Moves to the next row; with no focused row, to the first.
+        /// </summary>
+        public void MoveNextVisible()
+        {
+            if (columnView.FocusedRowHandle >= 0) { columnView.MoveNext(); } else { columnView.MoveFirst(); }
+        }
+
+        /// <summary>
+        /// Moves to the previous row; with no focused row, to the last.
+        /// </summary>
+        public void MovePrevVisible()
+        {
+            if (columnView.FocusedRowHandle >= 0) { columnView.MovePrev(); } else { columnView.MoveLast(); }
+        }
+
+        /// <summary>
         /// Each selected row becomes one line, with cells from visible columns joined by tabs, so
         /// text pasted into a spreadsheet lands in cells. Example: two rows of three columns give
         /// "a\tb\tc\r\nd\te\tf\r\n".
