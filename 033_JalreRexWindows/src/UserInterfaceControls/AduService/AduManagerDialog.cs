@@ -1,4 +1,5 @@
 using System;
+using JalreRex.Windows.OPUSHelp;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
@@ -9,8 +10,8 @@ using DevExpress.Skins;
 using DevExpress.XtraEditors;
 using DevExpress.XtraLayout;
 using JalreRex.Commons.Data;
+using JalreRexErrorProvider = JalreRex.Gui.JalreRexErrorProvider;
 using JalreRex.Commons.Services.Adu.Interfaces;
-using JalreRex.Windows.OPUSHelp;
 using JalreRex.Windows.ProjectSchema;
 using JalreRex.Windows.ProjectSession;
 using Jalrerex.Container;
