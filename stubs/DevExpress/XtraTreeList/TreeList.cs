@@ -685,6 +685,12 @@ namespace DevExpress.XtraTreeList
             }
         }
 
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            ToolTipController?.OnMouseMove(this, e.Location);
+        }
+
         protected override void OnMouseWheel(MouseEventArgs e)
         {
             base.OnMouseWheel(e);

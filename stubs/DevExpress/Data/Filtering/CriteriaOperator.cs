@@ -14,9 +14,10 @@ namespace DevExpress.Data.Filtering
     {
         private static readonly Dictionary<string, ICustomFunctionOperator> customFunctions = new Dictionary<string, ICustomFunctionOperator>(StringComparer.OrdinalIgnoreCase);
 
-        public static CriteriaOperator Parse(string criteria)
+        /// <summary>Parses the criteria; each ? in it takes the next of the parameters as its value (null past the last).</summary>
+        public static CriteriaOperator Parse(string criteria, params object[] parameters)
         {
-            return string.IsNullOrWhiteSpace(criteria) ? null : new CriteriaParser(criteria).ParseAll();
+            return string.IsNullOrWhiteSpace(criteria) ? null : new CriteriaParser(criteria, parameters).ParseAll();
         }
 
         public static string ToString(CriteriaOperator criteria)

@@ -1,7 +1,7 @@
 // Stand-in for DevExpress Data.Filtering: the parser of the criteria language into a
 // CriteriaOperator tree. Precedence, lowest first: Or, And, Not, comparisons (= == <> != < >
-// <= >= Like, Is [Not] Null), + -, * / %, unary - +. Operands: [Property] or Property.Path,
-// 'text', numbers, #date#, True, False, null, (expression) and Function(arguments); Iif and
+// <= >= Like, Is [Not] Null), + -, * / %, unary - +. Operands: [Property], [Property].[Path] or
+// Property.Path, ? (the next parameter's value), 'text', numbers, #date#, True, False, null, (expression) and Function(arguments); Iif and
 // IsNull are built in, any other name is a custom function.
 using System;
 using System.Collections.Generic;
@@ -12,11 +12,14 @@ namespace DevExpress.Data.Filtering
     internal class CriteriaParser
     {
         private readonly string text;
+        private readonly object[] parameters;
         private int position;
+        private int parameterIndex;
 
-        public CriteriaParser(string text)
+        public CriteriaParser(string text, object[] parameters)
         {
             this.text = text;
+            this.parameters = parameters ?? new object[0];
         }
 
         public CriteriaOperator ParseAll()
@@ -198,14 +201,24 @@ namespace DevExpress.Data.Filtering
             }
             if (c == '[')
             {
-                int end = text.IndexOf(']', position);
-                if (end < 0)
+                string name = string.Empty;
+                do
                 {
-                    throw Error("] expected");
+                    int end = text.IndexOf(']', position);
+                    if (end < 0)
+                    {
+                        throw Error("] expected");
+                    }
+                    name += (name.Length > 0 ? "." : string.Empty) + text.Substring(position + 1, end - position - 1);
+                    position = end + 1;
                 }
-                string name = text.Substring(position + 1, end - position - 1);
-                position = end + 1;
+                while (position + 1 < text.Length && text[position] == '.' && text[position + 1] == '[' && ++position > 0);
                 return new OperandProperty(name);
+            }
+            if (c == '?')
+            {
+                position++;
+                return new OperandValue(parameterIndex < parameters.Length ? parameters[parameterIndex++] : null);
             }
             if (c == '\'')
             {

@@ -6,7 +6,7 @@ using System.Drawing.Drawing2D;
 
 namespace DevExpress.Utils.Drawing
 {
-    public class GraphicsCache : IDisposable
+    public partial class GraphicsCache : IDisposable
     {
         private readonly Dictionary<Color, SolidBrush> brushes = new Dictionary<Color, SolidBrush>();
 
@@ -36,6 +36,19 @@ namespace DevExpress.Utils.Drawing
         public void DrawRectangle(Pen pen, RectangleF rectangle)
         {
             Graphics.DrawRectangle(pen, rectangle.X, rectangle.Y, rectangle.Width, rectangle.Height);
+        }
+
+        public void DrawLine(float x1, float y1, float x2, float y2, Color color, int thickness)
+        {
+            using (Pen pen = new Pen(color, thickness))
+            {
+                Graphics.DrawLine(pen, x1, y1, x2, y2);
+            }
+        }
+
+        public void DrawString(string text, Font font, Color foreColor, RectangleF bounds, StringFormatInfo format)
+        {
+            Graphics.DrawString(text, font, GetSolidBrush(foreColor), bounds, format.Value);
         }
 
         public void TranslateTransform(float dx, float dy, MatrixOrder order)

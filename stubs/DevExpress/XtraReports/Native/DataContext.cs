@@ -168,7 +168,7 @@ namespace DevExpress.XtraReports.Native.Data
             => new DataBrowser(report.CurrentAt(dataSource, dataMember));
 
         /// <summary>The properties of the items at a data member path, with the report's calculated fields for that path.</summary>
-        public PropertyDescriptorCollection GetItemProperties(object dataSource, string dataMember)
+        public override PropertyDescriptorCollection GetItemProperties(object dataSource, string dataMember)
         {
             var type = GetPropertyType(dataSource, dataMember);
             var itemType = type == null ? null : ItemTypeOf(type);

@@ -158,7 +158,8 @@ namespace DevExpress.XtraReports.UI
             }
         }
 
-        private static object BuiltIn(string name, object[] v)
+        /// <summary>The built-in function of this lower-case name (Trim, ToInt, IsNullOrEmpty...) over its argument values.</summary>
+        internal static object BuiltIn(string name, object[] v)
         {
             object A(int i) => i < v.Length ? v[i] : null;
             string S(int i) => A(i) == null ? null : Convert.ToString(A(i), CultureInfo.CurrentCulture);

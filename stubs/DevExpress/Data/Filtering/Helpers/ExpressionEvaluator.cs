@@ -1,11 +1,13 @@
 // Stand-in for DevExpress Data.Filtering.Helpers: ExpressionEvaluator, evaluates a criteria tree
 // against a record whose fields it reads through the given property descriptors (a dotted name
 // goes on through the properties of each value). Custom functions are those registered with
-// CriteriaOperator.RegisterCustomFunction.
+// CriteriaOperator.RegisterCustomFunction; other names are the built-in functions of the reports'
+// evaluator (Trim, ToInt...).
 using System;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
 using DevExpress.XtraGrid;
+using DevExpress.XtraReports.UI;
 
 namespace DevExpress.Data.Filtering.Helpers
 {
@@ -97,16 +99,12 @@ namespace DevExpress.Data.Filtering.Helpers
                 default:
                     string name = Convert.ToString(((OperandValue)function.Operands[0]).Value);
                     ICustomFunctionOperator custom = CriteriaOperator.GetCustomFunction(name);
-                    if (custom == null)
-                    {
-                        throw new InvalidOperationException("Función desconocida: " + name);
-                    }
                     object[] operands = new object[function.Operands.Count - 1];
                     for (int i = 1; i < function.Operands.Count; i++)
                     {
                         operands[i - 1] = Eval(function.Operands[i], row);
                     }
-                    return custom.Evaluate(operands);
+                    return custom != null ? custom.Evaluate(operands) : ReportExpression.BuiltIn(name.ToLowerInvariant(), operands);
             }
         }
 
