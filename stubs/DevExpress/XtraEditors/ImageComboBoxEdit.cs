@@ -1,5 +1,5 @@
-// Stand-in for DevExpress XtraEditors: ImageComboBoxEdit, a pick list of described values over ComboBox;
-// EditValue is the picked item's Value.
+// Stand-in for DevExpress XtraEditors: ImageComboBoxEdit, a pick list of described values, a kind of
+// ComboBoxEdit; EditValue is the picked item's Value.
 using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
@@ -7,7 +7,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    public class ImageComboBoxEdit : ComboBox, BaseEdit
+    public class ImageComboBoxEdit : ComboBoxEdit
     {
         public ImageComboBoxEdit()
         {
@@ -22,9 +22,11 @@ namespace DevExpress.XtraEditors
             };
         }
 
-        public RepositoryItemImageComboBox Properties { get; } = new RepositoryItemImageComboBox();
+        public new RepositoryItemImageComboBox Properties { get; } = new RepositoryItemImageComboBox();
 
-        public object EditValue
+        public override string EditorTypeName => "ImageComboBoxEdit";
+
+        public new object EditValue
         {
             get { return (SelectedItem as ImageComboBoxItem)?.Value; }
             set
@@ -39,14 +41,6 @@ namespace DevExpress.XtraEditors
                 }
                 SelectedIndex = index;
             }
-        }
-
-        public event EventHandler EditValueChanged;
-
-        protected override void OnSelectedIndexChanged(EventArgs e)
-        {
-            base.OnSelectedIndexChanged(e);
-            EditValueChanged?.Invoke(this, e);
         }
     }
 }

@@ -11,6 +11,7 @@ namespace DevExpress.XtraReports.UI
     public class XRLabel : XRControl
     {
         public XRSummary Summary { get; set; }
+        public bool PrintOnEmptyDataSource { get; set; }
         public float Angle { get; set; }
         public bool AutoWidth { get; set; }
         public event SummaryGetResultHandler SummaryGetResult;
@@ -140,6 +141,7 @@ namespace DevExpress.XtraReports.UI
         }
 
         public XRTableRowCollection Rows { get; }
+        public int RowHeight { get; set; }
 
         /// <summary>Sets the table height to the sum of its rows and each row's width to the table's.</summary>
         public void AdjustSize()

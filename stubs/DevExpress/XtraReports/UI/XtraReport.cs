@@ -98,6 +98,8 @@ namespace DevExpress.XtraReports.UI
         public string ScriptsSource { get; set; } = "";
         public string ScriptReferencesString { get; set; } = "";
         public PrintingSystemBase PrintingSystem => printingSystem ?? (printingSystem = new PrintingSystem());
+        public XtraPageSettingsBase PageSettings => new ReportPageSettings(this);
+        public PrinterSettingsUsing DefaultPrinterSettingsUsing { get; } = new PrinterSettingsUsing();
         public PageList Pages => new PageList(PrintingSystem.Document.Pages);
 
         /// <summary>The report's data context, made by the report over its calculated fields.</summary>
@@ -121,6 +123,19 @@ namespace DevExpress.XtraReports.UI
         }
 
         public void CreateDocument(bool buildPagesInBackground) => CreateDocument();
+
+        /// <summary>The page settings of a report, read from and written to the report itself.</summary>
+        private class ReportPageSettings : XtraPageSettingsBase
+        {
+            private readonly XtraReport report;
+
+            public ReportPageSettings(XtraReport report) { this.report = report; }
+
+            public override bool Landscape { get => report.Landscape; set => report.Landscape = value; }
+            public override PaperKind PaperKind { get => report.PaperKind; set => report.PaperKind = value; }
+            public override Margins Margins { get => report.Margins; set => report.Margins = value; }
+            public override string PrinterName { get => report.PrinterName; set => report.PrinterName = value; }
+        }
 
         /// <summary>Reads a property path, a calculated field or a parameter for a row of this report.</summary>
         public object GetFieldValue(object row, string path) => (ActiveEngine ?? new ReportEngine(this)).ValueOf(row, path);

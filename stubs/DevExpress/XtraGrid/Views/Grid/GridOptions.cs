@@ -24,7 +24,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public int RowSeparatorHeight { get; set; }
         public GroupDrawMode GroupDrawMode { get; set; }
         public ShowButtonModeEnum ShowButtonMode { get; set; }
-        public DefaultBoolean HeaderFilterButtonShowMode { get; set; }
+        public DevExpress.XtraEditors.Controls.FilterButtonShowMode HeaderFilterButtonShowMode { get; set; }
         public NewItemRowPosition NewItemRowPosition { get; set; }
     }
 
