@@ -3,6 +3,7 @@ using DevExpress.XtraReports.Native;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
 using JalreRex.Commons.Utils;
+using Jalrerex.Commons.Core;
 using System;
 using System.ComponentModel;
 using System.Drawing;

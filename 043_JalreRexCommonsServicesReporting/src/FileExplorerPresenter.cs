@@ -8,6 +8,7 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Nodes.Operations;
 using System.Linq;
+using JalreRex.Gui;
 
 namespace JalreRex.Commons.Services.Reporting.Custom
 {

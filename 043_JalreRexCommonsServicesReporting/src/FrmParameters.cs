@@ -7,6 +7,7 @@ using DevExpress.XtraPrinting.Control;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
 using JalreRex.Commons.Utils;
+using Jalrerex.Commons.Core;
 using DevExpress.XtraEditors;
 
 namespace JalreRex.Commons.Services.Reporting.Custom

@@ -2,7 +2,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Shape;
 using DevExpress.XtraReports.UI;
 using JalreRex.Commons.Data.Programacion;
-using JalreRex.Commons.Services.BusinessLogic;
 using System;
 using System.Drawing;
 

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using JalreRex.Gui;
 using DevExpress.XtraTreeList.Nodes;
 
 namespace JalreRex.Commons.Services.Reporting.Custom
@@ -21,6 +22,13 @@ namespace JalreRex.Commons.Services.Reporting.Custom
         #endregion
 
         #region Constructores
+        protected ReportExplorerPresenter(ReportExplorerView explorerForm, string pathExploracionInicial, string extReports)
+            : base(pathExploracionInicial, extReports, explorerForm.tlExplorer)
+        {
+            explorerControl = explorerForm;
+            tlExplorer = explorerForm.tlExplorer;
+        }
+
         static ReportExplorerPresenter()
         {
             // Name of the extra tree column that holds the report type, filled in by

@@ -23,6 +23,8 @@ using DevExpress.Data;
 using DevExpress.XtraReports.Parameters;
 using System.Drawing;
 using System.Drawing.Imaging;
+using JalreRex.Gui;
+using PageBreak = SpreadsheetGear.PageBreak;
 
 namespace JalreRex.Commons.Services.Reporting.Custom
 {
@@ -701,7 +703,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
             //Asigna los valores de los parametros
             foreach (KeyValuePair<string, object> param in reportCfg.ParameterValues)
             {
-                IParameter parameter = ParameterHelper.GetByName(report.Parameters, param.Key);
+                Parameter parameter = report.Parameters[param.Key];
                 if (parameter != null)
                     parameter.Value = param.Value;
             }
@@ -741,7 +743,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
         /// <returns></returns>
         public ReportCfg LoadConfigurationReport(string fullPathCfg)
         {
-            // knownTypes holds the types marked with KnownDataTypeToReportCfgAttribute in the
+            // knownTypes holds the types marked with KnownTypeToReportCfgAttribute in the
             // report assembly. The same list must be used for saving and loading, so that those
             // values round-trip.
             return XmlSerializationService.Deserialize<ReportCfg>(fullPathCfg, knownTypes);
@@ -831,7 +833,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
             {
                 foreach (Type report in assemblyReports.GetExportedTypes())
                 {
-                    if (report.GetCustomAttributes(typeof(ReportUserIterfaceAttribute), false).GetLength(0) > 0)
+                    if (report.GetCustomAttributes(typeof(ReportePublicoAttribute), false).GetLength(0) > 0)
                     {
                         //Obtiene el displayname del atributo del reporte.
                         string displayName = report.Name;
@@ -842,7 +844,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
                         //Agrega el nombre del reporte al mapa de info del reporte
                         TiposReportes[report.FullName] = new KeyValuePair<Type, string>(report, displayName);
                     }
-                    else if (report.GetCustomAttributes(typeof(KnownDataTypeToReportCfgAttribute), false).GetLength(0) > 0)
+                    else if (report.GetCustomAttributes(typeof(KnownTypeToReportCfgAttribute), false).GetLength(0) > 0)
                     {
                         //Agrega el tipo para realizar el deserializing
                         knownTypes.Add(report);

@@ -445,7 +445,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
             // When exporting to a spreadsheet, growable controls get one extra point of font size.
             if (reportTarget == ReportTarget.Excel && control.CanGrow)
                 fontSize++;
-            Font font = new Font(cell.Font.Name, fontSize, fontStyle);
+            System.Drawing.Font font = new System.Drawing.Font(cell.Font.Name, fontSize, fontStyle);
             control.Font = font;
 
             // Dash style and width come from the left border only and apply to all four sides.

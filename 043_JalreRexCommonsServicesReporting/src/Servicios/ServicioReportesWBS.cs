@@ -17,7 +17,6 @@ namespace JalreRex.Commons.Services.Reporting.Custom.Servicios
     using DevExpress.XtraReports.Parameters;
     using DevExpress.XtraReports.UI;
 
-    using JalreRex.Commons.Data.Catalogos;
     using JalreRex.Commons.Data.Programacion;
 
     /// <summary>
@@ -519,7 +518,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom.Servicios
             {
                 // ToArray takes a snapshot because bindings are removed and added inside the loop.
                 // Changing the live collection during foreach would throw.
-                foreach (XRBinding bind in control.DataBindings.ToArray())
+                foreach (XRBinding bind in control.DataBindings.Cast<XRBinding>().ToArray())
                 {
                     if (bind.DataMember.IndexOf(string.Format("{0}.", namePropertyAgrupador)) > -1)
                     {
