@@ -6,7 +6,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Presentation;
-using JalreRex.Presentation.Util;
 using System.Linq;
 using DevExpress.XtraGrid.Columns;
 using JalreRex.Presentation.Reporting;

@@ -2,7 +2,6 @@ using System;
 using DevExpress.XtraReports.UI;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Presentation;
-using JalreRex.Presentation.Util;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;

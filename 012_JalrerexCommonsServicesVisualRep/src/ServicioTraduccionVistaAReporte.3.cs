@@ -5,7 +5,6 @@ using DevExpress.XtraPrinting;
 using System.Linq;
 using JalreRex.Commons.Services.Reporting;
 using JalreRex.Commons.Services.Reporting.Custom;
-using JalreRex.Commons.Services.Reporting.PerfilesImpresion;
 using JalreRex.Presentation;
 
 using System;
@@ -20,7 +19,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraPrinting.Localization;
 using JalreRex.Commons.Services.Reporting;
 using JalreRex.Commons.Services.Reporting.Custom;
-using JalreRex.Commons.Services.Reporting.PerfilesImpresion;
 using JalreRex.Presentation;
 using JalreRex.Presentation.Reporting;
 using DevExpress.XtraEditors;

@@ -1,5 +1,4 @@
 using System;
-using JalreRex.Commons.Services.Report.Parameters;
 using System.Runtime.Serialization;
 using System.IO;
 using System.Collections.Generic;

@@ -71,6 +71,19 @@ namespace Opus.Planet.AdministradorReportes
         protected virtual void OnSetProjectContext()
         {
         }
+
+        private DatosReporteModulo1 datosReporte;
+
+        /// <summary>Datos que se enlazan al reporte; los crea CreaDatosReporte la primera vez.</summary>
+        public DatosReporteModulo1 DatosReporte
+        {
+            get { return datosReporte ?? (datosReporte = CreaDatosReporte()); }
+        }
+
+        protected virtual DatosReporteModulo1 CreaDatosReporte()
+        {
+            return new DatosReporteModulo1();
+        }
         public string ProjectSessionId
         {
             get

@@ -2,10 +2,6 @@ using System.Xml.Serialization;
 using JalreRex.Commons;
 using JalreRex.Commons.Data;
 using JalreRex.Commons.Services.Reporting.IU;
-using Opus.Commons.Presentation;
-using Opus.Planet.BusinessComponents;
-using Opus.Planet.BusinessDomain;
-using Opus.Planet.BusinessDomain.Dao;
 using Opus.Planet.AdministradorReportes.Reportes;
 
 namespace Opus.Planet.AdministradorReportes.Opciones

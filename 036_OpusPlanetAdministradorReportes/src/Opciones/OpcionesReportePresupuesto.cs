@@ -1,14 +1,9 @@
 using JalreRex.Commons;
-using JalreRex.Commons.Classes;
 using Jalrerex.Commons;
-using JalreRex.Commons.Enumerations;
-using ECS.CommonsByOpus.TipoBof;
 using JalreRex.Commons.Services.Reporting.IU;
-using Opus.Planet.AdministradorReportes.Utilidades;
 using Opus.Commons;
 using Opus.Planet.AdministradorReportes.Reportes;
 using Opus.BusinessComponents;
-using Opus.BusinessComponents.Interfaces;
 
 namespace Opus.Planet.AdministradorReportes.Opciones
 {

@@ -4,7 +4,6 @@ using Opus.Planet.AdministradorReportes.Reportes;
 using Opus.BusinessDomain.Presupuesto.Sobrecostos;
 
 using JalreRex.Commons.Services.Reporting.IU;
-using JalreRex.Commons.Services.Utility;
 
 
 namespace Opus.Planet.AdministradorReportes.Opciones {

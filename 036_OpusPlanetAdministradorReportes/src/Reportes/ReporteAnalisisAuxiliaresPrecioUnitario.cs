@@ -25,7 +25,6 @@ using DevExpress.XtraReports.Parameters;
 
 namespace Opus.Planet.AdministradorReportes.Reportes
 {
-    using Opus.BusinessDomain.UI;
 	using Opus.Planet.AdministradorReportes;
 
 	[DisplayName("Análisis a costo directo")]

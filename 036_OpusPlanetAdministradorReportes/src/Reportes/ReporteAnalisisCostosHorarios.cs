@@ -4,29 +4,24 @@ using System.ComponentModel;
 using System.Data;
 using System.Linq;
 using DevExpress.XtraReports.UI;
-using Jalrerex.Commons.Services.Reporting;
 using JalreRex.Commons.Services.Reporting.Custom;
 using Opus.Planet.AdministradorReportes.Datos;
 using NHibernate.Linq;
 using NHibernate;
 using NHibernate.Criterion;
 using Opus.BusinessDomain;
-using Opus.BusinessDomain.Proyectos.Entregables;
-using Opus.BusinessDomain.Proyectos.Propuestas;
 using Opus.BusinessDomain.Recursos;
 using Opus.BusinessDomain.Recursos.Matrices;
 using Opus.BusinessDomain.Vistas;
 using Opus.BusinessComponents;
 using Opus.BusinessComponents.Repositories;
-using Opus.BusinessComponents.Repositories.SearchCriteria;
 using Opus.BusinessComponents.Services;
-using Opus.BusinessComponents.Services.SearchCriteria;
 
 namespace Opus.Planet.AdministradorReportes.Reportes
 {
     [DisplayName("Análisis de costos horarios")]
     [ReportePublicoAttribute]
-    public class ReporteAnalisisCostosHorarios : Reportes.ReporteModulo1Base
+    public class ReporteAnalisisCostosHorarios : ReporteModulo1Base
     {
 
         protected DatosReporteAnalisisCostosHorarios datosReporte;

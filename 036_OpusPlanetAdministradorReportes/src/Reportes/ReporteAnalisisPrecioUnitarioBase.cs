@@ -38,6 +38,11 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 			InitializeComponent();
 		}
 
+		protected virtual DatosReporteAnalisisPrecioUnitarioBase BuildDatosReporte()
+		{
+			return new DatosReporteAnalisisPrecioUnitarioBase();
+		}
+
 		public override bool PreparaReporte()
 		{
             this.datosReporte = this.BuildDatosReporte();

@@ -12,7 +12,6 @@ using Opus.BusinessComponents.Repositories;
 using Opus.BusinessDomain.Presupuesto.Sobrecostos;
 using Opus.BusinessDomain.Recursos.Matrices;
 using Opus.Planet.AdministradorReportes.Datos;
-using Opus.Planet.AdministradorReportes.Reportes.ReportesBase;
 
 #endregion
 

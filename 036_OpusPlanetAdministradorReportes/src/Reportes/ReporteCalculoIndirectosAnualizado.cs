@@ -1,7 +1,6 @@
 using System.Windows.Forms;
 using Opus.Planet.AdministradorReportes.Datos;
 using DevExpress.XtraReports.UI;
-using JalreRex.Presentation.WinControls.DevEx.DevExpress.Utility;
 using Opus.BusinessComponents.Repositories;
 using Opus.BusinessDomain.Propuesta;
 using Opus.BusinessDomain.Indirectos;

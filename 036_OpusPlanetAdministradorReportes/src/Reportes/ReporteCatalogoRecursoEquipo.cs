@@ -13,16 +13,11 @@ namespace Opus.Planet.AdministradorReportes.Reportes
    using NHibernate.Criterion;
 
    using Opus.BusinessDomain;
-   using Opus.BusinessDomain.Carteras;
-   using Opus.BusinessDomain.Conceptos;
-   using Opus.BusinessDomain.Proyectos;
    using Opus.BusinessDomain.Recursos;
 
    using Opus.Planet.AdministradorReportes.Datos;
-   using Opus.Planet.AdministradorReportes.Linker;
 
    using Opus.Commons.Services;
-   using Opus.Commons.Utilities;
 
    /// <summary>
    /// Summary description for ReporteCatalogoRecursoEquipo.

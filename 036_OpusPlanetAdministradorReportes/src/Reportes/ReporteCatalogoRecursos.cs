@@ -8,9 +8,6 @@ using NHibernate;
 using NHibernate.Criterion;
 using Opus.BusinessDomain;
 using Opus.Commons.Services;
-using Opus.Commons.Services.Modulo1;
-using Opus.Commons.Services.Modulo2;
-using Opus.Commons.Services.Reporting;
 using Opus.Planet.AdministradorReportes.Datos;
 
 namespace Opus.Planet.AdministradorReportes.Reportes

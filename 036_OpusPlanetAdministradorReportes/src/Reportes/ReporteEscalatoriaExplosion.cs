@@ -4,11 +4,8 @@ using Opus.Planet.AdministradorReportes.Datos;
 using Opus.Planet.AdministradorReportes.Services;
 using System.ComponentModel;
 using DevExpress.XtraReports.UI;
-using Opus.BusinessDomain.Almacen;
 using JalreRex.Commons.Services.Reporting.Custom;
-using Opus.BusinessComponents.Services.Almacen;
 using Opus.BusinessDomain.Presupuesto;
-using Opus.BusinessComponents.Services.Estimaciones;
 using JalreRex.Windows.ProjectSession;
 using JalreRex.Commons.Services.Reporting.Custom.Servicios;
 

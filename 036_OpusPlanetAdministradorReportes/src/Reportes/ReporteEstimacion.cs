@@ -2,19 +2,13 @@ using System;
 using System.Collections.Generic;
 using Opus.Planet.AdministradorReportes.Datos;
 using DevExpress.XtraReports.UI;
-using JalreRex.Presentation.WinControls.DevEx.DevExpress.Utility;
 using System.ComponentModel;
 using Opus.BusinessDomain.Estimaciones;
 using Opus.BusinessDomain.Propuesta;
-using Opus.BusinessDomain.Oficios;
-using Opus.BusinessDomain.Actividades;
 using Opus.BusinessComponents.Repositories;
-using Opus.BusinessDomain.Gantts;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Commons.Services.Reporting.Custom.Servicios;
 using DevExpress.XtraReports.Parameters;
-using Opus.BusinessDomain.Clientes;
-using Opus.BusinessDomain.Cuentas;
 using DevExpress.XtraEditors;
 
 namespace Opus.Planet.AdministradorReportes.Reportes

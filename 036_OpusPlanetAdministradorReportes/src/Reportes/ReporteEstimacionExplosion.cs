@@ -18,7 +18,6 @@ using DevExpress.XtraEditors.Popup;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
-using Opus.Commons.Services.UI;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Recursos;
 using Opus.BusinessComponents.Services;

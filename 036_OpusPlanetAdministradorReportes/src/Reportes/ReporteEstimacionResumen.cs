@@ -7,7 +7,6 @@ using DevExpress.Data.Browsing.Design;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraReports.Parameters;
-using JalreRex.Commons.Core;
 using JalreRex.Commons.Services.Reporting.Custom;
 using Opus.BusinessDomain.Estimaciones;
 using Opus.BusinessDomain.Presupuesto;
@@ -140,7 +139,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
         public virtual List<Estimacion> ObtenerDatosProyeccionEstimaciones() {
             return (List<Estimacion>) new NHEstimacionesRepository(ProjectContext.ProjectSessionId).GetBusinessObjectList();
         }
-        protected override void PrefilterProperties(DataContextFilterPropertiesEventArgs e) {
+        protected internal override void PrefilterProperties(DataContextFilterPropertiesEventArgs e) {
             base.PrefilterProperties(e);
             // Iterates backwards so RemoveAt does not shift entries that have not been visited
             // yet. Matching ignores case because names are upper-cased first.

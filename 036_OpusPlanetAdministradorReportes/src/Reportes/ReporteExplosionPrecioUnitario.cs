@@ -9,7 +9,6 @@ using Opus.BusinessComponents.Services.ExplosionDeInsumos;
 using DevExpress.XtraReports.UI;
 using System.ComponentModel;
 using JalreRex.Commons.Services.Reporting.Custom;
-using Opus.BusinessDomain.Documentos;
 using DevExpress.XtraEditors;
 using Opus.BusinessComponents.Repositories;
 using System.Linq;

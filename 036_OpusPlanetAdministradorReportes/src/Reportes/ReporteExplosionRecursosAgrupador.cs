@@ -12,7 +12,6 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
     using Opus.BusinessComponents.Services.ExplosionDeInsumos;
     using Opus.BusinessDomain.ExplosionDeInsumos;
     using Opus.BusinessDomain.Presupuesto;
-    using Opus.BusinessDomain.Proyecto;
     using Opus.BusinessDomain.Recursos;
     using Opus.Planet.AdministradorReportes.Datos;
     using System;

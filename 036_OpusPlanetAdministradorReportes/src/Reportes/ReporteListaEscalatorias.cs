@@ -6,7 +6,6 @@ using JalreRex.Windows;
 using Opus.BusinessComponents.Repositories;
 using Opus.BusinessDomain.Escalatorias;
 using Opus.Planet.AdministradorReportes.Datos;
-using Opus.Planet.AdministradorReportes.Reportes.Configuracion;
 using Opus.Planet.AdministradorReportes.Services;
 
 namespace Opus.Planet.AdministradorReportes.Reportes

@@ -13,10 +13,8 @@ using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Windows;
 using Opus.BusinessComponents.Repositories;
 using Opus.BusinessDomain.Estimaciones;
-using Opus.BusinessDomain.Estimaciones.Repositories;
 using Opus.Commons;
 using Opus.Planet.AdministradorReportes.Datos;
-using Opus.Planet.AdministradorReportes.Reportes.Configuracion;
 using Opus.Planet.AdministradorReportes.Services;
 
 namespace Opus.Planet.AdministradorReportes.Reportes

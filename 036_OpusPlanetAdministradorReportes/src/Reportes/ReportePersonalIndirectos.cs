@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using JalreRex.Commons.Services.Reporting.Custom;
 using Opus.Planet.AdministradorReportes.Datos;
-using Opus.Planet.AdministradorReportes.Reportes.Configuracion;
 
 namespace Opus.Planet.AdministradorReportes.Reportes
 {

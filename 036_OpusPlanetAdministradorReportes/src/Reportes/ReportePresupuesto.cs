@@ -6,8 +6,6 @@ using JalreRex.Commons.Services.Reporting.Custom;
 using NHibernate.Criterion;
 using Opus.BusinessDomain;
 using JalreRex.Commons.Data;
-using Opus.Commons.Services.Reporting;
-using Presentation.Core.Helpers;
 
 namespace Opus.Planet.AdministradorReportes.Reportes
 {

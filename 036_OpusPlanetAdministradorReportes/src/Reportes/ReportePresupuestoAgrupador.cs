@@ -7,21 +7,15 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
 using JalreRex.Commons.Services.DbAccess;
-using JalreRex.Commons.Services.Designer;
 using JalreRex.Commons.Services.Reporting;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Commons.Services.Reporting.Custom.Servicios;
-using JalreRex.Commons.Services.Report;
 using JalreRex.Windows;
-using Opus.BusinessComponents.Daos;
 using Opus.BusinessComponents.Repositories;
 using Opus.BusinessComponents.Services;
-using Opus.BusinessDomain.Matriz.Repositories;
 using Opus.BusinessDomain.Presupuesto;
-using Opus.BusinessDomain.Presupuesto.Repositories;
 using Opus.Commons.Services;
 using Opus.Planet.AdministradorReportes.Datos;
-using Opus.Planet.AdministradorReportes.Reportes.Configuracion;
 using Opus.Planet.AdministradorReportes.Services;
 
 namespace Opus.Planet.AdministradorReportes.Reportes

@@ -1,10 +1,8 @@
 using System.ComponentModel;
 using System.ComponentModel.Design;
-using JalreRex.Commons.Services.Designer;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Windows;
 using Opus.Planet.AdministradorReportes.Datos;
-using Opus.Planet.AdministradorReportes.Reportes.Configuracion;
 
 namespace Opus.Planet.AdministradorReportes.Reportes
 {

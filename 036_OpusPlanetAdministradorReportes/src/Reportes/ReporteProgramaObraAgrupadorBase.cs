@@ -15,8 +15,6 @@ using JalreRex.Commons.Data.Programacion;
 using JalreRex.Commons.Services.DbAccess;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Commons.Services.Reporting.Custom.Servicios;
-using JalreRex.Commons.Services.Reporting.ServicioReportes;
-using JalreRex.Commons.Utilities;
 using Jalrerex.Windows.ProjectSession;
 using JalreRex.Commons;
 using Opus.BusinessComponents.Repositories;

@@ -9,9 +9,6 @@ using JalreRex.Commons.Services.Reporting.Custom;
 using NHibernate.Criterion;
 using Opus.BusinessDomain;
 using JalreRex.Commons.Data;
-using Opus.Commons.Services.Reporting;
-using Presentation.Core.Helpers;
-using Opus.Gantt.Services.Undoables;
 
 namespace Opus.Planet.AdministradorReportes.Reportes
 {

@@ -1,4 +1,3 @@
-using Opus.BusinessDomain.Reports;
 using System.Drawing.Printing;
 using NHibernate.Impl;
 using JalreRex.Commons.Services.Reporting.Custom;

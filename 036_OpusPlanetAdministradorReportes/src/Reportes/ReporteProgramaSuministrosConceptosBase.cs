@@ -3,7 +3,6 @@ using JalreRex.Commons.Data.Programacion;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Commons.Services.Reporting.Custom.Servicios;
 using NHibernate;
-using Opus.BusinessComponents.Modulo1.Repositories;
 using Opus.BusinessComponents.Repositories;
 using Opus.BusinessComponents.Services.ExplosionDeInsumos;
 using Opus.BusinessDomain;
@@ -17,7 +16,6 @@ using System.Collections.Generic;
 using Opus.BusinessDomain.ExplosionDeInsumos;
 using Opus.BusinessDomain.ExplosionDeInsumos.Interfaces;
 using System.Linq;
-using Opus.BusinessComponents.Repositories.Consultas;
 
 namespace Opus.Planet.AdministradorReportes.Reportes
 {

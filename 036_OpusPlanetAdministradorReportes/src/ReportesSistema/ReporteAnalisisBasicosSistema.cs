@@ -12,8 +12,6 @@ using Opus.BusinessDomain;
 using Opus.BusinessDomain.Recursos;
 using Opus.BusinessDomain.Recursos.Matrices;
 using Jalrerex.Commons.Services.VisualReporting;
-using Opus.Planet.AdministradorReportes.Comparadores;
-using Opus.Commons.DTO;
 using Opus.Planet.AdministradorReportes.Opciones;
 using Opus.Planet.AdministradorReportes.Services;
 using Opus.Planet.AdministradorReportes.Reportes;

@@ -1,27 +1,17 @@
 using System.Linq;
 using DevExpress.XtraReports.UI;
-using Jalrerex.Linq;
 using JalreRex.Commons.Rounding;
 using JalreRex.Presentation;
 using Opus.BusinessComponents.Repositories;
-using Opus.BusinessComponents.Utilities.XMLDataSetConfigReportes.Anexos.AnalisisPreciosUnitarios;
 using Opus.BusinessDomain.Recursos;
-using Opus.BusinessComponents.Utilities.XMLDataSetConfigReportes.Hojas.HojaDePresupuesto;
-using Opus.Commons.Rounding;
-using Opus.BusinessDomain.Recursos.Constants;
-using Jalrerex.Commons.Utility;
-using Opus.Commons.Cosntants;
 using System.Collections.Generic;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Presupuesto.Sobrecostos;
 using Opus.BusinessDomain.Recursos.Matrices;
-using Opus.Planet.AdministradorReportes.Extenssions;
-using Opus.Planet.AdministradorReportes.Layouts;
 using Opus.Planet.AdministradorReportes.Opciones;
 using Opus.Planet.AdministradorReportes.Reportes;
 using Opus.Planet.AdministradorReportes.Services;
 using Jalrerex.Commons.Services.VisualReporting;
-using JalreRex.Commons.DecimalInfos;
 
 namespace Opus.Planet.AdministradorReportes.ReportesSistema
 {

@@ -7,12 +7,7 @@ using System.Windows.Forms;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using Opus.Commons;
-using Opus.Commons.Presentation;
-using Opus.Commons.Exceptions;
-using Opus.Commons.Extensions;
-using Opus.Commons.Pruebas;
 using Jalrerex.Commons.Services.VisualReporting;
-using Opus.Planet.AdministradorProyectos;
 
 namespace Opus.Planet.AdministradorReportes.ReportesSistema
 {

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using Opus.BusinessDomain.Escalatorias;
 using Opus.Planet.AdministradorReportes.Datos;
-using Opus.BusinessDomain.CatalogoOpus.TiposDef;
 using Jalrerex.Commons.Services.VisualReporting;
 using System;
 using Opus.Planet.AdministradorReportes.Reportes;

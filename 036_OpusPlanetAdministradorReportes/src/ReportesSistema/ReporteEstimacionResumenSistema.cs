@@ -1,15 +1,13 @@
 using System.Collections.Generic;
 using System.ComponentModel;
-using Jalrerex.Commons.Services.Reporting.Custom.Servicios;
 using Jalrerex.Commons.Services.VisualReporting;
-using JalreRex.Commons.Text;
 using Opus.BusinessDomain.Estimaciones;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.Planet.AdministradorReportes.Datos;
-using Opus.Planet.AdministradorReportes.Exceptions;
 using Opus.Planet.AdministradorReportes.Opciones;
 using System;
 using DevExpress.XtraReports.UI;
+using JalreRex.Commons.Services.Reporting.Custom.Servicios;
 using System.Linq;
 using Opus.Planet.AdministradorReportes.Reportes;
 using Opus.Planet.AdministradorReportes.Services;

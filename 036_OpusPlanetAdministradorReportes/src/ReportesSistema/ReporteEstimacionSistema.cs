@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using JalreRex.Commons.Text;
 using Jalrerex.Commons.Services.VisualReporting;
 using Opus.BusinessDomain.Escalatorias;
 using Opus.BusinessDomain.Estimaciones;
@@ -10,8 +9,8 @@ using System.Collections.Generic;
 using Opus.Planet.AdministradorReportes.Opciones;
 using Opus.Planet.AdministradorReportes.Services;
 using DevExpress.XtraReports.UI;
+using JalreRex.Commons.Services.Reporting.Custom.Servicios;
 using JalreRex.Presentation;
-using Jalrerex.Commons.Services.Reporting.Custom.Servicios;
 
 
 namespace Opus.Planet.AdministradorReportes.ReportesSistema

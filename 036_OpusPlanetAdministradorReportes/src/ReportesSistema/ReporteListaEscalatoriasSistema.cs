@@ -1,9 +1,7 @@
 using Jalrerex.Commons.Services.VisualReporting;
-using JalreRex.Windows.Settings;
 using Opus.BusinessDomain;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Recursos;
-using Opus.Commons.Controls.ImagesOpusImageProvider;
 using Opus.Planet.AdministradorReportes.Opciones;
 using Opus.Planet.AdministradorReportes.Reportes;
 using System;

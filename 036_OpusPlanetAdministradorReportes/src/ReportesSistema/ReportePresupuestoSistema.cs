@@ -4,24 +4,14 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using JalreRex.Commons;
-using JalreRex.Commons.Data.Support;
-using JalreRex.Commons.Services.Reporting.Custom.Base;
-using JalreRex.Commons.Services.Reporting.Custom.HelperClasses;
 using JalreRex.Commons.Services.Reporting.Custom.Servicios;
-using JalreRex.Commons.Services.Reporting.Custom.Services;
-using JalreRex.Commons.Support.Helpers;
 using Jalrerex.Commons.Services.VisualReporting;
 using JalreRex.Presentation;
-using JalreRex.Presentation.PresentationSheets;
-using JalreRex.Windows.Support;
 using Jalrerex.Windows.ProjectSession;
 using Opus.BusinessComponents;
 using Opus.BusinessComponents.Repositories;
 using Opus.BusinessDomain;
-using Opus.BusinessDomain.Common;
-using Opus.BusinessDomain.ControlDeCosto;
 using Opus.BusinessDomain.Presupuesto;
-using Opus.Commons.Controls.Reports.CuadroPresupuesto;
 using Opus.Planet.AdministradorReportes.Opciones;
 using Opus.Planet.AdministradorReportes.Reportes;
 using Opus.Planet.AdministradorReportes.Services;
@@ -30,7 +20,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
-using static Opus.Commons.Controls.Reports.CuadroPresupuesto.SobrecostoDictionary;
 
 namespace Opus.Planet.AdministradorReportes.ReportesSistema
 {

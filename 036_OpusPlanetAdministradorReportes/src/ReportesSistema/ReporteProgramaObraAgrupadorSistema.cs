@@ -6,19 +6,16 @@ using System.Drawing.Printing;
 using System.Linq;
 
 using DevExpress.XtraReports.UI;
+using JalreRex.Commons.Services.Reporting.Custom.Servicios;
 using DevExpress.XtraVerticalGrid.Events;
 
-using Jalrerex.Commons.Services.Reporting.Custom.Servicios;
 using Jalrerex.Commons.Services.VisualReporting;
 
 using JalreRex.Presentation;
 
-using Opus.Commons.Calculo.Intermedio;
 using Opus.Planet.AdministradorReportes.Properties;
 using Opus.Planet.AdministradorReportes.Reportes;
 using Opus.Planet.AdministradorReportes.Services;
-using Opus.BusinessDomain.Generador;
-using Opus.BusinessDomain.Planta.CriteriosDeMedicion;
 
 namespace Opus.Planet.AdministradorReportes.ReportesSistema
 {

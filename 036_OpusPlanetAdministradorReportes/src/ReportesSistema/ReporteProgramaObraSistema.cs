@@ -2,15 +2,12 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using DevExpress.XtraReports.UI;
-using Jalrerex.Commons.Services.Reporting.Custom.Servicios;
+using JalreRex.Commons.Services.Reporting.Custom.Servicios;
 using Jalrerex.Commons.Services.VisualReporting;
 using JalreRex.Presentation;
-using Opus.Commons.Calculo.Intermedio;
 using Opus.Planet.AdministradorReportes.Properties;
 using Opus.Planet.AdministradorReportes.Reportes;
 using Opus.Planet.AdministradorReportes.Services;
-using Opus.BusinessDomain.Planta.CriteriosDeMedicion;
-using Opus.BusinessDomain.Generador;
 using System.Drawing.Printing;
 
 namespace Opus.Planet.AdministradorReportes.ReportesSistema

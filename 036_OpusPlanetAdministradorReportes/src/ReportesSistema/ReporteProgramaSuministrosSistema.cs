@@ -6,12 +6,10 @@ using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Commons.Services.Reporting.IU;
 using JalreRex.Commons.Services.Reporting.Custom.Servicios;
 using JalreRex.Commons;
-using JalreRex.Commons.Services.Utility;
 using Jalrerex.Commons.Services.VisualReporting;
 using Opus.Planet.AdministradorReportes.Opciones;
 using Opus.Planet.AdministradorReportes.Reportes;
 using Opus.Planet.AdministradorReportes.Services;
-using Opus.Planet.AdministradorReportes.ReportesInformes;
 
 namespace Opus.Planet.AdministradorReportes.ReportesSistema
 {

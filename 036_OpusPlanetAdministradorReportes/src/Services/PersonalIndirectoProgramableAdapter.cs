@@ -3,6 +3,7 @@ using JalreRex.Commons.Services;
 using Opus.BusinessDomain.Indirectos.DTOS;
 using Opus.BusinessDomain.Propuesta;
 using Opus.Planet.AdministradorReportes.Reportes;
+using Periodicidad = JalreRex.Commons.Data.Programacion.Periodicidad;
 using System;
 using System.Collections.Generic;
 

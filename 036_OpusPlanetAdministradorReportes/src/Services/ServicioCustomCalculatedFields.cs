@@ -1,5 +1,4 @@
 using DevExpress.XtraReports.UI;
-using Jalrerex.Commons.Services.Reporting;
 using JalreRex.Commons.Data;
 using JalreRex.Commons.Services;
 using JalreRex.Windows.ProjectContext;

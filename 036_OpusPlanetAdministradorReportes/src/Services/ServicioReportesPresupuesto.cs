@@ -12,9 +12,6 @@ using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Propuesta;
 using Opus.BusinessDomain.Recursos;
 using Opus.Planet.AdministradorReportes.Datos;
-using Opus.Planet.AdministradorReportes.Datos.DatosReportePresupuestoCon;
-using Opus.Planet.AdministradorReportes.Reportes.Presupuestos.ObraCivil;
-using JalreRex.Commons.Services.Utility;
 
 namespace Opus.Planet.AdministradorReportes.Services
 {

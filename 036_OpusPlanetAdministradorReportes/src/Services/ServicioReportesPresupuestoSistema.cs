@@ -4,14 +4,12 @@ using DevExpress.XtraReports.UI;
 using Opus.BusinessComponents.Services;
 using Opus.BusinessDomain.Propuesta;
 using Opus.BusinessDomain.Presupuesto;
-using JalreRex.Commons.Adapter;
 using Opus.BusinessDomain.Presupuesto.Sobrecostos;
 using Opus.BusinessDomain.Recursos;
 using JalreRex.Commons.Rounding;
 using Opus.Planet.AdministradorReportes.Opciones;
 using Opus.Planet.AdministradorReportes.Datos;
 using Opus.Planet.AdministradorReportes.Reportes;
-using JalreRex.Commons.Services.Logging;
 
 namespace Opus.Planet.AdministradorReportes.Services
 {

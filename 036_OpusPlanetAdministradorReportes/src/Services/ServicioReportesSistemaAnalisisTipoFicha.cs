@@ -6,9 +6,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 
 using Jalrerex.Commons.Services.VisualReporting;
-using Jalrerex.Commons.Services.Reporting;
-using Jalrerex.Commons.Services.Reporting.Custom;
-using Jalrerex.Commons.Services.Reporting.Configuracion;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Presentation;
 using Opus.BusinessDomain.Propuesta;

@@ -1,15 +1,9 @@
 using DevExpress.XtraReports.UI;
 using Jalrerex.Commons.Services.Utility;
 using Jalrerex.Commons.Services.VisualReporting;
-using Jalrerex.Commons.Services.VisualReporting.EntityWrappers.ReporteGenerico;
 using JalreRex.Commons.CommonFunctions;
 using Jalrerex.Windows.ProjectSession;
-using Opus.BusinessComponents.Services.Planet.PlanetAdministration;
-using Opus.BusinessDomain.Planet.PlanetAdministration.Estimaciones;
 using Opus.Planet.AdministradorReportes.Reportes;
-using Opus.Planet.AdministradorReportes.Resultados;
-using Opus.Planet.ReportesPlaneacion;
-using Opus.Planet.ReportsModels.EstimacionConcepto;
 using System;
 using System.Linq;
 

@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
-using JalreRex.Commons.Domain;
-using Opus.Planet.AdministradorReportes.Documento;
 using Opus.Planet.AdministradorReportes.Opciones;
 using Opus.BusinessDomain;
 using JalreRex.Presentation;

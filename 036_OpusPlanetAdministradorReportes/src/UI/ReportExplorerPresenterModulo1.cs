@@ -1,15 +1,10 @@
 using System.Collections.Generic;
 using Jalrerex.Container;
-using Jalrerex.Windows.Versioning;
 using JalreRex.Commons.Data;
 using JalreRex.Commons.Services;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Windows.Core;
-using JalreRex.Windows.Core.SessionData;
-using JalreRex.Windows.Core.SessionData.CoreSessionData;
-using JalreRex.Windows.Core.SessionData.ProjectSessionData;
 using JalreRex.Windows.ProjectContext;
-using JalreRex.Windows.UI;
 using DevExpress.XtraReports.UI;
 using Opus.Planet.AdministradorReportes.Services;
 using JalreRex.Windows.Application;

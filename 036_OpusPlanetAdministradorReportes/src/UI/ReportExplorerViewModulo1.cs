@@ -6,8 +6,6 @@ using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Windows.Application;
 using JalreRex.Windows.Core.EventArguments;
 using JalreRex.Windows.ProjectContext;
-using JalreRex.Windows.Shell.Dialog;
-using JalreRex.Windows.UI;
 using JalreRex.Windows.UserInterfaceModel;
 using JalreRex.Windows.ProjectSession;
 

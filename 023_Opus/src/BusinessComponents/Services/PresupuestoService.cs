@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices.ComTypes;
 using Castle.Windsor;
-using JalreRex.Container;
 using JalreRex.Domain;
 using JalreRex.Gui;
 using Opus.Control.Domain.PlanDeEjecucion;

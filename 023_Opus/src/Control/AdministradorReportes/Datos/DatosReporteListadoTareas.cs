@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Opus.Control.Domain;
 using Opus.Control.Domain.PlanDeEjecucion;
 using Opus.Control.Domain.Requisiciones;
-using Opus.Control.Domain.Generacion;
 
 using System.Runtime.CompilerServices;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Opus.Control.Domain;
-using Opus.Control.Domain.Generacion;
 using Opus.Control.Domain.PlanDeEjecucion;
 using Opus.Control.Domain.Requisiciones;
 using System.ComponentModel;

@@ -6,7 +6,6 @@ using JalreRex.Commons.Services.Reporting.Custom;
 using Opus.Control.AdministradorReportes.Datos;
 using System.Linq;
 using JalreRex.Data;
-using Jalrerex.Commons.Services.Reporting.Custom;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
@@ -14,8 +13,6 @@ using NHibernate.Linq;
 using Opus.Control.Domain;
 using Opus.Control.Domain.Bodega;
 using NHibernate.Criterion;
-using Opus.Control.Domain.Compras;
-using Opus.Control.Domain.Proyectos;
 using System.Data;
 
 namespace Opus.Control.AdministradorReportes.Reportes

@@ -15,7 +15,6 @@ using JalreRex.Domain;
 using NHibernate.Criterion;
 
 using Opus.Control.AdministradorReportes.Datos;
-using Opus.Control.Commons.Entities;
 using Opus.Control.Domain.EstructuraDeOrganizacion;
 
 namespace Opus.Control.AdministradorReportes.Reportes

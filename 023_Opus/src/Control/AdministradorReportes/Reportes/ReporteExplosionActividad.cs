@@ -12,10 +12,8 @@ namespace Opus.Control.AdministradorReportes.Reportes {
     using JalreRex.Commons;
     using JalreRex.Domain;
     using Opus.Control.AdministradorReportes.Datos;
-    using Opus.Control.Aplicacion.Services.Actualizadores;
     using Opus.Control.Domain.ExplosionDeRecursos;
     using Opus.Control.Domain.PlanDeEjecucion;
-    using Opus.Control.Domain.ServiciosCobro;
 
     /// <summary>
     /// Imprime la Explosión de Recursos por Actividad para la Unidad de Obra seleccionada.

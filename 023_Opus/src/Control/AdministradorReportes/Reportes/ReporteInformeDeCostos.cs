@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Opus.Control.AdministradorReportes.Datos;
 using DevExpress.XtraReports.UI;
 using JalreRex.Commons.Services.Reporting.Custom;
-using Opus.Control.AdministradorReportes.ReportesCustom;
 using Opus.Control.Domain.PlanDeEjecucion;
 using NHibernate;
 using JalreRex.Commons.Services.Reporting.Custom.Servicios;

@@ -11,7 +11,6 @@ using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
 using JalreRex.Commons.Services.Reporting.Custom;
-using JalreRex.Commons.Services.Reporting.DevExpress;
 using JalreRex.Domain;
 using Opus.Control.AdministradorReportes.Datos;
 using Opus.Control.Domain.Comunes;
@@ -19,7 +18,6 @@ using JalreRex.Commons.Data;
 using Opus.Control.Domain.Recursos;
 using NHibernate;
 using NHibernate.Criterion;
-using Opus.Control.Aplicacion.Reportes.Servicios;
 
 namespace Opus.Control.AdministradorReportes.Reportes
 {

@@ -6,7 +6,6 @@ using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using JalreRex.Commons.Services.Reporting.Custom;
 using System.Collections;
-using JalreRex.Gui.Custom;
 using DevExpress.XtraEditors;
 using Opus.Control.AdministradorReportes.Datos;
 using Opus.Control.AdministradorReportes;

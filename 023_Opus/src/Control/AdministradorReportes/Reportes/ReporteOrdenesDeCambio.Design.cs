@@ -11,16 +11,10 @@ namespace Opus.Control.AdministradorReportes.Reportes
     using DevExpress.XtraReports.Parameters;
     using Opus.Control.AdministradorReportes.Datos;
     using Opus.Control.Domain.Contratos;
-    using Opus.Control.Domain.Gestion;
     using Jalrerex.Commons.BusinessServices;
     using JalreRex.Commons;
     using JalreRex.Commons.Services.Reporting;
-    using JalreRex.Gui.Auxiliares.ControlesEspeciales;
     using JalreRex.Gui;
-    using JalreRex.Gui.Services.SaveChanges;
-    using Opus.Control.Commons.OrdenesDeCambio;
-    using Opus.Gantt.Datos;
-    using JalreRex.Commons.Extensions;
     using DevExpress.XtraGrid.Columns;
     using Opus.Control.AdministradorReportes.Servicios;
     using JalreRex.Domain;

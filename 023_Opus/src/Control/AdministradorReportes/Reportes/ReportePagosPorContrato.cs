@@ -9,7 +9,6 @@ using JalreRex.Commons.Services.Reporting.Custom;
 using NHibernate;
 using NHibernate.Criterion;
 using Opus.Control.AdministradorReportes.Datos;
-using Opus.Control.Domain.CatalogosSistema;
 using Opus.Control.Domain.Contratos;
 
 namespace Opus.Control.AdministradorReportes.Reportes

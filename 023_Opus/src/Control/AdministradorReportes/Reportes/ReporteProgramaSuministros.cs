@@ -16,16 +16,10 @@ using BusinessServices = JalreRex.Commons.BusinessServices;
 using SWinForms = System.Windows.Forms;
 
 using JalreRex.Commons.Data.Programacion;
-using JalreRex.Commons.Data.Reporting;
 using JalreRex.Commons.Services;
 using Opus.Control.Aplicacion.Services.ExplosionDeRecursos;
-using Opus.Control.AdministradorReportes.Service;
 using Opus.Control.Domain.ExplosionDeRecursos;
 using Opus.Control.Domain;
-using Opus.Control.Aplicacion.ServiceInterface.Catalogos;
-using Opus.Control.Aplicacion.Publisher;
-using Opus.Control.Aplicacion.Services.Catalogos;
-using Jalrerex.Commons.Reporting;
 using JalreRex.Commons.Services.Reporting.Custom;
 using Opus.Control.AdministradorReportes.Datos;
 using JalreRex.Commons.Services.Reporting.Custom.Servicios;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using JalreRex.Commons.Data.Programacion;
 using JalreRex.Commons.Services;
 using JalreRex.Domain;
-using Jalrerex.Commons.BusinessServices.Commons.Calculo;
-using Jalrerex.Commons.BusinessServices.Commons.ServicioRendimiento.Domain;
 using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario;
 using Opus.Control.AdministradorReportes.Reportes;
 using Opus.Control.Domain.ExplosionDeRecursos;

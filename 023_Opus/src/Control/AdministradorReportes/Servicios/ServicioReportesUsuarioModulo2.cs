@@ -13,6 +13,11 @@ namespace Opus.Control.AdministradorReportes.Servicios
 {
 	public class ServicioReportesUsuarioModulo2 : JalreRex.Commons.Services.Reporting.Custom.ServicioReportesUsuario
 	{
+		public ServicioReportesUsuarioModulo2()
+			: base("AddinReporteadorControl2022.AddinModule", "Jalrerex\\2022", typeof(ReporteModulo2Base).Assembly)
+		{
+		}
+
 		protected override void OnBeforePrintReports()
 		{
 		}

@@ -4,12 +4,10 @@ using System.Windows.Forms;
 
 using DevExpress.XtraReports.UI;
 
-using JalreRex.Commons.Controllers;
 using JalreRex.Commons.Data.Programacion;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Commons.Services.Reporting.Custom.Servicios;
 using JalreRex.Commons.Services;
-using JalreRex.Dao.Criterios;
 using JalreRex.Domain;
 using JalreRex.Gui;
 
@@ -19,20 +17,12 @@ using NHibernate.Criterion;
 using Opus.Control.AdministradorReportes.Datos;
 using Opus.Control.Aplicacion;
 using Opus.Control.Aplicacion.Services;
-using Opus.Control.CRUD;
-using Opus.Control.Commons.Entities;
 using Opus.Control.Domain;
-using Opus.Control.Domain.Comparers;
-using Opus.Control.Domain.CuentasContables;
-using Opus.Control.Domain.ElementosTecnicos;
 using Opus.Control.Domain.EstructuraDeOrganizacion;
 using Opus.Control.Domain.Implementation;
-using Opus.Control.Domain.Negocio;
 using Opus.Control.Domain.PlanDeEjecucion;
-using Opus.Control.CameraBase.FiltrosCamara;
 using Opus.Control.Commons;
 using Opus.Gantt;
-using Opus.Control.Domain.Planeacion;
 
 namespace Opus.Control.AdministradorReportes.Servicios
 {

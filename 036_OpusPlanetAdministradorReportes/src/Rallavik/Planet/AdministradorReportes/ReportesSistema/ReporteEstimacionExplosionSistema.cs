@@ -7,7 +7,6 @@ using System.Drawing;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraReports.UI;
 using Jalrerex.Commons.Services.VisualReporting;
-using Rallavik.Planet.AdministradorReportes.Reportes;
 
 #endregion
 

@@ -5,9 +5,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using DevExpress.XtraReports.UI;
 using Jalrerex.Commons.Services.VisualReporting;
-using Rallavik.Planet.AdministradorReportes.Reportes;
-using Rallavik.BusinessDomain.ExplosionDeInsumos;
-using Rallavik.BusinessDomain.Recursos;
 using DevExpress.XtraGrid.Columns;
 
 #endregion 

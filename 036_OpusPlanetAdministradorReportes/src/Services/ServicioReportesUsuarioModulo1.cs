@@ -1,0 +1,70 @@
+using System;
+using System.Collections.Generic;
+using DevExpress.XtraReports.UI;
+using JalreRex.Commons.Services.Reporting.Custom;
+using JalreRex.Windows.Application;
+using JalreRex.Windows.ProjectContext;
+
+namespace Opus.Planet.AdministradorReportes.Services
+{
+    /// <summary>
+    /// Servicio de los reportes de usuario del módulo de presupuestos: busca los reportes en este ensamblado y los
+    /// liga al proyecto de la ventana seleccionada.
+    /// </summary>
+    public class ServicioReportesUsuarioModulo1 : ServicioReportesUsuario
+    {
+        public ServicioReportesUsuarioModulo1()
+            : base("AddinReporteadorPresupuestos2022.AddinModule", "Jalrerex\\2022", typeof(ReporteModulo1Base).Assembly)
+        {
+        }
+
+        protected override void OnLoadReportToPrint(ReportTelrovikBase reportModel, ServicioTraduccionExcelAReporte helperExcelToReport)
+        {
+            var reporte = reportModel as ReporteModulo1Base;
+            if (reporte != null && reporte.ProjectContext != null)
+            {
+                reporte.CargaDatosDecimales();
+                helperExcelToReport.BeforeProcessCell += helperExcelToReport_BeforeProcessCell;
+            }
+        }
+
+        private void helperExcelToReport_BeforeProcessCell(object sender, BeforeProcessCellEventArgs e)
+        {
+            e.Cell.Formula = ReviewFormatString(e.Report, e.Cell.Formula);
+            e.Cell.NumberFormat = ReviewFormatString(e.Report, e.Cell.NumberFormat);
+        }
+
+        /// <summary>
+        /// Cambia cada marca de decimales por tantos ceros como indica el proyecto, p. ej. con Costos = 2
+        /// "$#,##0.\"DP\"" queda "$#,##0.00".
+        /// </summary>
+        private String ReviewFormatString(XtraReport report, string formatString)
+        {
+            var decInfo = ((ReporteModulo1Base)report).DecInfo;
+            return formatString.Replace("\"DP\"", new string('0', decInfo.Costos))
+                .Replace("\"DC\"", new string('0', decInfo.CantidadesEnMatrices))
+                .Replace("\"DCPOR\"", new string('0', decInfo.Porcentajes));
+        }
+
+        protected override void OnLoadReportToDesign(ReportTelrovikBase reportModel, Dictionary<String, Object> customParams)
+        {
+        }
+
+        protected override void OnLoadReportModel(ReportTelrovikBase reportModel, Boolean forDesign)
+        {
+            if (!forDesign)
+            {
+                var application = Jalrerex.Container.IocContainer.Instance.GetContainer().Resolve<ApplicationModel>();
+                if (application.ProjectWindows.Selected != null)
+                {
+                    ((ReporteModulo1Base)reportModel).ProjectContext = application.ProjectWindows.Selected.UIInterface as IProjectContext;
+                }
+            }
+        }
+
+        protected override void CollectCustomNumberFormats(out String customFormats)
+        {
+            customFormats = string.Join("|", new[] { "$#,##0.\"DP\"", "#,##0.\"DC\"", "#,##0.\"DCPOR\"%", "#,##0.\"DCPOR\"\"%\"" });
+        }
+    }
+}
