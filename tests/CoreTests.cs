@@ -1,7 +1,10 @@
+using System;
 using System.ComponentModel;
 using Castle.Windsor;
 using JalreRex.Commons.Data;
 using JalreRex.Commons.Localization;
+using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario;
+using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services;
 using Jalrerex.Container;
 using Opus.Control.Domain.Contratos;
 using Xunit;
@@ -36,6 +39,17 @@ namespace Tests
             Assert.Equal(typeof(decimal), avance.PropertyType);
             Assert.Equal(12.5m, avance.GetValue(obra));
             Assert.Equal(12.5m, ((ICustomPropertyStore)obra).GetCustomPropertiesValues()["Avance"]);
+        }
+
+        [Fact]
+        public void WorkingDaysBetweenTwoDatesLeaveOutTheCalendarsRestDay()
+        {
+            var calendario = new Calendario { HorasTrabajables = TimeSpan.FromHours(8), HoraInicioLabores = new DateTime(2024, 1, 1, 8, 0, 0) };
+            calendario.HorariosDiaDeLaSemana.Add(new DiaDeTrabajo { DiaDeSemana = DayOfWeek.Sunday });
+            var fechas = new FechasProgramaService(8, ScheduleService.CreateScheduleWithCalendar(calendario));
+
+            // Monday 1 January 2024 08:00 to Monday 8 January 08:00: six working days, Sunday off.
+            Assert.Equal(6m, fechas.ObtieneDiasTrabajables(new DateTime(2024, 1, 1, 8, 0, 0), new DateTime(2024, 1, 8, 8, 0, 0)));
         }
 
         private class Obra : BaseBusinessObject
