@@ -1,0 +1,25 @@
+using System;
+using System.Windows.Forms;
+using Castle.Windsor;
+using Jalrerex.Container;
+using JalreRex.Windows;
+
+/// <summary>
+/// Arranque de la ventana principal. El contenedor se configura desde la sección &lt;castle&gt;
+/// del archivo de configuración del programa.
+/// </summary>
+public static class Program
+{
+    public static IWindsorContainer Container
+    {
+        get { return IocContainer.Instance.GetContainer(); }
+    }
+
+    [STAThread]
+    public static void Main()
+    {
+        Application.EnableVisualStyles();
+        Application.SetCompatibleTextRenderingDefault(false);
+        Application.Run(new MainForm(Container));
+    }
+}

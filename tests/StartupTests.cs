@@ -1,0 +1,49 @@
+using System;
+using System.Linq;
+using JalreRex.Commons.Services;
+using JalreRex.Dao;
+using JalreRex.Windows;
+using JalreRex.Windows.Commands;
+using JalreRex.Windows.Core.Configuration;
+using JalreRex.Windows.OPUSHelp;
+using JalreRex.Windows.ProjectSchema;
+using JalreRex.Windows.ProjectSchema.Interfaces;
+using JalreRex.Windows.ProjectSession;
+using Jalrerex.Container;
+using Opus.BusinessDomain.Services;
+using Xunit;
+
+namespace Tests
+{
+    public class StartupTests
+    {
+        [Fact]
+        public void ProgramContainerResolvesTheComponentsTheCodeAsksFor()
+        {
+            IocContainer.Instance.SetContainer(null);
+            var container = Program.Container;
+
+            Assert.EndsWith("ProjectSessionList.xml", container.Resolve<ProjectSessionService>("projectInfoListService").FilePath);
+            Assert.NotNull(container.Resolve<IProjectSchemaService>("projectSchemaService"));
+            Assert.NotNull(container.Resolve<NHibernateConfigInfo>("nHibernateConfigInfo").MappingFiles);
+            Assert.NotNull(container.Resolve<PathProviderService>());
+            Assert.Same(container.Resolve<CommandManager>(), container.Resolve<CommandManager>());
+            Assert.NotNull(container.Resolve<IEventLauncher>());
+            Assert.NotNull(container.Resolve<HelpService>());
+            Assert.NotNull(container.Resolve<ISessionsContainer>());
+            Assert.NotNull(container.Resolve<ISimpleExpressionEvaluator>());
+        }
+
+        [Fact]
+        public void ShippedSchemaListsTheBudgetViewsUnderTheirCommandKeys()
+        {
+            IocContainer.Instance.SetContainer(null);
+            var schema = Program.Container.Resolve<IProjectSchemaService>("projectSchemaService");
+            schema.FilePath = AppDomain.CurrentDomain.BaseDirectory;
+
+            var views = schema.GetProjectType("proyectoPropuesta").GetViews().Cast<ViewDescriptor>().Select(view => view.CommandKey);
+
+            Assert.Contains(GlobalCommandKeys.ShowReportesExplorerCommand, views);
+        }
+    }
+}
