@@ -6,29 +6,44 @@ namespace JalreRex.Windows
     using System.Windows.Forms;
     using Castle.Windsor;
     using DevExpress.XtraBars;
+    using JalreRex.Windows.Application;
     using JalreRex.Windows.Commands;
     using JalreRex.Windows.Commands.Executors;
     using JalreRex.Windows.Commands.Global;
+    using JalreRex.Windows.EventsArgs;
+    using JalreRex.Windows.ProjectContext;
+    using JalreRex.Windows.UserInterfaceModel;
+    using JalreRex.Windows.Views;
+    using Opus.Planet.AdministradorReportes.Reportes;
 
     /// <summary>
     /// Ventana principal: contenedor MDI cuyos menús y barra de herramientas muestran los comandos
     /// globales.
     /// </summary>
-    public class MainForm : Form
+    public class MainForm : Form, IMainForm
     {
         private const string PrefijoComandoGlobal = "CommandGlobal";
 
         private readonly BarManager barManager;
         private readonly CommandProvider commandProvider;
+        private readonly CommandManager commandManager;
+        private readonly ApplicationModel applicationModel;
+        private readonly OpusApplicationController applicationController;
+        private readonly StatusStrip statusStrip;
+        private readonly ToolStripProgressBar progressBar;
+        private readonly Dictionary<string, IDocumentoWindows> documentos = new Dictionary<string, IDocumentoWindows>();
+        private readonly Dictionary<string, string> vistasPorVentana = new Dictionary<string, string>();
+        private readonly Dictionary<string, string> opcionesAjuste = new Dictionary<string, string>();
 
         public MainForm(IWindsorContainer container)
         {
             Text = "Jalrerex";
             IsMdiContainer = true;
+            Size = new System.Drawing.Size(1024, 700);
             WindowState = FormWindowState.Maximized;
             container.Resolve<IEventLauncher>().AddItem("MainForm", this);
 
-            CommandManager commandManager = container.Resolve<CommandManager>();
+            commandManager = container.Resolve<CommandManager>();
             commandManager.RegisterCommandExecutor(new DxBarButtonItemCommandExecutor());
             commandManager.RegisterCommandExecutor(new ToolStripButtonCommandExecutor());
             commandManager.RegisterCommandExecutor(new ButtonCommandExecutor());
@@ -37,6 +52,11 @@ namespace JalreRex.Windows
                 commandManager.Commands.Add(command);
             }
             commandProvider = new CommandProvider(commandManager);
+            AlEjecutar(GlobalCommandKeys.CascadeWindowsCommand, MdiLayout.Cascade);
+            AlEjecutar(GlobalCommandKeys.TileWindowsHorizontallyCommand, MdiLayout.TileHorizontal);
+            AlEjecutar(GlobalCommandKeys.TileWindowsVerticallyCommand, MdiLayout.TileVertical);
+            AlEjecutar(nameof(CommandGlobalVentanasMosaicoHorizontal), MdiLayout.TileHorizontal);
+            AlEjecutar(nameof(CommandGlobalVentanasMosaicoVertical), MdiLayout.TileVertical);
 
             barManager = new BarManager();
             Bar menu = new Bar { BarName = "Menu principal" };
@@ -61,7 +81,53 @@ namespace JalreRex.Windows
                 }
             }
             barManager.Form = this;
+
+            progressBar = new ToolStripProgressBar { Visible = false };
+            statusStrip = new StatusStrip();
+            statusStrip.Items.Add(progressBar);
+            Controls.Add(statusStrip);
+
+            applicationModel = container.Resolve<ApplicationModel>();
+            applicationController = new OpusApplicationController(applicationModel, this);
         }
+
+        public event EventHandler<EdicionGanttEventArgs> EdicionGantt;
+        public event EventHandler<VisualizacionEventArgs> MostrarHolguras;
+        public event EventHandler<EventArgs> CambioPestanaRibbon;
+        public event EventHandler<EventArgs> IrFechaInicio;
+        public event EventHandler<EventArgs> IrFechaTermino;
+        public event EventHandler<EventArgs> AbrirMatrizParametrica;
+        public event EventHandler<EventArgs> CerrarCad;
+        public event EventHandler<EventArgs> CerrarOleSpreadSheet;
+        public event EventHandler<EventArgs> CerrarConfiguracionFSR;
+        public event EventHandler<EventArgs> CerrarFSR;
+        public event EventHandler<EventArgs> CambiarFuenteFinanciamiento;
+        public event EventHandler<EventArgs> CambiarFondoFinanciamiento;
+        public event EventHandler<EventArgs> EliminarHoja;
+        public event EventHandler<EventArgs> CopiarHoja;
+        public event EventHandler<EventArgs> NuevaHoja;
+        public event EventHandler<EventArgs> Guardar;
+        public event EventHandler<EventArgs> GuardarComo;
+        public event EventHandler<EventArgs> Negrita;
+        public event EventHandler<EventArgs> Cursiva;
+        public event EventHandler<EventArgs> Subrayado;
+
+        public OpusApplicationController ApplicationController
+        {
+            get { return applicationController; }
+        }
+
+        public string DropDownSortControlString
+        {
+            get { return "dropDownSort"; }
+        }
+
+        public string CheckSortControlString
+        {
+            get { return "checkSort"; }
+        }
+
+        public int NivelExpansionSolicitado { get; set; }
 
         public CommandProvider CommandProvider
         {
@@ -99,9 +165,223 @@ namespace JalreRex.Windows
             return resto.Substring(0, fin);
         }
 
+        public void HabilitaControl(bool enabled, string nameControl)
+        {
+            BarItem item = ObtenerControl(nameControl) as BarItem;
+            if (item != null)
+            {
+                item.Enabled = enabled;
+            }
+        }
+
+        public void MuestraControl(bool enabled, string nameControl)
+        {
+            BarItem item = ObtenerControl(nameControl) as BarItem;
+            if (item != null)
+            {
+                item.Visibility = enabled ? BarItemVisibility.Always : BarItemVisibility.Never;
+            }
+        }
+
+        /// <summary>
+        /// Los elementos de menú y barra se nombran con el id de su comando.
+        /// </summary>
+        public object ObtenerControl(string controlName)
+        {
+            return barManager.Items.FirstOrDefault(item => item.Name == controlName);
+        }
+
+        public bool ObtenerPanelActivo(string panelName)
+        {
+            return Controls.Cast<Control>().Any(control => control.Name == panelName && control.Visible);
+        }
+
+        public void AgregaDocumento(IDocumentoWindows documento, string nameControl)
+        {
+            documentos[nameControl] = documento;
+        }
+
+        public IDocumentoWindows ObtenerDocumento(string nameControl)
+        {
+            IDocumentoWindows documento;
+            documentos.TryGetValue(nameControl, out documento);
+            return documento;
+        }
+
+        public void LimpiarDocumento(string nameControl)
+        {
+            documentos.Remove(nameControl);
+        }
+
+        public void HabilitarSubMenuOpusOle(bool activar)
+        {
+        }
+
+        public void CerrarOle()
+        {
+        }
+
+        public void CerrarWord()
+        {
+        }
+
+        public void HabilitarMenuRibbonVistaActual()
+        {
+        }
+
+        /// <summary>
+        /// Ejecuta el comando de la vista sobre el proyecto activo.
+        /// </summary>
+        public void MostrarView(string commandViewName, string projectSessionId)
+        {
+            if (commandManager.Commands.Contains(commandViewName))
+            {
+                commandManager.Commands[commandViewName].DoExecute();
+            }
+        }
+
+        public IViewController ObtenerViewController()
+        {
+            return null;
+        }
+
+        public void PushCheckButton(bool pushed, string nameControl)
+        {
+            if (commandManager.Commands.Contains(nameControl))
+            {
+                commandManager.Commands[nameControl].Checked = pushed;
+            }
+        }
+
+        public void SetStatusBarProgress(bool visible, int maximum)
+        {
+            progressBar.Visible = visible;
+            progressBar.Maximum = maximum;
+            progressBar.Value = 0;
+        }
+
+        public void StatusBarProgressIncrement(int progress)
+        {
+            progressBar.Value = Math.Min(progressBar.Maximum, progressBar.Value + progress);
+        }
+
+        public void SetCursor(Cursor cursor)
+        {
+            Cursor = cursor;
+        }
+
+        public void CerrarPanelesHabilitados()
+        {
+        }
+
+        public IProjectContext GetProjectContext()
+        {
+            ProjectWindow projectWindow = applicationModel.ProjectWindows.Selected;
+            return projectWindow == null ? null : projectWindow.UIInterface as IProjectContext;
+        }
+
+        public string ObtenerProjectSessionId()
+        {
+            IProjectContext projectContext = GetProjectContext();
+            return projectContext == null ? null : projectContext.ProjectSessionId;
+        }
+
+        public void BringToFrontPanel(string panelName)
+        {
+            Control panel = Controls.Cast<Control>().FirstOrDefault(control => control.Name == panelName);
+            if (panel != null)
+            {
+                panel.BringToFront();
+            }
+        }
+
+        public void ActualizarListaDeSubvistas(IView view)
+        {
+        }
+
+        public void HabilitarMenuRibbon(string viewName)
+        {
+        }
+
+        public void MostrarConfiguracionOpus()
+        {
+        }
+
+        public void CambiarTextoComando(string comando, string texto)
+        {
+            if (commandManager.Commands.Contains(comando))
+            {
+                commandManager.Commands[comando].Text = texto;
+            }
+        }
+
+        /// <summary>
+        /// Las funciones con licencia se consultan a la llave de hardware, que aquí no existe.
+        /// </summary>
+        public bool FeatureHaspExists(int featureId)
+        {
+            return false;
+        }
+
+        public void ClickButton(string nameControl)
+        {
+            if (commandManager.Commands.Contains(nameControl))
+            {
+                commandManager.Commands[nameControl].DoExecute();
+            }
+        }
+
+        public void RemueveVentanaDeLlave(string windowId)
+        {
+            vistasPorVentana.Remove(windowId);
+        }
+
+        public void ValidaLogoutM2(string windowId)
+        {
+            vistasPorVentana.Remove(windowId);
+        }
+
+        public void AddVistaALlave(string viewControllerKey, string viewWindowId)
+        {
+            vistasPorVentana[viewWindowId] = viewControllerKey;
+        }
+
+        public void HabilitarPropertySkin()
+        {
+        }
+
+        public TipoPorcentajes ObtenerTipoPorcentajes()
+        {
+            return TipoPorcentajes.RelativosAlRenglon;
+        }
+
+        /// <summary>
+        /// Guarda la opción elegida para que las ventanas que se abran después la usen.
+        /// </summary>
+        public void SetOptionAjuste(int sistema, string ppNum, string seleccion)
+        {
+            opcionesAjuste[sistema + "." + ppNum] = seleccion;
+        }
+
+        public bool DebeRecalcular(int value)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// Los comandos de ventanas acomodan las ventanas hijas de esta forma.
+        /// </summary>
+        private void AlEjecutar(string commandId, MdiLayout layout)
+        {
+            if (commandManager.Commands.Contains(commandId))
+            {
+                commandManager.Commands[commandId].Execute += delegate { LayoutMdi(layout); };
+            }
+        }
+
         private BarButtonItem CrearBoton(Command command)
         {
-            BarButtonItem item = new BarButtonItem { Caption = command.Text, Hint = command.ToolTip, Glyph = command.Image };
+            BarButtonItem item = new BarButtonItem { Name = command.Id, Caption = command.Text, Hint = command.ToolTip, Glyph = command.Image };
             barManager.Items.Add(item);
             commandProvider.AttachCommandTarget(item, command.Id);
             return item;
