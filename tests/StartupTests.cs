@@ -3,6 +3,7 @@ using System.Linq;
 using JalreRex.Commons.Services;
 using JalreRex.Dao;
 using JalreRex.Windows;
+using JalreRex.Windows.Application;
 using JalreRex.Windows.Commands;
 using JalreRex.Windows.Core.Configuration;
 using JalreRex.Windows.OPUSHelp;
@@ -29,6 +30,7 @@ namespace Tests
             Assert.NotNull(container.Resolve<PathProviderService>());
             Assert.Same(container.Resolve<CommandManager>(), container.Resolve<CommandManager>());
             Assert.NotNull(container.Resolve<IEventLauncher>());
+            Assert.Same(container.Resolve<ApplicationModel>(), container.Resolve<ApplicationModel>());
             Assert.NotNull(container.Resolve<HelpService>());
             Assert.NotNull(container.Resolve<ISessionsContainer>());
             Assert.NotNull(container.Resolve<ISimpleExpressionEvaluator>());
