@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Castle.MicroKernel;
 using JalreRex.Commons.Services;
 using JalreRex.Dao;
 using JalreRex.Windows;
@@ -11,6 +12,8 @@ using JalreRex.Windows.ProjectSchema;
 using JalreRex.Windows.ProjectSchema.Interfaces;
 using JalreRex.Windows.ProjectSession;
 using Jalrerex.Container;
+using Opus.BusinessDomain.ProgramaDeObra;
+using Opus.BusinessDomain.Repositories;
 using Opus.BusinessDomain.Services;
 using Xunit;
 
@@ -34,6 +37,11 @@ namespace Tests
             Assert.NotNull(container.Resolve<HelpService>());
             Assert.NotNull(container.Resolve<ISessionsContainer>());
             Assert.NotNull(container.Resolve<ISimpleExpressionEvaluator>());
+            var session = new Arguments { { "projectSessionId", "obra" } };
+            Assert.NotSame(container.Resolve<IHojaDePresupuestoRepository>(session), container.Resolve<IHojaDePresupuestoRepository>(session));
+            Assert.NotNull(container.Resolve<IProyectoPropuestaRepository>(session));
+            Assert.NotNull(container.Resolve<IRecursoRepository>(session));
+            Assert.NotNull(container.Resolve<IProgramaDeObraRepository>(new Arguments { { "sessionId", "obra" } }));
         }
 
         [Fact]
