@@ -11,7 +11,6 @@ using JalreRex.Domain;
 using JalreRex.Gui;
 
 using DevExpress.XtraReports.Parameters;
-using BusinessServices = JalreRex.Commons.BusinessServices;
 
 using SWinForms = System.Windows.Forms;
 

@@ -11,7 +11,6 @@ namespace Opus.Control.AdministradorReportes.Reportes
     using JalreRex.Commons.Services.Reporting.Custom;
     using global::Opus.Control.Domain.Bodega;
     using NHibernate.Criterion;
-    using ProjectContext;
 
     /// <summary>
     /// <para>

@@ -18,6 +18,7 @@ using Opus.Control.AdministradorReportes.Datos;
 using Opus.Control.Aplicacion;
 using Opus.Control.Aplicacion.Services;
 using Opus.Control.Domain;
+using Periodicidad = Opus.Control.AdministradorReportes.Reportes.Periodicidad;
 using Opus.Control.Domain.EstructuraDeOrganizacion;
 using Opus.Control.Domain.Implementation;
 using Opus.Control.Domain.PlanDeEjecucion;

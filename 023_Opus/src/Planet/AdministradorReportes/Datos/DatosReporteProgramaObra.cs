@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Opus.Control.AdministradorReportes.Datos;
 using Opus.Control.Domain.PlanDeEjecucion;
 
-namespace Opus.Planet.AdministradorReportes.Datos {
+namespace Opus.Control.AdministradorReportes.Datos {
     /// <summary>
     /// Data source of the report; Actividad holds only leaf tasks sorted by WBS.
     /// </summary>

@@ -1,4 +1,4 @@
-namespace Opus.Planet.AdministradorReportes.Reportes
+namespace Opus.Control.AdministradorReportes.Reportes
 {
     partial class ReporteProgramaObra
     {
@@ -46,7 +46,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // 
             // bindingSource
             // 
-            this.bindingSource.DataSource = typeof(Opus.Planet.AdministradorReportes.Datos.DatosReporteProgramaObra);
+            this.bindingSource.DataSource = typeof(Opus.Control.AdministradorReportes.Datos.DatosReporteProgramaObra);
             // 
             // EncabezadoDeAgrupador
             // 

@@ -12,11 +12,10 @@ using Opus.Control.AdministradorReportes.Servicios;
 using Opus.Control.Domain.Implementation;
 using Opus.Control.Domain.PlanDeEjecucion;
 using Opus.Gantt;
-using Opus.Planet.AdministradorReportes.Datos;
 using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario;
 using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services;
 
-namespace Opus.Planet.AdministradorReportes.Reportes {
+namespace Opus.Control.AdministradorReportes.Reportes {
 
     [ReportePublico]
     [DisplayName("Programa de obra")]
