@@ -5,6 +5,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using DevExpress.XtraReports.UI;
 using Jalrerex.Commons.Services.VisualReporting;
+using Opus.Planet.AdministradorReportes.Reportes;
+using Opus.BusinessDomain.ExplosionDeInsumos;
 using DevExpress.XtraGrid.Columns;
 
 #endregion 
