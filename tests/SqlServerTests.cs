@@ -2,6 +2,10 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using Jalrerex.Commons.Services.Utility.DataBaseManagement;
+using JalreRex.Windows.ProjectSession;
 using Xunit;
 
 namespace Tests
@@ -54,22 +58,49 @@ namespace Tests
             return ProjectDatabase;
         }
 
-        private static DataTable Query(string sql)
+        // The export's own path: the connection string made from the selected session, then
+        // DatabaseClient's Connect and QueryTable (internal, as MemberAccessors calls them).
+        private static DataTable QueryTable(string sql)
         {
-            using (var connection = new SqlConnection(ConnectionString(Project.Value)))
+            var session = new ProjectSessionInfo
             {
-                var table = new DataTable();
-                new SqlDataAdapter(new SqlCommand(sql, connection)).Fill(table);
-                return table;
+                Path = Environment.GetEnvironmentVariable("SQLSERVER_SERVER"),
+                DataBaseName = Project.Value,
+                UserId = Environment.GetEnvironmentVariable("SQLSERVER_USER"),
+                Password = Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD"),
+            };
+            var client = new Data.DatabaseClient();
+            Call(client, "Connect", SQLServerConnectionStringFactory.CreateForDataBase(session));
+            try
+            {
+                return (DataTable)Call(client, "QueryTable", sql);
+            }
+            finally
+            {
+                Call(client, "Disconnect");
+            }
+        }
+
+        private static object Call(object target, string method, params object[] arguments)
+        {
+            try
+            {
+                return target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, arguments);
+            }
+            catch (TargetInvocationException e)
+            {
+                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
             }
         }
 
         [Fact]
         public void ExportReadsTheTopBudgetLinesInOrder()
         {
-            var table = Query("SELECT * FROM RenglonDePresupuesto WHERE TipoRenglonPresupuesto = 3 order by Indice");
+            var table = QueryTable("SELECT * FROM RenglonDePresupuesto WHERE TipoRenglonPresupuesto = 3 order by Indice");
 
             Assert.Equal(new[] { "A", "B" }, table.Rows.Cast<DataRow>().Select(row => (string)row["Clave"]));
+            Assert.Equal("PrecioUnitario", table.Columns[7].ColumnName);
             Assert.Equal(12.5m, table.Rows[0]["PrecioUnitario"]);
             Assert.Equal(false, table.Rows[0]["EstaProgramada"]);
         }
@@ -77,7 +108,7 @@ namespace Tests
         [Fact]
         public void ABadStatementComesBackAsASqlExceptionWithTheServersMessage()
         {
-            var error = Assert.Throws<SqlException>(() => Query("SELECT * FROM RenglonDePresupuestos"));
+            var error = Assert.Throws<SqlException>(() => QueryTable("SELECT * FROM RenglonDePresupuestos"));
 
             Assert.Equal(208, error.Number);
             Assert.Contains("renglondepresupuestos", error.Message);
