@@ -15,7 +15,7 @@ namespace SqlServer
     public class TdsSession
     {
         private const string ServerName = "SQLSERVER";
-        private static readonly ConcurrentDictionary<string, object> PreparedDatabases = new ConcurrentDictionary<string, object>();
+        private static readonly HashSet<string> PreparedDatabases = new HashSet<string>();
         private static readonly ConcurrentDictionary<string, Dictionary<string, string>> CatalogueNames = new ConcurrentDictionary<string, Dictionary<string, string>>();
 
         private readonly TcpClient client;
@@ -192,13 +192,13 @@ namespace SqlServer
                 throw new SqlServerException(4060, "Cannot open database \"" + name + "\" requested by the login. The login failed.");
             }
             var opened = Connect(found);
-            lock (PreparedDatabases.GetOrAdd(found, _ => new object()))
+            lock (PreparedDatabases)
             {
-                if (!PreparedDatabases.ContainsKey(found + "\0"))
+                if (!PreparedDatabases.Contains(found))
                 {
                     using (var command = new NpgsqlCommand(Catalogue.Setup, opened)) command.ExecuteNonQuery();
                     opened.ReloadTypes();
-                    PreparedDatabases[found + "\0"] = true;
+                    PreparedDatabases.Add(found);
                 }
             }
             transaction?.Dispose();
@@ -246,7 +246,6 @@ namespace SqlServer
                     if (e is PostgresException && transaction != null) RollbackToSavepoint();
                     response.Message(true, error.Number, 1, error.Class, error.Message, ServerName);
                     response.DoneToken(done, (ushort)(TdsWriter.DoneError | more), 0);
-                    if (more == 0) break;
                 }
             }
         }
