@@ -11,14 +11,24 @@ namespace SqlServer
     {
         private readonly byte[] data;
         private int position;
+        private readonly int headers;
 
         public RpcReader(byte[] data)
         {
             this.data = data;
-            position = BitConverter.ToInt32(data, 0);
+            position = headers = BitConverter.ToInt32(data, 0);
         }
 
         public bool AtEnd => position >= data.Length || data[position] == 0x80 || data[position] == 0xFF;
+
+        public bool AtLastCall => position >= data.Length;
+
+        // Steps over the separator before the next call; false at the end of the request.
+        public bool NextCall()
+        {
+            if (position > headers && position < data.Length) position++;
+            return position < data.Length;
+        }
 
         private byte Byte() => data[position++];
         private int UShort() { position += 2; return BitConverter.ToUInt16(data, position - 2); }

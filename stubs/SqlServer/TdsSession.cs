@@ -375,28 +375,32 @@ namespace SqlServer
             });
         }
 
+        // One request may hold several calls (SqlClient's batched commands), one after another.
         private void Rpc(byte[] data, TdsWriter response)
         {
             var reader = new RpcReader(data);
-            var procedure = reader.Procedure();
-            var parameters = new List<(string Name, object Value, NpgsqlDbType Type)>();
-            while (!reader.AtEnd) parameters.Add(reader.Parameter());
-            if (procedure != "sp_executesql" || parameters.Count == 0)
+            while (reader.NextCall())
             {
-                response.Message(true, 2812, 62, 16, "Could not find stored procedure '" + procedure + "'.", ServerName);
-                response.DoneToken(TdsWriter.DoneProc, TdsWriter.DoneError, 0);
-                return;
+                var procedure = reader.Procedure();
+                var parameters = new List<(string Name, object Value, NpgsqlDbType Type)>();
+                while (!reader.AtEnd) parameters.Add(reader.Parameter());
+                if (procedure != "sp_executesql" || parameters.Count == 0)
+                {
+                    response.Message(true, 2812, 62, 16, "Could not find stored procedure '" + procedure + "'.", ServerName);
+                    response.DoneToken(TdsWriter.DoneProc, TdsWriter.DoneError, 0);
+                    continue;
+                }
+                var values = new List<NpgsqlParameter>();
+                for (int i = 2; i < parameters.Count; i++)
+                {
+                    var (name, value, type) = parameters[i];
+                    values.Add(new NpgsqlParameter(name.TrimStart('@'), type) { Value = value ?? DBNull.Value });
+                }
+                Execute((string)parameters[0].Value, values, response, TdsWriter.DoneInProc);
+                response.Byte(0x79);
+                response.Int(0);
+                response.DoneToken(TdsWriter.DoneProc, reader.AtLastCall ? (ushort)0 : TdsWriter.DoneMore, 0);
             }
-            var values = new List<NpgsqlParameter>();
-            for (int i = 2; i < parameters.Count; i++)
-            {
-                var (name, value, type) = parameters[i];
-                values.Add(new NpgsqlParameter(name.TrimStart('@'), type) { Value = value ?? DBNull.Value });
-            }
-            Execute((string)parameters[0].Value, values, response, TdsWriter.DoneInProc);
-            response.Byte(0x79);
-            response.Int(0);
-            response.DoneToken(TdsWriter.DoneProc, 0, 0);
         }
 
         private void TransactionRequest(byte[] data, TdsWriter response)
