@@ -2,7 +2,8 @@
 // that the T-SQL forms the program sends run there as they are: bit columns compared with and
 // set from integers, + on strings, LEN, DB_NAME, DB_ID, OBJECT_ID, OBJECTPROPERTY, and the
 // catalogue views sys.databases, sys.sysdatabases, sys.objects, sys.sysobjects, sys.tables and
-// sys.columns (sys is on the search path, so dbo.sysobjects finds it too).
+// sys.columns (sys is on the search path, so dbo.sysobjects finds it too), and the (empty) list of
+// CLR assemblies and the types that SqlClient's GetSchema("DataTypes") reads.
 namespace SqlServer
 {
     public static class Catalogue
@@ -41,6 +42,13 @@ CREATE OR REPLACE VIEW sys.objects AS
 CREATE OR REPLACE VIEW sys.sysobjects AS SELECT object_id AS id, name, type AS xtype FROM sys.objects;
 CREATE OR REPLACE FUNCTION objectproperty(integer, text) RETURNS integer LANGUAGE sql STABLE
   AS $$ SELECT count(*)::integer FROM sys.objects WHERE object_id = $1 AND lower($2) = 'isusertable' AND type = 'U' $$;
+CREATE OR REPLACE VIEW sys.assemblies AS SELECT NULL::citext AS name, 0 AS assembly_id WHERE false;
+CREATE OR REPLACE VIEW sys.assembly_types AS
+  SELECT 0 AS assembly_id, NULL::citext AS assembly_class, false AS is_nullable, false AS is_fixed_length, 0 AS max_length WHERE false;
+CREATE OR REPLACE FUNCTION assemblyproperty(text, text) RETURNS text LANGUAGE sql STABLE AS $$ SELECT NULL::text $$;
+CREATE OR REPLACE VIEW sys.types AS
+  SELECT typname::citext AS name, NOT typnotnull AS is_nullable, typlen::integer AS max_length, 0 AS is_table_type
+  FROM pg_type WHERE typnamespace = 'pg_catalog'::regnamespace;
 CREATE OR REPLACE VIEW sys.tables AS SELECT object_id, name FROM sys.objects WHERE type = 'U';
 CREATE OR REPLACE VIEW sys.columns AS
   SELECT a.attrelid::integer AS object_id, COALESCE(col_description(a.attrelid, a.attnum), a.attname)::citext AS name, a.attnum::integer AS column_id
