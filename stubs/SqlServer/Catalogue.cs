@@ -3,7 +3,9 @@
 // set from integers, + on strings, LEN, DB_NAME, DB_ID, OBJECT_ID, OBJECTPROPERTY, and the
 // catalogue views sys.databases, sys.sysdatabases, sys.objects, sys.sysobjects, sys.tables and
 // sys.columns (sys is on the search path, so dbo.sysobjects finds it too), and the (empty) list of
-// CLR assemblies and the types that SqlClient's GetSchema("DataTypes") reads.
+// CLR assemblies and the types that SqlClient's GetSchema("DataTypes") reads; INFORMATION_SCHEMA
+// (as information_schema_tsql) and the procedures behind SqlClient's other GetSchema collections,
+// which NHibernate's SchemaUpdate reads.
 namespace SqlServer
 {
     public static class Catalogue
@@ -53,6 +55,47 @@ CREATE OR REPLACE VIEW sys.tables AS SELECT object_id, name FROM sys.objects WHE
 CREATE OR REPLACE VIEW sys.columns AS
   SELECT a.attrelid::integer AS object_id, COALESCE(col_description(a.attrelid, a.attnum), a.attname)::citext AS name, a.attnum::integer AS column_id
   FROM pg_attribute a JOIN sys.objects o ON o.object_id = a.attrelid::integer WHERE a.attnum > 0 AND NOT a.attisdropped;
+CREATE SCHEMA IF NOT EXISTS information_schema_tsql;
+CREATE OR REPLACE VIEW information_schema_tsql.tables AS
+  SELECT db_name()::citext AS table_catalog, 'dbo'::citext AS table_schema, name AS table_name,
+    (CASE type WHEN 'V' THEN 'VIEW' ELSE 'BASE TABLE' END)::citext AS table_type
+  FROM sys.objects WHERE type IN ('U', 'V');
+CREATE OR REPLACE VIEW information_schema_tsql.table_constraints AS
+  SELECT db_name()::citext AS constraint_catalog, 'dbo'::citext AS constraint_schema, o.name AS constraint_name,
+    db_name()::citext AS table_catalog, 'dbo'::citext AS table_schema, t.name AS table_name,
+    (CASE o.type WHEN 'F' THEN 'FOREIGN KEY' WHEN 'PK' THEN 'PRIMARY KEY' WHEN 'UQ' THEN 'UNIQUE' ELSE 'CHECK' END)::citext AS constraint_type,
+    'NO'::citext AS is_deferrable, 'NO'::citext AS initially_deferred
+  FROM sys.objects o JOIN sys.objects t ON t.object_id = o.parent_object_id;
+CREATE OR REPLACE VIEW information_schema_tsql.columns AS
+  SELECT db_name()::citext AS table_catalog, 'dbo'::citext AS table_schema, o.name AS table_name, c.name AS column_name,
+    c.column_id AS ordinal_position, pg_get_expr(d.adbin, d.adrelid)::citext AS column_default,
+    (CASE WHEN a.attnotnull THEN 'NO' ELSE 'YES' END)::citext AS is_nullable, format_type(a.atttypid, NULL)::citext AS data_type,
+    information_schema._pg_char_max_length(a.atttypid, a.atttypmod) AS character_maximum_length,
+    information_schema._pg_numeric_precision(a.atttypid, a.atttypmod) AS numeric_precision,
+    information_schema._pg_numeric_scale(a.atttypid, a.atttypmod) AS numeric_scale
+  FROM sys.columns c JOIN sys.objects o ON o.object_id = c.object_id
+  JOIN pg_attribute a ON a.attrelid = c.object_id::oid AND a.attnum = c.column_id
+  LEFT JOIN pg_attrdef d ON d.adrelid = a.attrelid AND d.adnum = a.attnum;
+CREATE OR REPLACE VIEW information_schema_tsql.index_columns AS
+  SELECT db_name()::citext AS constraint_catalog, 'dbo'::citext AS constraint_schema, i.relname::citext AS constraint_name,
+    db_name()::citext AS table_catalog, 'dbo'::citext AS table_schema, t.name AS table_name, c.name AS column_name,
+    k.n::integer AS ordinal_position, i.relname::citext AS index_name,
+    (CASE WHEN x.indisclustered THEN 'CLUSTERED' ELSE 'NONCLUSTERED' END)::citext AS type_desc
+  FROM pg_index x JOIN pg_class i ON i.oid = x.indexrelid JOIN sys.objects t ON t.object_id = x.indrelid::integer
+  CROSS JOIN LATERAL unnest(x.indkey::int2[]) WITH ORDINALITY AS k(attnum, n)
+  JOIN sys.columns c ON c.object_id = t.object_id AND c.column_id = k.attnum;
+CREATE OR REPLACE FUNCTION sys.sp_columns_managed(text, text, text, text, integer) RETURNS SETOF information_schema_tsql.columns
+  LANGUAGE sql STABLE AS $$ SELECT * FROM information_schema_tsql.columns
+  WHERE ($3 IS NULL OR table_name = $3::citext) AND ($4 IS NULL OR column_name = $4::citext) ORDER BY table_name, ordinal_position $$;
+CREATE OR REPLACE FUNCTION sys.sp_indexes_managed(text, text, text, text)
+  RETURNS TABLE (constraint_catalog citext, constraint_schema citext, constraint_name citext, table_catalog citext, table_schema citext,
+    table_name citext, index_name citext, type_desc citext)
+  LANGUAGE sql STABLE AS $$ SELECT DISTINCT constraint_catalog, constraint_schema, constraint_name, table_catalog, table_schema,
+    table_name, index_name, type_desc FROM information_schema_tsql.index_columns
+  WHERE ($3 IS NULL OR table_name = $3::citext) AND ($4 IS NULL OR index_name = $4::citext) $$;
+CREATE OR REPLACE FUNCTION sys.sp_indexcolumns_managed(text, text, text, text, text) RETURNS SETOF information_schema_tsql.index_columns
+  LANGUAGE sql STABLE AS $$ SELECT * FROM information_schema_tsql.index_columns
+  WHERE ($3 IS NULL OR table_name = $3::citext) AND ($4 IS NULL OR index_name = $4::citext) AND ($5 IS NULL OR column_name = $5::citext) $$;
 ";
 
         // The names of tables and columns as they were written when made (see Statement.Comments).

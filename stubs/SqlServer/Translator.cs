@@ -114,6 +114,18 @@ namespace SqlServer
             {
                 tokens.RemoveRange(1, tokens.Count - 1);
             }
+            if ((first.Is("exec") || first.Is("execute")) && tokens.Count > 1)
+            {
+                // EXEC name arguments: the procedures here are PostgreSQL functions that return rows
+                int arguments = 2;
+                while (arguments + 1 < tokens.Count && tokens[arguments].Is(".")) arguments += 2;
+                var call = new List<Token> { new Token(T.Word, "SELECT * FROM") };
+                call.AddRange(tokens.GetRange(1, arguments - 1));
+                call.Add(new Token(T.Symbol, "("));
+                call.AddRange(tokens.GetRange(arguments, tokens.Count - arguments));
+                call.Add(new Token(T.Symbol, ")"));
+                tokens = call;
+            }
             if (first.Is("if") && tokens.Count > 2)
             {
                 // IF [NOT] EXISTS (...) statement, as NHibernate's schema export sends it
@@ -302,6 +314,11 @@ namespace SqlServer
             if (qualified || next("."))
             {
                 if (word == "dbo" || word == "master") return i + 2;
+                if (word == "information_schema" && next("."))
+                {
+                    output.Add(new Token(T.Word, "information_schema_tsql"));
+                    return i + 1;
+                }
                 output.Add(Reserved.Contains(word) ? new Token(T.Quoted, "\"" + word + "\"") : token);
                 return i + 1;
             }
