@@ -23,7 +23,7 @@ namespace SqlServer
             else if (type == typeof(double)) { column.Type = 0x6D; column.Length = 8; }
             else if (type == typeof(float)) { column.Type = 0x6D; column.Length = 4; }
             else if (type == typeof(decimal)) { column.Type = 0x6A; }
-            else if (type == typeof(DateTime)) { column.Type = dataTypeName == "date" ? (byte)0x28 : (byte)0x6F; column.Length = 8; }
+            else if (type == typeof(DateTime)) { column.Type = dataTypeName == "date" ? (byte)0x28 : (byte)0x2A; }
             else if (type == typeof(TimeSpan)) { column.Type = 0x29; }
             else if (type == typeof(Guid)) { column.Type = 0x24; column.Length = 16; }
             else if (type == typeof(byte[])) { column.Type = 0xA5; }

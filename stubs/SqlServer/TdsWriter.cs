@@ -107,6 +107,7 @@ namespace SqlServer
                     case 0x28:
                         break;
                     case 0x29:
+                    case 0x2A:
                         Byte(7);
                         break;
                     case 0xE7:
@@ -161,9 +162,10 @@ namespace SqlServer
                     Byte(17);
                     Decimal((decimal)value, column.Scale);
                     break;
-                case 0x6F:
+                case 0x2A:
                     Byte(8);
-                    DateTimeValue((DateTime)value);
+                    Bytes(BitConverter.GetBytes(((DateTime)value).TimeOfDay.Ticks).AsSpan(0, 5).ToArray());
+                    Date((DateTime)value);
                     break;
                 case 0x28:
                     Byte(3);
@@ -216,19 +218,6 @@ namespace SqlServer
             var bytes = new byte[16];
             Array.Copy(magnitude, bytes, Math.Min(16, magnitude.Length));
             Bytes(bytes);
-        }
-
-        private void DateTimeValue(DateTime value)
-        {
-            var days = (value.Date - new DateTime(1900, 1, 1)).Days;
-            var ticks = (long)Math.Round(value.TimeOfDay.Ticks * 300.0 / TimeSpan.TicksPerSecond);
-            if (ticks >= 300L * 86400)
-            {
-                days++;
-                ticks = 0;
-            }
-            Int(days);
-            Int((int)ticks);
         }
 
         private void Date(DateTime value)
