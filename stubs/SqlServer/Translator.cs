@@ -96,13 +96,13 @@ namespace SqlServer
             if (first.Is("use"))
             {
                 statement.Kind = StatementKind.Use;
-                statement.Name = Name(tokens[1]);
+                statement.Name = tokens[1].Text;
                 return statement;
             }
             if ((first.Is("create") || first.Is("drop")) && tokens.Count > 2 && tokens[1].Is("database"))
             {
                 statement.Kind = first.Is("create") ? StatementKind.CreateDatabase : StatementKind.DropDatabase;
-                statement.Name = Name(tokens[2]);
+                statement.Name = tokens[2].Text;
                 return statement;
             }
             if (first.Is("set") && tokens.Count > 1 && tokens[1].Kind != T.Variable || first.Is("alter") && tokens[1].Is("database"))
@@ -156,8 +156,6 @@ namespace SqlServer
         }
 
         private static string Render(List<Token> tokens) => string.Join(" ", tokens.Select(token => token.Text));
-
-        private static string Name(Token token) => token.Text;
 
         private static string Literal(string text) => "'" + text.Replace("'", "''") + "'";
 
@@ -313,7 +311,7 @@ namespace SqlServer
             bool qualified = i > 0 && tokens[i - 1].Is(".");
             if (qualified || next("."))
             {
-                if (word == "dbo" || word == "master") return i + 2;
+                if ((word == "dbo" || word == "master") && next(".")) return i + 2;
                 if (word == "information_schema" && next("."))
                 {
                     output.Add(new Token(T.Word, "information_schema_tsql"));
