@@ -1,3 +1,4 @@
+using Opus.BusinessComponents;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -5,7 +6,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using JalreRex.Data.NHibernate;
 using JalreRex.DataBaseUpdate;
 
 namespace Opus.Control.DataBaseUpdate

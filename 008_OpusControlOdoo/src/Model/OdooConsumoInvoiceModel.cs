@@ -1,12 +1,11 @@
+using JalreRex.Infraestructura.Common;
 using JalreRex.Commons.Rounding;
 using JalreRex.Commons;
 using JalreRex.Data;
 using JalreRex.Domain;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using NHibernate;
 using Opus.Control.Aplicacion.Services.EstructuraDeCostos;
-using Opus.Control.Domain.Common;
 using Opus.Control.Domain.Consumos;
 using Opus.Control.Domain.Contratistas;
 using Opus.Control.Domain.Contratos;

@@ -1,13 +1,12 @@
+using JalreRex.Infraestructura.Common;
 using System.Collections.Generic;
 using System.Linq;
 using JalreRex.Commons;
 using JalreRex.Data;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using NHibernate.Criterion;
 using Opus.Control.Aplicacion.Services.EstructuraDeCostos;
 using Opus.Control.Domain;
-using Opus.Control.Domain.Common;
 using Opus.Control.Domain.Contratistas;
 using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.EstructuraDeCostos;
@@ -98,7 +97,7 @@ namespace Opus.Control.Odoo.Model
         /// </summary>
         internal override void Cancel(Contrato entity)
         {
-            AssertionConcern.AssertArgumentEquals(entity.Estatus, EstatusAvanceContrato.Cancelada,
+            AssertionConcern.AssertArgumentEquals(entity.Estatus, EstatusAvanceContrato.Cancelado,
                 StatusIsNotCancelMsg);
             AssertionConcern.AssertArgumentNotEquals(entity.IdOdoo, 0, ItDoesNotExistsInOdooMsg);
             // The existing notes are read first so the cancellation line is appended to them
@@ -162,22 +161,21 @@ namespace Opus.Control.Odoo.Model
         {
             switch (entity.Estatus)
             {
-                case EstatusAvanceContrato.EnEstimacion:
-                case EstatusAvanceContrato.AEstimacionX:
+                case EstatusAvanceContrato.PorValidar:
                     return PurchaseOrderBuilder.OdooContractStateToValidate;
-                case EstatusAvanceContrato.EnProceso:
-                case EstatusAvanceContrato.EnProcesoEnconvenio:
+                case EstatusAvanceContrato.EnCurso:
+                case EstatusAvanceContrato.EnNegociacion:
                     return PurchaseOrderBuilder.OdooContractStateInProgress;
-                case EstatusAvanceContrato.Terminada:
+                case EstatusAvanceContrato.Finiquitado:
                     return PurchaseOrderBuilder.OdooContractStateTerminated;
-                case EstatusAvanceContrato.Cancelada:
+                case EstatusAvanceContrato.Cancelado:
                     return PurchaseOrderBuilder.OdooContractStateCancelled;
                 default:
                     return PurchaseOrderBuilder.OdooContractStateToValidate;
             }
         }
 
-        protected override OdooOrdenDeCambioPurchaseOrderModel BuildOrdenDeCambioPurchaseOrder()
+        protected virtual OdooOrdenDeCambioPurchaseOrderModel BuildOrdenDeCambioPurchaseOrder()
         {
             return new OdooOrdenDeCambioPurchaseOrderModel(Context, Odoo, CompanyId, CurrencyId, Project);
         }

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using JalreRex.Data;
 using JalreRex.Domain;
 using JalreRex.Odoo;
-using Opus.Control.Domain.Common;
 using Opus.Control.Domain.Contratistas;
 using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.Proyecto;
@@ -94,7 +93,7 @@ namespace Opus.Control.Odoo.Model
         {
             // Returns null for fixed contracts and for contracts not yet in Odoo; callers must
             // handle this null.
-            if (contrato.TipoContrato == TipoContrato.Fijo || contrato.IdOdoo == 0)
+            if (contrato.TipoContrato == TipoContrato.MontoFijo || contrato.IdOdoo == 0)
             {
                 return null;
             }

@@ -1,7 +1,7 @@
+using JalreRex.Infraestructura.Common;
 using System.Collections.Generic;
 using JalreRex.Data;
 using JalreRex.Domain;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using NHibernate;
 using Opus.Control.Domain.Contratistas;
@@ -98,7 +98,7 @@ namespace Opus.Control.Odoo.Model
                 new object[] { OpusPartnerCodeField, "=ilike", partner.Clave }
             };
 			
-            if (Project.ConfiguracionOdoo.PartnerUnicity == PartnerUnicity.Company)
+            if (Project.ConfiguracionOdoo.PartnerUnicity == PartnerUnicity.ByCompany)
             {
                 clauses.Add(new object[] {CompanyIdField, "=", CompanyId});
             }

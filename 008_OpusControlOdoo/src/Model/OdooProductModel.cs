@@ -1,7 +1,7 @@
+using JalreRex.Infraestructura.Common;
 using System.Collections.Generic;
 using JalreRex.Data;
 using JalreRex.Domain;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using Opus.Control.Domain.Comunes;
 using Opus.Control.Domain.Contratos;
@@ -277,7 +277,7 @@ namespace Opus.Control.Odoo.Model
         {
             switch (opusType)
             {
-                case TipoRecurso.TrabajoTerceros:
+                case TipoRecurso.ServicioSubContratado:
                 case TipoRecurso.Indirecto:
                     return ProductTypeService;
                 default:

@@ -1,10 +1,10 @@
+using JalreRex.Infraestructura.Common;
 using CookComputing.XmlRpc;
 using JalreRex.Commons;
 using JalreRex.Commons.Localization;
 using JalreRex.Commons.Rounding;
 using JalreRex.Data;
 using JalreRex.Domain;
-using JalreRex.Infraestructura.Common;
 using JalreRex.Odoo;
 using Opus.Control.Domain.Comunes;
 using Opus.Control.Domain.Contratistas;

@@ -15,6 +15,7 @@ namespace DevExpress.XtraEditors
         {
             Properties.Changed += delegate { ApplyProperties(); };
             Appearance.Changed += delegate { Appearance.ApplyTo(this); };
+            Properties.Appearance.Changed += delegate { Properties.Appearance.ApplyTo(this); };
         }
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
@@ -50,6 +51,8 @@ namespace DevExpress.XtraEditors
         public string ErrorText { get; set; }
 
         public SuperToolTip SuperTip { get; set; }
+
+        public string ToolTip { get; set; }
 
         /// <summary>Whether the editor has the input focus.</summary>
         public bool IsEditorActive => Focused;

@@ -11,6 +11,7 @@ namespace DevExpress.XtraReports.UI
     public class XRLabel : XRControl
     {
         public XRSummary Summary { get; set; }
+        public bool PrintOnEmptyDataSource { get; set; }
         public float Angle { get; set; }
         public bool AutoWidth { get; set; }
         public event SummaryGetResultHandler SummaryGetResult;
@@ -45,6 +46,7 @@ namespace DevExpress.XtraReports.UI
         public XRTableRow Row => Parent as XRTableRow;
         public XRTable Table => Row?.Table;
         public int RowSpan { get; set; } = 1;
+        public bool Override { get; set; }
 
         public XRTableCell NextCell
         {
@@ -139,6 +141,7 @@ namespace DevExpress.XtraReports.UI
         }
 
         public XRTableRowCollection Rows { get; }
+        public int RowHeight { get; set; }
 
         /// <summary>Sets the table height to the sum of its rows and each row's width to the table's.</summary>
         public void AdjustSize()
