@@ -96,13 +96,13 @@ namespace SqlServer
             if (first.Is("use"))
             {
                 statement.Kind = StatementKind.Use;
-                statement.Name = Name(tokens[1]);
+                statement.Name = tokens[1].Text;
                 return statement;
             }
             if ((first.Is("create") || first.Is("drop")) && tokens.Count > 2 && tokens[1].Is("database"))
             {
                 statement.Kind = first.Is("create") ? StatementKind.CreateDatabase : StatementKind.DropDatabase;
-                statement.Name = Name(tokens[2]);
+                statement.Name = tokens[2].Text;
                 return statement;
             }
             if (first.Is("set") && tokens.Count > 1 && tokens[1].Kind != T.Variable || first.Is("alter") && tokens[1].Is("database"))
@@ -113,6 +113,18 @@ namespace SqlServer
             if ((first.Is("begin") || first.Is("commit") || first.Is("rollback")) && tokens.Count > 1 && tokens[1].Text.StartsWith("tran", StringComparison.OrdinalIgnoreCase))
             {
                 tokens.RemoveRange(1, tokens.Count - 1);
+            }
+            if ((first.Is("exec") || first.Is("execute")) && tokens.Count > 1)
+            {
+                // EXEC name arguments: the procedures here are PostgreSQL functions that return rows
+                int arguments = 2;
+                while (arguments + 1 < tokens.Count && tokens[arguments].Is(".")) arguments += 2;
+                var call = new List<Token> { new Token(T.Word, "SELECT * FROM") };
+                call.AddRange(tokens.GetRange(1, arguments - 1));
+                call.Add(new Token(T.Symbol, "("));
+                call.AddRange(tokens.GetRange(arguments, tokens.Count - arguments));
+                call.Add(new Token(T.Symbol, ")"));
+                tokens = call;
             }
             if (first.Is("if") && tokens.Count > 2)
             {
@@ -144,8 +156,6 @@ namespace SqlServer
         }
 
         private static string Render(List<Token> tokens) => string.Join(" ", tokens.Select(token => token.Text));
-
-        private static string Name(Token token) => token.Text;
 
         private static string Literal(string text) => "'" + text.Replace("'", "''") + "'";
 
@@ -301,7 +311,12 @@ namespace SqlServer
             bool qualified = i > 0 && tokens[i - 1].Is(".");
             if (qualified || next("."))
             {
-                if (word == "dbo" || word == "master") return i + 2;
+                if ((word == "dbo" || word == "master") && next(".")) return i + 2;
+                if (word == "information_schema" && next("."))
+                {
+                    output.Add(new Token(T.Word, "information_schema_tsql"));
+                    return i + 1;
+                }
                 output.Add(Reserved.Contains(word) ? new Token(T.Quoted, "\"" + word + "\"") : token);
                 return i + 1;
             }
