@@ -55,5 +55,20 @@ namespace Tests
 
             Assert.Contains(GlobalCommandKeys.ShowReportesExplorerCommand, views);
         }
+
+        [Fact]
+        public void MainFormRegistersItselfAndShowsTheGlobalCommands()
+        {
+            IocContainer.Instance.SetContainer(null);
+            using (var form = new MainForm(Program.Container))
+            {
+                var commands = Program.Container.Resolve<CommandManager>().Commands;
+
+                Assert.Same(form, Program.Container.Resolve<IEventLauncher>().GetItem("MainForm"));
+                Assert.True(form.IsMdiContainer);
+                Assert.True(commands.Count > 90);
+                Assert.All(commands, c => Assert.True(form.CommandProvider.ContainsCommand(c.Id)));
+            }
+        }
     }
 }
