@@ -5,6 +5,7 @@ using System.IO;
 using System.Windows.Forms;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
+using Excel = Microsoft.Office.Interop.Excel;
 
 namespace JalreRex.Commons.Services.Reporting.Custom
 {

@@ -1,12 +1,14 @@
 // Stand-in for Microsoft.Office.Interop.Excel (the Excel host, not available here): the members that
-// ReportDesignerExcel calls. No Excel process is started; the workbook opened is only held in memory.
+// ReportDesignerExcel and the add-ins' task panes call. No Excel process is started; the workbook
+// opened is only held in memory, and the active cell is A1 of an empty sheet until set.
 namespace Microsoft.Office.Interop.Excel
 {
-    public class Application
+    public class Application : _Application
     {
         public Application()
         {
             Workbooks = new Workbooks();
+            ActiveCell = new Worksheet().Cells[1, 1];
         }
 
         public string Caption { get; set; }
@@ -16,5 +18,7 @@ namespace Microsoft.Office.Interop.Excel
         public bool UserControl { get; set; }
 
         public Workbooks Workbooks { get; }
+
+        public Range ActiveCell { get; set; }
     }
 }

@@ -7,6 +7,24 @@ namespace Microsoft.Office.Interop.Excel
     {
         private readonly Dictionary<string, Range> ranges = new Dictionary<string, Range>();
 
+        /// <summary>All the cells of the sheet: index them by row and column, from 1.</summary>
+        public Range Cells => new Range { Worksheet = this, Row = 1, Column = 1 };
+
+        /// <summary>The cell at a row and column, from 1, kept under its address like Range's.</summary>
+        internal Range Cell(int row, int column)
+        {
+            string address = ColumnName(column) + row;
+            if (!ranges.TryGetValue(address, out Range range))
+                ranges[address] = range = new Range { Address = address, NumberFormat = "General", Worksheet = this, Row = row, Column = column };
+            return range;
+        }
+
+        private static string ColumnName(int column)
+        {
+            string letter = ((char)('A' + (column - 1) % 26)).ToString();
+            return column > 26 ? ColumnName((column - 1) / 26) + letter : letter;
+        }
+
         /// <summary>The range between two cells, one object per address.</summary>
         public RangeIndexer Range => new RangeIndexer(this);
 
