@@ -81,8 +81,8 @@ namespace AddinReporteadorControl2022
                             DataBaseName = System.Convert.ToString(customParams["DATABASENAME"]),
                             IntegratedSecurity = System.Convert.ToBoolean(customParams["INTEGRATEDSECURITY"]),
                             Path = System.Convert.ToString(customParams["PATH"]),
-                            UserId = JalreRex.Commons.Services.EncryptionService.Decrypt(System.Convert.ToString(customParams["USERID"])),
-                            Password = JalreRex.Commons.Services.EncryptionService.Decrypt(System.Convert.ToString(customParams["PASSWORD"]))
+                            UserId = CatalogoGeneral.Utils.EncryptionService.Decrypt(System.Convert.ToString(customParams["USERID"])),
+                            Password = CatalogoGeneral.Utils.EncryptionService.Decrypt(System.Convert.ToString(customParams["PASSWORD"]))
                         });
 
                 JalreRex.Dao.DalServiceParameters dalServiceParameters

@@ -97,7 +97,7 @@ namespace Opus.Control.Config.Installers
             // resolve builds a new NHibernateConfigInfo from these values.
             container.Register(
                         Component
-                            .For<JalreRex.Data.NHibernate.NHibernateConfigInfo>()
+                            .For<JalreRex.Windows.Core.Configuration.NHibernateConfigInfo>()
                             .DependsOn(Property.ForKey("EntitiesAssemblyName").Eq("Opus.Control.Domain"),
                                        Property.ForKey("MappingFilesAssembly").Eq("Opus.Control.Domain"),
                                        Property.ForKey("MappingFiles").Eq(this.mappings)
