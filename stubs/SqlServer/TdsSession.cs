@@ -15,7 +15,7 @@ namespace SqlServer
     public class TdsSession
     {
         private const string ServerName = "SQLSERVER";
-        private static readonly ConcurrentDictionary<string, object> PreparedDatabases = new ConcurrentDictionary<string, object>();
+        private static readonly HashSet<string> PreparedDatabases = new HashSet<string>();
         private static readonly ConcurrentDictionary<string, Dictionary<string, string>> CatalogueNames = new ConcurrentDictionary<string, Dictionary<string, string>>();
 
         private readonly TcpClient client;
@@ -192,13 +192,13 @@ namespace SqlServer
                 throw new SqlServerException(4060, "Cannot open database \"" + name + "\" requested by the login. The login failed.");
             }
             var opened = Connect(found);
-            lock (PreparedDatabases.GetOrAdd(found, _ => new object()))
+            lock (PreparedDatabases)
             {
-                if (!PreparedDatabases.ContainsKey(found + "\0"))
+                if (!PreparedDatabases.Contains(found))
                 {
                     using (var command = new NpgsqlCommand(Catalogue.Setup, opened)) command.ExecuteNonQuery();
                     opened.ReloadTypes();
-                    PreparedDatabases[found + "\0"] = true;
+                    PreparedDatabases.Add(found);
                 }
             }
             transaction?.Dispose();
@@ -246,7 +246,6 @@ namespace SqlServer
                     if (e is PostgresException && transaction != null) RollbackToSavepoint();
                     response.Message(true, error.Number, 1, error.Class, error.Message, ServerName);
                     response.DoneToken(done, (ushort)(TdsWriter.DoneError | more), 0);
-                    if (more == 0) break;
                 }
             }
         }
@@ -376,28 +375,32 @@ namespace SqlServer
             });
         }
 
+        // One request may hold several calls (SqlClient's batched commands), one after another.
         private void Rpc(byte[] data, TdsWriter response)
         {
             var reader = new RpcReader(data);
-            var procedure = reader.Procedure();
-            var parameters = new List<(string Name, object Value, NpgsqlDbType Type)>();
-            while (!reader.AtEnd) parameters.Add(reader.Parameter());
-            if (procedure != "sp_executesql" || parameters.Count == 0)
+            while (reader.NextCall())
             {
-                response.Message(true, 2812, 62, 16, "Could not find stored procedure '" + procedure + "'.", ServerName);
-                response.DoneToken(TdsWriter.DoneProc, TdsWriter.DoneError, 0);
-                return;
+                var procedure = reader.Procedure();
+                var parameters = new List<(string Name, object Value, NpgsqlDbType Type)>();
+                while (!reader.AtEnd) parameters.Add(reader.Parameter());
+                if (procedure != "sp_executesql" || parameters.Count == 0)
+                {
+                    response.Message(true, 2812, 62, 16, "Could not find stored procedure '" + procedure + "'.", ServerName);
+                    response.DoneToken(TdsWriter.DoneProc, TdsWriter.DoneError, 0);
+                    continue;
+                }
+                var values = new List<NpgsqlParameter>();
+                for (int i = 2; i < parameters.Count; i++)
+                {
+                    var (name, value, type) = parameters[i];
+                    values.Add(new NpgsqlParameter(name.TrimStart('@'), type) { Value = value ?? DBNull.Value });
+                }
+                Execute((string)parameters[0].Value, values, response, TdsWriter.DoneInProc);
+                response.Byte(0x79);
+                response.Int(0);
+                response.DoneToken(TdsWriter.DoneProc, reader.AtLastCall ? (ushort)0 : TdsWriter.DoneMore, 0);
             }
-            var values = new List<NpgsqlParameter>();
-            for (int i = 2; i < parameters.Count; i++)
-            {
-                var (name, value, type) = parameters[i];
-                values.Add(new NpgsqlParameter(name.TrimStart('@'), type) { Value = value ?? DBNull.Value });
-            }
-            Execute((string)parameters[0].Value, values, response, TdsWriter.DoneInProc);
-            response.Byte(0x79);
-            response.Int(0);
-            response.DoneToken(TdsWriter.DoneProc, 0, 0);
         }
 
         private void TransactionRequest(byte[] data, TdsWriter response)
