@@ -1,4 +1,6 @@
+using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Reflection;
 using System.Collections.Generic;
 using JalreRex.Dao;
@@ -22,12 +24,32 @@ namespace JalreRex.Data
         /// </summary>
         public static IDataReader GetData(string cnnString, string commandText)
         {
-            return null;
+            var connection = new SqlConnection(cnnString);
+            connection.Open();
+            return CreateCommand(connection, commandText).ExecuteReader(CommandBehavior.CloseConnection);
         }
 
         public static IDataReader GetData(IDbConnection connection, string commandText)
         {
-            return null;
+            return CreateCommand(connection, commandText).ExecuteReader();
+        }
+
+        /// <summary>
+        /// Fills a data set, one table per result set, over a connection of its own.
+        /// </summary>
+        public static DataSet GetDataSet(string cnnString, string commandText)
+        {
+            using (var connection = new SqlConnection(cnnString))
+            {
+                return GetDataSet(connection, commandText);
+            }
+        }
+
+        public static DataSet GetDataSet(IDbConnection connection, string commandText)
+        {
+            var dataSet = new DataSet();
+            new SqlDataAdapter((SqlCommand)CreateCommand(connection, commandText)).Fill(dataSet);
+            return dataSet;
         }
 
         /// <summary>
@@ -38,11 +60,31 @@ namespace JalreRex.Data
         }
 
         /// <summary>
-        /// For a connection and command text, returns default(T) as written.
+        /// The first column of the first row, or default(T) when there is none or it is null. A
+        /// closed connection is opened for the command and closed again.
         /// </summary>
         public static T GetScalar<T>(IDbConnection connection, string commandText)
         {
-            return default;
+            bool abrir = connection.State != ConnectionState.Open;
+            if (abrir)
+                connection.Open();
+            try
+            {
+                object value = CreateCommand(connection, commandText).ExecuteScalar();
+                return value == null || value is DBNull ? default(T) : (T)Convert.ChangeType(value, typeof(T));
+            }
+            finally
+            {
+                if (abrir)
+                    connection.Close();
+            }
+        }
+
+        private static IDbCommand CreateCommand(IDbConnection connection, string commandText)
+        {
+            IDbCommand command = connection.CreateCommand();
+            command.CommandText = commandText;
+            return command;
         }
 
         #endregion

@@ -46,7 +46,7 @@ namespace SpreadsheetGear
 
         double Height { get; }
 
-        string NumberFormat { get; }
+        string NumberFormat { get; set; }
 
         NumberFormatType NumberFormatType { get; }
 

@@ -158,7 +158,28 @@ namespace SpreadsheetGear
 
         public double Height => Enumerable.Range(Row, RowCount).Sum(r => worksheet.WindowInfo.RowHeight(r));
 
-        public string NumberFormat => Style.GetDataFormatString() ?? "General";
+        /// <summary>Setting it gives each existing cell of the range a copy of its style with the new data format.</summary>
+        public string NumberFormat
+        {
+            get => Style.GetDataFormatString() ?? "General";
+            set
+            {
+                var book = worksheet.Workbook.Book;
+                var format = book.CreateDataFormat().GetFormat(value);
+                var changed = new Dictionary<short, ICellStyle>();
+                foreach (var cell in ExistingCells())
+                {
+                    if (!changed.TryGetValue(cell.CellStyle.Index, out var style))
+                    {
+                        style = book.CreateCellStyle();
+                        style.CloneStyleFrom(cell.CellStyle);
+                        style.DataFormat = format;
+                        changed[cell.CellStyle.Index] = style;
+                    }
+                    cell.CellStyle = style;
+                }
+            }
+        }
 
         public NumberFormatType NumberFormatType
         {

@@ -5,7 +5,7 @@ namespace Opus.Commons.Services
     using System.Data;
     using Jalrerex.Commons.Services.Utility.DataBaseManagement.Dialogos;
     using Jalrerex.Windows.ProjectSession;
-    using JalreRex.Commons.Services.DbAccess;
+    using DbHelper = JalreRex.Data.DbHelper;
     using Jalrerex.Commons.Services.Utility.DataBaseManagement;
     using JalreRex.Windows.ProjectSession;
     using System.Drawing;

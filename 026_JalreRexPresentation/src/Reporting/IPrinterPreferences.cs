@@ -103,6 +103,11 @@ namespace JalreRex.Presentation.Reporting
         /// <summary>
         /// Indica que no se debe escalar nada
         /// </summary>
-        SinEscalar
+        SinEscalar,
+
+        /// <summary>
+        /// Indica que el reporte se debe escalar para ajustarse al ancho de la página
+        /// </summary>
+        EscalarPorPagina
     }
 }

@@ -2,6 +2,7 @@ using System.Data.SqlClient;
 using System.IO;
 using Jalrerex.Commons.Services.Utility.DataBaseManagement;
 using JalreRex.Commons.Services;
+using CatalogoGeneral.Utils;
 using JalreRex.Windows.ProjectSession;
 
 namespace JalreRex.Windows.ProjectDataRepository
