@@ -39,8 +39,10 @@ namespace Tests
                 new SqlCommand(@"CREATE TABLE [dbo].[RenglonDePresupuesto] ([RenglonDePresupuestoId] int IDENTITY(1,1) NOT NULL PRIMARY KEY,
                     [RenglonPadreId] int NULL, [TipoRenglonPresupuesto] int NOT NULL, [Indice] int NOT NULL, [Nivel] int NOT NULL,
                     [Clave] nvarchar(50) NULL, [Descripcion] nvarchar(max) NULL, [PrecioUnitario] money NULL, [EstaProgramada] bit NOT NULL);
+                    CREATE TABLE [dbo].[Cliente] ([ClienteId] int NOT NULL PRIMARY KEY, [Nombre] nvarchar(255) NULL);
                     CREATE TABLE [dbo].[ProyectoPropuesta] ([ProyectoPropuestaId] int NOT NULL PRIMARY KEY, [Nombre] nvarchar(255) NULL,
-                    [ProjectTypeId] nvarchar(50) NULL, [FechaCreacion] datetime NULL)", connection).ExecuteNonQuery();
+                    [ProjectTypeId] nvarchar(50) NULL, [FechaCreacion] datetime NULL, [Descripcion] nvarchar(max) NULL,
+                    [ProtectionString] nvarchar(max) NULL, [Autor] nvarchar(255) NULL, [ClienteId] int NULL)", connection).ExecuteNonQuery();
                 var insert = new SqlCommand(@"INSERT INTO RenglonDePresupuesto (TipoRenglonPresupuesto, Indice, Nivel, Clave, Descripcion, PrecioUnitario, EstaProgramada)
                     VALUES (@tipo, @indice, 0, @clave, @descripcion, @precio, 0)", connection);
                 foreach (var (tipo, indice, clave) in new[] { (3, 2, "B"), (1, 1, "X"), (3, 1, "A") })
@@ -53,7 +55,7 @@ namespace Tests
                     insert.Parameters.AddWithValue("@precio", 12.5m);
                     insert.ExecuteNonQuery();
                 }
-                new SqlCommand("INSERT INTO ProyectoPropuesta VALUES (1, N'Prueba', N'proyectoPropuesta', GETDATE())", connection).ExecuteNonQuery();
+                new SqlCommand("INSERT INTO ProyectoPropuesta (ProyectoPropuestaId, Nombre, ProjectTypeId, FechaCreacion) VALUES (1, N'Prueba', N'proyectoPropuesta', GETDATE())", connection).ExecuteNonQuery();
             }
             return ProjectDatabase;
         }
@@ -103,6 +105,20 @@ namespace Tests
             Assert.Equal("PrecioUnitario", table.Columns[7].ColumnName);
             Assert.Equal(12.5m, table.Rows[0]["PrecioUnitario"]);
             Assert.Equal(false, table.Rows[0]["EstaProgramada"]);
+        }
+
+        // 017's listing as the program calls it: every database of the server that holds a project.
+        [Fact]
+        public void TheProjectListingFindsTheProjectDatabase()
+        {
+            var infoConexion = new InfoConexion(Environment.GetEnvironmentVariable("SQLSERVER_SERVER"),
+                Environment.GetEnvironmentVariable("SQLSERVER_USER"), Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD"), false);
+
+            var sessions = new Opus.Commons.Services.ProjectService().GetProjectSessionList(infoConexion, "Proyectos");
+
+            var session = Assert.Single(sessions, s => s.DataBaseName == Project.Value);
+            Assert.Equal("Prueba", session.Title);
+            Assert.Equal(DataRepositoryModule.Budgeting, session.Modulo);
         }
 
         [Fact]
