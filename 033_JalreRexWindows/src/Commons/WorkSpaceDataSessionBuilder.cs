@@ -1,5 +1,6 @@
 namespace JalreRex.Windows.Commons
 {
+    using Castle.MicroKernel;
     using System.Collections;
     using System.Collections.Generic;
     using System.IO;
@@ -38,8 +39,8 @@ namespace JalreRex.Windows.Commons
         {
             DalServiceParameters dalServiceParameters = this.GetDalServiceParameters(dataRepositoryInfo, eventListener, listeners);
             // The argument keys must match the provider constructor parameter names, because
-            // Windsor binds the Hashtable entries by name.
-            Hashtable args = new Hashtable { 
+            // Windsor binds the arguments by name.
+            Arguments args = new Arguments { 
                 { "dalParameters", dalServiceParameters },
                 { 
                     "xmlDynamicComponents",
