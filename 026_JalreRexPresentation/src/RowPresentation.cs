@@ -3,6 +3,7 @@ namespace JalreRex.Presentation
 	#region using directives
 
 	using System;
+	using System.Collections.Generic;
 	using System.Drawing;
 
 	using JalreRex.Presentation.Reporting;
@@ -30,6 +31,9 @@ namespace JalreRex.Presentation
         private Font font;
         private Color color;
         private Color backColor;
+        private bool visible;
+        private object values;
+        private IList<ConditionFormat.BasicCondition> basicConditionFormats = new List<ConditionFormat.BasicCondition>();
 
         #endregion Members
 
@@ -97,6 +101,24 @@ namespace JalreRex.Presentation
 			get { return backColor; }
 			set { backColor = value; }
 		}
+
+		public virtual bool Visible
+		{
+			get { return visible; }
+			set { visible = value; }
+		}
+
+		public virtual object Values
+		{
+			get { return values; }
+			set { values = value; }
+		}
+
+		public virtual IList<ConditionFormat.BasicCondition> BasicConditionFormats
+		{
+			get { return basicConditionFormats; }
+			set { basicConditionFormats = value; }
+		}
         #endregion Properties
 
         #region ICloneable
@@ -117,6 +139,8 @@ namespace JalreRex.Presentation
             presentation.font = font;
             presentation.color = color;
             presentation.backColor = backColor;
+            presentation.visible = visible;
+            presentation.values = values;
             return presentation;
         }
 

@@ -48,7 +48,7 @@ namespace JalreRex.Presentation
         public virtual RowPresentation AddRowPresentation(int level)
         {
             RowPresentation rowPresentation =
-            rowPresentation = new RowPresentation();
+            rowPresentation = new RowPresentation(this, level);
             rowPresentation.Level = level;
             rowPresentation.Visible = true;
          
