@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -25,6 +26,15 @@ namespace JalreRex.Commons.Utils
             string resource = assembly.GetManifestResourceNames()
                 .FirstOrDefault(r => r.Equals(name, StringComparison.OrdinalIgnoreCase) || r.EndsWith("." + name, StringComparison.OrdinalIgnoreCase));
             return resource == null ? null : assembly.GetManifestResourceStream(resource);
+        }
+
+        /// <summary>
+        /// The embedded image found as <see cref="GetEmbeddedFile"/> finds a file; null when there is none.
+        /// </summary>
+        public Image GetEmbeddedImage(string name)
+        {
+            Stream stream = string.IsNullOrEmpty(name) ? null : GetEmbeddedFile(name);
+            return stream == null ? null : Image.FromStream(stream);
         }
     }
 }
