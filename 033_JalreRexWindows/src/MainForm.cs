@@ -12,6 +12,7 @@ namespace JalreRex.Windows
     using JalreRex.Windows.Commands.Global;
     using JalreRex.Windows.EventsArgs;
     using JalreRex.Windows.ProjectContext;
+    using JalreRex.Windows.UserInterfaceControls.ProjectExplorer;
     using JalreRex.Windows.UserInterfaceModel;
     using JalreRex.Windows.Views;
     using Opus.Planet.AdministradorReportes.Reportes;
@@ -29,6 +30,7 @@ namespace JalreRex.Windows
         private readonly CommandManager commandManager;
         private readonly ApplicationModel applicationModel;
         private readonly OpusApplicationController applicationController;
+        private readonly ProjectExplorerController projectExplorerController;
         private readonly StatusStrip statusStrip;
         private readonly ToolStripProgressBar progressBar;
         private readonly Dictionary<string, IDocumentoWindows> documentos = new Dictionary<string, IDocumentoWindows>();
@@ -80,6 +82,9 @@ namespace JalreRex.Windows
                     herramientas.ItemLinks.Add(CrearBoton(command));
                 }
             }
+            // Added before the bars, so the bars span the whole width above it.
+            ProjectExplorer projectExplorer = new ProjectExplorer { Name = "projectExplorer", Dock = DockStyle.Left, Width = 250 };
+            Controls.Add(projectExplorer);
             barManager.Form = this;
 
             progressBar = new ToolStripProgressBar { Visible = false };
@@ -89,6 +94,7 @@ namespace JalreRex.Windows
 
             applicationModel = container.Resolve<ApplicationModel>();
             applicationController = new OpusApplicationController(applicationModel, this);
+            projectExplorerController = new ProjectExplorerController(applicationController, projectExplorer);
         }
 
         public event EventHandler<EdicionGanttEventArgs> EdicionGantt;
