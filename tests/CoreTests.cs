@@ -17,7 +17,7 @@ namespace Tests
         public void EstimateTotalSubtractsDeductionsAndPendingSubtractsWhatWasPaid()
         {
             var container = new WindsorContainer();
-            container.Register(Castle.MicroKernel.Registration.Component.For<ICultureFormat>().Instance(new TwoDigitsFormat()));
+            container.Register(Castle.MicroKernel.Registration.Component.For<ICultureFormat>().Instance(new JalreRex.Gui.ConfiguracionIdioma.CultureFormat { CurrencyDecimalDigits = 2 }));
             IocContainer.Instance.SetContainer(container);
 
             var estimacion = new EstimacionPorPagar { Monto = 1000.004m, DescuentoMonto = 100.001m, MontoFondoGarantia = 50m };
@@ -57,20 +57,6 @@ namespace Tests
             public Obra(CustomTypeInfo customTypeInfo) : base(customTypeInfo)
             {
             }
-        }
-
-        private class TwoDigitsFormat : ICultureFormat
-        {
-            public int NumberDecimalDigits { get; set; } = 2;
-            public int CurrencyDecimalDigits { get; set; } = 2;
-            public int PercentDecimalDigits { get; set; } = 2;
-            public int MatrixDecimalDigits { get; set; } = 2;
-            public int ExecutionPlanDigits { get; set; } = 2;
-            public string MatrixDecimaDigitsFormat => "N2";
-            public string ExecutionPlanFormat => "N2";
-            public string CurrencySymbol { get; set; } = "$";
-            public string CultureName => "es-MX";
-            public void SetCulture(string cultureName) { }
         }
     }
 }
