@@ -87,7 +87,7 @@ namespace JalreRex.Commons
 
         public static DialogResult Mostrar(string mensaje, string excepcion)
         {
-            using (ExceptionBaseMessageDialog dlg = new ExceptionBaseMessageDialog(mensaje, excepcion))
+            using (ExceptionMessageDialog dlg = new ExceptionMessageDialog(mensaje, excepcion))
             {
                 dlg.ShowDetails = true;
                 return dlg.ShowDialog(); 

@@ -6,7 +6,7 @@ namespace JalreRex.Commons
     /// Runs its own InitializeComponent after the base constructors, so its label, button text and
     /// size replace the base values.
     /// </summary>
-    public class ExceptionHandledMessageDialog : ExceptionBaseMessageDialog
+    public class ExceptionHandledMessageDialog : ExceptionMessageDialog
     {
         public ExceptionHandledMessageDialog()
         {

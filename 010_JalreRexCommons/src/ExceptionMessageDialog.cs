@@ -5,6 +5,10 @@ namespace JalreRex.Commons
     /// </summary>
     public class ExceptionMessageDialog : ExceptionBaseMessageDialog
     {
+        public ExceptionMessageDialog()
+        {
+        }
+
         public ExceptionMessageDialog(string msgError, string logError)
             : base(msgError, logError)
         {
