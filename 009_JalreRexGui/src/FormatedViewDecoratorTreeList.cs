@@ -5,7 +5,6 @@ using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
@@ -17,7 +16,6 @@ using JalreRex.Commons.Utils;
 using JalreRex.Data;
 using JalreRex.Presentation;
 using JalreRex.Commons.Localization;
-using DevExpress.XtraTabbedMdi;
 using DevExpress.XtraTreeList.Menu;
 
 namespace JalreRex.Gui {

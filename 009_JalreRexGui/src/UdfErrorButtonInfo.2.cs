@@ -2,7 +2,6 @@ using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.ViewInfo;
-using DevExpress.XtraEditors.VisualEffects;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Drawing;

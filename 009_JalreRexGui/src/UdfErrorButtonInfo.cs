@@ -1,10 +1,8 @@
-using DevExpress.XtraEditors.ErrorButtonProvider;
 using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors;
-using DevExpress.Utils.Text;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using JalreRex.Data.Services.UserDefinedFields;

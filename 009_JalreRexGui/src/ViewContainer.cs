@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Filtering;
 using DevExpress.XtraEditors.Registrator;
 using JalreRex.Commons;
 using JalreRex.Commons.Utils;

@@ -13,10 +13,8 @@ using System.Linq;
 
 using DevExpress.XtraReports.UI;
 using DevExpress.Data;
-using DevExpress.Data.Linq;
 
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Localization;
 using JalreRex.Commons.Services.Reporting;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Presentation;

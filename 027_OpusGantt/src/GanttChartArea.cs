@@ -2,7 +2,6 @@ using DevExpress.Utils;
 using DevExpress.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.Data;
 using DevExpress.XtraTreeList;
 using System;
 using System.Drawing;

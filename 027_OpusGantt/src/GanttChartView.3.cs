@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using DevExpress.XtraTreeList;
 using TreeListColumn = DevExpress.XtraTreeList.Columns.TreeListColumn;
-using DevExpress.Utils.Controls;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using Opus.Gantt.JalreRex;

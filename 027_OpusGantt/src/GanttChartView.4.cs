@@ -2,7 +2,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraReports.Native;
-using DevExpress.XtraTreeList.Commands;
 using Opus.Gantt;
 
 namespace Opus.Gantt

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Opus.Planet.AdministradorReportes.Reportes;
 using JalreRex.Commons.Services.Reporting.Custom;
 using DevExpress.XtraReports.Extensions;
-using DevExpress.XtraReports.Serialization;
 using DevExpress.XtraReports.UI;
 
 namespace Opus.Planet.AdministradorReportes

@@ -1,6 +1,5 @@
 using DevExpress.Data.Filtering;
 using DevExpress.Utils;
-using DevExpress.Utils.Filtering;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports;
 using DevExpress.XtraReports.Native;

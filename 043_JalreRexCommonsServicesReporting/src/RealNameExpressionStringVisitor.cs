@@ -7,8 +7,6 @@ using System;
 using System.Security;
 using DevExpress.Data.Browsing;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Native;
-using DevExpress.XtraPrinting.Preview;
 using DevExpress.XtraReports.Native.Parameters;
 
 namespace JalreRex.Commons.Services.Reporting.Custom

@@ -5,9 +5,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
-using DevExpress.Export;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Native;
 using DevExpress.XtraReports.UI;
 using DevExpress.Data.Filtering;
 using DevExpress.LookAndFeel;
@@ -17,8 +15,6 @@ using System.Globalization;
 using DevExpress.Data.Filtering.Helpers;
 using DevExpress.XtraReports.Native;
 using System.Data;
-using DevExpress.Printing.ExportHelpers;
-using DevExpress.XtraPrintingLinks;
 using JalreRex.Commons.Services.Reporting.Custom;
 
 namespace JalreRex.Commons.Services.Reporting.Custom

@@ -1,5 +1,4 @@
 using JalreRex.Domain;
-using NHibernate.Validator.Specifications;
 using Newtonsoft.Json;
 using Opus.Control.Domain.Comunes;
 using Opus.Control.Domain.Contratos;

@@ -1,6 +1,5 @@
 using System;
 using JalreRex.Domain;
-using NHibernate.Validator.Specifications;
 using Opus.Control.Domain.Comunes;
 using Opus.Control.Domain.Comunes.Atributos;
 using Opus.Control.Domain.Contratos;

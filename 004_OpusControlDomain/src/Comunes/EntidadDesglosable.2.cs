@@ -4,7 +4,6 @@ using JalreRex.Domain;
 using Jalrerex.Commons.Data;
 using Jalrerex.Commons.Data.Atributos;
 using EC = JalreRex.Commons;
-using NHibernate.Validator.Constraints;
 
 
 namespace Opus.Control.Domain.Comunes

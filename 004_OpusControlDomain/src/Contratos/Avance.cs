@@ -6,7 +6,6 @@ using JalreRex.Commons.Rounding;
 
 using JalreRex.Domain;
 using Jalrerex.Container;
-using NHibernate.Validator.Constraints;
 using Opus.Control.Domain.Comunes;
 using Opus.Control.Domain.Contratistas;
 using Opus.Control.Domain.PlanDeEjecucion;

@@ -1,6 +1,5 @@
 using Jalrerex.Commons.Data.Atributos;
 using Newtonsoft.Json;
-using NHibernate.Validator.Constraints;
 using Opus.Control.Domain.Bodega;
 using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.Proyecto;

@@ -4,7 +4,6 @@ using Opus.Control.Domain.Comunes;
 using JalreRex.Commons.Exceptions;
 using Newtonsoft.Json;
 using Opus.Control.Domain.Contratos;
-using NHibernate.Validator.Constraints;
 using Opus.Control.Domain.OrdenesDeTrabajo;
 using Opus.Control.Domain.PlanDeEjecucion;
 using Opus.Control.Domain.EstructuraDeCostos;

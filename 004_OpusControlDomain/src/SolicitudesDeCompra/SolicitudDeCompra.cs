@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using NHibernate.Validator.Constraints;
 using Opus.Control.Domain.OrdenesDeTrabajo;
 
 namespace Opus.Control.Domain.SolicitudesDeCompra {

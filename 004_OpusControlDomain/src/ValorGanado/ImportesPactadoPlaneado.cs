@@ -1,5 +1,4 @@
 using JalreRex.Domain;
-using NHibernate.Validator.Constraints;
 
 namespace Opus.Control.Domain.ValorGanado {
     /// <summary>

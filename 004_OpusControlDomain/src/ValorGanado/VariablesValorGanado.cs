@@ -1,6 +1,5 @@
 using JalreRex.Domain;
 using System;
-using NHibernate.Validator.Constraints;
 namespace Opus.Control.Domain.ValorGanado {
     /// <summary>
     /// Earned-value figures for one task at one cut-off date. Every figure is stored as set and is

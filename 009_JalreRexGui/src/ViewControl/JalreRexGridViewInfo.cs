@@ -6,18 +6,9 @@ using DevExpress.Utils;
 using DevExpress.XtraGrid.Drawing;
 using DevExpress.Utils.Drawing;
 using DevExpress.XtraGrid.Menu;
-using DevExpress.XtraGrid.Views.Grid.Handler;
-using DevExpress.XtraGrid.Grid.ViewInfo;
-using DevExpress.XtraGrid.Grid.Handler;
 using DevExpress.XtraGrid.Views.Grid.Drawing;
-using DevExpress.XtraGrid.Views.Layout.ViewInfo;
-using DevExpress.XtraGrid.Views.Layout.Drawing;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Rows.ViewInfo;
-using DevExpress.XtraGrid.Views.Rows.ViewInfo;
-using DevExpress.XtraGrid.Rows;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.Utils.Text;
 using JalreRex.Commons;
 
 namespace JalreRex.Gui.ViewControl

@@ -11,8 +11,6 @@ using DevExpress.Utils;
 
 using JalreRex.Commons.Services.Security.Policies;
 using JalreRex.Commons.Services.Security.Exceptions;
-using DevExpress.XtraGrid.Views.Layout;
-using DevExpress.XtraGrid.Views.Card;
 
 namespace JalreRex.Commons.Services.Security.IU
 {

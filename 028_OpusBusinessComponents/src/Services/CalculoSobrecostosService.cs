@@ -6,8 +6,6 @@ using Opus.BusinessDomain.Presupuesto.Sobrecostos;
 using Opus.BusinessDomain.Recursos;
 using System.Collections.Generic;
 using Opus.BusinessDomain.ExplosionDeInsumos.DTOS;
-using Spring.Context;
-using Spring.Context.Support;
 using Opus.BusinessDomain.Propuesta;
 using JalreRex.Dao;
 using System.Linq;

@@ -5,8 +5,6 @@ namespace Opus.BusinessComponents.Services
     using Opus.BusinessDomain.Propuesta;
     using Opus.BusinessDomain.Repositories;
     using Opus.BusinessDomain.Services.InspeccionReglasOpus;
-    using Spring.Context;
-    using Spring.Context.Support;
     using System;
 
     /// <summary>

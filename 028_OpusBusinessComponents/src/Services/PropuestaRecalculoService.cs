@@ -13,8 +13,6 @@ namespace Opus.BusinessComponents.Services
     using Opus.BusinessDomain.Propuesta;
     using Opus.BusinessDomain.Recursos;
     using Opus.BusinessDomain.Services.InspeccionReglasOpus;
-    using Spring.Context;
-    using Spring.Context.Support;
     using System;
     using System.Collections.Generic;
     using System.Linq;

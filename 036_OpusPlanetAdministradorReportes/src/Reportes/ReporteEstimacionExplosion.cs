@@ -14,7 +14,6 @@ using DevExpress.XtraReports.Parameters;
 
 using JalreRex.Commons.Services.Reporting.Custom;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Popup;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 

@@ -12,8 +12,6 @@ using NHibernate.Loader.Entity;
 
 
 using System;
-using DevExpress.Data.Linq.Helpers;
-using DevExpress.Data.Linq;
 using DevExpress.XtraReports.Parameters;
 using System.Collections.Generic;
 using DevExpress.XtraReports.Native.Data;

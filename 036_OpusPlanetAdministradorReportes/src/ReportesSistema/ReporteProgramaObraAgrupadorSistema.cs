@@ -7,7 +7,6 @@ using System.Linq;
 
 using DevExpress.XtraReports.UI;
 using JalreRex.Commons.Services.Reporting.Custom.Servicios;
-using DevExpress.XtraVerticalGrid.Events;
 
 using Jalrerex.Commons.Services.VisualReporting;
 

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
-using DevExpress.Data.PivotGrid;
 using DevExpress.XtraCharts;
 using DevExpress.XtraPivotGrid;
 using DevExpress.XtraReports.UI;

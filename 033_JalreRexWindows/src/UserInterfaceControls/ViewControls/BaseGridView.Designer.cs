@@ -7,7 +7,6 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls
 
     using DevExpress.XtraGrid.Views.Grid;
     using DevExpress.Data;
-    using DevExpress.XtraGrid.Repository;
     using DevExpress.XtraLayout;
 
     using DevExpress.XtraGrid;

@@ -13,7 +13,6 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls {
     using System.Reflection;
 
     using DevExpress.Data;
-    using DevExpress.XtraGrid.Repository;
     using DevExpress.XtraLayout;
     using DevExpress.Utils;
     using DevExpress.XtraGrid.Columns;

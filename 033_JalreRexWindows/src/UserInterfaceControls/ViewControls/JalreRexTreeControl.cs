@@ -4,17 +4,14 @@ using System.Drawing;
 using DevExpress.XtraTreeList.ViewInfo;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraTreeList.Data;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Menu;
 using DevExpress.XtraTreeList.StyleFormatConditions;
 using DevExpress.Utils;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Painter;
-using DevExpress.XtraTreeList.Handler;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.Data.Columns;
 using DevExpress.XtraEditors;
 using DevExpress.XtraTreeList.Nodes.Operations;
 

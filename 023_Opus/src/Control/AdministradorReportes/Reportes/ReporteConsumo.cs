@@ -9,7 +9,6 @@ using JalreRex.Commons.Services.Reporting.Custom;
 using Opus.Control.AdministradorReportes.Datos;
 using Opus.Control.Domain.Consumos;
 using Opus.Control.Domain.Contratos;
-using DevExpress.XtraReports.UI.PivotGrid;
 using System.Linq;
 using System;
 using JalreRex.Commons;

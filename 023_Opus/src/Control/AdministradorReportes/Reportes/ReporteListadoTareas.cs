@@ -6,7 +6,6 @@ using System.Data;
 using System.Windows.Forms;
 using Opus.Control.AdministradorReportes.Datos;
 using Opus.Control.Domain.PlanDeEjecucion;
-using DevExpress.XtraEditors.Popup;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraReports.UI;
 using JalreRex.Commons.Services.Reporting.Custom;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports.UI.PivotGrid;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraPivotGrid;
 using NHibernate;

@@ -3,7 +3,6 @@ using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGantt;
 using DevExpress.XtraGantt.Chart;
-using DevExpress.XtraGantt.Chart.Item.Task;
 using DevExpress.XtraGantt.Options;
 using DevExpress.XtraGantt.Printing;
 using DevExpress.XtraReports.UI;
