@@ -11,7 +11,22 @@ namespace JalreRex.Commons.Services.Security
         Allowed,
 
         [Description("Denegado")]
-        Denied
+        Denied,
+
+        [Description("Ninguno")]
+        None,
+
+        [Description("Propietario")]
+        Owner,
+
+        [Description("Mismo grupo")]
+        SameGroup,
+
+        [Description("Ejecutivo")]
+        Executive,
+
+        [Description("Prueba")]
+        Test
 
     }
 }

@@ -17,6 +17,7 @@ using JalreRex.Windows;
 using JalreRex.Windows.ProjectSession;
 using Jalrerex.Commons.Services.Utility.DataBaseManagement;
 using Jalrerex.Container;
+using DbHelper = JalreRex.Data.DbHelper;
 
 namespace Opus.Modulo1.DatabaseUpdate
 {

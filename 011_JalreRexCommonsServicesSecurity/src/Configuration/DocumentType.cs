@@ -21,6 +21,12 @@ namespace JalreRex.Commons.Services.Security.Configuration {
             set { _securityObjects = value; }
         }
 
+        /// <summary>
+        /// The security objects of earlier versions of this document type.
+        /// </summary>
+        [DataMember]
+        internal DocumentTypeVersion Version { get; set; }
+
         internal Module Module {
             get { return this._module; }
             set { this._module = value; }

@@ -36,5 +36,15 @@ namespace JalreRex.Commons.Services.Security.Configuration {
         internal DocumentType DocumentType { get; set; }
 
         internal List<Permmision> Permmisions { get; set; }
+
+        /// <summary>
+        /// Builds a new permission on this action and keeps it among the action's permissions.
+        /// </summary>
+        internal Permmision BuildPermission() {
+            var permission = new Permmision();
+            permission.Action = this;
+            this.Permmisions.Add(permission);
+            return permission;
+        }
     }
 }

@@ -60,6 +60,13 @@ namespace JalreRex.Commons.Services.Security.Configuration {
             set { _actions = value; }
         }
 
+        /// <summary>
+        /// True when the object opens an application context (a module, document or view).
+        /// </summary>
+        public bool IsApplicationEntryContext {
+            get { return _applicationContext != ApplicationContextType.None; }
+        }
+
         public SecurityObject()
         {
 
@@ -79,6 +86,13 @@ namespace JalreRex.Commons.Services.Security.Configuration {
             var action = this.Actions.FirstOrDefault(a => a.Type == actionType);
             action.DocumentType = this.DocumentType;
             return action;
+        }
+
+        /// <summary>
+        /// An action is supported when the object has it and it is enabled; a disabled one reads "N/A".
+        /// </summary>
+        public bool IsActionSupported(ActionType actionType) {
+            return this.Actions.Any(a => a.Type == actionType && a.IsEnabled);
         }
 
         /// <summary>

@@ -9,6 +9,10 @@ namespace JalreRex.Commons.Services.Security.Exceptions
           {
           }
 
+          protected JalreRexSecurityException(string message) : base(message)
+          {
+          }
+
 
       }
 }

@@ -74,6 +74,14 @@ namespace JalreRex.Commons.Services.Security.Policies
         }
 
         /// <summary>
+        /// Builds a new permission of this group through its policy, which numbers it.
+        /// </summary>
+        public Permmision BuildPermission()
+        {
+            return Policy.BuildPermmision(this);
+        }
+
+        /// <summary>
         /// Always returns null, whatever idAction is passed.
         /// </summary>
         public Permmision GetPermmision(int idAction)

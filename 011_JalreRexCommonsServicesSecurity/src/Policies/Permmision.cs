@@ -1,4 +1,5 @@
 using System.Runtime.Serialization;
+using JalreRex.Commons.Services.Security.Configuration;
 
 namespace JalreRex.Commons.Services.Security.Policies
 {
@@ -15,6 +16,10 @@ namespace JalreRex.Commons.Services.Security.Policies
         private PermmisionType permmisionType;
         private string password;
         private Group group;
+
+        public Permmision()
+        {
+        }
 
         public Permmision(int idPermission)
         {
@@ -46,5 +51,24 @@ namespace JalreRex.Commons.Services.Security.Policies
         /// Back-reference to the owning group. It is not a DataMember.
         /// </summary>
         public Group Group { get { return null; } set { } }
+
+        /// <summary>
+        /// Id of the owning group, set when the policy builds the permission.
+        /// </summary>
+        public int IdGroup { get; set; }
+
+        /// <summary>
+        /// The permission type as a number (the schema compares and stores it so).
+        /// </summary>
+        public int ActionTypeId
+        {
+            get { return (int)PermmisionType; }
+            set { PermmisionType = (PermmisionType)value; }
+        }
+
+        /// <summary>
+        /// The action this permission is granted on.
+        /// </summary>
+        internal SecurityAction Action { get; set; }
     }
 }

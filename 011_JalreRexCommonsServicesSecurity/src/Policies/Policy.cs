@@ -147,7 +147,7 @@ namespace JalreRex.Commons.Services.Security.Policies
             permission.IdGroup = group.Id;
             permission.Id = ++lastPermissionId;
 
-            group.Permissions.Add(permission);
+            group.Permmisions.Add(permission);
 
             return permission;
         }

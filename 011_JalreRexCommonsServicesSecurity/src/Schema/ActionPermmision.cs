@@ -120,7 +120,7 @@ namespace JalreRex.Commons.Services.Security.Schema
         /// </summary>
         public int IdPadre
         {
-            get { return securityObject.IdPadre; }
+            get { return securityObject.IdParent; }
         }
 
         /// <summary>
@@ -340,12 +340,12 @@ namespace JalreRex.Commons.Services.Security.Schema
             ActionType printActionType;
             ActionType executeActionType;
 
-            actionInsert = securityObject.GetAction(SecurityActionType.Insert);
-            actionDelete = securityObject.GetAction(SecurityActionType.Delete);
-            actionUpdate = securityObject.GetAction(SecurityActionType.Update);
-            actionQuery = securityObject.GetAction(SecurityActionType.Query);
-            actionPrint = securityObject.GetAction(SecurityActionType.Print);
-            actionExecute = securityObject.GetAction(SecurityActionType.Execute);
+            actionInsert = securityObject.ObtenerSecurityAction(ActionType.Insert);
+            actionDelete = securityObject.ObtenerSecurityAction(ActionType.Delete);
+            actionUpdate = securityObject.ObtenerSecurityAction(ActionType.Update);
+            actionQuery = securityObject.ObtenerSecurityAction(ActionType.Query);
+            actionPrint = securityObject.ObtenerSecurityAction(ActionType.Print);
+            actionExecute = securityObject.ObtenerSecurityAction(ActionType.Execute);
 
             insertActionType = ActionType.Insert;
             deleteActionType = ActionType.Delete;
@@ -355,8 +355,8 @@ namespace JalreRex.Commons.Services.Security.Schema
             executeActionType = ActionType.Execute;
 
             permissionTypeMap.Add("None", PermmisionType.None);
-            permissionTypeMap.Add("Deny (ADMIN)", PermmisionType.Deny);
-            permissionTypeMap.Add("Allow (ADMIN)", PermmisionType.Allow);
+            permissionTypeMap.Add("Deny (ADMIN)", PermmisionType.Denied);
+            permissionTypeMap.Add("Allow (ADMIN)", PermmisionType.Allowed);
 
             if (securityObject.IsApplicationEntryContext)
             {
@@ -444,7 +444,7 @@ namespace JalreRex.Commons.Services.Security.Schema
 
             if (group != null)
             {
-                permission = group.Permissions.Where(p => p.SecurityObject == action).FirstOrDefault();
+                permission = group.Permmisions.Where(p => p.Action == action).FirstOrDefault();
             }
 
             return permission;

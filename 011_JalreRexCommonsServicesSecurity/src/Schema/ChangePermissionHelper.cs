@@ -2,6 +2,7 @@ namespace JalreRex.Commons.Services.Security.Schema
 {
     using System.Collections.Generic;
     using System.Linq;
+    using JalreRex.Commons.Exceptions;
     using JalreRex.Commons.Services.Security.Configuration;
     using JalreRex.Commons.Services.Security.Exceptions;
     using JalreRex.Commons.Services.Security.Policies;
@@ -37,7 +38,7 @@ namespace JalreRex.Commons.Services.Security.Schema
             {
                 if (permission != null)
                 {
-                    actionPermission.Group.Permissions.Remove(permission);
+                    actionPermission.Group.Permmisions.Remove(permission);
                 }
 
                 permission = null;
@@ -48,7 +49,7 @@ namespace JalreRex.Commons.Services.Security.Schema
                 {
                     permission = actionPermission.Group.BuildPermission();
 
-                    permission.SecurityObject = securityAction;
+                    permission.Action = securityAction;
                 }
 
                 permission.ActionTypeId = (int)permissionType;
@@ -73,7 +74,7 @@ namespace JalreRex.Commons.Services.Security.Schema
             {
                 if (permission != null)
                 {
-                    actionPermission.Group.Permissions.Remove(permission);
+                    actionPermission.Group.Permmisions.Remove(permission);
                 }
             }
             else
@@ -84,7 +85,7 @@ namespace JalreRex.Commons.Services.Security.Schema
 
                     permission.ActionTypeId = (int)permmisionType;
 
-                    actionPermission.Group.Permissions.Add(permission);
+                    actionPermission.Group.Permmisions.Add(permission);
                 }
                 else
                 {
@@ -99,7 +100,7 @@ namespace JalreRex.Commons.Services.Security.Schema
         /// <param name="permissionType"></param>
         internal void PermissionValidating(PermmisionType permissionType)
         {
-            if (permissionType == PermmisionType.Deny)
+            if (permissionType == PermmisionType.Denied)
             {
                 throw new CommonsException("EACO205", "No tiene la suficiente autorización para ver el detalle de los permisos.", "ContentResourceSecurity");
             }

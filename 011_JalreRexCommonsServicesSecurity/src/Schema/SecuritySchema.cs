@@ -110,7 +110,7 @@ namespace JalreRex.Commons.Services.Security.Schema
                 throw new ObjectNotFoundException(securityObjectId, "SecurityObject");
             }
 
-            action = securityObject.Actions.Where(a => a.ActionTypeId == (int)actionType).FirstOrDefault();
+            action = securityObject.Actions.Where(a => a.Type == actionType).FirstOrDefault();
 
             permission = user.Permissions.Where(p => p.Action == action).FirstOrDefault();
 
@@ -143,7 +143,7 @@ namespace JalreRex.Commons.Services.Security.Schema
             if (securityObject != null)
             {
                 // Verifica si el objeto de seguridad tiene la acción
-                isActionSupported = securityObject.Actions.Any(a => a.ActionTypeId == (int)actionType);
+                isActionSupported = securityObject.Actions.Any(a => a.Type == actionType);
             }
 
             return isActionSupported;
@@ -247,7 +247,7 @@ namespace JalreRex.Commons.Services.Security.Schema
                 throw new ObjectNotFoundException(securityObjectId, "SecurityObject");
             }
 
-            action = securityObject.Actions.Where(a => a.ActionTypeId == (int)actionType).FirstOrDefault();
+            action = securityObject.Actions.Where(a => a.Type == actionType).FirstOrDefault();
 
             permission = user.Permissions.Where(p => p.Action == action).FirstOrDefault();
 

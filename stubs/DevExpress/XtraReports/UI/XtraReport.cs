@@ -199,6 +199,8 @@ namespace DevExpress.XtraReports.UI
 
         public void SaveLayout(string fileName) { }
 
+        public void SaveLayout(Stream stream) { }
+
         protected virtual XtraReport CreateClone() => (XtraReport)MemberwiseClone();
 
         public XtraReport Clone() => CreateClone();
