@@ -42,6 +42,9 @@ namespace Tests
             Assert.NotNull(container.Resolve<IProyectoPropuestaRepository>(session));
             Assert.NotNull(container.Resolve<IRecursoRepository>(session));
             Assert.NotNull(container.Resolve<IProgramaDeObraRepository>(new Arguments { { "sessionId", "obra" } }));
+            Assert.NotNull(container.Resolve<JalreRex.Commons.Services.Security.Interfaces.ISecurityServicesFactory>());
+            Assert.Equal("9.0.0.25", container.Resolve<JalreRex.DataBaseUpdate.DataInfo>().Versions["8.0.0.18"]);
+            Assert.IsType<Opus.Modulo1.DatabaseUpdate.Strategy_9_0_0_25>(container.Resolve<JalreRex.DataBaseUpdate.IUpdateStrategy>("9.0.0.25"));
         }
 
         [Fact]
