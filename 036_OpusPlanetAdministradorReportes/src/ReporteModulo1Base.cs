@@ -18,7 +18,7 @@ using ReportCustomFunctions = Opus.Planet.AdministradorReportes.Services.ReportC
 
 namespace Opus.Planet.AdministradorReportes
 {
-    public class ReporteModulo1Base: ReportTelrovikBase
+    public class ReporteModulo1Base: Jalrerex.Commons.Services.VisualReporting.AgrupadorReport
     {
         private string impuestoName;
         private ReportCustomFunctions ReportCustomFunctions = new ReportCustomFunctions();

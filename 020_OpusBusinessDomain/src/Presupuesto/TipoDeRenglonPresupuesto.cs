@@ -12,6 +12,8 @@ namespace Opus.BusinessDomain.Presupuesto
         Ninguno = 0,
         Agrupador,
         PrecioUnitario,
-        Raiz
+        Raiz,
+        Auxiliar,
+        Concepto = PrecioUnitario
     }
 }

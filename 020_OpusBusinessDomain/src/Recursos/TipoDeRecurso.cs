@@ -29,7 +29,9 @@ namespace Opus.BusinessDomain.Recursos
         CargoFijo,
         [LocalizedDescription(typeof(Resources), "TipoDeRecurso.Flete")]
         Flete,
-        ManoDeObraPorcentaje
+        ManoDeObraPorcentaje,
+        CostoHorario = EquipoCostoHorario,
+        EquipoOMaquinaria = Equipo
     }
 
 }

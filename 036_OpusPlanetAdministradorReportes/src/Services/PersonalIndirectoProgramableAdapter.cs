@@ -121,7 +121,7 @@ namespace Opus.Planet.AdministradorReportes.Services
                 // In Jornales mode the quantities are rescaled with the real unit wage and
                 // Jornadas at matrix quantity precision. Otherwise they are converted to a number
                 // of persons.
-                if (tipoCantidades == TipoCantidades.Jornales)
+                if (tipoCantidades == TipoCantidades.Jornadas)
                     return ServicioConversionDistribucion.ConvertirCantidades(distribuciones, personalIndirecto.SalarioRealUnidad, personalIndirecto.Jornadas, (int)decInfo.CantidadesEnMatrices);
                 else
                     return (IDictionary<DateTime, decimal>)ServicioConversionDistribucion.ConvertirANumeroPersonas(distribuciones, personalIndirecto.Personas);

@@ -42,7 +42,7 @@ namespace Opus.Planet.AdministradorReportes.Services
 			var connection = Jalrerex.Commons.Services.Utility.DataBaseManagement.SQLServerConnectionStringFactory.
 				CreateForDataBase(dbKeyProvider);
 
-			var datos = JalreRex.Commons.Services.DbAccess.DbHelper.GetDataSet(connection, "sp_rp_DatosGenerales");
+			var datos = JalreRex.Data.DbHelper.GetDataSet(connection, "sp_rp_DatosGenerales");
                        
 			// Every later write goes to Rows[0], so the stored procedure must return at least one
 			// row in its first table.

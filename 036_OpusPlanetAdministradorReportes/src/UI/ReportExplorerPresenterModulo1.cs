@@ -9,6 +9,7 @@ using DevExpress.XtraReports.UI;
 using Opus.Planet.AdministradorReportes.Services;
 using JalreRex.Windows.Application;
 using Opus.Planet.AdministradorReportes.Properties;
+using CatalogoGeneral.Utils;
 
 namespace Opus.Planet.AdministradorReportes.UI
 {
