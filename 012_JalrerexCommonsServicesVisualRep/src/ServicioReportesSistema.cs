@@ -115,8 +115,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
     
     
         /// <summary>
-        /// The title is not validated, so a null or empty title passes. A view whose Reporte or
-        /// Tabla is null is rejected.
+        /// The title is not validated, so a null or empty title passes.
         /// </summary>
         private static void ValidaParametros(ReportTelrovikBase report, ControlPresentation viewPresentation, XtraReport reportHeader, PrinterPreferences printerPreferences, string titulo)
         {
@@ -125,12 +124,6 @@ namespace Jalrerex.Commons.Services.VisualReporting
 
             if (viewPresentation == null)
                 throw new ArgumentNullException("viewPresentation", "El objeto de presentacion de la vista debe estar instanciado");
-
-            if (viewPresentation.Reporte == null)
-                throw new ArgumentNullException("viewPresentation.Reporte", "El objeto de presentacion de la vista debe estar instanciado");
-
-            if (viewPresentation.Tabla == null)
-                throw new ArgumentNullException("viewPresentation.Tabla", "El objeto de presentacion de la vista debe estar instanciado");
 
             if (reportHeader == null)
                 throw new ArgumentNullException("reportHeader", "El objeto de reporte para el encabezado del reporte debe estar instanciado");
@@ -141,53 +134,15 @@ namespace Jalrerex.Commons.Services.VisualReporting
         }
 
         /// <summary>
-        /// Configuration, the header and ProcesaRecibos run first, and the body is built afterwards
-        /// in one of three ways. The multi-table and multi-source modes cannot both be set.
+        /// The report takes the view's columns, the header template and the printer preferences
+        /// (ServicioTraduccionVistaAReporte), then prepares its own data.
         /// </summary>
         private static void BuildReportFromView(ReportTelrovikBase report,ControlPresentation viewPresentation,XtraReport reportHeader,PrinterPreferences printerPreferences,string titulo,ReportTarget reportTarget,bool debeProcesarPresentacion)
        {
             ///CONSTRUIR EL REPORTE 
             ///report = report + view
-            report.ConfigureReport(viewPresentation,reportHeader,printerPreferences.MedidasReporte())
-                  .CreateHeader(report.ReportHeader, viewPresentation, debeProcesarPresentacion)
-                  .ProcesaRecibos();
-
-           if (viewPresentation.SeErigeReporteaPartirDeMultiplesTablas && viewPresentation.SeErigeReportePartirDeMultiplesFuentesDeDatos)
-           {
-               throw new Exception("No se puede erigir simultáneamente un reporte a partir de varias entidades y         varios maestros. Contacte con soporte@empresa.example");
-           }
-           else
-           {
-               // Multi-table views use the complex builder over Reporte.Source. Multi-source views
-               // use it over MultiplesFuentesDeDatos. Any other view uses the simple builder.
-               if (viewPresentation.SeErigeReporteaPartirDeMultiplesTablas)
-               {
-                   
-                   report.BuildComplexReportFromView(viewPresentation.Reporte.Source,
-                                                   titulo,
-                                                   viewPresentation.ReportTools.GetFilterInfo(),
-                                                   viewPresentation.ReportTools.CamposSumario);
-               }
-               else
-               {
-
-                   if (viewPresentation.SeErigeReportePartirDeMultiplesFuentesDeDatos)
-                   {
-                       report.BuildComplexReportFromView(viewPresentation.MultiplesFuentesDeDatos(),
-                                                       titulo,
-                                                       viewPresentation.ReportTools.GetFilterInfo(),
-                                                       viewPresentation.ReportTools.CamposSumario);
-                   }
-                   else
-                   {
-                       report.BuildReportFromView(viewPresentation.Reporte.Source,
-                                                   titulo,
-                                                 viewPresentation.ReportTools.GetFilterInfo(),
-                                                 viewPresentation.ReportTools.CamposSumario);
-
-                   }
-               }
-           }
+            new ServicioTraduccionVistaAReporte(report, viewPresentation, reportHeader, printerPreferences, titulo, reportTarget, debeProcesarPresentacion)
+                .ConvierteVistaAReporte();
        }
 
 

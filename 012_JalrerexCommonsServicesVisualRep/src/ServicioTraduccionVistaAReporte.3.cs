@@ -339,7 +339,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
             var lastControl = panel.Controls.Cast<XRControl>().OrderByDescending(c => c.BottomF).FirstOrDefault();
             if (lastControl != null) panel.HeightF = lastControl.BottomF;
             // The width extends to the farthest visible control inside the panel.
-            panel.WidthF = AjusteControlesReporteService.FarthestVisibleControlLocationInControl(panel);
+            panel.WidthF = AjusteControlesReporteService.FarthestVisibleControlLocationInControl(panel, new string[0]);
 
             return panel;
         }
@@ -421,7 +421,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
                 var panel = tb.FindControl("pnlTopMargin", true);
                 if (panel != null)
                 {
-                    panel.WidthF = AjusteControlesReporteService.FarthestVisibleControlLocationInControl(panel);
+                    panel.WidthF = AjusteControlesReporteService.FarthestVisibleControlLocationInControl(panel, new string[0]);
                     var control = panel.Controls.Cast<XRControl>().OrderByDescending(c => c.BottomF).FirstOrDefault();
 
                     // In margin and header panels, an empty panel keeps its current height. The
@@ -436,7 +436,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
                 var panel = tb.FindControl("pnlReportHeader", true);
                 if (panel != null)
                 {
-                    panel.WidthF = AjusteControlesReporteService.FarthestVisibleControlLocationInControl(panel);
+                    panel.WidthF = AjusteControlesReporteService.FarthestVisibleControlLocationInControl(panel, new string[0]);
                     var control = panel.Controls.Cast<XRControl>().OrderByDescending(c => c.BottomF).FirstOrDefault();
 
                     if (control != null) panel.HeightF = control == null ? 0.01f : control.BottomF;
@@ -449,7 +449,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
                 var panel = tb.FindControl("pnlPageHeader", true);
                 if (panel != null)
                 {
-                    panel.WidthF = AjusteControlesReporteService.FarthestVisibleControlLocationInControl(panel);
+                    panel.WidthF = AjusteControlesReporteService.FarthestVisibleControlLocationInControl(panel, new string[0]);
                     var control = panel.Controls.Cast<XRControl>().OrderByDescending(c => c.BottomF).FirstOrDefault();
 
                     if (control != null) panel.HeightF = control == null ? 0.01f : control.BottomF;
@@ -509,7 +509,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
                 var panel = tb.FindControl("pnlBottomMargin", true);
                 if (panel != null)
                 {
-                    panel.WidthF = AjusteControlesReporteService.FarthestVisibleControlLocationInControl(panel);
+                    panel.WidthF = AjusteControlesReporteService.FarthestVisibleControlLocationInControl(panel, new string[0]);
 
                     var control = panel.Controls.Cast<XRControl>().OrderByDescending(c => c.BottomF).FirstOrDefault();
 

@@ -1,5 +1,7 @@
 namespace JalreRex.Presentation
 {
+    using System.Drawing;
+
     /// <summary>
     /// Presentación de una columna de un control: visibilidad, posición, ancho y encabezado.
     /// </summary>
@@ -29,6 +31,42 @@ namespace JalreRex.Presentation
         public virtual int VisibleIndex { get; set; }
 
         public virtual int Width { get; set; }
+
+        /// <summary>El nombre de la columna (ColumnName).</summary>
+        public virtual string Name { get => ColumnName; set => ColumnName = value; }
+
+        /// <summary>El campo que muestra la columna; las presentaciones se buscan por él (ColumnName).</summary>
+        public virtual string FieldName { get => ColumnName; set => ColumnName = value; }
+
+        /// <summary>El encabezado (Caption); sin él, el nombre de la columna.</summary>
+        public virtual string HeaderCaption { get => Caption ?? ColumnName; set => Caption = value; }
+
+        /// <summary>Posición de la columna, desde 1; 0 la oculta.</summary>
+        public virtual int Position { get; set; }
+
+        public virtual bool IsPrintable { get; set; } = true;
+
+        /// <summary>Formato de los valores ("n2" o "{0:n2}").</summary>
+        public virtual string DisplayMask { get; set; } = string.Empty;
+
+        public virtual TextAlignment Alignment { get; set; }
+
+        /// <summary>Imprime el texto en varios renglones.</summary>
+        public virtual bool PrintParagraph { get; set; }
+
+        public virtual bool PrintJustify { get; set; }
+
+        public virtual Font Font { get; set; } = new Font("Tahoma", 8.25f);
+
+        public virtual Color Color { get; set; }
+
+        public virtual Color BackColor { get; set; }
+
+        public virtual Font HeaderFont { get; set; } = new Font("Tahoma", 8.25f);
+
+        public virtual Color HeaderColor { get; set; }
+
+        public virtual TextAlignment HeaderAlignment { get; set; }
 
         /// <summary>
         /// Una copia de esta columna, sin identidad de base de datos, para otra presentación.

@@ -108,6 +108,13 @@ namespace JalreRex.Presentation.Reporting
         /// <summary>
         /// Indica que el reporte se debe escalar para ajustarse al ancho de la página
         /// </summary>
-        EscalarPorPagina
+        EscalarPorPagina,
+
+        /// <summary>
+        /// Escala el reporte sin bajar de un mínimo de caracteres por columna
+        /// </summary>
+        EscalarPorCaracteresMinimos,
+
+        NingunEscalamiento = SinEscalar
     }
 }

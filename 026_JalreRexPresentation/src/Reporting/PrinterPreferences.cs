@@ -82,7 +82,21 @@ namespace JalreRex.Presentation.Reporting
             set { _scalingPages = value; }
         }
 
-        
+        /// <summary>
+        /// The printer of these preferences (the default one when none is named), in the page
+        /// orientation they give.
+        /// </summary>
+        public PrinterSettings ConfiguracionImpresora
+        {
+            get
+            {
+                var settings = new PrinterSettings();
+                if (!string.IsNullOrEmpty(PrinterName)) settings.PrinterName = PrinterName;
+                settings.DefaultPageSettings.Landscape = Landscape;
+                return settings;
+            }
+        }
+
         /// <summary>
         /// Field-by-field copy; every member is a value type or a string, so the copy shares no
         /// mutable state with the source.

@@ -29,7 +29,7 @@ namespace DevExpress.XtraReports.UI
         public XRControl Control { get; internal set; }
     }
 
-    public class XRBindingCollection : CollectionBase
+    public class XRBindingCollection : CollectionBase, IEnumerable<XRBinding>
     {
         private readonly XRControl owner;
 
@@ -51,6 +51,8 @@ namespace DevExpress.XtraReports.UI
         public bool Contains(XRBinding binding) => List.Contains(binding);
 
         protected override void OnInsertComplete(int index, object value) => ((XRBinding)value).Control = owner;
+
+        IEnumerator<XRBinding> IEnumerable<XRBinding>.GetEnumerator() => InnerList.Cast<XRBinding>().GetEnumerator();
     }
 
     public class ExpressionBinding

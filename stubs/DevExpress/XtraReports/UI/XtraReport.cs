@@ -86,9 +86,11 @@ namespace DevExpress.XtraReports.UI
         public Margins Margins { get; set; }
         public int PageWidth { get; set; } = 850;
         public int PageHeight { get; set; } = 1100;
+        public Size PageSize { get => new Size(PageWidth, PageHeight); set { PageWidth = value.Width; PageHeight = value.Height; } }
         public PaperKind PaperKind { get; set; } = PaperKind.Letter;
         public string PaperName { get; set; }
         public string PrinterName { get; set; }
+        public PrinterSettings PrinterSettings { get; set; }
         public bool Landscape { get; set; }
         public ReportUnit ReportUnit { get; set; }
         public bool RequestParameters { get; set; } = true;
@@ -235,6 +237,7 @@ namespace DevExpress.XtraReports.UI
         {
             this.report = report;
             DocumentName = report.DisplayName ?? report.Name ?? report.GetType().Name;
+            if (report.PrinterSettings != null) PrinterSettings = report.PrinterSettings;
             if (!string.IsNullOrEmpty(report.PrinterName)) PrinterSettings.PrinterName = report.PrinterName;
             DefaultPageSettings.Landscape = report.Landscape;
         }
