@@ -6,6 +6,7 @@ using System.Linq;
 using DevExpress.XtraReports.Parameters;
 using JalreRex.Commons.Services.Reporting.Custom;
 using Opus.Control.AdministradorReportes.Reportes;
+using Opus.Planet.AdministradorReportes.Services;
 using Xunit;
 
 namespace Tests
@@ -16,19 +17,10 @@ namespace Tests
     /// </summary>
     public class ReportDiscoveryTests
     {
-        /// <summary>The module services (ServicioReportesUsuarioModulo1/2) scan App the same way; their hooks are not needed here.</summary>
-        private class Servicio : ServicioReportesUsuario
-        {
-            public Servicio() : base("AddinReporteadorPresupuestos2022.AddinModule", "Jalrerex\\2022", typeof(ReportTelrovikBase).Assembly) { }
-            protected override void OnLoadReportToPrint(ReportTelrovikBase reportModel, ServicioTraduccionExcelAReporte helperExcelToReport) { }
-            protected override void OnLoadReportToDesign(ReportTelrovikBase reportModel, Dictionary<string, object> customParams) { }
-            protected override void OnLoadReportModel(ReportTelrovikBase reportModel, bool forDesign) { }
-        }
-
         [Fact]
         public void DiscoveryListsThePublicReportsOfAppByTheirDisplayName()
         {
-            var servicio = new Servicio();
+            var servicio = new ServicioReportesUsuarioModulo1();
 
             var publicos = typeof(ReportTelrovikBase).Assembly.GetExportedTypes().Where(t => t.IsDefined(typeof(ReportePublicoAttribute), false)).ToList();
             Assert.Equal(publicos.Select(t => t.FullName).OrderBy(n => n), servicio.TiposReportes.Keys.OrderBy(n => n));
@@ -42,7 +34,7 @@ namespace Tests
         [Fact]
         public void AParameterOfAKnownTypeIsSavedAndLoadedWithTheReportConfiguration()
         {
-            var servicio = new Servicio();
+            var servicio = new ServicioReportesUsuarioModulo1();
             var reporte = new ReportTelrovikBase();
             reporte.Parameters.Add(new Parameter { Name = "Escala", Type = typeof(Periodicidad), Value = Periodicidad.Quincenal });
             string archivo = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".rm2x");
