@@ -38,7 +38,7 @@ namespace Opus.Planet.AdministradorReportes.Services
         /// </summary>
         protected override decimal ObtenPrecioUnitarioPorOpcion(RenglonDePresupuesto r)
         {
-            if (configuracion.PrecioDeConceptos == OpcionesReporteTipoPresupuestoBase.PrecioDeConcepto.CostoBase)
+            if (configuracion.PrecioDeConceptos == OpcionesReporteTipoPresupuestoBase.PrecioDeConcepto.CostoDirecto)
             {
                 return r.CostoBase;
             }
@@ -52,7 +52,7 @@ namespace Opus.Planet.AdministradorReportes.Services
 
         protected override decimal ObtenPrecioUnitarioMNPorOpcion(RenglonDePresupuesto r)
         {
-            if (configuracion.PrecioDeConceptos == OpcionesReporteTipoPresupuestoBase.PrecioDeConcepto.CostoBase)
+            if (configuracion.PrecioDeConceptos == OpcionesReporteTipoPresupuestoBase.PrecioDeConcepto.CostoDirecto)
             {
                 return r.CostoBaseMn;
             }
@@ -66,7 +66,7 @@ namespace Opus.Planet.AdministradorReportes.Services
 
         protected override decimal ObtenPrecioUnitarioMEPorOpcion(RenglonDePresupuesto r)
         {
-            if (configuracion.PrecioDeConceptos == OpcionesReporteTipoPresupuestoBase.PrecioDeConcepto.CostoBase)
+            if (configuracion.PrecioDeConceptos == OpcionesReporteTipoPresupuestoBase.PrecioDeConcepto.CostoDirecto)
             {
                 return r.CostoBaseMe;
             }
@@ -229,7 +229,7 @@ namespace Opus.Planet.AdministradorReportes.Services
 
             //cuando el tipo de precio es el costo base la cuarta columna no aparece y no incluye los sobrecostos en la suma de 
             //la misma por eso se le calcula el pie aqui
-            if (this.configuracion.PrecioDeConceptos == OpcionesReporteTipoPresupuestoBase.PrecioDeConcepto.CostoBase)
+            if (this.configuracion.PrecioDeConceptos == OpcionesReporteTipoPresupuestoBase.PrecioDeConcepto.CostoDirecto)
             {
                 (decimal sobrecostosMo, decimal sobrecostosMn, decimal sobrecostosMe) = this.CreaDatosPieDeReporte(datosReporte.Proyecto, conceptos);
                 datosReporte.DatosReportePresupuestoExtras.SubtotalConSobrecostos += sobrecostosMo;
