@@ -37,7 +37,10 @@ namespace Jalrerex.Commons.Services.VisualReporting
                 return;
             foreach (var encabezado in Bands.OfType<GroupHeaderBand>())
             {
+                // El título del grupo ocupa la mitad izquierda y las sumas la derecha.
                 float x = encabezado.WidthF / 2;
+                foreach (var titulo in encabezado.Controls.OfType<XRLabel>().Where(l => l.Summary == null))
+                    titulo.WidthF = x;
                 foreach (string campo in campos)
                 {
                     var suma = new XRLabel { Name = "suma" + encabezado.Name + DevuelveCampoSinTablas(campo).Replace(".", ""), HeightF = 20F, WidthF = encabezado.WidthF / 2 / campos.Count };
