@@ -16,6 +16,22 @@ namespace JalreRex.Presentation.Reporting
         string PrinterName { get; set; }
 
         /// <summary>
+        /// Impresora manual (papel de tamaño dado por el usuario) u otra
+        /// </summary>
+        PrinterType PrinterType { get; set; }
+
+        /// <summary>
+        /// Indica si el papel manual es de 10 x 14 pulgadas
+        /// </summary>
+        bool Demand10cx14 { get; set; }
+
+        /// <summary>
+        /// Alto y ancho del papel manual, en décimas de milímetro
+        /// </summary>
+        int ManualPaperHeightConfiguration { get; set; }
+        int ManualPaperWithConfiguration { get; set; }
+
+        /// <summary>
         /// Nombre del tamaño del papel
         /// </summary>
         string PaperSize { get; set; }

@@ -27,6 +27,11 @@ namespace JalreRex.Presentation.Reporting
             set { _printerName = value; }
         }
 
+        public PrinterType PrinterType { get; set; }
+        public bool Demand10cx14 { get; set; }
+        public int ManualPaperHeightConfiguration { get; set; }
+        public int ManualPaperWithConfiguration { get; set; }
+
         public string PaperSize {
             get { return _paperSize; }
             set { _paperSize = value; }

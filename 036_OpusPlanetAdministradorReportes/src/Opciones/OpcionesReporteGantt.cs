@@ -2,6 +2,7 @@ using System;
 using JalreRex.Commons.Services.Reporting.IU;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.Planet.AdministradorReportes.Reportes;
+using Opus.Gantt.JalreRex;
 
 namespace Opus.Planet.AdministradorReportes.Opciones
 {
@@ -25,7 +26,7 @@ namespace Opus.Planet.AdministradorReportes.Opciones
 
         public OpcionesReporteGantt (OpcionesImpresionDialog dlg, Periodicidad periodicidad, 
             FormatoEncabezados formatoEncabezados, System.Drawing.Color colorBarra, float radioBarra)
-            : base (periodicidad, formatoEncabezados, colorBarra, radioBarra)
+            : base (TipoDeReportePO.ProgramaDeObra, periodicidad, formatoEncabezados, TipoDeDistribucionEnGantt.Ninguna, colorBarra, radioBarra, false)
         {
             // The dialog stores the period as an int and it is cast straight to the enum, so a
             // value with no matching member passes through unchecked.

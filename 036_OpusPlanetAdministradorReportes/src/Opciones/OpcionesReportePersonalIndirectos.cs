@@ -53,11 +53,10 @@ namespace Opus.Planet.AdministradorReportes.Opciones
             // switch off, none of them is assigned here.
             if (dlg.GetOptionValueBoolean(OpcionesReportePersonalIndirectos.OPCPERINDTOTALIZAR))
             {
-                this.TotalesPorRenglonCantidades = (this.TipoDeDistribucion & TipoDeDistribucionEnGantt.Personal) != 0;
-                // The persons total follows the Tiempo bit, not the Personal bit.
-                this.TotalesPorRenglonPersonas = (this.TipoDeDistribucion & TipoDeDistribucionEnGantt.Tiempo) != 0;
-                this.TotalesPorRenglonMontos = (this.TipoDeDistribucion & TipoDeDistribucionEnGantt.Indirectos) != 0;
-                this.TotalesPorRenglonPorcentajes = (this.TipoDeDistribucion & TipoDeDistribucionEnGantt.Porcentajes) != 0;
+                this.TotalesPorRenglonCantidades = (this.TipoDeDistribucion & TipoDeDistribucionEnGantt.Cantidad) != 0;
+                this.TotalesPorRenglonPersonas = (this.TipoDeDistribucion & TipoDeDistribucionEnGantt.Personas) != 0;
+                this.TotalesPorRenglonMontos = (this.TipoDeDistribucion & TipoDeDistribucionEnGantt.Monto) != 0;
+                this.TotalesPorRenglonPorcentajes = (this.TipoDeDistribucion & TipoDeDistribucionEnGantt.Porcentaje) != 0;
             }
             this.TipoDeReportePO = TipoDeReportePO.PersonalEnIndirectos;
             // Unlike the work schedule, there is no fallback: an empty or non-numeric width throws

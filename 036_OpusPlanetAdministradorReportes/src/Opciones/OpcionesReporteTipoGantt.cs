@@ -169,10 +169,10 @@ namespace Opus.Planet.AdministradorReportes.Opciones
             this.FormatoEncabezado = formatoEncabezados;
             this.TipoDeDistribucion = distribucionEnGantt;
             this.ImprimirDistribucionesEnAgrupadores = imprimirEnAgrupadores;
-            // TipoDeDistribucion is a flag set, so this tests only the Suministros bit; any set
-            // that includes it gives project-wide percentages, and every other set gives work
-            // percentages.
-            this.TipoPorcentaje = (this.TipoDeDistribucion & TipoDeDistribucionEnGantt.Suministros) == TipoDeDistribucionEnGantt.Suministros ? TipoPorcentajes.TodosElProyecto : TipoPorcentajes.Obra;
+            // TipoDeDistribucion is a flag set, so this tests only the PorcentajeSobreTotal bit; any set
+            // that includes it gives percentages relative to the program, and every other set gives
+            // percentages relative to the row.
+            this.TipoPorcentaje = (this.TipoDeDistribucion & TipoDeDistribucionEnGantt.PorcentajeSobreTotal) == TipoDeDistribucionEnGantt.PorcentajeSobreTotal ? TipoPorcentajes.RelativosAlPrograma : TipoPorcentajes.RelativosAlRenglon;
         }
     }
 }

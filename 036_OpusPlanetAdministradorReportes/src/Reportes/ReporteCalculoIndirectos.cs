@@ -55,8 +55,8 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 NHIndirectoRepository repo = new NHIndirectoRepository(ProjectContext.ProjectSessionId);
                 listaGastosIndirectos = repo.ObtenerListaIndirectos<Indirecto>();
                 // Groups the rows into a WBS tree by Posicion through RenglonPadre and Agrupador,
-                // with TipoDeIndirecto.Otro passed in as the default type.
-                new ServicioReportesWBS<Indirecto, int, TipoDeIndirecto>(this, "", "", "RenglonPadre", "Agrupador", listaGastosIndirectos, w => w.Posicion, TipoDeIndirecto.Otro, false).ProcesaReporteConWBS();
+                // with TipoDeIndirecto.AgrupadorIndirecto passed in as the grouping type.
+                new ServicioReportesWBS<Indirecto, int, TipoDeIndirecto>(this, "", "", "RenglonPadre", "Agrupador", listaGastosIndirectos, w => w.Posicion, TipoDeIndirecto.AgrupadorIndirecto, false).ProcesaReporteConWBS();
 
                 // With personnel: keeps overhead expenses, plus personnel rows with at least one
                 // person in the field or in the office. An expense survives only when personnel
@@ -64,7 +64,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 if ((bool)pIncluirPersonal.Value)
                     datosReporte.Indirecto = listaGastosIndirectos.Where(r => (r.GetType() == typeof(GastoIndirecto) || r.GetType() == typeof(PersonalIndirecto) && (((PersonalIndirecto)r).PersonasEnCampo > 0 || ((PersonalIndirecto)r).PersonasEnOficina > 0)) && (datosReporte.Proyecto.ConfiguracionDeGastosIndirectos.TipoDeAplicacionImportePersonal == TipoDeAplicacionImportePersonal.NoAplicar || !(r is GastoIndirecto) || (((GastoIndirecto)r).Tipo == TipoDeAplicacion.OficinaCentral))).OrderBy(r => r.WBS).ToList();
                 else
-                    datosReporte.Indirecto = listaGastosIndirectos.Where(r => r.GetType() == typeof(GastoIndirecto) && (datosReporte.Proyecto.ConfiguracionDeGastosIndirectos.TipoDeAplicacionImportePersonal == TipoDeAplicacionImportePersonal.NoAplicar || ((GastoIndirecto)r).Tipo == TipoDeAplicacion.OficinaCentral)||r.GetType()==typeof(AgrupadorIndirectos) && ((AgrupadorIndirectos)r).Tipo==TipoDeAgrupador.OficinaCentral).OrderBy(r=>r.WBS).ToList();
+                    datosReporte.Indirecto = listaGastosIndirectos.Where(r => r.GetType() == typeof(GastoIndirecto) && (datosReporte.Proyecto.ConfiguracionDeGastosIndirectos.TipoDeAplicacionImportePersonal == TipoDeAplicacionImportePersonal.NoAplicar || ((GastoIndirecto)r).Tipo == TipoDeAplicacion.OficinaCentral)||r.GetType()==typeof(AgrupadorIndirectos) && ((AgrupadorIndirectos)r).Tipo==TipoDeAgrupador.Indirectos).OrderBy(r=>r.WBS).ToList();
             }
             // The data source is set only after the Indirecto list is filled, since the report's
             // DataMember is "Indirecto".

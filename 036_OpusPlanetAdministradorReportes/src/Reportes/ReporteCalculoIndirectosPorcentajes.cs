@@ -41,7 +41,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             NHProyectoPropuestaRepository repo = new NHProyectoPropuestaRepository(ProjectContext.ProjectSessionId);
             // The setting is checked before any data is loaded, so a mismatched setting leaves the
             // report empty and unprinted.
-            if (repo.ObtenerConfiguracionIndirectos().TipoDeDeCalculoOficinaCentral != TipoDeCalculoOficinaCentral.PorcentajesDelTotal)
+            if (repo.ObtenerConfiguracionIndirectos().TipoDeDeCalculoOficinaCentral != TipoDeCalculoOficinaCentral.Porcentaje)
             {
                 XtraMessageBox.Show("Está intentando imprimir el reporte de Cálculo de indirectos por porcentajes, \npero el cálculo de indirectos está configurado como anualizado.\nPara imprimir correctamente cambie la configuración del cálculo de indirectos", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;

@@ -118,17 +118,17 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             ICriteria criteria = nhSession.CreateCriteria(typeof(CostoHorario));
 
             // Each selected composition adds one OR branch: Simples gives one, Compuestos one,
-            // Ambos both. A value matching neither leaves the disjunction empty.
+            // Todos both. A value matching neither leaves the disjunction empty.
             Junction disjunction = Restrictions.Disjunction();
 
             if ((ERRecursosComposicion)this.ComposicionDeInsumo.Value == ERRecursosComposicion.Simples
-             || (ERRecursosComposicion)this.ComposicionDeInsumo.Value == ERRecursosComposicion.Ambos)
+             || (ERRecursosComposicion)this.ComposicionDeInsumo.Value == ERRecursosComposicion.Todos)
             {
                disjunction.Add(Restrictions.Eq("Composicion", ComposicionDeRecurso.Simple));
             }
 
             if ((ERRecursosComposicion)this.ComposicionDeInsumo.Value == ERRecursosComposicion.Compuestos
-             || (ERRecursosComposicion)this.ComposicionDeInsumo.Value == ERRecursosComposicion.Ambos)
+             || (ERRecursosComposicion)this.ComposicionDeInsumo.Value == ERRecursosComposicion.Todos)
             {
                disjunction.Add(Restrictions.Eq("Composicion", ComposicionDeRecurso.Compuesto));
             }
@@ -200,21 +200,21 @@ namespace Opus.Planet.AdministradorReportes.Reportes
          // 
          this.ComposicionDeInsumo.Description = "Composición de insumos";
          this.ComposicionDeInsumo.Name = "ComposicionDeInsumo";
-         this.ComposicionDeInsumo.Type = typeof(Opus.Commons.Services.ERRecursosComposicion);
+         this.ComposicionDeInsumo.Type = typeof(ERRecursosComposicion);
          this.ComposicionDeInsumo.ValueInfo = "Todos";
          // 
          // Agrupacion
          // 
          this.Agrupacion.Description = "Agrupar por";
          this.Agrupacion.Name = "Agrupacion";
-         this.Agrupacion.Type = typeof(Opus.Commons.Services.ERRecursosAgrupacion);
+         this.Agrupacion.Type = typeof(ERRecursosAgrupacion);
          this.Agrupacion.ValueInfo = "SinAgrupar";
          // 
          // Orden
          // 
          this.Orden.Description = "Ordenar por";
          this.Orden.Name = "Orden";
-         this.Orden.Type = typeof(Opus.Commons.Services.ERRecursosOrden);
+         this.Orden.Type = typeof(ERRecursosOrden);
          this.Orden.ValueInfo = "PorClave";
          // 
          // NombreAgrupacion

@@ -108,24 +108,24 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 
             ICriteria criteria = nhSession.CreateCriteria(typeof(RecursoEquipo));
 
-            // The type filter is fixed: only Equipo or SubContratado rows, whatever the parameters
+            // The type filter is fixed: only Equipo or Contrato rows, whatever the parameters
             // say.
             Junction tipoRecurso = Restrictions.Disjunction();
             tipoRecurso.Add(Restrictions.Eq("Tipo", TipoDeRecurso.Equipo));
-            tipoRecurso.Add(Restrictions.Eq("Tipo", TipoDeRecurso.SubContratado));
+            tipoRecurso.Add(Restrictions.Eq("Tipo", TipoDeRecurso.Contrato));
 
-            // One OR branch per chosen composition; Ambos adds both, and a value matching neither
+            // One OR branch per chosen composition; Todos adds both, and a value matching neither
             // leaves this disjunction empty.
             Junction composicion = Restrictions.Disjunction();
 
             if ((ERRecursosComposicion)this.ComposicionDeInsumo.Value == ERRecursosComposicion.Simples
-             || (ERRecursosComposicion)this.ComposicionDeInsumo.Value == ERRecursosComposicion.Ambos)
+             || (ERRecursosComposicion)this.ComposicionDeInsumo.Value == ERRecursosComposicion.Todos)
             {
                composicion.Add(Restrictions.Eq("Composicion", ComposicionDeRecurso.Simple));
             }
 
             if ((ERRecursosComposicion)this.ComposicionDeInsumo.Value == ERRecursosComposicion.Compuestos
-             || (ERRecursosComposicion)this.ComposicionDeInsumo.Value == ERRecursosComposicion.Ambos)
+             || (ERRecursosComposicion)this.ComposicionDeInsumo.Value == ERRecursosComposicion.Todos)
             {
                composicion.Add(Restrictions.Eq("Composicion", ComposicionDeRecurso.Compuesto));
             }
@@ -240,28 +240,28 @@ namespace Opus.Planet.AdministradorReportes.Reportes
          // 
          this.ComposicionDeInsumo.Description = "Composicion de insumos";
          this.ComposicionDeInsumo.Name = "ComposicionDeInsumo";
-         this.ComposicionDeInsumo.Type = typeof(Opus.Commons.Services.ERRecursosComposicion);
-         this.ComposicionDeInsumo.ValueInfo = "Ambos";
+         this.ComposicionDeInsumo.Type = typeof(ERRecursosComposicion);
+         this.ComposicionDeInsumo.ValueInfo = "Todos";
          // 
          // Agrupacion
          // 
          this.Agrupacion.Description = "Agrupar por";
          this.Agrupacion.Name = "Agrupacion";
-         this.Agrupacion.Type = typeof(Opus.Commons.Services.ERRecursosAgrupacion);
+         this.Agrupacion.Type = typeof(ERRecursosAgrupacion);
          this.Agrupacion.ValueInfo = "SinAgrupar";
          // 
          // Orden
          // 
          this.Orden.Description = "Ordenar por";
          this.Orden.Name = "Orden";
-         this.Orden.Type = typeof(Opus.Commons.Services.ERRecursosOrden);
+         this.Orden.Type = typeof(ERRecursosOrden);
          this.Orden.ValueInfo = "PorClave";
          // 
          // TipoEquipo
          // 
          this.TipoEquipo.Description = "Tipo de equipo";
          this.TipoEquipo.Name = "TipoEquipo";
-         this.TipoEquipo.Type = typeof(Opus.Commons.Services.ERTipoEquipo);
+         this.TipoEquipo.Type = typeof(ERTipoEquipo);
          this.TipoEquipo.ValueInfo = "Ambos";
          // 
          // NombreAgrupacion

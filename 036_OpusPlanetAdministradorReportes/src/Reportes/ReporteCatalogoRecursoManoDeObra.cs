@@ -59,7 +59,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 switch ( ( ERRecursosAgrupacion ) Agrupacion.Value )
                 {
                     case ERRecursosAgrupacion.PorTipo:
-                        field = nameof ( RecursoBase.Tipo );
+                        field = nameof ( Recurso.Tipo );
                         break;
                     case ERRecursosAgrupacion.PorFamilia:
                         field = nameof ( Recurso.Familia );
@@ -160,7 +160,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // 
             this.ComposicionDeInsumo.Description = "Composición de insumos";
             this.ComposicionDeInsumo.Name = "ComposicionDeInsumo";
-            this.ComposicionDeInsumo.Type = typeof(Opus.Commons.Services.ERRecursosComposicion);
+            this.ComposicionDeInsumo.Type = typeof(ERRecursosComposicion);
             // These defaults are parsed by enum name, so renaming an enum member breaks the
             // report's default values.
             this.ComposicionDeInsumo.ValueInfo = "Todos";
@@ -169,14 +169,14 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // 
             this.Agrupacion.Description = "Agrupar por";
             this.Agrupacion.Name = "Agrupacion";
-            this.Agrupacion.Type = typeof(Opus.Commons.Services.ERRecursosAgrupacion);
+            this.Agrupacion.Type = typeof(ERRecursosAgrupacion);
             this.Agrupacion.ValueInfo = "SinAgrupar";
             // 
             // Orden
             // 
             this.Orden.Description = "Ordenar por";
             this.Orden.Name = "Orden";
-            this.Orden.Type = typeof(Opus.Commons.Services.ERRecursosOrden);
+            this.Orden.Type = typeof(ERRecursosOrden);
             this.Orden.ValueInfo = "PorClave";
             // 
             // NombreAgrupacion

@@ -166,12 +166,12 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             this.ComposicionDeInsumo.Description = "Composición de insumos";
             this.ComposicionDeInsumo.Name = "ComposicionDeInsumo";
             this.ComposicionDeInsumo.Type = typeof(ERRecursosComposicion);
-            this.ComposicionDeInsumo.ValueInfo = "Ambos";
+            this.ComposicionDeInsumo.ValueInfo = "Todos";
             // Agrupacion
             this.Agrupacion.Description = "Agrupar por";
             this.Agrupacion.Name = "Agrupacion";
             this.Agrupacion.Type = typeof(ERRecursosAgrupacion);
-            this.Agrupacion.ValueInfo = "ETipoAgrupacion.SinAgrupar";
+            this.Agrupacion.ValueInfo = "SinAgrupar";
             // Orden
             this.Orden.Description = "Ordenar por";
             this.Orden.Name = "Orden";

@@ -113,8 +113,8 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 				// One flag covers both direct and indirect equipment.
 				if ((bool)IncluirEquipo.Value)
 				{
-					disjunctionTipoProceso.Add(Restrictions.Eq("Tipo", Opus.BusinessDomain.Recursos.TipoDeRecurso.EquipoDirecto));
-					disjunctionTipoProceso.Add(Restrictions.Eq("Tipo", Opus.BusinessDomain.Recursos.TipoDeRecurso.EquipoIndirecto));
+					disjunctionTipoProceso.Add(Restrictions.Eq("Tipo", Opus.BusinessDomain.Recursos.TipoDeRecurso.Equipo));
+					disjunctionTipoProceso.Add(Restrictions.Eq("Tipo", Opus.BusinessDomain.Recursos.TipoDeRecurso.EquipoCostoHorario));
 				}
 				if ((bool)IncluirAuxiliares.Value)
 				{
@@ -122,7 +122,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 				}
 				if ((bool)IncluirMatrices.Value)
 				{
-					disjunctionTipoProceso.Add(Restrictions.Eq("Tipo", Opus.BusinessDomain.Recursos.TipoDeRecurso.MatrizDeCostos));
+					disjunctionTipoProceso.Add(Restrictions.Eq("Tipo", Opus.BusinessDomain.Recursos.TipoDeRecurso.Concepto));
 				}
 				if ((bool)IncluirFletes.Value)
 				{
@@ -130,20 +130,20 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 				}
 				if ((bool)IncluirSubcontratos.Value)
 				{
-					disjunctionTipoProceso.Add(Restrictions.Eq("Tipo", Opus.BusinessDomain.Recursos.TipoDeRecurso.Subcontrato));
+					disjunctionTipoProceso.Add(Restrictions.Eq("Tipo", Opus.BusinessDomain.Recursos.TipoDeRecurso.Contrato));
 				}
 
 				// Tipos de composición
 				var disjunctionComposicion = Restrictions.Disjunction();
-				// None selects both simple and compound resources. Any other value matches neither
+				// Todos selects both simple and compound resources. Any other value matches neither
 				// branch and leaves this disjunction empty.
 				if ((ERRecursosComposicion)ComposicionDeInsumo.Value == ERRecursosComposicion.Simples ||
-				    (ERRecursosComposicion)ComposicionDeInsumo.Value == ERRecursosComposicion.None)
+				    (ERRecursosComposicion)ComposicionDeInsumo.Value == ERRecursosComposicion.Todos)
 				{
 					disjunctionComposicion.Add(Restrictions.Eq("Composicion", Opus.BusinessDomain.Recursos.ComposicionDeRecurso.Simple));
 				}
 				if ((ERRecursosComposicion)ComposicionDeInsumo.Value == ERRecursosComposicion.Compuestos ||
-				    (ERRecursosComposicion)ComposicionDeInsumo.Value == ERRecursosComposicion.None)
+				    (ERRecursosComposicion)ComposicionDeInsumo.Value == ERRecursosComposicion.Todos)
 				{
 					disjunctionComposicion.Add(Restrictions.Eq("Composicion", Opus.BusinessDomain.Recursos.ComposicionDeRecurso.Compuesto));
 				}
@@ -272,7 +272,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 			this.Agrupacion.Description = "Agrupar por";
 			this.Agrupacion.Name = "Agrupacion";
 			this.Agrupacion.Type = typeof(ERRecursosAgrupacion);
-			this.Agrupacion.ValueInfo = "ETipoAgrupacion.SinAgrupar";
+			this.Agrupacion.ValueInfo = "SinAgrupar";
 			// 
 			// EncabezadoDeAgrupacion
 			// 

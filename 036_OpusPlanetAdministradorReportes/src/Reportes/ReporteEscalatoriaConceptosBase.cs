@@ -74,7 +74,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 // Only Concepto rows are listed, ordered by their WBS code; title rows serve only
                 // to build the hierarchy.
                 DatosReporte.EscalatoriaConcepto = listaEscalatoriaConceptos
-                    .Where(r => r.Tipo == Opus.BusinessDomain.Presupuesto.TipoDeRenglonPresupuesto.Concepto)
+                    .Where(r => r.Tipo == Opus.BusinessDomain.Presupuesto.TipoDeRenglonPresupuesto.PrecioUnitario)
                         .OrderBy(r => r.WBS)
                             .ToList();
 

@@ -1,5 +1,6 @@
 #region Using directives
 
+using System.Linq;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
 using Opus.BusinessComponents.Repositories;
@@ -113,7 +114,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
         public virtual List<Escalatoria> ObtenerDatosEscalatorias()
         {
             NHEscalatoriaRepository repo = new NHEscalatoriaRepository(ProjectContext.ProjectSessionId);
-            return repo.GetBusinessObjectList();
+            return repo.GetBusinessObjectList().Cast<Escalatoria>().ToList();
         }
 
         /// <summary>

@@ -47,7 +47,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             //Ambito: no se le aplica filtro
             //ConAvanceAcumulado: filtar con volumen acumulado != 0
             //ConAvanceEnLaEstimacion: filtrar con volumen de estimación != 0
-            DatosReporte.REstimacion = renglonesEstimacion.Where(r => (r.Tipo == TipoDeRenglonPresupuesto.Concepto && 
+            DatosReporte.REstimacion = renglonesEstimacion.Where(r => (r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario && 
                                                                       (ambito == AmbitoEstimacion.Todos || 
                                                                        (ambito == AmbitoEstimacion.ConAvanceAcumulado && r.VolumenAcumulado != 0.0m) || 
                                                                        (ambito == AmbitoEstimacion.ConAvanceEnLaEstimacion && r.VolumenDeEstimacion != 0.0m))) || 

@@ -133,7 +133,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
                 if ((ERExplosionConceptosOrden)Ordenarpor.Value == ERExplosionConceptosOrden.PorConcepto) {
                     var servicioWbs = new ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto>(
                         (ReportTelrovikBase)this, "Concepto.", "Concepto.", "RenglonPadre", "Agrupador",
-                        conceptos, m => m.Indice, TipoDeRenglonPresupuesto.Concepto, false);
+                        conceptos, m => m.Indice, TipoDeRenglonPresupuesto.PrecioUnitario, false);
                     servicioWbs.ProcesaReporteConWBS();
                     Bands.Remove(EncabezadoDeInsumo);
                     Bands.Remove(PieDeInsumo);
@@ -143,7 +143,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
                 } else {
                     // The WBS values are still generated here because the sort below uses
                     // Concepto.WBS as its last key, even though the item groups are removed.
-                    ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto>.GenerarWBS(conceptos, m => m.Indice, TipoDeRenglonPresupuesto.Concepto);
+                    ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto>.GenerarWBS(conceptos, m => m.Indice, TipoDeRenglonPresupuesto.PrecioUnitario);
                     Bands.Remove(EncabezadoDeAgrupador);
                     Bands.Remove(EncabezadoDeConcepto);
                     Bands.Remove(PieDeConcepto);

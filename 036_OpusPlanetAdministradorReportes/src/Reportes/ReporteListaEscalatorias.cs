@@ -1,3 +1,4 @@
+using System.Linq;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using JalreRex.Commons.Services.Reporting;
@@ -37,7 +38,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 this.CargaDatosProyecto(this.DatosReporte);
 
                 NHEscalatoriaRepository repoEscalatoria = new NHEscalatoriaRepository(ProjectContext.ProjectSessionId);
-                DatosReporte.Escalatoria = repoEscalatoria.GetBusinessObjectList();
+                DatosReporte.Escalatoria = repoEscalatoria.GetBusinessObjectList().Cast<Escalatoria>().ToList();
 
                 // The layout's DataMember is "Escalatoria", so the list must be assigned to that
                 // property before binding.

@@ -6,9 +6,6 @@ using NHibernate;
 using NHibernate.Criterion;
 using Opus.BusinessDomain;
 using Opus.BusinessDomain.Presupuesto;
-using Opus.Commons.Services.Modulo1;
-using Opus.Commons.Services.Modulo2;
-using Opus.Commons.Services.Reporting;
 using Opus.Planet.AdministradorReportes.Datos;
 
 namespace Opus.Planet.AdministradorReportes.Reportes
@@ -48,11 +45,11 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 				// Obtener la información
 				var criteria = session
 					.CreateCriteria(typeof(RenglonDePresupuesto))
-					.Add(Restrictions.Eq("Origen", OrigenRenglon.Normal));
+					.Add(Restrictions.Eq("Origen", OrigenRenglon.Presupuesto));
 				// The disjunction holds one term, so it filters only to Concepto rows; a further
 				// row type would be added as another term here.
 				var disjunction = Restrictions.Disjunction();
-				disjunction.Add(Restrictions.Eq("Tipo", TipoDeRenglonPresupuesto.Concepto));
+				disjunction.Add(Restrictions.Eq("Tipo", TipoDeRenglonPresupuesto.PrecioUnitario));
 				criteria.Add(disjunction);
 				// Any Orden value other than PorClave sorts by description.
 				criteria.AddOrder((ERConceptosOrden)Orden.Value == ERConceptosOrden.PorClave

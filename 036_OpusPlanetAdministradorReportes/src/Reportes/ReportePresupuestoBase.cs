@@ -130,7 +130,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 // type the service treats as a concept.
                 ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto> servicioWBS =
                     new ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto>(
-                    this, "", "", "RenglonPadre", "Agrupador", renglonesConPadres, r => r.Indice, TipoDeRenglonPresupuesto.Concepto, false);
+                    this, "", "", "RenglonPadre", "Agrupador", renglonesConPadres, r => r.Indice, TipoDeRenglonPresupuesto.PrecioUnitario, false);
                 ProcesarWBS(servicioWBS);
 
                 // This step runs after ProcesarWBS, and the service is built from datosReporte
@@ -161,7 +161,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 // that have no children in the full list. Parent Concepto rows stay out of the
                 // report rows and are used only to build the breakdown structure and group totals.
                 return (renglonesRaiz: renglonesConPadres.Where(r=> r.Tipo == TipoDeRenglonPresupuesto.ConceptoExtra ||
-                        (r.Tipo == TipoDeRenglonPresupuesto.Concepto && !ServicioReportesPresupuesto.ConceptoTieneHijos(renglonesConPadres, r))).ToList(),
+                        (r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario && !ServicioReportesPresupuesto.ConceptoTieneHijos(renglonesConPadres, r))).ToList(),
                     renglonesConPadres: renglonesConPadres);
             }
         }

@@ -109,7 +109,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                     "Agrupador",
                     todos,
                     p => p.Indice,
-                    TipoDeRenglonPresupuesto.Concepto,
+                    TipoDeRenglonPresupuesto.PrecioUnitario,
                     false);
 
                 // The WBS must be processed before the period service is built, since the period

@@ -235,7 +235,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 // Keeps concepts, and agrupadores only when no row names them as WBSAgrupador, so
                 // each printed line is a leaf. Example: an agrupador 1.2 with a concept 1.2.1
                 // drops out, while an empty agrupador 1.3 stays.
-                var renglonesPresupuesto = renglonesConPadres.Where(r => r.Tipo == TipoDeRenglonPresupuesto.Concepto || r.Tipo == TipoDeRenglonPresupuesto.Agrupador && !ConceptoTieneHijos(renglonesConPadres, r)).OrderBy(r => r.WBS).ToList();
+                var renglonesPresupuesto = renglonesConPadres.Where(r => r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario || r.Tipo == TipoDeRenglonPresupuesto.Agrupador && !ConceptoTieneHijos(renglonesConPadres, r)).OrderBy(r => r.WBS).ToList();
                 ((DatosReporteProgramaObra)datosReporte).Actividad = renglonesPresupuesto;
                 bindingSource.DataSource = datosReporte;
             }

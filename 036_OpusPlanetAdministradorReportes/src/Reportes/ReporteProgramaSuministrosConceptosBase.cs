@@ -110,7 +110,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 {
                     var hojaDePropuesta = hojaPropuestaRepo.ObtenerHojaDePresupuesto();
 
-                    var conceptosCompletos = servicioExplosionPorConcepto.CalculaProgramaSuministrosXActividadCompleto(hojaDePropuesta.Renglones.Where(r => r.Tipo == TipoDeRenglonPresupuesto.Concepto).ToList(), (Periodicidad)(object)this.Escala.Value, default(TipoDeMonedaImportesProgramas), true);
+                    var conceptosCompletos = servicioExplosionPorConcepto.CalculaProgramaSuministrosXActividadCompleto(hojaDePropuesta.Renglones.Where(r => r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario).ToList(), (Periodicidad)(object)this.Escala.Value, default(TipoDeMonedaImportesProgramas), true);
 
                     this.suministros = conceptosCompletos.SelectMany(r => r.DetallesExplosionables).ToList();
                     agrupadores = hojaDePropuesta.Renglones;
@@ -118,7 +118,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 else
                 {
                     agrupadores = hojaPropuestaRepo.ObtenerRenglonesDePresupuestoPorId(this.RenglonesAImprimir.Select(r => r.Oid).ToArray());
-                    var conceptos = agrupadores.Where(r => r.Tipo == TipoDeRenglonPresupuesto.Concepto).ToList();
+                    var conceptos = agrupadores.Where(r => r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario).ToList();
                     servicioExplosionPorConcepto.CalculaProgramaSuministrosXConcepto(conceptos, recursos, (Periodicidad)(object)this.Escala.Value, default(TipoDeMonedaImportesProgramas), true);
 
                     this.suministros = conceptos.SelectMany(r => r.DetallesExplosionables).ToList();
