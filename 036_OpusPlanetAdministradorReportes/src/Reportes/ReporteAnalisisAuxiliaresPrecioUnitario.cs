@@ -445,11 +445,11 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 			if ((Boolean)IncluirHerramienta.Value)
 				tipos.Add(TipoDeRecurso.Herramienta);
 
-			// One Equipo switch includes two kinds, Maquinaria and Transporte.
+			// One Equipo switch includes two kinds, Equipo and EquipoCostoHorario.
 			if ((Boolean)IncluirEquipo.Value)
 			{
-				tipos.Add(TipoDeRecurso.Maquinaria);
-				tipos.Add(TipoDeRecurso.Transporte);
+				tipos.Add(TipoDeRecurso.Equipo);
+				tipos.Add(TipoDeRecurso.EquipoCostoHorario);
 			}
 
 			if ((Boolean)IncluirAuxiliares.Value)
@@ -462,7 +462,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 				tipos.Add(TipoDeRecurso.Flete);
 			
 			if ((Boolean)IncluirSubcontratos.Value)
-				tipos.Add(TipoDeRecurso.Subcontrato);
+				tipos.Add(TipoDeRecurso.Contrato);
 
 			return tipos;
 		}
@@ -605,7 +605,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 					if ((Boolean)DesglosarHerramienta.Value)
 						flag = true;
 					break;
-				case TipoDeRecurso.Maquinaria:
+				case TipoDeRecurso.Equipo:
 					if ((Boolean)DesglosarEquipo.Value)
 						flag = true;
 					break;
@@ -621,7 +621,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 					if ((Boolean)DesglosarFletes.Value)
 						flag = true;
 					break;
-				case TipoDeRecurso.Subcontrato:
+				case TipoDeRecurso.Contrato:
 					if ((Boolean)DesglosarSubcontratos.Value)
 						flag = true;
 					break;

@@ -143,7 +143,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 {
                     // Only the matrix components that are neither equipment nor labour are kept,
                     // because those two kinds are reported in the other sections.
-                    this.datosReporte.OtrosCostos.AddRange(costoHorario.Matriz.ObtenerComponentes().Where(c => c.Recurso.Tipo != TipoDeRecurso.Equipo && c.Recurso.Tipo != TipoDeRecurso.Mano));
+                    this.datosReporte.OtrosCostos.AddRange(costoHorario.Matriz.ObtenerComponentes().Where(c => c.Recurso.Tipo != TipoDeRecurso.Equipo && c.Recurso.Tipo != TipoDeRecurso.ManoDeObra));
                 }
                 ProcesaSubBandas(costoHorario);
             }
@@ -158,7 +158,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             this.DetalleMotorGasolinaDiesel.Visible = ch.Motor == TipoDeMotor.Diesel || ch.Motor == TipoDeMotor.Gasolina;
             this.DetalleMotorElectrico.Visible = ch.Motor == TipoDeMotor.Electrico;
             this.DetalleMotorNeumatico.Visible = ch.Motor == TipoDeMotor.Neumatico;
-            this.DetalleMotorNinguno.Visible = ch.Motor == TipoDeMotor.SinMotor;
+            this.DetalleMotorNinguno.Visible = ch.Motor == TipoDeMotor.NoUtiliza;
         }
 
         protected override void Dispose(bool disposing)

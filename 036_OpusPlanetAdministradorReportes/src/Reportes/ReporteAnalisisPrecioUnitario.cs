@@ -670,7 +670,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                     }
                     break;
 
-                case TipoDeRecurso.Subcontrato:
+                case TipoDeRecurso.Contrato:
                     if ((bool)DesglosarSubcontratos.Value)
                     {
                         desglosar = true;

@@ -58,7 +58,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 
 				// WBS codes must be generated before sorting or filtering, because both the order
 				// and the range test compare on WBS.
-				ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto>.GenerarWBS(renglones, c => c.Indice, TipoDeRenglonPresupuesto.AGRUPADOR);
+				ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto>.GenerarWBS(renglones, c => c.Indice, TipoDeRenglonPresupuesto.Agrupador);
 				renglones = renglones.OrderBy(r => r.WBS).ToList();
 
 				// Partial printing applies only when the Imprimir parameter holds 1 and rows
@@ -85,12 +85,12 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 					this.datosReporte.Concepto = renglones.Where(r =>
 						this.ClaveInicial.Value.ToString().CompareTo(r.WBS) <= 0 &&
 						this.ClaveFinal.Value.ToString().CompareTo(r.WBS) >= 0 &&
-						r.Tipo == TipoDeRenglonPresupuesto.CONCEPTO).OrderBy(r => r.WBS).ToList();
+						r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario).OrderBy(r => r.WBS).ToList();
 				}
 				else
 				{
 					this.datosReporte.Concepto = renglones.Where(r =>
-						r.Tipo == TipoDeRenglonPresupuesto.CONCEPTO).OrderBy(r => r.WBS).ToList();
+						r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario).OrderBy(r => r.WBS).ToList();
 				}
 
                 // Hook for derived reports to adjust the final concept list after filtering and
@@ -109,7 +109,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
         protected virtual IList<RenglonDePresupuesto> ObtenerRenglonesDePresupuesto(){
             using(var session = ProjectContext.WorkSpaceDataSession.OpenSession()){
                 var criteria = session.CreateCriteria(typeof(RenglonDePresupuesto));
-                criteria.Add(Restrictions.Eq("Origen", OrigenRenglon.ORIGINAL));
+                criteria.Add(Restrictions.Eq("Origen", OrigenRenglon.Presupuesto));
                 criteria.Add(Restrictions.Not(Restrictions.Eq("Tipo", TipoDeRenglonPresupuesto.MATRIZ)));
                 return criteria.List<RenglonDePresupuesto>();
             }            
@@ -136,7 +136,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             base.CustomOnParametersRequestBeforeShow(e);
             
             var renglones = this.ObtenerRenglonesDePresupuestoViewReport();
-            ServicioReportesWBS<RenglonDePresupuestoViewReport, int, TipoDeRenglonPresupuesto>.GenerarWBS(renglones, c => c.Indice, TipoDeRenglonPresupuesto.AGRUPADOR);
+            ServicioReportesWBS<RenglonDePresupuestoViewReport, int, TipoDeRenglonPresupuesto>.GenerarWBS(renglones, c => c.Indice, TipoDeRenglonPresupuesto.Agrupador);
             
             var renglonesOrden = renglones.OrderBy(r => r.WBS).ToList();
 
@@ -298,7 +298,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             formatoAgrupador.ApplyToRow = true;
             formatoAgrupador.Column = tree.Columns["Tipo"];
             formatoAgrupador.Condition = FormatConditionEnum.Equal;
-            formatoAgrupador.Value1 = TipoDeRenglonPresupuesto.AGRUPADOR;
+            formatoAgrupador.Value1 = TipoDeRenglonPresupuesto.Agrupador;
             formatoAgrupador.Appearance.FontStyleDelta = FontStyle.Bold;
             formatoAgrupador.Appearance.Options.UseBackColor = true;
             formatoAgrupador.Appearance.BackColor = Color.LightGray;

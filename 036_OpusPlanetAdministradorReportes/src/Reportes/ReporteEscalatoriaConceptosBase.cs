@@ -59,14 +59,14 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 // state first.
                 OnBeforeProcesaReporteConWBS();
                 // The service numbers rows using RenglonPadre as the parent link and Indice as the
-                // key, with TituloPrincipal as the top-level row type.
+                // key, with Agrupador as the grouping row type.
                 ServicioReportesWBS<EscalatoriaConceptoRow, int,  Opus.BusinessDomain.Presupuesto.TipoDeRenglonPresupuesto> servicioWBS =
                     new ServicioReportesWBS<EscalatoriaConceptoRow, int,
                         Opus.BusinessDomain.Presupuesto.TipoDeRenglonPresupuesto>(
                             this, "", "", "RenglonPadre", "Agrupador",
                                 listaEscalatoriaConceptos,
                                     r => r.Indice,
-                                        Opus.BusinessDomain.Presupuesto.TipoDeRenglonPresupuesto.TituloPrincipal, false);
+                                        Opus.BusinessDomain.Presupuesto.TipoDeRenglonPresupuesto.Agrupador, false);
 
                 // WBS numbering must be assigned before the filter below, because rows are sorted
                 // by WBS.

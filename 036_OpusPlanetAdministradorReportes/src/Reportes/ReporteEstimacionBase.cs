@@ -68,7 +68,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
                 OnBeforeProcesaReporteConWBS();
                 // Lines link to their parent through "RenglonPadre", are ordered by Indice, and
                 // Partida marks the leaf rows.
-                var servicioReportes = new ServicioReportesWBS<VolumenEstimacionVista, int, TipoDeRenglonPresupuesto>(this, "", "", "RenglonPadre", "Agrupador", renglonesEstimacion, x => x.Indice, TipoDeRenglonPresupuesto.Partida, false);
+                var servicioReportes = new ServicioReportesWBS<VolumenEstimacionVista, int, TipoDeRenglonPresupuesto>(this, "", "", "RenglonPadre", "Agrupador", renglonesEstimacion, x => x.Indice, TipoDeRenglonPresupuesto.Agrupador, false);
                 ProcesarWBS(servicioReportes);
             }
             return true;
@@ -101,7 +101,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
             // 
             // bindingSource
             // 
-            this.bindingSource.DataSource = typeof(Opus.Planet.AdministradorReportes.Reportes.ReporteProgramaFisicoFinanciero);
+            this.bindingSource.DataSource = typeof(DatosReporteEstimacion);
             // 
             // ParamEstimacion
             // 

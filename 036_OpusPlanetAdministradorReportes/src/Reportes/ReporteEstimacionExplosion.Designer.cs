@@ -63,7 +63,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 			// 
 			this.ParamAgrupacion.Description = "Agrupar por";
 			this.ParamAgrupacion.Name = "ParamAgrupacion";
-			this.ParamAgrupacion.Type = typeof(Opus.BusinessDomain.Recursos.ERRecursosAgrupacion);
+			this.ParamAgrupacion.Type = typeof(ERRecursosAgrupacion);
 			this.ParamAgrupacion.ValueInfo = "SinAgrupar";
 			// 
 			// NombreAgrupacion
@@ -84,7 +84,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 			// 
 			this.ParamOrden.Description = "Ordenar por";
 			this.ParamOrden.Name = "ParamOrden";
-			this.ParamOrden.Type = typeof(Opus.BusinessDomain.Recursos.ERRecursosOrden);
+			this.ParamOrden.Type = typeof(ERRecursosOrden);
 			this.ParamOrden.ValueInfo = "PorClave";
 			// 
 			// DatoAgrupacion

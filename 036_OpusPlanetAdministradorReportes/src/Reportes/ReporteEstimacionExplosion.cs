@@ -79,7 +79,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 		protected virtual List<DetalleExplosionPresupuesto> PreprocesaExplosionEstimacion()
 		{
 			var parametros = new ServicioExplosionPorPresupuesto(ProjectContext.ProjectSessionId, new ParametrosDeExplosionArgs(NivelDeExplosion.TodosLosInsumos, null));
-			var conceptos = parametros.ObtenerConceptos(ProjectContext.ProjectSessionId, new List<int>(), FiltroOrigenRenglon.PresupuestoOriginal);
+			var conceptos = parametros.ObtenerConceptos(ProjectContext.ProjectSessionId, new List<int>(), FiltroOrigenRenglon.Presupuesto);
 			var proyPropuesta = new NHProyectoPropuestaRepository(ProjectContext.ProjectSessionId).ObtenerProyectoPropuesta();
 
 			// Only rows with a nonzero estimated volume that are not PartidaCP are exploded. The

@@ -110,7 +110,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
                     TiposDeRecurso.Add(TipoDeRecurso.Flete);
                 }
                 if ((bool)IncluirSubcontratos.Value) {
-                    TiposDeRecurso.Add(TipoDeRecurso.Subcontrato);
+                    TiposDeRecurso.Add(TipoDeRecurso.Contrato);
                 }
 
                 // With every Incluir parameter false (the default for each), the list is empty and

@@ -10,6 +10,7 @@ using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Recursos;
 using Opus.Planet.AdministradorReportes.Datos;
 using Opus.Planet.AdministradorReportes.Services;
+using JalreRex.Gui;
 
 namespace Opus.Planet.AdministradorReportes.Reportes
 {
@@ -75,12 +76,12 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 {
                     var servicio = new ServicioExplosionPorPresupuesto(ProjectContext.ProjectSessionId, parametrosExplosion);
 
-                    // Passed empty together with FiltroOrigenRenglon.PPTO so that every row of the
+                    // Passed empty together with FiltroOrigenRenglon.Presupuesto so that every row of the
                     // budget is taken as a concept.
                     var origen = new List<int>();
 
                     // todos los elementos del PPTO
-                    IList<ConceptoParaExplosion> conceptos = servicio.ObtenerConceptos(ProjectContext.ProjectSessionId, origen, FiltroOrigenRenglon.PPTO);
+                    IList<ConceptoParaExplosion> conceptos = servicio.ObtenerConceptos(ProjectContext.ProjectSessionId, origen, FiltroOrigenRenglon.Presupuesto);
 
                     // Explosión de insumos
                     PresupuestoParaExplosion presupuesto = servicio.ExplotarPorPresupuesto(conceptos, true);
@@ -137,7 +138,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             }
             if ((bool)IncluirSubcontratos.Value)
             {
-                tiposSeleccionados.Add(TipoDeRecurso.Subcontrato);
+                tiposSeleccionados.Add(TipoDeRecurso.Contrato);
             }
             if ((bool)IncluirFletes.Value)
             {

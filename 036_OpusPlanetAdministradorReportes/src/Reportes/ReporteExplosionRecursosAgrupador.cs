@@ -3,6 +3,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
     using DevExpress.XtraReports.Parameters;
     using DevExpress.XtraReports.UI;
     using JalreRex.Commons.Services.DbAccess;
+    using JalreRex.Data;
     using JalreRex.Commons.Services.Reporting;
     using JalreRex.Commons.Services.Reporting.Custom;
     using JalreRex.Commons.Services.Reporting.Custom.Servicios;
@@ -130,7 +131,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
                 if ((bool)this.IncluirFletes.Value)
                     lista.Add(TipoDeRecurso.Flete);
                 if ((bool)this.IncluirSubcontratos.Value)
-                    lista.Add(TipoDeRecurso.Subcontrato);
+                    lista.Add(TipoDeRecurso.Contrato);
 
                 // If no resource kind is checked, the list is empty and no row is kept. With
                 // PrintOnEmptyDataSource false, the report then prints nothing.
@@ -157,7 +158,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
                     this.Bands.Remove(this.PieDeInsumo);
 
                     // Ordenar los datos por concepto y después por insumo
-                    new ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto>(this, "Concepto.", "Concepto.", "RenglonPadre", "Agrupador", indicesHastaAgrupador, i => i.Indice, TipoDeRenglonPresupuesto.Partida).ProcesaReporteConWBS();
+                    new ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto>(this, "Concepto.", "Concepto.", "RenglonPadre", "Agrupador", indicesHastaAgrupador, i => i.Indice, TipoDeRenglonPresupuesto.Agrupador).ProcesaReporteConWBS();
 
                     // Sorts by WBS first and key second, so the rows line up with the concept
                     // group field, Concepto.WBS. WBS is only set once the WBS service above has
@@ -170,7 +171,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
                 } else {
                     // Resource order still needs the concept WBS as its second sort key, so it is
                     // generated here even though the grouper bands are removed.
-                    ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto>.GenerarWBS(indicesHastaAgrupador, i => i.Indice, TipoDeRenglonPresupuesto.Partida);
+                    ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto>.GenerarWBS(indicesHastaAgrupador, i => i.Indice, TipoDeRenglonPresupuesto.Agrupador);
 
                     // Quitar agrupadores
                     this.Bands.Remove(this.EncabezadoDeAgrupador);

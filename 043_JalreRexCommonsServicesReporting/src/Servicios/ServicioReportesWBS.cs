@@ -86,7 +86,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom.Servicios
         /// <param name="onlyParent">Indica si el WBS solo aparecerá en los renglones padres o también en los hijos</param>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 
-        public ServicioReportesWBS(ReportTelrovikBase reportHost, string prefijoDataMember, string aliasPrefijoDataMember, string namePropertyAgrupador, string aliasNamePropertyAgrupador, IList<TEntity> renglonesPresupuesto, Func<TEntity, int> keySelector, TTipoRenglon tipoAgrupador, bool onlyParent) : this(reportHost, reportHost, prefijoDataMember, aliasPrefijoDataMember, namePropertyAgrupador, aliasNamePropertyAgrupador, renglonesPresupuesto, keySelector, tipoAgrupador, onlyParent)
+        public ServicioReportesWBS(ReportTelrovikBase reportHost, string prefijoDataMember, string aliasPrefijoDataMember, string namePropertyAgrupador, string aliasNamePropertyAgrupador, IList<TEntity> renglonesPresupuesto, Func<TEntity, int> keySelector, TTipoRenglon tipoAgrupador, bool onlyParent = false) : this(reportHost, reportHost, prefijoDataMember, aliasPrefijoDataMember, namePropertyAgrupador, aliasNamePropertyAgrupador, renglonesPresupuesto, keySelector, tipoAgrupador, onlyParent)
         {
         }
 

@@ -7,6 +7,7 @@ using System.Drawing;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraReports.UI;
 using Jalrerex.Commons.Services.VisualReporting;
+using Opus.Planet.AdministradorReportes;
 using Opus.Planet.AdministradorReportes.Reportes;
 
 #endregion

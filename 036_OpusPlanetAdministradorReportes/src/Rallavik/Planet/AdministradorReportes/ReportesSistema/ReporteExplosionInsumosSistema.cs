@@ -5,8 +5,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using DevExpress.XtraReports.UI;
 using Jalrerex.Commons.Services.VisualReporting;
+using Opus.Planet.AdministradorReportes;
 using Opus.Planet.AdministradorReportes.Reportes;
 using Opus.BusinessDomain.ExplosionDeInsumos;
+using Opus.BusinessDomain.Recursos;
 using DevExpress.XtraGrid.Columns;
 
 #endregion 
@@ -150,12 +152,12 @@ namespace Rallavik.Planet.AdministradorReportes.ReportesSistema
             // With no current row, e.Value stays unset.
             if (detalleActual != null)
             {
-                if (detalleActual.Recurso.Tipo == TipoDeRecurso.Mano_de_Obra)
+                if (detalleActual.Recurso.Tipo == TipoDeRecurso.ManoDeObra)
                 {
                     e.Value = "H";
                     return;
                 }
-                e.Value = detalleActual.Recurso.Composicion == ComposicionDeRecurso.Integracion ? "+" : string.Empty;
+                e.Value = detalleActual.Recurso.Composicion == ComposicionDeRecurso.Compuesto ? "+" : string.Empty;
             }
         }
 
