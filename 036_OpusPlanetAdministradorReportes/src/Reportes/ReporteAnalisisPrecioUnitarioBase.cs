@@ -103,7 +103,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 		}
 
         /// <summary>
-        /// Loads only ORIGINAL rows and leaves out MATRIZ rows, so matrix rows never reach
+        /// Loads only Presupuesto-origin rows and leaves out MATRIZ rows, so matrix rows never reach
         /// numbering or the report.
         /// </summary>
         protected virtual IList<RenglonDePresupuesto> ObtenerRenglonesDePresupuesto(){

@@ -95,16 +95,16 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
                     TiposDeRecurso.Add(TipoDeRecurso.Herramienta);
                 }
                 if ((bool)IncluirEquipo.Value) {
-                    // Selecting equipment also brings in rental resources; there is no separate
-                    // switch for Renta.
+                    // Selecting equipment also brings in hourly-cost equipment; there is no separate
+                    // switch for it.
                     TiposDeRecurso.Add(TipoDeRecurso.Equipo);
-                    TiposDeRecurso.Add(TipoDeRecurso.Renta);
+                    TiposDeRecurso.Add(TipoDeRecurso.EquipoCostoHorario);
                 }
                 if ((bool)IncluirAuxiliares.Value) {
                     TiposDeRecurso.Add(TipoDeRecurso.Auxiliar);
                 }
                 if ((bool)IncluirMatrices.Value) {
-                    TiposDeRecurso.Add(TipoDeRecurso.Compuesto);
+                    TiposDeRecurso.Add(TipoDeRecurso.Concepto);
                 }
                 if ((bool)IncluirFletes.Value) {
                     TiposDeRecurso.Add(TipoDeRecurso.Flete);

@@ -113,7 +113,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // Each cast to bool expects a non-null value; all flags default to "False".
             if ((bool)IncluirMateriales.Value)
             {
-                tiposSeleccionados.Add(TipoDeRecurso.Insumo);
+                tiposSeleccionados.Add(TipoDeRecurso.Material);
             }
             if ((bool)IncluirManoDeObra.Value)
             {
@@ -125,8 +125,8 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             }
             if ((bool)IncluirEquipo.Value)
             {
-                tiposSeleccionados.Add(TipoDeRecurso.EquipoHerramienta);
-                tiposSeleccionados.Add(TipoDeRecurso.EquipoMaquinaria);
+                tiposSeleccionados.Add(TipoDeRecurso.Equipo);
+                tiposSeleccionados.Add(TipoDeRecurso.EquipoCostoHorario);
             }
             if ((bool)IncluirAuxiliares.Value)
             {
@@ -134,7 +134,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             }
             if ((bool)IncluirMatrices.Value)
             {
-                tiposSeleccionados.Add(TipoDeRecurso.MatrizAuxiliar);
+                tiposSeleccionados.Add(TipoDeRecurso.Concepto);
             }
             if ((bool)IncluirSubcontratos.Value)
             {

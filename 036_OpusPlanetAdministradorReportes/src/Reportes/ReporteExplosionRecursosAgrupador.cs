@@ -119,15 +119,15 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
                     lista.Add(TipoDeRecurso.ManoDeObra);
                 if ((bool)this.IncluirHerramienta.Value)
                     lista.Add(TipoDeRecurso.Herramienta);
-                // Equipment covers both EquipoBajo and EquipoAlto, so one flag adds two kinds.
+                // Equipment covers both Equipo and EquipoCostoHorario, so one flag adds two kinds.
                 if ((bool)this.IncluirEquipo.Value) {
-                    lista.Add(TipoDeRecurso.EquipoBajo);
-                    lista.Add(TipoDeRecurso.EquipoAlto);
+                    lista.Add(TipoDeRecurso.Equipo);
+                    lista.Add(TipoDeRecurso.EquipoCostoHorario);
                 }
                 if ((bool)this.IncluirAuxiliares.Value)
                     lista.Add(TipoDeRecurso.Auxiliar);
                 if ((bool)this.IncluirMatrices.Value)
-                    lista.Add(TipoDeRecurso.Matriz);
+                    lista.Add(TipoDeRecurso.Concepto);
                 if ((bool)this.IncluirFletes.Value)
                     lista.Add(TipoDeRecurso.Flete);
                 if ((bool)this.IncluirSubcontratos.Value)

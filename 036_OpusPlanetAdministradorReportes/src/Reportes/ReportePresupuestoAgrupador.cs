@@ -7,6 +7,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
 using JalreRex.Commons.Services.DbAccess;
+using JalreRex.Data;
 using JalreRex.Commons.Services.Reporting;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Commons.Services.Reporting.Custom.Servicios;

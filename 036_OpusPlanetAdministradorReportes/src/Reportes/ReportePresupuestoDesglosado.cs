@@ -137,7 +137,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 
 	    private void CostoAuxiliaresExp_GetValue(object sender, GetValueEventArgs e)
 	    {
-	        e.Value = ObtenCostoTipo((RenglonDePresupuesto)e.Row, TipoDeRecurso.Auxiliares);
+	        e.Value = ObtenCostoTipo((RenglonDePresupuesto)e.Row, TipoDeRecurso.Auxiliar);
 	    }
 
         private void CostoConceptosExp_GetValue(object sender, GetValueEventArgs e)
@@ -188,7 +188,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 
         private void TotalAuxiliaresExp_GetValue(object sender, GetValueEventArgs e)
         {
-            e.Value = ObtenTotalTipo((RenglonDePresupuesto)e.Row, TipoDeRecurso.Auxiliares);
+            e.Value = ObtenTotalTipo((RenglonDePresupuesto)e.Row, TipoDeRecurso.Auxiliar);
         }
 
         private void TotalConceptosExp_GetValue(object sender, GetValueEventArgs e)
