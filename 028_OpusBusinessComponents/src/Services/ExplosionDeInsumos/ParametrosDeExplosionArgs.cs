@@ -14,7 +14,7 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos {
         public OpcionesDeEstimacion OpcionesDeEstimacion { get; set; }
         public bool SoloSeleccionados { get; set; }
 
-        public ParametrosDeExplosionArgs(NivelDeExplosion nivelExplosion, HashSet<TipoDeRecurso> tiposDeRecursoAdmitidos) {
+        public ParametrosDeExplosionArgs(NivelDeExplosion nivelExplosion, HashSet<TipoDeRecurso> tiposDeRecursoAdmitidos = null) {
             NivelExplosion = nivelExplosion;
             TiposDeRecursoAdmitidos = tiposDeRecursoAdmitidos;
             SoloSeleccionados = true;

@@ -1,0 +1,366 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using JalreRex.Commons.Data.Programacion;
+using Opus.BusinessComponents.Repositories;
+using Opus.BusinessDomain.ExplosionDeInsumos;
+using Opus.BusinessDomain.ExplosionDeInsumos.DTOS;
+using Opus.BusinessDomain.ExplosionDeInsumos.Interfaces;
+using Opus.BusinessDomain.Presupuesto;
+using Opus.BusinessDomain.Propuesta;
+using Opus.BusinessDomain.Recursos;
+using Opus.BusinessDomain.Recursos.Matrices;
+
+namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
+{
+    /// <summary>
+    /// Explodes budget concepts into the resources of their unit-price analyses: the quantity of
+    /// each resource per unit of concept (CantidadUnitaria) and for the concept's whole quantity
+    /// (Cantidad), going down through compound resources as far as the explosion level asks.
+    /// The supply programme spreads those quantities over the activity's distribution.
+    /// </summary>
+    public class ServicioExplosionPorConcepto
+    {
+        private readonly Dictionary<int, Recurso> matricesPorConcepto = new Dictionary<int, Recurso>();
+        private CalculosDecimalesInfo decInfo;
+
+        public ServicioExplosionPorConcepto(string projectSessionId, ParametrosDeExplosionArgs parametrosDeExplosion)
+        {
+            ProjectSessionId = projectSessionId;
+            ParametrosDeExplosion = parametrosDeExplosion;
+        }
+
+        protected string ProjectSessionId { get; private set; }
+
+        protected ParametrosDeExplosionArgs ParametrosDeExplosion { get; private set; }
+
+        protected CalculosDecimalesInfo DecInfo
+        {
+            get
+            {
+                if (decInfo == null)
+                {
+                    decInfo = new NHProyectoPropuestaRepository(ProjectSessionId).ObtenerInformacionDeDecimales();
+                }
+                return decInfo;
+            }
+        }
+
+        /// <summary>
+        /// Explodes the concepts with the given row ids; an empty list takes every concept of the
+        /// budget.
+        /// </summary>
+        public IList<ConceptoParaExplosion> ExplotarConceptos(IList<int> conceptosIds, bool cachea, bool ordenar)
+        {
+            return ExplotarConceptosConOrigen(conceptosIds, cachea, ordenar, FiltroOrigenRenglon.Todos);
+        }
+
+        public IList<ConceptoParaExplosion> ExplotarConceptosConOrigen(IList<int> conceptosIds, bool cachea, bool ordenar, FiltroOrigenRenglon origen)
+        {
+            IList<ConceptoParaExplosion> conceptos = ObtenerConceptos(ProjectSessionId, conceptosIds, origen);
+            ExplotarConceptos(conceptos.Cast<IConceptoExplosionable>().ToList(), cachea, ordenar);
+            return conceptos;
+        }
+
+        /// <summary>
+        /// Fills DetallesExplosionables of each concept (a budget row or a ConceptoParaExplosion)
+        /// with one detail per resource, and totals the explosion on a shared budget.
+        /// </summary>
+        public PresupuestoParaExplosion ExplotarConceptos(IList<IConceptoExplosionable> conceptos, bool cachea, bool ordenar)
+        {
+            var presupuesto = new PresupuestoParaExplosion();
+            foreach (IConceptoExplosionable concepto in conceptos)
+            {
+                if (concepto.DecInfo == null)
+                {
+                    concepto.DecInfo = DecInfo;
+                }
+                concepto.Presupuesto = presupuesto;
+                concepto.DetallesExplosionables.Clear();
+                foreach (var parte in ExplotaMatriz(ObtenerMatriz(concepto)))
+                {
+                    var detalle = new DetalleExplosionConcepto
+                    {
+                        DecInfo = concepto.DecInfo,
+                        ConceptoExplosionable = concepto,
+                        RecursoExplosionable = parte.Recurso,
+                        CantidadUnitaria = parte.Cantidad,
+                        ExplosionRecurso = CreaExplosionRecurso(parte, concepto.DecInfo)
+                    };
+                    detalle.Cantidad = Math.Round(parte.Cantidad * concepto.Cantidad, (int)concepto.DecInfo.CantidadesEnMatrices, MidpointRounding.AwayFromZero);
+                    detalle.CantidadOriginal = detalle.Cantidad;
+                    concepto.DetallesExplosionables.Add(detalle);
+                }
+                FiltraYOrdena(concepto, ordenar);
+                presupuesto.CostoDirectoTotal += concepto.DetallesExplosionables.Sum(d => d.Importe);
+                presupuesto.ImporteExplosion += concepto.DetallesExplosionables.Sum(d => d.Importe);
+                presupuesto.ImporteExplosionMn += concepto.DetallesExplosionables.Sum(d => d.ImporteMn);
+                presupuesto.ImporteExplosionMe += concepto.DetallesExplosionables.Sum(d => d.ImporteMe);
+            }
+            return presupuesto;
+        }
+
+        /// <summary>
+        /// The budget's concept rows as explosion DTOs, limited to the given ids (all when empty)
+        /// and to the origin asked for.
+        /// </summary>
+        public IList<ConceptoParaExplosion> ObtenerConceptos(string projectSessionId, IList<int> conceptosIds, FiltroOrigenRenglon origen)
+        {
+            var renglones = new NHHojaDePresupuestoRepository(projectSessionId).ObtenerRenglonesPorTipo(TipoDeRenglonPresupuesto.PrecioUnitario);
+            var conceptos = new List<ConceptoParaExplosion>();
+            foreach (RenglonDePresupuesto renglon in renglones)
+            {
+                if (conceptosIds != null && conceptosIds.Count > 0 && !conceptosIds.Contains(renglon.Oid))
+                    continue;
+                if (!CumpleOrigen(renglon.Origen, origen))
+                    continue;
+                if (renglon.Concepto != null)
+                {
+                    matricesPorConcepto[renglon.Concepto.Oid] = renglon.Concepto;
+                }
+                conceptos.Add(new ConceptoParaExplosion
+                {
+                    DecInfo = DecInfo,
+                    Oid = renglon.Oid,
+                    ConceptoOid = renglon.Concepto == null ? 0 : renglon.Concepto.Oid,
+                    Tipo = renglon.Tipo,
+                    ClaveDeRenglon = renglon.ClaveDeRenglon,
+                    Origen = renglon.Origen,
+                    Cantidad = renglon.Cantidad,
+                    CostoBase = renglon.CostoBase,
+                    CostoBaseMn = renglon.CostoBaseMn,
+                    CostoBaseMe = renglon.CostoBaseMe,
+                    PrecioUnitario = renglon.PrecioUnitario,
+                    PrecioUnitarioMonedaNacional = renglon.PrecioUnitarioMonedaNacional,
+                    PrecioUnitarioMonedaExtranjera = renglon.PrecioUnitarioMonedaExtranjera
+                });
+            }
+            return conceptos;
+        }
+
+        /// <summary>
+        /// Supply programme of every given activity: its resources spread over the activity's
+        /// distribution at the chosen scale.
+        /// </summary>
+        public IList<RenglonDePresupuesto> CalculaProgramaSuministrosXActividadCompleto(IList<RenglonDePresupuesto> actividades, Periodicidad escala,
+                                                                                        TipoDeMonedaImportesProgramas tipoDeMoneda, bool ordenar)
+        {
+            CalculaProgramaSuministrosXConcepto(actividades, null, escala, tipoDeMoneda, ordenar);
+            return actividades;
+        }
+
+        /// <summary>
+        /// Like CalculaProgramaSuministrosXActividadCompleto; when recursos is given only those
+        /// resources are programmed.
+        /// </summary>
+        public void CalculaProgramaSuministrosXConcepto(IList<RenglonDePresupuesto> actividades, IList<IRecursoExplosionable> recursos, Periodicidad escala,
+                                                        TipoDeMonedaImportesProgramas tipoDeMoneda, bool ordenar)
+        {
+            var presupuesto = new PresupuestoParaSuministros();
+            foreach (RenglonDePresupuesto renglon in actividades)
+            {
+                IActividadSuministrable actividad = renglon;
+                if (actividad.DecInfo == null)
+                {
+                    actividad.DecInfo = DecInfo;
+                }
+                actividad.Presupuesto = presupuesto;
+                actividad.DetallesExplosionables.Clear();
+                IDictionary<DateTime, decimal> distribucion = ObtenerDistribucion(actividad, escala);
+                foreach (var parte in ExplotaMatriz(renglon.Concepto))
+                {
+                    if (recursos != null && !recursos.Any(r => r.Oid == parte.Recurso.Oid))
+                        continue;
+                    var suministro = new DetalleSuministroActividad
+                    {
+                        DecInfo = actividad.DecInfo,
+                        ConceptoExplosionable = actividad,
+                        RecursoExplosionable = parte.Recurso,
+                        CantidadUnitaria = parte.Cantidad,
+                        ExplosionRecurso = CreaExplosionRecurso(parte, actividad.DecInfo),
+                        FechaInicio = actividad.FechaInicio,
+                        FechaFin = actividad.FechaFin,
+                        Esfuerzo = actividad.Esfuerzo,
+                        EstaProgramada = actividad.EstaProgramada
+                    };
+                    suministro.Cantidad = Math.Round(parte.Cantidad * actividad.CantidadProgramada, (int)actividad.DecInfo.CantidadesEnMatrices, MidpointRounding.AwayFromZero);
+                    suministro.CantidadOriginal = suministro.Cantidad;
+                    if (distribucion != null)
+                    {
+                        foreach (var periodo in distribucion)
+                        {
+                            decimal cantidad = parte.Cantidad * periodo.Value;
+                            if (suministro.EsPorcentaje)
+                            {
+                                suministro.PonDistribucionImporte(periodo.Key, suministro.CostoUnitario, Math.Round(cantidad * suministro.CostoUnitario, (int)actividad.DecInfo.Costos, MidpointRounding.AwayFromZero), tipoDeMoneda);
+                            }
+                            else
+                            {
+                                suministro.PonDistribucionCantidad(periodo.Key, cantidad, tipoDeMoneda);
+                            }
+                        }
+                    }
+                    actividad.DetallesExplosionables.Add(suministro);
+                }
+                FiltraYOrdena(actividad, ordenar);
+                presupuesto.ImporteExplosion += actividad.DetallesExplosionables.Sum(d => d.Importe);
+                presupuesto.ImporteExplosionMn += actividad.DetallesExplosionables.Sum(d => d.ImporteMn);
+                presupuesto.ImporteExplosionMe += actividad.DetallesExplosionables.Sum(d => d.ImporteMe);
+            }
+            foreach (RenglonDePresupuesto renglon in actividades)
+            {
+                foreach (var suministro in ((IActividadSuministrable)renglon).DetallesExplosionables)
+                {
+                    foreach (DateTime fecha in suministro.DistribucionCantidades.Keys.ToList())
+                    {
+                        suministro.PonDistribucionPorcentajes(fecha, tipoDeMoneda);
+                        suministro.PonDistribucionPorcentajesATotal(fecha, tipoDeMoneda);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// The resource breakdown of one exploded part: the resource with its quantity per unit
+        /// of the analysis that holds it.
+        /// </summary>
+        private static DetalleExplosionRecurso CreaExplosionRecurso(ParteExplotada parte, CalculosDecimalesInfo decInfo)
+        {
+            var explosionRecurso = new DetalleExplosionRecurso
+            {
+                DecInfo = decInfo,
+                RecursoExplosionable = parte.Recurso,
+                RecursoPadre = parte.RecursoPadre
+            };
+            explosionRecurso.Cantidad = parte.CantidadEnPadre;
+            return explosionRecurso;
+        }
+
+        private Recurso ObtenerMatriz(IConceptoExplosionable concepto)
+        {
+            var renglon = concepto as RenglonDePresupuesto;
+            if (renglon != null)
+            {
+                return renglon.Concepto;
+            }
+            Recurso matriz;
+            matricesPorConcepto.TryGetValue(concepto.ConceptoOid, out matriz);
+            return matriz;
+        }
+
+        /// <summary>
+        /// The resources of an analysis with their quantity per unit of it, summed per resource.
+        /// A compound resource is opened (its quantities multiplied by the compound's) when the
+        /// explosion level goes below the first level.
+        /// </summary>
+        protected IList<ParteExplotada> ExplotaMatriz(Recurso matriz)
+        {
+            var partes = new List<ParteExplotada>();
+            if (matriz != null && matriz.Matriz != null)
+            {
+                ExplotaMatriz(matriz, 1.0m, 1, partes, new HashSet<int>());
+            }
+            return partes;
+        }
+
+        private void ExplotaMatriz(Recurso padre, decimal factor, int nivel, List<ParteExplotada> partes, HashSet<int> enCamino)
+        {
+            enCamino.Add(padre.Oid);
+            foreach (RecursoComponente componente in padre.Matriz.ObtieneComponentes())
+            {
+                Recurso recurso = componente.Recurso;
+                if (recurso == null)
+                    continue;
+                decimal cantidad = componente.Cantidad * factor;
+                if (DebeAbrir(recurso, nivel) && !enCamino.Contains(recurso.Oid))
+                {
+                    ExplotaMatriz(recurso, cantidad, nivel + 1, partes, enCamino);
+                    continue;
+                }
+                var parte = partes.FirstOrDefault(p => p.Recurso == recurso || (recurso.Oid != 0 && p.Recurso.Oid == recurso.Oid));
+                if (parte == null)
+                {
+                    parte = new ParteExplotada { Recurso = recurso, RecursoPadre = padre };
+                    partes.Add(parte);
+                }
+                parte.Cantidad += cantidad;
+                parte.CantidadEnPadre += componente.Cantidad;
+            }
+            enCamino.Remove(padre.Oid);
+        }
+
+        /// <summary>
+        /// Whether a compound resource met at the given depth is opened into its own components.
+        /// </summary>
+        private bool DebeAbrir(Recurso recurso, int nivel)
+        {
+            if (recurso.Composicion != ComposicionDeRecurso.Compuesto || recurso.Matriz == null || recurso.Matriz.Count == 0)
+                return false;
+            switch (ParametrosDeExplosion.NivelExplosion)
+            {
+                case NivelDeExplosion.PrimerNivel:
+                case NivelDeExplosion.RecursosCompuestos:
+                case NivelDeExplosion.Actividad:
+                case NivelDeExplosion.SoloReferenciadosEnExplosion:
+                    return false;
+                case NivelDeExplosion.CompuestosPrimerNivel:
+                    return nivel == 1;
+                default:
+                    return true;
+            }
+        }
+
+        private void FiltraYOrdena<TDetalle>(IEntidadConExplosionAjustable<TDetalle> entidad, bool ordenar) where TDetalle : DetalleExplosionBase
+        {
+            HashSet<TipoDeRecurso> tipos = ParametrosDeExplosion.TiposDeRecursoAdmitidos;
+            if (tipos != null && ParametrosDeExplosion.SoloSeleccionados)
+            {
+                entidad.OrdenaYFiltraDetallesExplosionables(tipos, ordenar);
+            }
+            else if (ordenar)
+            {
+                entidad.OrdenaYFiltraDetallesExplosionables(new HashSet<TipoDeRecurso>(entidad.DetallesExplosionables.Select(d => d.RecursoExplosionable.TipoDeNaturaleza)), true);
+            }
+        }
+
+        private static bool CumpleOrigen(OrigenRenglon origenRenglon, FiltroOrigenRenglon filtro)
+        {
+            switch (filtro)
+            {
+                case FiltroOrigenRenglon.Presupuesto:
+                    return origenRenglon == OrigenRenglon.Presupuesto;
+                case FiltroOrigenRenglon.FueraDeCatalogo:
+                    return origenRenglon == OrigenRenglon.FueraDeCatalogo;
+                default:
+                    return true;
+            }
+        }
+
+        private static IDictionary<DateTime, decimal> ObtenerDistribucion(IActividadSuministrable actividad, Periodicidad escala)
+        {
+            switch (escala)
+            {
+                case Periodicidad.Semanal:
+                    return actividad.DistribucionSemanal;
+                case Periodicidad.Quincenal:
+                    return actividad.DistribucionQuincenal;
+                case Periodicidad.Mensual:
+                    return actividad.DistribucionMensual;
+                default:
+                    return actividad.DistribucionDiaria;
+            }
+        }
+
+        /// <summary>
+        /// One resource reached by the explosion: its quantity per unit of the concept, and per
+        /// unit of the analysis that directly holds it.
+        /// </summary>
+        protected class ParteExplotada
+        {
+            public Recurso Recurso { get; set; }
+            public Recurso RecursoPadre { get; set; }
+            public decimal Cantidad { get; set; }
+            public decimal CantidadEnPadre { get; set; }
+        }
+    }
+}
