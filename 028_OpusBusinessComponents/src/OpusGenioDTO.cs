@@ -1,7 +1,7 @@
 using System;
 using System.CodeDom.Compiler;
 using System.Runtime.CompilerServices;
-using JalreRex.Windows.Views.DataTransfer;
+using JalreRex.Gui.DataTransfer;
 
 namespace Opus.BusinessComponents
 {
@@ -11,6 +11,11 @@ namespace Opus.BusinessComponents
 	[Serializable]
 	public class OpusGenioDTO : ViewDataDTO
 	{
+		public OpusGenioDTO(string projectSessionId, string viewDescriptor, object dto, DataTransferOperation dataTransferOperation)
+			: base(projectSessionId, viewDescriptor, dto, dataTransferOperation)
+		{
+		}
+
 		public string NombreMatriz { get; private set; }
 
 		public string RutaMatriz { get; private set; }

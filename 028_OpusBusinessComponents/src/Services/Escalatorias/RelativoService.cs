@@ -3,10 +3,8 @@ namespace Opus.BusinessComponents.Services.Escalatorias
     using System;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
-    using BusinessServices.Aplicacion.Concretas;
     using JalreRex.Windows.ProjectContext;
     using Opus.BusinessDomain.Escalatorias;
-    using Util;
 
     /// <summary>
     /// Builds the rows of relative weights for an escalation.
