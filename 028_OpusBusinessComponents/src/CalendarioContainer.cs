@@ -26,7 +26,7 @@ namespace Opus.BusinessComponents
         /// </summary>
         public override void Release(string id)
         {
-            var calendario = GetValueOrDefault(id);
+            var calendario = Contains(id) ? GetItem(id) : null;
             var actual = ProgramaService.Configurador.ObtenerCalendarioActual();
 
             base.Release(id);

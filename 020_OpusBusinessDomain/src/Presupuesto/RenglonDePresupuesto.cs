@@ -1957,5 +1957,54 @@ namespace Opus.BusinessDomain.Presupuesto
 		}
 
 		#endregion
+
+		#region Jerarquía
+
+		/// <summary>
+		/// The row's identity, its Oid.
+		/// </summary>
+		public virtual int Id
+		{
+			get { return Oid; }
+		}
+
+		public virtual bool Agrupador
+		{
+			get { return Tipo == TipoDeRenglonPresupuesto.Agrupador; }
+		}
+
+		/// <summary>
+		/// A row that has been stored has an Oid.
+		/// </summary>
+		public virtual bool EsRenglonGuardado
+		{
+			get { return Oid > 0; }
+		}
+
+		/// <summary>
+		/// The grouping rows above this one, from its parent up to the top.
+		/// </summary>
+		public virtual IList<RenglonDePresupuesto> ObtenerAgrupadoresDeSuLinea()
+		{
+			var agrupadores = new List<RenglonDePresupuesto>();
+			for (var padre = RenglonPadre; padre != null; padre = padre.RenglonPadre)
+			{
+				if (padre.Agrupador)
+				{
+					agrupadores.Add(padre);
+				}
+			}
+			return agrupadores;
+		}
+
+		/// <summary>
+		/// True when the other row stands at the same place of the hierarchy: it is this row.
+		/// </summary>
+		public virtual bool EsJerarquicamenteIgualA(RenglonDePresupuesto otro)
+		{
+			return otro != null && (ReferenceEquals(this, otro) || (Oid != 0 && otro.Oid == Oid));
+		}
+
+		#endregion
 	}
 }

@@ -47,8 +47,8 @@ namespace Opus.BusinessComponents.Repositories
         {
             return new EncabezadoReporte
             {
-                Name = name,
-                Data = encabezadoFile
+                Nombre = name,
+                Encabezado = encabezadoFile
             };
         }
 
@@ -79,8 +79,8 @@ namespace Opus.BusinessComponents.Repositories
                 // A duplicate-key error is recognised by the text of the database message, which
                 // depends on the server's language. Any other database error is rethrown
                 // unchanged.
-                if (e.SQLException.Message.Contains("No se puede insertar duplicados"))
-                    throw new DataException($"Existe un reporte con el mismo nombre");
+                if (e.InnerException != null && e.InnerException.Message.Contains("No se puede insertar duplicados"))
+                    throw new System.Data.DataException($"Existe un reporte con el mismo nombre");
                 throw;
             }
         }
@@ -92,7 +92,7 @@ namespace Opus.BusinessComponents.Repositories
 
         public EncabezadoReporte ObtenerEncabezadoReporte(string nombre)
         {
-            var encabezado = Session.Query<EncabezadoReporte>().FirstOrDefault(it => it.Name == nombre);
+            var encabezado = Session.Query<EncabezadoReporte>().FirstOrDefault(it => it.Nombre == nombre);
             return encabezado;
         }
 
@@ -112,7 +112,7 @@ namespace Opus.BusinessComponents.Repositories
 
             return nombresDeReporte.Select(nombreReporte => new DefinicionEncabezadoReporte
             {
-                Nombre = nombreReporte.Name,
+                Nombre = nombreReporte.Nombre,
                 Oid = nombreReporte.Oid,
                 Predeterminado = nombreReporte.Predeterminado
             }).ToList();
@@ -124,7 +124,7 @@ namespace Opus.BusinessComponents.Repositories
         public byte[] ObtenerEncabezado(int encabezadoOid)
         {
             var encabezadoReporte = Session.Get<EncabezadoReporte>(encabezadoOid);
-            return encabezadoReporte?.Data;
+            return encabezadoReporte?.Encabezado;
         }
 
         /// <summary>
@@ -140,7 +140,7 @@ namespace Opus.BusinessComponents.Repositories
         /// </summary>
         public int BuscarEncabezadoReporte(string nombre)
         {
-            var encabezado = Session.Query<EncabezadoReporte>().FirstOrDefault(it => it.Name == nombre);
+            var encabezado = Session.Query<EncabezadoReporte>().FirstOrDefault(it => it.Nombre == nombre);
             return encabezado.Oid;
         }
 

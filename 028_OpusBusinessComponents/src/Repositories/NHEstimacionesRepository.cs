@@ -2,6 +2,7 @@ namespace Opus.BusinessComponents.Repositories
 {
     using System.Collections;
     using System.Collections.Generic;
+    using System.Linq;
 
     using Opus.BusinessDomain.Estimaciones;
 
@@ -55,13 +56,13 @@ namespace Opus.BusinessComponents.Repositories
         }
 
         /// <summary>
-        /// Checks that the estimate exists and that its volume has a positive Oid, so volumes not
-        /// yet saved with Oid 0 do not count.
+        /// Checks that the estimate exists and that one of its volumes has a positive Oid, so
+        /// volumes not yet saved with Oid 0 do not count.
         /// </summary>
         public bool ExisteVolumenPorEstimacionId(int estimacionId)
         {
             var f = Session.Get<Estimacion>(estimacionId);
-            return f?.VolumenEstimacion != null && f.VolumenEstimacion.Oid > 0;
+            return f != null && f.Volumenes.Any(v => v.Oid > 0);
         }
 
         public void GuardarVolumenEstimacion(VolumenEstimacion volumenEstimacion)

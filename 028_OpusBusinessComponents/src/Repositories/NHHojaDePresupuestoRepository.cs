@@ -166,6 +166,44 @@ namespace Opus.BusinessComponents.Repositories
             return Session.Query<RenglonDePresupuesto>().Where(r => r.Nivel == nivel).OrderBy(r => r.Indice).ToList();
         }
 
+        /// <summary>
+        /// The rows of the sheet down to the given level (every row when maxNivel is 0), in sheet
+        /// order.
+        /// </summary>
+        public IList<RenglonDePresupuesto> ObtenerAgrupadoresPorNivel(string projectSessionId, int maxNivel)
+        {
+            return Session.Query<RenglonDePresupuesto>()
+                .Where(r => maxNivel == 0 || r.Nivel <= maxNivel)
+                .OrderBy(r => r.Indice).ToList();
+        }
+
+        /// <summary>
+        /// The rows down to the given level, and among them the grouping rows that hold concepts
+        /// (only out-of-catalogue concepts when soloConceptosFueraDeCatalogo) with those concepts.
+        /// </summary>
+        public (IList<RenglonDePresupuesto> renglonesCompletos, IList<RenglonDePresupuesto> renglonesDeConceptos) ObtenerAgrupadoresConceptosFueraDeCatalogoPorNivel(string projectSessionId, int maxNivel, bool soloConceptosFueraDeCatalogo)
+        {
+            var renglones = ObtenerRenglonesDePresupuesto();
+            var conceptos = renglones.Where(r => r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario
+                                                 && (!soloConceptosFueraDeCatalogo || r.Origen == OrigenRenglon.FueraDeCatalogo)).ToList();
+            var conAgrupadores = new HashSet<RenglonDePresupuesto>(conceptos);
+            foreach (var concepto in conceptos)
+            {
+                foreach (var agrupador in concepto.ObtenerAgrupadoresDeSuLinea())
+                {
+                    conAgrupadores.Add(agrupador);
+                }
+            }
+            var completos = renglones.Where(r => maxNivel == 0 || r.Nivel <= maxNivel).ToList();
+            return (completos, renglones.Where(conAgrupadores.Contains).ToList());
+        }
+
+        public IList<RenglonDePresupuesto> ObtenerRenglonesPorOids(string projectSessionId, IList<int> oids)
+        {
+            var buscados = new HashSet<int>(oids);
+            return ObtenerRenglonesDePresupuesto().Where(r => buscados.Contains(r.Oid)).ToList();
+        }
+
         public void ActualizaRequiereRecalculo(bool activar)
         {
             var hoja = ObtenerHojaDePresupuesto();

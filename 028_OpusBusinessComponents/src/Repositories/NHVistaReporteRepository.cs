@@ -20,7 +20,7 @@ namespace Opus.BusinessComponents.Repositories
         public VistaReporte ObtenerVistaReporte(string reporteNombre, int presentacionId)
         {
             return Session.Query<VistaReporte>()
-                .Where(k => k.Reporte == reporteNombre && k.DocumentoFuente == presentacionId)
+                .Where(k => k.ReporteNombre == reporteNombre && k.ControlPresentation.Oid == presentacionId)
                 .ToList()
                 .FirstOrDefault() ?? new VistaReporte();
         }

@@ -19,11 +19,11 @@ namespace Opus.BusinessComponents.Services
 		#region Public methods
 
         /// <summary>
-        /// Takes the session id from the project context's ContextId.
+        /// Takes the session id from the project context.
         /// </summary>
         public CerrarPresupuestoService(IProjectContext projectContext)
 		{
-			this.ProjectSessionId = projectContext.ContextId;
+			this.ProjectSessionId = projectContext.ProjectSessionId;
 		}
 		
 		public CerrarPresupuestoService(string projectSessionId)

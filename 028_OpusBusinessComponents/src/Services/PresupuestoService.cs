@@ -8,11 +8,11 @@ namespace Opus.BusinessComponents.Services
     /// <summary>
     /// Selects budget grouping rows for reports and the top-level groupings among them.
     /// </summary>
-    public class PresupuestoService
+    public partial class PresupuestoService
     {
         public static (IList<RenglonDePresupuesto> renglones, IList<RenglonDePresupuesto> agrupadoresDePersonalDePrimerNivel) ObtenAgrupadoresPorNivel(string projectSessionId, int maxNivel)
         {
-            var repositorio = new NHHojaDePresupuestoRepository();
+            var repositorio = new NHHojaDePresupuestoRepository(projectSessionId);
 
             var renglonesData = repositorio.ObtenerAgrupadoresPorNivel(projectSessionId, maxNivel);
             var agrupadoresDePrimerNivel = ObtenAgrupadoresParaReporte(projectSessionId, renglonesData, maxNivel).agrupadoresDePersonalDePrimerNivel;
@@ -25,7 +25,7 @@ namespace Opus.BusinessComponents.Services
         /// </summary>
         public static (IList<RenglonDePresupuesto> renglones, IList<RenglonDePresupuesto> agrupadoresDeConceptosFueraDeCatalogo) ObtenAgrupadoresConceptosFueraDeCatalogoPorNivel(string projectSessionId, int maxNivel, bool soloConceptosFueraDeCatalogo)
         {
-            var repositorio = new NHHojaDePresupuestoRepository();
+            var repositorio = new NHHojaDePresupuestoRepository(projectSessionId);
 
             var (renglonesCompletos, renglonesDeConceptos) = repositorio.ObtenerAgrupadoresConceptosFueraDeCatalogoPorNivel(projectSessionId, maxNivel, soloConceptosFueraDeCatalogo);
 
@@ -36,7 +36,7 @@ namespace Opus.BusinessComponents.Services
 
         public static (IList<RenglonDePresupuesto> renglones, IList<RenglonDePresupuesto> agrupadores) ObtenerAgrupadoresDeSeleccionados(string projectSessionId, IList<int> oids, int maxNivel)
         {
-            NHHojaDePresupuestoRepository repositorio = new NHHojaDePresupuestoRepository();
+            NHHojaDePresupuestoRepository repositorio = new NHHojaDePresupuestoRepository(projectSessionId);
             var renglonesData = repositorio.ObtenerRenglonesPorOids(projectSessionId, oids);
             var agrupadoresDePrimerNivel = PresupuestoService.ObtenAgrupadoresParaReporte(projectSessionId, renglonesData, maxNivel).agrupadoresDePersonalDePrimerNivel;
 
