@@ -57,16 +57,16 @@ namespace Opus.BusinessComponents.Services
         {
             // Single throws if no row, or more than one row, has this oid; every parent oid must
             // be present exactly once in the list.
-            var volumenPadre = volumenesVista.Single(v => v.RenglonOid == renglonOid);
-            // Only Importe is added up the tree, and only from volumenConcepto; the volumes of the
+            var volumenPadre = volumenesVista.Single(v => v.Oid == renglonOid);
+            // Only ImporteEstimacion is added up the tree, and only from volumenConcepto; the volumes of the
             // parents are not added.
-            volumenPadre.Importe += volumenConcepto.Importe;
+            volumenPadre.ImporteEstimacion += volumenConcepto.ImporteEstimacion;
 
-            if (volumenPadre.RenglonPadreOid.HasValue)
+            if (volumenPadre.RenglonPadreOid != 0)
             {
                 // Walks up until a row has no parent. A cycle among parent oids would recurse
                 // until the stack overflows.
-                AcumulaTotales(volumenesVista, volumenPadre.RenglonPadreOid.Value, volumenConcepto);
+                AcumulaTotales(volumenesVista, volumenPadre.RenglonPadreOid, volumenConcepto);
             }
         }
 
@@ -81,43 +81,40 @@ namespace Opus.BusinessComponents.Services
                 IEnumerable<VolumenesAcumuladosVista> volumenesAcumulados,
                 IEnumerable<VolumenesTotalesVista> volumenesTotales)
         {
-            // One view entry per budget row, so each RenglonOid must be unique or the Single calls
+            // One view entry per budget row, so each Oid must be unique or the Single calls
             // below will throw.
-            var volumenesVista = renglonesPresupuesto.Select(renglonPresupuesto => new VolumenEstimacionVista(projectSessionId)
-            {
-                RenglonOid = renglonPresupuesto.OidRenglon,
-                ProyectoOid = renglonPresupuesto.Proyecto
-            }).ToList();
+            var volumenesVista = renglonesPresupuesto.Select(renglonPresupuesto => new VolumenEstimacionVista(renglonPresupuesto, decInfo)).ToList();
 
-            // Every estimation volume needs a RenglonOid that has a value and matches a budget
-            // row; otherwise .Value or Single throws.
-            volumenesEstimacion.ToList().ForEach(v => volumenesVista.Single(v1 => v1.RenglonOid == v.RenglonOid.Value).CargarVolumenEstimacion(v));
+            // Every estimation volume needs a budget row that matches one of the view rows;
+            // otherwise Single throws.
+            volumenesEstimacion.ToList().ForEach(v => volumenesVista.Single(v1 => v1.Oid == v.RenglonDePresupuesto.Oid).InicializaVolumenDeEstimacion(v.VolumenDeEstimacion));
 
             foreach (var acumulado in volumenesAcumulados)
             {
                 var p = acumulado;
-                var volumenVista = volumenesVista.Single(v => v.RenglonOid == p.OidRenglon);
-                volumenVista.CargarVolumenAcumulado(acumulado);
+                var volumenVista = volumenesVista.Single(v => v.Oid == p.RenglonDePresupuestoId);
+                volumenVista.VolumenAcumuladoAnterior = acumulado.VolumenAcumulado;
+                volumenVista.ImporteAcumuladoAnterior = acumulado.ImporteAcumulado;
 
-                // The row passes itself as the volume to add, so its own Importe is added to
+                // The row passes itself as the volume to add, so its own ImporteEstimacion is added to
                 // itself first and then to each ancestor.
-                AcumulaTotales(volumenesVista, volumenVista.RenglonOid, volumenVista);
+                AcumulaTotales(volumenesVista, volumenVista.Oid, volumenVista);
             }
 
             foreach (var volTotalEstimacion in volumenesTotales)
             {
                 var p = volTotalEstimacion;
-                var volumenVista = volumenesVista.Single(v => v.RenglonOid == p.OidRenglon);
-                volumenVista.CargarVolumenTotal(volTotalEstimacion);
+                var volumenVista = volumenesVista.Single(v => v.Oid == p.RenglonDePresupuestoId);
+                volumenVista.VolumenGlobalEstimado = volTotalEstimacion.TotalVolumen;
 
                 // Totals go up the tree a second time here, so a row listed both as accumulated
                 // and as total adds its amount twice.
-                AcumulaTotales(volumenesVista, volumenVista.RenglonOid, volumenVista);
+                AcumulaTotales(volumenesVista, volumenVista.Oid, volumenVista);
             }
 
             // Rows whose estimated amount, estimated volume and budgeted volume are all zero or
             // less are dropped. Parents are only kept if some of these values are positive.
-            return volumenesVista.Where(v => v.ImporteEstimado > 0 || v.VolumenEstimado > 0 || v.VolumenPresupuestado > 0).ToList();
+            return volumenesVista.Where(v => v.ImporteEstimacion > 0 || v.VolumenDeEstimacion > 0 || v.VolumenDePresupuesto > 0).ToList();
         }
 
         private IList<VolumenEstimacion> ObtenerVolumenesEstimacion(IDomainObject estimacion)
