@@ -43,7 +43,7 @@ namespace Opus.BusinessDomain.Recursos.Matrices
             return componente.Matriz.CalculaTotalMePorTipoDeRecurso(componente.Recurso.Tipo, tipo, true, recalculoInfo);
         }
 
-        private TipoDeRecurso ObtenerTipoDeRecursoParaPorcentaje()
+        public virtual TipoDeRecurso ObtenerTipoDeRecursoParaPorcentaje()
         {
             // The percentage unit decides which resource type of the matrix the percentage applies
             // to.

@@ -75,7 +75,11 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
                 {
                     concepto.DecInfo = DecInfo;
                 }
-                concepto.Presupuesto = presupuesto;
+                // A budget row's budget is its sheet; the explosion DTOs get this one.
+                if (!(concepto is RenglonDePresupuesto))
+                {
+                    concepto.Presupuesto = presupuesto;
+                }
                 concepto.DetallesExplosionables.Clear();
                 foreach (var parte in ExplotaMatriz(ObtenerMatriz(concepto)))
                 {
@@ -89,6 +93,7 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
                     };
                     detalle.Cantidad = Math.Round(parte.Cantidad * concepto.Cantidad, (int)concepto.DecInfo.CantidadesEnMatrices, MidpointRounding.AwayFromZero);
                     detalle.CantidadOriginal = detalle.Cantidad;
+                    LlenaBaseDePorcentaje(detalle, parte, concepto.DecInfo);
                     concepto.DetallesExplosionables.Add(detalle);
                 }
                 FiltraYOrdena(concepto, ordenar);
@@ -97,6 +102,7 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
                 presupuesto.ImporteExplosionMn += concepto.DetallesExplosionables.Sum(d => d.ImporteMn);
                 presupuesto.ImporteExplosionMe += concepto.DetallesExplosionables.Sum(d => d.ImporteMe);
             }
+            PonTotalesEnPresupuestos(conceptos.Select(c => c.Presupuesto), presupuesto);
             return presupuesto;
         }
 
@@ -164,7 +170,6 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
                 {
                     actividad.DecInfo = DecInfo;
                 }
-                actividad.Presupuesto = presupuesto;
                 actividad.DetallesExplosionables.Clear();
                 IDictionary<DateTime, decimal> distribucion = ObtenerDistribucion(actividad, escala);
                 foreach (var parte in ExplotaMatriz(renglon.Concepto))
@@ -185,6 +190,7 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
                     };
                     suministro.Cantidad = Math.Round(parte.Cantidad * actividad.CantidadProgramada, (int)actividad.DecInfo.CantidadesEnMatrices, MidpointRounding.AwayFromZero);
                     suministro.CantidadOriginal = suministro.Cantidad;
+                    LlenaBaseDePorcentaje(suministro, parte, actividad.DecInfo);
                     if (distribucion != null)
                     {
                         foreach (var periodo in distribucion)
@@ -207,6 +213,7 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
                 presupuesto.ImporteExplosionMn += actividad.DetallesExplosionables.Sum(d => d.ImporteMn);
                 presupuesto.ImporteExplosionMe += actividad.DetallesExplosionables.Sum(d => d.ImporteMe);
             }
+            PonTotalesEnPresupuestos(actividades.Select(a => ((IActividadSuministrable)a).Presupuesto), presupuesto);
             foreach (RenglonDePresupuesto renglon in actividades)
             {
                 foreach (var suministro in ((IActividadSuministrable)renglon).DetallesExplosionables)
@@ -217,6 +224,20 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
                         suministro.PonDistribucionPorcentajesATotal(fecha, tipoDeMoneda);
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// The sheets the rows belong to carry the explosion's total, which each detail's share is
+        /// taken from.
+        /// </summary>
+        private static void PonTotalesEnPresupuestos(IEnumerable<IPresupuestoExplosionableBase> destinos, IPresupuestoExplosionableBase totales)
+        {
+            foreach (var destino in destinos.Where(d => d != null && d != totales).Distinct())
+            {
+                destino.ImporteExplosion = totales.ImporteExplosion;
+                destino.ImporteExplosionMn = totales.ImporteExplosionMn;
+                destino.ImporteExplosionMe = totales.ImporteExplosionMe;
             }
         }
 
@@ -233,7 +254,29 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
                 RecursoPadre = parte.RecursoPadre
             };
             explosionRecurso.Cantidad = parte.CantidadEnPadre;
+            LlenaBaseDePorcentaje(explosionRecurso, parte, decInfo);
             return explosionRecurso;
+        }
+
+        /// <summary>
+        /// A percentage's unit cost is the amount of the components it applies to, per unit of
+        /// the analysis that holds it.
+        /// </summary>
+        private static void LlenaBaseDePorcentaje(DetalleExplosionBase detalle, ParteExplotada parte, CalculosDecimalesInfo decInfo)
+        {
+            if (parte.Base == null)
+                return;
+            foreach (RecursoComponente componente in parte.Base)
+            {
+                var baseDelPorcentaje = new DetalleExplosionRecurso
+                {
+                    DecInfo = decInfo,
+                    RecursoExplosionable = componente.Recurso,
+                    RecursoPadre = parte.RecursoPadre
+                };
+                baseDelPorcentaje.Cantidad = componente.Cantidad;
+                detalle.DetallesExplosionables.Add(baseDelPorcentaje);
+            }
         }
 
         private Recurso ObtenerMatriz(IConceptoExplosionable concepto)
@@ -277,10 +320,20 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
                     ExplotaMatriz(recurso, cantidad, nivel + 1, partes, enCamino);
                     continue;
                 }
-                var parte = partes.FirstOrDefault(p => p.Recurso == recurso || (recurso.Oid != 0 && p.Recurso.Oid == recurso.Oid));
+                // A percentage applies to the components of its own analysis, so it is summed only
+                // with the same percentage of the same analysis.
+                var parte = partes.FirstOrDefault(p => (p.Recurso == recurso || (recurso.Oid != 0 && p.Recurso.Oid == recurso.Oid))
+                                                       && (!recurso.EsPorcentaje || p.RecursoPadre == padre));
                 if (parte == null)
                 {
                     parte = new ParteExplotada { Recurso = recurso, RecursoPadre = padre };
+                    if (recurso.EsPorcentaje)
+                    {
+                        TipoDeRecurso tipoBase = componente.ComponentePorcentaje.ObtenerTipoDeRecursoParaPorcentaje();
+                        parte.Base = padre.Matriz.ObtieneComponentes()
+                            .Where(c => c.Recurso != null && !c.Recurso.EsPorcentaje && c.Recurso.Tipo == tipoBase && !c.ExcluirDelCalculoDePorcentajes)
+                            .ToList();
+                    }
                     partes.Add(parte);
                 }
                 parte.Cantidad += cantidad;
@@ -361,6 +414,7 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
             public Recurso RecursoPadre { get; set; }
             public decimal Cantidad { get; set; }
             public decimal CantidadEnPadre { get; set; }
+            public IList<RecursoComponente> Base { get; set; }
         }
     }
 }
