@@ -3,7 +3,11 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
     using System.Collections;
     using System.Collections.Generic;
     using System.Runtime.CompilerServices;
+    using BusinessServices.Aplicacion;
+    using BusinessServices.Aplicacion.Concretas;
     using JalreRex.Windows.ProjectSession;
+    using containerPoint = Jalrerex.Container.ContainerPoint;
+    using Container = Jalrerex.Container.IContainer;
     using Opus.BusinessDomain;
     using Opus.BusinessDomain.ExplosionDeInsumos;
     using Opus.BusinessDomain.ExplosionDeInsumos.DTOS;
@@ -11,6 +15,9 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
     using Opus.BusinessDomain.Presupuesto;
     using Opus.BusinessDomain.Propuesta;
     using Opus.BusinessDomain.Recursos;
+    using Util;
+    using DomainUtil;
+    using BusinessServices.Aplicacion.Proyecto;
 
     /// <summary>
     /// Breaks a list of resources down into their basic inputs for one project session, returning
