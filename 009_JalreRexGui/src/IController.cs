@@ -9,6 +9,7 @@ using JalreRex.Data.Services.UserDefinedFields;
 using JalreRex.Data.Services.UserDefinedFields.Expressions;
 using JalreRex.Commons.Services.Expressions;
 using JalreRex.Presentation;
+using JalreRex.Gui.ViewPresentation;
 namespace JalreRex.Gui
 {
 /// <summary>
@@ -18,6 +19,18 @@ namespace JalreRex.Gui
 public interface IController : INotifiableController, IDataTransferHandler, IDisposable
 {
     event EventHandler<DisposingControllerEventsArg> Disposing;
+    /// <summary>
+    /// The key the controller is registered under in the ControllerContainer.
+    /// </summary>
+    string Id { get; }
+    /// <summary>
+    /// Descriptor of the view the controller shows.
+    /// </summary>
+    ViewDescriptorInfoStruct ViewDescriptor { get; }
+    /// <summary>
+    /// Builds the controller's view and commands for the given drill-down level.
+    /// </summary>
+    void InitComponents(int level);
 
     ProjectContext ProjectContext { get; set; }
     IView View { get; set; }

@@ -29,6 +29,8 @@ namespace JalreRex.Gui.SQLServersDialog
 
         #region Propiedades
 
+        private string _carpetaPredefinida;
+
         /// <summary>
         /// Propiedad de uso publico que expone la carpeta Data del proyecto SqlServer.
         /// </summary>

@@ -86,5 +86,9 @@ namespace JalreRex.Gui.ViewPresentation
 			get {return viewPresentationKey;}
 			set {viewPresentationKey = value;}
 		}
+		/// <summary>
+		/// Whether the view is the active one; the selected controller is the one whose view is.
+		/// </summary>
+		public bool ActiveState { get; set; }
 	}
 }
