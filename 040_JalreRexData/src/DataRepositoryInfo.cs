@@ -212,7 +212,13 @@ namespace JalreRex.Data
 
         public string UserPath => null;
 
-        #endregion    
+        #endregion
+
+        /// <summary>
+        /// An entry can be opened when it names both its server and its database.
+        /// </summary>
+        public bool IsValid => !string.IsNullOrEmpty(Name) && !string.IsNullOrEmpty(DataBaseName);
+    
         #endregion        
 
         #region Equals methods.

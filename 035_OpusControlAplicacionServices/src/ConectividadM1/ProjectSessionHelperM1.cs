@@ -1,4 +1,5 @@
 using Jalrerex.Commons.Services.Utility.DataBaseManagement;
+using Jalrerex.Commons.Services.Utility.DataBaseManagement.Dialogos;
 using JalreRex.Windows.ProjectSession;
 using Jalrerex.Windows.ProjectSession;
 using System;

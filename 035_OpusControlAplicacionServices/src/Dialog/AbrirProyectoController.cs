@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Jalrerex.Commons.Services.Utility.DataBaseManagement;
+using Jalrerex.Commons.Services.Utility.DataBaseManagement.Dialogos;
 using JalreRex.Data;
 using System.Linq;
 

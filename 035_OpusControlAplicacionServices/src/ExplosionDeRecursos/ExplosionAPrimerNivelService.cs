@@ -3,7 +3,6 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using JalreRex.Commons;
 using JalreRex.Data;
-using JalreRex.Data.NHibernate;
 using JalreRex.Domain;
 using JalreRex.Presentation;
 using NHibernate;

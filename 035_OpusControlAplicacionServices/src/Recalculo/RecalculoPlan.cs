@@ -11,7 +11,6 @@ namespace Opus.Control.Aplicacion.Services.Recalculo
     using System.Collections.Generic;
     using System.Linq;
     using JalreRex.Data;
-    using JalreRex.Data.NHibernate;
     using JalreRex.Domain;
     using Model = Control.Model;
 

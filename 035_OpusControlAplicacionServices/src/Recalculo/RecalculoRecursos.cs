@@ -6,7 +6,6 @@ namespace Opus.Control.Aplicacion.Services.Recalculo
     using Control.Domain.PlanDeEjecucion;
     using Control.Domain.Recursos;
     using JalreRex.Data;
-    using JalreRex.Data.NHibernate;
     using JalreRex.Domain;
     using System.Collections.Generic;
     using System.Linq;

@@ -7,7 +7,6 @@ namespace Opus.Control.Aplicacion.Services.Recalculo
     using Control.Domain.PlanDeEjecucion;
     using JalreRex.Commons;
     using JalreRex.Data;
-    using JalreRex.Data.NHibernate;
     using JalreRex.Domain;
     using System;
     using System.Collections.Generic;

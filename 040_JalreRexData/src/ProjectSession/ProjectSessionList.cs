@@ -10,6 +10,8 @@ namespace JalreRex.Data.ProjectSession
     [CollectionDataContract()]
     public class ProjectSessionList : List<DataRepositoryInfo>
     {
+        public IList<DataRepositoryInfo> Sessions => this;
+
         /// <summary>
         /// Filters the list in place by project type.
         /// </summary>

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Xml.Serialization;
 using JalreRex.Data.ProjectSession;
 using JalreRex.Windows.ProjectSession;
+using Jalrerex.Commons.Services.Utility.DataBaseManagement.Dialogos;
 
 namespace JalreRex.Data.ProjectSession
 {
@@ -26,6 +27,23 @@ namespace JalreRex.Data.ProjectSession
 
         public ProjectSessionServiceM2(string fileName)
         {
+        }
+
+        public ProjectSessionServiceM2() : this(null)
+        {
+        }
+
+        /// <summary>
+        /// The saved list of project sessions.
+        /// </summary>
+        public ProjectSessionList SessionList => GetProjectSessionList();
+
+        /// <summary>
+        /// Summary of a session taken from what its entry holds: title, location and version.
+        /// </summary>
+        public ProjectSessionExtract GetProjectSessionExtract(DataRepositoryInfo dri)
+        {
+            return new ProjectSessionExtract(dri.Title, string.Empty, DateTime.MinValue, string.Empty, decimal.Zero, dri.Ubicacion, dri.DatabaseVersion);
         }
 
         public string FilePath
