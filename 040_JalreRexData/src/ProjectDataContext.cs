@@ -76,6 +76,11 @@ namespace JalreRex.Data
         /// </summary>
         public ISession Session => mSession != null && mSession.IsOpen ? mSession : OpenSession();
 
+        /// <summary>
+        ///     Lecturas y escrituras de entidades sobre la sesión de trabajo.
+        /// </summary>
+        public UnitOfWork UnitOfWork => new UnitOfWork(Session);
+
         #endregion
 
         #region Método(s)

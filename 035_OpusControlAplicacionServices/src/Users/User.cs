@@ -8,5 +8,12 @@ namespace Opus.Control.Aplicacion.Services.Users
     {
         public string Account { get; set; }
         public string Name { get; set; }
+
+        /// <summary>
+        /// Name of the controller folder (or machine user) the logon belongs to.
+        /// </summary>
+        public string Controller { get; set; }
+
+        public string Logon { get; set; }
     }
 }

@@ -1,0 +1,14 @@
+namespace JalreRex.Data
+{
+    /// <summary>
+    /// Cómo compara un <see cref="Filter"/> la propiedad con su valor.
+    /// </summary>
+    public enum Comparison
+    {
+        Equal,
+        Greater,
+        GreaterOrEqual,
+        Less,
+        LessOrEqual
+    }
+}
