@@ -14,6 +14,13 @@ namespace JalreRex.Gui.DataTransfer
 		private DataTransferOperation dataTransferOperation;
 
 		/// <summary>
+		/// For the derived DTOs (F5Dto, OpusGenioDTO), which fill their own members.
+		/// </summary>
+		protected ViewDataDTO()
+		{
+		}
+
+		/// <summary>
 		/// Creates new isntance.
 		/// </summary>
 		/// <param name="projectSessionId">Project session id</param>

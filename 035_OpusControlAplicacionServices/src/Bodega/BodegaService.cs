@@ -114,8 +114,8 @@ namespace Opus.Control.Aplicacion.Services.Bodega
         /// </returns>
         private ConfiguracionSalidasDeBodega ObtieneTipoDeSalidas()
         {
-            // Returns null as shown, so callers get no exit-type configuration.
-            return null;
+            // Returns the first value (Contratista), so callers get no other exit-type configuration.
+            return default(ConfiguracionSalidasDeBodega);
         }
 
         /// <summary>

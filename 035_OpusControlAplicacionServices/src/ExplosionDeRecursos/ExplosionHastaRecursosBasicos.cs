@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using Opus.Control.Aplicacion.Services.ExplosionDeRecursos.Interfaces;
+using Opus.Control.Domain.Comunes;
 using Opus.Control.Domain.ExplosionDeRecursos;
 using Opus.Control.Domain.Recursos;
 
@@ -53,21 +54,21 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ExplotarMatriz(int idPadre, decimal cantidadEnRenglonPrecioUnitario, decimal cantidadAcumuladaAgrupadores, decimal cantidadAcumuladaEnMatrices, Dictionary<int, TRecurso> recursosAcumulados, decimal fsi)
         {
-            var listaComponentes = this.componentes.Where(c => c.IdRecurso == idPadre).ToList();
+            var listaComponentes = this.componentes.Where(c => c.PadreId == idPadre).ToList();
             decimal cantidadEnAgrupadores;
 
             foreach (VistaComponenteRecurso componente in listaComponentes)
             {
                 // If a component points to a resource that is not loaded, that branch is skipped
                 // silently.
-                var recurso = this.recursos.SingleOrDefault(r => r.Id == componente.IdComponenteRecurso);
+                var recurso = this.recursos.SingleOrDefault(r => r.Id == componente.RecursoId);
 
                 if(recurso == null)
                     continue;
                 
                 // Grouper quantity only carries on through composite children. A basic child gets
                 // 0.
-                if (recurso.EsCompuesto)
+                if (recurso.Composicion == Composicion.Compuesto)
                     cantidadEnAgrupadores = cantidadAcumuladaAgrupadores * componente.Cantidad;
 
                 else
@@ -75,13 +76,13 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 
                 // The unit-price line quantity is multiplied at every level. For example, a 2 × 3
                 // nesting gives 6.
-                this.ExplotarRecurso(componente.IdComponenteRecurso,
+                this.ExplotarRecurso(componente.RecursoId,
                                      cantidadEnRenglonPrecioUnitario * componente.Cantidad,
                                      componente.Cantidad,
                                      cantidadAcumuladaEnMatrices,
                                      cantidadEnAgrupadores,
-                                     componente.CostoUnitario,
-                                     componente.CostoSubtotal,
+                                     componente.CostoPlaneacion,
+                                     componente.Total,
                                      recursosAcumulados,
                                      fsi) ;
             }
@@ -110,14 +111,14 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
             if (recurso == null)
                 return;
 
-            if (!recurso.EsCompuesto)
+            if (recurso.Composicion != Composicion.Compuesto)
             {
                 decimal cantidadEnMatriz = cantidadEnRenglonPrecioUnitario;
                 // The local quantity is included only for the accumulator here. The caller's
                 // running product is left as it is.
                 decimal cantidadAcumuladaPorMatricesLocal = cantidadAcumuladaEnMatrices * cantidadEnMatrizLocal;
 
-                this.AcumuladorDeRecursos.AcumularRecurso(recursosAcumulados, recurso, costoUnitario, cantidadEnMatriz, cantidadAcumuladaPorMatricesLocal, cantidadEnAgrupadores, montoTotal, fsi);
+                this.AcumuladorDeRecursos.Acumular(recurso, cantidadEnMatriz, cantidadEnMatrizLocal, cantidadAcumuladaPorMatricesLocal, cantidadEnAgrupadores, costoUnitario, montoTotal, recursosAcumulados, fsi);
             }
             else
             {

@@ -227,6 +227,19 @@ namespace DevExpress.XtraGrid.Views.Base
             return GridControl.InvalidRowHandle;
         }
 
+        /// <summary>The handle of the first row from startRowHandle on whose column holds the value.</summary>
+        public int LocateByValue(int startRowHandle, GridColumn column, object value)
+        {
+            for (int handle = Math.Max(startRowHandle, 0); handle < rows.Count; handle++)
+            {
+                if (FormatConditionEvaluator.Compare(GetRowCellValue(handle, column), value) == 0)
+                {
+                    return handle;
+                }
+            }
+            return GridControl.InvalidRowHandle;
+        }
+
         public void MoveFirst()
         {
             SetFocusedRow(rows.Count > 0 ? 0 : GridControl.InvalidRowHandle);
