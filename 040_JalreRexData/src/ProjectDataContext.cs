@@ -4,6 +4,9 @@ using Jalrerex.Container;
 using Jalrerex.Windows.ProjectSession;
 using Castle.Windsor;
 using NHibernate;
+using NHibernate.Linq;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace JalreRex.Data
 {
@@ -21,6 +24,7 @@ namespace JalreRex.Data
         private IDataSessionProvider mCatalogSessionProvider;
         private DalServiceParameters mDalParameters;
         private ISession mSession;
+        private ITransaction mTransaction;
 
         #region Constructor(es)
 
@@ -100,6 +104,76 @@ namespace JalreRex.Data
         public IQuery CreateQuery(string hql)
         {
             return Session.CreateQuery(hql);
+        }
+
+        /// <summary>
+        ///     La sesión de trabajo del contexto.
+        /// </summary>
+        public ISession GetSession()
+        {
+            return Session;
+        }
+
+        /// <summary>
+        ///     Inicia la transacción que confirman SaveChanges y SaveChangesAndClose.
+        /// </summary>
+        public ITransaction BeginTransaction()
+        {
+            mTransaction = Session.BeginTransaction();
+            return mTransaction;
+        }
+
+        /// <summary>
+        ///     Escribe los cambios pendientes y confirma la transacción iniciada, si la hay.
+        /// </summary>
+        public void SaveChanges()
+        {
+            Session.Flush();
+            if (mTransaction != null && mTransaction.IsActive)
+            {
+                mTransaction.Commit();
+            }
+
+            mTransaction = null;
+        }
+
+        /// <summary>
+        ///     Como SaveChanges, y después cierra la sesión de trabajo.
+        /// </summary>
+        public void SaveChangesAndClose()
+        {
+            SaveChanges();
+            Session.Close();
+        }
+
+        public void Save<T>(T entity)
+        {
+            Session.SaveOrUpdate(entity);
+        }
+
+        public void Delete(object entity)
+        {
+            Session.Delete(entity);
+        }
+
+        public void Refresh(object entity)
+        {
+            Session.Refresh(entity);
+        }
+
+        public IQueryable<T> Query<T>()
+        {
+            return Session.Query<T>();
+        }
+
+        public IQueryOver<T, T> QueryOver<T>() where T : class
+        {
+            return Session.QueryOver<T>();
+        }
+
+        public IList<T> GetAll<T>() where T : class
+        {
+            return Session.QueryOver<T>().List();
         }
 
         #endregion
