@@ -1,6 +1,5 @@
 using Jalrerex.Commons.Services.Utility;
 using System.Windows.Forms;
-using Opus.Control.Aplicacion.Services.ActualizacionesNecesarias;
 
 namespace Opus.Control.Aplicacion.Services.Proyectos
 {
