@@ -5,6 +5,9 @@ using Jalrerex.Windows.ProjectSession;
 using Castle.Windsor;
 using NHibernate;
 using NHibernate.Linq;
+using System.ComponentModel;
+using System.Resources;
+using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -174,6 +177,26 @@ namespace JalreRex.Data
         public IList<T> GetAll<T>() where T : class
         {
             return Session.QueryOver<T>().List();
+        }
+
+        /// <summary>
+        ///     Aplica al control y a sus controles hijos los textos que los recursos de su clase
+        ///     guardan para la cultura de la interfaz; un control sin recursos queda como está.
+        /// </summary>
+        public void Localize(Control control)
+        {
+            try
+            {
+                var recursos = new ComponentResourceManager(control.GetType());
+                recursos.ApplyResources(control, "$this");
+                foreach (Control hijo in control.Controls)
+                {
+                    recursos.ApplyResources(hijo, hijo.Name);
+                }
+            }
+            catch (MissingManifestResourceException)
+            {
+            }
         }
 
         #endregion

@@ -173,12 +173,12 @@ namespace Opus.Control.Dialog
         }
         /// <summary>
         /// Keeps only leaf rows: any item whose Id belongs to an item with children is dropped. A
-        /// parent with an empty Children list stays.
+        /// parent whose NumHijos is zero stays.
         /// </summary>
         private IList<VistaTotalesCuentaEdc> GetEdcChildLessItems(IList<VistaTotalesCuentaEdc> fullItems)
         {
             IList<int> padres =
-                fullItems.Where(i => i.Children.Count > 0).Select(i => i.Id)
+                fullItems.Where(i => i.NumHijos > 0).Select(i => i.Id)
                     .ToList();
 
 
