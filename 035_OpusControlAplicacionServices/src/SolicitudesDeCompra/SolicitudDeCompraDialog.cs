@@ -81,9 +81,9 @@ namespace Opus.Control.Aplicacion.Services.SolicitudesDeCompra
 
         private void radioGroupTipo_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Only index 1 maps to Orden; index 2 (Aditiva) and no selection (-1) both load
+            // Only index 1 maps to OrdenDeTrabajo; index 2 (Aditivas) and no selection (-1) both load
             // contracts.
-            TipoDeSolicitudDeCompra tipo = (radioGroupTipo.SelectedIndex == 1) ? TipoDeSolicitudDeCompra.Orden : TipoDeSolicitudDeCompra.Contrato;
+            TipoDeSolicitudDeCompra tipo = (radioGroupTipo.SelectedIndex == 1) ? TipoDeSolicitudDeCompra.OrdenDeTrabajo : TipoDeSolicitudDeCompra.Contrato;
             FillLookUpDocumento(tipo);
         }
 
@@ -95,11 +95,11 @@ namespace Opus.Control.Aplicacion.Services.SolicitudesDeCompra
                     GridLookUpEditWriter.WriteFrom(gridLookUpEditDocumento, controlador.ObtenContratos());
                     break;
 
-                case TipoDeSolicitudDeCompra.Orden:
+                case TipoDeSolicitudDeCompra.OrdenDeTrabajo:
                     GridLookUpEditWriter.WriteFrom(gridLookUpEditDocumento, controlador.ObtenOrdenesDeTrabajo());
                     break;
 
-                case TipoDeSolicitudDeCompra.Aditiva:
+                case TipoDeSolicitudDeCompra.Aditivas:
                     GridLookUpEditWriter.WriteFrom(gridLookUpEditDocumento, controlador.ObtenAditivas());
                     break;
             }
