@@ -50,7 +50,9 @@ namespace JalreRex.Domain
     public enum TipoRenglon
     {
         Root, Group, Leaf,
-        Raiz = Root, Agrupador = Group, Hoja = Leaf, Item = Leaf
+        Raiz = Root, Agrupador = Group, Hoja = Leaf, Item = Leaf,
+        Obra = Root, SubTitulo = Group, SubtituloOTitulo = Group, Cuenta = Group, Partida = Group, UnidadDeObra = Group,
+        Tarea = Leaf, Concepto = Leaf, Renglon = Leaf, Analizable = Leaf
     }
 
     [TypeConverter(typeof(JalreRex.Commons.Localization.LocalizedEnumConverter))]
@@ -79,7 +81,12 @@ namespace JalreRex.Domain
         Maquinaria = Equipo,
         Subcontrato = SubContrato,
         ActividadSubContratada = SubContrato,
-        AvanceTarea = Avance
+        AvanceTarea = Avance,
+        Contrato = SubContrato,
+        ManoObra = ManoDeObra,
+        Subcontratos = SubContrato,
+        Servicio = SubContrato,
+        Maniobras = Flete
     }
     #endregion
 }

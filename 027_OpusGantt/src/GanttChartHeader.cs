@@ -25,6 +25,20 @@ namespace Opus.Gantt
         public GanttChartView GanttChartView => this.ganttChartView;
 
         /// <summary>
+        /// Occurs when the scale type, or in Hours mode the hour width, changes.
+        /// </summary>
+        [Category("Property Changed")]
+        public event EventHandler ScaleTypeChanged;
+
+        protected virtual void OnScaleTypeChanged(EventArgs e)
+        {
+            if (this.ScaleTypeChanged != null)
+            {
+                this.ScaleTypeChanged(this, e);
+            }
+        }
+
+        /// <summary>
         /// The chart view assigns itself here. Until it does, every scale and display property
         /// below throws NullReferenceException, because they read the view without a null check;
         /// only Schedule tolerates a missing view.

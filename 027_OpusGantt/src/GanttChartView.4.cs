@@ -8,6 +8,8 @@ namespace Opus.Gantt
 {
     public partial class GanttChartView : UserControl, INotifyPropertyChanged
     {
+        private GanttTreeList treeList;
+        private GanttColumn ganttColumn1;
 
         private bool IsVisible(TreeListNode node)
         {

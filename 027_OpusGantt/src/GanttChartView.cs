@@ -554,6 +554,46 @@ namespace Opus.Gantt
         private int countGanttUpdate;
         #endregion
 
+        #region Hit test, scroll hours and data
+
+        /// <summary>
+        /// What lies at a point of the chart area (client coordinates of the area).
+        /// </summary>
+        public HitTestInfo HitTest(int x, int y)
+        {
+            return ganttChartArea == null ? null : ganttChartArea.HitTest(x, y);
+        }
+
+        /// <summary>
+        /// The date of a horizontal scroll position, counted in hours from InitialDate.
+        /// </summary>
+        public DateTime DateHour(int hour)
+        {
+            return InitialDate.AddHours(hour);
+        }
+
+        /// <summary>
+        /// The data the tree is bound to.
+        /// </summary>
+        [Browsable(false)]
+        public object Data
+        {
+            get { return bindingSource == null ? null : bindingSource.DataSource; }
+        }
+
+        #endregion
+
+        #region PropertyChanged Event
+
+        [Category("Behavior"), Description("Occurs when a property of the control is changed")]
+        public virtual event PropertyChangedEventHandler PropertyChanged
+        {
+            add { propertyChangedHandler += value; }
+            remove { propertyChangedHandler -= value; }
+        }
+
+        #endregion
+
         #region Customized advance
 
         private string advanceStartMember;

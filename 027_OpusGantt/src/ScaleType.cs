@@ -13,6 +13,7 @@ namespace Opus.Gantt
 		MonthDays = 5,
 		MonthWeekNumbers = 6,
 		Month2Weeks = 7,
-		YearMonths = 8
+		YearMonths = 8,
+		Hours = 9
 	}
 }

@@ -6,6 +6,7 @@ namespace Opus.Control.Domain.Bodega
         Contrato,
         ContratoActividad,
         Agrupador,
-        OrdenDeTrabajo
+        OrdenDeTrabajo,
+        PorContrato = Contrato
     }
 }

@@ -3,6 +3,8 @@ namespace Opus.Control.Domain.Bodega
     public enum TipoDeDocumentoBodega
     {
         Entrada,
-        Salida
+        Salida,
+        EntradaDeBodega = Entrada,
+        SalidaDeBodega = Salida
     }
 }

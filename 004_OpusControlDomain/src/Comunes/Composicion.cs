@@ -10,6 +10,8 @@ namespace Opus.Control.Domain.Comunes
         /// <summary>
         /// Tiene componentes
         /// </summary>
-        Compuesto
+        Compuesto,
+        Basico = Simple,
+        Intermedio = Compuesto
     }
 }

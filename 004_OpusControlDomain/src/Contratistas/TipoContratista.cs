@@ -6,6 +6,7 @@ namespace Opus.Control.Domain.Contratistas
     [TypeConverter(typeof(LocalizedEnumConverter))]
     public enum TipoContratista
     {
-        SinDefinir, Subcontratista, Destajista, Proveedor, ProveedorServicios, Asalariado, Responsable
+        SinDefinir, Subcontratista, Destajista, Proveedor, ProveedorServicios, Asalariado, Responsable, ContratistaAbastecedor,
+        Abastecedor = Proveedor
     }
 }

@@ -7,6 +7,7 @@ namespace Opus.Control.Domain.Contratos
     public enum EstadoAnticipo
     {
         PorConfirmar,
-        Confirmado
+        Confirmado,
+        Otorgado = Confirmado
     }
 }

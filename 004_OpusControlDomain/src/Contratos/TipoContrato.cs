@@ -14,6 +14,18 @@ namespace Opus.Control.Domain.Contratos
         Suministro,
         MontoFijo,
         ConceptoGeneral,
-        Obra
+        Obra,
+        Precio_Unitario,
+        Precio_Unitario_Asesoria,
+        Unidades_De_Contrato,
+        Campo,
+        CampoInstalacion,
+        Adicional,
+        Generador,
+        Asignado,
+        Cliente,
+        Interno,
+        ServicioRelacionadoConLaObraPublica,
+        SubContrato = Subcontrato
     }
 }

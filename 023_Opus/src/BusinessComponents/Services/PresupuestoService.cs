@@ -11,7 +11,7 @@ using Opus.Control.Domain.Implementation;
 
 namespace Opus.BusinessComponents.Services
 {
-    public class PresupuestoService
+    public partial class PresupuestoService
     {
         public static (IList<Tarea> renglonesFiltrados, IList<Tarea> renglonesAgrupadores)
             ObtenAgrupadoresPorNivel(ProjectContext projectContext, int maxNivel)

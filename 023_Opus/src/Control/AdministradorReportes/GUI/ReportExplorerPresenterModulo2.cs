@@ -39,8 +39,8 @@ namespace Opus.Control.AdministradorReportes.GUI
             customParams.Add("DATABASENAME", drInfo.DataBaseName);
             // Credentials are passed encrypted, so the designer side must decrypt them with the
             // same encryption service.
-            customParams.Add("USERID", JalreRex.Commons.Services.EncryptionService.Encrypt(drInfo.UserId));
-            customParams.Add("PASSWORD", JalreRex.Commons.Services.EncryptionService.Encrypt(drInfo.Password));
+            customParams.Add("USERID", global::CatalogoGeneral.Utils.EncryptionService.Encrypt(drInfo.UserId));
+            customParams.Add("PASSWORD", global::CatalogoGeneral.Utils.EncryptionService.Encrypt(drInfo.Password));
             return customParams;
         }
 

@@ -10,6 +10,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
     {
         Ambos,
         Simples,
-        Compuestos
+        Compuestos,
+        Todo = Ambos
     }
 }

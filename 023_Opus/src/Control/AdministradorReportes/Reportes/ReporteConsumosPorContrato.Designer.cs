@@ -104,7 +104,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
         private void Reporte_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
         {
             var posicion = e.CurrentRow;
-            using (var session = ProjectDataContext.SessionProvider.OpenSession())
+            using (var session = ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
             {
                 var contrato = this.datosReporte.Contrato[posicion];
                 var movimientos = session.CreateCriteria<global::Opus.Control.Domain.Consumos.Consumo>()
@@ -137,7 +137,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
         {
             IList<Contrato> contratos;
             var imprimirTodo = Convert.ToBoolean(this.Parameters["ImprimirTodo"].Value);
-            using (var session = ProjectDataContext.SessionProvider.OpenSession())
+            using (var session = ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
             {
                 var criterio = session.CreateCriteria<Contrato>()
                     .Add(Restrictions.Or(Restrictions.Or(Restrictions.Eq("TipoContrato", TipoContrato.Campo), Restrictions.Eq("TipoContrato", TipoContrato.CampoInstalacion)), Restrictions.Eq("TipoContrato", TipoContrato.Adicional)));
@@ -172,7 +172,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
         /// </returns>
         protected override object GetParameterDataSource(string parameterName)
         {
-            using (var session = ProjectDataContext.SessionProvider.OpenSession())
+            using (var session = ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
             {
                 var criterio = session.CreateCriteria<Contrato>()
                     .Add(Restrictions.Or(Restrictions.Or(Restrictions.Eq("TipoContrato", TipoContrato.Campo), Restrictions.Eq("TipoContrato", TipoContrato.CampoInstalacion)), Restrictions.Eq("TipoContrato", TipoContrato.Adicional)));

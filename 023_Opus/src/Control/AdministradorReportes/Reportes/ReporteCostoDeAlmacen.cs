@@ -9,6 +9,7 @@ using JalreRex.Data;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
+using NHibernate;
 using NHibernate.Linq;
 using Opus.Control.Domain;
 using Opus.Control.Domain.Bodega;

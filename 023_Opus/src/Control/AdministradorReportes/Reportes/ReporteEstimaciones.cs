@@ -89,7 +89,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
 
 
                 var servicio = new ServicioReportesWBS<Tarea, int, TipoRenglon>(this, DetailReport,
-                    "Tarea.", "Tarea.", "RenglonPadre", "Agrupador", oid, a => a.LeftIndex);
+                    "Tarea.", "Tarea.", "RenglonPadre", "Agrupador", oid, a => a.LeftIndex, TipoRenglon.Tarea, false);
                 servicio.ProcesaReporteConWBS();
 
                 // The data source is assigned only after the WBS service has set up the detail

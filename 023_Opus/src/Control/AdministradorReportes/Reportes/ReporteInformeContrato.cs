@@ -443,7 +443,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
             // 
             this.ParamAmbito.Description = "Incluir los conceptos";
             this.ParamAmbito.Name = "ParamAmbito";
-            this.ParamAmbito.Type = typeof(Opus.Control.AdministradorReportes.Datos.AmbitoEstimacion);
+            this.ParamAmbito.Type = typeof(Opus.Control.AdministradorReportes.Reportes.AmbitoEstimacion);
             this.ParamAmbito.ValueInfo = "Todos";
             // 
             // Estimacion

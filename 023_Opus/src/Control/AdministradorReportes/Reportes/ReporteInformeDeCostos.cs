@@ -52,7 +52,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
             IList<Tarea> tareas;
          
 
-            using (ISession session = Opus.Control.Domain.ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
+            using (ISession session = ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
             {
                 tareas =
                  session.CreateCriteria<Tarea>()

@@ -329,7 +329,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
             // 
             this.ComposicionDeInsumo.Description = "Composición de insumos";
             this.ComposicionDeInsumo.Name = "ComposicionDeInsumo";
-            this.ComposicionDeInsumo.Type = typeof(Opus.Control.AdministradorReportes.ERRecursosComposicion);
+            this.ComposicionDeInsumo.Type = typeof(Opus.Control.AdministradorReportes.Reportes.ERRecursosComposicion);
             this.ComposicionDeInsumo.ValueInfo = "Basico";
             // 
             // IncluirMateriales
@@ -384,7 +384,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
             // 
             this.Agrupacion.Description = "Agrupar por";
             this.Agrupacion.Name = "Agrupacion";
-            this.Agrupacion.Type = typeof(Opus.Control.AdministradorReportes.ERRecursosAgrupacion);
+            this.Agrupacion.Type = typeof(Opus.Control.AdministradorReportes.Reportes.ERRecursosAgrupacion);
             this.Agrupacion.ValueInfo = "ETipoAgrupacion.SinAgrupar";
             // 
             // EncabezadoDeAgrupacion
@@ -407,7 +407,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
             // 
             this.Orden.Description = "Ordenar por";
             this.Orden.Name = "Orden";
-            this.Orden.Type = typeof(Opus.Control.AdministradorReportes.ERRecursosOrden);
+            this.Orden.Type = typeof(Opus.Control.AdministradorReportes.Reportes.ERRecursosOrden);
             this.Orden.ValueInfo = "PorClave";
             // 
             // FamiliaConDefault

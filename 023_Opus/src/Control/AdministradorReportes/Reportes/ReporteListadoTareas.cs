@@ -54,7 +54,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
 
             
 
-            using (ISession session = Opus.Control.Domain.ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
+            using (ISession session = ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
             {
                 var listaTareas = this.CargaDataSource();
 
@@ -110,7 +110,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
         /// </summary>
         private IList<Tarea> CargaDataSource()
         {
-            using (ISession session = Opus.Control.Domain.ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
+            using (ISession session = ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
             {
                 ICriteria QueryOver = session.CreateCriteria<Tarea>();
 
@@ -134,7 +134,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
         /// </summary>
         protected override object GetParameterDataSource(string parameterName)
         {
-                using (ISession session = Opus.Control.Domain.ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
+                using (ISession session = ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
                 {
                     var listaTareas = this.CargaDataSource();
 

@@ -175,7 +175,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
             // 
             // bindingSource
             // 
-            this.bindingSource.DataSource = typeof(Opus.Control.AdministradorReportes.Datos.Informe);
+            this.bindingSource.DataSource = typeof(Opus.Control.AdministradorReportes.Datos.DatosReporteOrdenesDeCambio);
             // 
             // PieDeReporte
             // 

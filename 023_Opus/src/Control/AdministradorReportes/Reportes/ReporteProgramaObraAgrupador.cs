@@ -318,7 +318,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
 			// 
 			this.FormatoEncabezados.Description = "Formato de los encabezados";
 			this.FormatoEncabezados.Name = "FormatoEncabezados";
-			this.FormatoEncabezados.Type = typeof(Opus.Control.AdministradorReportes.Servicios.FormatoEncabezados);
+			this.FormatoEncabezados.Type = typeof(Opus.Control.AdministradorReportes.Reportes.FormatoEncabezados);
 			this.FormatoEncabezados.ValueInfo = "Calendario";
 			// 
 			// ImprimirGuias

@@ -301,7 +301,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
             // 
             this.Escala.Description = "Escala";
             this.Escala.Name = "Escala";
-            this.Escala.Type = typeof(Opus.Control.AdministradorReportes.Reportes.ERSuministroEscala);
+            this.Escala.Type = typeof(Opus.Control.AdministradorReportes.Reportes.Periodicidad);
             this.Escala.ValueInfo = "Diaria";
             // 
             // FechaInicial
@@ -320,7 +320,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
             // 
             this.FormatoEncabezados.Description = "Formato de los encabezados";
             this.FormatoEncabezados.Name = "FormatoEncabezados";
-            this.FormatoEncabezados.Type = typeof(Opus.Control.AdministradorReportes.Reportes.ERFormatoEncabezados);
+            this.FormatoEncabezados.Type = typeof(Opus.Control.AdministradorReportes.Reportes.FormatoEncabezados);
             this.FormatoEncabezados.ValueInfo = "Calendario";
             // 
             // ImprimirGuias

@@ -106,7 +106,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
         private void Reporte_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
         {
             var posicion = e.CurrentRow;
-            using (var session = ProjectDataContext.SessionProvider.OpenSession())
+            using (var session = ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
             {
                 var material = this.datosReporte.Material[posicion];
                 var movimientos = session.CreateCriteria<MovimientoDeBodega>()
@@ -137,7 +137,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
         /// </returns>
         private IList<EstadoDeBodega> CargaDataSource(bool imprimirTodo)
         {
-            using (var session = ProjectDataContext.SessionProvider.OpenSession())
+            using (var session = ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
             {
                 var materiales = session.CreateCriteria<EstadoDeBodega>()
                     .SetFetchMode("Recurso", NHibernate.FetchMode.Eager)
@@ -173,7 +173,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
         /// </returns>
         protected override object GetParameterDataSource(string parameterName)
         {
-            using (var session = ProjectDataContext.SessionProvider.OpenSession())
+            using (var session = ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
             {
                 var materiales = session.CreateCriteria<EstadoDeBodega>()
                     .SetFetchMode("Recurso", NHibernate.FetchMode.Eager)
