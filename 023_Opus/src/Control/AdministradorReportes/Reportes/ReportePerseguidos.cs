@@ -158,7 +158,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
 
                     // DateTime.MaxValue asks for the output cost with no date cutoff, so every
                     // recorded movement counts toward the purchase price shown.
-                    p.PrecioDeCompra = this.movimientosDeBodegaServices.ObtenerCostoSalida(p, DateTime.MaxValue);
+                    p.PrecioDeCompra = this.movimientosDeBodegaServices.ObtenerCostoSalida(p, DateTime.MaxValue, null);
                 });
 
                 return dataSource;
