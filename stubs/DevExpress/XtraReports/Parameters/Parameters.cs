@@ -33,18 +33,36 @@ namespace DevExpress.XtraReports.Parameters
             set => this.value = Convert(value);
         }
 
-        /// <summary>The value as the designer writes it: a string converted to the parameter's type.</summary>
+        /// <summary>The value as the designer writes it: a string converted to the parameter's type (a bool may be written 0 or 1).</summary>
         public string ValueInfo
         {
             get => System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
             set => Value = value;
         }
 
+        /// <summary>
+        /// An enum value as the designer wrote it, bare or qualified ("Type.Member"); a name the
+        /// enum does not hold leaves the type's default value.
+        /// </summary>
+        private object ParseEnum(string s)
+        {
+            try
+            {
+                return Enum.Parse(type, s.Substring(s.LastIndexOf('.') + 1));
+            }
+            catch (ArgumentException)
+            {
+                return Activator.CreateInstance(type);
+            }
+        }
+
         private object Convert(object v)
         {
             if (v == null || type.IsInstanceOfType(v)) return v;
             var s = v as string;
-            if (type.IsEnum) return s != null ? Enum.Parse(type, s) : Enum.ToObject(type, v);
+            if (type.IsEnum) return s != null ? ParseEnum(s) : Enum.ToObject(type, v);
+            int flag;
+            if (s != null && type == typeof(bool) && int.TryParse(s, out flag)) return flag != 0;
             if (s != null) return TypeDescriptor.GetConverter(type).ConvertFromInvariantString(s);
             return System.Convert.ChangeType(v, type, System.Globalization.CultureInfo.InvariantCulture);
         }
