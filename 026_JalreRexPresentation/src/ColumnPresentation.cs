@@ -71,9 +71,6 @@ namespace JalreRex.Presentation
         /// <summary>El encabezado (Caption); sin él, el nombre de la columna.</summary>
         public virtual string HeaderCaption { get => Caption ?? ColumnName; set => Caption = value; }
 
-        /// <summary>Posición de la columna, desde 1; 0 la oculta.</summary>
-        public virtual int Position { get; set; }
-
         public virtual bool IsPrintable { get; set; } = true;
 
         /// <summary>Formato de los valores ("n2" o "{0:n2}").</summary>
