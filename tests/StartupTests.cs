@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using Castle.MicroKernel.Registration;
 using Castle.MicroKernel;
 using JalreRex.Commons.Services;
 using JalreRex.Dao;
@@ -11,6 +14,7 @@ using JalreRex.Windows.OPUSHelp;
 using JalreRex.Windows.ProjectSchema;
 using JalreRex.Windows.ProjectSchema.Interfaces;
 using JalreRex.Windows.ProjectSession;
+using JalreRex.Windows.UserInterfaceControls.ProjectExplorer;
 using Jalrerex.Container;
 using Opus.BusinessDomain.ProgramaDeObra;
 using Opus.BusinessDomain.Repositories;
@@ -71,6 +75,29 @@ namespace Tests
                 Assert.True(form.IsMdiContainer);
                 Assert.True(commands.Count > 90);
                 Assert.All(commands, c => Assert.True(form.CommandProvider.ContainsCommand(c.Id)));
+            }
+        }
+
+        [Fact]
+        public void AnOpenedSessionBecomesAProjectWindowWithItsSchemaInTheExplorer()
+        {
+            IocContainer.Instance.SetContainer(null);
+            var container = Program.Container;
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            container.Register(Component.For<PathProviderService>().Instance(new PathProviderService(folder, null, null, null, null, null, null)).Named("testPaths").IsDefault());
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProjectSchema.xml"), Path.Combine(folder, "ProjectSchema.xml"));
+            var obra = new ProjectSessionInfo { Path = "localhost", DataBaseName = "ObraAbierta", ProjectTypeId = "proyectoPropuesta" };
+            container.Resolve<ProjectSessionService>("projectInfoListService").SaveProjectSessionList(new List<ProjectSessionInfo> { obra });
+
+            using (var form = new MainForm(container))
+            {
+                var window = form.AbrirProyecto(obra.ProjectSessionId);
+
+                Assert.Single(form.MdiChildren);
+                Assert.Same(window, container.Resolve<ApplicationModel>().ProjectWindows.Selected);
+                Assert.Equal("ObraAbierta", window.Title);
+                Assert.NotNull(form.Controls.OfType<ProjectExplorer>().Single().FindByCommandKey(GlobalCommandKeys.ShowReportesExplorerCommand));
             }
         }
     }

@@ -11,11 +11,14 @@ namespace JalreRex.Windows
     using JalreRex.Windows.Commands.Executors;
     using JalreRex.Windows.Commands.Global;
     using JalreRex.Windows.EventsArgs;
+    using JalreRex.Windows.OPUSHelp;
     using JalreRex.Windows.ProjectContext;
     using JalreRex.Windows.UserInterfaceControls.ProjectExplorer;
     using JalreRex.Windows.UserInterfaceModel;
     using JalreRex.Windows.Views;
+    using Opus.Control.Aplicacion.Services.Dialog;
     using Opus.Planet.AdministradorReportes.Reportes;
+    using Opus.Planet.AdministradorReportes.UI;
 
     /// <summary>
     /// Ventana principal: contenedor MDI cuyos menús y barra de herramientas muestran los comandos
@@ -31,6 +34,8 @@ namespace JalreRex.Windows
         private readonly ApplicationModel applicationModel;
         private readonly OpusApplicationController applicationController;
         private readonly ProjectExplorerController projectExplorerController;
+        private readonly IWindsorContainer container;
+        private ReportExplorerViewModulo1 reportExplorerView;
         private readonly StatusStrip statusStrip;
         private readonly ToolStripProgressBar progressBar;
         private readonly Dictionary<string, IDocumentoWindows> documentos = new Dictionary<string, IDocumentoWindows>();
@@ -39,6 +44,7 @@ namespace JalreRex.Windows
 
         public MainForm(IWindsorContainer container)
         {
+            this.container = container;
             Text = "Jalrerex";
             IsMdiContainer = true;
             Size = new System.Drawing.Size(1024, 700);
@@ -59,6 +65,10 @@ namespace JalreRex.Windows
             AlEjecutar(GlobalCommandKeys.TileWindowsVerticallyCommand, MdiLayout.TileVertical);
             AlEjecutar(nameof(CommandGlobalVentanasMosaicoHorizontal), MdiLayout.TileHorizontal);
             AlEjecutar(nameof(CommandGlobalVentanasMosaicoVertical), MdiLayout.TileVertical);
+            AlEjecutar(GlobalCommandKeys.ShowReportesExplorerCommand, MostrarExploradorDeReportes);
+            AlEjecutar(nameof(CommandGlobalVerExploradorDeReportes), MostrarExploradorDeReportes);
+            AlEjecutar(GlobalCommandKeys.ShowHelpCommand, MostrarAyuda);
+            AlEjecutar(nameof(CommandGlobalMostrarAyuda), MostrarAyuda);
 
             barManager = new BarManager();
             Bar menu = new Bar { BarName = "Menu principal" };
@@ -81,6 +91,14 @@ namespace JalreRex.Windows
                 {
                     herramientas.ItemLinks.Add(CrearBoton(command));
                 }
+            }
+            // Abrir obra, in the project menu (CommandResources22 holds its icon, ProyectoAbrirObra).
+            if (menus.ContainsKey("Proyecto"))
+            {
+                BarButtonItem abrirObra = new BarButtonItem { Name = "ProyectoAbrirObra", Caption = "Abrir obra" };
+                abrirObra.ItemClick += delegate { AbrirObra(); };
+                barManager.Items.Add(abrirObra);
+                menus["Proyecto"].ItemLinks.Add(abrirObra);
             }
             // Added before the bars, so the bars span the whole width above it.
             ProjectExplorer projectExplorer = new ProjectExplorer { Name = "projectExplorer", Dock = DockStyle.Left, Width = 250 };
@@ -379,10 +397,61 @@ namespace JalreRex.Windows
         /// </summary>
         private void AlEjecutar(string commandId, MdiLayout layout)
         {
+            AlEjecutar(commandId, () => LayoutMdi(layout));
+        }
+
+        private void AlEjecutar(string commandId, Action accion)
+        {
             if (commandManager.Commands.Contains(commandId))
             {
-                commandManager.Commands[commandId].Execute += delegate { LayoutMdi(layout); };
+                commandManager.Commands[commandId].Execute += delegate { accion(); };
             }
+        }
+
+        /// <summary>
+        /// Elige una obra de la lista de sesiones (035 AbrirProyectoDialog) y la abre.
+        /// </summary>
+        private void AbrirObra()
+        {
+            AbrirProyectoController controlador = new AbrirProyectoController();
+            controlador.MostrarDialogo();
+            if (controlador.Selectedproject != null)
+            {
+                AbrirProyecto(controlador.Selectedproject.SessionId);
+            }
+        }
+
+        /// <summary>
+        /// La obra abierta es una ventana de proyecto del modelo de la aplicación, cuya interfaz es
+        /// el contexto de la sesión; el explorador de proyecto la muestra con su esquema.
+        /// </summary>
+        public ProjectWindow AbrirProyecto(string projectSessionId)
+        {
+            IProjectContext projectContext = container.Resolve<JalreRex.Windows.ProjectContext.ProjectContextFactory>("projectContextFactory").GetProjectContext(projectSessionId);
+            ProjectWindow projectWindow = new ProjectWindow(projectSessionId, projectContext.ProjectTitle, 0) { UIInterface = projectContext };
+            applicationModel.AddItem(projectWindow);
+            applicationModel.ProjectWindows.Selected = projectWindow;
+            return projectWindow;
+        }
+
+        /// <summary>
+        /// El explorador de reportes del presupuesto, acoplado a la derecha.
+        /// </summary>
+        private void MostrarExploradorDeReportes()
+        {
+            if (reportExplorerView == null)
+            {
+                reportExplorerView = new ReportExplorerViewModulo1 { Name = "reportesExplorer", Dock = DockStyle.Right, Width = 300 };
+                Controls.Add(reportExplorerView);
+                reportExplorerView.Init();
+            }
+            reportExplorerView.Visible = true;
+            BringToFrontPanel(reportExplorerView.Name);
+        }
+
+        private void MostrarAyuda()
+        {
+            container.Resolve<HelpService>().ShowRelatedHelpTopic(string.Empty);
         }
 
         private BarButtonItem CrearBoton(Command command)

@@ -30,6 +30,7 @@ namespace Opus.Control.Aplicacion.Services.Dialog
         {
             CargarListaDeSesiones();
             IAbrirProyectoDialogo dialogo = CrearDialogo();
+            dialogo.EnlazarListaDeSesiones(listaDeSesiones);
             dialogo.SetItemFocused(Selectedproject);
             BuscarSesion(dialogo);
         }
@@ -40,6 +41,7 @@ namespace Opus.Control.Aplicacion.Services.Dialog
             // recursively until one matches or the user cancels.
             if (dialogo.Mostrar() == System.Windows.Forms.DialogResult.OK)
             {
+                Selectedproject = dialogo.ObtenerSesionSeleccionada();
                 var session = this.ObtenerNuevaSesion();
 
                 if (session.Count > 0)

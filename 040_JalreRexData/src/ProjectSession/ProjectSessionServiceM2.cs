@@ -27,6 +27,7 @@ namespace JalreRex.Data.ProjectSession
 
         public ProjectSessionServiceM2(string fileName)
         {
+            filePath = fileName;
         }
 
         public ProjectSessionServiceM2() : this(null)
@@ -52,9 +53,32 @@ namespace JalreRex.Data.ProjectSession
             set => filePath = value;
         }
 
+        /// <summary>
+        /// The sessions of the program's session list ("projectInfoListService"), one
+        /// DataRepositoryInfo each, named after their server as the InfoConexion constructor does.
+        /// </summary>
         public ProjectSessionList GetProjectSessionList()
         {
-            return null;
+            JalreRex.Windows.ProjectSession.ProjectSessionService service = Jalrerex.Container.IocContainer.Instance.GetContainer().Resolve<JalreRex.Windows.ProjectSession.ProjectSessionService>("projectInfoListService");
+            ProjectSessionList list = new ProjectSessionList();
+            foreach (ProjectSessionInfo info in service.GetProjectSessionList())
+            {
+                list.Add(new DataRepositoryInfo
+                {
+                    Name = new ServerConnectionIdentifier(info.Path, !info.IntegratedSecurity).ToString(),
+                    Title = info.Title,
+                    Path = info.Path,
+                    DataBaseName = info.DataBaseName,
+                    IntegratedSecurity = info.IntegratedSecurity,
+                    UserId = info.UserId,
+                    Password = info.Password,
+                    SessionId = info.ProjectSessionId,
+                    LastAccessDate = info.LastAccessDate,
+                    DatabaseVersion = info.DatabaseVersion,
+                    ProtectionString = info.ProtectionString
+                });
+            }
+            return list;
         }
 
         public void AddOrUpdateProjectSession(ProjectSessionList projectSessionList, DataRepositoryInfo dri)
