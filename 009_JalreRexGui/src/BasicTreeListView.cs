@@ -13,6 +13,7 @@ using JalreRex.Commons.Localization;
 using JalreRex.Data.Services;
 using JalreRex.Data.Services.UserDefinedFields;
 using JalreRex.Data.Services.UserDefinedFields.Expressions;
+using JalreRex.Commons.Services.Expressions;
 using JalreRex.Domain;
 using JalreRex.Gui.DataTransfer;
 using JalreRex.Gui.ViewControl;
@@ -30,7 +31,7 @@ namespace JalreRex.Gui
         /// <summary>
         /// Protected so derived views can reach the tree control directly.
         /// </summary>
-        protected JalreRexTreeControl treeList;
+        protected JalreRex.Windows.UserInterfaceControls.ViewControls.JalreRexTreeControl treeList;
         public DevExpress.XtraBars.BarButtonItem barButtonAddGroup;
         public DevExpress.XtraBars.BarButtonItem barButtonItemAgregarNextLevel;
         
@@ -298,7 +299,7 @@ namespace JalreRex.Gui
         {
             
         }
-        public virtual void MostrarNodosTipoAgrupador(EsAgrupadorDelegate esAgrupador)
+        public virtual void MostrarNodosTipoAgrupador(JalreRex.Windows.UserInterfaceControls.ViewControls.CalculateEsAgrupadorDelegate esAgrupador)
         {
             
         }

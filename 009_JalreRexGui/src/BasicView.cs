@@ -13,6 +13,7 @@ using JalreRex.Commons.Localization;
 using JalreRex.Data.Services;
 using JalreRex.Data.Services.UserDefinedFields;
 using JalreRex.Data.Services.UserDefinedFields.Expressions;
+using JalreRex.Commons.Services.Expressions;
 using JalreRex.Domain;
 using JalreRex.Gui.DataTransfer;
 using JalreRex.Gui.ViewPresentation;

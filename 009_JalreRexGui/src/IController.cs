@@ -7,6 +7,7 @@ using JalreRex.Gui.ViewControl;
 using JalreRex.Gui.DataTransfer;
 using JalreRex.Data.Services.UserDefinedFields;
 using JalreRex.Data.Services.UserDefinedFields.Expressions;
+using JalreRex.Commons.Services.Expressions;
 using JalreRex.Presentation;
 namespace JalreRex.Gui
 {

@@ -7,6 +7,7 @@ using JalreRex.Gui.UDFServices;
 using JalreRex.Gui.ViewPresentation;
 using JalreRex.Presentation;
 using JalreRex.Data.Services.UserDefinedFields.Expressions;
+using JalreRex.Commons.Services.Expressions;
 
 namespace JalreRex.Gui
 {

@@ -50,7 +50,7 @@ namespace Jalrerex.Container
                 return Items[id];
             }
             // A missing id throws rather than returning default(T).
-            throw new ApplicationException(string.Format("No existe un elemento con el id {0} en el contenedor", id));
+            throw new ContainerException(string.Format("No existe un elemento con el id {0} en el contenedor", id));
         }
 
         public void AddItem(string id, T item)

@@ -2,6 +2,9 @@ using System;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Collections.Generic;
+using IDataTransferHandler = JalreRex.Windows.Views.DataTransfer.IDataTransferHandler;
+using DataTransferOperation = JalreRex.Windows.Views.DataTransfer.DataTransferOperation;
+using IActiveTextEditorInfo = JalreRex.Windows.Views.DataTransfer.IActiveTextEditorInfo;
 
 namespace JalreRex.Gui.DataTransfer
 {
@@ -28,16 +31,21 @@ namespace JalreRex.Gui.DataTransfer
 		{
 			try
 			{
-				if (transferHandler.AllowDataTransferOperation(operation))
 				{
-					IDataObject dataObject=GetDataObjectForClipboard(operation);
-					// A single space stands in as the text form when there are no ids.
-					String idsStr=" ";
-					if (operation.TransferInfo!=null)
+					// The handler's transfer object travels wrapped in the data object; when it
+					// holds a TransferInfo (or TransferInfoPlus) its ids give the text form.
+					ViewDataDTO viewData=transferHandler.GetDataTransferObject(operation);
+					IDataObject dataObject=GetDataObjectForClipboard(viewData);
+					TransferInfo transferInfo=viewData?.DataTransferObject as TransferInfo;
+					TransferInfoPlus transferInfoPlus=viewData?.DataTransferObject as TransferInfoPlus;
+					// The handler's own text, or a single space, stands in as the text form when
+					// there are no ids.
+					String idsStr=transferHandler.GetDataTransferObjectAsString(operation) ?? " ";
+					if (transferInfo!=null || transferInfoPlus!=null)
 					{
-						if (operation.TransferInfo.Ids!=null)
+						if (transferInfo!=null && transferInfo.Ids!=null)
 						{
-							List<int> identificadores=operation.TransferInfo.Ids;
+							List<int> identificadores=transferInfo.Ids;
 							if (identificadores!=null && identificadores.Count>0)
 							{
 								// Ids are joined with ';', e.g. [4,7,9] gives "4;7;9".
@@ -48,9 +56,9 @@ namespace JalreRex.Gui.DataTransfer
 								}
 							}
 						}
-						else if ((operation.TransferInfo.Identificadores!=null) && (operation.TransferInfo.Identificadores.Count>0))
+						else if (transferInfoPlus!=null && (transferInfoPlus.Identificadores!=null) && (transferInfoPlus.Identificadores.Count>0))
 						{
-							Dictionary<string,List<int>>.Enumerator dd=operation.TransferInfo.Identificadores.GetEnumerator();
+							Dictionary<string,List<int>>.Enumerator dd=transferInfoPlus.Identificadores.GetEnumerator();
 							System.Collections.Generic.KeyValuePair<string,List<int>> valor;
 							while (dd.MoveNext())
 							{
@@ -102,28 +110,25 @@ namespace JalreRex.Gui.DataTransfer
 			return null;
 		}
 
-		private IDataObject GetDataObjectForClipboard(DataTransferOperation operation)
+		private IDataObject GetDataObjectForClipboard(ViewDataDTO viewData)
 		{
-			if (operation.DataTransferObjectNeeded)
+			if (viewData!=null)
 			{
-				object dataTransferObject=transferHandler.GetDataTransferObject(operation);
-				ViewDataDTO viewData;
-				if (dataTransferObject!=null)
-				{
-					if (operation.TransferInfo!=null)
-					{
-						viewData=new ViewDataDTO(null,transferHandler.DataViewName,dataTransferObject,operation.TransferInfo.Operation);
-					}
-					else
-					{
-						viewData=new ViewDataDTO(null,transferHandler.DataViewName,dataTransferObject,operation);
-					}
-					return ClipboardHelper.CreateSerializableDataObject(viewData);
-				}
+				return ClipboardHelper.CreateSerializableDataObject(viewData);
 			}
-			// When no transfer object is needed or the handler returns null, an empty data object
-			// is returned so that only the text form is set.
+			// When the handler returns no transfer object, an empty data object is returned so
+			// that only the text form is set.
 			return new DataObject();
+		}
+
+		/// <summary>
+		/// Wraps the object under its own runtime type, so readers ask for that type (ViewDataDTO).
+		/// </summary>
+		private static IDataObject CreateSerializableDataObject(object data)
+		{
+			DataObject dataObj=new DataObject();
+			dataObj.SetData(data.GetType(),data);
+			return dataObj;
 		}
 
 		/// <summary>
@@ -155,9 +160,13 @@ namespace JalreRex.Gui.DataTransfer
 		/// <returns>Returns true if given operation specified, is  successfully processed</returns>
 		public bool ExecuteActiveEditorOperation(DataTransferOperation operation)
 		{
-			DataTransferInfo info=new DataTransferInfo();
-			info.Operation=operation;
-			return transferHandler.ExecuteActiveEditorOperation(info);
+			IActiveTextEditorInfo editor=transferHandler.ActiveEditorInfo;
+			if (editor==null || !editor.IsEditorActive)
+			{
+				return false;
+			}
+			editor.ExecuteActiveEditorOperation(operation);
+			return true;
 		}
 	}
 }

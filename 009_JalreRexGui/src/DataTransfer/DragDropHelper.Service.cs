@@ -1,6 +1,8 @@
 using System;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using IDataTransferHandler = JalreRex.Windows.Views.DataTransfer.IDataTransferHandler;
+using DataTransferOperation = JalreRex.Windows.Views.DataTransfer.DataTransferOperation;
 
 namespace JalreRex.Gui.DataTransfer
 {
@@ -52,10 +54,7 @@ namespace JalreRex.Gui.DataTransfer
 			ViewDataDTO dto=(ViewDataDTO)e.Data.GetData(typeof(ViewDataDTO));
 			object dropTargetId=GetDropTargetId(sender,e);
 
-			DataTransferInfo transferInfo=new DataTransferInfo();
-			transferInfo.DropTargetId=dropTargetId;
-
-			dataTransferHandler.SetDataTransferObject(dto,transferInfo);
+			dataTransferHandler.ProcessDataTransferObject(dto,dropTargetId);
 		}
 
 		/// <summary>
@@ -65,15 +64,31 @@ namespace JalreRex.Gui.DataTransfer
 		/// <param name="operation">Data transfer operation to execute</param>
 		public void DoDragDrop(DragDropEffects dragDropEffects,DataTransferOperation operation)
 		{
-			if (dataTransferHandler.AllowDataTransferOperation(operation))
+			// A handler with nothing to transfer starts no drag.
+			ViewDataDTO viewData=dataTransferHandler.GetDataTransferObject(operation);
+			if (viewData!=null)
 			{
-				// operation.TransferInfo must be non-null here, unlike the clipboard path, which
-				// falls back to the operation itself.
-				ViewDataDTO viewData=new ViewDataDTO(null,dataTransferHandler.DataViewName,dataTransferHandler.GetDataTransferObject(operation),operation.TransferInfo.Operation);
 				IDataObject data=CreateSerializableDataObject(viewData);
 				// The dragDropEffects argument is ignored; every effect is always offered.
 				targetControl.DoDragDrop(data,DragDropEffects.All);
 			}
+		}
+
+		/// <summary>
+		/// Whether the control takes part in drag and drop; subclasses start no drag when it is off.
+		/// </summary>
+		public bool AllowDrop
+		{
+			get { return targetControl.AllowDrop; }
+			set { targetControl.AllowDrop=value; }
+		}
+
+		/// <summary>
+		/// Modifier keys held now, which choose the operation a drag carries.
+		/// </summary>
+		protected static Keys ModifierKeys
+		{
+			get { return Control.ModifierKeys; }
 		}
 
 		/// <summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using JalreRex.Data.Services.UserDefinedFields;
 using JalreRex.Data.Services.UserDefinedFields.Expressions;
+using JalreRex.Commons.Services.Expressions;
 
 namespace JalreRex.Gui.Expressions
 {

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using JalreRex.Data;
 using JalreRex.Data.Services.UserDefinedFields.Expressions;
+using JalreRex.Commons.Services.Expressions;
 
 namespace JalreRex.Gui.Expressions
 {

@@ -6,6 +6,7 @@ using System.Text;
 using JalreRex.Data;
 using JalreRex.Data.Services.UserDefinedFields;
 using JalreRex.Data.Services.UserDefinedFields.Expressions;
+using JalreRex.Commons.Services.Expressions;
 
 namespace JalreRex.Gui.Expressions
 {

@@ -6,6 +6,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using JalreRex.Commons.Localization;
 using JalreRex.Data;
+using Jalrerex.Commons.Services.Utility.DataBaseManagement;
 
 namespace JalreRex.Gui.SQLServersDialog {
       /// <summary>
@@ -37,22 +38,21 @@ namespace JalreRex.Gui.SQLServersDialog {
             public ICarpetaDeDatosView CarpetaDeDatosView => seleccionaCarpetaDatosView1;
 
             /// <summary>
-            /// Casts the selected index straight to the enum, so radio item order must match the
-            /// enum values; no selection gives -1.
+            /// The selected radio item's value: a server connection or a local data folder.
             /// </summary>
-            public DataRepositoryType TipoRepositorio =>
-                  (DataRepositoryType)radioGroupTipoRepositorio.SelectedIndex;
+            public DataServerType TipoRepositorio =>
+                  (DataServerType)radioGroupTipoRepositorio.EditValue;
 
             private void ConfigurarRepositorioDialog_Load(object sender, EventArgs e) {
                   // Runs on Load and on every selection change so the panels match even the
                   // initial selection.
-                  groupControlConexion.Visible = TipoRepositorio == DataRepositoryType.SQLServer2000;
-                  groupControlCarpeta.Visible = TipoRepositorio == DataRepositoryType.MicrosoftAccess2003;
+                  groupControlConexion.Visible = TipoRepositorio == DataServerType.Server;
+                  groupControlCarpeta.Visible = TipoRepositorio == DataServerType.LocalDB;
             }
 
             private void radioGroupTipoRepositorio_SelectedIndexChanged(object sender, EventArgs e) {
-                  groupControlConexion.Visible = TipoRepositorio == DataRepositoryType.SQLServer2000;
-                  groupControlCarpeta.Visible = TipoRepositorio == DataRepositoryType.MicrosoftAccess2003;
+                  groupControlConexion.Visible = TipoRepositorio == DataServerType.Server;
+                  groupControlCarpeta.Visible = TipoRepositorio == DataServerType.LocalDB;
             }
 
             private void ButtonAceptarClick(object sender, EventArgs e) {
@@ -104,8 +104,8 @@ namespace JalreRex.Gui.SQLServersDialog {
                   radioGroupTipoRepositorio.Dock = DockStyle.Fill;
                   radioGroupTipoRepositorio.Name = "radioGroupTipoRepositorio";
                   radioGroupTipoRepositorio.Properties.Items.AddRange(new[] {
-                        new RadioGroupItem(0, "SQL Server"),
-                        new RadioGroupItem(1, "Microsoft Access")
+                        new RadioGroupItem(DataServerType.Server, "SQL Server"),
+                        new RadioGroupItem(DataServerType.LocalDB, "Microsoft Access")
                   });
                   radioGroupTipoRepositorio.SelectedIndex = 0;
                   radioGroupTipoRepositorio.SelectedIndexChanged += radioGroupTipoRepositorio_SelectedIndexChanged;

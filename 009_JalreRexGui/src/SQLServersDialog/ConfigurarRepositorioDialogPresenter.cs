@@ -35,10 +35,10 @@ namespace JalreRex.Gui.SQLServersDialog {
             public InfoConexion Conexion {
                   get {
                         switch(dialogo.TipoRepositorio) {
-                              case DataRepositoryType.SQLServer2000: {
+                              case DataServerType.Server: {
                                     return conexionSqlServerView.GetInfo();
                               }
-                              case DataRepositoryType.MicrosoftAccess2003: {
+                              case DataServerType.LocalDB: {
                                     return seleccionaCarpetaDatosView.GetInfo();
                               }
                         }

@@ -11,6 +11,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraLayout;
 
 using JalreRex.Data.Services.UserDefinedFields;
+using JalreRex.Windows.UserInterfaceControls.AduService;
 using System.Collections.Generic;
 
 namespace JalreRex.Gui.UDFServices

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using JalreRex.Data.Services.UserDefinedFields;
-using JalreRex.Data.Services.UserDefinedFields.DbAccess;
+using JalreRex.Commons.Services.DbAccess;
 using JalreRex.Gui.Expressions;
 
 namespace JalreRex.Gui.UDFServices

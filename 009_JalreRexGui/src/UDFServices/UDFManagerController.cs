@@ -16,6 +16,8 @@ using JalreRex.Gui.Expressions;
 using JalreRex.Gui.ViewPresentation;
 using JalreRex.Presentation;
 using Jalrerex.Container;
+using DalServiceParameters = JalreRex.Dao.DalServiceParameters;
+using IDataSessionProvider = JalreRex.Dao.IDataSessionProvider;
 
 namespace JalreRex.Gui.UDFServices
 {
