@@ -2,21 +2,18 @@ using System;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using IDataTransferHandler = JalreRex.Windows.Views.DataTransfer.IDataTransferHandler;
-using DataTransferOperation = JalreRex.Windows.Views.DataTransfer.DataTransferOperation;
-using IActiveTextEditorInfo = JalreRex.Windows.Views.DataTransfer.IActiveTextEditorInfo;
 
 namespace JalreRex.Gui.DataTransfer
 {
 	public sealed partial class ClipboardHelper
 	{
-		private IDataTransferHandler transferHandler;
+		private JalreRex.Windows.Views.DataTransfer.IDataTransferHandler transferHandler;
 
 		/// <summary>
 		/// Creates new instance of Clipboard helper.
 		/// </summary>
 		/// <param name="dataTransferHandler">Data transfer handler implementation</param>
-		public ClipboardHelper(IDataTransferHandler dataTransferHandler)
+		public ClipboardHelper(JalreRex.Windows.Views.DataTransfer.IDataTransferHandler dataTransferHandler)
 		{
 			this.transferHandler=dataTransferHandler;
 		}
@@ -27,7 +24,7 @@ namespace JalreRex.Gui.DataTransfer
 		/// semicolon separated ids.
 		/// </summary>
 		/// <param name="operation">Data transfer operation info</param>
-		public void SetClipboard(DataTransferOperation operation)
+		public void SetClipboard(JalreRex.Windows.Views.DataTransfer.DataTransferOperation operation)
 		{
 			try
 			{
@@ -158,9 +155,9 @@ namespace JalreRex.Gui.DataTransfer
 		/// </summary>
 		/// <param name="operation"> specify which operation shuld be executed. Can be DataTransferOperation.Copy or DataTransferOperation.Paste</param>
 		/// <returns>Returns true if given operation specified, is  successfully processed</returns>
-		public bool ExecuteActiveEditorOperation(DataTransferOperation operation)
+		public bool ExecuteActiveEditorOperation(JalreRex.Windows.Views.DataTransfer.DataTransferOperation operation)
 		{
-			IActiveTextEditorInfo editor=transferHandler.ActiveEditorInfo;
+			JalreRex.Windows.Views.DataTransfer.IActiveTextEditorInfo editor=transferHandler.ActiveEditorInfo;
 			if (editor==null || !editor.IsEditorActive)
 			{
 				return false;

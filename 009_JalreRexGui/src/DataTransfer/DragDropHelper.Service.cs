@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using IDataTransferHandler = JalreRex.Windows.Views.DataTransfer.IDataTransferHandler;
-using DataTransferOperation = JalreRex.Windows.Views.DataTransfer.DataTransferOperation;
 
 namespace JalreRex.Gui.DataTransfer
 {
@@ -18,14 +16,14 @@ namespace JalreRex.Gui.DataTransfer
 		/// <summary>
 		/// Data transfer handler assigned to this helper.
 		/// </summary>
-		protected IDataTransferHandler dataTransferHandler;
+		protected JalreRex.Windows.Views.DataTransfer.IDataTransferHandler dataTransferHandler;
 
 		/// <summary>
 		/// Creates new instance of helper.
 		/// </summary>
 		/// <param name="control">Control that should implement drag and drop functionality.</param>
 		/// <param name="dataTransferHandler">Data transfer handler</param>
-		public DragDropHelper(Control control,IDataTransferHandler dataTransferHandler)
+		public DragDropHelper(Control control,JalreRex.Windows.Views.DataTransfer.IDataTransferHandler dataTransferHandler)
 		{
 			this.targetControl=control;
 			this.dataTransferHandler=dataTransferHandler;
@@ -62,7 +60,7 @@ namespace JalreRex.Gui.DataTransfer
 		/// </summary>
 		/// <param name="dragDropEffects">Window drag and drop effect</param>
 		/// <param name="operation">Data transfer operation to execute</param>
-		public void DoDragDrop(DragDropEffects dragDropEffects,DataTransferOperation operation)
+		public void DoDragDrop(DragDropEffects dragDropEffects,JalreRex.Windows.Views.DataTransfer.DataTransferOperation operation)
 		{
 			// A handler with nothing to transfer starts no drag.
 			ViewDataDTO viewData=dataTransferHandler.GetDataTransferObject(operation);

@@ -1,5 +1,7 @@
 using DevExpress.XtraEditors;
 using JalreRex.Windows.OPUSHelp;
+using JalreRex.Gui;
+using JalreRex.Gui.UDFServices;
 
 using JalreRex.Commons.Services.Adu.Interfaces;
 

@@ -1,3 +1,5 @@
+using JalreRex.Gui;
+
 namespace JalreRex.Windows.UserInterfaceControls.Expressions
 {
     partial class EditExpressionColumnDialog
@@ -23,7 +25,7 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
             this.groupFormula = new DevExpress.XtraEditors.GroupControl();
             this.buttonFormula = new DevExpress.XtraEditors.ButtonEdit();
             this.groupColumn = new DevExpress.XtraEditors.GroupControl();
-            this.editColumnSmartPart = new JalreRex.Windows.UserInterfaceControls.AduService.EditColumnSmartPart();
+            this.editColumnSmartPart = new JalreRex.Gui.UDFServices.EditColumnSmartPart();
             this.layoutControlGroup1 = new DevExpress.XtraLayout.LayoutControlGroup();
             this.itemColumnGroup = new DevExpress.XtraLayout.LayoutControlItem();
             this.itemFormula = new DevExpress.XtraLayout.LayoutControlItem();
@@ -287,7 +289,7 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
         private DevExpress.XtraLayout.LayoutControlGroup layoutControlGroup1;
         private DevExpress.XtraEditors.GroupControl groupFormula;
         private DevExpress.XtraEditors.GroupControl groupColumn;
-        private JalreRex.Windows.UserInterfaceControls.AduService.EditColumnSmartPart editColumnSmartPart;
+        private JalreRex.Gui.UDFServices.EditColumnSmartPart editColumnSmartPart;
         private DevExpress.XtraLayout.LayoutControlItem itemColumnGroup;
         private DevExpress.XtraLayout.LayoutControlItem itemFormula;
         private DevExpress.XtraEditors.SimpleButton buttonHelp;

@@ -23,6 +23,7 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls {
 
     using DevExpress.XtraEditors.Controls;
     using DevExpress.Utils.Drawing;
+    using JalreRex.Windows.UserInterfaceControls.BuscarDialog;
     using System.Drawing.Drawing2D;
     using DevExpress.XtraEditors.ViewInfo;
     using System.Globalization;

@@ -17,12 +17,13 @@ using DevExpress.XtraBars;
 using JalreRex.Commons.Services;
 using JalreRex.Presentation;
 using JalreRex.Windows.Commands;
+using JalreRex.Windows.UserInterfaceControls.BuscarDialog;
 using JalreRex.Windows.Views;
 using JalreRex.Windows.Views.DataTransfer;
 
 namespace JalreRex.Windows.UserInterfaceControls.ViewControls
 {
-    public class BaseTreeView : BaseColumnView, IActiveTextEditorInfo, ITreeView
+    public class BaseTreeView : BaseColumnView, IActiveTextEditorInfo, ITreeView, IColumnsView
     {
         private int decimales;
         private System.ComponentModel.IContainer components;

@@ -7,6 +7,7 @@ using DevExpress.XtraEditors;
 using JalreRex.Commons.Services.Adu;
 using JalreRex.Commons.Services.Reporting;
 using JalreRex.Commons.Services.Reporting.Custom;
+using JalreRex.Commons.Services.Reporting.IU;
 using Jalrerex.Commons.Services.VisualReporting;
 using JalreRex.Presentation;
 using JalreRex.Presentation.Reporting;
@@ -15,7 +16,9 @@ using JalreRex.Windows.Commands;
 using JalreRex.Windows.ProjectContext;
 using JalreRex.Windows.UserInterfaceModel;
 using JalreRex.Windows.UserInterfaceControls.ViewControls;
+using JalreRex.Windows.UserInterfaceControls.BuscarDialog;
 using JalreRex.Windows.Views.DataTransfer;
+using ViewDataDTO = JalreRex.Gui.DataTransfer.ViewDataDTO;
 using Jalrerex.Container;
 
 namespace JalreRex.Windows.Views.Base

@@ -6,6 +6,8 @@ using JalreRex.Commons.Services;
 using JalreRex.Windows.Commands;
 using JalreRex.Windows.ProjectContext;
 using JalreRex.Windows.Views.DataTransfer;
+using ViewDataDTO = JalreRex.Gui.DataTransfer.ViewDataDTO;
+using ClipboardHelper = JalreRex.Gui.DataTransfer.ClipboardHelper;
 using System;
 using System.Collections.Generic;
 
