@@ -5,11 +5,10 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
 {
-    public class PopupMenu : Component, ISupportInitialize
+    public class PopupMenu : PopupMenuBase, ISupportInitialize
     {
         public PopupMenu()
         {
-            LinksPersistInfo = new LinkPersistInfoCollection(ItemLinks);
         }
 
         public PopupMenu(IContainer container)
@@ -21,10 +20,6 @@ namespace DevExpress.XtraBars
         public string Name { get; set; }
 
         public BarManager Manager { get; set; }
-
-        public BarItemLinkCollection ItemLinks { get; } = new BarItemLinkCollection();
-
-        public LinkPersistInfoCollection LinksPersistInfo { get; }
 
         public event CancelEventHandler BeforePopup;
 

@@ -234,7 +234,7 @@ namespace JalreRex.Windows.UserInterfaceControls.AduService
             if (!jalreRexErrorProvider.HasErrors)
             {
                 bool result = XtraMessageBox.Show(string.Format("¿Está seguro de que desea borrar el campo {0}?", column.Caption),
-                                                        Application.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK;
+                                                        System.Windows.Forms.Application.ProductName, MessageBoxButtons.OKCancel, MessageBoxIcon.Asterisk) == DialogResult.OK;
 
                 if (result)
                 {

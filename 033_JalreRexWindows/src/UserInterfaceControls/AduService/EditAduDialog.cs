@@ -1,5 +1,6 @@
 using DevExpress.XtraEditors;
 using JalreRex.Windows.OPUSHelp;
+using JalreRex.Windows.Properties;
 using JalreRex.Gui;
 using JalreRex.Gui.UDFServices;
 

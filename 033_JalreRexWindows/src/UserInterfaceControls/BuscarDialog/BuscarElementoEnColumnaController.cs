@@ -34,7 +34,7 @@ namespace JalreRex.Windows.UserInterfaceControls.BuscarDialog
                 dialog.BuscarSiguiente += (sender, e) =>
                 {
                     if (!Buscar(dialog.Criterios))
-                        XtraMessageBox.Show(dialog, "No se encontraron más coincidencias.", dialog.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        XtraMessageBox.Show("No se encontraron más coincidencias.", dialog.Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 };
                 dialog.ShowDialog(((Control)view).FindForm());
             }

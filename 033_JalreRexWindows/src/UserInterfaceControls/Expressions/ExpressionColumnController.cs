@@ -64,7 +64,7 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
             
             // Lets pending window messages run after the modal dialog closes and the wait cursor
             // is restored.
-            Application.DoEvents();
+            System.Windows.Forms.Application.DoEvents();
             return result;
         }
 
@@ -155,7 +155,7 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
             bool result = controller.ShowEditExpressionDialog();
             if(result)
             {
-                Application.DoEvents();
+                System.Windows.Forms.Application.DoEvents();
                 // The column is saved only when the edit dialog reports success.
                 this.AddExpressionColumn(controller.AduInfo);
             }

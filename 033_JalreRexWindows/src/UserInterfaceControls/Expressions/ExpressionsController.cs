@@ -4,7 +4,7 @@ using System.Collections.Specialized;
 using System.Linq;
 using System.Windows.Forms;
 using JalreRex.Commons.Services.Expressions;
-using JalreRex.Data.Services.UserDefinedFields.Expressions;
+using FunctionCategoryDescriptor = JalreRex.Data.Services.UserDefinedFields.Expressions.FunctionCategoryDescriptor;
 
 using JalreRex.Windows.Commons;
 

@@ -211,7 +211,7 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls
             {
                 XtraMessageBox.Show(
                     "Algunos campos calculados presentan errores en la evaluación, Por favor verifique que sus fórmulas sean correctas",
-                    Application.ProductName);
+                    System.Windows.Forms.Application.ProductName);
             }
         }
 

@@ -43,7 +43,11 @@ namespace JalreRex.Windows.Views.Base
 			IocContainer iocContainer = IocContainer.Instance;
 			// controllerArguments are handed to the container as extra arguments for building the
 			// controller.
-			IViewController viewController = iocContainer.GetContainer().Resolve<IViewController>(commandKey, controllerArguments);
+			Castle.MicroKernel.Arguments arguments = new Castle.MicroKernel.Arguments();
+			if (controllerArguments != null)
+				foreach (DictionaryEntry entry in controllerArguments)
+					arguments[entry.Key] = entry.Value;
+			IViewController viewController = iocContainer.GetContainer().Resolve<IViewController>(commandKey, arguments);
 			viewController.ProjectContext = GetProjectContext(projectSessionId);
 			viewController.View.ViewContext.ViewDescriptorInfo = viewDescriptorInfo;
 			viewController.InitController();
