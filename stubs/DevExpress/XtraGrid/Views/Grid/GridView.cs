@@ -189,6 +189,27 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>Opens the form that lists the hidden columns; double-clicking one shows it again.</summary>
+        /// <summary>Writes the visible columns' captions and every row's display texts to the stream, tab-separated, one row a line; the stream stays open.</summary>
+        public void ExportToText(System.IO.Stream stream)
+        {
+            System.IO.StreamWriter writer = new System.IO.StreamWriter(stream, System.Text.Encoding.UTF8, 1024, true);
+            string[] cells = new string[VisibleColumns.Count];
+            for (int i = 0; i < cells.Length; i++)
+            {
+                cells[i] = VisibleColumns[i].Caption;
+            }
+            writer.WriteLine(string.Join("\t", cells));
+            for (int row = 0; row < RowCount; row++)
+            {
+                for (int i = 0; i < cells.Length; i++)
+                {
+                    cells[i] = GetRowCellDisplayText(row, VisibleColumns[i]);
+                }
+                writer.WriteLine(string.Join("\t", cells));
+            }
+            writer.Flush();
+        }
+
         public void ColumnsCustomization()
         {
             if (CustomizationForm == null || CustomizationForm.IsDisposed)
