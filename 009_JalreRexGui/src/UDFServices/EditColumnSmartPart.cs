@@ -289,6 +289,44 @@ namespace JalreRex.Gui.UDFServices
                     MessageBoxIcon.Error);
             }
         }
+
+        /// <summary>
+        /// Loads a user-defined column (ADU) into the editors; FillAduInfo writes the edits back
+        /// into it.
+        /// </summary>
+        public void LoadAduInfo(JalreRex.Commons.Services.Adu.Interfaces.IAduInfo aduInfo)
+        {
+            if (aduInfo == null)
+                throw new ArgumentNullException("aduInfo");
+            this.aduInfo = aduInfo;
+            textName.EditValue = aduInfo.DisplayName;
+            memoDescription.EditValue = aduInfo.Description;
+            memoComment.EditValue = aduInfo.Comment;
+            lookUpEditType.EditValue = aduInfo.DomainDataType;
+            int length;
+            if (Int32.TryParse(aduInfo.Length, out length))
+                spinLenght.EditValue = length;
+            typeChanged?.Invoke(lookUpEditType.EditValue, null);
+        }
+
+        /// <summary>
+        /// The loaded column, or a new one, with the editors' values; a new column takes its
+        /// field name from its name.
+        /// </summary>
+        internal JalreRex.Commons.Services.Adu.Interfaces.IAduInfo FillAduInfo()
+        {
+            JalreRex.Commons.Services.Adu.Interfaces.IAduInfo info = aduInfo ?? new JalreRex.Commons.Services.Adu.AduInfo();
+            info.DisplayName = textName.EditValue as string;
+            if (string.IsNullOrEmpty(info.FieldName))
+                info.FieldName = info.DisplayName;
+            info.Description = memoDescription.EditValue as string;
+            info.Comment = memoComment.EditValue as string;
+            info.DomainDataType = lookUpEditType.EditValue as string;
+            info.Length = spinLenght.EditValue == null ? null : spinLenght.EditValue.ToString();
+            return info;
+        }
+
+        private JalreRex.Commons.Services.Adu.Interfaces.IAduInfo aduInfo;
         #endregion
 
         protected override void Dispose(bool disposing)
