@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.DXErrorProvider;
+using JalreRex.Data;
+using Jalrerex.Commons.Services.Utility.DataBaseManagement;
 
 namespace JalreRex.Gui.SQLServersDialog
 {
@@ -76,6 +78,14 @@ namespace JalreRex.Gui.SQLServersDialog
         /// Propiedad donde retorna si se desea activar la conexion para que se interactue mediante <b>windows</b>
         /// </summary>
         public bool SeguridadIntegrada { get { return checkEditSeguirdadIntegrada.Checked; } }
+
+        /// <summary>
+        /// The server login entered, as connection details of a SQL Server.
+        /// </summary>
+        public InfoConexion GetInfo()
+        {
+            return new InfoConexion(Servidor, Usuario, Contrasenia, SeguridadIntegrada) { Type = DataRepositoryType.Server };
+        }
 
         #endregion
         #region ProtectedMethodos

@@ -9,5 +9,9 @@ namespace JalreRex.Gui.SQLServersDialog
     {
         string Carpeta { get; }
         string CarpetaPredefinida { set; }
+        /// <summary>
+        /// Connection details of a local data folder.
+        /// </summary>
+        InfoConexion GetInfo();
     }
 }

@@ -1,3 +1,5 @@
+using Jalrerex.Commons.Services.Utility.DataBaseManagement;
+
 namespace JalreRex.Gui.SQLServersDialog
 {
     /// <summary>
@@ -10,5 +12,9 @@ namespace JalreRex.Gui.SQLServersDialog
         string Usuario { get; }
         string Contrasenia { get; }
         bool SeguridadIntegrada { get; }
+        /// <summary>
+        /// Connection details of the server login entered.
+        /// </summary>
+        InfoConexion GetInfo();
     }
 }

@@ -2,6 +2,8 @@ using System;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
+using JalreRex.Data;
+using Jalrerex.Commons.Services.Utility.DataBaseManagement;
 
 
 namespace JalreRex.Gui.SQLServersDialog
@@ -55,6 +57,14 @@ namespace JalreRex.Gui.SQLServersDialog
             // This is write-only and has no default, so it must be assigned before Carpeta is
             // read.
             set { _carpetaPredefinida = value; }
+        }
+
+        /// <summary>
+        /// The chosen folder, as connection details of a local (LocalDB) data folder.
+        /// </summary>
+        public InfoConexion GetInfo()
+        {
+            return new InfoConexion(null, folder: Carpeta) { Type = DataRepositoryType.LocalDb };
         }
 
         #endregion
