@@ -24,6 +24,11 @@ namespace JalreRex.Presentation
 
         public virtual string Caption { get; set; }
 
+        /// <summary>
+        /// The grid header the column is shown under.
+        /// </summary>
+        public virtual IGridHeader Header { get; set; }
+
         public virtual bool Visible { get; set; }
 
         public virtual int VisibleIndex { get; set; }

@@ -24,7 +24,7 @@ namespace JalreRex.Presentation
         }
 
         [JsonConstructor]
-        protected ControlPresentation()
+        public ControlPresentation()
         {
         }
 
@@ -33,6 +33,37 @@ namespace JalreRex.Presentation
         public virtual string ViewName { get; set; }
 
         public virtual string PresentationName { get; set; }
+
+        /// <summary>
+        /// The view descriptor the presentation belongs to; the same value as ViewName.
+        /// </summary>
+        public virtual string DescriptorKey
+        {
+            get { return ViewName; }
+            set { ViewName = value; }
+        }
+
+        /// <summary>
+        /// The presentation's key among those of its descriptor; the same value as PresentationName.
+        /// </summary>
+        public virtual string PresentationKey
+        {
+            get { return PresentationName; }
+            set { PresentationName = value; }
+        }
+
+        public virtual Guid Id { get; set; }
+
+        public virtual Guid PresentationUuid { get; set; }
+
+        public virtual bool Active { get; set; }
+
+        /// <summary>
+        /// The layout as saved by the control (serialized text).
+        /// </summary>
+        public virtual string PresentationData { get; set; }
+
+        public virtual int RowHeight { get; set; }
 
         public virtual IList<ColumnPresentation> Columns
         {
@@ -62,6 +93,27 @@ namespace JalreRex.Presentation
             return column;
         }
 
+        /// <summary>
+        /// The column of that name, or null when the presentation has none.
+        /// </summary>
+        public virtual ColumnPresentation GetColumnPresentation(string columnName)
+        {
+            return GetColumnPresentation(columnName, false);
+        }
+
+        public virtual void AddColumn(ColumnPresentation column)
+        {
+            columns.Add(column);
+        }
+
+        /// <summary>
+        /// Saves a new presentation or updates a stored one, with its columns, in the session.
+        /// </summary>
+        public static void SaveOrUpdate(NHibernate.ISession session, ControlPresentation presentation)
+        {
+            session.SaveOrUpdate(presentation);
+        }
+
         public virtual object Clone()
         {
             return Copy<ControlPresentation>();
@@ -75,6 +127,9 @@ namespace JalreRex.Presentation
         {
             ControlPresentation copy = CreateControlPresentationForClone();
             copy.columns = columns.Select(column => column.CopyTo(copy)).ToList();
+            copy.Active = Active;
+            copy.PresentationData = PresentationData;
+            copy.RowHeight = RowHeight;
             return (T)copy;
         }
 

@@ -136,7 +136,7 @@ namespace JalreRex.Presentation
             // The session is opened from this service's own provider, not the destination
             // provider, so the transaction covers neither project's database writes; the
             // presentations are written only to the destination file by Save.
-            using (ISession session = sessionProvider.GetDataSession())
+            using (ISession session = sessionProvider.OpenSession())
             {
                 using (ITransaction transaction = session.BeginTransaction())
                 {
@@ -145,12 +145,12 @@ namespace JalreRex.Presentation
                     // fileNameOrigin; the return value of GetFileNameSafe is discarded, so the
                     // manager is built on that folder path.
                     FileUtils.GetFileNameSafe(fileNameOrigin = FileUtils.GetExecutingAssemblyPath() + @"\Assets\Presentations\Subproyectos",
-                        originSessionProvider.SessionId, ".xml", false, true);
+                        sourceSessionId, ".xml", false, true);
                     string fileNameDestino;
                     FileUtils.GetFileNameSafe(fileNameDestino = FileUtils.GetExecutingAssemblyPath() + @"\Assets\Presentations\Subproyectos",
-                        destinationSessionProvider.SessionId, ".xml", false, true);
+                        ProjectSessionId, ".xml", false, true);
                     FileUtils.GetFileNameSafe(FileUtils.GetExecutingAssemblyPath() + @"\Assets\Presentations\Subproyectos",
-                        "Copia de " + destinationSessionProvider.SessionId, ".xml", false, true);
+                        "Copia de " + ProjectSessionId, ".xml", false, true);
                     PersistentPresentationManager origenPresentationManager = new PersistentPresentationManager(fileNameOrigin);
                     PersistentPresentationManager destinationPresentationManager = new PersistentPresentationManager(fileNameDestino);
                     foreach (ControlPresentation viewPresentation in origenPresentationManager.Presentations)
@@ -158,7 +158,7 @@ namespace JalreRex.Presentation
                         // Headers in the destination list are remapped on every pass, so clones
                         // inserted earlier also get their headers rebuilt from the header factory.
                         FixEncabezadosEnPresentaciones(destinationPresentationManager.Presentations);
-                        PresentationService presentationService = new DefaultPresentationService(destinationSessionProvider.SessionId);
+                        PresentationService presentationService = new DefaultPresentationService(ProjectSessionId);
                         // Clones are inserted at the front in source order, so with 3 source
                         // presentations they occupy indexes 0, 1 and 2 ahead of the existing
                         // destination ones.
@@ -175,7 +175,7 @@ namespace JalreRex.Presentation
         public void ImportPresentationsFromFile()
         {
             string fileName;
-            if (Dialogs.OpenFileDialogBox("Seleccione la presentacion a importar", PresentationsConstants.FileFilters.Default,
+            if (Dialogs.Dialogs.OpenFileDialogBox("Seleccione la presentacion a importar", PresentationsConstants.FileFilters.Default,
                                           presentationPath, out fileName))
             {
                 // Creates a wait cursor helper without keeping or disposing the instance.
@@ -185,11 +185,11 @@ namespace JalreRex.Presentation
                 // surface as exceptions.
                 if (!ImportPresentationsFromFile(fileName))
                 {
-                    Dialogs.ShowErrorMessage("El archivo solicitado no existe.", "JalreRex .NET Common Library", MessageBoxButtons.OK);
+                    Dialogs.Dialogs.ShowErrorMessage("El archivo solicitado no existe.", "JalreRex .NET Common Library", MessageBoxButtons.OK);
                     return;
                 }
 
-                Dialogs.ShowInformationMessage("Nuevas presentaciones guardadas en el servidor.", "JalreRex .NET Common Library", MessageBoxButtons.OK);
+                Dialogs.Dialogs.ShowInformationMessage("Nuevas presentaciones guardadas en el servidor.", "JalreRex .NET Common Library", MessageBoxButtons.OK);
             }
         }
 
@@ -212,7 +212,7 @@ namespace JalreRex.Presentation
 
             // Persisting goes through a new DefaultPresentationService on the same session so the
             // concrete ReAttachAnotherObjectsToSession of that class is used.
-            PresentationService presentationService = new DefaultPresentationService(sessionProvider.SessionId);
+            PresentationService presentationService = new DefaultPresentationService(ProjectSessionId);
 
             presentationService.PersistirPresentaciones(presentaciones);
 
@@ -262,7 +262,7 @@ namespace JalreRex.Presentation
                 return;
 
             PersistentPresentationManager presentatiosManager = new PersistentPresentationManager(fileName);
-            using (ISession session = sessionProvider.GetDataSession())
+            using (ISession session = sessionProvider.OpenSession())
             {
                 IList adtPresentationExistentes = new ArrayList();
 
@@ -300,7 +300,7 @@ namespace JalreRex.Presentation
 
         private void PurgeEmptyPresentations()
         {
-            using (ISession session = sessionProvider.GetDataSession())
+            using (ISession session = sessionProvider.OpenSession())
             {
                 // Selects presentations with no columns at all; they cannot describe a layout.
                 IQuery query = session.CreateQuery("from ControlPresentation presentation " +
@@ -475,7 +475,7 @@ namespace JalreRex.Presentation
         {
             IDataSessionProvider sessionProvider = DataSessionContainer.Instance.GetDataSessionProvider(sessionId);
 
-            using (ISession session = sessionProvider.GetDataSession())
+            using (ISession session = sessionProvider.OpenSession())
             {
 
                 string hql = @"from ControlPresentation presentation left join fetch presentation.Columns
@@ -496,7 +496,7 @@ namespace JalreRex.Presentation
         {
             IDataSessionProvider sessionProvider = DataSessionContainer.Instance.GetDataSessionProvider(sessionId);
 
-            using (ISession session = sessionProvider.GetDataSession())
+            using (ISession session = sessionProvider.OpenSession())
             {
 
                 string hql = @"from ControlPresentation presentation left join fetch presentation.Columns
@@ -516,7 +516,7 @@ namespace JalreRex.Presentation
         {
             IDataSessionProvider sessionProvider = DataSessionContainer.Instance.GetDataSessionProvider(sessionId);
 
-            using (ISession session = sessionProvider.GetDataSession())
+            using (ISession session = sessionProvider.OpenSession())
             {
                 string hql = @"from ControlPresentation
                                     where DescriptorKey = :descriptorKey order by PresentationKey asc";
@@ -580,7 +580,7 @@ namespace JalreRex.Presentation
                     message += "\nPresentationKey: " + presentation.PresentationKey;
                 }
 
-                Dialogs.ShowErrorMessage(message + "\nExc:" + exc.Message, "Error en presentación.");
+                Dialogs.Dialogs.ShowErrorMessage(message + "\nExc:" + exc.Message, "Error en presentación.");
             }
         }
 
@@ -759,12 +759,12 @@ namespace JalreRex.Presentation
 
         public void DeletePresentationList()
         {
-            if ((Dialogs.ShowWarningWithOptions("¿Realmente desea eliminar todas las presentaciones?",
+            if ((Dialogs.Dialogs.ShowWarningWithOptions("¿Realmente desea eliminar todas las presentaciones?",
                "Eliminar presentaciones", MessageBoxButtons.YesNo) == DialogResult.Yes) == false)
                 return;
 
 
-            using (ISession session = sessionProvider.GetDataSession())
+            using (ISession session = sessionProvider.OpenSession())
             {
                 string hql = @"from ControlPresentation where DescriptorKey = :descriptorKey";
                 IQuery query = session.CreateQuery(hql);
@@ -790,7 +790,7 @@ namespace JalreRex.Presentation
             // This manager is built with an empty path and not used further.
             PersistentPresentationManager presentatiosManager = new PersistentPresentationManager(String.Empty);
 
-            using (ISession session = sessionProvider.GetDataSession())
+            using (ISession session = sessionProvider.OpenSession())
             {
                 using (ITransaction transaction = session.BeginTransaction())
                 {
@@ -827,7 +827,7 @@ namespace JalreRex.Presentation
         /// </summary>
         public void AddColumnToPresentation(string viewDescriptorName, string viewPresentationKey, string captionColumn, string fieldNameColumn, string formatStringColumn)
         {
-            using (ISession session = sessionProvider.GetDataSession())
+            using (ISession session = sessionProvider.OpenSession())
             {
                 string hql = @"from ControlPresentation presentation left join fetch presentation.Columns
                                     where presentation.DescriptorKey = :descriptorKey and presentation.PresentationKey = :presentationKey";
