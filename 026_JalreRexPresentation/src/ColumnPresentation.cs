@@ -29,6 +29,31 @@ namespace JalreRex.Presentation
         /// </summary>
         public virtual IGridHeader Header { get; set; }
 
+        public virtual string ToolTip { get; set; }
+
+        public virtual SortDirection SortOrder { get; set; }
+
+        public virtual string FormatString { get; set; }
+
+        public virtual TextAlignment HeaderTextAlign { get; set; }
+
+        public virtual TextAlignment CellTextAlign { get; set; }
+
+        /// <summary>
+        /// 1-based place of the column among the visible ones; 0 when hidden.
+        /// </summary>
+        public virtual int Position { get; set; }
+
+        /// <summary>
+        /// Whether the tree shows the column's totals on grouping rows.
+        /// </summary>
+        public virtual bool ShowOnGroup { get; set; }
+
+        /// <summary>
+        /// The grouping level the column's totals reach, as text.
+        /// </summary>
+        public virtual string Grouping { get; set; }
+
         public virtual bool Visible { get; set; }
 
         public virtual int VisibleIndex { get; set; }

@@ -18,7 +18,5 @@ namespace JalreRex.Presentation
         protected ControlColumnPresentation()
         {
         }
-
-        public virtual string FormatString { get; set; }
     }
 }

@@ -330,6 +330,14 @@ namespace JalreRex.Presentation
             private set { control = value; }
         }
 
+        /// <summary>
+        /// The key the control's presentations are stored under: the view descriptor's name.
+        /// </summary>
+        protected string ControlViewKey
+        {
+            get { return DescriptorName; }
+        }
+
         protected string ProjectSessionId
         {
             get { return projectSessionId; }

@@ -90,6 +90,14 @@ namespace JalreRex.Presentation
 			set { font = value; }
 		}
 
+		/// <summary>
+		/// Whether the row's font is bold.
+		/// </summary>
+		public virtual bool Bold
+		{
+			get { return Font != null && Font.Bold; }
+		}
+
 		public virtual Color Color
 		{
 			get { return color; }

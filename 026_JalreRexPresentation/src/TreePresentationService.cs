@@ -1,4 +1,5 @@
 using DevExpress.Utils;
+using DevExpress.XtraGrid;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.StyleFormatConditions;
@@ -20,7 +21,16 @@ namespace JalreRex.Presentation
         private string fieldNameNivelCompare;
         private TreeList TreeList
         {
-            get { return (TreeList)this.Control.Control; }
+            get { return (TreeList)this.Control; }
+        }
+
+        public TreePresentationService(TreeList treeList, string sessionId, string descriptorName, string fieldNameConceptoCompare,
+            object valueConceptoCompare, string fieldNameNivelCompare, string presentationPath)
+            : base(treeList, sessionId, descriptorName, presentationPath)
+        {
+            this.fieldNameConceptoCompare = fieldNameConceptoCompare;
+            this.valueConceptoCompare = valueConceptoCompare;
+            this.fieldNameNivelCompare = fieldNameNivelCompare;
         }
 
         protected override ControlPresentation CreateControlPresentation(string presentationKey)
@@ -34,7 +44,7 @@ namespace JalreRex.Presentation
 
         protected override void ApplyPresentationToControl(ControlPresentation presentation)
         {
-            base.ApplyPresentationToControl(presentation);
+            this.ApplyPresentationToColumns(presentation);
 
             this.ApplyPresentationToRowsAgrupador((TreeControlPresentation)presentation);
         }
@@ -111,9 +121,8 @@ namespace JalreRex.Presentation
             column.Caption = columnPresentation.Caption;
             column.ToolTip = columnPresentation.ToolTip;
             column.Visible = columnPresentation.Visible;
-            // Throws KeyNotFoundException if SortOrder has a value outside the three mapped
-            // entries.
-            column.SortOrder = SortMappings[columnPresentation.SortOrder];
+            // Reverse lookup on the values of the same table the copy direction reads by key.
+            column.SortOrder = SortMappings.Single(p => p.Value == columnPresentation.SortOrder).Key;
 
             if (!string.IsNullOrEmpty(columnPresentation.FormatString))
             {
@@ -124,7 +133,7 @@ namespace JalreRex.Presentation
             // Set column alignment
             // -- Header alignment
             KeyValuePair<DevExpress.Utils.HorzAlignment, TextAlignment> writeMapping =
-            TextAlignMappings.FirstOrDefault(p => p.Value == columnPresentation.HeaderTextAlign);
+            AlignmentMappings.FirstOrDefault(p => p.Value == columnPresentation.HeaderTextAlign);
             column.OptionsColumn.ReadOnly = true;
 
             // FirstOrDefault yields a default pair when no mapping matches, so an unmatched
@@ -133,7 +142,7 @@ namespace JalreRex.Presentation
                 column.AppearanceHeader.TextOptions.HAlignment = writeMapping.Key;
 
             // -- Cell alignment
-            writeMapping = TextAlignMappings.FirstOrDefault(p => p.Value == columnPresentation.CellTextAlign);
+            writeMapping = AlignmentMappings.FirstOrDefault(p => p.Value == columnPresentation.CellTextAlign);
 
             if (writeMapping.Key != HorzAlignment.Default)
                 column.AppearanceCell.TextOptions.HAlignment = writeMapping.Key;
@@ -208,7 +217,7 @@ namespace JalreRex.Presentation
         private StyleFormatCondition BasicConditionFormat(string fieldName,object valueCondition)
         {
             StyleFormatCondition formatCondition = new StyleFormatCondition();
-            formatCondition.Condition = FormatCondition.Equal;
+            formatCondition.Condition = FormatConditionEnum.Equal;
             formatCondition.Value1 = valueCondition;
             formatCondition.Appearance.Options.UseFont = true;
             return formatCondition;
@@ -225,8 +234,6 @@ namespace JalreRex.Presentation
 
         protected override void CopyControlPropertiesToPresentation(ControlPresentation presentation)
         {
-            base.CopyControlPropertiesToPresentation(presentation);
-
             if (this.Control != null)
             {
                 var columns =
@@ -256,12 +263,12 @@ namespace JalreRex.Presentation
 
             // Get header alignment
             KeyValuePair<DevExpress.Utils.HorzAlignment, TextAlignment> readMapping =
-            TextAlignMappings.FirstOrDefault(p => p.Key == column.AppearanceHeader.TextOptions.HAlignment);
+            AlignmentMappings.FirstOrDefault(p => p.Key == column.AppearanceHeader.TextOptions.HAlignment);
             // If the control alignment is not mapped, the default TextAlignment value is stored.
             columnPresentation.HeaderTextAlign = readMapping.Value;
 
             // Get cell alignment
-            readMapping = TextAlignMappings.FirstOrDefault(p => p.Key == column.AppearanceCell.TextOptions.HAlignment);
+            readMapping = AlignmentMappings.FirstOrDefault(p => p.Key == column.AppearanceCell.TextOptions.HAlignment);
             columnPresentation.CellTextAlign = readMapping.Value;
         }
 
