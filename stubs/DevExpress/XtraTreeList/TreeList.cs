@@ -169,11 +169,11 @@ namespace DevExpress.XtraTreeList
         }
 
         /// <summary>The visible columns, ordered by VisibleIndex.</summary>
-        public List<TreeListColumn> VisibleColumns
+        public VisibleColumnsList VisibleColumns
         {
             get
             {
-                List<TreeListColumn> visible = new List<TreeListColumn>();
+                VisibleColumnsList visible = new VisibleColumnsList();
                 foreach (TreeListColumn column in Columns)
                 {
                     if (column.Visible)
@@ -238,7 +238,31 @@ namespace DevExpress.XtraTreeList
 
         internal int HeaderHeight { get { return !OptionsView.ShowColumns ? 0 : ColumnPanelRowHeight > 0 ? ColumnPanelRowHeight : Font.Height + 8; } }
 
-        internal int IndicatorWidth { get { return OptionsView.ShowIndicator ? 30 : 0; } }
+        private int indicatorWidth = -1;
+
+        /// <summary>The width of the node indicator column; -1 gives the default width, and a hidden indicator takes none.</summary>
+        public int IndicatorWidth
+        {
+            get { return !OptionsView.ShowIndicator ? 0 : indicatorWidth >= 0 ? indicatorWidth : 30; }
+            set { indicatorWidth = value; }
+        }
+
+        public bool FindPanelVisible { get; set; }
+
+        public string FindFilterText { get; set; }
+
+        /// <summary>The visible column at the index, or null.</summary>
+        public TreeListColumn GetColumnByVisibleIndex(int visibleIndex)
+        {
+            VisibleColumnsList visible = VisibleColumns;
+            return visibleIndex >= 0 && visibleIndex < visible.Count ? visible[visibleIndex] : null;
+        }
+
+        /// <summary>Ends the pending edit of the focused node's record in its data source.</summary>
+        public void EndCurrentEdit()
+        {
+            (focusedNode?.record as System.ComponentModel.IEditableObject)?.EndEdit();
+        }
 
         #endregion
 
