@@ -822,6 +822,31 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls {
         }
 
         /// <summary>
+        /// The column header menu shows this view's items, which run through their commands, in
+        /// place of the grid's own; the header clicked is remembered as the selected one.
+        /// </summary>
+        private void GridView_ShowGridMenu(object sender, PopupMenuShowingEventArgs e) {
+            if (e.Menu == null || e.MenuType != DevExpress.XtraGrid.Menu.GridMenuType.Column)
+                return;
+            if (e.HitInfo != null && e.HitInfo.Column != null) selectedColumnHeaderName = e.HitInfo.Column.Name;
+
+            e.Menu.Items.Clear();
+            this.menuItemGridBestFitAllColumns.BeginGroup = false;
+            this.menuItemGridGroupPanel.BeginGroup = true;
+            this.menuItemShowFilterEditor.BeginGroup = true;
+            this.menuItemOrdenAscendente.BeginGroup = true;
+            e.Menu.Items.Add(this.menuItemGridColumnCustomization);
+            e.Menu.Items.Add(this.menuItemGridBestFitAllColumns);
+            e.Menu.Items.Add(this.menuItemGridGroupPanel);
+            e.Menu.Items.Add(this.menuItemShowFilterEditor);
+            e.Menu.Items.Add(this.menuItemClearFilter);
+            e.Menu.Items.Add(this.menuItemFiltrosAutomaticos);
+            e.Menu.Items.Add(this.menuItemPanelFilter);
+            e.Menu.Items.Add(this.menuItemOrdenAscendente);
+            e.Menu.Items.Add(this.menuItemOrdenDescendente);
+        }
+
+        /// <summary>
         /// Only a double click on a column header raises ItemDoubleClick and opens the view
         /// presentation; the header name is stored first so handlers can read it.
         /// </summary>

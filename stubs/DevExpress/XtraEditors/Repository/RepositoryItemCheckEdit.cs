@@ -3,6 +3,11 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItemCheckEdit : RepositoryItem
     {
+        public override ViewInfo.BaseEditViewInfo CreateViewInfo()
+        {
+            return new ViewInfo.CheckEditViewInfo(this);
+        }
+
         private string caption;
 
         public string Caption
