@@ -36,7 +36,7 @@ namespace JalreRex.Gui
         public DevExpress.XtraBars.BarButtonItem barButtonItemAgregarNextLevel;
         
         private DevExpress.XtraTreeList.Blending.XtraTreeListBlending xtraTreeListBlending1;
-        private DxTreeListState treeListState;
+        private JalreRex.Windows.UserInterfaceControls.ViewControls.DxTreeListState treeListState;
         private IList<TreeListNode> selectedNodes;
         private RepositoryItemButtonEdit udfImageRepository;
         /// <summary>
