@@ -83,8 +83,7 @@ namespace JalreRex.Windows.Views.Base
                 dialogo.Text = "Leer presentaciones del proyecto";
                 if (dialogo.ShowDialog() != DialogResult.OK)
                     return null;
-                int indice = proyectos.Count == 0 ? -1 : lista.Properties.Items.IndexOf(lista.EditValue);
-                return indice < 0 ? null : proyectos[indice];
+                return lista.SelectedIndex < 0 ? null : proyectos[lista.SelectedIndex];
             }
         }
     }
