@@ -4,6 +4,12 @@ using Jalrerex.Container;
 using Jalrerex.Windows.ProjectSession;
 using Castle.Windsor;
 using NHibernate;
+using NHibernate.Linq;
+using System.ComponentModel;
+using System.Resources;
+using System.Windows.Forms;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace JalreRex.Data
 {
@@ -21,6 +27,7 @@ namespace JalreRex.Data
         private IDataSessionProvider mCatalogSessionProvider;
         private DalServiceParameters mDalParameters;
         private ISession mSession;
+        private ITransaction mTransaction;
 
         #region Constructor(es)
 
@@ -76,6 +83,11 @@ namespace JalreRex.Data
         /// </summary>
         public ISession Session => mSession != null && mSession.IsOpen ? mSession : OpenSession();
 
+        /// <summary>
+        ///     Lecturas y escrituras de entidades sobre la sesión de trabajo.
+        /// </summary>
+        public UnitOfWork UnitOfWork => new UnitOfWork(Session);
+
         #endregion
 
         #region Método(s)
@@ -95,6 +107,96 @@ namespace JalreRex.Data
         public IQuery CreateQuery(string hql)
         {
             return Session.CreateQuery(hql);
+        }
+
+        /// <summary>
+        ///     La sesión de trabajo del contexto.
+        /// </summary>
+        public ISession GetSession()
+        {
+            return Session;
+        }
+
+        /// <summary>
+        ///     Inicia la transacción que confirman SaveChanges y SaveChangesAndClose.
+        /// </summary>
+        public ITransaction BeginTransaction()
+        {
+            mTransaction = Session.BeginTransaction();
+            return mTransaction;
+        }
+
+        /// <summary>
+        ///     Escribe los cambios pendientes y confirma la transacción iniciada, si la hay.
+        /// </summary>
+        public void SaveChanges()
+        {
+            Session.Flush();
+            if (mTransaction != null && mTransaction.IsActive)
+            {
+                mTransaction.Commit();
+            }
+
+            mTransaction = null;
+        }
+
+        /// <summary>
+        ///     Como SaveChanges, y después cierra la sesión de trabajo.
+        /// </summary>
+        public void SaveChangesAndClose()
+        {
+            SaveChanges();
+            Session.Close();
+        }
+
+        public void Save<T>(T entity)
+        {
+            Session.SaveOrUpdate(entity);
+        }
+
+        public void Delete(object entity)
+        {
+            Session.Delete(entity);
+        }
+
+        public void Refresh(object entity)
+        {
+            Session.Refresh(entity);
+        }
+
+        public IQueryable<T> Query<T>()
+        {
+            return Session.Query<T>();
+        }
+
+        public IQueryOver<T, T> QueryOver<T>() where T : class
+        {
+            return Session.QueryOver<T>();
+        }
+
+        public IList<T> GetAll<T>() where T : class
+        {
+            return Session.QueryOver<T>().List();
+        }
+
+        /// <summary>
+        ///     Aplica al control y a sus controles hijos los textos que los recursos de su clase
+        ///     guardan para la cultura de la interfaz; un control sin recursos queda como está.
+        /// </summary>
+        public void Localize(Control control)
+        {
+            try
+            {
+                var recursos = new ComponentResourceManager(control.GetType());
+                recursos.ApplyResources(control, "$this");
+                foreach (Control hijo in control.Controls)
+                {
+                    recursos.ApplyResources(hijo, hijo.Name);
+                }
+            }
+            catch (MissingManifestResourceException)
+            {
+            }
         }
 
         #endregion

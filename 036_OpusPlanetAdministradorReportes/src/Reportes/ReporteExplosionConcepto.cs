@@ -95,22 +95,22 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
                     TiposDeRecurso.Add(TipoDeRecurso.Herramienta);
                 }
                 if ((bool)IncluirEquipo.Value) {
-                    // Selecting equipment also brings in rental resources; there is no separate
-                    // switch for Renta.
+                    // Selecting equipment also brings in hourly-cost equipment; there is no separate
+                    // switch for it.
                     TiposDeRecurso.Add(TipoDeRecurso.Equipo);
-                    TiposDeRecurso.Add(TipoDeRecurso.Renta);
+                    TiposDeRecurso.Add(TipoDeRecurso.EquipoCostoHorario);
                 }
                 if ((bool)IncluirAuxiliares.Value) {
                     TiposDeRecurso.Add(TipoDeRecurso.Auxiliar);
                 }
                 if ((bool)IncluirMatrices.Value) {
-                    TiposDeRecurso.Add(TipoDeRecurso.Compuesto);
+                    TiposDeRecurso.Add(TipoDeRecurso.Concepto);
                 }
                 if ((bool)IncluirFletes.Value) {
                     TiposDeRecurso.Add(TipoDeRecurso.Flete);
                 }
                 if ((bool)IncluirSubcontratos.Value) {
-                    TiposDeRecurso.Add(TipoDeRecurso.Subcontrato);
+                    TiposDeRecurso.Add(TipoDeRecurso.Contrato);
                 }
 
                 // With every Incluir parameter false (the default for each), the list is empty and
@@ -133,7 +133,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
                 if ((ERExplosionConceptosOrden)Ordenarpor.Value == ERExplosionConceptosOrden.PorConcepto) {
                     var servicioWbs = new ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto>(
                         (ReportTelrovikBase)this, "Concepto.", "Concepto.", "RenglonPadre", "Agrupador",
-                        conceptos, m => m.Indice, TipoDeRenglonPresupuesto.Concepto, false);
+                        conceptos, m => m.Indice, TipoDeRenglonPresupuesto.PrecioUnitario, false);
                     servicioWbs.ProcesaReporteConWBS();
                     Bands.Remove(EncabezadoDeInsumo);
                     Bands.Remove(PieDeInsumo);
@@ -143,7 +143,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
                 } else {
                     // The WBS values are still generated here because the sort below uses
                     // Concepto.WBS as its last key, even though the item groups are removed.
-                    ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto>.GenerarWBS(conceptos, m => m.Indice, TipoDeRenglonPresupuesto.Concepto);
+                    ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto>.GenerarWBS(conceptos, m => m.Indice, TipoDeRenglonPresupuesto.PrecioUnitario);
                     Bands.Remove(EncabezadoDeAgrupador);
                     Bands.Remove(EncabezadoDeConcepto);
                     Bands.Remove(PieDeConcepto);
