@@ -14,6 +14,16 @@ namespace JalreRex.Gui.UDFServices
         private Type type;
 
         /// <summary>
+        /// Hands on to the provider the type had, adding the type's user-defined fields.
+        /// </summary>
+        public UdfTypeDescriptionProvider(Type type, List<IUserDefinedField> udfs)
+            : base(TypeDescriptor.GetProvider(type))
+        {
+            this.type = type;
+            this.udfs = udfs;
+        }
+
+        /// <summary>
         /// A new descriptor is built on every call, so it picks up the current udfs list.
         /// </summary>
         public override ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+using JalreRex.Commons.Data;
 using JalreRex.Data.Services.UserDefinedFields;
 
 namespace JalreRex.Gui.UDFServices
@@ -13,6 +14,18 @@ namespace JalreRex.Gui.UDFServices
     public class UdfTypeDescriptor : CustomTypeDescriptor
     {
         private List<PropertyDescriptor> customFields;
+
+        /// <summary>
+        /// One property per user-defined field, of the type its domain data type names.
+        /// </summary>
+        public UdfTypeDescriptor(ICustomTypeDescriptor parent, List<IUserDefinedField> udfs)
+            : base(parent)
+        {
+            var typeInfo = new CustomTypeInfo();
+            customFields = udfs.Select(udf => (PropertyDescriptor)new CustomPropertyDescriptor(typeInfo.CreateCustomProperty(
+                udf.FieldName, NHibernate.Type.TypeFactory.HeuristicType(udf.DomainDataType)?.ReturnedClass ?? typeof(object),
+                udf.DataObjectType, udf.Caption, udf.Formula, !udf.IsCalculated, null))).ToList();
+        }
 
         public override PropertyDescriptorCollection GetProperties()
         {

@@ -74,22 +74,22 @@ namespace AddinReporteadorControl2022
 
                 string projectId= System.Convert.ToString(customParams["PROJECTID"]);
 
-                JalreRex.Data.NHibernate.WorkSpaceDataSessionBuilder
-                    workSpaceDataSessionBuilder = new JalreRex.Data.NHibernate.WorkSpaceDataSessionBuilder(
-                        new JalreRex.Data.DataRepositoryInfo()
+                JalreRex.Data.DataRepositoryInfo dataRepositoryInfo = new JalreRex.Data.DataRepositoryInfo()
                         {
                             DataBaseName = System.Convert.ToString(customParams["DATABASENAME"]),
                             IntegratedSecurity = System.Convert.ToBoolean(customParams["INTEGRATEDSECURITY"]),
                             Path = System.Convert.ToString(customParams["PATH"]),
                             UserId = CatalogoGeneral.Utils.EncryptionService.Decrypt(System.Convert.ToString(customParams["USERID"])),
                             Password = CatalogoGeneral.Utils.EncryptionService.Decrypt(System.Convert.ToString(customParams["PASSWORD"]))
-                        });
+                        };
+                JalreRex.Windows.Commons.WorkSpaceDataSessionBuilder
+                    workSpaceDataSessionBuilder = new JalreRex.Windows.Commons.WorkSpaceDataSessionBuilder();
 
                 JalreRex.Dao.DalServiceParameters dalServiceParameters
-                    = workSpaceDataSessionBuilder.GetDalServiceParameters();
+                    = workSpaceDataSessionBuilder.GetDalServiceParameters(dataRepositoryInfo, null, null);
 
                 JalreRex.Dao.IDataSessionProvider dataSessionProvider
-                    = workSpaceDataSessionBuilder.BuildDataSessionProvider(projectId);
+                    = workSpaceDataSessionBuilder.BuildDataSessionProvider(dataRepositoryInfo, null, null);
 
                 JalreRex.Data.Services.UserDefinedFields.Implementation.UserDefinedFieldsService
                     userDefinedFieldsAdoNetService
