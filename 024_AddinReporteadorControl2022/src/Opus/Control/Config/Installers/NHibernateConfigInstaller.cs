@@ -94,11 +94,13 @@ namespace Opus.Control.Config.Installers
             // Windsor matches these keys by name to NHibernateConfigInfo's constructor parameters
             // or settable properties, so renaming a member there means renaming its key here.
             // Entities and mapping files are both named from the same assembly. Transient: each
-            // resolve builds a new NHibernateConfigInfo from these values.
+            // resolve builds a new NHibernateConfigInfo from these values. The configuration file
+            // is named as in App.config; WorkSpaceDataSessionBuilder reads it.
             container.Register(
                         Component
                             .For<JalreRex.Windows.Core.Configuration.NHibernateConfigInfo>()
-                            .DependsOn(Property.ForKey("EntitiesAssemblyName").Eq("Opus.Control.Domain"),
+                            .DependsOn(Property.ForKey("NHibernateConfigPath").Eq("hibernate.cfg.xml"),
+                                       Property.ForKey("EntitiesAssemblyName").Eq("Opus.Control.Domain"),
                                        Property.ForKey("MappingFilesAssembly").Eq("Opus.Control.Domain"),
                                        Property.ForKey("MappingFiles").Eq(this.mappings)
                                        )
