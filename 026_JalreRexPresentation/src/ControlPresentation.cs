@@ -58,6 +58,9 @@ namespace JalreRex.Presentation
 
         public virtual bool Active { get; set; }
 
+        /// <summary>Cómo se imprimen los renglones de la presentación.</summary>
+        public virtual TipoDeFormato TipoDeFormato { get; set; }
+
         /// <summary>
         /// The layout as saved by the control (serialized text).
         /// </summary>

@@ -12,6 +12,14 @@ namespace JalreRex.Presentation
         /// <summary>
         ///  Formato por columnas.
         /// </summary>
-        Columnas
+        Columnas,
+        /// <summary>
+        /// Cada nivel se imprime con el formato de su renglón en la vista.
+        /// </summary>
+        Tenue,
+        /// <summary>
+        /// Los agrupadores se imprimen en negritas.
+        /// </summary>
+        Fuerte
     }
 }

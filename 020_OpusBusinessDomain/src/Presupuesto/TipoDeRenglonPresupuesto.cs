@@ -14,6 +14,9 @@ namespace Opus.BusinessDomain.Presupuesto
         PrecioUnitario,
         Raiz,
         Auxiliar,
-        Concepto = PrecioUnitario
+        /// <summary>A concept added outside the original catalogue of the budget.</summary>
+        ConceptoExtra,
+        Concepto = PrecioUnitario,
+        Partida = Agrupador
     }
 }
