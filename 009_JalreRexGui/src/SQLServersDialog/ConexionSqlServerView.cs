@@ -80,6 +80,14 @@ namespace JalreRex.Gui.SQLServersDialog
         public bool SeguridadIntegrada { get { return checkEditSeguirdadIntegrada.Checked; } }
 
         /// <summary>
+        /// The server entered; this view names no database.
+        /// </summary>
+        public ConexionConBaseDeDatos ConexionConBD
+        {
+            get { return new ConexionConBaseDeDatos(DataServerType.Server.ToString(), Servidor, string.Empty); }
+        }
+
+        /// <summary>
         /// The server login entered, as connection details of a SQL Server.
         /// </summary>
         public InfoConexion GetInfo()

@@ -13,6 +13,10 @@ namespace JalreRex.Gui.SQLServersDialog
         string Contrasenia { get; }
         bool SeguridadIntegrada { get; }
         /// <summary>
+        /// Engine, server and database of the connection, or null while none is set.
+        /// </summary>
+        ConexionConBaseDeDatos ConexionConBD { get; }
+        /// <summary>
         /// Connection details of the server login entered.
         /// </summary>
         InfoConexion GetInfo();

@@ -6,6 +6,9 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
     public enum TipoDeExplosion {
         Recursos = 0,
         Actividades = 1,
+        PlanDeEjecucion = 2,
+        Multicontrato = 3,
+        Compleja = 4,
     }
 
     /// <summary>
@@ -27,7 +30,11 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
         /// </summary>
         RecursosBasicos = 0,
         RecursosCompuestos = 1,
-        PrimerNivel = 2
+        PrimerNivel = 2,
+        // The complete breakdown, down to the basic resources.
+        Total = RecursosBasicos,
+        Detallado = 3,
+        SinMontosTotales = 4
     }
 
     

@@ -9,6 +9,7 @@ using Opus.Control.Domain.PlanDeEjecucion;
 using Opus.Control.Domain.SolicitudesDeCompra;
 using JalreRex.Commons.Localization;
 using JalreRex.Gui;
+using JalreRex.Domain;
 using Opus.Control.Domain;
 using Opus.Control.Dialog;
 
@@ -34,7 +35,7 @@ namespace Opus.Control.Aplicacion.Services.SolicitudesDeCompra
         public SolicitudDeCompraDialogController(ProjectContext projectContext)
         {
             this.projectContext = projectContext;
-            selector = new GridSelectorDialogController<Tarea>(projectContext);
+            selector = new GridSelectorDialogController<Tarea>(projectContext.ProjectDataContext);
 
             // Read once at construction; later changes to the parameter are not seen by this
             // instance.
@@ -54,17 +55,17 @@ namespace Opus.Control.Aplicacion.Services.SolicitudesDeCompra
 
         internal IList<Contrato> ObtenContratos()
         {
-            // The list is changed in place below, so the result depends on GetAllOf returning a
+            // The list is changed in place below, so the result depends on GetAll returning a
             // list that may be modified.
-            IList<Contrato> contratos = projectContext.PersistenceSession.GetAllOf<Contrato>();
+            IList<Contrato> contratos = projectContext.ProjectDataContext.GetAll<Contrato>();
             // Drops every contract already used as base document by any request, the current one
             // included. With contracts 1, 2, 3 and requests based on 2 and 3, only 1 is left.
-            projectContext.PersistenceSession.GetAllOf<SolicitudDeCompra>().ForEach(
+            projectContext.ProjectDataContext.GetAll<SolicitudDeCompra>().ToList().ForEach(
                 delegate(SolicitudDeCompra s)
                 {
-                    // Matched by Id, not by reference, since the request's DocumentoBase may be a
+                    // Matched by Id, not by reference, since the request's contract may be a
                     // different instance from the loaded contract.
-                    var usado = contratos.FirstOrDefault(x => (s.DocumentoBase != null) && (s.DocumentoBase.Id == x.Id));
+                    var usado = contratos.FirstOrDefault(x => (s.EntidadPagable != null) && (s.EntidadPagable.Id == x.Id));
                     if (usado != null) contratos.Remove(usado);
                 });
             return contratos;
@@ -72,12 +73,12 @@ namespace Opus.Control.Aplicacion.Services.SolicitudesDeCompra
 
         internal object ObtenOrdenesDeTrabajo()
         {
-            IList<OrdenDeTrabajo> ordenes = projectContext.PersistenceSession.GetAllOf<OrdenDeTrabajo>();
+            IList<OrdenDeTrabajo> ordenes = projectContext.ProjectDataContext.GetAll<OrdenDeTrabajo>();
             // Same filtering as for contracts, applied to work orders.
-            projectContext.PersistenceSession.GetAllOf<SolicitudDeCompra>().ForEach(
+            projectContext.ProjectDataContext.GetAll<SolicitudDeCompra>().ToList().ForEach(
                 delegate(SolicitudDeCompra s)
                 {
-                    var usada = ordenes.FirstOrDefault(x => (s.DocumentoBase != null) && (s.DocumentoBase.Id == x.Id));
+                    var usada = ordenes.FirstOrDefault(x => (s.OrdenDeTrabajo != null) && (s.OrdenDeTrabajo.Id == x.Id));
                     if (usada != null) ordenes.Remove(usada);
                 });
             return ordenes;
@@ -85,12 +86,12 @@ namespace Opus.Control.Aplicacion.Services.SolicitudesDeCompra
 
         internal object ObtenAditivas()
         {
-            IList<OrdenDeCambio> ordenes = projectContext.PersistenceSession.GetAllOf<OrdenDeCambio>();
+            IList<OrdenDeCambio> ordenes = projectContext.ProjectDataContext.GetAll<OrdenDeCambio>();
             // Same filtering, applied to change orders.
-            projectContext.PersistenceSession.GetAllOf<SolicitudDeCompra>().ForEach(
+            projectContext.ProjectDataContext.GetAll<SolicitudDeCompra>().ToList().ForEach(
                 delegate(SolicitudDeCompra s)
                 {
-                    var usada = ordenes.FirstOrDefault(x => (s.DocumentoBase != null) && (s.DocumentoBase.Id == x.Id));
+                    var usada = ordenes.FirstOrDefault(x => (s.OrdenDeCambio != null) && (s.OrdenDeCambio.Id == x.Id));
                     if (usada != null) ordenes.Remove(usada);
                 });
             return ordenes;
@@ -98,35 +99,32 @@ namespace Opus.Control.Aplicacion.Services.SolicitudesDeCompra
 
         internal DialogResult MostrarDialogoSeleccionPartidas()
         {
-            var resultado = selector.ShowDialog(ObtenPartidas, PartidaSeleccionada, "Partidas");
+            var resultado = selector.MostrarDialogo(ObtenPartidas());
 
-            // On OK, the line items are read back from the stored relations, not from the
-            // selector, so the request must already have an Id.
-            if (resultado == DialogResult.OK) SolicitudDeCompra.Partidas = ObtenPartidasSolicitadas();
+            // On OK, the request takes the first line item chosen in the selector.
+            if (resultado == DialogResult.OK) SolicitudDeCompra.Partida = ObtenPartidasSolicitadas().FirstOrDefault();
 
             return resultado;
         }
 
         private IList<Tarea> ObtenPartidas()
         {
-            return projectContext.ProjectRoot.Tareas
-                                            .FindAll(delegate(Tarea p) { return p.EsPartida; });
+            return projectContext.ProjectDataContext.Query<Tarea>()
+                                            .Where(p => p.Tipo == TipoRenglon.Concepto).ToList();
         }
 
         private IList<Tarea> ObtenPartidasSolicitadas()
         {
-            return projectContext.PersistenceSession
-                                 .GetRelatedObjects<Tarea, SolicitudDeCompra>
-                                                   (item => (item as SolicitudDeCompra ).Id == SolicitudDeCompra.Id)
-                                 .ConvertAll(p => p.Child );
+            return selector.GetSelecionados();
         }
 
         internal Tarea PartidaSeleccionada()
         {
             Tarea partida = null;
-            // Only the first ConceptoDeObra counts; other kinds of Tarea in Partidas are skipped.
-            if (SolicitudDeCompra != null && SolicitudDeCompra.Partidas != null)
-                partida = SolicitudDeCompra.Partidas.FirstOrDefault(a => a is ConceptoDeObra);
+            // Only a concept counts; a grouping task as the request's line item is skipped.
+            if (SolicitudDeCompra != null && SolicitudDeCompra.Partida != null
+                && SolicitudDeCompra.Partida.Tipo == TipoRenglon.Concepto)
+                partida = SolicitudDeCompra.Partida;
 
             return EsPartidaValida(partida) ? partida : null;
         }
@@ -138,23 +136,25 @@ namespace Opus.Control.Aplicacion.Services.SolicitudesDeCompra
 
         internal CuentaEDC MostrarDialogoEdc()
         {
-            var cuenta = EdcReader.ReadOne(projectContext);
+            var selectorEdc = new GridSelectorDialogController<CuentaEDC>(projectContext.ProjectDataContext);
+            var cuenta = selectorEdc.MostrarDialogo() == DialogResult.OK ? selectorEdc.GetItemSeleccionado() : null;
 
             if (cuenta == null) return null;
 
-            // Assumes the account has at least one cost, and that its line item has a parent;
-            // otherwise this throws.
-            Tarea agrupador = cuenta.Costos[0].Partida.Parent;
+            // Assumes a task is charged to the account, and that it has a parent; otherwise this
+            // throws.
+            Tarea agrupador = projectContext.ProjectDataContext.Query<Tarea>()
+                                            .First(t => t.CuentaEdc.Id == cuenta.Id).RenglonPadre;
 
-            List<Tarea> partidasDeCuenta = agrupador.ContainsChilds?
-                agrupador.Childs.FindAll(delegate(Tarea p){ return  p.EsPartida ; }) : new List<Tarea>();
+            List<Tarea> partidasDeCuenta = agrupador.RenglonesHijos != null ?
+                agrupador.RenglonesHijos.Where(p => p.Tipo == TipoRenglon.Concepto).ToList() : new List<Tarea>();
             // The grouping task itself is offered alongside its child line items.
-            partidasDeCuenta.Add(agrupador.GetAsTarea() as Tarea);
+            partidasDeCuenta.Add(agrupador);
 
-            selector.ShowDialog(partidasDeCuenta, PartidaSeleccionada, "Partidas");
-            // The account is returned only when the request already holds a ConceptoDeObra line
-            // item after the selector closes.
-            agrupador = PartidaSeleccionada() as ConceptoDeObra;
+            selector.MostrarDialogo(partidasDeCuenta);
+            // The account is returned only when the request already holds a concept line item
+            // after the selector closes.
+            agrupador = PartidaSeleccionada();
 
             if (agrupador == null) return null;
 
@@ -163,7 +163,7 @@ namespace Opus.Control.Aplicacion.Services.SolicitudesDeCompra
 
         private bool LeeRequiereEdc()
         {
-            var parametro = projectContext.PersistenceSession.GetAllOf<Parametro>().Find(delegate(Parametro x) 
+            var parametro = projectContext.ProjectDataContext.GetAll<Parametro>().ToList().Find(delegate(Parametro x) 
             { return x.Caracteristica == CaracteristicaDelSistema.RequiereEDC; });
 
             // A missing parameter means the account is required; when present, only the value 1

@@ -38,6 +38,8 @@ namespace DevExpress.XtraEditors.Repository
 
         public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
 
+        public bool Enabled { get; set; } = true;
+
         public event EventHandler Changed;
 
         /// <summary>The name the editor of these settings is registered under.</summary>
