@@ -204,6 +204,16 @@ namespace Opus.BusinessComponents.Repositories
             return ObtenerRenglonesDePresupuesto().Where(r => buscados.Contains(r.Oid)).ToList();
         }
 
+        /// <summary>
+        /// The amounts of the first-level groups and rows, as the sheet totals them.
+        /// </summary>
+        public decimal ObtenerTotalDePresupuesto()
+        {
+            return Session.Query<RenglonDePresupuesto>()
+                .Where(r => r.Nivel == 0 && (r.Tipo == TipoDeRenglonPresupuesto.Agrupador || r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario))
+                .ToList().Sum(r => r.Total);
+        }
+
         public void ActualizaRequiereRecalculo(bool activar)
         {
             var hoja = ObtenerHojaDePresupuesto();
@@ -230,6 +240,42 @@ namespace Opus.BusinessComponents.Repositories
         {
             var oids = new HashSet<int>(RenglonesDeLaHoja(hojaDePresupuesto).Select(r => r.Oid));
             return Session.Query<RenglonDePresupuestoVista>().ToList().Where(v => oids.Contains(v.Oid)).ToList();
+        }
+
+        /// <summary>
+        /// Every row of the sheet in sheet order; their overheads load with them in the session.
+        /// </summary>
+        public IList<RenglonDePresupuesto> ObtenerRenglonesDePresupuestoConSobrecostos()
+        {
+            return ObtenerRenglonesDePresupuesto();
+        }
+
+        public IList<RenglonDePresupuesto> ObtenerRenglonesDePresupuestoConSobrecostosPorId(int[] oids)
+        {
+            return ObtenerRenglonesPorOids(ProjectId, oids);
+        }
+
+        /// <summary>
+        /// The ids of every row under the given rows, at any depth.
+        /// </summary>
+        public IList<RenglonDePresupuestoIdDto> ObtenerIdsJerarquiaInferior(int[] oids)
+        {
+            var renglones = ObtenerRenglonesDePresupuesto();
+            return renglones.Where(r => oids.Contains(r.Oid))
+                .SelectMany(r => Descendientes(r, renglones))
+                .Select(r => r.Oid).Distinct()
+                .Select(oid => new RenglonDePresupuestoIdDto(oid)).ToList();
+        }
+
+        /// <summary>
+        /// The ids of every row above the given rows, up to the top of the tree.
+        /// </summary>
+        public IList<RenglonDePresupuestoIdDto> ObtenerIdsJerarquiaSuperior(int[] oids)
+        {
+            return ObtenerRenglonesDePresupuesto().Where(r => oids.Contains(r.Oid))
+                .SelectMany(ObtenerJerarquiaSuperior)
+                .Select(r => r.Oid).Distinct()
+                .Select(oid => new RenglonDePresupuestoIdDto(oid)).ToList();
         }
 
         private List<RenglonDePresupuesto> RenglonesDeLaHoja(HojaDePresupuesto hoja)

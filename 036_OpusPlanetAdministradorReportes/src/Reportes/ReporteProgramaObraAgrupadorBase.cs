@@ -13,6 +13,7 @@ using Opus.Commons.Services;
 using Opus.Planet.AdministradorReportes.Services;
 using JalreRex.Commons.Data.Programacion;
 using JalreRex.Commons.Services.DbAccess;
+using JalreRex.Data;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Commons.Services.Reporting.Custom.Servicios;
 using Jalrerex.Windows.ProjectSession;
@@ -141,12 +142,12 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 
                 var servicioReportes = new ServicioReportesPrograma
                     (this, ReportTarget, (DateTime) RangoFechaInicio.Value, (DateTime) RangoFechaFin.Value,
-                    (Periodicidad) Escala.Value, (TipoPorcentajes) TipoDePorcentajes.Value,
+                    (JalreRex.Commons.Data.Programacion.Periodicidad)Escala.Value, (TipoPorcentajes) TipoDePorcentajes.Value,
                     (FormatoEncabezados) FormatoEncabezados.Value, (bool) ImprimirGuias.Value,
                     (o) =>
                     {
                         if (o is RenglonDePresupuesto renglon)
-                            return new ConceptoProgramableAdapter(renglon, (Periodicidad) Escala.Value, DecInfo, importePresupuesto);
+                            return new ConceptoProgramableAdapter(renglon, (JalreRex.Commons.Data.Programacion.Periodicidad)Escala.Value, DecInfo, importePresupuesto);
                         else
                             throw new Exception("El reporte de Programa de suministros no soporta IProgramableReportable para otros tipos además de RenglonDePresupuesto");
                     });
@@ -203,7 +204,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // Relative-to-project percentages divide by the sheet's ImporteTotal but test
             // ImportePrograma for zero, so the two checks are not the same guard. Relative-to-row
             // percentages use the row's own Total and yield zero when that total is zero.
-            if ((TipoPorcentajes)TipoDePorcentajes.Value == TipoPorcentajes.RelativosAlProyecto)
+            if ((TipoPorcentajes)TipoDePorcentajes.Value == TipoPorcentajes.RelativosAlPrograma)
                 if (current.HojaDePresupuesto != null && current.HojaDePresupuesto.ImportePrograma != 0)
                     e.Value = current.TotalProgramado / current.HojaDePresupuesto.ImporteTotal;
                 else
@@ -307,7 +308,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // 
             // bindingSource
             // 
-            this.bindingSource.DataSource = typeof(Opus.Planet.AdministradorReportes.Datos.DatosReporteSuministros);
+            this.bindingSource.DataSource = typeof(Opus.Planet.AdministradorReportes.Datos.DatosReporteProgramaObraAgrupador);
             // 
             // Detail
             // 
@@ -353,7 +354,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // 
             this.Escala.Description = "Escala";
             this.Escala.Name = "Escala";
-            this.Escala.Type = typeof(Periodicidad);
+            this.Escala.Type = typeof(JalreRex.Commons.Data.Programacion.Periodicidad);
             this.Escala.ValueInfo = "Mensual";
             // 
             // FormatoEncabezados

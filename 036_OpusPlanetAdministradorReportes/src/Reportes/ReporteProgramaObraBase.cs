@@ -138,12 +138,12 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 
                     IList<RenglonDePresupuesto> renglonesConPadresLocal = repositorioHoja.ObtenerRenglonesDePresupuestoConSobrecostosPorId(OidsList.ToArray());
 
-                    // When the root row is among the selected rows and no Sobreconsumo row is
+                    // When a level-0 row is among the selected rows and no Raiz row is
                     // present, the root's parent is appended. The null check covers only the root
                     // itself, so a null RenglonPadre would still be added to the list.
                     if (renglonesConPadresLocal.Any(r => r.Nivel == 0))//Si ya esta el raiz en la lista
                     {
-                        if (!renglonesConPadresLocal.Any(r => r.Tipo == TipoDeRenglonPresupuesto.Sobreconsumo))
+                        if (!renglonesConPadresLocal.Any(r => r.Tipo == TipoDeRenglonPresupuesto.Raiz))
                         {
                             var sobreconsumo = renglonesConPadresLocal.FirstOrDefault(r => r.Nivel == 0);
                             if (sobreconsumo != null)
@@ -206,10 +206,10 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 // The date parameters must already hold the final range here, since the service
                 // reads them once. The factory accepts only RenglonDePresupuesto rows and throws
                 // for any other type.
-                ServicioReportesPrograma servicioPrograma = new ServicioReportesPrograma(this, ReportTarget, (DateTime)RangoFechaInicio.Value, (DateTime)RangoFechaFin.Value, (Periodicidad)Escala.Value, (TipoPorcentajes)TipoDePorcentajes.Value, (FormatoEncabezados)FormatoEncabezados.Value, (bool)ImprimirGuias.Value, o =>
+                ServicioReportesPrograma servicioPrograma = new ServicioReportesPrograma(this, ReportTarget, (DateTime)RangoFechaInicio.Value, (DateTime)RangoFechaFin.Value, (JalreRex.Commons.Data.Programacion.Periodicidad)Escala.Value, (TipoPorcentajes)TipoDePorcentajes.Value, (FormatoEncabezados)FormatoEncabezados.Value, (bool)ImprimirGuias.Value, o =>
                 {
                     if (o is RenglonDePresupuesto)
-                        return new ConceptoProgramableAdapter(o as RenglonDePresupuesto, (Periodicidad)Escala.Value, DecInfo, importePresupuesto);
+                        return new ConceptoProgramableAdapter(o as RenglonDePresupuesto, (JalreRex.Commons.Data.Programacion.Periodicidad)Escala.Value, DecInfo, importePresupuesto);
                     else
                         throw new Exception("El reporte de Programa de suministros no soporta IProgramableReportable para otros tipos además de RenglonDePresupuesto");
                 });
@@ -290,7 +290,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 (renglon.HojaDePresupuesto != null && renglon.HojaDePresupuesto.ImportePrograma != (decimal)0.0) ?
                     renglon.TotalProgramado / renglon.HojaDePresupuesto.ImporteTotal :
                     (decimal)0.0 :
-                new ConceptoProgramableAdapter(renglon, (Periodicidad)Escala.Value, DecInfo, renglon.HojaDePresupuesto.ImporteTotal).DistribucionPorcentajes.Sum(p => p.Value);
+                new ConceptoProgramableAdapter(renglon, (JalreRex.Commons.Data.Programacion.Periodicidad)Escala.Value, DecInfo, renglon.HojaDePresupuesto.ImporteTotal).DistribucionPorcentajes.Sum(p => p.Value);
         }
 
         protected override void CustomOnParametersRequestBeforeShow(DevExpress.XtraReports.Parameters.ParametersRequestEventArgs e)
@@ -378,7 +378,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // 
             // bindingSource
             // 
-            this.bindingSource.DataSource = typeof(Opus.Planet.AdministradorReportes.Datos.ModeloPeriodosMensuales2);
+            this.bindingSource.DataSource = typeof(Opus.Planet.AdministradorReportes.Datos.DatosReporteProgramaObra);
             // 
             // Detalle
             // 
@@ -415,14 +415,14 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // 
             this.Escala.Description = "Escala";
             this.Escala.Name = "Escala";
-            this.Escala.Type = typeof(JalreRex.Commons.Services.Reporting.Custom.Escala);
+            this.Escala.Type = typeof(JalreRex.Commons.Data.Programacion.Periodicidad);
             this.Escala.ValueInfo = "Mensual";
             // 
             // FormatoEncabezados
             // 
             this.FormatoEncabezados.Description = "Formato de los encabezados";
             this.FormatoEncabezados.Name = "FormatoEncabezados";
-            this.FormatoEncabezados.Type = typeof(JalreRex.Commons.Services.Reporting.Custom.FormatoEncabezados);
+            this.FormatoEncabezados.Type = typeof(Opus.Planet.AdministradorReportes.Reportes.FormatoEncabezados);
             this.FormatoEncabezados.ValueInfo = "Calendario";
             // 
             // ImprimirGuias
@@ -437,7 +437,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // 
             this.TipoDePorcentajes.Description = "Tipo de porcentajes";
             this.TipoDePorcentajes.Name = "TipoDePorcentajes";
-            this.TipoDePorcentajes.Type = typeof(JalreRex.Commons.Services.Reporting.Custom.TipoPorcentajes);
+            this.TipoDePorcentajes.Type = typeof(Opus.Planet.AdministradorReportes.Reportes.TipoPorcentajes);
             this.TipoDePorcentajes.ValueInfo = "RelativosAlRenglon";
             // 
             // FechaInicioPeriodo

@@ -131,7 +131,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 decimal importePresupuesto = repo.ObtenerTotalDePresupuesto();
                 //Configurar Bandas de periodo.
                 var servicioPeriodos = new ServicioReportesPrograma(this, ReportTarget, (DateTime) RangoFechaInicio.Value,
-                    (DateTime) RangoFechaFin.Value, (Periodicidad) Escala.Value, (TipoPorcentajes) TipoDePorcentajes.Value, (FormatoEncabezados) FormatoEncabezados.Value,(bool) ImprimirGuias.Value,
+                    (DateTime) RangoFechaFin.Value, (JalreRex.Commons.Data.Programacion.Periodicidad)Escala.Value, (TipoPorcentajes) TipoDePorcentajes.Value, (FormatoEncabezados) FormatoEncabezados.Value,(bool) ImprimirGuias.Value,
                     delegate (object o) {
                         // The exact type is compared, so instances of a derived type fall through
                         // to the exception.
@@ -141,7 +141,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                         if (o.GetType() == typeof(RenglonDePresupuesto)) {
                             // Budget lines are wrapped so their amounts can be set against the
                             // total budget loaded above.
-                            return new ConceptoProgramableAdapter((RenglonDePresupuesto)o, (Periodicidad)this.Escala.Value, this.DecInfo, importePresupuesto);
+                            return new ConceptoProgramableAdapter((RenglonDePresupuesto)o, (JalreRex.Commons.Data.Programacion.Periodicidad)this.Escala.Value, this.DecInfo, importePresupuesto);
                         }
                         throw new Exception("El reporte de Programa de suministros no soporta IProgramableReportable para otros tipos además de DetalleSuministroActividad");
                     });
@@ -168,7 +168,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                     parametrosDeExplosion = new ParametrosDeExplosionArgs(NivelDeExplosion.Actividad, TiposDeRecursoAdmitidos);
                 }
                 var renglones = new ServicioExplosionPorPresupuesto(ProjectContext.ProjectSessionId, parametrosDeExplosion)
-                    .CalculaProgramaSuministrosXAgrupadorDetallado(renglonAgrupadores, (Periodicidad)this.Escala.Value, TipoDeMonedaImportesProgramas.MonedaBase, true, true);
+                    .CalculaProgramaSuministrosXAgrupadorDetallado(renglonAgrupadores, (JalreRex.Commons.Data.Programacion.Periodicidad)this.Escala.Value, TipoDeMonedaImportesProgramas.MonedaBase, true, true);
                 // Sorting by WBS, then resource type, then key must match the group bands
                 // (activity, type, resource); without it the group headers would break into
                 // repeated fragments for the same activity or resource.
@@ -388,7 +388,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // 
             this.TipoDePorcentajes.Description = "Tipo de porcentajes";
             this.TipoDePorcentajes.Name = "TipoDePorcentajes";
-            this.TipoDePorcentajes.Type = typeof(JalreRex.Commons.Services.Reporting.Custom.TipoPorcentajes);
+            this.TipoDePorcentajes.Type = typeof(Opus.Planet.AdministradorReportes.Reportes.TipoPorcentajes);
             this.TipoDePorcentajes.ValueInfo = "RelativosAlRenglon";
             // 
             // IncluirMateriales
@@ -451,7 +451,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // 
             this.FormatoEncabezados.Description = "Formato de los encabezados";
             this.FormatoEncabezados.Name = "FormatoEncabezados";
-            this.FormatoEncabezados.Type = typeof(JalreRex.Commons.Services.Reporting.Custom.FormatoEncabezados);
+            this.FormatoEncabezados.Type = typeof(Opus.Planet.AdministradorReportes.Reportes.FormatoEncabezados);
             this.FormatoEncabezados.ValueInfo = "Calendario";
             // 
             // ImprimirGuias

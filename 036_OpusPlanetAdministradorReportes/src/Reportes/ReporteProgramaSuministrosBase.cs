@@ -99,7 +99,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                     if (TiposDeRecursoAdmitidos == null) TiposDeRecursoAdmitidos = this.ObtenerTiposSeleccionados();
                     parametrosDeExplosion = new ParametrosDeExplosionArgs(NivelDeExplosion.DeProyecto, TiposDeRecursoAdmitidos);
                     lstSumnistros = new ServicioExplosionPorPresupuesto(ProjectContext.ProjectSessionId, parametrosDeExplosion)
-                        .GeneraSuministrosPresupuesto(listaAlmacenesSeleccionados, (Periodicidad)this.Escala.Value, TipoDeMonedaImportesProgramas.MonedaProyectoPropuesta, true, false).DetallesExplosionables;
+                        .GeneraSuministrosPresupuesto(listaAlmacenesSeleccionados, (JalreRex.Commons.Data.Programacion.Periodicidad)this.Escala.Value, TipoDeMonedaImportesProgramas.MonedaProyectoPropuesta, true, false).DetallesExplosionables;
                 }
                 NHProyectoPropuestaRepository repositorio = new NHProyectoPropuestaRepository(ProjectContext.ProjectSessionId);
                 // Only DelProyecto and DelConjuntoDeDatosAImprimir overwrite the range parameters.
@@ -122,9 +122,9 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 var servicioReportesPrograma = new ServicioReportesPrograma(this, base.ReportTarget,
                                                                             (DateTime)this.RangoFechaInicio.Value,
                                                                             (DateTime)this.RangoFechaFin.Value,
-                                                                            (Periodicidad)this.Escala.Value,
-                                                                            (JalreRex.Commons.Services.Reporting.Custom.TipoPorcentajes)this.TipoDePorcentajes.Value,
-                                                                            (JalreRex.Commons.Services.Reporting.Custom.FormatoEncabezados)this.FormatoEncabezados.Value,
+                                                                            (JalreRex.Commons.Data.Programacion.Periodicidad)this.Escala.Value,
+                                                                            (Opus.Planet.AdministradorReportes.Reportes.TipoPorcentajes)this.TipoDePorcentajes.Value,
+                                                                            (Opus.Planet.AdministradorReportes.Reportes.FormatoEncabezados)this.FormatoEncabezados.Value,
                                                                             (bool)this.ImprimirGuias.Value,
                                                                             o =>
                                                                             {
@@ -321,7 +321,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // 
             this.Escala.Description = "Escala";
             this.Escala.Name = "Escala";
-            this.Escala.Type = typeof(Periodicidad);
+            this.Escala.Type = typeof(JalreRex.Commons.Data.Programacion.Periodicidad);
             this.Escala.ValueInfo = "Diaria";
             // 
             // FormatoEncabezados

@@ -225,7 +225,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // 
             this.FormatoEncabezados.Description = "Formato de los encabezados";
             this.FormatoEncabezados.Name = "FormatoEncabezados";
-            this.FormatoEncabezados.Type = typeof(JalreRex.Commons.Services.Reporting.Custom.FormatoEncabezados);
+            this.FormatoEncabezados.Type = typeof(Opus.Planet.AdministradorReportes.Reportes.FormatoEncabezados);
             this.FormatoEncabezados.ValueInfo = "Calendario";
             // 
             // ImprimirGuias
@@ -260,7 +260,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // 
             this.TipoDePorcentajes.Description = "Tipo de porcentajes";
             this.TipoDePorcentajes.Name = "TipoDePorcentajes";
-            this.TipoDePorcentajes.Type = typeof(JalreRex.Commons.Services.Reporting.Custom.TipoPorcentajes);
+            this.TipoDePorcentajes.Type = typeof(Opus.Planet.AdministradorReportes.Reportes.TipoPorcentajes);
             this.TipoDePorcentajes.ValueInfo = "RelativosAlRenglon";
             // 
             // IncluirFletes

@@ -159,7 +159,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 decimal importePresupuesto = hojaPropuestaRepo.ObtenerTotalDePresupuesto();
                 // The date range is read here, after the branches above may have replaced the
                 // values the user entered.
-                serviciosReportes = new ServicioReportesPrograma(this, this.ReportTarget, (DateTime)this.RangoFechaInicio.Value, (DateTime)this.RangoFechaFin.Value, (Periodicidad)this.Escala.Value, (TipoPorcentajes)this.TipoDePorcentajes.Value, (FormatoEncabezados)this.FormatoEncabezados.Value, (bool)this.ImprimirGuias.Value,
+                serviciosReportes = new ServicioReportesPrograma(this, this.ReportTarget, (DateTime)this.RangoFechaInicio.Value, (DateTime)this.RangoFechaFin.Value, (JalreRex.Commons.Data.Programacion.Periodicidad)this.Escala.Value, (TipoPorcentajes)this.TipoDePorcentajes.Value, (FormatoEncabezados)this.FormatoEncabezados.Value, (bool)this.ImprimirGuias.Value,
                     (o) =>
                     {
                         if (o.GetType() == typeof(DetalleSuministroActividad))
@@ -168,7 +168,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                         }
                         else if (o.GetType() == typeof(RenglonDePresupuesto))
                         {
-                            return new ConceptoProgramableAdapter(((RenglonDePresupuesto)o), (Periodicidad)this.Escala.Value, this.DecInfo, importePresupuesto);
+                            return new ConceptoProgramableAdapter(((RenglonDePresupuesto)o), (JalreRex.Commons.Data.Programacion.Periodicidad)this.Escala.Value, this.DecInfo, importePresupuesto);
                         }
                         else
                         {

@@ -9,6 +9,8 @@ namespace Opus.Planet.AdministradorReportes.Reportes
     public enum TipoPorcentajes
     {
         RelativosAlRenglon,
-        RelativosAlPrograma
+        RelativosAlPrograma,
+        Acumulados,
+        AcumuladoSobreImporteTotalDeObra
     }
 }

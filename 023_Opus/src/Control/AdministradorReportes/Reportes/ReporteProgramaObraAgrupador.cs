@@ -175,9 +175,9 @@ namespace Opus.Control.AdministradorReportes.Reportes
 						ReportTarget,
 						(DateTime) this.FechaInicial.Value,
 						(DateTime) this.FechaFinal.Value,
-						(Periodicidad) this.Escala.Value,
-						TipoPorcentajes.Acumulados,
-						(JalreRex.Commons.Services.Reporting.Custom.FormatoEncabezados) this.FormatoEncabezados.Value,
+						(JalreRex.Commons.Data.Programacion.Periodicidad) this.Escala.Value,
+						Opus.Planet.AdministradorReportes.Reportes.TipoPorcentajes.Acumulados,
+						(Opus.Planet.AdministradorReportes.Reportes.FormatoEncabezados) this.FormatoEncabezados.Value,
 						(bool) this.ImprimirGuias.Value,
 						(o) =>
 						{

@@ -157,14 +157,14 @@ namespace Opus.Control.AdministradorReportes.Reportes
 
                 // Este servicio termina llenando la colección de datos del reporte
                 var servicioReportesPrograma = new ServicioReportesPrograma(this, this.ReportTarget, (DateTime)FechaInicial.Value, (DateTime)FechaFinal.Value,
-                    (Periodicidad)Escala.Value, (TipoPorcentajes)TipoDePorcentajes.Value, (JalreRex.Commons.Services.Reporting.Custom.FormatoEncabezados)this.FormatoEncabezados.Value, (bool)ImprimirGuias.Value,
+                    (JalreRex.Commons.Data.Programacion.Periodicidad)Escala.Value, (Opus.Planet.AdministradorReportes.Reportes.TipoPorcentajes)TipoDePorcentajes.Value, (Opus.Planet.AdministradorReportes.Reportes.FormatoEncabezados)this.FormatoEncabezados.Value, (bool)ImprimirGuias.Value,
                     o => {
                         // The service only ever gets items from the supplies collection, so any
                         // other type means the data source was bound to something else. Failing
                         // loudly beats producing an empty period grid.
                         if (o is RecursoAnalizadoActividad)
                         {
-                            return new RecursoProgramableAdapter((RecursoAnalizadoActividad)o, (JalreRex.Commons.Data.Programacion.Periodicidad)Escala.Value, DecInfo, importeReporte);
+                            return new RecursoProgramableAdapter((RecursoAnalizadoActividad)o, (Periodicidad)Escala.Value, DecInfo, importeReporte);
                         }
                         else
                         {
@@ -335,7 +335,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
             // 
             this.TipoDePorcentajes.Description = "Tipo de porcentajes";
             this.TipoDePorcentajes.Name = "TipoDePorcentajes";
-            this.TipoDePorcentajes.Type = typeof(JalreRex.Commons.Services.Reporting.Custom.TipoPorcentajes);
+            this.TipoDePorcentajes.Type = typeof(Opus.Planet.AdministradorReportes.Reportes.TipoPorcentajes);
             this.TipoDePorcentajes.ValueInfo = "RelativosAlRenglon";
             // 
             // IncluirMateriales

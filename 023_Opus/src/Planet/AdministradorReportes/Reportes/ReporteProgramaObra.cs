@@ -81,9 +81,9 @@ namespace Opus.Control.AdministradorReportes.Reportes {
                 this.ReportTarget,
                 (DateTime)this.FechaInicial.Value,
                 (DateTime)this.FechaFinal.Value,
-                (Periodicidad)this.Escala.Value,
-                TipoPorcentajes.AcumuladoSobreImporteTotalDeObra,
-                (FormatoEncabezados)this.FormatoEncabezados.Value,
+                (JalreRex.Commons.Data.Programacion.Periodicidad)this.Escala.Value,
+                Opus.Planet.AdministradorReportes.Reportes.TipoPorcentajes.AcumuladoSobreImporteTotalDeObra,
+                (Opus.Planet.AdministradorReportes.Reportes.FormatoEncabezados)this.FormatoEncabezados.Value,
                 (bool)this.ImprimirGuias.Value,
                 o => {
                     // Any row that is not a Tarea fails the whole report.
