@@ -132,7 +132,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // 
             this.Ordenarpor.Description = "Ordernar por";
             this.Ordenarpor.Name = "Ordenarpor";
-            this.Ordenarpor.Type = typeof(Opus.BusinessDomain.Presupuesto.OrdenarRenglonesPorPresupuesto);
+            this.Ordenarpor.Type = typeof(Opus.Planet.AdministradorReportes.Reportes.ERExplosionConceptosOrden);
             this.Ordenarpor.ValueInfo = "PorInsumo";
             // 
             // CombinarDatosOrdenados

@@ -110,18 +110,18 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 {
                     var hojaDePropuesta = hojaPropuestaRepo.ObtenerHojaDePresupuesto();
 
-                    var conceptosCompletos = servicioExplosionPorConcepto.CalculaProgramaSuministrosXActividadCompleto(hojaDePropuesta.Renglones.Where(r => r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario).ToList(), (Periodicidad)(object)this.Escala.Value, default(TipoDeMonedaImportesProgramas), true);
+                    var conceptosCompletos = servicioExplosionPorConcepto.CalculaProgramaSuministrosXActividadCompleto(hojaDePropuesta.Renglones.Where(r => r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario).ToList(), (JalreRex.Commons.Data.Programacion.Periodicidad)(object)this.Escala.Value, default(TipoDeMonedaImportesProgramas), true);
 
-                    this.suministros = conceptosCompletos.SelectMany(r => r.DetallesExplosionables).ToList();
+                    this.suministros = conceptosCompletos.SelectMany(r => ((IActividadSuministrable)r).DetallesExplosionables).ToList();
                     agrupadores = hojaDePropuesta.Renglones;
                 }
                 else
                 {
-                    agrupadores = hojaPropuestaRepo.ObtenerRenglonesDePresupuestoPorId(this.RenglonesAImprimir.Select(r => r.Oid).ToArray());
+                    agrupadores = hojaPropuestaRepo.ObtenerRenglonesPorOids(ProjectContext.ProjectSessionId, this.RenglonesAImprimir.Select(r => r.Oid).ToArray());
                     var conceptos = agrupadores.Where(r => r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario).ToList();
-                    servicioExplosionPorConcepto.CalculaProgramaSuministrosXConcepto(conceptos, recursos, (Periodicidad)(object)this.Escala.Value, default(TipoDeMonedaImportesProgramas), true);
+                    servicioExplosionPorConcepto.CalculaProgramaSuministrosXConcepto(conceptos, recursos, (JalreRex.Commons.Data.Programacion.Periodicidad)(object)this.Escala.Value, default(TipoDeMonedaImportesProgramas), true);
 
-                    this.suministros = conceptos.SelectMany(r => r.DetallesExplosionables).ToList();
+                    this.suministros = conceptos.SelectMany(r => ((IActividadSuministrable)r).DetallesExplosionables).ToList();
 
                 }
 
@@ -221,14 +221,14 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 
             if ((bool)IncluirHerramienta.Value)
             {
-                tiposDeRecurso.Add(TipoDeRecurso.HerramientaMenor);
+                tiposDeRecurso.Add(TipoDeRecurso.Herramienta);
             }
 
             if ((bool)IncluirEquipo.Value)
             {
-                // Equipment includes its consumables, so one check box adds both types.
+                // Equipment includes its hourly-cost equipment, so one check box adds both types.
                 tiposDeRecurso.Add(TipoDeRecurso.Equipo);
-                tiposDeRecurso.Add(TipoDeRecurso.EquipoConsumible);
+                tiposDeRecurso.Add(TipoDeRecurso.EquipoCostoHorario);
             }
             if ((bool)IncluirAuxiliares.Value)
             {
@@ -237,11 +237,11 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 
             if ((bool)IncluirMatrices.Value)
             {
-                tiposDeRecurso.Add(TipoDeRecurso.Matriz);
+                tiposDeRecurso.Add(TipoDeRecurso.Concepto);
             }
             if ((bool)IncluirSubcontratos.Value)
             {
-                tiposDeRecurso.Add(TipoDeRecurso.Subcontrato);
+                tiposDeRecurso.Add(TipoDeRecurso.Contrato);
             }
 
             if ((bool)IncluirFletes.Value)

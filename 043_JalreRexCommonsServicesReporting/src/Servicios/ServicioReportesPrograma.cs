@@ -23,17 +23,20 @@ namespace JalreRex.Commons.Services.Reporting.Custom.Servicios
     /// </summary>
     public class ServicioReportesPrograma
     {
-        public const string CampoCantidad = "CantidadPeriodo";
-        public const string CampoImporte = "ImportePeriodo";
-        public const string CampoPorcentaje = "PorcentajePeriodo";
-        public const string CampoFechaInicio = "FechaInicioPeriodo";
-        public const string CampoFechaFin = "FechaFinPeriodo";
-        public const string CampoBarra = "BarraPeriodo";
+        private const string CampoCantidad = "CantidadPeriodo";
+        private const string CampoImporte = "ImportePeriodo";
+        private const string CampoPorcentaje = "PorcentajePeriodo";
+        private const string CampoFechaInicio = "FechaInicioPeriodo";
+        private const string CampoFechaFin = "FechaFinPeriodo";
+        private const string CampoBarra = "BarraPeriodo";
 
         private static readonly string[] CamposPeriodo = { CampoCantidad, CampoImporte, CampoPorcentaje, CampoFechaInicio, CampoFechaFin, CampoBarra };
 
         // El reporte que se procesa
         private XtraReport reporte;
+
+        // Destino del reporte (vista previa, impresora, Excel)
+        private ReportTarget reportTarget;
 
         // Inicio y fin de cada período del rango, en orden
         private List<KeyValuePair<DateTime, DateTime>> periodos;
@@ -67,14 +70,12 @@ namespace JalreRex.Commons.Services.Reporting.Custom.Servicios
                                         Func<object, IProgramableReportable> adaptador)
         {
             this.reporte = reporte;
-            this.ReportTarget = reportTarget;
+            this.reportTarget = reportTarget;
             this.periodicidad = periodicidad;
             this.tipoPorcentajes = tipoPorcentajes;
             this.formatoEncabezados = formatoEncabezados;
             this.imprimirGuias = imprimirGuias;
             this.adaptador = adaptador;
-            this.FechaInicio = fechaInicio;
-            this.FechaFin = fechaFin;
 
             ALTOBARRA = 32f;
             RedondeoBarra = 0;
@@ -87,23 +88,6 @@ namespace JalreRex.Commons.Services.Reporting.Custom.Servicios
                     ServicioPeriodos.FechaInicioIndicePeriodo(fechaInicio, indice, periodicidad),
                     ServicioPeriodos.FechaFinalIndicePeriodo(fechaInicio, indice, periodicidad)));
             }
-        }
-
-        /// <summary>
-        /// Destino del reporte.
-        /// </summary>
-        public ReportTarget ReportTarget { get; private set; }
-
-        public DateTime FechaInicio { get; private set; }
-
-        public DateTime FechaFin { get; private set; }
-
-        /// <summary>
-        /// Número de períodos del rango.
-        /// </summary>
-        public int NumeroDePeriodos
-        {
-            get { return periodos.Count; }
         }
 
         /// <summary>
@@ -184,6 +168,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom.Servicios
             string prefijo = ruta.Substring(0, ruta.Length - campo.Length).TrimEnd('.');
 
             XRControl contenedor = plantilla.Parent;
+            XRTable tabla = plantilla is XRTableCell ? ((XRTableCell)plantilla).Table : contenedor as XRTable;
             int posicion = contenedor.Controls.IndexOf(plantilla);
             float ancho = plantilla.WidthF;
             bool esCelda = plantilla is XRTableCell;
@@ -224,10 +209,8 @@ namespace JalreRex.Commons.Services.Reporting.Custom.Servicios
             if (campo == CampoBarra && copias.Count > 0)
                 AgregaBarra(copias[0], plantilla, prefijo);
 
-            if (esCelda && ((XRTableCell)plantilla).Table != null)
-                ((XRTableCell)plantilla).Table.AdjustSize();
-            else if (contenedor is XRTable)
-                ((XRTable)contenedor).AdjustSize();
+            if (tabla != null)
+                tabla.AdjustSize();
         }
 
         // Copia el control de plantilla (formato, ligas que no son de período y resumen) para un período
@@ -303,7 +286,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom.Servicios
         /// indice (base 0): la suma de las distribuciones cuya fecha cae en el período, o, para los
         /// porcentajes acumulados, cuya fecha no pasa del fin del período.
         /// </summary>
-        public decimal ValorEnPeriodo(IProgramableReportable programa, string campo, int indice)
+        private decimal ValorEnPeriodo(IProgramableReportable programa, string campo, int indice)
         {
             DateTime inicio = periodos[indice].Key;
             DateTime fin = periodos[indice].Value;
