@@ -204,6 +204,16 @@ namespace Opus.BusinessComponents.Repositories
             return ObtenerRenglonesDePresupuesto().Where(r => buscados.Contains(r.Oid)).ToList();
         }
 
+        /// <summary>
+        /// The amounts of the first-level groups and rows, as the sheet totals them.
+        /// </summary>
+        public decimal ObtenerTotalDePresupuesto()
+        {
+            return Session.Query<RenglonDePresupuesto>()
+                .Where(r => r.Nivel == 0 && (r.Tipo == TipoDeRenglonPresupuesto.Agrupador || r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario))
+                .ToList().Sum(r => r.Total);
+        }
+
         public void ActualizaRequiereRecalculo(bool activar)
         {
             var hoja = ObtenerHojaDePresupuesto();
