@@ -8,5 +8,8 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos
         Combinada,
         Nacional,
         Extranjera,
+        DeUsuario = Combinada,
+        TipoDefault = Combinada,
+        Usd = Extranjera,
     }
 }

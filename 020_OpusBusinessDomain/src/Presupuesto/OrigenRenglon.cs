@@ -11,5 +11,6 @@ namespace Opus.BusinessDomain.Presupuesto
         /// </summary>
         Presupuesto,
         FueraDeCatalogo,
+        Concepto = Presupuesto,
     }
 }

@@ -1846,6 +1846,15 @@ namespace Opus.BusinessDomain.Presupuesto
 			get { return explosion ?? (explosion = new List<DetalleExplosionConcepto>()); }
 		}
 
+		/// <summary>
+		/// The resources of the row's explosion (for a grouping row, of the concepts below it).
+		/// </summary>
+		[ReportableAttribute(false)]
+		public virtual List<DetalleExplosionConcepto> DetallesExplosionables
+		{
+			get { return DetallesExplosionablesExplosion; }
+		}
+
 		decimal IEntidadConExplosionAjustable<DetalleExplosionConcepto>.CostoDirectoAjuste
 		{
 			get { return TotalCostoDirecto; }

@@ -8,6 +8,7 @@ namespace Opus.BusinessDomain.Presupuesto
         /// Indefinido is kept separate from Ninguno.
         /// </summary>
         Ninguno,
-        Indefinido
+        Indefinido,
+        Administrativo
     }
 }

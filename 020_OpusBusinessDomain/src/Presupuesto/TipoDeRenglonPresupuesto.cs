@@ -14,6 +14,11 @@ namespace Opus.BusinessDomain.Presupuesto
         PrecioUnitario,
         Raiz,
         Auxiliar,
-        Concepto = PrecioUnitario
+        Concepto = PrecioUnitario,
+        Partida = PrecioUnitario,
+        General = Agrupador,
+        MATRIZ = 5,
+        Material = 6,
+        PartidaCP = 7
     }
 }

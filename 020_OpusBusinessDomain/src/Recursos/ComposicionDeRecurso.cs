@@ -14,5 +14,9 @@ namespace Opus.BusinessDomain.Recursos
         Simple,
 
         Compuesto,
+
+        Atomico = Simple,
+
+        Explosionado = Compuesto,
     }
 }

@@ -31,7 +31,10 @@ namespace Opus.BusinessDomain.Recursos
         Flete,
         ManoDeObraPorcentaje,
         CostoHorario = EquipoCostoHorario,
-        EquipoOMaquinaria = Equipo
+        EquipoOMaquinaria = Equipo,
+        Maquinaria = Equipo,
+        EquipoDeSeguridad = 12,
+        ObraCivil = 13
     }
 
 }

@@ -221,6 +221,33 @@ namespace Opus.BusinessComponents.Repositories
                 .ToList().Sum(r => r.TotalProgramado);
         }
 
+        /// <summary>
+        /// The sheet's rows as the report pickers list them, in sheet order.
+        /// </summary>
+        public IList<RenglonDePresupuestoViewReport> ObtenerRenglonesDePresupuestoViewReport()
+        {
+            return Session.Query<RenglonDePresupuestoViewReport>().OrderBy(r => r.Indice).ToList();
+        }
+
+        /// <summary>
+        /// The out-of-catalogue concepts as the report pickers list them; unless soloConceptos,
+        /// with the grouping rows of their line, so the WBS can be built.
+        /// </summary>
+        public IList<RenglonDePresupuestoViewReport> ObtenerConceptosFueraDeCatalogoViewReport(bool soloConceptos)
+        {
+            var renglones = ObtenerRenglonesDePresupuestoViewReport();
+            var elegidos = new HashSet<RenglonDePresupuestoViewReport>(renglones.Where(r => r.Origen == OrigenRenglon.FueraDeCatalogo && r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario));
+            if (!soloConceptos)
+            {
+                foreach (var concepto in elegidos.ToList())
+                {
+                    for (var padre = concepto.RenglonPadre; padre != null; padre = padre.RenglonPadre)
+                        elegidos.Add(padre);
+                }
+            }
+            return renglones.Where(elegidos.Contains).ToList();
+        }
+
         public RenglonDePresupuestoVista ObtenerRenglonDePresupuestoVistaPorId(int oid)
         {
             return Session.Get<RenglonDePresupuestoVista>(oid);

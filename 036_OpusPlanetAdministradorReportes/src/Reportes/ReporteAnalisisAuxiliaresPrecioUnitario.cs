@@ -402,7 +402,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 
 		protected IList<Recurso> ObtenerListaDeRecursos()
 		{
-			NHRecursoRepository repo = new NHRecursoRepository(ProjectContext.ProjectSessionId);
+			NHRecursoDesglosableRepository repo = new NHRecursoDesglosableRepository(ProjectContext.ProjectSessionId);
 			IList<Recurso> lista;
 			
 			IList<int> recursosSeleccionados = null;

@@ -96,7 +96,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             {
                 var recursos = new List<CostoHorario>();
                 var recursoRepository =
-                    new NHRecursoRepository(ProjectContext.ProjectSessionId);
+                    new NHRecursoDesglosableRepository(ProjectContext.ProjectSessionId);
 
                 foreach (var recursoVista in this.RecursosSeleccionados)
                 {

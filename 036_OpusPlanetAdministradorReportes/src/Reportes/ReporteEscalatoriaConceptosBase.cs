@@ -52,7 +52,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 DatosReporte.Escalatoria = escalRep.GetBusinessObject(
                     (int)ParamEscalatoria.Value);
                 IList<EscalatoriaConceptoRow> listaEscalatoriaConceptos =
-                    new EscalatoriaConceptoService(
+                    (IList<EscalatoriaConceptoRow>)new EscalatoriaConceptoService(
                         ProjectContext).ObtenerListaDeEscalatoriaConceptosRow(
                             DatosReporte.Escalatoria, null);
                 // Hook that runs before the hierarchy service is built, so subclasses can adjust

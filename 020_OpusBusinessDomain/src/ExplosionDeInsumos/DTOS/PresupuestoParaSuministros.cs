@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using Opus.BusinessDomain.ExplosionDeInsumos.Interfaces;
+using Opus.BusinessDomain.Presupuesto;
 
 namespace Opus.BusinessDomain.ExplosionDeInsumos.DTOS
 {
@@ -10,6 +12,16 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos.DTOS
         /// Programmed direct cost total; the adjustment total is read from it.
         /// </summary>
         public decimal TotalCostoDirectoProgramado { get; set; }
+
+        /// <summary>
+        /// The activities whose supplies the lines sum.
+        /// </summary>
+        public IList<RenglonDePresupuesto> Renglones { get; set; }
+
+        /// <summary>
+        /// The scale the distributions were computed at.
+        /// </summary>
+        public JalreRex.Commons.Data.Programacion.Periodicidad UnidadesTs { get; set; }
 
         /// <summary>
         /// Para la interfaz IEntidadConExplosionAjustable

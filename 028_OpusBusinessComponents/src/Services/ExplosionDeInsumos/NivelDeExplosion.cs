@@ -19,6 +19,7 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
 		FinalAlMaterial,
 		DeProyecto,
 		Actividad,
-		SoloReferenciadosEnExplosion
+		SoloReferenciadosEnExplosion,
+		Recurso = PrimerNivel
 	}
 }

@@ -1,27 +1,29 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.CompilerServices;
-using Jalrerex.Container;
 using JalreRex.Commons.Data.Programacion;
+using Opus.BusinessComponents.Repositories;
 using Opus.BusinessDomain.ExplosionDeInsumos;
 using Opus.BusinessDomain.ExplosionDeInsumos.DTOS;
 using Opus.BusinessDomain.ExplosionDeInsumos.Interfaces;
 using Opus.BusinessDomain.Presupuesto;
-using Jalrerex.Windows.ProjectSession;
 
 namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
 {
     /// <summary>
-    /// Builds budget-wide and per-grouping-row totals of materials, labour and equipment, plus the
-    /// supply lists and their spread over time, on top of the per-concept explosion of the base
-    /// class.
+    /// Builds budget-wide and per-grouping-row totals of the resources, plus the supply lists and
+    /// their spread over time, on top of the per-concept explosion of the base class.
     /// </summary>
     public class ServicioExplosionPorPresupuesto: ServicioExplosionPorConcepto
     {
+        public ServicioExplosionPorPresupuesto(string projectSessionId, ParametrosDeExplosionArgs parametrosDeExplosion)
+            : base(projectSessionId, parametrosDeExplosion)
+        {
+        }
+
         /// <summary>
-        /// UnidadesTs is set last. RegeneraDistribucionesSuministrosPresupuesto compares it with
-        /// the requested scale to decide whether a recalculation is needed.
+        /// The supply programme of the budget's concepts (all when conceptosIds is empty), summed
+        /// per resource. UnidadesTs is set last. RegeneraDistribucionesSuministrosPresupuesto
+        /// compares it with the requested scale to decide whether a recalculation is needed.
         /// </summary>
         public PresupuestoParaSuministros GeneraSuministrosPresupuesto(IList<int> conceptosIds,
                                                                                      Periodicidad escala, 
@@ -29,17 +31,9 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
                                                                                      bool cachea, 
                                                                                      bool ordenar)
         {
-            PresupuestoParaSuministros presupuesto;
-            IList<ActividadParaExplosion> actividades;
-            ProjectLogger.BeginLog();
-            presupuesto = CalculaExplosionPorPresupuesto(ExplodeConceptosConRecursosYSuRendimiento(conceptosIds, cachea), ordenar);
-            presupuesto.ProyectoId = ContainerService.GetInstance<IUnidadDeTrabajoParaExplosion>().ContenedorId;
-            // The rows produced by the explosion are the grouping rows; the activities are
-            // exploded from them.
-            actividades = ExplotaRenglonesPresupuesto(presupuesto.Renglones); //Son los agrupadores
-            presupuesto.ProyectoId = ContainerService.GetInstance<IUnidadDeTrabajoParaExplosion>().ContenedorId;
-            CalculaSuministrosPorAgrupador(presupuesto.Renglones, actividades, tipoDeMoneda, ordenar);
-            ProjectLogger.EndLog(null, MethodBase.GetCurrentMethod().DeclaringType, "---------------------------");
+            IList<RenglonDePresupuesto> actividades = ExplotaRenglonesPresupuesto(conceptosIds);
+            CalculaProgramaSuministrosXActividadCompleto(actividades, escala, tipoDeMoneda, ordenar);
+            PresupuestoParaSuministros presupuesto = CalculaSuministrosPorPresupuesto(actividades, tipoDeMoneda, ordenar);
             presupuesto.UnidadesTs = escala;
             return presupuesto;
         }
@@ -53,14 +47,14 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
         {
             if (presupuesto.UnidadesTs != escala)
             {//Es necesario regenerar
-               IList<ActividadParaExplosion> actividades = ExplotaRenglonesPresupuesto(presupuesto.Renglones);
-               RecalculaDistribucionesDeSuministrosPorPresupuesto(presupuesto, actividades, tipoDeMoneda);
+               CalculaProgramaSuministrosXActividadCompleto(presupuesto.Renglones, escala, tipoDeMoneda, false);
+               RecalculaDistribucionesDeSuministrosPorPresupuesto(presupuesto, presupuesto.Renglones, tipoDeMoneda);
             }
         }
 
         public PresupuestoParaExplosion ExplotarPorPresupuesto(IList<int> conceptosIds,bool ordenar)
         {
-            return CalculaExplosionPorPresupuesto(ExplodeConceptos(conceptosIds), ordenar);
+            return CalculaExplosionPorPresupuesto(ObtenerConceptos(ProjectSessionId, conceptosIds, FiltroOrigenRenglon.Todos), ordenar);
         }
 
         public PresupuestoParaExplosion ExplotarPorPresupuesto(IList<ConceptoParaExplosion> conceptosExplo, bool ordenar)
@@ -69,27 +63,22 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
         }
 
         /// <summary>
-        /// Conversion yields mixed activity types; only the ConceptoParaExplosion ones are used for
-        /// the category amounts.
+        /// Each grouping row gets the explosion of the concepts below it (a concept row, its own),
+        /// summed per resource, as its DetallesExplosionables.
         /// </summary>
         public IList<RenglonDePresupuesto> CalculaExplosionInsumosXAgrupadorDetallado(IList<RenglonDePresupuesto> agrupadores,
                                                                                       TipoDeMonedaImportesProgramas tipoDeMoneda,
                                                                                       bool ordenar)
         {
-            IList<ActividadParaExplosion> actividades;
-
-            actividades = ConvierteAgrupadoresEnConceptosParaExplosion(agrupadores);
-            CalculaExplosionPorAgrupador(agrupadores, actividades.OfType<ConceptoParaExplosion>().ToList());
-            //El enfoque del calculo de suministros es diferente pues la convergencia de suministros para sumarlar
-            //no son agrupadas en las actividades, por tanto es necesario desglosar los programas y montos de suministros
-            //de los suministros de los conceptos hacia sus agrupadores de renglon
-            CalculaSuministrosPorAgrupador(agrupadores, actividades, tipoDeMoneda,ordenar);
+            IList<ConceptoParaExplosion> conceptos = ObtenerConceptos(ProjectSessionId, new List<int>(), FiltroOrigenRenglon.Todos);
+            ExplotarConceptos(conceptos.Cast<IConceptoExplosionable>().ToList(), true, ordenar);
+            CalculaExplosionPorAgrupador(agrupadores, conceptos, ordenar);
             return agrupadores;
         }
 
         /// <summary>
-        /// The distribution scale is only recorded on each row here; the supplies themselves are
-        /// computed with no scale involved.
+        /// Each grouping row gets the supplies of the activities below it (a concept row, its
+        /// own), summed per resource with their distributions at the given scale.
         /// </summary>
         public IList<RenglonDePresupuesto> CalculaProgramaSuministrosXAgrupadorDetallado(IList<RenglonDePresupuesto> agrupadores,
                                                                                          Periodicidad tipoDeEscalaDistribucion,
@@ -97,484 +86,286 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
                                                                                          bool cachea,
                                                                                          bool ordenar)
         {
-            IList<ActividadParaExplosion> actividades;
-            actividades = ConvierteAgrupadoresEnConceptosParaExplosion(agrupadores,cachea);
-            CalculaSuministrosPorAgrupador(agrupadores, actividades, tipoDeMoneda, ordenar);
-            foreach (var a in agrupadores)
-            {
-                a.ClquidTsEscala = tipoDeEscalaDistribucion;
-            }
+            IList<RenglonDePresupuesto> actividades = ExplotaRenglonesPresupuesto(new List<int>());
+            CalculaProgramaSuministrosXActividadCompleto(actividades, tipoDeEscalaDistribucion, tipoDeMoneda, ordenar);
+            CalculaSuministrosPorAgrupador(agrupadores.Cast<IActividadSuministrable>().ToList(), actividades, tipoDeMoneda, ordenar);
             return agrupadores;
         }
 
-
-
         /// <summary>
-        /// Redistributes the supplies of the given rows for the currency, without checking the
-        /// scale.
+        /// Redistributes the supplies of the given rows for the scale and currency.
         /// </summary>
         public void RegeneraDistribucionesSuministrosXAgrupador(IList<IActividadSuministrable> agrupadores,
                                                                 Periodicidad escala,
                                                                 TipoDeMonedaImportesProgramas tipoDeMoneda)
         {
-            IList<ActividadParaExplosion> actividades;
-            actividades = ConvierteAgrupadoresEnConceptosParaExplosion(agrupadores);
-            RecalculaDistribucionesDeSuministrosXAgrupador(agrupadores, actividades, tipoDeMoneda);
+            IList<RenglonDePresupuesto> actividades = ExplotaRenglonesPresupuesto(new List<int>());
+            CalculaProgramaSuministrosXActividadCompleto(actividades, escala, tipoDeMoneda, false);
+            CalculaSuministrosPorAgrupador(agrupadores, actividades, tipoDeMoneda, false);
         }
 
-
         /// <summary>
-        /// Category breakdown over the concepts exploded from the given grouping rows.
+        /// Resource breakdown over the concepts below the given grouping rows; each line's
+        /// Categoria is the key of the first of those rows that holds the resource.
         /// </summary>
         public IList<DetalleExplosionPresupuesto> ExplotarPresupuestoPorCategorias(IList<int> agrupadoresConCatIds)
         {
-            return CalculaExplosionPorCategoria(agrupadoresConCatIds, ConceptosExplotadosDeAgrupadores(agrupadoresConCatIds));
+            var presupuesto = new PresupuestoParaExplosion();
+            var repositorio = new NHHojaDePresupuestoRepository(ProjectSessionId);
+            foreach (int agrupadorId in agrupadoresConCatIds)
+            {
+                RenglonDePresupuesto agrupador = repositorio.ObtenerRenglonDePresupuestoPorId(agrupadorId);
+                if (agrupador == null)
+                    continue;
+                IList<ConceptoParaExplosion> conceptos = ObtenerConceptos(ProjectSessionId, ObtenerIdsDeConceptosEnJerarquiaInferior(ProjectSessionId, agrupador), FiltroOrigenRenglon.Todos);
+                if (conceptos.Count == 0)
+                    continue;
+                ExplotarConceptos(conceptos.Cast<IConceptoExplosionable>().ToList(), false, false);
+                foreach (var detalle in conceptos.SelectMany(c => c.DetallesExplosionables))
+                {
+                    var linea = AcumulaExplosion(presupuesto.DetallesExplosionables, detalle, presupuesto);
+                    if (linea.Categoria == null)
+                    {
+                        linea.Categoria = agrupador.ClaveDeRenglon;
+                    }
+                }
+            }
+            return presupuesto.DetallesExplosionables;
         }
 
         /// <summary>
-        /// An empty or null session id sends a null project id down, instead of resolving one from
-        /// the session.
+        /// The row ids of the concepts below the grouping row (the row itself when it is a
+        /// concept).
         /// </summary>
         public IList<int> ObtenerIdsDeConceptosEnJerarquiaInferior(string projectSessionId, IActividadSuministrable agrupador)
         {
-            int? p_id = null;
-            if (string.IsNullOrEmpty(projectSessionId) == false)
+            var renglon = agrupador as RenglonDePresupuesto;
+            if (renglon == null || renglon.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario)
             {
-                p_id = NamespaceDeProyecto.ObtenerIdProyecto(projectSessionId);
+                return new List<int> { agrupador.Oid };
             }
-
-            return EscoExplo.ExplotarInferioresXAgrupador(p_id, agrupador.Id, agrupador.IdAgrupadorDerivado);
+            return new NHHojaDePresupuestoRepository(projectSessionId).ObtenerRenglonesPorAgrupador(renglon)
+                .Where(r => r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario)
+                .Select(r => r.Oid).ToList();
         }
 
         /// <summary>
-        /// Here the direct amounts are summed from the activities' own supplies, not from the
-        /// contained concepts. This keeps the distribution percentages consistent with their source
-        /// activities.
+        /// The activities' supplies summed per resource on one budget, which keeps the activities
+        /// as its rows. The distribution percentages are taken against the budget's total.
         /// </summary>
         public PresupuestoParaSuministros CalculaSuministrosPorPresupuesto<TActividad>(IList<TActividad> actividades,
                                                                                        TipoDeMonedaImportesProgramas tipoDeMoneda,
                                                                                        bool ordenar)
                                                                                        where TActividad : IActividadSuministrable
         {
-            PresupuestoParaSuministros presupuesto;
-
-            //La principla diferencia entre el metodo GetSum en este metodo y el calculado en el CalculaExplosionPorPresupuesto
-            //es que los Sum se toman de los suministros de las actividades, ya que si se desea obtener de las contenidas en las actividades
-            //el porcentaje de distribucion no concordara pues al momento de mezclarce se pierde la referencia de las actividades de origen
-            //arrojando concordante, de ahi que se calcule de los suministros de las actividades.
-
-            presupuesto = new PresupuestoParaSuministros
+            var presupuesto = new PresupuestoParaSuministros
             {
-                CapituloIVA = actividades.GetSum(c => c.CapituloIVA),
-                Renglones = new List<RenglonDePresupuesto>(),
-                MontoBase = actividades.GetSum(c => c.MontoBase),
-                MontoDirTs = actividades.SelectMany(c => c.SuministrosConceptoDirecto).Sum(d => d.MndDirTs),
-                MontoDirUs = actividades.SelectMany(c => c.SuministrosConceptoDirecto).Sum(d=>d.MndDirUs),
-                ProyectoId = ContainerService.GetInstance<IUnidadDeTrabajoParaExplosion>().ContenedorId,
-
+                Renglones = actividades.OfType<RenglonDePresupuesto>().ToList()
             };
-
-            // Renglones starts empty here, so no grouping row matches an activity unless one is
-            // added before this call.
-            CalculaSuministrosPorAgrupador(presupuesto.Renglones, actividades.OfType<ActividadParaExplosion>().ToList(), tipoDeMoneda, ordenar);
-            presupuesto.MontoSumiMO = presupuesto.Suministros.Where(IncluyeSuministroPresupuestoMO).Sum(s => s.MndSumMO);
-            presupuesto.MontoSumiPU = presupuesto.Suministros.Where(IncluyeSuministroPresupuestoPU).Sum(s => s.MndSumPU);
-            presupuesto.MontoSumiEQ = presupuesto.Suministros.Where(IncluyeSuministroPresupuestoEQ).Sum(s => s.MndSumEQ);
-            // Volume must be set after CalculaSuministrosPorAgrupador has filled the supplies. For
-            // example, a weight of 2.5 and 8 repetitions give 20.
-            presupuesto.Suministros.ToList().ForEach(s =>
+            RecalculaDistribucionesDeSuministrosPorPresupuesto(presupuesto, actividades, tipoDeMoneda);
+            if (ordenar)
             {
-                s.VolSumiStd = s.PsoUntTsStd * s.NumRptos;
-            });
+                presupuesto.OrdenaYFiltraDetallesExplosionables(new HashSet<Opus.BusinessDomain.Recursos.TipoDeRecurso>(presupuesto.DetallesExplosionables.Select(d => d.RecursoExplosionable.TipoDeNaturaleza)), true);
+            }
             return presupuesto;
         }
 
         /// <summary>
-        /// Recalculation for a whole budget. Supply volumes are cleared first, then all rows are
-        /// redistributed. Volumes are then rebuilt as weight times repetitions, so they match the
-        /// new time scale.
+        /// Rebuilds the budget's supply lines from the activities' supplies, then their totals and
+        /// distribution percentages.
         /// </summary>
-        private void RecalculaDistribucionesDeSuministrosPorPresupuesto(PresupuestoParaSuministros presupuesto,
-                                                                   IList<ActividadParaExplosion> actividades,
+        private void RecalculaDistribucionesDeSuministrosPorPresupuesto<TActividad>(PresupuestoParaSuministros presupuesto,
+                                                                   IList<TActividad> actividades,
                                                                    TipoDeMonedaImportesProgramas tipoDeMoneda)
+                                                                   where TActividad : IActividadSuministrable
         {
-            presupuesto.Suministros.ToList().ForEach(s => s.VolSumiStd = 0);
-            RecalculaDistribucionesDeSuministrosXAgrupador(presupuesto.Renglones.Cast<IActividadSuministrable>().ToList(), actividades, tipoDeMoneda); //Hacer reclaculo por presupuesto
-            presupuesto.MontoSumiMO = presupuesto.Suministros.Where(IncluyeSuministroActividadMO).Sum(s => s.MndSumMO);
-            presupuesto.MontoSumiPU = presupuesto.Suministros.Where(IncluyeSuministroActividadPU).Sum(s => s.MndSumPU);
-            presupuesto.MontoSumiEQ = presupuesto.Suministros.Where(IncluyeSuministroActividadEQ).Sum(s => s.MndSumEQ);
-            // Volume is derived after the recalculation, because PsoUntTsStd is only final once
-            // FinalizaDistribuciones has run. For example, a weight of 5 and 4 repetitions give a
-            // volume of 20.
-            presupuesto.Suministros.ToList().ForEach(s =>
-            {
-                s.VolSumiStd = s.PsoUntTsStd * s.NumRptos;
-            });
+            presupuesto.DetallesExplosionables.Clear();
+            AcumulaSuministros(presupuesto.DetallesExplosionables, actividades.SelectMany(a => a.DetallesExplosionables).ToList(),
+                               () => new DetalleSuministroPresupuesto { Presupuesto = presupuesto });
+            presupuesto.ImporteExplosion = presupuesto.DetallesExplosionables.Sum(d => d.Importe);
+            presupuesto.ImporteExplosionMn = presupuesto.DetallesExplosionables.Sum(d => d.ImporteMn);
+            presupuesto.ImporteExplosionMe = presupuesto.DetallesExplosionables.Sum(d => d.ImporteMe);
+            presupuesto.TotalCostoDirectoProgramado = actividades.Sum(a => a.TotalCostoDirectoProgramado);
+            FinalizaDistribuciones(presupuesto.DetallesExplosionables, tipoDeMoneda);
         }
 
         /// <summary>
-        /// Groups the exploded concepts under their parent row and totals them. A row with no
-        /// children ends with empty concepts and all amounts at 0.
+        /// Groups the exploded concepts under the rows that hold them. A row with no concept below
+        /// it ends with no details.
         /// </summary>
-        private void CalculaExplosionPorAgrupador(IList<RenglonDePresupuesto> agrupadores, IList<ConceptoParaExplosion> actividades)
+        private void CalculaExplosionPorAgrupador(IList<RenglonDePresupuesto> agrupadores, IList<ConceptoParaExplosion> conceptos, bool ordenar)
         {
-            ProjectLogger.Log("Calcula explosion agrupador....");
+            var porOid = conceptos.ToDictionary(c => c.Oid);
             agrupadores.ToList().ForEach(a =>
                                                  {
-                                                     a.ConceptosExplosion = actividades.Where(c => c.IdRenglonPadre == a.Id).SelectMany(c => c.DCCExplotado).ToList();
-                                                     a.MontoMO = a.ConceptosExplosion.Sum(c => c.MontoMO);
-                                                     a.MontoPU = a.ConceptosExplosion.Sum(c => c.MontoPU);
-                                                     a.MontoEQ = a.ConceptosExplosion.Sum(c => c.MontoEQ);
-                                                     // The base amount is the sum of the three
-                                                     // categories. For example, MO 100, PU 250 and EQ 50
-                                                     // give 400.
-                                                     a.MontoBase = a.MontoMO + a.MontoPU + a.MontoEQ;
+                                                     var explosion = a.DetallesExplosionables;
+                                                     explosion.Clear();
+                                                     foreach (int oid in ObtenerIdsDeConceptosEnJerarquiaInferior(ProjectSessionId, a))
+                                                     {
+                                                         ConceptoParaExplosion concepto;
+                                                         if (!porOid.TryGetValue(oid, out concepto))
+                                                             continue;
+                                                         foreach (var detalle in concepto.DetallesExplosionables)
+                                                         {
+                                                             var acumulado = explosion.SingleOrDefault(d => d.RecursoExplosionable.Oid == detalle.RecursoExplosionable.Oid);
+                                                             if (acumulado == null)
+                                                             {
+                                                                 acumulado = new DetalleExplosionConcepto
+                                                                 {
+                                                                     DecInfo = detalle.DecInfo,
+                                                                     ConceptoExplosionable = a,
+                                                                     RecursoExplosionable = detalle.RecursoExplosionable,
+                                                                     ExplosionRecurso = detalle.ExplosionRecurso
+                                                                 };
+                                                                 if (detalle.EsPorcentaje)
+                                                                 {
+                                                                     acumulado.DetallesExplosionables.AddRange(detalle.DetallesExplosionables);
+                                                                 }
+                                                                 explosion.Add(acumulado);
+                                                             }
+                                                             acumulado.Cantidad += detalle.Cantidad;
+                                                             acumulado.CantidadOriginal += detalle.CantidadOriginal;
+                                                         }
+                                                     }
+                                                     if (ordenar)
+                                                     {
+                                                         a.DetallesExplosionables.Sort((x, y) => x.RecursoExplosionable.TipoDeNaturaleza != y.RecursoExplosionable.TipoDeNaturaleza
+                                                             ? x.RecursoExplosionable.TipoDeNaturaleza.CompareTo(y.RecursoExplosionable.TipoDeNaturaleza)
+                                                             : string.CompareOrdinal(x.RecursoExplosionable.Clave, y.RecursoExplosionable.Clave));
+                                                     }
                                                  });
 
         }
 
         /// <summary>
-        /// Fills each grouping row with the supplies of the activities whose IdRenglonPadre equals
-        /// the row's Id, excluding direct supplies. A row with no matching activity keeps an empty
-        /// SuministrosConcepto list.
+        /// Fills each grouping row with the supplies of the activities below it (summed per
+        /// resource), and their distribution percentages.
         /// </summary>
-        private void CalculaSuministrosPorAgrupador(IList<RenglonDePresupuesto> agrupadores,
-                                                    IList<ActividadParaExplosion> actividades,
-                                                    TipoDeMonedaImportesProgramas tipoDeMoneda, 
-                                                    bool ordenar)
+        private void CalculaSuministrosPorAgrupador(IList<IActividadSuministrable> agrupadores, IList<RenglonDePresupuesto> actividades, TipoDeMonedaImportesProgramas tipoDeMoneda, bool ordenar)
         {
-            double reference = ProjectLogger.BeginLog();
+            var porOid = actividades.ToDictionary(c => c.Oid);
             agrupadores.ToList().ForEach(a =>
             {
-                // The list is replaced, not cleared, so supplies from an earlier call are not
-                // carried over.
-                a.SuministrosConcepto = new List<DetalleSuministroActividad>();
-                actividades.Where(c => c.IdRenglonPadre == a.Id).ToList().ForEach(c => a.SuministrosConcepto.AddRange(c.SuministrosConceptoSinDirectos));
-                AcumulaSuministros(a.Suministros, a.SuministrosConcepto);
-            });
-            ProjectLogger.EndLog(null, MethodBase.GetCurrentMethod().DeclaringType, " finalizado");
-        }
-
-        /// <summary>
-        /// Rebuilds each row's supplies from its child activities, excluding direct supplies. It
-        /// then redistributes the amounts for the given currency.
-        /// </summary>
-        private void RecalculaDistribucionesDeSuministrosXAgrupador(IList<IActividadSuministrable> agrupadores,
-                                                                    IList<ActividadParaExplosion> actividades,
-                                                                    TipoDeMonedaImportesProgramas tipoDeMoneda)
-        {
-            double reference = ProjectLogger.BeginLog();
-            agrupadores.ToList().ForEach(a =>
-            {
-                a.SuministrosConcepto = new List<DetalleSuministroActividad>();
-                actividades.Where(c => c.IdRenglonPadre == a.Id).ToList().ForEach(c =>
+                // The list is cleared, so supplies from an earlier call are not carried over.
+                a.DetallesExplosionables.Clear();
+                var suministrosConcepto = ObtenerIdsDeConceptosEnJerarquiaInferior(ProjectSessionId, a)
+                    .Where(porOid.ContainsKey)
+                    .SelectMany(oid => ((IActividadSuministrable)porOid[oid]).DetallesExplosionables)
+                    .ToList();
+                IActividadSuministrable agrupador = a;
+                AcumulaSuministros(a.DetallesExplosionables, suministrosConcepto,
+                                   () => new DetalleSuministroActividad { ConceptoExplosionable = agrupador, FechaInicio = agrupador.FechaInicio, FechaFin = agrupador.FechaFin, Esfuerzo = agrupador.Esfuerzo, EstaProgramada = agrupador.EstaProgramada });
+                FinalizaDistribuciones(a.DetallesExplosionables, tipoDeMoneda);
+                if (ordenar)
                 {
-                    a.SuministrosConcepto.AddRange(c.SuministrosConceptoSinDirectos);
-                });
-                // Volumes are zeroed before re-accumulating, so repeated recalculations do not add
-                // up. If nothing adds volume back, FinalizaDistribuciones sets the weight to 0.
-                a.Suministros.ToList().ForEach(s => s.VolSumiStd = 0); //Solo utilizaran utilizaran actividades mas no las directas
-
-                ExplotaYAcumulaSuministros(a.Suministros, a.SuministrosConcepto);
-                FinalizaDistribuciones(a.Suministros, tipoDeMoneda);
+                    a.OrdenaYFiltraDetallesExplosionables(new HashSet<Opus.BusinessDomain.Recursos.TipoDeRecurso>(a.DetallesExplosionables.Select(d => d.RecursoExplosionable.TipoDeNaturaleza)), true);
+                }
             });
-            ProjectLogger.EndLog(null, MethodBase.GetCurrentMethod().DeclaringType, " finalizado");
         }
 
         /// <summary>
-        /// Merges supplies into the accumulator, keyed by insumo id. A row is added only when no
-        /// row with that id exists, which keeps at most one row per insumo. SingleOrDefault depends
-        /// on that rule and throws if two rows share an id.
+        /// Merges supplies into the accumulator, keyed by resource. A row is added only when no
+        /// row for that resource exists, which keeps at most one row per resource; quantities and
+        /// distributions are summed onto it.
         /// </summary>
-        private void AcumulaSuministros<TDetalleSumiAcumulador, TDetalleSuministroSumando>(IList<TDetalleSumiAcumulador> acumSuministros, IList<TDetalleSuministroSumando> suministros) where TDetalleSumiAcumulador : DetalleSuministro where TDetalleSuministroSumando : DetalleSuministro
+        private void AcumulaSuministros<TDetalleSumiAcumulador, TDetalleSuministroSumando>(IList<TDetalleSumiAcumulador> acumSuministros, IList<TDetalleSuministroSumando> suministros, System.Func<TDetalleSumiAcumulador> nuevo) where TDetalleSumiAcumulador : DetalleSuministro where TDetalleSuministroSumando : DetalleSuministro
         {
             suministros.ToList().ForEach(ss =>
             {
-                TDetalleSumiAcumulador acumSuministro = acumSuministros.Where(s => ss.InsumoRef.Id == s.InsumoRef.Id)
+                TDetalleSumiAcumulador acumSuministro = acumSuministros.Where(s => ss.RecursoExplosionable.Oid == s.RecursoExplosionable.Oid)
                                                               .SingleOrDefault();
                 if (acumSuministro == null)
                 {
-                    acumSuministro = DomainFactory.GetInstance<TDetalleSumiAcumulador>(ss);
+                    acumSuministro = nuevo();
+                    acumSuministro.DecInfo = ss.DecInfo;
+                    acumSuministro.RecursoExplosionable = ss.RecursoExplosionable;
+                    if (ss.EsPorcentaje)
+                    {
+                        acumSuministro.DetallesExplosionables.AddRange(ss.DetallesExplosionables);
+                    }
                     acumSuministros.Add(acumSuministro);
                 }
-                // Only activity volumes are updated here; row volumes are left unchanged.
-                acumSuministro.AcumulaMontosSuministros(ss); //Se actualiza volumenes de actividad, mas no volumenes de renglon//
-            });
-        }
-        /// <summary>
-        /// Like AcumulaSuministros, but each supply is first exploded into its inputs and
-        /// resources. Accumulation is keyed by the exploded insumo id. A new accumulator row is
-        /// built from the supply's base constructor, not from the exploded item.
-        /// </summary>
-        private void ExplotaYAcumulaSuministros<TDetalleSumiAcumulador, TDetalleSuministroSumando>(IList<TDetalleSumiAcumulador> acumSuministros,IList<TDetalleSuministroSumando> suministros)
-            where TDetalleSumiAcumulador :DetalleSuministro, new()
-            where TDetalleSuministroSumando : DetalleSuministro, IDetalleExplosionableConcepto<TDetalleSuministroSumando>, new()
-        {
-            suministros.ToList().ForEach(ss =>
-            {
-                ExplodeSuministroInsumosYRecursos(ss).ForEach(n =>
-                {
-                    TDetalleSumiAcumulador acumSuministro = acumSuministros.Where(s => n.Insumo.Id == s.InsumoRef.Id).SingleOrDefault();
-                    if (acumSuministro == null)
-                    {
-                        acumSuministro = DomainFactory.GetInstance<TDetalleSumiAcumulador>(ss.DetalleBaseConstructor());
-                        acumSuministros.Add(acumSuministro);
-                    }
-                    acumSuministro.AcumulaMontosSuministros(n); //Se actualiza volumenes de actividad, mas no volumenes de renglon//
-                });
+                acumSuministro.Cantidad += ss.Cantidad;
+                acumSuministro.CantidadOriginal += ss.CantidadOriginal;
+                acumSuministro.AcumulaDistribuciones(ss);
             });
         }
 
         /// <summary>
-        /// Sets the standard unit weight of each accumulated supply from the grand total of the
-        /// chosen currency's calculated amounts. The supply's own total appears in both numerator
-        /// and denominator, so the weight is grandTotal / 100 / VolSumiStd. For example, a grand
-        /// total of 5000 and a volume of 10 give 5000 / 100 / 10 = 5.
+        /// Sets the distribution percentages of each accumulated supply, per period and against
+        /// the budget's total, in the chosen currency.
         /// </summary>
         private void FinalizaDistribuciones<TDetalleSumiAcumulador>(IList<TDetalleSumiAcumulador> acumSuministros,
                                                                     TipoDeMonedaImportesProgramas tipoDeMoneda)
                                                                     where TDetalleSumiAcumulador : DetalleSuministro
         {
-            decimal elementosCalculo;
-            // Only Usd and TipoDefault are handled. With any other currency type, PsoUntTsStd
-            // keeps whatever value it already had.
-            if (tipoDeMoneda == TipoDeMonedaImportesProgramas.Usd)
+            acumSuministros.ToList().ForEach(acumSuministro =>
             {
-                elementosCalculo = acumSuministros.Sum(s => s.ImporteMTsCal.Total);
-                acumSuministros.ToList().ForEach(acumSuministro =>
+                var fechas = acumSuministro.EsPorcentaje ? acumSuministro.DistribucionImportes.Keys : acumSuministro.DistribucionCantidades.Keys;
+                foreach (var fecha in fechas.ToList())
                 {
-                    // A supply with zero volume gets a weight of 0, so the division below never
-                    // runs with a zero volume.
-                    if (acumSuministro.VolSumiStd == 0)
+                    acumSuministro.PonDistribucionPorcentajes(fecha, tipoDeMoneda);
+                    if (acumSuministro.Presupuesto != null)
                     {
-                        acumSuministro.PsoUntTsStd = 0;
+                        acumSuministro.PonDistribucionPorcentajesATotal(fecha, tipoDeMoneda);
                     }
-                    else
-                    {
-                        acumSuministro.PsoUntTsStd = ((elementosCalculo * acumSuministro.ImporteMTsCal.Total) / (100 * acumSuministro.ImporteMTsCal.Total)) / acumSuministro.VolSumiStd;
-                    }
-                });
-            }
-            else if (tipoDeMoneda == TipoDeMonedaImportesProgramas.TipoDefault)
-            {
-                elementosCalculo = acumSuministros.Sum(s => s.ImporteUCal.Total);
-                acumSuministros.ToList().ForEach(acumSuministro =>
-                {
-                    if (acumSuministro.VolSumiStd == 0)
-                    {
-                        acumSuministro.PsoUntTsStd = 0;
-                    }
-                    else
-                    {
-                        acumSuministro.PsoUntTsStd = ((elementosCalculo * acumSuministro.ImporteUCal.Total) / (100 * acumSuministro.ImporteUCal.Total)) / acumSuministro.VolSumiStd;
-                    }
-                });
-            }
+                }
+            });
         }
 
         /// <summary>
-        /// Budget totals are the sums of the concepts' category amounts and VAT chapter. An empty
-        /// list gives an empty budget.
+        /// Explodes the concepts on one budget (the base explosion gives each its details and the
+        /// budget its totals), then sums their details per resource into the budget's lines. An
+        /// empty list gives an empty budget.
         /// </summary>
         private PresupuestoParaExplosion CalculaExplosionPorPresupuesto(IList<ConceptoParaExplosion> conceptos,bool ordenar)
         {
-            PresupuestoParaExplosion presupuesto;
-            presupuesto = new PresupuestoParaExplosion
-            {
-                CapituloIVA = conceptos.GetSum(c => c.CapituloIVA),
-                Renglones = new List<RenglonDePresupuesto>()
-            };
+            PresupuestoParaExplosion presupuesto = ExplotarConceptos(conceptos.Cast<IConceptoExplosionable>().ToList(), true, ordenar);
             foreach (var item in conceptos)
             {
-                // Each concept is added as a row in its own right, so every concept becomes a
-                // top-level budget row.
-                presupuesto.Renglones.Add(item);
+                foreach (var detalle in item.DetallesExplosionables)
+                {
+                    AcumulaExplosion(presupuesto.DetallesExplosionables, detalle, presupuesto);
+                }
             }
-            presupuesto.MontoMO = conceptos.GetSum(c => c.MontoMO);
-            presupuesto.MontoPU = conceptos.GetSum(c => c.MontoPU);
-            presupuesto.MontoEQ = conceptos.GetSum(c => c.MontoEQ);
-            presupuesto.ProyectoId = ContainerService.GetInstance<IUnidadDeTrabajoParaExplosion>().ContenedorId;
             return presupuesto;
         }
 
         /// <summary>
-        /// Resources whose parent row is not among the requested ids are reclassified under the
-        /// category "OT". The remaining resources keep their own category.
+        /// Returns the entry for the resource, adding one when it is new; the detail's quantity is
+        /// added onto it. A percentage takes its base from the first detail seen.
         /// </summary>
-        private IList<DetalleExplosionPresupuesto> CalculaExplosionPorCategoria(IList<int> agrupadoresConCatIds, IList<ConceptoParaExplosion> conceptosExplotados)
+        private DetalleExplosionPresupuesto AcumulaExplosion(IList<DetalleExplosionPresupuesto> explosion, DetalleExplosionBase dc, IPresupuestoExplosionableBase presupuesto)
         {
-            string categoria;
-            List<DetalleExplosionPresupuesto> resultado;
-            conceptosExplotados.ToList().ForEach(c =>
-                                                         {
-                                                             c.DCRExplotado.ToList().ForEach(r =>
-                                                                                                     {
-                                                                                                         if (agrupadoresConCatIds.Contains(r.IdRenglonPadre) == false)
-                                                                                                         {
-                                                                                                             categoria = "OT";
-                                                                                                         }
-                                                                                                         else
-                                                                                                         {
-                                                                                                            categoria = r.CategoriaDeInsumo;
-                                                                                                         }
-                                                                                                         r.CategoriaDeInsumo = categoria;
-                                                                                                     });
-                                                         });
-
-            // resultado holds one entry per insumo id. AcumulaExplosion takes the amounts from the
-            // first resource seen for each id.
-            resultado = new List<DetalleExplosionPresupuesto>();
-            conceptosExplotados.SelectMany(c => c.DCRExplotado).ToList().ForEach(r =>
-                                                                                         {
-                                                                                             AcumulaExplosion(resultado, (DetalleExplosionRecurso)r);
-                                                                                         });
-
-            resultado.ForEach(de =>
-                                      {
-                                          de.MontoMO = resultado.Where(r => r.InsumoRef.Id == de.InsumoRef.Id).Sum(d => d.MontoMO);
-                                          de.MontoEQ = resultado.Where(r => r.InsumoRef.Id == de.InsumoRef.Id).Sum(d => d.MontoEQ);
-                                          de.MontoPU = resultado.Where(r => r.InsumoRef.Id == de.InsumoRef.Id).Sum(d => d.MontoPU);
-                                          de.RecursosExplotados.AddRange(resultado.Where(r => r.InsumoRef.Id == de.InsumoRef.Id).SelectMany(n => n.RecursosExplotados));
-                                          // Category amounts are totals of the explained resources
-                                          // whose category name matches the category's Nombre.
-                                          de.CategoriasInsumosYRecursos.ToList().ForEach(i =>
-                                                                                             {
-                                                                                                i.MontoMO = de.RecursosExplotados.Where(r => r.CategoriaDeInsumo == i.Nombre).Sum(r=>r.MontoMO);
-                                                                                                i.MontoEQ = de.RecursosExplotados.Where(r => r.CategoriaDeInsumo == i.Nombre).Sum(r=>r.MontoEQ);
-                                                                                                i.MontoPU = de.RecursosExplotados.Where(r => r.CategoriaDeInsumo == i.Nombre).Sum(r=>r.MontoPU);
-                                                                                                });
-
-                                      });
-            return resultado;
-        }
-
-        /// <summary>
-        /// Accumulates both the normal and the yield-free explosion of each item into one list per
-        /// insumo id. New entries start with empty amounts, and the calculated amounts are then
-        /// added onto them.
-        /// </summary>
-        private void ExplotaYAcumulaExplosion<TDetalleExploAcumulador, TDetalleExploSumando>(IList<TDetalleExploAcumulador> acumExplosion, IList<TDetalleExploSumando> explosion)
-            where TDetalleExploAcumulador : DetalleExplosionBase, new()
-            where TDetalleExploSumando : DetalleExplosionBase, IDetalleExplosionableConcepto<TDetalleExploSumando>, new()
-        {
-            explosion.ToList().ForEach(dc =>
-                                               {
-                                                   ExplodeExplosionInsumosYRecursos(dc).ForEach(de =>
-                                                                                                    {
-                                                                                                        var deP = acumExplosion.Where(dp => de.Insumo.Id == dp.InsumoRef.Id).SingleOrDefault();
-                                                                                                        if (deP == null)
-                                                                                                        {
-                                                                                                            deP = new TDetalleExploAcumulador
-                                                                                                            {
-                                                                                                                InsumoRef = de.Insumo,
-                                                                                                                VolUntTsStd = de.VolUntTsStd,
-                                                                                                                ImporteMTsCal = new Monto(),
-                                                                                                                ImporteUCal = new Monto(),
-                                                                                                                RecursosExplotados = new List<DetalleExplosionRecurso>(),
-                                                                                                            };
-                                                                                                            acumExplosion.Add(deP);
-                                                                                                        }
-
-
-                                                                                                        deP.ImporteMTsCal += de.ImporteMTsCal;
-                                                                                                        deP.ImporteUCal += de.ImporteUCal;
-                                                                                                    });
-
-                                                   ExplodeExplosionInsumosYRecursosSinRendimiento(dc).ForEach(de =>
-                                                                                                    {
-                                                                                                        var deP = acumExplosion.Where(dp => de.Insumo.Id == dp.InsumoRef.Id).SingleOrDefault();
-                                                                                                        if (deP == null)
-                                                                                                        {
-                                                                                                            deP = new TDetalleExploAcumulador
-                                                                                                            {
-                                                                                                                InsumoRef = de.Insumo,
-                                                                                                                VolUntTsStd = de.VolUntTsStd,
-                                                                                                                ImporteMTsCal = new Monto(),
-                                                                                                                ImporteUCal = new Monto(),
-                                                                                                                RecursosExplotados = new List<DetalleExplosionRecurso>(),
-                                                                                                            };
-                                                                                                            acumExplosion.Add(deP);
-                                                                                                        }
-
-
-                                                                                                        deP.ImporteMTsCal += de.ImporteMTsCal;
-                                                                                                        deP.ImporteUCal += de.ImporteUCal;
-                                                                                                    });
-                                                 });
-        }
-
-        /// <summary>
-        /// Returns the existing entry for the insumo, or adds a new one initialized with this
-        /// item's amounts. An existing entry is returned unchanged.
-        /// </summary>
-        private TDetalleExploAcumulador AcumulaExplosion<TDetalleExploAcumulador, TDetalleExploSumando>(IList<TDetalleExploAcumulador> explosion, TDetalleExploSumando dc)
-            where TDetalleExploAcumulador : DetalleExplosionBase, new()
-            where TDetalleExploSumando : DetalleExplosionBase
-        {
-            var deP = explosion.Where(dp1 => dc.InsumoRef.Id == dp1.InsumoRef.Id).SingleOrDefault();
+            var deP = explosion.Where(dp1 => dc.RecursoExplosionable.Oid == dp1.RecursoExplosionable.Oid).SingleOrDefault();
             if (deP == null)
             {
-                deP = new TDetalleExploAcumulador
+                deP = new DetalleExplosionPresupuesto
                 {
-                    InsumoRef = dc.InsumoRef,
-                    MontoMO = dc.MontoMO,
-                    MontoPU = dc.MontoPU,
-                    MontoEQ = dc.MontoEQ,
-                    RecursosExplotados = new List<DetalleExplosionRecurso>()
+                    DecInfo = dc.DecInfo,
+                    Presupuesto = presupuesto,
+                    RecursoExplosionable = dc.RecursoExplosionable
                 };
+                if (dc.EsPorcentaje)
+                {
+                    deP.DetallesExplosionables.AddRange(dc.DetallesExplosionables);
+                }
                 explosion.Add(deP);
             }
+            deP.Cantidad += dc.Cantidad;
+            deP.CantidadOriginal += dc.CantidadOriginal;
             return deP;
         }
 
-
         /// <summary>
-        /// Every supply is included. Changing any of these predicates narrows the matching MO, PU
-        /// or EQ total.
+        /// The budget's concept rows with the given row ids (all when empty), the activities whose
+        /// supplies are programmed.
         /// </summary>
-        private bool IncluyeSuministroPresupuestoMO(DetalleSuministroPresupuesto d)
+        private IList<RenglonDePresupuesto> ExplotaRenglonesPresupuesto(IList<int> conceptosIds)
         {
-            return true;
-        }
-
-        private bool IncluyeSuministroPresupuestoPU(DetalleSuministroPresupuesto d)
-        {
-            return true;
-        }
-
-        private bool IncluyeSuministroPresupuestoEQ(DetalleSuministroPresupuesto d)
-        {
-            return true;
-        }
-
-        private bool IncluyeSuministroActividadMO(DetalleSuministroActividad d)
-        {
-            return true;
-        }
-
-        private bool IncluyeSuministroActividadPU(DetalleSuministroActividad d)
-        {
-            return true;
-        }
-
-        private bool IncluyeSuministroActividadEQ(DetalleSuministroActividad d)
-        {
-            return true;
-        }
-
-        private bool IncluyeSuministroAgrupadorMO(DetalleSuministroActividad d)
-        {
-            return true;
-        }
-
-        private bool IncluyeSuministroAgrupadorPU(DetalleSuministroActividad d)
-        {
-            return true;
-        }
-
-        private bool IncluyeSuministroAgrupadorEQ(DetalleSuministroActividad d)
-        {
-            return true;
+            return new NHHojaDePresupuestoRepository(ProjectSessionId).ObtenerRenglonesPorTipo(TipoDeRenglonPresupuesto.PrecioUnitario)
+                .Where(r => conceptosIds == null || conceptosIds.Count == 0 || conceptosIds.Contains(r.Oid))
+                .ToList();
         }
     }
 }
