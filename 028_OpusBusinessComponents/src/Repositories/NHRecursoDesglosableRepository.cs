@@ -1,5 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using NHibernate.Linq;
 using Opus.BusinessDomain.Propuesta;
 using Opus.BusinessDomain.Recursos;
 using Opus.BusinessDomain.Recursos.FSR;
@@ -337,6 +339,30 @@ namespace Opus.BusinessComponents.Repositories
         public void EliminarMatriz(MatrizDeRecursos matriz)
         {
 	        
+        }
+        #endregion
+
+        #region Analisis
+        /// <summary>
+        /// The analyses (compound resources) of the given kinds, limited to the given resource ids
+        /// when they are given, whose components are all simple resources.
+        /// </summary>
+        public IList<Recurso> ObtenerAnalisisBasicos(IList<int> recursosIds, IList<TipoDeRecurso> tipos)
+        {
+            return ObtenerAnalisisAuxiliares(recursosIds, tipos)
+                .Where(r => r.Matriz.ObtieneComponentes().All(c => c.Recurso == null || c.Recurso.Composicion != ComposicionDeRecurso.Compuesto))
+                .ToList();
+        }
+
+        /// <summary>
+        /// The analyses (compound resources) of the given kinds, limited to the given resource ids
+        /// when they are given.
+        /// </summary>
+        public IList<Recurso> ObtenerAnalisisAuxiliares(IList<int> recursosIds, IList<TipoDeRecurso> tipos)
+        {
+            return Session.Query<Recurso>().Where(r => r.Composicion == ComposicionDeRecurso.Compuesto).ToList()
+                .Where(r => tipos.Contains(r.TipoDeNaturaleza) && (recursosIds == null || recursosIds.Contains(r.Oid)) && r.Matriz != null)
+                .ToList();
         }
         #endregion
 
