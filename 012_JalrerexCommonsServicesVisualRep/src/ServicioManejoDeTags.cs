@@ -255,7 +255,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
                     {
                         band.Height = recInfo.AltoHoja;
                     }
-                    if (band is XRSubband)
+                    if (band is SubBand)
                     {
                         AplicaAjuste(band);
                     }
@@ -292,7 +292,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
 
             int medidasControles = (reporte.PageWidth - reporte.Margins.Left - reporte.Margins.Right);
             widthEncabezado = medidasControles;
-            if (band is XRSubband)
+            if (band is SubBand)
             {
                 medidasControles=(band.Parent.Width) / (band.Controls.Count);
                 widthEncabezado = band.Parent.Width;
@@ -1128,7 +1128,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
                         XRTable t = (XRTable)control;
                         t.Font = reporte.GetControlFont(rowPresentation.Font);
                         t.BackColor = rowPresentation.BackColor;
-                        t.ForeColor = rowPresentation.ForeColor;
+                        t.ForeColor = rowPresentation.Color;
                     }
                     else
                     {
@@ -1149,7 +1149,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
                 control.Font = reporte.GetControlFont(rowPresentation.Font);
                 if (aplicaColor)
                 {
-                    control.ForeColor = rowPresentation.ForeColor;
+                    control.ForeColor = rowPresentation.Color;
                     if (control.BackColor != Color.White)
                     {
                         control.BackColor = rowPresentation.BackColor;

@@ -47,6 +47,16 @@ namespace JalreRex.Presentation
         {
         }
 
+        /// <summary>
+        /// A row format with no control presentation: text colour, background and font.
+        /// </summary>
+        public RowPresentation(Color color, Color backColor, Font font)
+        {
+            this.color = color;
+            this.backColor = backColor;
+            this.font = font;
+        }
+
         public RowPresentation(TreeControlPresentation controlPresentation, int level)
         {
 			this.controlPresentation = controlPresentation;

@@ -1,3 +1,4 @@
+using System.Drawing.Printing;
 using Opus.BusinessDomain.Propuesta;
 
 
@@ -49,6 +50,29 @@ namespace Opus.BusinessDomain.Recursos
         {
             MonedaBase = monedaBase;
         }
+
+        /// <summary>
+        /// Medidas de la hoja con las que se ajustan las tablas de un reporte; sin decimales ni
+        /// monedas.
+        /// </summary>
+        public RecalculoInfo(int anchoHoja, int altoHoja)
+            : this()
+        {
+            AnchoHoja = anchoHoja;
+            AltoHoja = altoHoja;
+        }
+
+        /// <summary>Ancho de la hoja del reporte.</summary>
+        public int AnchoHoja { get; set; }
+
+        /// <summary>Alto de la hoja del reporte.</summary>
+        public int AltoHoja { get; set; }
+
+        /// <summary>Tamaño de papel de la hoja del reporte.</summary>
+        public PaperKind LargoHoja { get; set; }
+
+        /// <summary>True cuando se recalcula un reporte ya ajustado, que no se vuelve a ajustar.</summary>
+        public bool EsRecalculo { get; set; }
 
         public CalculosDecimalesInfo DecimalesInfo
         {
