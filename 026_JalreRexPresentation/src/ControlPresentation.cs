@@ -59,6 +59,11 @@ namespace JalreRex.Presentation
         public virtual bool Active { get; set; }
 
         /// <summary>
+        /// Formato con el que se imprimen los renglones de la vista.
+        /// </summary>
+        public virtual TipoDeFormato TipoDeFormato { get; set; }
+
+        /// <summary>
         /// The layout as saved by the control (serialized text).
         /// </summary>
         public virtual string PresentationData { get; set; }

@@ -12,6 +12,14 @@ namespace JalreRex.Presentation
         /// <summary>
         ///  Formato por columnas.
         /// </summary>
-        Columnas
+        Columnas,
+        /// <summary>
+        /// Formato clásico de los renglones agrupadores.
+        /// </summary>
+        Clasico,
+        /// <summary>
+        /// Agrupadores en negritas y con bordes.
+        /// </summary>
+        NegritasBordes
     }
 }
