@@ -18,5 +18,13 @@ namespace Opus.BusinessDomain.Recursos
         Atomico = Simple,
 
         Explosionado = Compuesto,
+
+        UnElemento = Simple,
+
+        NoComp = Simple,
+
+        VariosElementos = Compuesto,
+
+        Auxiliar = Compuesto,
     }
 }

@@ -34,7 +34,9 @@ namespace Opus.BusinessDomain.Recursos
         EquipoOMaquinaria = Equipo,
         Maquinaria = Equipo,
         EquipoDeSeguridad = 12,
-        ObraCivil = 13
+        ObraCivil = 13,
+        BaseDeDatos = 14,
+        MaquinaHerramienta = Equipo
     }
 
 }

@@ -57,6 +57,10 @@ namespace Opus.Planet.AdministradorReportes.Opciones
         public object Ambito { get { return raAmbito; } set { raAmbito = value; } }
 
         //Constructor
+        public OpcionesReporteAnalisisAuxiliares()
+        {
+        }
+
         public OpcionesReporteAnalisisAuxiliares(OpcionesImpresionDialog dlg)
         {
             // Casting an int to an enum does not check the range. An int with no matching member

@@ -162,7 +162,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
         {
             // The project's decimal settings are read before the service is built, because the
             // service takes them when it is created.
-            var decInfo = new NHProyectoPropuestaRepository(Jalrerex.Windows.ProjectSession.ProjectContext.ProjectSessionId).ObtenerInformacionDeDecimales();
+            var decInfo = new NHProyectoPropuestaRepository(this.ProjectContext.ProjectSessionId).ObtenerInformacionDeDecimales();
             var procesoReporte = new ServicioReportesSistemaAnalisisTipoFicha(
                 this,
                 OpcionesAnalisis,
@@ -193,7 +193,9 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
                     this,
                     ParamAgrupacion,
                     ParamOrden,
-                    EquivalenciasCatalogoDeInsumos);
+                    null,
+                    EquivalenciasCatalogoDeInsumos,
+                    null);
 
                 ProcesamientoGruposTreeList.ProcesaOrdenamientoSistema();
                 base.PreparaReporte();

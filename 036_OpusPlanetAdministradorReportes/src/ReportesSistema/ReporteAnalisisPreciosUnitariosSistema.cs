@@ -52,7 +52,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 			// it.
 			CargaDatosDecimales();
 			var service = new ServicioReportesSistemaAnalisisTipoFicha(this, opciones,
-                this.ServicioTraduccionBaseAReporte,PresentacionesDesglose, DecInfo,
+                (ServicioTraduccionVistaAReporte)this.ServicioTraduccionBaseAReporte,PresentacionesDesglose, DecInfo,
 				EquivalenciasDesglose, EquivalenciasCompuestos);
 			// The parent resource cells must be set up before the service processes the analysis.
 			ProcesaConfiguracionRecursoPadre(service);
@@ -112,12 +112,12 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 				using (ProjectContext.WorkSpaceDataSession.OpenSession())
 				{
 					var repositorioHoja = new NHHojaDePresupuestoRepository(ProjectContext.ProjectSessionId);
-                    var oidsJerarquia = repositorioHoja.ObtenerIdsJerarquiaSuperior(OidsList.ToArray()).Select(r => r.RenglonDePresupuestoId).ToList();
+                    var oidsJerarquia = OidsList.SelectMany(oid => repositorioHoja.ObtenerJerarquiaSuperior(repositorioHoja.ObtenerRenglonDePresupuestoPorId(oid))).Select(r => r.Oid).ToList();
                     // The union drops any duplicate ids between the chosen rows and their parents.
                     OidsList = OidsList.Union(oidsJerarquia).ToList();
                     if (OidsList != null)
 					{
-                        renglones = repositorioHoja.ObtenerRenglonesDePresupuestoPorId(OidsList.ToArray());
+                        renglones = repositorioHoja.ObtenerRenglonesPorOids(ProjectContext.ProjectSessionId, OidsList);
                     }
 				}
 			}

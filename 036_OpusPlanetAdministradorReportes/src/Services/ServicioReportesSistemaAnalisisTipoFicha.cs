@@ -12,6 +12,7 @@ using Opus.BusinessDomain.Propuesta;
 
 using Opus.BusinessDomain.Recursos;
 using Opus.BusinessDomain.Recursos.Matrices;
+using TextAlignment = DevExpress.XtraPrinting.TextAlignment;
 
 
 namespace Opus.Planet.AdministradorReportes.Services

@@ -10,6 +10,7 @@ using JalreRex.Presentation;
 using Jalrerex.Commons.Services.VisualReporting;
 using Opus.BusinessDomain.Propuesta;
 using System.Windows.Forms;
+using TextAlignment = DevExpress.XtraPrinting.TextAlignment;
 
 namespace Opus.Planet.AdministradorReportes.Services
 {

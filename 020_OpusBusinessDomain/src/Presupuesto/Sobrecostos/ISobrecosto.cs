@@ -61,5 +61,9 @@ namespace Opus.BusinessDomain.Presupuesto.Sobrecostos
 
         [EnumMember]
         Total,
+
+        PorcentajeDePrecio = Formula_y_porcentaje,
+
+        MaterialManoDeObra = Formula_y_porcentaje,
     }
 }
