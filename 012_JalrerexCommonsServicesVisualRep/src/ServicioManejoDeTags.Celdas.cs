@@ -3,8 +3,8 @@ using DevExpress.XtraReports.UI;
 namespace Jalrerex.Commons.Services.VisualReporting
 {
     /// <summary>
-    /// Las formas cortas de los métodos que agregan celdas a un renglón; el nombre de la etiqueta
-    /// se forma con el campo, como en CreaCeldaEnRow(row, control, fieldName).
+    /// La forma corta de CreaCeldaEnRow; el nombre de la etiqueta se forma con el campo, como en
+    /// CreaCeldaEnRow(row, control, fieldName).
     /// </summary>
     public partial class ServicioManejoDeTags<TObject>
     {
@@ -26,16 +26,6 @@ namespace Jalrerex.Commons.Services.VisualReporting
                 label.TextAlignment = control.TextAlignment;
             }
             return tableCell;
-        }
-
-        public XRTableCell CreaTableCellEnRow(XRControl control, string fieldName, XRTableRow tbRow)
-        {
-            return CreaTableCellEnRow(control, fieldName, tbRow, "label" + fieldName);
-        }
-
-        public void CreaEtiquetaPieAgrupacion(XRTableRow row, XRControl control, string fieldName)
-        {
-            CreaEtiquetaPieAgrupacion(row, control, fieldName, "label" + fieldName);
         }
     }
 }

@@ -24,6 +24,16 @@ namespace Jalrerex.Commons.Services.VisualReporting
             }
         }
 
+        public XRTableCell CreaTableCellEnRow(XRControl control, string fieldName, XRTableRow row)
+        {
+            return CreaTableCellEnRow(control, fieldName, row, "label" + fieldName);
+        }
+
+        public void CreaEtiquetaPieAgrupacion(XRTableRow row, XRControl control, string fieldName)
+        {
+            CreaEtiquetaPieAgrupacion(row, control, fieldName, "label" + fieldName);
+        }
+
         private Font GetControlFont(XRControl control)
         {
             return reporte.GetControlFont(control);

@@ -58,9 +58,7 @@ namespace JalreRex.Presentation
 
         public virtual bool Active { get; set; }
 
-        /// <summary>
-        /// Formato con el que se imprimen los renglones de la vista.
-        /// </summary>
+        /// <summary>Cómo se imprimen los renglones de la presentación.</summary>
         public virtual TipoDeFormato TipoDeFormato { get; set; }
 
         /// <summary>

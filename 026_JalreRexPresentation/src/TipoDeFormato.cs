@@ -14,6 +14,14 @@ namespace JalreRex.Presentation
         /// </summary>
         Columnas,
         /// <summary>
+        /// Cada nivel se imprime con el formato de su renglón en la vista.
+        /// </summary>
+        Tenue,
+        /// <summary>
+        /// Los agrupadores se imprimen en negritas.
+        /// </summary>
+        Fuerte,
+        /// <summary>
         /// Formato clásico de los renglones agrupadores.
         /// </summary>
         Clasico,

@@ -14,11 +14,13 @@ namespace Opus.BusinessDomain.Presupuesto
         PrecioUnitario,
         Raiz,
         Auxiliar,
+        /// <summary>A concept added outside the original catalogue of the budget.</summary>
+        ConceptoExtra,
         Concepto = PrecioUnitario,
-        Partida = PrecioUnitario,
+        Partida = Agrupador,
         General = Agrupador,
-        MATRIZ = 5,
-        Material = 6,
-        PartidaCP = 7
+        MATRIZ = 6,
+        Material = 7,
+        PartidaCP = 8
     }
 }

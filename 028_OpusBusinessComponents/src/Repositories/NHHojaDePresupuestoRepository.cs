@@ -259,6 +259,42 @@ namespace Opus.BusinessComponents.Repositories
             return Session.Query<RenglonDePresupuestoVista>().ToList().Where(v => oids.Contains(v.Oid)).ToList();
         }
 
+        /// <summary>
+        /// Every row of the sheet in sheet order; their overheads load with them in the session.
+        /// </summary>
+        public IList<RenglonDePresupuesto> ObtenerRenglonesDePresupuestoConSobrecostos()
+        {
+            return ObtenerRenglonesDePresupuesto();
+        }
+
+        public IList<RenglonDePresupuesto> ObtenerRenglonesDePresupuestoConSobrecostosPorId(int[] oids)
+        {
+            return ObtenerRenglonesPorOids(ProjectId, oids);
+        }
+
+        /// <summary>
+        /// The ids of every row under the given rows, at any depth.
+        /// </summary>
+        public IList<RenglonDePresupuestoIdDto> ObtenerIdsJerarquiaInferior(int[] oids)
+        {
+            var renglones = ObtenerRenglonesDePresupuesto();
+            return renglones.Where(r => oids.Contains(r.Oid))
+                .SelectMany(r => Descendientes(r, renglones))
+                .Select(r => r.Oid).Distinct()
+                .Select(oid => new RenglonDePresupuestoIdDto(oid)).ToList();
+        }
+
+        /// <summary>
+        /// The ids of every row above the given rows, up to the top of the tree.
+        /// </summary>
+        public IList<RenglonDePresupuestoIdDto> ObtenerIdsJerarquiaSuperior(int[] oids)
+        {
+            return ObtenerRenglonesDePresupuesto().Where(r => oids.Contains(r.Oid))
+                .SelectMany(ObtenerJerarquiaSuperior)
+                .Select(r => r.Oid).Distinct()
+                .Select(oid => new RenglonDePresupuestoIdDto(oid)).ToList();
+        }
+
         private List<RenglonDePresupuesto> RenglonesDeLaHoja(HojaDePresupuesto hoja)
         {
             return Session.Query<RenglonDePresupuesto>().Where(r => r.HojaDePresupuesto == hoja).OrderBy(r => r.Indice).ToList();

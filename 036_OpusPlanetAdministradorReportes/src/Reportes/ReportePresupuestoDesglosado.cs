@@ -69,7 +69,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // Only overheads with SumaEnTotal get fields. Each one adds two fields named
             // "Sobrecosto_" plus Nombre and "Sobrecosto_" plus Variable. If a Nombre equals some
             // Variable, two fields get the same name.
-            foreach (var sc in new NHHojaDePresupuestoRepository(projectSessionId).ObtenerSoloHojaDePresupuesto().Sobrecostos.Where(s=>s.SumaEnTotal))
+            foreach (var sc in new NHHojaDePresupuestoRepository(projectSessionId).ObtenerHojaDePresupuesto().Sobrecostos.Where(s=>s.SumaEnTotal))
             {
                 var cfsc = new CalculatedField(bindingSource, "Concepto");
                 cfsc.Name = String.Format("{0}_{1}", "Sobrecosto", sc.Nombre);
@@ -163,7 +163,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
         private decimal ObtenCostoTipo(RenglonDePresupuesto concepto, TipoDeRecurso tipoRecurso)
         {
             return
-                concepto.DetallesExplosionables.Where(d => d.Recurso.Naturaleza.TipoRecurso == tipoRecurso).Sum(d => d.ExplosionRecurso.Importe);
+                ((IEntidadConExplosionAjustable<DetalleExplosionConcepto>)concepto).DetallesExplosionables.Where(d => d.Recurso.Naturaleza.TipoRecurso == tipoRecurso).Sum(d => d.ExplosionRecurso.Importe);
         }
 
         private void TotalMaterialExp_GetValue(object sender, GetValueEventArgs e)
@@ -213,7 +213,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
         private decimal ObtenTotalTipo(RenglonDePresupuesto concepto, TipoDeRecurso tipoRecurso)
         {
             return
-                concepto.DetallesExplosionables.Where(d => d.Recurso.Naturaleza.TipoRecurso == tipoRecurso).Sum(d => d.Importe);
+                ((IEntidadConExplosionAjustable<DetalleExplosionConcepto>)concepto).DetallesExplosionables.Where(d => d.Recurso.Naturaleza.TipoRecurso == tipoRecurso).Sum(d => d.Importe);
         }
     }
 }

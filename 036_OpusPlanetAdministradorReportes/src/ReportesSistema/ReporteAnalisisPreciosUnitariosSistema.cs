@@ -112,7 +112,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 				using (ProjectContext.WorkSpaceDataSession.OpenSession())
 				{
 					var repositorioHoja = new NHHojaDePresupuestoRepository(ProjectContext.ProjectSessionId);
-                    var oidsJerarquia = OidsList.SelectMany(oid => repositorioHoja.ObtenerJerarquiaSuperior(repositorioHoja.ObtenerRenglonDePresupuestoPorId(oid))).Select(r => r.Oid).ToList();
+                    var oidsJerarquia = repositorioHoja.ObtenerIdsJerarquiaSuperior(OidsList.ToArray()).Select(r => r.RenglonDePresupuestoId).ToList();
                     // The union drops any duplicate ids between the chosen rows and their parents.
                     OidsList = OidsList.Union(oidsJerarquia).ToList();
                     if (OidsList != null)

@@ -145,8 +145,8 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
                     // Selected or Partial ranges also pull in the hierarchy rows above each chosen
                     // line, so every printed line keeps its parent rows. OidsList must already be
                     // set here, because ToArray runs before any null check.
-                    var renglonesDto = OidsList.SelectMany(oid => nhRepositorio.ObtenerJerarquiaSuperior(nhRepositorio.ObtenerRenglonDePresupuestoPorId(oid)));
-                    var nuevosOids = renglonesDto.Select(r => r.Oid).ToList();
+                    var renglonesDto = nhRepositorio.ObtenerIdsJerarquiaSuperior(OidsList.ToArray());
+                    var nuevosOids = renglonesDto.Select(r => r.RenglonDePresupuestoId).ToList();
                     // Union keeps each id once, so a line that is both chosen and an ancestor of
                     // another is not loaded twice.
                     OidsList = OidsList.Union(nuevosOids).ToList();

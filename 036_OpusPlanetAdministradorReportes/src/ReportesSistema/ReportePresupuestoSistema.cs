@@ -93,6 +93,24 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
             return true;
         }
 
+        /// <summary>
+        /// Hoja tamaño carta (8.5 x 11 pulgadas) en las unidades del reporte.
+        /// </summary>
+        private void AsignaMedidasReporteCarta()
+        {
+            PaperKind = System.Drawing.Printing.PaperKind.Letter;
+            if (ReportUnit == ReportUnit.TenthsOfAMillimeter)
+            {
+                PageWidth = 2159;
+                PageHeight = 2794;
+            }
+            else
+            {
+                PageWidth = 850;
+                PageHeight = 1100;
+            }
+        }
+
         protected override ServicioReportesPresupuesto CreaServicioReportesPresupuesto()
         {
             return new ServicioReportesPresupuestoSistema(this, datosReporte, DecInfo, columnasTotalesAgrupador, columnasPreciosAgrupador, Configuracion);
@@ -112,14 +130,14 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
                 var renglonesConPadres = new List<RenglonDePresupuesto>();
 
                 //Sin selecion de agrupadores
-                if (Configuracion.RangoDeImpresion == RangoImpresion.Completo && Configuracion.ImprimirDesgloseDeAgrupadores == DesgloseAgrupador.Ninguno)
+                if (Configuracion.RangoDeImpresion == RangoImpresion.Completo && Configuracion.ImprimirDesgloseDeAgrupadores == OpcionesReporteTipoPresupuestoBase.ImprimirDesgloseAgrupadores.SinImportar)
                 {
                     renglonesConPadres = ObtenerRenglonesIncluyendoPadres().ToList();
                 }
                 else
                 {
                     //Con seleccion de agrupadores
-                    if (Configuracion.RangoDeImpresion == RangoImpresion.Seleccionado && Configuracion.ImprimirDesgloseDeAgrupadores == DesgloseAgrupador.Ninguno)
+                    if (Configuracion.RangoDeImpresion == RangoImpresion.Seleccionado && Configuracion.ImprimirDesgloseDeAgrupadores == OpcionesReporteTipoPresupuestoBase.ImprimirDesgloseAgrupadores.SinImportar)
                     {
                         //Muestra todo por debajo de un agrupador seleccionado
                         foreach (var r in systemRepo.ObtenerIdsJerarquiaInferior(OidsList.ToArray()).ToList())

@@ -392,7 +392,7 @@ namespace Opus.Planet.AdministradorReportes.Services
                         if (nControl == 0)
                         {
                             celda.Text = "[Recurso.Naturaleza.Alias]";
-                            celda.TextAlignment = TextAlignment.TopLeft;
+                            celda.TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopLeft;
                         }
                         nControl++;
                     });
@@ -445,7 +445,7 @@ namespace Opus.Planet.AdministradorReportes.Services
                         // bound to.
                         serviceManejoDeTags.CreaTableCellEnRow(control,
                             "Total de [Componente.Recurso.Naturaleza.Alias]", tbRow, null, false, true).TextAlignment = 
-                            TextAlignment.TopLeft;
+                            DevExpress.XtraPrinting.TextAlignment.TopLeft;
                     }
                     else if (field == "Total" || field == "calculatedFieldTotal")
                     {
@@ -528,9 +528,9 @@ namespace Opus.Planet.AdministradorReportes.Services
                     string field = binding.DataMember.Substring(pos + 1);
                     if (field == "Descripcion" || field == "Recurso_Descripcion")
                     {
-                        serviceManejoDeTags.CreaCeldaEnRow(rSuma, control, "SUMA").TextAlignment = TextAlignment.TopRight;
-                        serviceManejoDeTags.CreaCeldaEnRow(rEjecutoras, control, "[calculatedFieldUnidadesEjecutoras" + maskCantidades + "]").TextAlignment = TextAlignment.TopRight;
-                        serviceManejoDeTags.CreaCeldaEnRow(rRendimiento, control, "[CalculateFieldRendimientoCantidad" + maskCantidades + "]").TextAlignment = TextAlignment.TopRight;
+                        serviceManejoDeTags.CreaCeldaEnRow(rSuma, control, "SUMA").TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopRight;
+                        serviceManejoDeTags.CreaCeldaEnRow(rEjecutoras, control, "[calculatedFieldUnidadesEjecutoras" + maskCantidades + "]").TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopRight;
+                        serviceManejoDeTags.CreaCeldaEnRow(rRendimiento, control, "[CalculateFieldRendimientoCantidad" + maskCantidades + "]").TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopRight;
                     }
                     else if (field == "Total" || field == "calculatedFieldTotal")
                     {
@@ -615,7 +615,7 @@ namespace Opus.Planet.AdministradorReportes.Services
             // equipment yields are on and the resource is equipment. Both report parameters must
             // hold bool values, or the casts throw.
             bool esMOoEQ = (bool)bandPadre.GetCurrentColumnValue("RecursoDesglosado") || 
-                ((bool)reporte.Parameters["ImprimirRendimientosMO"].Value && recComp.Recurso.Tipo == TipoDeRecurso.ManoDeObra && recComp.Recurso.Composicion == ComposicionDeRecurso.NoComp) ||
+                ((bool)reporte.Parameters["ImprimirRendimientosMO"].Value && recComp.Recurso.Tipo == TipoDeRecurso.ManoDeObra && recComp.Recurso.Composicion == ComposicionDeRecurso.Simple) ||
                 (bool)reporte.Parameters["ImprimirRendimientosDeEquipo"].Value && recComp.Recurso.Tipo == TipoDeRecurso.Equipo;
 
              e.Cancel = !esMOoEQ;

@@ -159,7 +159,7 @@ namespace Opus.Planet.AdministradorReportes.Services
                 }
 
                 //Si los precios son con sobrecostos, los imprimimos despues del subtotal
-                if (opDialogoPresupuesto.PrecioDeConceptos == PreciosDeConceptos.ConSobrecosto)
+                if (opDialogoPresupuesto.PrecioDeConceptos == OpcionesReporteTipoPresupuestoBase.PrecioDeConcepto.PrecioUnitario)
                 {
                     //Mostramos los sobrecostos
                     this.ProcesarSobrecostos(tbReportFooter, maskCostos);
@@ -180,7 +180,7 @@ namespace Opus.Planet.AdministradorReportes.Services
                 if (opDialogoPresupuesto.TotalizarReporte)
                 {
                     //Solo imprimimos total, si va a precios con sobrecostos o si se va a imprimir impuesto
-                    if((opDialogoPresupuesto.PrecioDeConceptos == PreciosDeConceptos.ConSobrecosto) || (opDialogoPresupuesto.ImprimirImpuesto))
+                    if((opDialogoPresupuesto.PrecioDeConceptos == OpcionesReporteTipoPresupuestoBase.PrecioDeConcepto.PrecioUnitario) || (opDialogoPresupuesto.ImprimirImpuesto))
                     {
                         //Total de Presupuesto
                         this.ProcesarTotalDePresupuesto(tbReportFooter, maskCostos);
@@ -495,7 +495,7 @@ namespace Opus.Planet.AdministradorReportes.Services
 
                     // The label depends on whether overhead charges or tax rows follow. If they
                     // do, this row is a subtotal; if not, it is the final total.
-                    if ((opDialogoPresupuesto.PrecioDeConceptos == PreciosDeConceptos.ConSobrecosto) || (opDialogoPresupuesto.ImprimirImpuesto))
+                    if ((opDialogoPresupuesto.PrecioDeConceptos == OpcionesReporteTipoPresupuestoBase.PrecioDeConcepto.PrecioUnitario) || (opDialogoPresupuesto.ImprimirImpuesto))
                     {
                         totalizadorText = @"SUBTOTAL DEL PRESUPUESTO";
                     }
@@ -706,7 +706,7 @@ namespace Opus.Planet.AdministradorReportes.Services
                 {
                     // Fixed charges have no percentage, so they get a blank cell to keep the
                     // columns aligned.
-                    if (kvp.Value.Tipo == TipoSobrecosto.Fijo)
+                    if (kvp.Value.Tipo == TipoSobrecosto.Solo_formula)
                     {
                         CreaCeldaEnRow(rowHijo, "", false);
                         continue;
@@ -763,7 +763,7 @@ namespace Opus.Planet.AdministradorReportes.Services
             if (esValor)
             {
                 // Value cells are aligned top right so the amounts line up on the right.
-                celdaEtiqueta.TextAlignment = TextAlignment.TopRight;
+                celdaEtiqueta.TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopRight;
             }
 
             return celdaEtiqueta;
@@ -874,7 +874,7 @@ namespace Opus.Planet.AdministradorReportes.Services
         {
             // Two rows are added to the page footer: the amount for this page and the running
             // amount up to this page. They are laid out on the first row of the detail table.
-            XRTable tbFooter = this.serviceManejoDeTags.servicioTraduccion.GetTableOfPageFooter();
+            XRTable tbFooter = this.servicioTraduccion.GetTableOfPageFooter();
             tbFooter.BeginInit();
 
             try
