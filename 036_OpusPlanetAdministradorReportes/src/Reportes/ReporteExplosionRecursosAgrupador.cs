@@ -101,8 +101,8 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
                 // The references hold the rows up to the grouper, and they are used to build the
                 // WBS.
                 var result = PresupuestoService.ObtenAgrupadoresPorNivel(this.ProjectContext.ProjectSessionId, Convert.ToInt32(this.Nivel.Value));
-                var conceptos = result.renglones;
-                var indicesHastaAgrupador = result.agrupadoresDePersonalDePrimerNivel;
+                var conceptos = result.agrupadoresDePersonalDePrimerNivel;
+                var indicesHastaAgrupador = result.renglones;
 
                 // Obtiene detalles de explosión de conceptos
                 var parametros = new ParametrosDeExplosionArgs(NivelDeExplosion.SoloReferenciadosEnExplosion, null);
