@@ -20,6 +20,14 @@ namespace JalreRex.Presentation
         /// <summary>
         /// Los agrupadores se imprimen en negritas.
         /// </summary>
-        Fuerte
+        Fuerte,
+        /// <summary>
+        /// Formato clásico de los renglones agrupadores.
+        /// </summary>
+        Clasico,
+        /// <summary>
+        /// Agrupadores en negritas y con bordes.
+        /// </summary>
+        NegritasBordes
     }
 }

@@ -17,6 +17,10 @@ namespace Opus.BusinessDomain.Presupuesto
         /// <summary>A concept added outside the original catalogue of the budget.</summary>
         ConceptoExtra,
         Concepto = PrecioUnitario,
-        Partida = Agrupador
+        Partida = Agrupador,
+        General = Agrupador,
+        MATRIZ = 6,
+        Material = 7,
+        PartidaCP = 8
     }
 }

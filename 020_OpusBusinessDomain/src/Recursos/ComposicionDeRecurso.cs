@@ -14,5 +14,17 @@ namespace Opus.BusinessDomain.Recursos
         Simple,
 
         Compuesto,
+
+        Atomico = Simple,
+
+        Explosionado = Compuesto,
+
+        UnElemento = Simple,
+
+        NoComp = Simple,
+
+        VariosElementos = Compuesto,
+
+        Auxiliar = Compuesto,
     }
 }

@@ -52,7 +52,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 			// it.
 			CargaDatosDecimales();
 			var service = new ServicioReportesSistemaAnalisisTipoFicha(this, opciones,
-                this.ServicioTraduccionBaseAReporte,PresentacionesDesglose, DecInfo,
+                (ServicioTraduccionVistaAReporte)this.ServicioTraduccionBaseAReporte,PresentacionesDesglose, DecInfo,
 				EquivalenciasDesglose, EquivalenciasCompuestos);
 			// The parent resource cells must be set up before the service processes the analysis.
 			ProcesaConfiguracionRecursoPadre(service);
@@ -117,7 +117,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
                     OidsList = OidsList.Union(oidsJerarquia).ToList();
                     if (OidsList != null)
 					{
-                        renglones = repositorioHoja.ObtenerRenglonesDePresupuestoPorId(OidsList.ToArray());
+                        renglones = repositorioHoja.ObtenerRenglonesPorOids(ProjectContext.ProjectSessionId, OidsList);
                     }
 				}
 			}

@@ -152,7 +152,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
                     OidsList = OidsList.Union(nuevosOids).ToList();
                     if (OidsList != null)
                     {
-                        renglones = nhRepositorio.ObtenerRenglonesDePresupuestoPorId(OidsList.ToArray());
+                        renglones = nhRepositorio.ObtenerRenglonesPorOids(ProjectContext.ProjectSessionId, OidsList);
                     }
                 }
             }
