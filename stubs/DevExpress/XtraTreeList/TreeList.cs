@@ -626,9 +626,14 @@ namespace DevExpress.XtraTreeList
             CustomDrawEmptyArea?.Invoke(this, e);
         }
 
-        /// <summary>The data source's list changed: the nodes are built again.</summary>
+        /// <summary>The data source's list changed: the nodes are built again (after a reset, with the
+        /// item properties read again, since a binding source may now hold another list).</summary>
         protected virtual void OnDataListChanged(object sender, ListChangedEventArgs e)
         {
+            if (e.ListChangedType == ListChangedType.Reset)
+            {
+                properties = ListBindingHelper.GetListItemProperties(list);
+            }
             BuildNodes();
         }
 
