@@ -95,6 +95,51 @@ namespace JalreRex.Presentation
 
         public virtual TextAlignment HeaderAlignment { get; set; }
 
+        /// <summary>Columnas que sólo sirven para navegar; el diálogo de columnas no las muestra.</summary>
+        public virtual bool EsDeNavegacion { get; set; }
+
+        /// <summary>El lugar de la columna (Position).</summary>
+        public virtual int Orden { get => Position; set => Position = value; }
+
+        /// <summary>El encabezado (HeaderCaption).</summary>
+        public virtual string Titulo { get => HeaderCaption; set => HeaderCaption = value; }
+
+        /// <summary>La fuente del encabezado (HeaderFont).</summary>
+        public virtual Font TituloFuente { get => HeaderFont; set => HeaderFont = value; }
+
+        /// <summary>La fuente de las celdas (Font).</summary>
+        public virtual Font CeldaFuente { get => Font; set => Font = value; }
+
+        public virtual TextAlignment AlineacionCelda { get => CellTextAlign; set => CellTextAlign = value; }
+
+        public virtual TextAlignment AlineacionEncabezado { get => HeaderTextAlign; set => HeaderTextAlign = value; }
+
+        public virtual Color ColorCelda { get => Color; set => Color = value; }
+
+        public virtual int AnchoEnPixels { get => Width; set => Width = value; }
+
+        public virtual string Formato { get => DisplayMask; set => DisplayMask = value; }
+
+        public virtual string Prefijo { get; set; }
+
+        public virtual string Sufijo { get; set; }
+
+        public virtual bool Imprimible { get => IsPrintable; set => IsPrintable = value; }
+
+        public virtual bool MostrarTextoEnVariosRenglones { get => PrintParagraph; set => PrintParagraph = value; }
+
+        public virtual bool JustificarTexto { get => PrintJustify; set => PrintJustify = value; }
+
+        /// <summary>Toma el ancho escrito en pixeles; un texto que no es número entero lo deja como estaba.</summary>
+        public virtual void SetAnchoCelda(string ancho)
+        {
+            int pixeles;
+            if (int.TryParse(ancho, out pixeles))
+            {
+                Width = pixeles;
+            }
+        }
+
         /// <summary>
         /// Una copia de esta columna, sin identidad de base de datos, para otra presentación.
         /// </summary>

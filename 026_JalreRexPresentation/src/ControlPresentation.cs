@@ -75,6 +75,16 @@ namespace JalreRex.Presentation
         }
 
         /// <summary>
+        /// Los formatos de renglón por nivel; sólo una presentación de árbol los tiene.
+        /// </summary>
+        public virtual IList<RowPresentation> RowPresentations => new List<RowPresentation>();
+
+        /// <summary>
+        /// La fuente de los encabezados de las columnas que no tienen una propia.
+        /// </summary>
+        public virtual System.Drawing.Font FuenteBaseEncabezado => new System.Drawing.Font("Tahoma", 8.25f);
+
+        /// <summary>
         /// Las presentaciones de columna; sólo las visibles si onlyVisible.
         /// </summary>
         public virtual IList<ColumnPresentation> GetColumnsPresentation(bool onlyVisible)

@@ -120,6 +120,20 @@ namespace JalreRex.Presentation
 			set { backColor = value; }
 		}
 
+		/// <summary>La etiqueta del renglón (Caption).</summary>
+		public virtual string Label
+		{
+			get { return Caption; }
+			set { Caption = value; }
+		}
+
+		/// <summary>El color de fondo como número ARGB (BackColor).</summary>
+		public virtual int BackgroundColor
+		{
+			get { return BackColor.ToArgb(); }
+			set { BackColor = Color.FromArgb(value); }
+		}
+
 		public virtual bool Visible
 		{
 			get { return visible; }

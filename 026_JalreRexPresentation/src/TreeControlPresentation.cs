@@ -40,6 +40,8 @@ namespace JalreRex.Presentation
             protected set { rows = value; }
         }
 
+        public override IList<RowPresentation> RowPresentations => Rows;
+
         /// <summary>
         /// Appends a visible row for the given level and also attaches the basic "Concepto"
         /// condition; duplicate levels are not checked, so GetPresentationForLevel returns only the

@@ -189,7 +189,7 @@ namespace JalreRex.Presentation.Dialogs
             textEditPrefijo.DataBindings.Add("Text", bindingSourceColumns, "Prefijo", true);
             textEditSufijo.DataBindings.Add("Text", bindingSourceColumns, "Sufijo", true);
             textEditTitulo.DataBindings.Add("Text", bindingSourceColumns, "Titulo", true);
-            panelControl2.Text = presentation.Command.Name;
+            panelControl2.Text = presentation.ViewName;
             SelectFocusedColumn(focusedColumn);
         }
 
@@ -477,11 +477,9 @@ namespace JalreRex.Presentation.Dialogs
 
                 var rowPresentation = (RowPresentation)bindingSourceRows.Current;
                 rowPresentation.Font = fuenteCambiada
-                    ? FontConverter.ToBase64String(font)
+                    ? font
                     : rowPresentation.Font;
-                // Throws when the row has no stored font and none was picked, because the empty
-                // text cannot be parsed.
-                labelRowPreview.Font = FontConverter.FromBase64String(rowPresentation.Font);
+                labelRowPreview.Font = rowPresentation.Font;
             }
             finally
             {
