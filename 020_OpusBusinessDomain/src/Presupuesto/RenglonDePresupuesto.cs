@@ -27,7 +27,7 @@ namespace Opus.BusinessDomain.Presupuesto
 	/// <summary>
 	/// Renglon de un presupuesto
 	/// </summary>
-	public class RenglonDePresupuesto : Aduable, IDomainObject, 
+	public partial class RenglonDePresupuesto : Aduable, IDomainObject, 
 		IConceptoExplosionable,
 		IEntidadConExplosionAjustable<DetalleExplosionConcepto>,
 		IActividadSuministrable,
@@ -378,7 +378,7 @@ namespace Opus.BusinessDomain.Presupuesto
 		public virtual decimal Cantidad
 		{
 			get { return cantidad; }
-			protected set { cantidad = value; }
+			set { cantidad = value; }
 		}
 
 		/// <summary>
@@ -1970,12 +1970,15 @@ namespace Opus.BusinessDomain.Presupuesto
 		#region Jerarquía
 
 		/// <summary>
-		/// The row's identity, its Oid.
+		/// The row's identity, its Oid, unless a report row is given its own number.
 		/// </summary>
 		public virtual int Id
 		{
-			get { return Oid; }
+			get { return id ?? Oid; }
+			set { id = value; }
 		}
+
+		private int? id;
 
 		public virtual bool Agrupador
 		{

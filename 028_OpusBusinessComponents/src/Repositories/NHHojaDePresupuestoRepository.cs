@@ -198,6 +198,28 @@ namespace Opus.BusinessComponents.Repositories
             return (completos, renglones.Where(conAgrupadores.Contains).ToList());
         }
 
+        /// <summary>
+        /// Numbers the rows by their place in the tree, into WBS: "2.3" is the third row under the
+        /// second root row; the rows under a concept (its breakdown) take brackets, "2.3.[1]".
+        /// </summary>
+        public static void AssignNumeroPorPosicion(string projectSessionId, IList<RenglonDePresupuesto> agrupadores, IList<RenglonDePresupuesto> renglones)
+        {
+            var hijosPorPadre = new Dictionary<RenglonDePresupuesto, int>();
+            var raices = 0;
+            foreach (var renglon in agrupadores.Union(renglones).OrderBy(r => r.Indice))
+            {
+                var padre = renglon.RenglonPadre;
+                if (padre == null)
+                {
+                    renglon.WBS = (++raices).ToString();
+                    continue;
+                }
+                hijosPorPadre.TryGetValue(padre, out int numero);
+                hijosPorPadre[padre] = ++numero;
+                renglon.WBS = padre.WBS + "." + (padre.Agrupador ? numero.ToString() : "[" + numero + "]");
+            }
+        }
+
         public IList<RenglonDePresupuesto> ObtenerRenglonesPorOids(string projectSessionId, IList<int> oids)
         {
             var buscados = new HashSet<int>(oids);

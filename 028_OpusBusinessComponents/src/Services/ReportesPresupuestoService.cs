@@ -25,8 +25,8 @@ namespace Opus.BusinessComponents.Services
       {
         (var agrupadores, var renglones) = ObtenRenglones(session, projectSessionId, false, null);
         // Numbers must be assigned by position before grouping, since the rollup matches lines to
-        // groupings by Posicion prefix.
-        HojaDePresupuestoRepository.AssignNumeroPorPosicion(projectSessionId, agrupadores, renglones);
+        // groupings by the prefix of their number (WBS).
+        NHHojaDePresupuestoRepository.AssignNumeroPorPosicion(projectSessionId, agrupadores, renglones);
         // Max throws on an empty sequence, so a budget with no grouping rows fails here.
         var totalNiveles = agrupadores.Select(a => a.Nivel).Max();
         if (maxNivel > totalNiveles)
@@ -39,9 +39,9 @@ namespace Opus.BusinessComponents.Services
         foreach (var agrupador in agrupadoresEnNivelMaximoDada)
         {
           agrupador.ExistenSubordinados = true;
-          // Prefix match on Posicion collects every descendant, not just direct children; a prefix
+          // Prefix match on the number (WBS) collects every descendant, not just direct children; a prefix
           // like "1.1" would also match "1.10" if positions are not delimited.
-          var renglonesAplanados = renglones.Where(renglon => renglon.Posicion.StartsWith(agrupador.Posicion)).ToList();
+          var renglonesAplanados = renglones.Where(renglon => renglon.WBS.StartsWith(agrupador.WBS)).ToList();
           // Lines with no positive direct, financing or indirect charge are left out of every sum,
           // including the cost totals.
           var renglonesAgrupador = renglonesAplanados
@@ -90,7 +90,7 @@ namespace Opus.BusinessComponents.Services
       using (var session = GetDataSessionProvider(projectSessionId).OpenSession())
       {
         (var agrupadores, var renglones) = ObtenRenglones(session, projectSessionId, false, null);
-        HojaDePresupuestoRepository.AssignNumeroPorPosicion(projectSessionId, agrupadores, renglones);
+        NHHojaDePresupuestoRepository.AssignNumeroPorPosicion(projectSessionId, agrupadores, renglones);
 
         var totalNiveles = agrupadores.Select(a => a.Nivel).Max();
         if (maxNivel > totalNiveles)
@@ -103,7 +103,7 @@ namespace Opus.BusinessComponents.Services
         foreach (var agrupador in agrupadoresEnNivelMaximoDada)
         {
           agrupador.ExistenSubordinados = true;
-          var renglonesAplanados = renglones.Where(renglon => renglon.Posicion.StartsWith(agrupador.Posicion)).ToList();
+          var renglonesAplanados = renglones.Where(renglon => renglon.WBS.StartsWith(agrupador.WBS)).ToList();
           var renglonesAgrupador = renglonesAplanados
             .Where(renglon => !renglon.IsAgrupador)
             .Where(renglon => !soloConceptosFueraDeCatalogo || renglon.EsFueraDeCatalogo)
@@ -146,7 +146,7 @@ namespace Opus.BusinessComponents.Services
       using (var session = GetDataSessionProvider(projectSessionId).OpenSession())
       {
         (var agrupadores, var renglones) = ObtenRenglones(session, projectSessionId, true, oids);
-        HojaDePresupuestoRepository.AssignNumeroPorPosicion(projectSessionId, agrupadores, renglones);
+        NHHojaDePresupuestoRepository.AssignNumeroPorPosicion(projectSessionId, agrupadores, renglones);
         var totalNiveles = agrupadores.Select(a => a.Nivel).Max();
         if (maxNivel > totalNiveles)
           return (agrupadores, renglones);
@@ -158,7 +158,7 @@ namespace Opus.BusinessComponents.Services
         foreach (var agrupador in agrupadoresEnNivelMaximoDada)
         {
           agrupador.ExistenSubordinados = true;
-          var renglonesAplanados = renglones.Where(renglon => renglon.Posicion.StartsWith(agrupador.Posicion)).ToList();
+          var renglonesAplanados = renglones.Where(renglon => renglon.WBS.StartsWith(agrupador.WBS)).ToList();
           var renglonesAgrupador = renglonesAplanados
             .Where(renglon => !renglon.IsAgrupador)
             .Where(renglon =>
@@ -221,7 +221,7 @@ namespace Opus.BusinessComponents.Services
         foreach (var agrupador in agrupadoresEnNivelMaximoDada)
         {
           agrupador.ExistenSubordinados = true;
-          var renglonesAplanados = filteredRenglones.Where(renglon => renglon.Posicion.StartsWith(agrupador.Posicion)).ToList();
+          var renglonesAplanados = filteredRenglones.Where(renglon => renglon.WBS.StartsWith(agrupador.WBS)).ToList();
           var renglonesAgrupador = renglonesAplanados
             .Where(renglon => renglon.CargoDirecto.GetValueOrDefault() > 0m ||
                               renglon.CargoFinanciamiento.GetValueOrDefault() > 0m ||
@@ -261,15 +261,10 @@ namespace Opus.BusinessComponents.Services
     /// </summary>
     public static (IList<RenglonDePresupuesto> agrupadores, IList<RenglonDePresupuesto> renglones) ObtenRenglones(NHibernate.ISession session, string projectSessionId, bool seleccionados, IList<int> OidsList)
     {
-      var HojasRepository = (HojaDePresupuestoRepository)GetHojasRepository(projectSessionId, session);
-      var renglonesDto = HojasRepository.GetHojaDePresupuestoDto();
-      // Rebuilding and flattening the tree sets the Posicion values the prefix matching depends
-      // on.
-      IList<RenglonDePresupuesto> todos = renglonesDto.Where(r => !r.Removed)
-        .Select(r => r.ConviertERenglonDePresupuesto(projectSessionId))
-        .ToList()
-        .ConstruyeArbolCE()
-        .AplanaArbolCE();
+      var HojasRepository = (NHHojaDePresupuestoRepository)GetHojasRepository(projectSessionId);
+      // The sheet's rows in sheet order, numbered by position for the prefix matching.
+      IList<RenglonDePresupuesto> todos = HojasRepository.ObtenerRenglonesDePresupuesto();
+      NHHojaDePresupuestoRepository.AssignNumeroPorPosicion(projectSessionId, todos, todos);
       var renglones = todos;
       if (seleccionados)
       {
@@ -280,7 +275,7 @@ namespace Opus.BusinessComponents.Services
         // A selected breakdown concept pulls in its "[...]" sub-rows at the next position level,
         // and itself through the equality test.
         var colapsados = renglones.Where(r => !r.IsAgrupador && r.EsConceptoEnDesglose)
-          .SelectMany(r => todos.Where(r2 => r2.Posicion.StartsWith((r.Posicion + ".") + "[") || r2.Posicion == r.Posicion))
+          .SelectMany(r => todos.Where(r2 => r2.WBS.StartsWith((r.WBS + ".") + "[") || r2.WBS == r.WBS))
           .ToList();
         // Groupings picked by oid are dropped here, so renglones holds only lines.
         renglones = renglones.Union(colapsados).Where(r => !r.IsAgrupador).Distinct().ToList();
