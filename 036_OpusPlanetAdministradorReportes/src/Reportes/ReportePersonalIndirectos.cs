@@ -62,7 +62,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             ((System.ComponentModel.ISupportInitialize)(this.bindingSource)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
 
-            this.bindingSource.DataSource = typeof(Opus.Planet.AdministradorReportes.Datos.DatosReporteIndirectos);
+            this.bindingSource.DataSource = typeof(Opus.Planet.AdministradorReportes.Datos.DatosReportePersonalIndirectos);
             // 
             // ReportePersonalIndirectos
             // 

@@ -147,7 +147,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                                 // also falls through to the exception.
                                 if (o.GetType() == typeof(PersonalEnIndirecto))
                                     return new PersonalIndirectoProgramableAdapter(
-                                                (PersonalEnIndirecto)o, (Periodicidad)this.Escala.Value,
+                                                (PersonalEnIndirecto)o, (JalreRex.Commons.Data.Programacion.Periodicidad)this.Escala.Value,
                                                 (TipoCantidades)TipoDeCantidades.Value, DecInfo, totalPersonal);
                                 else
                                     throw new Exception("El reporte de Programa de personal en indirectos no soporta IProgramableReportable para otros tipos además de PersonalEnIndirecto");
