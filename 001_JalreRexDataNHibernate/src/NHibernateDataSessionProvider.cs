@@ -21,6 +21,7 @@ namespace JalreRex.Dao
     public class NHibernateDataSessionProvider : IDataSessionProvider, IDisposable
     {
         ISessionFactory sessionFactory;
+        ISession currentSession;
         string connectionString;
         int instancias;
 
@@ -113,6 +114,15 @@ namespace JalreRex.Dao
         public ISession OpenSession()
         {
             return this.sessionFactory.OpenSession();
+        }
+
+        /// <summary>
+        /// The session last opened through this property; a new one is opened when it is closed.
+        /// </summary>
+        public ISession CurrentSession
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get { return currentSession != null && currentSession.IsOpen ? currentSession : (currentSession = OpenSession()); }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

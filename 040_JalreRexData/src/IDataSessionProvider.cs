@@ -19,6 +19,11 @@ namespace JalreRex.Data
         ISession OpenSession();
 
         /// <summary>
+        /// La sesión en curso del proveedor.
+        /// </summary>
+        ISession CurrentSession { get; }
+
+        /// <summary>
         /// Obtiene la cadena de conexión que fue utilizada en la creación de la factoría
         /// </summary>
         string GetConnectionString();

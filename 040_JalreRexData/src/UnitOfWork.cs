@@ -10,9 +10,15 @@ namespace JalreRex.Data
     {
         private readonly ISession session;
 
+        /// <summary>
+        /// La transacción de lectura y escritura de la unidad de trabajo sobre su sesión.
+        /// </summary>
+        private readonly ITransaction tx;
+
         public UnitOfWork(ISession session)
         {
             this.session = session;
+            this.tx = AssembleTransaction.Assemble<ITransaction, ReadWriteDataTransactionManager>(session, true);
         }
 
         /// <summary>

@@ -3,6 +3,8 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario {
         private System.Collections.Generic.ISet<(System.DateTime, System.DateTime)> horariosDeTrabajo = new System.Collections.Generic.HashSet<(System.DateTime, System.DateTime)>();
         private int oid;
         private Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario.Calendario calendario;
+        private System.Collections.Generic.ISet<Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario.IDiaDeTrabajo> diasDeTrabajo = new System.Collections.Generic.HashSet<Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario.IDiaDeTrabajo>();
+        private bool requiereVerificarDias;
         public virtual System.Collections.Generic.ISet<(System.DateTime, System.DateTime)> HorariosDeTrabajo {
             get => horariosDeTrabajo;
             set => horariosDeTrabajo = value;
@@ -14,6 +16,20 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario {
         public virtual Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario.Calendario Calendario {
             get => calendario;
             set => calendario = value;
+        }
+        /// <summary>
+        /// The working days that are saved with the unit.
+        /// </summary>
+        public virtual System.Collections.Generic.ISet<Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario.IDiaDeTrabajo> DiasDeTrabajo {
+            get => diasDeTrabajo;
+            set => diasDeTrabajo = value;
+        }
+        /// <summary>
+        /// Marks a unit whose working days are still to be checked.
+        /// </summary>
+        public virtual bool RequiereVerificarDias {
+            get => requiereVerificarDias;
+            set => requiereVerificarDias = value;
         }
         /// <summary>
         /// Returns false without changing anything when the exact pair is already present or either
