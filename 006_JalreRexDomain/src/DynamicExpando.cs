@@ -74,6 +74,7 @@ namespace JalreRex.Domain
         Generico = 9,
         ServicioSubContratado = 10,
         Indirecto = 11,
+        BB = 12,
         Desconocido = Ninguno,
         Mano = ManoDeObra,
         Mano_de_obra = ManoDeObra,

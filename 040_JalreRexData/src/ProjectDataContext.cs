@@ -10,6 +10,11 @@ using System.Resources;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
+using JalreRex.Domain;
+using Opus.Control.Domain.Contratos;
+using Opus.Control.Domain.PlanDeEjecucion;
+using Opus.Control.Domain.Proyecto;
+using Opus.Control.Domain.Recursos;
 
 namespace JalreRex.Data
 {
@@ -177,6 +182,51 @@ namespace JalreRex.Data
         public IList<T> GetAll<T>() where T : class
         {
             return Session.QueryOver<T>().List();
+        }
+
+        /// <summary>
+        ///     El proyecto de la base de datos de la sesión.
+        /// </summary>
+        public int ProjectId => Session.Query<CProyecto>().Select(p => p.Id).FirstOrDefault();
+
+        /// <summary>
+        ///     Las tareas del plan de ejecución.
+        /// </summary>
+        public IQueryable<Tarea> PlanDeEjecucionTareas => Session.Query<Tarea>();
+
+        public IQueryable<Contrato> Contratos => Session.Query<Contrato>();
+
+        /// <summary>
+        ///     La parte de cada recurso que toma cada contrato de un presupuesto multicontrato.
+        /// </summary>
+        public IQueryable<IndiceMulticontrato> IndicesMulticontratos => Session.Query<IndiceMulticontrato>();
+
+        /// <summary>
+        ///     Las tareas contratadas de los contratos, leídas de una vez.
+        /// </summary>
+        public IList<ComponenteTarea> ComponentesDeContratum => Session.Query<ComponenteTarea>().ToList();
+
+        /// <summary>
+        ///     Los componentes de los precios unitarios (conceptos) del plan.
+        /// </summary>
+        public IList<VistaComponenteRecurso> PreciosUnitarios_getComponentes()
+        {
+            var preciosUnitarios = new HashSet<int>(Session.Query<Tarea>()
+                .Where(t => t.TipoRecurso == TipoRecurso.Concepto).Select(t => t.Id));
+            return Session.Query<VistaComponenteRecurso>().ToList()
+                .Where(c => preciosUnitarios.Contains(c.PadreId)).ToList();
+        }
+
+        /// <summary>
+        ///     Los precios unitarios (conceptos) del plan que se aprovisionan; con varios contratos,
+        ///     sólo los que tienen componentes con índice de contrato.
+        /// </summary>
+        public IList<Tarea> PreciosUnitarios_ObtenerAprovisionables(bool conMultiContratos)
+        {
+            var conContrato = new HashSet<int>(PreciosUnitarios_getComponentes()
+                .Where(c => c.IndiceContrato > 0).Select(c => c.PadreId));
+            return Session.Query<Tarea>().Where(t => t.TipoRecurso == TipoRecurso.Concepto).ToList()
+                .Where(t => t.Aprovisionar && (!conMultiContratos || conContrato.Contains(t.Id))).ToList();
         }
 
         /// <summary>

@@ -350,6 +350,11 @@ namespace Opus.Control.Domain.Contratos
     /// </summary>
     public virtual int IdOdoo { get; set; }
 
+    /// <summary>
+    /// Budget row numbers of the component, which the contract explosion matches.
+    /// </summary>
+    public virtual int[] IdFilas { get; set; }
+
     private decimal precioTope;
   }
 }

@@ -26,6 +26,7 @@ namespace Opus.Control.Domain.Contratos
         Cliente,
         Interno,
         ServicioRelacionadoConLaObraPublica,
+        Mixto,
         SubContrato = Subcontrato
     }
 }

@@ -1,6 +1,7 @@
 using JalreRex.Domain;
 using Opus.Control.Domain.Comunes;
 using Opus.Control.Domain.Recursos;
+using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
 namespace Opus.Control.Domain.ExplosionDeRecursos
@@ -249,5 +250,17 @@ namespace Opus.Control.Domain.ExplosionDeRecursos
                 return this.Recurso.Administrable;
             }
         }
+
+        /// <summary>
+        /// Budget row and level of the line, the lines it breaks into, and whether the explosion
+        /// keeps only those of them that stand as price units.
+        /// </summary>
+        public virtual int NumeroFila { get; set; }
+
+        public virtual int NivelEstructura { get; set; }
+
+        public virtual IEnumerable<RecursoAnalizado> Cantidades { get; set; }
+
+        public virtual bool ExplotarPU { get; set; }
     }
 }

@@ -1668,5 +1668,70 @@ namespace Opus.Control.Domain.PlanDeEjecucion
             return Componentes.Cast<ComponenteRecurso>().Where(t => t.DefineRendimiento).ToList();
         }
         #endregion Polimorfismos del módulo Ingeniería y Programas (multiplanes)
+
+        #region Datos del renglón de presupuesto (explosión de recursos)
+        /// <summary>
+        /// Budget-row data that the resource explosion copies and reads: row and grouping numbers,
+        /// the row's resource flags and costs, its quantity per unit price and the free fields.
+        /// </summary>
+        public virtual int NumeroFila { get; set; }
+        public virtual int NumeroPresupuestalSecundario { get; set; }
+        public virtual int NumeroAgrupacion { get; set; }
+        public virtual int NumeroNivel { get; set; }
+        public virtual decimal CantXCU { get; set; }
+        public virtual string IdFilaRecursoP { get; set; }
+        public virtual string Desglose { get; set; }
+        public virtual string Proveedor { get; set; }
+        public virtual string String1 { get; set; }
+        public virtual string String2 { get; set; }
+        public virtual string String3 { get; set; }
+        public virtual string String4 { get; set; }
+        public virtual string String5 { get; set; }
+        public virtual string String6 { get; set; }
+        public virtual double Double1 { get; set; }
+        public virtual double Double2 { get; set; }
+        public virtual double Double3 { get; set; }
+        public virtual double Double4 { get; set; }
+        public virtual double Double5 { get; set; }
+        public virtual bool Boolean1 { get; set; }
+        public virtual bool Boolean2 { get; set; }
+        public virtual bool Boolean3 { get; set; }
+        public virtual bool Boolean4 { get; set; }
+        public virtual bool Boolean5 { get; set; }
+        public virtual DateTime Creado { get; set; }
+        public virtual DateTime Modificado { get; set; }
+        public virtual int User_id { get; set; }
+        public virtual int BaseCalendario { get; set; }
+        public virtual bool Irreductible { get; set; }
+        public virtual bool TareaCritica { get; set; }
+        public virtual DateTime FechaCambio1 { get; set; }
+        public virtual DateTime FechaCambio2 { get; set; }
+        public virtual DateTime FechaCambio3 { get; set; }
+        public virtual DateTime FechaCambio4 { get; set; }
+        public virtual DateTime FechaCambio5 { get; set; }
+        public virtual double CostoIndirecto { get; set; }
+        public virtual double CostoMO { get; set; }
+        public virtual double ImporteMaterial { get; set; }
+        public virtual double CostoFijoMateriales { get; set; }
+        public virtual double ImporteMO { get; set; }
+        public virtual double FactorSalarioReal { get; set; }
+        public virtual bool TieneRendimiento { get; set; }
+        public virtual double ImporteMOeK { get; set; }
+        public virtual double CostoFijoMO { get; set; }
+        public virtual double Sueldo { get; set; }
+        public virtual bool GeneraIVA { get; set; }
+        public virtual double Indirecto { get; set; }
+        public virtual bool Auxiliar { get; set; }
+        public virtual double FactorCapitalHumano { get; set; }
+        public virtual double MenorCapacidadDefinida { get; set; }
+        public virtual bool FacturacionDatoPatronalACargoEmpresa { get; set; }
+        public virtual bool Aprovisionar { get; set; }
+        public virtual bool GeneraFianza { get; set; }
+        public virtual bool Material { get; set; }
+        public virtual bool Producto { get; set; }
+        public virtual bool Monetario { get; set; }
+        public virtual int OrigenPrecioUnitario { get; set; }
+        public virtual int EspecialidadId { get; set; }
+        #endregion
     }
 }

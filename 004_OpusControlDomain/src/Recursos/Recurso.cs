@@ -320,6 +320,11 @@ namespace Opus.Control.Domain.Recursos
 
         public virtual bool Administrable { get; set; }
 
+        /// <summary>
+        /// The resource is a product (bought finished) rather than a material.
+        /// </summary>
+        public virtual bool Producto { get; set; }
+
         #endregion Propiedades Ampliadas
 
         #region Campos

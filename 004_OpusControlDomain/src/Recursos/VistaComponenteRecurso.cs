@@ -202,6 +202,11 @@ namespace Opus.Control.Domain.Recursos
             set { uEjecutoras = value; }
         }
 
+        /// <summary>
+        /// Index of the contract the component belongs to in a multi-contract budget.
+        /// </summary>
+        public virtual int IndiceContrato { get; set; }
+
         public virtual bool Administrable
         {
             get { return administrable; }

@@ -88,6 +88,17 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
             }
         }
 
+        /// <summary>
+        /// Explodes one component of a price unit into RecursosAcumulados.
+        /// </summary>
+        public virtual void Explosionar(VistaComponenteRecurso componente)
+        {
+            this.ExplotarRecurso(componente.RecursoId, componente.Cantidad, componente.Cantidad, 1M, 0M,
+                                 componente.CostoPlaneacion, componente.Total, this.RecursosAcumulados, 1M);
+        }
+
+        public Dictionary<int, TRecurso> RecursosAcumulados { get; } = new Dictionary<int, TRecurso>();
+
         #endregion Public Methods
 
         #region Internal Methods

@@ -17,6 +17,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
         List<TipoRecurso> tiposDeRecursoAdmitidos;
         bool explotarEquipoCostoHorario;
         TipoDeAjusteDeExplosion tipoAjusteDeExplosion;
+        readonly List<int> indicesContratoSeleccionados = new List<int>();
 
         #endregion Attributes
 
@@ -138,6 +139,21 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
                 this.tipoAjusteDeExplosion = value;
             }
 
+        }
+
+        /// <summary>
+        /// The explosion takes the contract index of each component into account.
+        /// </summary>
+        public bool ConMultiContratos { get; set; }
+
+        public TipoMaterial TipoDeMaterial { get; set; }
+
+        /// <summary>
+        /// Contract indices chosen for the explosion; empty when none is chosen.
+        /// </summary>
+        public IList<int> GetIndicesContratoSeleccionados()
+        {
+            return this.indicesContratoSeleccionados;
         }
 
         #endregion Properties

@@ -71,20 +71,21 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 		public IList<TRecurso> ExplotarPlanDeEjecucion(List<Tarea> tareas, ParametrosDeExplosionArgs parametrosDeExplosion)
 		{
 			//get minimo nivel de estructura
-			var minNivel = tareas.Where(r => r.NivelEstructura != 99).Min(r => r.NivelEstructura);
+			var minNivel = tareas.Where(r => r.Nivel != 99).Min(r => r.Nivel);
 
 			//covertir en tareas
-			var planTarea = tareas.Where(x => x.NivelEstructura < minNivel)
+			var planTarea = tareas.Where(x => x.Nivel < minNivel)
 				.Select(x => new
 				{
 					tarea = GetChild(planDeEjecucion, x.Id)
 							.Select(r => new Tarea
 							{
 								NumeroFila = r.NumeroFila,
-								NumeroPresupuestal = r.NumeroPresupuestal,
+								IdOferta = r.IdOferta,
 								NumeroPresupuestalSecundario = r.NumeroPresupuestalSecundario,
-								ConceptoPresupuesto = r.ConceptoPresupuesto,
-								Cantidad = r.Cantidad,
+								Descripcion = r.Descripcion,
+								CantidadPresupuestada = r.CantidadPresupuestada,
+								CantidadExtraordinaria = r.CantidadExtraordinaria,
 								CantXCU = r.CantXCU,
 								NumeroAgrupacion = r.NumeroAgrupacion,
 								String1 = r.String1,
@@ -106,13 +107,12 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 								Creado = r.Creado,
 								Modificado = r.Modificado,
 								User_id = r.User_id,
-								ImportePU = r.ImportePU,
-								NivelEstructura = r.NivelEstructura,
+								CostoPlaneacion = r.CostoPlaneacion,
+								Nivel = r.Nivel,
 								NumeroNivel = r.NumeroNivel,
-								Nombre = r.Nombre,
-								FechaInicial = r.FechaInicial,
-								FechaFinal = r.FechaFinal,
-								Duracion = r.Duracion,
+								FechaInicio = r.FechaInicio,
+								FechaFin = r.FechaFin,
+								DuracionPlaneada = r.DuracionPlaneada,
 								Producto = r.Producto,
 								BaseCalendario = r.BaseCalendario,
 								Irreductible = r.Irreductible,
@@ -122,11 +122,11 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 								FechaCambio3 = r.FechaCambio3,
 								FechaCambio4 = r.FechaCambio4,
 								FechaCambio5 = r.FechaCambio5,
-								Codigo = r.Codigo,
+								Clave = r.Clave,
 								UnidadMedida = r.UnidadMedida,
 								Indice = r.Indice,
 								TipoRecurso = r.TipoRecurso,
-								Renglon = r.Renglon,
+								Tipo = r.Tipo,
 								Proveedor = r.Proveedor,
 								CostoIndirecto = r.CostoIndirecto,
 								Desglose = r.Desglose,
@@ -135,7 +135,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 								ImporteMO = r.ImporteMO,
 								FactorSalarioReal = r.FactorSalarioReal,
 								TieneRendimiento = r.TieneRendimiento,
-								Rendimiento = r.Rendimiento,
+								TipoRendimiento = r.TipoRendimiento,
 								ImporteMOeK = r.ImporteMOeK,
 								CostoFijoMO = r.CostoFijoMO,
 								Sueldo = r.Sueldo,
@@ -169,7 +169,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 			ParametrosDeExplosion = parametrosDeExplosion;
 
 
-			recursosAnalizados = SeleccionarPreciosUnitarios(newPlanDeEjecucion.Where(t => t.TipoRecurso == TipoRecurso.PrecioUnitario).ToList());
+			recursosAnalizados = SeleccionarPreciosUnitarios(newPlanDeEjecucion.Where(t => t.TipoRecurso == TipoRecurso.Concepto).ToList());
 	
 			return recursosAnalizados;
 		}
@@ -183,7 +183,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 
 			// Only price-unit tasks are passed on. The material-type filter is applied to the
 			// result afterwards.
-			recursosAnalizados = ExplotarPlanDeEjecucion(tareas.Where(t => t.TipoRecurso == TipoRecurso.PrecioUnitario).ToList(),
+			recursosAnalizados = ExplotarPlanDeEjecucion(tareas.Where(t => t.TipoRecurso == TipoRecurso.Concepto).ToList(),
 														 parametrosDeExplosion);
 
 			if (TipoMaterial.Producto == ParametrosDeExplosion.TipoDeMaterial)
@@ -208,7 +208,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 												 .Select(r => new RecursoAnalizado
 												 {
 													 Cantidad = (decimal)r.Cantidad,
-													 ImportePU = r.ImportePU * (decimal)r.Cantidad,
+													 Total = r.ImportePU * (decimal)r.Cantidad,
 													 Recurso = recursosAnalizados.First(e => e.Recurso.Id == r.IdRecurso).Recurso
 												 }).OrderBy(r=>r.NumeroFila).ToList();
 
@@ -222,24 +222,24 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 
 		private IList<TRecurso> SeleccionarPreciosUnitarios(List<Tarea> tareas)
 		{
-			var minNivel = tareas.Where(r => r.NivelEstructura != 99).Min(r => r.NivelEstructura);
+			var minNivel = tareas.Where(r => r.Nivel != 99).Min(r => r.Nivel);
 
-			IList<TRecurso> recursos = ExplotarPreciosUnitarios(tareas.Where(r => r.NivelEstructura == minNivel));
+			IList<TRecurso> recursos = ExplotarPreciosUnitarios(tareas.Where(r => r.Nivel == minNivel));
 
 			// ToDictionary throws ArgumentException on a duplicate task Id among minimum-level
 			// tasks.
-			var recursosProcesados = tareas.Where(r => r.NivelEstructura == minNivel)
+			var recursosProcesados = tareas.Where(r => r.Nivel == minNivel)
 											.Select(pu => (TRecurso)new RecursoAnalizado
 											{
 												Id = pu.Id,
 												NumeroFila = pu.NumeroFila,
 												Cantidad = pu.Cantidad,
-												NivelEstructura = pu.NivelEstructura,
+												NivelEstructura = pu.Nivel,
 												Recurso = new ControlRecurso
 												{
-													Nombre = pu.Descripcion,
+													Descripcion = pu.Descripcion,
 													Producto = true,
-													TipoRecurso = TipoRecurso.PrecioUnitario,
+													TipoRecurso = TipoRecurso.Concepto,
 													Id = pu.Id,
 												}
 											})
@@ -251,7 +251,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 				{
 					// Keeps only the entries whose resource id matches a price-unit entry,
 					// carrying that entry's row number.
-					recurso.Cantidades = recurso.Cantidades.Join(recursosProcesados.Values.Where(precioUnitario => precioUnitario.Recurso.TipoRecurso == TipoRecurso.PrecioUnitario), a => a.Recurso.Id, b => b.Recurso.Id, (a, b) => new { b.NumeroFila, a.Recurso }).Select(recursoProcesado => (TRecurso)new RecursoAnalizado
+					recurso.Cantidades = recurso.Cantidades.Join(recursosProcesados.Values.Where(precioUnitario => precioUnitario.Recurso.TipoRecurso == TipoRecurso.Concepto), a => a.Recurso.Id, b => b.Recurso.Id, (a, b) => new { b.NumeroFila, a.Recurso }).Select(recursoProcesado => (TRecurso)new RecursoAnalizado
 					{
 						NumeroFila = recursoProcesado.NumeroFila,
 						Recurso = recursoProcesado.Recurso
@@ -269,15 +269,15 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 				recursosProcesados.Add(recurso.Recurso.Id, recurso);
 
 				// Nested price-unit entries are excluded. Only basic resources are totalled.
-				IEnumerable<TRecurso> recursoAProcesar = recurso.Cantidades.Where(r => r.Recurso.TipoRecurso != TipoRecurso.PrecioUnitario);
+				IEnumerable<TRecurso> recursoAProcesar = recurso.Cantidades.Where(r => r.Recurso.TipoRecurso != TipoRecurso.Concepto).OfType<TRecurso>();
 
 				ProcesadorRubrosService<TRecurso> service = new ProcesadorRubrosService<TRecurso>();
 
-				recursoAProcesar = recursoAProcesar.Join(service.Procesar(recursoAProcesar, factorSobreIndirecto), a => a.Recurso.Id, b => b.Recurso.Id, (a, b) => new { b.Cantidad, b.ImportePU, b.Recurso })
+				recursoAProcesar = recursoAProcesar.Join(service.Procesar(recursoAProcesar, factorSobreIndirecto), a => a.Recurso.Id, b => b.Recurso.Id, (a, b) => new { b.Cantidad, b.Total, b.Recurso })
 					.Select(recursoProcesado => (TRecurso)new RecursoAnalizado
 					{
 						Cantidad = recursoProcesado.Cantidad,
-						ImportePU = recursoProcesado.ImportePU,
+						Total = recursoProcesado.Total,
 						Recurso = recursoProcesado.Recurso
 					});
 
@@ -288,7 +288,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 					if (recursosProcesados.ContainsKey(key))
 					{
 						recursosProcesados[key].Cantidad += recursoProcesado.Cantidad;
-						recursosProcesados[key].ImportePU += recursoProcesado.ImportePU;
+						recursosProcesados[key].Total += recursoProcesado.Total;
 						continue;
 					}
 					recursosProcesados.Add(key, recursoProcesado);
@@ -298,7 +298,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 			// A Rubro stored under a key that differs from its own resource id makes the whole
 			// result null.
 			var excePuRubrosIds = recursosProcesados
-				.Where(r => r.Key != r.Value.Recurso.Id && r.Value.Recurso.TipoRecurso == TipoRecurso.Rubro)
+				.Where(r => r.Key != r.Value.Recurso.Id && r.Value.Recurso.TipoRecurso == TipoRecurso.Matriz)
 				.Select(r => r.Key);
 
 			if (excePuRubrosIds.Any())
@@ -306,16 +306,16 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 				return null;
 			}
 
-			var combinePUOtrosRecursos = recursosProcesados.Where(r => r.Value.Recurso.TipoRecurso == TipoRecurso.PrecioUnitario)
+			var combinePUOtrosRecursos = recursosProcesados.Where(r => r.Value.Recurso.TipoRecurso == TipoRecurso.Concepto)
 				.Join(tareas, a => a.Value.NumeroFila, b => b.NumeroFila, (a, b) => (TRecurso)new RecursoAnalizado
 				{
 					// Unlike the view-based variant, the task quantity is used as it is, without
 					// scaling.
 					NumeroFila = a.Value.NumeroFila,
 					Cantidad = b.Cantidad,
-					ImportePU = b.ImportePU,
+					Total = b.PrecioUnitario,
 					Recurso = a.Value.Recurso
-				}).Union(recursosProcesados.Where(r => r.Value.Recurso.TipoRecurso != TipoRecurso.PrecioUnitario)
+				}).Union(recursosProcesados.Where(r => r.Value.Recurso.TipoRecurso != TipoRecurso.Concepto)
 				.Select(rProcesado => rProcesado.Value));
 
 			return combinePUOtrosRecursos.ToList();
@@ -328,7 +328,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 			foreach (var tarea in tareas)
 			{
 				var componentesPreciosUnitarios = componentes
-					.Where(r => r.TareaId == tarea.Id);
+					.Where(r => r.PadreId == tarea.Id);
 
 				if (ParametrosDeExplosion.ConMultiContratos && ParametrosDeExplosion.GetIndicesContratoSeleccionados().Any())
 				{
@@ -346,7 +346,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 			}
 			// For any type except Multicontrato, the result is recomputed over all price-unit
 			// tasks in the plan. Rows with Cantidad of zero or less are dropped.
-			recursosAnalizados = ParametrosDeExplosion.TipoExplosion != TipoDeExplosion.Multicontrato ? SeleccionarPreciosUnitarios(planDeEjecucion.Where(r => r.TipoRecurso == TipoRecurso.PrecioUnitario).ToList()) : null;
+			recursosAnalizados = ParametrosDeExplosion.TipoExplosion != TipoDeExplosion.Multicontrato ? SeleccionarPreciosUnitarios(planDeEjecucion.Where(r => r.TipoRecurso == TipoRecurso.Concepto).ToList()) : null;
 
 			return recursosAnalizados.Where(r => r.Cantidad > 0).ToList();
 		}
@@ -371,7 +371,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 			if (enMemoria || planDeEjecucion == null)
 				return;
 
-			var listaOrdenada = planDeEjecucion.Where(r => r.TipoRecurso == TipoRecurso.PrecioUnitario).ToList();
+			var listaOrdenada = planDeEjecucion.Where(r => r.TipoRecurso == TipoRecurso.Concepto).ToList();
 
 			this.preciosUnitarios = listaOrdenada;
 
@@ -388,9 +388,9 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 			var excepcionesId = this.preciosUnitarios
 				.Where(
 					r =>
-						r.Codigo.ToLower() == "XXX".ToLower() ||
-						r.Codigo.ToLower() == "SCxx".ToLower() ||
-						r.Codigo.ToLower() == "SNC".ToLower())
+						r.Clave.ToLower() == "XXX".ToLower() ||
+						r.Clave.ToLower() == "SCxx".ToLower() ||
+						r.Clave.ToLower() == "SNC".ToLower())
 				.Select(r => r.Id);
 
 			IList<int> idPrecios = this.preciosUnitarios.Where(t => !excepcionesId.Contains(t.Id))
@@ -408,7 +408,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 
 			foreach (Tarea pu in listaOrdenada)
 			{
-				var componentesPorPU = this.componentes.Where(r => r.TareaId == pu.Id);
+				var componentesPorPU = this.componentes.Where(r => r.PadreId == pu.Id);
 
 				// Parameters are checked for null because the constructors call this before any
 				// explosion sets them.
@@ -442,7 +442,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 
 				foreach (var pu in recursosPTs)
 				{
-					IList<VistaComponenteRecurso> componentesPorPU = this.componentes.Where(r => r.TareaId == pu.Id).ToList();
+					IList<VistaComponenteRecurso> componentesPorPU = this.componentes.Where(r => r.PadreId == pu.Id).ToList();
 
 					if (ParametrosDeExplosion != null && ParametrosDeExplosion.ConMultiContratos && ParametrosDeExplosion.GetIndicesContratoSeleccionados().Any())
 					{
@@ -465,7 +465,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 
 			// The remaining entries are flattened into basic resources. Price-unit rows are
 			// dropped.
-			this.recursos = recursosProcesados.Select(r => r.Recursos.Where(recurso => TipoRecurso.PrecioUnitario != recurso.TipoRecurso)).SelectMany(r => r.ToList()).ToList();
+			this.recursos = recursosProcesados.Select(r => r.Recursos.Where(recurso => TipoRecurso.Concepto != recurso.TipoRecurso)).SelectMany(r => r.ToList()).ToList();
 		}
 
 		void CalcularTotalesDeRecursos(ref List<TRecurso> recursosAnalizados, List<TipoRecurso> recursosAdmitidos)
@@ -488,18 +488,18 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 			decimal _fsi = 1;
 			bool conMultiContratos = ParametrosDeExplosion != null && ParametrosDeExplosion.ConMultiContratos;
 			//preguntar tipo de contrato unitario y suma alzada
-			if (this.projectDataContext.Contratos.Any() && this.projectDataContext.Contratos.First().TipoContrato == TipoContrato.PrecioUnitario)
+			if (this.projectDataContext.Contratos.Any() && this.projectDataContext.Contratos.First().TipoContrato == TipoContrato.Precio_Unitario)
 			{
 				var listaPreciosUnitariosAprovisionables = this.projectDataContext.PreciosUnitarios_ObtenerAprovisionables(conMultiContratos);
-				_fsi = 1 / (listaPreciosUnitariosAprovisionables.Sum(setting => setting.CostoDirecto) / (decimal)listaPreciosUnitariosAprovisionables.Sum(parametrosEmpresa => parametrosEmpresa.Costo));
+				_fsi = 1 / (listaPreciosUnitariosAprovisionables.Sum(setting => setting.TotalCostoDirecto) / (decimal)listaPreciosUnitariosAprovisionables.Sum(parametrosEmpresa => parametrosEmpresa.Total));
 
 			}
 			else
-				if (this.projectDataContext.Contratos.Any() && this.projectDataContext.Contratos.First().TipoContrato == TipoContrato.SumaAlzada)
+				if (this.projectDataContext.Contratos.Any() && this.projectDataContext.Contratos.First().TipoContrato == TipoContrato.MontoFijo)
 			{
-				double costot = this.projectDataContext.PreciosUnitarios_getComponentes().Sum(parametrosEmpresa => parametrosEmpresa.Costo);
+				double costot = this.projectDataContext.PreciosUnitarios_getComponentes().Sum(parametrosEmpresa => (double)parametrosEmpresa.Total);
 				double costoDirecto = this.projectDataContext.ComponentesDeContratum.Where(
-					r => r.Componente.Material && r.Componente.TipoRecurso != TipoRecurso.BB).Sum(r => r.Costo);
+					r => r.Tarea.Material && r.Tarea.TipoRecurso != TipoRecurso.BB).Sum(r => (double)r.ImporteContratado);
 
 				_fsi = 1 - ((decimal)costoDirecto / (decimal)costot);
 			}
@@ -508,9 +508,9 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 			{
 				var listaPreciosUnitariosAprovisionables = this.projectDataContext.PreciosUnitarios_ObtenerAprovisionables(conMultiContratos);
 
-				double costoTotalPU = this.projectDataContext.PreciosUnitarios_getComponentes().Sum(parametrosEmpresa => parametrosEmpresa.Costo);
+				double costoTotalPU = this.projectDataContext.PreciosUnitarios_getComponentes().Sum(parametrosEmpresa => (double)parametrosEmpresa.Total);
 
-				double costoDirectoPU = listaPreciosUnitariosAprovisionables.Sum(setting => setting.CostoDirecto);
+				double costoDirectoPU = (double)listaPreciosUnitariosAprovisionables.Sum(setting => setting.TotalCostoDirecto);
 
 				_fsi = 1 / ((decimal)costoDirectoPU / ((decimal)costoTotalPU - (decimal)costoDirectoPU));
 			}
@@ -551,16 +551,16 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 
 
 			// The order by contract and price unit decides which duplicate the Exists checks keep.
-			foreach (var componente in componentesParaExplotar.OrderBy(r => r.ContratoId).ThenBy(r => r.PrecioUnitarioId))
+			foreach (var componente in componentesParaExplotar.OrderBy(r => r.Contrato.Id).ThenBy(r => r.Tarea.Id))
 			{
 				IEnumerable<Tarea> tareas;
 				// A component Id of -1 marks a whole price unit, which is located by code.
-				if (componente.Componente.Id == -1)
+				if (componente.Tarea.Id == -1)
 				{
-					var tareasPU = plan.Where(r => r.TipoRecurso == TipoRecurso.PrecioUnitario && r.Codigo == componente.Codigo);
+					var tareasPU = plan.Where(r => r.TipoRecurso == TipoRecurso.Concepto && r.Clave == componente.Clave);
 					// Only the lowest-level price units with this code are used. First throws if
 					// none exist.
-					var tareasAExplotar = tareasPU.Where(r => r.NivelEstructura == tareasPU.Min(x => x.NivelEstructura));
+					var tareasAExplotar = tareasPU.Where(r => r.Nivel == tareasPU.Min(x => x.Nivel));
 					var tareasOrdenadas = from hijos in GetChild(plan, tareasAExplotar.First().Id)
 										  orderby hijos.CostoMO
 										  select hijos;
@@ -569,10 +569,10 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 					// ';', in the same order.
 					if (tareasOrdenadas.Any(x => x.IdFilaRecursoP == string.Join(";", componente.IdFilas)))
 					{
-						var parent = GetParent(plan, tareasOrdenadas.First(x => x.IdFilaRecursoP == string.Join(";", componente.IdFilas)).TareaSuperiorId);
+						var parent = GetParent(plan, tareasOrdenadas.First(x => x.IdFilaRecursoP == string.Join(";", componente.IdFilas)).PadreId);
 						// Everything under the outermost parent's superior is expanded, not just
 						// the matched branch.
-						foreach (var pu in GetChild(plan, parent.First().TareaSuperiorId))
+						foreach (var pu in GetChild(plan, parent.First().PadreId))
 						{
 							//explosion contratos solo muestra materiales y no por fila
 							foreach (var componentePu in GetChild(plan, pu.Id))
@@ -583,19 +583,19 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 									Recurso = new ControlRecurso()
 									{
 										Id = componentePu.Id,
-										Nombre = componentePu.ConceptoPresupuesto,
+										Descripcion = componentePu.Descripcion,
 										TipoRecurso = componentePu.TipoRecurso,
 										GeneraIVA = componentePu.GeneraIVA,
 										Producto = componentePu.Producto,
 										Monetario = componentePu.Monetario,
-										Codigo = componentePu.Codigo,
-										PrecioUnitario = (decimal)componentePu.ImportePU,
+										Clave = componentePu.Clave,
+										PrecioUnitario = (decimal)componentePu.PrecioUnitario,
 										ManoDeObra = (decimal)(componentePu.CostoIndirecto + componentePu.CostoMO),
 										Proveedor = componentePu.Proveedor,
 										Material = componentePu.Material
 									},
 									Cantidad = componentePu.CantXCU,
-									ImportePU = componentePu.CantXCU * (decimal)componentePu.ImportePU
+									Total = componentePu.CantXCU * (decimal)componentePu.PrecioUnitario
 									,
 									PorcentajeDeRecurso = 100
 								};
@@ -613,42 +613,42 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 				}
 				else
 				{
-					var id = componente.Componente.Id;
+					var id = componente.Tarea.Id;
 
 					var tareasRecurso = plan.Where(
-						r => r.TipoRecurso != TipoRecurso.PrecioUnitario && r.NumeroPresupuestal == id).ToList();
+						r => r.TipoRecurso != TipoRecurso.Concepto && r.IdOferta == id).ToList();
 
 					// First throws if no non price-unit task has this budget number.
 					if (buscarComponente(componente.IdFilas, tareasRecurso.First()))
 					{
 						tareas = tareasRecurso;
 
-						var desglose = tareas.Where(r => r.Desglose == componente.Codigo).FirstOrDefault();
+						var desglose = tareas.Where(r => r.Desglose == componente.Clave).FirstOrDefault();
 
 						var recurso = tareas.First();
 
 						// Each budget number is recorded only once.
-						if (!recursosAnalizados.Exists(recurso1 => recurso1.Recurso.Id == recurso.NumeroPresupuestal))
+						if (!recursosAnalizados.Exists(recurso1 => recurso1.Recurso.Id == recurso.IdOferta))
 						{
 							var recursosProcesado = new RecursosAnalizadosPorPu()
 							{
 
 								Recurso = new ControlRecurso()
 								{
-									Id = recurso.NumeroPresupuestal,
-									Nombre = recurso.ConceptoPresupuesto,
+									Id = recurso.IdOferta,
+									Descripcion = recurso.Descripcion,
 									TipoRecurso = recurso.TipoRecurso,
 									GeneraIVA = recurso.GeneraIVA,
 									Producto = recurso.Producto,
 									Monetario = recurso.Monetario,
-									Codigo = desglose == null ? recurso.Codigo : desglose.Codigo,
-									PrecioUnitario = (decimal)recurso.ImportePU,
+									Clave = desglose == null ? recurso.Clave : desglose.Clave,
+									PrecioUnitario = (decimal)recurso.PrecioUnitario,
 									ManoDeObra = (decimal)(recurso.CostoIndirecto + recurso.CostoMO),
 									Proveedor = recurso.Proveedor,
 									Material = recurso.Material
 								},
 								Cantidad = recurso.CantXCU,
-								ImportePU = recurso.CantXCU * (decimal)recurso.ImportePU
+								Total = recurso.CantXCU * (decimal)recurso.PrecioUnitario
 								,
 								PorcentajeDeRecurso = 100
 							};
@@ -678,7 +678,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 					{
 						// ImportePU becomes an amount. Example: 12.5 × 4 = 50.
 						Cantidad = (decimal)r.Cantidad,
-						ImportePU = r.ImportePU * (decimal)r.Cantidad,
+						Total = r.ImportePU * (decimal)r.Cantidad,
 						Recurso = listaDeRecursos.First(e => e.Id == r.IdRecurso)
 					})
 					.ToList();
@@ -708,7 +708,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 				.Select(r => (TRecurso)new RecursoAnalizado
 				{
 					Cantidad = (decimal)r.Cantidad,
-					ImportePU = r.ImportePU * (decimal)r.Cantidad,
+					Total = r.ImportePU * (decimal)r.Cantidad,
 					Recurso = listaDeRecursos.First(e => e.Id == r.IdRecurso)
 				})
 				.ToList();
@@ -722,8 +722,8 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 		/// </summary>
 		private List<Tarea> GetChild(List<Tarea> plan, int id)
 		{
-			return plan.Where(x => x.TareaSuperiorId == id && x.TipoRecurso != TipoRecurso.PrecioUnitario && x.Producto && x.NumeroPresupuestal > 0)
-				.Concat(plan.Where(x => x.TareaSuperiorId == id && x.TipoRecurso == TipoRecurso.PrecioUnitario && x.NivelEstructura < 99)
+			return plan.Where(x => x.PadreId == id && x.TipoRecurso != TipoRecurso.Concepto && x.Producto && x.IdOferta > 0)
+				.Concat(plan.Where(x => x.PadreId == id && x.TipoRecurso == TipoRecurso.Concepto && x.Nivel < 99)
 					.SelectMany(y => GetChild(plan, y.Id)))
 				.ToList();
 		}
@@ -734,12 +734,12 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 		/// </summary>
 		private List<Tarea> GetParent(List<Tarea> plan, int parentId)
 		{
-			var superiores = plan.Where(x => x.Id == parentId && x.TipoRecurso == TipoRecurso.PrecioUnitario && x.NivelEstructura < 99 && x.TareaSuperiorId != 0)
-				.SelectMany(y => GetParent(plan, y.TareaSuperiorId))
+			var superiores = plan.Where(x => x.Id == parentId && x.TipoRecurso == TipoRecurso.Concepto && x.Nivel < 99 && x.PadreId != 0)
+				.SelectMany(y => GetParent(plan, y.PadreId))
 				.ToList();
 			if (superiores.Any())
 				return superiores;
-			return plan.Where(x => x.Id == parentId && x.TipoRecurso == TipoRecurso.PrecioUnitario).ToList();
+			return plan.Where(x => x.Id == parentId && x.TipoRecurso == TipoRecurso.Concepto).ToList();
 		}
 
 		#endregion

@@ -37,5 +37,13 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
         SinMontosTotales = 4
     }
 
-    
+    /// <summary>
+    /// Resources a supply programme keeps: products, or materials (those that are not products).
+    /// </summary>
+    public enum TipoMaterial
+    {
+        Todos,
+        Producto,
+        Material
+    }
 }
