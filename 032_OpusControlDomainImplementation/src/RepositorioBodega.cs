@@ -84,7 +84,7 @@ namespace Opus.Control.Domain.Implementation
 
         public IList<VistaEntradasBodega> GetComponentes(int padreId)
         {
-            return projectContext.UnitOfWork.GetAll<VistaEntradasBodega>().Where(c => c.PadreID == padreId).ToList();
+            return projectContext.UnitOfWork.GetAll<VistaEntradasBodega>().Where(c => c.PadreId == padreId).ToList();
         }
 
         public MovimientoDeBodega ObtieneMovimiento(int id)
@@ -203,9 +203,9 @@ namespace Opus.Control.Domain.Implementation
                 .GetAll<VistaEstadoDeBodegaMovimientos>()
                 .Where(v =>
                         v.ContratistaID == documento.Contratista.Id &&
-                        v.EstadoDeBodegaRecursoIDParaBodega == movimiento.Estado.Recurso.Id &&
-                        v.FechadeDocumento <= documento.Fecha &&
-                        v.TipoDeMovimientoBodega == TipoDeMovimientoBodega.Salida &&
+                        v.EstadoDeBodegaRecursoIDParaBodega == movimiento.EstadoDeBodega.Recurso.Id &&
+                        v.Fecha <= documento.Fecha &&
+                        v.TipoDeDocumento == TipoMovimientoEstadoBodega.Salida &&
                         v.EstadoDeBodegaTipo == TipoDeEstadoBodega.Contrato)
                 .ToList();
 
@@ -220,9 +220,9 @@ namespace Opus.Control.Domain.Implementation
                 .GetAll<VistaEstadoDeBodegaMovimientos>()
                 .Where(v =>
                         v.ClaveEstadoDeBodega == documento.Clave &&
-                        v.EstadoDeBodegaRecursoIDParaBodega == movimiento.Estado.Recurso.Id &&
-                        v.FechadeDocumento <= documento.Fecha &&
-                        v.TipoDeMovimientoBodega == TipoDeMovimientoBodega.Salida)
+                        v.EstadoDeBodegaRecursoIDParaBodega == movimiento.EstadoDeBodega.Recurso.Id &&
+                        v.Fecha <= documento.Fecha &&
+                        v.TipoDeDocumento == TipoMovimientoEstadoBodega.Salida)
                 .ToList();
 
             var cantidad = vistaEstadoBodegaMovimientos.Sum(v => v.Cantidad);
@@ -234,9 +234,9 @@ namespace Opus.Control.Domain.Implementation
                 .GetAll<VistaEstadoDeBodegaMovimientos>()
                 .Where(v =>
                         v.ClaveEstadoDeBodega == documento.Clave &&
-                        v.EstadoDeBodegaRecursoIDParaBodega == movimiento.Estado.Recurso.Id &&
-                        v.FechadeDocumento <= documento.Fecha &&
-                        v.TipoDeMovimientoBodega == TipoDeMovimientoBodega.Salida)
+                        v.EstadoDeBodegaRecursoIDParaBodega == movimiento.EstadoDeBodega.Recurso.Id &&
+                        v.Fecha <= documento.Fecha &&
+                        v.TipoDeDocumento == TipoMovimientoEstadoBodega.Salida)
                 .ToList();
 
             var cantidad = vistaEstadoBodegaMovimientos.Sum(v => v.Cantidad);
@@ -248,9 +248,9 @@ namespace Opus.Control.Domain.Implementation
                 .GetAll<VistaEstadoDeBodegaMovimientos>()
                 .Where(v =>
                         v.ClaveEstadoDeBodega == documento.Clave &&
-                        v.EstadoDeBodegaRecursoIDParaBodega == movimiento.Estado.Recurso.Id &&
-                        v.FechadeDocumento <= documento.Fecha &&
-                        v.TipoDeMovimientoBodega == TipoDeMovimientoBodega.Salida)
+                        v.EstadoDeBodegaRecursoIDParaBodega == movimiento.EstadoDeBodega.Recurso.Id &&
+                        v.Fecha <= documento.Fecha &&
+                        v.TipoDeDocumento == TipoMovimientoEstadoBodega.Salida)
                 .ToList();
 
             var cantidad = vistaEstadoBodegaMovimientos.Sum(v => v.Cantidad);
@@ -261,8 +261,8 @@ namespace Opus.Control.Domain.Implementation
             var vistaEstadoBodegaMovimientos = projectContext.UnitOfWork
                 .GetAll<VistaEstadoDeBodegaMovimientos>()
                 .Where(v =>
-                        v.EstadoDeBodegaID == estadoDeBodegaId &&
-                        v.TipoDeMovimientoBodega == TipoDeMovimientoBodega.Entrada)
+                        v.EstadoDeBodegaId == estadoDeBodegaId &&
+                        v.TipoDeDocumento == TipoMovimientoEstadoBodega.Entrada)
                 .ToList();
 
             // -1 means no entries at all, which callers can tell apart from a real price.
@@ -276,10 +276,10 @@ namespace Opus.Control.Domain.Implementation
             if (cantidad == 0)
             {
                 cantidad = vistaEstadoBodegaMovimientos.Count;
-                costo = vistaEstadoBodegaMovimientos.Sum(x => x.Costo);
+                costo = vistaEstadoBodegaMovimientos.Sum(x => x.PrecioReal);
             }
             else
-                costo = vistaEstadoBodegaMovimientos.Sum(x => x.Costo * x.Cantidad);
+                costo = vistaEstadoBodegaMovimientos.Sum(x => x.PrecioReal * x.Cantidad);
 
             // Entry quantities that cancel out to zero after the first sum fall back to the count,
             // which is never zero here, so this check does not trigger.
@@ -296,9 +296,9 @@ namespace Opus.Control.Domain.Implementation
                 .GetAll<VistaEstadoDeBodegaMovimientos>()
                 .Where(v =>
                         v.EstadoDeBodegaRecursoIDParaBodega == recursoId &&
-                        v.TipoDeMovimientoBodega == TipoDeMovimientoBodega.Entrada &&
-                        v.FechadeDocumento >= fechaInicio &&
-                        v.FechadeDocumento <= fechaFin)
+                        v.TipoDeDocumento == TipoMovimientoEstadoBodega.Entrada &&
+                        v.Fecha >= fechaInicio &&
+                        v.Fecha <= fechaFin)
                 .ToList();
 
             if (vistaEstadoBodegaMovimientos == null || vistaEstadoBodegaMovimientos.Count == 0)
@@ -309,10 +309,10 @@ namespace Opus.Control.Domain.Implementation
             if (cantidad == 0)
             {
                 cantidad = vistaEstadoBodegaMovimientos.Count;
-                costo = vistaEstadoBodegaMovimientos.Sum(x => x.Costo);
+                costo = vistaEstadoBodegaMovimientos.Sum(x => x.PrecioReal);
             }
             else
-                costo = vistaEstadoBodegaMovimientos.Sum(x => x.Costo * x.Cantidad);
+                costo = vistaEstadoBodegaMovimientos.Sum(x => x.PrecioReal * x.Cantidad);
 
             if (cantidad == 0) return 0;
 
@@ -324,21 +324,21 @@ namespace Opus.Control.Domain.Implementation
             var ids = contratos.Select(d => d.Contratista.Id).Distinct();
 
             var vistaComponenteEstadoBodegaCollection = projectContext.UnitOfWork.GetAll<ComponenteEstadoDeBodega>()
-                   .Where(c => c.PadreID == 0 && c.Estado.Tipo == TipoDeEstadoBodega.Contratista && ids.Contains(c.ContratistaID))
+                   .Where(c => c.PadreId == 0 && c.EstadoDeBodega.TipoDeEstadoBodega == TipoDeEstadoBodega.Contratista && ids.Contains(c.Contrato.Contratista.Id))
                    .Select(c => new VistaComponenteEstadoDeBodega()
                    {
-                       ID = c.Estado.Id,
-                       Nombre = c.Estado.Nombre,
-                       Clave = c.Estado.Clave,
-                       PadreID = c.PadreID,
-                       RecursoID = c.RecursoID,
-                       Tipo = c.Tipo,
+                       EstadoDeBodegaId = c.EstadoDeBodega.Id,
+                       Descripcion = c.EstadoDeBodega.Descripcion,
+                       Clave = c.EstadoDeBodega.Clave,
+                       PadreID = c.PadreId,
+                       RecursoId = c.RecursoId,
+                       Tipo = c.EstadoDeBodega.TipoDeEstadoBodega,
                        EsPadre = c.EsPadre,
-                       ClaveRecursoBodega = c.Estado.Recurso.ClaveBodega,
-                       ClaveUnidaddeMedida = c.Estado.Recurso.UnidadMedida.Clave,
-                       NombreRecurso = c.Estado.Recurso.Nombre,
-                       NombreUnidadMedida = c.Estado.Recurso.UnidadMedida.Nombre,
-                       LaboratorioID = c.Estado.LaboratorioID,
+                       ClaveRecurso = c.EstadoDeBodega.Recurso.Clave,
+                       ClaveUnidaddeMedida = c.EstadoDeBodega.Recurso.UnidadMedida.Clave,
+                       DescripcionRecurso = c.EstadoDeBodega.Recurso.Descripcion,
+                       NombreUnidadMedida = c.EstadoDeBodega.Recurso.UnidadMedida.ToString(),
+                       LaboratorioID = c.EstadoDeBodega.LaboratorioID,
                    }).ToList();
 
             return vistaComponenteEstadoBodegaCollection;
@@ -349,30 +349,30 @@ namespace Opus.Control.Domain.Implementation
 
             // For subcontracts, the contract-level components hang under contractor-per-contract
             // parents that match the contract key and the contractor.
-            if (contrato.Tipo == JalreRex.Domain.TipoRecurso.Subcontrato)
+            if (contrato.TipoContrato == TipoContrato.Subcontrato)
             {
                 var ids = projectContext.UnitOfWork.GetAll<ComponenteEstadoDeBodega>()
-                    .Where(c => c.Estado.Tipo == TipoDeEstadoBodega.ContratistaPorContrato && c.Estado.ContratoDeSubOrdenClave == contrato.Clave && c.ContratistaID == contrato.Contratista.Id)
-                    .Select(c => c.Estado.Id);
+                    .Where(c => c.EstadoDeBodega.TipoDeEstadoBodega == TipoDeEstadoBodega.ContratistaPorContrato && c.EstadoDeBodega.ContratoDeSubOrdenClave == contrato.Clave && c.Contrato.Contratista.Id == contrato.Contratista.Id)
+                    .Select(c => c.EstadoDeBodega.Id);
 
                 vistaComponenteEstadoBodegaCollection = projectContext.UnitOfWork.GetAll<ComponenteEstadoDeBodega>()
-                   .Where(c => ids.Contains(c.PadreID)
-                            && c.Estado.Tipo == TipoDeEstadoBodega.Contrato
-                            && c.ContratoID == contrato.Id)
+                   .Where(c => ids.Contains(c.PadreId)
+                            && c.EstadoDeBodega.TipoDeEstadoBodega == TipoDeEstadoBodega.Contrato
+                            && c.Contrato.Id == contrato.Id)
                    .Select(c => new VistaComponenteEstadoDeBodega()
                    {
-                       ID = c.Estado.Id,
-                       Nombre = c.Estado.Nombre,
-                       Clave = c.Estado.Clave,
-                       PadreID = c.PadreID,
-                       RecursoID = c.RecursoID,
-                       Tipo = c.Tipo,
+                       EstadoDeBodegaId = c.EstadoDeBodega.Id,
+                       Descripcion = c.EstadoDeBodega.Descripcion,
+                       Clave = c.EstadoDeBodega.Clave,
+                       PadreID = c.PadreId,
+                       RecursoId = c.RecursoId,
+                       Tipo = c.EstadoDeBodega.TipoDeEstadoBodega,
                        EsPadre = c.EsPadre,
-                       ClaveRecursoBodega = c.Estado.Recurso.ClaveBodega,
-                       ClaveUnidaddeMedida = c.Estado.Recurso.UnidadMedida.Clave,
-                       NombreRecurso = c.Estado.Recurso.Nombre,
-                       NombreUnidadMedida = c.Estado.Recurso.UnidadMedida.Nombre,
-                       LaboratorioID = c.Estado.LaboratorioID,
+                       ClaveRecurso = c.EstadoDeBodega.Recurso.Clave,
+                       ClaveUnidaddeMedida = c.EstadoDeBodega.Recurso.UnidadMedida.Clave,
+                       DescripcionRecurso = c.EstadoDeBodega.Recurso.Descripcion,
+                       NombreUnidadMedida = c.EstadoDeBodega.Recurso.UnidadMedida.ToString(),
+                       LaboratorioID = c.EstadoDeBodega.LaboratorioID,
                    }).ToList();
 
                 return vistaComponenteEstadoBodegaCollection;
@@ -380,23 +380,23 @@ namespace Opus.Control.Domain.Implementation
 
             // Other contracts return only root components whose state key equals the contract key.
             vistaComponenteEstadoBodegaCollection = projectContext.UnitOfWork.GetAll<ComponenteEstadoDeBodega>()
-                   .Where(c => c.PadreID == 0 
-                            && c.Estado.Tipo == TipoDeEstadoBodega.Contrato
-                            && c.Estado.Clave == contrato.Clave)
+                   .Where(c => c.PadreId == 0 
+                            && c.EstadoDeBodega.TipoDeEstadoBodega == TipoDeEstadoBodega.Contrato
+                            && c.EstadoDeBodega.Clave == contrato.Clave)
                    .Select(c => new VistaComponenteEstadoDeBodega()
                    {
-                       ID = c.Estado.Id,
-                       Nombre = c.Estado.Nombre,
-                       Clave = c.Estado.Clave,
-                       PadreID = c.PadreID,
-                       RecursoID = c.RecursoID,
-                       Tipo = c.Tipo,
+                       EstadoDeBodegaId = c.EstadoDeBodega.Id,
+                       Descripcion = c.EstadoDeBodega.Descripcion,
+                       Clave = c.EstadoDeBodega.Clave,
+                       PadreID = c.PadreId,
+                       RecursoId = c.RecursoId,
+                       Tipo = c.EstadoDeBodega.TipoDeEstadoBodega,
                        EsPadre = c.EsPadre,
-                       ClaveRecursoBodega = c.Estado.Recurso.ClaveBodega,
-                       ClaveUnidaddeMedida = c.Estado.Recurso.UnidadMedida.Clave,
-                       NombreRecurso = c.Estado.Recurso.Nombre,
-                       NombreUnidadMedida = c.Estado.Recurso.UnidadMedida.Nombre,
-                       LaboratorioID = c.Estado.LaboratorioID,
+                       ClaveRecurso = c.EstadoDeBodega.Recurso.Clave,
+                       ClaveUnidaddeMedida = c.EstadoDeBodega.Recurso.UnidadMedida.Clave,
+                       DescripcionRecurso = c.EstadoDeBodega.Recurso.Descripcion,
+                       NombreUnidadMedida = c.EstadoDeBodega.Recurso.UnidadMedida.ToString(),
+                       LaboratorioID = c.EstadoDeBodega.LaboratorioID,
                    }).ToList();
 
             return vistaComponenteEstadoBodegaCollection;
@@ -404,21 +404,21 @@ namespace Opus.Control.Domain.Implementation
         public IList<VistaComponenteEstadoDeBodega> GetComponenteEstadoDeBodegaPorOrden(OrdenDeTrabajo ordenDeTrabajo)
         {
             var vistaComponenteEstadoBodegaCollection = projectContext.UnitOfWork.GetAll<ComponenteEstadoDeBodega>()
-                   .Where(x => x.Estado.ClaveOrdenDeTrabajo == ordenDeTrabajo.Clave && x.Estado.Tipo == TipoDeEstadoBodega.OrdenDeTrabajo)
+                   .Where(x => x.EstadoDeBodega.ClaveOrdenDeTrabajo == ordenDeTrabajo.Clave && x.EstadoDeBodega.TipoDeEstadoBodega == TipoDeEstadoBodega.OrdenDeTrabajo)
                    .Select(c => new VistaComponenteEstadoDeBodega()
                    {
-                       ID = c.Estado.Id,
-                       Nombre = c.Estado.Nombre,
-                       Clave = c.Estado.Clave,
-                       PadreID = c.PadreID,
-                       RecursoID = c.RecursoID,
-                       Tipo = c.Tipo,
+                       EstadoDeBodegaId = c.EstadoDeBodega.Id,
+                       Descripcion = c.EstadoDeBodega.Descripcion,
+                       Clave = c.EstadoDeBodega.Clave,
+                       PadreID = c.PadreId,
+                       RecursoId = c.RecursoId,
+                       Tipo = c.EstadoDeBodega.TipoDeEstadoBodega,
                        EsPadre = c.EsPadre,
-                       ClaveRecursoBodega = c.Estado.Recurso.ClaveBodega,
-                       ClaveUnidaddeMedida = c.Estado.Recurso.UnidadMedida.Clave,
-                       NombreRecurso = c.Estado.Recurso.Nombre,
-                       NombreUnidadMedida = c.Estado.Recurso.UnidadMedida.Nombre,
-                       LaboratorioID = c.Estado.LaboratorioID,
+                       ClaveRecurso = c.EstadoDeBodega.Recurso.Clave,
+                       ClaveUnidaddeMedida = c.EstadoDeBodega.Recurso.UnidadMedida.Clave,
+                       DescripcionRecurso = c.EstadoDeBodega.Recurso.Descripcion,
+                       NombreUnidadMedida = c.EstadoDeBodega.Recurso.UnidadMedida.ToString(),
+                       LaboratorioID = c.EstadoDeBodega.LaboratorioID,
                    }).ToList();
 
             return vistaComponenteEstadoBodegaCollection;
@@ -427,21 +427,21 @@ namespace Opus.Control.Domain.Implementation
         public IList<VistaComponenteEstadoDeBodega> GetComponenteEstadoDeBodega()
         {
             var vistaComponenteEstadoBodegaCollection = projectContext.UnitOfWork.GetAll<ComponenteEstadoDeBodega>()
-               .Where(c => (c.Estado.Tipo == TipoDeEstadoBodega.Contrato && c.PadreID == 0) || c.Estado.Tipo != TipoDeEstadoBodega.Contrato)
+               .Where(c => (c.EstadoDeBodega.TipoDeEstadoBodega == TipoDeEstadoBodega.Contrato && c.PadreId == 0) || c.EstadoDeBodega.TipoDeEstadoBodega != TipoDeEstadoBodega.Contrato)
                .Select(c => new VistaComponenteEstadoDeBodega()
                {
-                   ID = c.Estado.Id,
-                   Nombre = c.Estado.Nombre,
-                   Clave = c.Estado.Clave,
-                   PadreID = c.PadreID,
-                   RecursoID = c.RecursoID,
-                   Tipo = c.Tipo,
+                   EstadoDeBodegaId = c.EstadoDeBodega.Id,
+                   Descripcion = c.EstadoDeBodega.Descripcion,
+                   Clave = c.EstadoDeBodega.Clave,
+                   PadreID = c.PadreId,
+                   RecursoId = c.RecursoId,
+                   Tipo = c.EstadoDeBodega.TipoDeEstadoBodega,
                    EsPadre = c.EsPadre,
-                   ClaveRecursoBodega = c.Estado.Recurso.ClaveBodega,
-                   ClaveUnidaddeMedida = c.Estado.Recurso.UnidadMedida.Clave,
-                   NombreRecurso = c.Estado.Recurso.Nombre,
-                   NombreUnidadMedida = c.Estado.Recurso.UnidadMedida.Nombre,
-                   LaboratorioID = c.Estado.LaboratorioID,
+                   ClaveRecurso = c.EstadoDeBodega.Recurso.Clave,
+                   ClaveUnidaddeMedida = c.EstadoDeBodega.Recurso.UnidadMedida.Clave,
+                   DescripcionRecurso = c.EstadoDeBodega.Recurso.Descripcion,
+                   NombreUnidadMedida = c.EstadoDeBodega.Recurso.UnidadMedida.ToString(),
+                   LaboratorioID = c.EstadoDeBodega.LaboratorioID,
                }).ToList();
             return vistaComponenteEstadoBodegaCollection;
         }
@@ -450,12 +450,12 @@ namespace Opus.Control.Domain.Implementation
         {
 
             var vistaEstadoDeBodegaMovimientos = projectContext.UnitOfWork.GetAll<VistaEstadoDeBodegaMovimientos>()
-                                .Where(m => (m.ClaveEstadoDeBodega == clave && m.TipoDeMovimientoBodega == TipoDeMovimientoBodega.Entrada) &&
-                                (m.FechadeDocumento >= fechaInicio) &&
-                                ((m.FechadeDocumento <= fechaFin)));
+                                .Where(m => (m.ClaveEstadoDeBodega == clave && m.TipoDeDocumento == TipoMovimientoEstadoBodega.Entrada) &&
+                                (m.Fecha >= fechaInicio) &&
+                                ((m.Fecha <= fechaFin)));
 
             // Each matching view row loads one movement entity, so there is one load per ID.
-            return vistaEstadoDeBodegaMovimientos.Select(x => x.ID).Select(id => projectContext.UnitOfWork.Get<MovimientoDeBodega>(id)).ToList();
+            return vistaEstadoDeBodegaMovimientos.Select(x => x.Id).Select(id => projectContext.UnitOfWork.Get<MovimientoDeBodega>(id)).ToList();
         }
 
         /// <summary>
@@ -466,35 +466,35 @@ namespace Opus.Control.Domain.Implementation
         {
             // Contracts are enumerated several times below, so each pass may run the query again.
             var contratos = projectContext.UnitOfWork.GetAll<Contrato>();
-            var partidas = contratos.SelectMany(c => c.PartidasDePresupuesto).ToList();
+            var partidas = contratos.SelectMany(c => c.ComponentesBodega).ToList();
 
             var contratistasids = new List<int>(contratos.Select(c => c.Contratista.Id).Distinct());
 
             foreach (var contratistaId in contratistasids)
             {
                 DocumentoDeBodega documentoDeBodega = null;
-                var contratosDelContratistaInicializado = partidas.Any(x => x.MovimientoDeBodega?.DocumentoDeSalida?.ContratistaID == contratistaId);
+                var contratosDelContratistaInicializado = partidas.Any(x => x.MovimientoDeBodega?.DocumentoDeBodega?.Contratista?.Id == contratistaId);
 
                 if (contratosDelContratistaInicializado)
                 {
                     // An issue document already linked to any item of this contractor is reused
                     // instead of creating a new one.
-                    documentoDeBodega = partidas.FirstOrDefault(x => x.MovimientoDeBodega?.DocumentoDeSalida?.ContratistaID == contratistaId).MovimientoDeBodega.DocumentoDeSalida;
+                    documentoDeBodega = partidas.FirstOrDefault(x => x.MovimientoDeBodega?.DocumentoDeBodega?.Contratista?.Id == contratistaId).MovimientoDeBodega.DocumentoDeBodega;
                 }
                 else
                 {
-                    documentoDeBodega = new DocumentoDeBodega(projectContext)
+                    documentoDeBodega = new DocumentoDeBodega()
                     {
                         Estatus = ModoEstadoBodega.Inicializado,
                         TipoDeDocumento = TipoDeDocumentoBodega.Salida,
-                        Contratista = projectContext.UnitOfWork.GetById<Contratista>(contratistaId)
+                        Contratista = projectContext.UnitOfWork.GetById<Opus.Control.Domain.Contratistas.Contratista>(contratistaId)
                     };
                 }
 
                 foreach (Contrato contrato in contratos.Where(c => c.Contratista.Id == contratistaId))
                 {
                     var componenteEstadoBodegaCollection = projectContext.UnitOfWork.GetAll<ComponenteEstadoDeBodega>()
-                        .Where(c => c.Estado.Tipo == TipoDeEstadoBodega.Contrato && c.PadreID == 0 && c.Estado.Clave == contrato.Clave).ToList();
+                        .Where(c => c.EstadoDeBodega.TipoDeEstadoBodega == TipoDeEstadoBodega.Contrato && c.PadreId == 0 && c.EstadoDeBodega.Clave == contrato.Clave).ToList();
 
                     // Only saved contracts add their components. The nulls that SingleOrDefault
                     // returns for unmatched views are added as they are.
@@ -502,45 +502,45 @@ namespace Opus.Control.Domain.Implementation
                     {
                         IList<VistaComponenteEstadoDeBodega> vistaComponenteEstadoBodegaCollection = this.GetComponenteEstadoDeBodegaPorContrato(contrato);
                         IList<ComponenteEstadoDeBodega> compoentesRecibidos = projectContext.UnitOfWork.GetAll<ComponenteEstadoDeBodega>()
-                            .Where(c => c.Estado.Tipo == TipoDeEstadoBodega.Contrato && c.PadreID == 0 && c.Estado.Clave == contrato.Clave)
+                            .Where(c => c.EstadoDeBodega.TipoDeEstadoBodega == TipoDeEstadoBodega.Contrato && c.PadreId == 0 && c.EstadoDeBodega.Clave == contrato.Clave)
                             .ToList();
 
                         foreach (var vistaentradaBodega in vistaComponenteEstadoBodegaCollection)
                         {
                             // SingleOrDefault throws if two received components share a state ID.
-                            componenteEstadoBodegaCollection.Add(compoentesRecibidos.SingleOrDefault(c => c.Estado.Id == vistaentradaBodega.ID));
+                            componenteEstadoBodegaCollection.Add(compoentesRecibidos.SingleOrDefault(c => c.EstadoDeBodega.Id == vistaentradaBodega.EstadoDeBodegaId));
                         }
                     }
 
                     // The collection is cleared for every contract, so a contractor with several
                     // contracts keeps only the movements of the last one processed.
-                    documentoDeBodega.MovimientoDeBodegaCollection.Clear(); // Se eliminan todos los movmiento que haya en el documento
-                    foreach (Partida partida in contrato.PartidasDePresupuesto) // Insertar movimiento para cada partida.
+                    documentoDeBodega.Componentes.Clear(); // Se eliminan todos los movmiento que haya en el documento
+                    foreach (ComponenteEstadoDeBodega partida in contrato.ComponentesBodega) // Insertar movimiento para cada partida.
                     {
                         // This match can throw on duplicates, and the null entries added above are
-                        // read through c.Estado.
-                        ComponenteEstadoDeBodega componenteEstadoDeBodega = componenteEstadoBodegaCollection.SingleOrDefault(c => c.Estado.Id == partida.EstadoDeBodega.Id);
+                        // read through c.EstadoDeBodega.
+                        ComponenteEstadoDeBodega componenteEstadoDeBodega = componenteEstadoBodegaCollection.SingleOrDefault(c => c.EstadoDeBodega.Id == partida.EstadoDeBodega.Id);
                         // Items without a matching component get no initial movement.
                         if (componenteEstadoDeBodega == null) continue;
 
-                        MovimientoDeBodega movimientoDeBodega = new MovimientoDeBodega(projectContext)
+                        MovimientoDeBodega movimientoDeBodega = new MovimientoDeBodega()
                         {
-                            Cantidad = componenteEstadoDeBodega.Estado.Cantidad,
-                            Costo = componenteEstadoDeBodega.Estado.Costo,
-                            Importe = componenteEstadoDeBodega.Estado.Cantidad * componenteEstadoDeBodega.Estado.Costo,
-                            DocumentoDeSalida = documentoDeBodega,
-                            TipoDeMovimientoBodega = TipoDeMovimientoBodega.Salida,
+                            Cantidad = componenteEstadoDeBodega.EstadoDeBodega.CantidadTotalContratada,
+                            PrecioReal = componenteEstadoDeBodega.EstadoDeBodega.PrecioUnitario,
+                            ImporteSalida = componenteEstadoDeBodega.EstadoDeBodega.CantidadTotalContratada * componenteEstadoDeBodega.EstadoDeBodega.PrecioUnitario,
+                            EntidadPadre = documentoDeBodega,
+                            TipoDeDocumento = TipoDeDocumentoBodega.Salida,
                             TipoDePersonBodega = TipoDePersonBodega.ContratistaPorContrato,
-                            ObservacionesDeCostoDelMovimiento = componenteEstadoDeBodega.Estado.RecursoComputadoEnMovimiento != null
-                                        ? "Horas consumidas: " + componenteEstadoDeBodega.Estado.RecursoComputadoEnMovimiento.Horas
+                            ObservacionesDeCostoDelMovimiento = componenteEstadoDeBodega.EstadoDeBodega.RecursoComputadoEnMovimiento != null
+                                        ? "Horas consumidas: " + componenteEstadoDeBodega.EstadoDeBodega.RecursoComputadoEnMovimiento.Horas
                                         : string.Empty,
                             Contrato = contrato,
                             ContratoPartida = partida,
-                            ContratoPartidaID = partida.ID,
+                            ContratoPartidaID = partida.Id,
                             Estatus = ModoEstadoBodega.Inicializado
                         };
 
-                        documentoDeBodega.MovimientoDeBodegaCollection.Add(movimientoDeBodega);
+                        documentoDeBodega.Componentes.Add(movimientoDeBodega);
                         // The link is set from both the item and the movement's item, which keep a
                         // reference to the same object.
                         partida.MovimientoDeBodega = movimientoDeBodega;
@@ -563,7 +563,7 @@ namespace Opus.Control.Domain.Implementation
             // SingleOrDefault throws if more than one contract component exists for the same
             // contract and resource.
             var componenteEstadoDeBodega = projectContext.UnitOfWork.GetAll<ComponenteEstadoDeBodega>()
-                .SingleOrDefault(x => x.Estado.Tipo == TipoDeEstadoBodega.Contrato && contrato.Id == x.ContratoID && x.RecursoID == recurso.Id);
+                .SingleOrDefault(x => x.EstadoDeBodega.TipoDeEstadoBodega == TipoDeEstadoBodega.Contrato && contrato.Id == x.Contrato.Id && x.RecursoId == recurso.Id);
             return componenteEstadoDeBodega;
         }
         public IList<MovimientoDeBodega> ObtieneMovimientosDeSalidasHastaFecha(Tarea tarea, DateTime fecha)
@@ -571,18 +571,18 @@ namespace Opus.Control.Domain.Implementation
             IList<VistaEstadoDeBodegaMovimientos> vistaEstadoDeBodegaMovimientos;
             // Contracted tasks filter by the key of the contract item's state. Other tasks take
             // every per-resource work order exit, whatever the task.
-            if (tarea.EsTareaContratada)
+            if (tarea.CantidadContratada > 0)
             {
                 vistaEstadoDeBodegaMovimientos = projectContext.UnitOfWork.GetAll<VistaEstadoDeBodegaMovimientos>()
-                    .Where(m => m.ClaveEstadoDeBodega == tarea.ContratoPartida.EstadoDeBodega.Clave && m.TipoDeMovimientoBodega == TipoDeMovimientoBodega.Salida && m.FechadeDocumento < fecha)
+                    .Where(m => m.ClaveEstadoDeBodega == tarea.ContratoPartida.EstadoDeBodega.Clave && m.TipoDeDocumento == TipoMovimientoEstadoBodega.Salida && m.Fecha < fecha)
                     .ToList(); // Filtra los movimientos por tarea
-                return vistaEstadoDeBodegaMovimientos.Select(x => x.ID).Select(id => projectContext.UnitOfWork.Get<MovimientoDeBodega>(id)).ToList();
+                return vistaEstadoDeBodegaMovimientos.Select(x => x.Id).Select(id => projectContext.UnitOfWork.Get<MovimientoDeBodega>(id)).ToList();
             }
             else
             {
                 vistaEstadoDeBodegaMovimientos = projectContext.UnitOfWork.GetAll<VistaEstadoDeBodegaMovimientos>()
-                    .Where(m => m.EstadoDeBodegaTipo == TipoDeEstadoBodega.OrdenDeTrabajoPorRecurso && m.FechadeDocumento < fecha).ToList();
-                return vistaEstadoDeBodegaMovimientos.Select(x => x.ID).Select(id => projectContext.UnitOfWork.Get<MovimientoDeBodega>(id)).ToList();
+                    .Where(m => m.EstadoDeBodegaTipo == TipoDeEstadoBodega.OrdenDeTrabajoPorRecurso && m.Fecha < fecha).ToList();
+                return vistaEstadoDeBodegaMovimientos.Select(x => x.Id).Select(id => projectContext.UnitOfWork.Get<MovimientoDeBodega>(id)).ToList();
             }
         }
 
@@ -604,15 +604,15 @@ namespace Opus.Control.Domain.Implementation
             // Sorted newest first, so index 0 holds the latest entry. Entries with equal dates
             // come in no set order.
             var vistaMovimientoEntradaReciente = vistaMovimientoEntrada.ToList()[0];
-            return vistaMovimientoEntradaReciente.Costo;
+            return vistaMovimientoEntradaReciente.PrecioReal;
         }
 
         public IList<MovimientoDeBodega> ObtieneMovimientosDeSalidas()
         {
             return projectContext.UnitOfWork.GetAll<VistaEstadoDeBodegaMovimientos>()
                     .Where(c =>
-                            c.TipoDeMovimientoBodega == TipoDeMovimientoBodega.Salida)
-                    .Select(x => x.ID).Select(id => projectContext.UnitOfWork.Get<MovimientoDeBodega>(id)).ToList();
+                            c.TipoDeDocumento == TipoMovimientoEstadoBodega.Salida)
+                    .Select(x => x.Id).Select(id => projectContext.UnitOfWork.Get<MovimientoDeBodega>(id)).ToList();
         }
 
         public IList<DocumentoDeBodega> ObtenerDocumentosDeBodega(TipoDeDocumentoBodega tipoDeDocumento)
@@ -664,7 +664,7 @@ namespace Opus.Control.Domain.Implementation
             // key. A movement is repeated once for each matching reference.
             movimientos = projectContext.UnitOfWork
                 .GetAll<ReferenciaDeUnMovimientoDeBodega>(fReferenciaDesde, fReferenciaHasta)
-                .SelectMany(movReferenciados => movimientos.Where(m => m.DocumentoDeSalidaID == movReferenciados.DocumentoSalidaId))
+                .SelectMany(movReferenciados => movimientos.Where(m => m.PadreId == movReferenciados.DocumentoSalidaId))
                 .ToList();
             return movimientos.Sum(m => m.Cantidad);
         }

@@ -9,6 +9,7 @@ using Opus.Control.Domain.EstructuraDeOrganizacion;
 using Opus.Control.Domain.OrdenesDeTrabajo;
 using Opus.Control.Domain.PlanDeEjecucion;
 using System;
+using System.Linq;
 
 namespace Opus.Control.Domain.Bodega
 {
@@ -117,6 +118,25 @@ namespace Opus.Control.Domain.Bodega
         public DocumentoDeBodega()
             : base()
         {
+        }
+
+        /// <summary>
+        /// Mode of the document, kind of the warehouse state it serves and how it was created.
+        /// </summary>
+        public virtual ModoEstadoBodega Estatus { get; set; }
+
+        public virtual TipoDeEstadoBodega Tipo { get; set; }
+
+        public virtual ModoBodega Modo { get; set; }
+
+        /// <summary>
+        /// Recomputes the document amounts from its movements.
+        /// </summary>
+        public virtual void Actualizar()
+        {
+            var movimientos = Componentes.OfType<MovimientoDeBodega>().ToList();
+            Monto = movimientos.Sum(m => m.ImporteTotal);
+            MontoPrecioPlaneado = movimientos.Sum(m => m.Cantidad * m.PrecioPlaneacion);
         }
     }
 }

@@ -506,5 +506,18 @@ namespace Opus.Control.Domain.Bodega
             }
         }
 
+        /// <summary>
+        /// Laboratory, sub-order contract key and work-order key the state is kept for.
+        /// </summary>
+        public virtual int LaboratorioID { get; set; }
+
+        public virtual string ContratoDeSubOrdenClave { get; set; }
+
+        public virtual string ClaveOrdenDeTrabajo { get; set; }
+
+        /// <summary>
+        /// Resource whose use (hours) is computed in the state's movements.
+        /// </summary>
+        public virtual RecursoComputadoEnMovimiento RecursoComputadoEnMovimiento { get; set; }
     }
 }

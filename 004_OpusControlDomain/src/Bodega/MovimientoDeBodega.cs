@@ -1,5 +1,6 @@
 using System;
 using JalreRex.Domain;
+using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.Comunes;using Jalrerex.Commons.Data.Atributos;
 namespace Opus.Control.Domain.Bodega
 {
@@ -252,5 +253,20 @@ namespace Opus.Control.Domain.Bodega
 		{
 			get;set;
 		}
+
+		/// <summary>
+		/// Who the issue goes to, the note on its cost, the contract item it initialises and its mode.
+		/// </summary>
+		public virtual TipoDePersonBodega TipoDePersonBodega { get; set; }
+
+		public virtual string ObservacionesDeCostoDelMovimiento { get; set; }
+
+		public virtual Contrato Contrato { get; set; }
+
+		public virtual ComponenteEstadoDeBodega ContratoPartida { get; set; }
+
+		public virtual int ContratoPartidaID { get; set; }
+
+		public virtual ModoEstadoBodega Estatus { get; set; }
 	}
 }

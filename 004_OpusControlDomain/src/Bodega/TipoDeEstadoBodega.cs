@@ -3,6 +3,11 @@ namespace Opus.Control.Domain.Bodega
     public enum TipoDeEstadoBodega
     {
         Bodega,
-        Servicio
+        Servicio,
+        Contrato,
+        Contratista,
+        ContratistaPorContrato,
+        OrdenDeTrabajo,
+        OrdenDeTrabajoPorRecurso
     }
 }

@@ -88,5 +88,14 @@ namespace Opus.Control.Domain.Bodega
 		{
 			get;set;
 		}
+
+		/// <summary>
+		/// Resource of the warehouse state, the entry document's date, and whether the row groups others.
+		/// </summary>
+		public virtual int RecursoParaBodegaId { get; set; }
+
+		public virtual DateTime FechaDocumento { get; set; }
+
+		public virtual bool EsPadre { get; set; }
 	}
 }

@@ -63,5 +63,16 @@ namespace Opus.Control.Domain.Bodega
 		{
 			get;set;
 		}
+
+		/// <summary>
+		/// Contractor of the document, resource, kind and key of the warehouse state of the movement.
+		/// </summary>
+		public virtual int ContratistaID { get; set; }
+
+		public virtual int EstadoDeBodegaRecursoIDParaBodega { get; set; }
+
+		public virtual TipoDeEstadoBodega EstadoDeBodegaTipo { get; set; }
+
+		public virtual string ClaveEstadoDeBodega { get; set; }
 	}
 }

@@ -85,5 +85,12 @@ namespace Opus.Control.Domain.Contratos
       // Throws NullReferenceException when no contract has been assigned.
       get { return this.Contrato.Id; }
     }
+
+    /// <summary>
+    /// Initial issue movement of this contract item, and whether the item groups others.
+    /// </summary>
+    public virtual MovimientoDeBodega MovimientoDeBodega { get; set; }
+
+    public virtual bool EsPadre { get; set; }
   }
 }

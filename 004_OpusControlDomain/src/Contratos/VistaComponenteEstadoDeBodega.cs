@@ -1,4 +1,5 @@
 using JalreRex.Domain;
+using Opus.Control.Domain.Bodega;
 
 namespace Opus.Control.Domain.Contratos
 {
@@ -14,5 +15,14 @@ namespace Opus.Control.Domain.Contratos
         public virtual string DescripcionRecurso { get; set; }
         public virtual string ClaveRecurso { get; set; }
         public virtual decimal Cantidad { get; set; }
+        /// <summary>
+        /// Parent component, kind of the warehouse state, grouping flag, unit and laboratory of the row.
+        /// </summary>
+        public virtual int PadreID { get; set; }
+        public virtual TipoDeEstadoBodega Tipo { get; set; }
+        public virtual bool EsPadre { get; set; }
+        public virtual string ClaveUnidaddeMedida { get; set; }
+        public virtual string NombreUnidadMedida { get; set; }
+        public virtual int LaboratorioID { get; set; }
     }
 }

@@ -1733,5 +1733,10 @@ namespace Opus.Control.Domain.PlanDeEjecucion
         public virtual int OrigenPrecioUnitario { get; set; }
         public virtual int EspecialidadId { get; set; }
         #endregion
+
+        /// <summary>
+        /// Warehouse item of the contract that the task is contracted under.
+        /// </summary>
+        public virtual Opus.Control.Domain.Contratos.ComponenteEstadoDeBodega ContratoPartida { get; set; }
     }
 }
