@@ -6,6 +6,9 @@ namespace Opus.Control.Domain
     public enum CaracteristicaDelSistema
     {
         /// <summary>Purchase requests must name a cost-structure account ("1" requires it).</summary>
-        RequiereEDC = 0
+        RequiereEDC = 0,
+
+        /// <summary>How warehouse issues are costed (a ConfiguracionCostoSalidasDeBodega name).</summary>
+        ConfiguracionCostoSalidasDeBodega = 1
     }
 }

@@ -621,6 +621,58 @@ namespace Opus.Control.Domain.Implementation
             var result = projectContext.UnitOfWork.GetAll<DocumentoDeBodega>().Where(d => (int)d.TipoDeDocumento == (int)tipoDeDocumento);
             return result.ToList();
         }
+        public IList<DocumentoDeBodega> ObtenerDocumentosDeBodega(TipoDeDocumentoBodega tipoDeDocumento, DateTime fechaDesde, DateTime fechaHasta)
+        {
+            return projectContext.UnitOfWork.GetAll<DocumentoDeBodega>()
+                .Where(d => d.TipoDeDocumento == tipoDeDocumento && d.Fecha >= fechaDesde && d.Fecha <= fechaHasta)
+                .ToList();
+        }
+
+        /// <summary>
+        /// The state of the resource with its balance before the date (SaldoAnterior) and from the
+        /// date on (SaldoActual), taken from its movements when calcularSaldos is set.
+        /// </summary>
+        public EstadoDeBodega ObtenerEstadoParaProyectoAnterior(int recursoId, int estadoDeBodegaId, decimal importeUnitario, DateTime fecha, bool calcularSaldos)
+        {
+            bool nuevo;
+            EstadoDeBodega estado = ObtenerEstado(recursoId, estadoDeBodegaId, out nuevo, importeUnitario);
+            if (!calcularSaldos || nuevo)
+                return estado;
+
+            estado.SaldoAnterior = new SaldoDeBodega();
+            estado.SaldoActual = new SaldoDeBodega();
+            foreach (MovimientoDeBodega movimiento in ObtieneMovimientosDeEstadoBodega(estado))
+            {
+                decimal signo = movimiento.TipoDeDocumento == TipoDeDocumentoBodega.Salida ? -1 : 1;
+                SaldoDeBodega saldo = movimiento.FechaDeMovimiento < fecha ? estado.SaldoAnterior : estado.SaldoActual;
+                saldo.Actualizar(signo * movimiento.Cantidad, signo * movimiento.ImporteTotal);
+            }
+            return estado;
+        }
+
+        /// <summary>
+        /// The stored state; when there is none, a new one for the resource at the unit amount
+        /// (nuevo is then true).
+        /// </summary>
+        public EstadoDeBodega ObtenerEstado(int recursoId, int estadoDeBodegaId, out bool nuevo, decimal importeUnitario)
+        {
+            EstadoDeBodega estado = projectContext.UnitOfWork.GetAll<EstadoDeBodega>().FirstOrDefault(e => e.Id == estadoDeBodegaId);
+            nuevo = estado == null;
+            if (nuevo)
+            {
+                estado = new EstadoDeBodega(projectContext.UnitOfWork.Get<Recurso>(recursoId)) { PrecioUnitario = importeUnitario };
+            }
+            return estado;
+        }
+
+        /// <summary>
+        /// Price of the state's last entry on or before the date.
+        /// </summary>
+        public decimal ObtenerUltimoImporteUnitario(EstadoDeBodega estado, DateTime fecha)
+        {
+            return ObtenerPrecioUltimaEntrada(estado.Recurso.Id, fecha);
+        }
+
         public IList<DocumentoDeBodega> ObtenerDocumentosDeBodegaDesdeFecha(TipoDeDocumentoBodega tipoDeDocumento, DateTime fecha)
         {
             // Strictly after the date, so documents dated exactly on it are left out.

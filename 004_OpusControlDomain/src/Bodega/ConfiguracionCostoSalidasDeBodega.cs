@@ -6,6 +6,10 @@ namespace Opus.Control.Domain.Bodega
         UltimaEntrada,
         Planeado,
         PrecioOferta,
-        PrecioPromedioPonderado
+        PrecioPromedioPonderado,
+        CostoPromedioPonderadoSinExistenciasInicio,
+        MovimientoAnterior,
+        PrimeraEntrada,
+        CostoPromedioPonderadoConExistenciasInicio = PrecioPromedioPonderado
     }
 }

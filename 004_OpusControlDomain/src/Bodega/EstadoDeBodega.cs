@@ -519,5 +519,12 @@ namespace Opus.Control.Domain.Bodega
         /// Resource whose use (hours) is computed in the state's movements.
         /// </summary>
         public virtual RecursoComputadoEnMovimiento RecursoComputadoEnMovimiento { get; set; }
+
+        /// <summary>
+        /// Balance before and after the movement being costed; not stored.
+        /// </summary>
+        public virtual SaldoDeBodega SaldoAnterior { get; set; } = new SaldoDeBodega();
+
+        public virtual SaldoDeBodega SaldoActual { get; set; } = new SaldoDeBodega();
     }
 }

@@ -268,5 +268,10 @@ namespace Opus.Control.Domain.Bodega
 		public virtual int ContratoPartidaID { get; set; }
 
 		public virtual ModoEstadoBodega Estatus { get; set; }
+
+		/// <summary>
+		/// Date of the movement itself; the costing fills it from its document when unset.
+		/// </summary>
+		public virtual DateTime Fecha { get; set; }
 	}
 }

@@ -7,6 +7,7 @@ using NHibernate;
 using Opus.Control.Domain;
 using Opus.Control.Domain.Bodega;
 using Opus.Control.Domain.Implementation;
+using Opus.Control.Domain.Proyecto;
 
 namespace Opus.Control.Aplicacion.Bodega
 {
@@ -31,8 +32,8 @@ namespace Opus.Control.Aplicacion.Bodega
             // Ordered by document day, then by creation time within a day, so each issue's average
             // sees the movements that came before it.
             List<DocumentoDeBodega> documentosDeSalida =
-                repositorio.ObtenerDocumentosDeBodega(TipoDeMovimientoDeBodega.Salida).
-                    OrderBy(d => d.Fecha.Date).ThenBy(d => d.Creacion.Fecha).ToList();
+                repositorio.ObtenerDocumentosDeBodega(TipoDeDocumentoBodega.Salida).
+                    OrderBy(d => d.Fecha.Date).ThenBy(d => d.Id).ToList();
 
             // The opened session is only flushed; the documents are saved through
             // projectDataContext.Session in Guardar.
@@ -46,8 +47,8 @@ namespace Opus.Control.Aplicacion.Bodega
         public void RecalculaCostoSalidasPorFecha(DateTime fechaDesde)
         {
             List<DocumentoDeBodega> documentosDeSalida =
-                repositorio.ObtenerDocumentosDeBodega(TipoDeMovimientoDeBodega.Salida, fechaDesde,DateTime.Now.AddDays(30)).
-                    OrderBy(d => d.Fecha.Date).ThenBy(d => d.Creacion.Fecha).ToList();
+                repositorio.ObtenerDocumentosDeBodega(TipoDeDocumentoBodega.Salida, fechaDesde,DateTime.Now.AddDays(30)).
+                    OrderBy(d => d.Fecha.Date).ThenBy(d => d.Id).ToList();
 
             {
                 documentosDeSalida.ForEach(this.CalcularDocumentosSalida);
@@ -61,7 +62,7 @@ namespace Opus.Control.Aplicacion.Bodega
 
         private void CalcularDocumentosSalida(DocumentoDeBodega documentoSalida, ISession session)
         {
-            documentoSalida.Movimientos.ForEach(this.CalcularPartidaSalida);
+            documentoSalida.Componentes.OfType<MovimientoDeBodega>().ToList().ForEach(this.CalcularPartidaSalida);
            
 
             this.Guardar(documentoSalida);
@@ -70,7 +71,7 @@ namespace Opus.Control.Aplicacion.Bodega
         
         private void CalcularDocumentosSalida(DocumentoDeBodega documentoSalida)
         {
-            foreach (MovimientoDeBodega item in documentoSalida.Movimientos)
+            foreach (MovimientoDeBodega item in documentoSalida.Componentes.OfType<MovimientoDeBodega>().ToList())
                 this.CalcularPartidaSalida(item);
 
             this.Guardar(documentoSalida);
@@ -84,9 +85,9 @@ namespace Opus.Control.Aplicacion.Bodega
             decimal cantidadSalida = partidaSalida.Cantidad;
 
             EstadoDeBodega estado =
-                repositorio.ObtenerEstadoParaProyectoAnterior(partidaSalida.Parametros.IdPartidaPresupuestal,
-                                                              partidaSalida.Origen.Id,
-                                                              partidaSalida.ImporteUnitario,
+                repositorio.ObtenerEstadoParaProyectoAnterior(partidaSalida.EstadoDeBodega.Recurso.Id,
+                                                              partidaSalida.EstadoDeBodegaId,
+                                                              partidaSalida.PrecioReal,
                                                               partidaSalida.Fecha, true);
 
 
@@ -96,7 +97,7 @@ namespace Opus.Control.Aplicacion.Bodega
             estado.SaldoAnterior.Actualizar(-partidaSalida.Cantidad, partidaSalida.ImporteTotal);
             estado.SaldoActual.Actualizar(partidaSalida.Cantidad, partidaSalida.ImporteTotal);
 
-            var metodoDeSalida = partidaSalida.Parametros.ValoracionPrecioSalida;
+            var metodoDeSalida = this.projectDataContext.Query<CProyecto>().First().TipoDeCostoSalidasDeBodega;
 
             if (metodoDeSalida == ConfiguracionCostoSalidasDeBodega.CostoPromedioPonderadoConExistenciasInicio
                 || metodoDeSalida == ConfiguracionCostoSalidasDeBodega.CostoPromedioPonderadoSinExistenciasInicio)
@@ -117,11 +118,11 @@ namespace Opus.Control.Aplicacion.Bodega
                     if(cantidadSalida == 0)
                     {
                         partidaSalida.Cantidad = cantidadSalida;
-                        partidaSalida.ImporteUnitario = estado.ObtenerUltimoImporteUnitario();
+                        partidaSalida.PrecioReal = estado.PrecioUltimaEntradaActual;
                     } 
                     else
                         //no hay existencias pero si salidas y se sacan de una entrada
-                        NuevoEstadoDeBodega.CrearEstado(partidaSalida, estado.ObtenerUltimoImporteUnitario()); 
+                        NuevoEstadoDeBodega.CrearEstado(partidaSalida, estado.PrecioUltimaEntradaActual); 
                     
                 }
                 else
@@ -142,15 +143,15 @@ namespace Opus.Control.Aplicacion.Bodega
                         
 
                         partidaSalida.Cantidad = cantidadSalidaBodega;
-                        partidaSalida.ImporteUnitario = costoPromedioPonderado;
+                        partidaSalida.PrecioReal = costoPromedioPonderado;
 
                         bool nuevo = false;
                         // se obtiene el estado con el nuevo importe unitario
                         EstadoDeBodega estadoN =
-                         repositorio.ObtenerEstado(partidaSalida.Parametros.IdPartidaPresupuestal,
-                                                       partidaSalida.Origen.Id,
+                         repositorio.ObtenerEstado(partidaSalida.EstadoDeBodega.Recurso.Id,
+                                                       partidaSalida.EstadoDeBodegaId,
                                                        out nuevo,
-                                                       partidaSalida.ImporteUnitario);                        
+                                                       partidaSalida.PrecioReal);                        
 
                         MovimientoDeBodega newPartidaSalida = new MovimientoDeBodega();
                         // Copies the line's properties into a new movement, which becomes a new
@@ -162,7 +163,7 @@ namespace Opus.Control.Aplicacion.Bodega
 
                         // Added to the same document, so the following save persists it; the
                         // recursive call costs it against the stock left over.
-                        partidaSalida.Padre.Movimientos.Add(newPartidaSalida);
+                        partidaSalida.DocumentoDeBodega.Componentes.Add(newPartidaSalida);
                         
                         CalcularPartidaSalida(newPartidaSalida);
 
@@ -170,7 +171,7 @@ namespace Opus.Control.Aplicacion.Bodega
                     else
                     {
 
-                        partidaSalida.ImporteUnitario = costoPromedioPonderado;
+                        partidaSalida.PrecioReal = costoPromedioPonderado;
 
                     }
 
@@ -184,10 +185,28 @@ namespace Opus.Control.Aplicacion.Bodega
             {
                 // These methods take the cost from the state and replace whatever the average
                 // branch set earlier.
-                partidaSalida.ImporteUnitario = this.ObtenerImporteFromEstado(metodoDeSalida, estado);
+                partidaSalida.PrecioReal = this.ObtenerImporteFromEstado(metodoDeSalida, estado);
             }
                        
-            this.ActualizaFecha(partidaSalida, partidaSalida.Padre);
+            this.ActualizaFecha(partidaSalida, partidaSalida.DocumentoDeBodega);
+        }
+
+        /// <summary>
+        /// Unit cost of an issue taken from its state's movements: the last movement before it, the
+        /// first entry, or the state's last entry price.
+        /// </summary>
+        private decimal ObtenerImporteFromEstado(ConfiguracionCostoSalidasDeBodega metodoDeSalida, EstadoDeBodega estado)
+        {
+            var movimientos = estado.Componentes.OfType<MovimientoDeBodega>().OrderBy(m => m.FechaDeMovimiento).ToList();
+
+            if (metodoDeSalida == ConfiguracionCostoSalidasDeBodega.MovimientoAnterior && movimientos.Any())
+                return movimientos.Last().PrecioReal;
+
+            var primeraEntrada = movimientos.FirstOrDefault(m => m.TipoDeDocumento == TipoDeDocumentoBodega.Entrada);
+            if (metodoDeSalida == ConfiguracionCostoSalidasDeBodega.PrimeraEntrada && primeraEntrada != null)
+                return primeraEntrada.PrecioReal;
+
+            return estado.PrecioUltimaEntradaActual;
         }
 
         private ConfiguracionCostoSalidasDeBodega ObtenerTipoDeCostoSalidas()
@@ -195,8 +214,8 @@ namespace Opus.Control.Aplicacion.Bodega
             // Throws when the parameter is missing or its value does not name an enum member; case
             // is ignored.
             Parametro tipoCostoSalidasParametro =
-                Parametro.FindOneWithKey(
-                    ConfiguracionDeParametrosDeBodega.ConfiguracionCostoSalidasDeBodega);
+                this.projectDataContext.Query<Parametro>().First(p => p.Caracteristica ==
+                    CaracteristicaDelSistema.ConfiguracionCostoSalidasDeBodega);
 
             return
                 (ConfiguracionCostoSalidasDeBodega)
@@ -215,8 +234,8 @@ namespace Opus.Control.Aplicacion.Bodega
         public void RecalculaEntradas()
         {
             List<DocumentoDeBodega> documentosDeSalida =
-                repositorio.ObtenerDocumentosDeBodega(TipoDeMovimientoDeBodega.Entrada).
-                    OrderBy(d => d.Fecha.Date).ThenBy(d => d.Creacion.Fecha).ToList();
+                repositorio.ObtenerDocumentosDeBodega(TipoDeDocumentoBodega.Entrada).
+                    OrderBy(d => d.Fecha.Date).ThenBy(d => d.Id).ToList();
 
             documentosDeSalida.ForEach(
                 x => this.CalcularDocumentosEntrada(x));
@@ -224,15 +243,15 @@ namespace Opus.Control.Aplicacion.Bodega
 
         private void CalcularDocumentosEntrada(DocumentoDeBodega documentoEntrada)
         {
-            documentoEntrada.Movimientos.ForEach(movimiento =>
+            documentoEntrada.Componentes.OfType<MovimientoDeBodega>().ToList().ForEach(movimiento =>
                                                      {
                                                          bool nuevo;
 
                                                          EstadoDeBodega estado =
                                                              this.repositorio.ObtenerEstado(
-                                                                 movimiento.Parametros.IdPartidaPresupuestal,
-                                                                 movimiento.Origen.Id, out nuevo,
-                                                                 movimiento.ImporteUnitario);
+                                                                 movimiento.EstadoDeBodega.Recurso.Id,
+                                                                 movimiento.EstadoDeBodegaId, out nuevo,
+                                                                 movimiento.PrecioReal);
 
                                                          // A newly created state is left unchanged; only
                                                          // existing states add the receipt.
@@ -261,23 +280,23 @@ namespace Opus.Control.Aplicacion.Bodega
             // Inclusive of the issue date: receipt amounts dated on the issue day count toward the
             // cost, but quantities only count when dated before it (see below).
             IEnumerable<MovimientoDeBodega> entradas =
-                estado.Movimientos.Where(m => m.Padre.Fecha <= fechaSalida && m.Padre.Tipo == TipoDeMovimientoDeBodega.Entrada);
+                estado.Componentes.OfType<MovimientoDeBodega>().Where(m => m.DocumentoDeBodega.Fecha <= fechaSalida && m.DocumentoDeBodega.TipoDeDocumento == TipoDeDocumentoBodega.Entrada);
             var salidas =
-                estado.Movimientos.Where(
+                estado.Componentes.OfType<MovimientoDeBodega>().Where(
                     m => 
-                    m.Padre.Fecha <= fechaSalida && m.Padre.Tipo == TipoDeMovimientoDeBodega.Salida);
+                    m.DocumentoDeBodega.Fecha <= fechaSalida && m.DocumentoDeBodega.TipoDeDocumento == TipoDeDocumentoBodega.Salida);
             decimal costoEntradas = entradas.Sum(m => m.ImporteTotal);
             decimal saldoAnteriorImporte = estado.SaldoAnterior.Importe;
             // Excludes the issue's own document by comparing the parent Id with idMovimiento,
             // which the caller passes as a movement Id.
             decimal importeMovimientoSalidaActual =
-                salidas.Where(m => m.Padre.Fecha <= fechaSalida && m.Padre.Id != (idMovimiento ?? 0)).Sum(
+                salidas.Where(m => m.DocumentoDeBodega.Fecha <= fechaSalida && m.DocumentoDeBodega.Id != (idMovimiento ?? 0)).Sum(
                     m => m.ImporteTotal);
             
             decimal movimientoSalidaActual =
-                salidas.Where(m => m.Padre.Fecha < fechaSalida).Sum(
+                salidas.Where(m => m.DocumentoDeBodega.Fecha < fechaSalida).Sum(
                     m => m.Cantidad);
-            decimal movimientosEntradas = (from m in entradas where m.Padre.Fecha < fechaSalida select m).Sum(m => m.Cantidad);
+            decimal movimientosEntradas = (from m in entradas where m.DocumentoDeBodega.Fecha < fechaSalida select m).Sum(m => m.Cantidad);
 
             // Example: prior amount 200 plus receipts 800 minus issues 300 gives 700.
             decimal costoTotal = ((costoEntradas + saldoAnteriorImporte) - (importeMovimientoSalidaActual));
