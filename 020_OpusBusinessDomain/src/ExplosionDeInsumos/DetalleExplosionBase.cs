@@ -212,5 +212,113 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos
 
 
         #endregion Propiedades
-    }
+    
+        #region Explosión por presupuesto
+        private decimal? montoMO;
+        private decimal? montoPU;
+        private decimal? montoEQ;
+        private decimal? volUntTsStd;
+        private Monto importeMTsCal;
+        private Monto importeUCal;
+        private List<DetalleExplosionRecurso> recursosExplotados;
+
+        /// <summary>
+        /// The resource (input) of the line; setting it sets the line's resource.
+        /// </summary>
+        [Reportable(false)]
+        public Recurso InsumoRef
+        {
+            get { return Recurso; }
+            set { RecursoExplosionable = value; }
+        }
+
+        [Reportable(false)]
+        public Recurso Insumo
+        {
+            get { return InsumoRef; }
+        }
+
+        /// <summary>
+        /// The line's amount when its resource is labour (MO), equipment or tools (EQ), or any
+        /// other kind (PU), until a summed amount is set.
+        /// </summary>
+        [Reportable(false)]
+        public decimal MontoMO
+        {
+            get { return montoMO ?? (TipoDeMonto == 0 ? Importe : 0.0m); }
+            set { montoMO = value; }
+        }
+
+        [Reportable(false)]
+        public decimal MontoPU
+        {
+            get { return montoPU ?? (TipoDeMonto == 1 ? Importe : 0.0m); }
+            set { montoPU = value; }
+        }
+
+        [Reportable(false)]
+        public decimal MontoEQ
+        {
+            get { return montoEQ ?? (TipoDeMonto == 2 ? Importe : 0.0m); }
+            set { montoEQ = value; }
+        }
+
+        private int TipoDeMonto
+        {
+            get
+            {
+                switch (RecursoExplosionable.TipoDeNaturaleza)
+                {
+                    case TipoDeRecurso.ManoDeObra:
+                    case TipoDeRecurso.ManoDeObraPorcentaje:
+                        return 0;
+                    case TipoDeRecurso.Equipo:
+                    case TipoDeRecurso.EquipoCostoHorario:
+                    case TipoDeRecurso.Herramienta:
+                        return 2;
+                    default:
+                        return 1;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Quantity of the line's resource, until another is set.
+        /// </summary>
+        [Reportable(false)]
+        public decimal VolUntTsStd
+        {
+            get { return volUntTsStd ?? Cantidad; }
+            set { volUntTsStd = value; }
+        }
+
+        /// <summary>
+        /// The calculated amount in foreign currency (MTs) and in the base currency (U), the
+        /// line's own until summed amounts are set.
+        /// </summary>
+        [Reportable(false)]
+        public Monto ImporteMTsCal
+        {
+            get { return importeMTsCal ?? new Monto(ImporteMe); }
+            set { importeMTsCal = value; }
+        }
+
+        [Reportable(false)]
+        public Monto ImporteUCal
+        {
+            get { return importeUCal ?? new Monto(Importe); }
+            set { importeUCal = value; }
+        }
+
+        /// <summary>
+        /// The resources the line was exploded into.
+        /// </summary>
+        [Reportable(false)]
+        public List<DetalleExplosionRecurso> RecursosExplotados
+        {
+            get { return recursosExplotados ?? (recursosExplotados = new List<DetalleExplosionRecurso>()); }
+            set { recursosExplotados = value; }
+        }
+        #endregion
+}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Jalrerex.Commons.Data.Atributos;
 using Opus.BusinessDomain.ExplosionDeInsumos.DTOS;
 using Opus.BusinessDomain.ExplosionDeInsumos.Interfaces;
@@ -24,5 +25,17 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos
         public string Categoria { get; set; }
 
         #endregion Propiedades
-    }
+    
+
+        /// <summary>
+        /// Amounts of the line by category of resource.
+        /// </summary>
+        [Reportable(false)]
+        public List<CategoriaInsumosYRecursos> CategoriasInsumosYRecursos
+        {
+            get { return categorias ?? (categorias = new List<CategoriaInsumosYRecursos>()); }
+        }
+
+        private List<CategoriaInsumosYRecursos> categorias;
+}
 }

@@ -44,5 +44,15 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos
             }
         }
         #endregion Propiedades
-    }
+    
+
+        /// <summary>
+        /// The row that holds the exploded concept, and the category the resource is reported in.
+        /// </summary>
+        [Reportable(false)]
+        public int IdRenglonPadre { get; set; }
+
+        [Reportable(false)]
+        public string CategoriaDeInsumo { get; set; }
+}
 }

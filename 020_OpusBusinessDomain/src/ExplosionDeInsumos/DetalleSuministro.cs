@@ -159,5 +159,66 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos
         {
             get { throw new NotSupportedException(); }
         }
-    }
+    
+        #region Explosión por presupuesto
+        /// <summary>
+        /// The summed volume of the supply, its weight per unit of the chosen amounts, and the
+        /// number of periods it is spread over.
+        /// </summary>
+        [Reportable(false)]
+        public decimal VolSumiStd { get; set; }
+
+        [Reportable(false)]
+        public decimal PsoUntTsStd { get; set; }
+
+        [Reportable(false)]
+        public decimal NumRptos
+        {
+            get { return DistribucionCantidades.Count; }
+        }
+
+        /// <summary>
+        /// Amounts of the supply by kind, and charged straight (total and foreign currency).
+        /// </summary>
+        [Reportable(false)]
+        public decimal MndSumMO { get { return MontoMO; } }
+
+        [Reportable(false)]
+        public decimal MndSumPU { get { return MontoPU; } }
+
+        [Reportable(false)]
+        public decimal MndSumEQ { get { return MontoEQ; } }
+
+        [Reportable(false)]
+        public decimal MndDirTs { get { return Importe; } }
+
+        [Reportable(false)]
+        public decimal MndDirUs { get { return ImporteMe; } }
+
+        /// <summary>
+        /// The supply a new summing line is built from.
+        /// </summary>
+        public DetalleSuministro DetalleBaseConstructor()
+        {
+            return this;
+        }
+
+        /// <summary>
+        /// Adds another supply of the same resource: its quantity (and volume), its calculated
+        /// amounts and its distributions.
+        /// </summary>
+        public void AcumulaMontosSuministros(DetalleSuministro suministro)
+        {
+            if (!EsPorcentaje)
+            {
+                Cantidad += suministro.Cantidad;
+            }
+            CantidadOriginal += suministro.CantidadOriginal;
+            VolSumiStd += suministro.Cantidad;
+            ImporteMTsCal += suministro.ImporteMTsCal;
+            ImporteUCal += suministro.ImporteUCal;
+            AcumulaDistribuciones(suministro);
+        }
+        #endregion
+}
 }

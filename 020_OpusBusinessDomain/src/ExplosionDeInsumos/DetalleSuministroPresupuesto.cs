@@ -10,7 +10,7 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos
     /// A supply detail attached directly to the whole budget; its percentage is measured against
     /// the budget's explosion total.
     /// </summary>
-    public class DetalleSuministroPresupuesto : DetalleSuministro
+    public class DetalleSuministroPresupuesto : DetalleSuministroActividad
     {
         public DetalleSuministroPresupuesto()
         {

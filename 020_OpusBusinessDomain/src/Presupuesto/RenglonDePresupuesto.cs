@@ -2015,5 +2015,74 @@ namespace Opus.BusinessDomain.Presupuesto
 		}
 
 		#endregion
-	}
+	
+		#region Explosión por presupuesto
+
+		/// <summary>
+		/// The grouping row this one stands for in the explosion; none by default.
+		/// </summary>
+		[ReportableAttribute(false)]
+		public virtual int? IdAgrupadorDerivado { get; set; }
+
+		/// <summary>
+		/// The resources of the concepts below the row; setting it replaces the row's explosion.
+		/// </summary>
+		[ReportableAttribute(false)]
+		public virtual List<DetalleExplosionConcepto> ConceptosExplosion
+		{
+			get { return DetallesExplosionablesExplosion; }
+			set
+			{
+				var detalles = DetallesExplosionablesExplosion;
+				if (ReferenceEquals(detalles, value)) return;
+				detalles.Clear();
+				detalles.AddRange(value);
+			}
+		}
+
+		/// <summary>
+		/// Amounts of the row's explosion by kind (labour, materials and the rest, equipment) and
+		/// their sum, as the explosion by grouping rows leaves them.
+		/// </summary>
+		[ReportableAttribute(false)]
+		public virtual decimal MontoMO { get; set; }
+		[ReportableAttribute(false)]
+		public virtual decimal MontoPU { get; set; }
+		[ReportableAttribute(false)]
+		public virtual decimal MontoEQ { get; set; }
+		[ReportableAttribute(false)]
+		public virtual decimal MontoBase { get; set; }
+		[ReportableAttribute(false)]
+		public virtual decimal CapituloIVA { get; set; }
+
+		/// <summary>
+		/// The supplies of the activities below the row, before they are summed per resource
+		/// into Suministros (the row's supply lines).
+		/// </summary>
+		[ReportableAttribute(false)]
+		public virtual List<DetalleSuministroActividad> SuministrosConcepto { get; set; }
+
+		[ReportableAttribute(false)]
+		public virtual List<DetalleSuministroActividad> Suministros
+		{
+			get { return DetallesExplosionablesSuministros; }
+		}
+
+		/// <summary>
+		/// Supplies charged straight to the row; a budget row has none.
+		/// </summary>
+		[ReportableAttribute(false)]
+		public virtual IList<DetalleSuministroActividad> SuministrosConceptoDirecto
+		{
+			get { return new List<DetalleSuministroActividad>(); }
+		}
+
+		/// <summary>
+		/// The scale the row's supply programme was computed at.
+		/// </summary>
+		[ReportableAttribute(false)]
+		public virtual Periodicidad ClquidTsEscala { get; set; }
+
+		#endregion
+}
 }

@@ -1646,5 +1646,13 @@ namespace Opus.BusinessDomain.Recursos
             return Naturaleza.FormulaParaCostoUnitarioMe;
         }
 
-    }
+    
+        /// <summary>
+        /// The resource's identity, its Oid (as the explosion refers to its inputs).
+        /// </summary>
+        public virtual int Id
+        {
+            get { return Oid; }
+        }
+}
 }

@@ -94,5 +94,36 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos.DTOS
                 return this.TotalCostoDirectoProgramado;
             }
         }
-    }
+    
+        #region Explosión por presupuesto
+        public int Id
+        {
+            get { return Oid; }
+        }
+
+        public int? IdAgrupadorDerivado { get; set; }
+
+        public decimal MontoBase { get; set; }
+
+        /// <summary>
+        /// The activity's supplies; none of them is charged straight to it.
+        /// </summary>
+        public List<DetalleSuministroActividad> SuministrosConceptoSinDirectos
+        {
+            get { return DetallesExplosionables; }
+        }
+
+        public IList<DetalleSuministroActividad> SuministrosConceptoDirecto
+        {
+            get { return new List<DetalleSuministroActividad>(); }
+        }
+
+        public List<DetalleSuministroActividad> SuministrosConcepto { get; set; }
+
+        public List<DetalleSuministroActividad> Suministros
+        {
+            get { return DetallesExplosionables; }
+        }
+        #endregion
+}
 }

@@ -1,6 +1,8 @@
 using JalreRex.Commons.Rounding;
 using Opus.BusinessDomain.ExplosionDeInsumos.Interfaces;
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 
 namespace Opus.BusinessDomain.ExplosionDeInsumos.DTOS
@@ -116,5 +118,54 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos.DTOS
                 return TotalCostoDirecto;
             }
         }
-    }
+    
+        #region Explosión por presupuesto
+        /// <summary>
+        /// The budget row the concept was read from, when it was.
+        /// </summary>
+        public Opus.BusinessDomain.Presupuesto.RenglonDePresupuesto Renglon { get; set; }
+
+        public static implicit operator Opus.BusinessDomain.Presupuesto.RenglonDePresupuesto(ConceptoParaExplosion concepto)
+        {
+            return concepto == null ? null : concepto.Renglon;
+        }
+
+        /// <summary>
+        /// Amounts of the concept's explosion by kind.
+        /// </summary>
+        public decimal MontoMO
+        {
+            get { return DetallesExplosionables.Sum(d => d.MontoMO); }
+        }
+
+        public decimal MontoPU
+        {
+            get { return DetallesExplosionables.Sum(d => d.MontoPU); }
+        }
+
+        public decimal MontoEQ
+        {
+            get { return DetallesExplosionables.Sum(d => d.MontoEQ); }
+        }
+
+        /// <summary>
+        /// The concept's exploded details, and the resource breakdown of each, marked with the
+        /// row that holds the concept.
+        /// </summary>
+        public List<DetalleExplosionConcepto> DCCExplotado
+        {
+            get { return DetallesExplosionables; }
+        }
+
+        public IList<DetalleExplosionRecurso> DCRExplotado
+        {
+            get
+            {
+                var recursos = DetallesExplosionables.Where(d => d.ExplosionRecurso != null).Select(d => d.ExplosionRecurso).ToList();
+                recursos.ForEach(r => r.IdRenglonPadre = IdRenglonPadre);
+                return recursos;
+            }
+        }
+        #endregion
+}
 }

@@ -79,5 +79,12 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos.DTOS
                 detallesExplosionables = query.ToList();
             }
         }
-    }
+    
+        /// <summary>
+        /// The row that holds this concept or activity, and its VAT chapter amount.
+        /// </summary>
+        public int IdRenglonPadre { get; set; }
+
+        public decimal CapituloIVA { get; set; }
+}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Opus.BusinessDomain.ExplosionDeInsumos.Interfaces;
 using Opus.BusinessDomain.Recursos;
 
@@ -19,5 +20,22 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos.DTOS
             get{return this.CostoDirectoTotal;} 
         }
 
-    }
+    
+        #region Explosión por presupuesto
+        public List<Opus.BusinessDomain.Presupuesto.RenglonDePresupuesto> Renglones { get; set; }
+
+        public int ProyectoId { get; set; }
+
+        public decimal CapituloIVA { get; set; }
+
+        /// <summary>
+        /// Amounts of the explosion by kind: labour, materials and the rest, equipment.
+        /// </summary>
+        public decimal MontoMO { get; set; }
+
+        public decimal MontoPU { get; set; }
+
+        public decimal MontoEQ { get; set; }
+        #endregion
+}
 }

@@ -37,5 +37,55 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos.DTOS
         public PresupuestoParaSuministros()
         { }
         #endregion Constructors
-    }
+    
+        #region Explosión por presupuesto
+        public int ProyectoId { get; set; }
+
+        public decimal CapituloIVA { get; set; }
+
+        public decimal MontoBase { get; set; }
+
+        /// <summary>
+        /// Amounts of the supplies charged straight to the activities (total and foreign
+        /// currency), and of the summed supplies by kind.
+        /// </summary>
+        public decimal MontoDirTs { get; set; }
+
+        public decimal MontoDirUs { get; set; }
+
+        public decimal MontoSumiMO { get; set; }
+
+        public decimal MontoSumiPU { get; set; }
+
+        public decimal MontoSumiEQ { get; set; }
+
+        /// <summary>
+        /// The budget's supply lines.
+        /// </summary>
+        public List<DetalleSuministroPresupuesto> Suministros
+        {
+            get { return DetallesExplosionables; }
+        }
+
+        /// <summary>
+        /// A budget's explosion taken as the base of its supply programme: its rows, totals and
+        /// project.
+        /// </summary>
+        public static implicit operator PresupuestoParaSuministros(PresupuestoParaExplosion explosion)
+        {
+            if (explosion == null) return null;
+            return new PresupuestoParaSuministros
+            {
+                Renglones = explosion.Renglones,
+                ProyectoId = explosion.ProyectoId,
+                CapituloIVA = explosion.CapituloIVA,
+                MontoBase = explosion.MontoMO + explosion.MontoPU + explosion.MontoEQ,
+                ImporteExplosion = explosion.ImporteExplosion,
+                ImporteExplosionMn = explosion.ImporteExplosionMn,
+                ImporteExplosionMe = explosion.ImporteExplosionMe,
+                TotalCostoDirectoProgramado = explosion.CostoDirectoTotal
+            };
+        }
+        #endregion
+}
 }

@@ -40,5 +40,23 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos.Interfaces
         decimal TotalCostoDirectoProgramadoMn { get; }
 
         decimal TotalCostoDirectoProgramadoMe { get; }
-    }
+    
+        /// <summary>
+        /// For the explosion by budget: the row's id, the grouping row it stands for, the
+        /// supplies of the activities below it and, summed per resource, its own supply lines.
+        /// </summary>
+        int Id { get; }
+
+        int? IdAgrupadorDerivado { get; }
+
+        List<DetalleSuministroActividad> SuministrosConcepto { get; set; }
+
+        List<DetalleSuministroActividad> Suministros { get; }
+
+        IList<DetalleSuministroActividad> SuministrosConceptoDirecto { get; }
+
+        decimal CapituloIVA { get; }
+
+        decimal MontoBase { get; }
+}
 }

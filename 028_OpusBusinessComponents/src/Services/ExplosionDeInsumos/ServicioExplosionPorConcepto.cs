@@ -132,6 +132,8 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
                     Tipo = renglon.Tipo,
                     ClaveDeRenglon = renglon.ClaveDeRenglon,
                     Origen = renglon.Origen,
+                    Renglon = renglon,
+                    IdRenglonPadre = renglon.RenglonPadre == null ? 0 : renglon.RenglonPadre.Oid,
                     Cantidad = renglon.Cantidad,
                     CostoBase = renglon.CostoBase,
                     CostoBaseMn = renglon.CostoBaseMn,
@@ -402,6 +404,127 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
                 default:
                     return actividad.DistribucionDiaria;
             }
+        }
+
+        /// <summary>
+        /// The concept rows as activities of the explosion by budget: each row's supplies, spread
+        /// over its daily distribution (the finest, which any scale sums up), move to an activity
+        /// held by the row itself.
+        /// </summary>
+        protected IList<ActividadParaExplosion> ExplotaRenglonesPresupuesto(IList<RenglonDePresupuesto> renglones)
+        {
+            return ExplotaRenglonesPresupuesto(renglones.Where(r => r != null).ToList(), r => r.Id);
+        }
+
+        /// <summary>
+        /// The concept rows under each grouping row as activities held by that grouping row.
+        /// </summary>
+        protected IList<ActividadParaExplosion> ConvierteAgrupadoresEnConceptosParaExplosion<TAgrupador>(IList<TAgrupador> agrupadores, bool cachea = false)
+            where TAgrupador : IActividadSuministrable
+        {
+            var repositorio = new NHHojaDePresupuestoRepository(ProjectSessionId);
+            var actividades = new List<ActividadParaExplosion>();
+            foreach (TAgrupador agrupador in agrupadores)
+            {
+                IList<RenglonDePresupuesto> conceptos = repositorio.ObtenerRenglonesPorOids(ProjectSessionId, ConceptosBajo(repositorio, agrupador.Id));
+                actividades.AddRange(ExplotaRenglonesPresupuesto(conceptos, r => agrupador.Id));
+            }
+            return actividades;
+        }
+
+        /// <summary>
+        /// The concepts under the given grouping rows, exploded, each marked with the grouping
+        /// row it was found under.
+        /// </summary>
+        protected IList<ConceptoParaExplosion> ConceptosExplotadosDeAgrupadores(IList<int> agrupadoresIds)
+        {
+            var repositorio = new NHHojaDePresupuestoRepository(ProjectSessionId);
+            var conceptos = new List<ConceptoParaExplosion>();
+            foreach (int agrupadorId in agrupadoresIds)
+            {
+                IList<ConceptoParaExplosion> bajoAgrupador = ObtenerConceptos(ProjectSessionId, ConceptosBajo(repositorio, agrupadorId), FiltroOrigenRenglon.Todos);
+                bajoAgrupador.ToList().ForEach(c => c.IdRenglonPadre = agrupadorId);
+                conceptos.AddRange(bajoAgrupador);
+            }
+            ExplotarConceptos(conceptos.Cast<IConceptoExplosionable>().ToList(), false, false);
+            return conceptos;
+        }
+
+        /// <summary>
+        /// A supply as the inputs and resources it stands for: the explosion above has already
+        /// opened compound resources as far as the explosion level asks, so it is its own input.
+        /// </summary>
+        protected List<DetalleSuministro> ExplodeSuministroInsumosYRecursos(DetalleSuministro suministro)
+        {
+            return new List<DetalleSuministro> { suministro };
+        }
+
+        /// <summary>
+        /// An explosion line as the inputs it stands for, with their calculated amounts.
+        /// </summary>
+        protected List<DetalleExplosionBase> ExplodeExplosionInsumosYRecursos(DetalleExplosionBase detalle)
+        {
+            return new List<DetalleExplosionBase> { detalle };
+        }
+
+        /// <summary>
+        /// Like ExplodeExplosionInsumosYRecursos, with the amounts the line has without its yield.
+        /// </summary>
+        protected List<DetalleExplosionBase> ExplodeExplosionInsumosYRecursosSinRendimiento(DetalleExplosionBase detalle)
+        {
+            var sinRendimiento = new DetalleExplosionRecurso
+            {
+                DecInfo = detalle.DecInfo,
+                RecursoExplosionable = detalle.RecursoExplosionable
+            };
+            sinRendimiento.VolUntTsStd = detalle.CantidadSinRendimiento;
+            sinRendimiento.ImporteUCal = new Monto(detalle.ImporteSinRendimiento);
+            sinRendimiento.ImporteMTsCal = new Monto();
+            return new List<DetalleExplosionBase> { sinRendimiento };
+        }
+
+        private static int[] ConceptosBajo(NHHojaDePresupuestoRepository repositorio, int agrupadorId)
+        {
+            var ids = new HashSet<int>(repositorio.ObtenerIdsJerarquiaInferior(new[] { agrupadorId }).Select(r => r.RenglonDePresupuestoId)) { agrupadorId };
+            return ids.ToArray();
+        }
+
+        private IList<ActividadParaExplosion> ExplotaRenglonesPresupuesto(IList<RenglonDePresupuesto> renglones, Func<RenglonDePresupuesto, int> padre)
+        {
+            var conceptos = renglones.Where(r => r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario).ToList();
+            CalculaProgramaSuministrosXConcepto(conceptos, null, Periodicidad.Diaria, TipoDeMonedaImportesProgramas.Combinada, false);
+            var actividades = new List<ActividadParaExplosion>();
+            foreach (RenglonDePresupuesto renglon in conceptos)
+            {
+                IActividadSuministrable suministrable = renglon;
+                var actividad = new ActividadParaExplosion
+                {
+                    Presupuesto = suministrable.Presupuesto,
+                    DecInfo = suministrable.DecInfo,
+                    Oid = renglon.Oid,
+                    ConceptoOid = renglon.Concepto == null ? 0 : renglon.Concepto.Oid,
+                    Tipo = renglon.Tipo,
+                    ClaveDeRenglon = renglon.ClaveDeRenglon,
+                    Origen = renglon.Origen,
+                    CostoBase = renglon.CostoBase,
+                    CostoBaseMn = renglon.CostoBaseMn,
+                    CostoBaseMe = renglon.CostoBaseMe,
+                    PrecioUnitario = renglon.PrecioUnitario,
+                    PrecioUnitarioMonedaNacional = renglon.PrecioUnitarioMonedaNacional,
+                    PrecioUnitarioMonedaExtranjera = renglon.PrecioUnitarioMonedaExtranjera,
+                    CantidadProgramada = suministrable.CantidadProgramada,
+                    FechaInicio = suministrable.FechaInicio,
+                    FechaFin = suministrable.FechaFin,
+                    Esfuerzo = suministrable.Esfuerzo,
+                    EstaProgramada = suministrable.EstaProgramada,
+                    DistribucionDiaria = suministrable.DistribucionDiaria,
+                    IdRenglonPadre = padre(renglon)
+                };
+                actividad.DetallesExplosionables.AddRange(suministrable.DetallesExplosionables);
+                suministrable.DetallesExplosionables.Clear();
+                actividades.Add(actividad);
+            }
+            return actividades;
         }
 
         /// <summary>

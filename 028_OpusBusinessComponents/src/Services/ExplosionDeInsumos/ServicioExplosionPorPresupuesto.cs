@@ -3,7 +3,6 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using Jalrerex.Container;
-using Jalrerex.Share.Forms.Controles.Clasificador;
 using JalreRex.Commons.Data.Programacion;
 using JalreRex.Commons.Log;
 using Opus.BusinessComponents.Services.ExplosionDeInsumos.Helpers;
@@ -23,6 +22,12 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
     /// </summary>
     public class ServicioExplosionPorPresupuesto: ServicioExplosionPorConcepto
     {
+        public ServicioExplosionPorPresupuesto(string projectSessionId, ParametrosDeExplosionArgs parametrosDeExplosion)
+            : base(projectSessionId, parametrosDeExplosion)
+        {
+            ContainerService.Registra<IUnidadDeTrabajoParaExplosion>(new UnidadDeTrabajoParaExplosion(projectSessionId));
+        }
+
         /// <summary>
         /// UnidadesTs is set last. RegeneraDistribucionesSuministrosPresupuesto compares it with
         /// the requested scale to decide whether a recalculation is needed.
@@ -36,7 +41,7 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
             PresupuestoParaSuministros presupuesto;
             IList<ActividadParaExplosion> actividades;
             ProjectLogger.BeginLog();
-            presupuesto = CalculaExplosionPorPresupuesto(ExplodeConceptosConRecursosYSuRendimiento(conceptosIds, cachea), ordenar);
+            presupuesto = CalculaExplosionPorPresupuesto(ExplotarConceptos(conceptosIds, cachea, ordenar), ordenar);
             presupuesto.ProyectoId = ContainerService.GetInstance<IUnidadDeTrabajoParaExplosion>().ContenedorId;
             // The rows produced by the explosion are the grouping rows; the activities are
             // exploded from them.
@@ -64,7 +69,7 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
 
         public PresupuestoParaExplosion ExplotarPorPresupuesto(IList<int> conceptosIds,bool ordenar)
         {
-            return CalculaExplosionPorPresupuesto(ExplodeConceptos(conceptosIds), ordenar);
+            return CalculaExplosionPorPresupuesto(ExplotarConceptos(conceptosIds, false, ordenar), ordenar);
         }
 
         public PresupuestoParaExplosion ExplotarPorPresupuesto(IList<ConceptoParaExplosion> conceptosExplo, bool ordenar)
@@ -169,9 +174,9 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
 
             presupuesto = new PresupuestoParaSuministros
             {
-                CapituloIVA = actividades.GetSum(c => c.CapituloIVA),
+                CapituloIVA = actividades.Sum(c => c.CapituloIVA),
                 Renglones = new List<RenglonDePresupuesto>(),
-                MontoBase = actividades.GetSum(c => c.MontoBase),
+                MontoBase = actividades.Sum(c => c.MontoBase),
                 MontoDirTs = actividades.SelectMany(c => c.SuministrosConceptoDirecto).Sum(d => d.MndDirTs),
                 MontoDirUs = actividades.SelectMany(c => c.SuministrosConceptoDirecto).Sum(d=>d.MndDirUs),
                 ProyectoId = ContainerService.GetInstance<IUnidadDeTrabajoParaExplosion>().ContenedorId,
@@ -385,7 +390,7 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
             PresupuestoParaExplosion presupuesto;
             presupuesto = new PresupuestoParaExplosion
             {
-                CapituloIVA = conceptos.GetSum(c => c.CapituloIVA),
+                CapituloIVA = conceptos.Sum(c => c.CapituloIVA),
                 Renglones = new List<RenglonDePresupuesto>()
             };
             foreach (var item in conceptos)
@@ -394,9 +399,9 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
                 // top-level budget row.
                 presupuesto.Renglones.Add(item);
             }
-            presupuesto.MontoMO = conceptos.GetSum(c => c.MontoMO);
-            presupuesto.MontoPU = conceptos.GetSum(c => c.MontoPU);
-            presupuesto.MontoEQ = conceptos.GetSum(c => c.MontoEQ);
+            presupuesto.MontoMO = conceptos.Sum(c => c.MontoMO);
+            presupuesto.MontoPU = conceptos.Sum(c => c.MontoPU);
+            presupuesto.MontoEQ = conceptos.Sum(c => c.MontoEQ);
             presupuesto.ProyectoId = ContainerService.GetInstance<IUnidadDeTrabajoParaExplosion>().ContenedorId;
             return presupuesto;
         }
