@@ -11,5 +11,7 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos
         DeUsuario = Combinada,
         TipoDefault = Combinada,
         Usd = Extranjera,
+        MonedaBase = Combinada,
+        MonedaProyectoPropuesta = Combinada,
     }
 }

@@ -36,7 +36,13 @@ namespace Opus.BusinessDomain.Recursos
         EquipoDeSeguridad = 12,
         ObraCivil = 13,
         BaseDeDatos = 14,
-        MaquinaHerramienta = Equipo
+        MaquinaHerramienta = Equipo,
+        EquipoFijo = Equipo,
+        EquipoMovil = EquipoCostoHorario,
+        EquipoHormigonera = EquipoCostoHorario,
+        Matriz = Concepto,
+        Subcontrato = Contrato,
+        CostoTransporte = Flete
     }
 
 }

@@ -283,6 +283,17 @@ namespace Opus.BusinessComponents.Repositories
         }
 
         /// <summary>
+        /// The distinct values the rows hold in the named characteristic (Caracteristica1..3),
+        /// in order, blanks left out.
+        /// </summary>
+        public IList<string> ObtenerCaracteristicas(string caracteristica)
+        {
+            var propiedad = typeof(RenglonDePresupuesto).GetProperty(caracteristica);
+            return ObtenerRenglonesDePresupuesto().Select(r => (string)propiedad.GetValue(r, null))
+                .Where(v => !string.IsNullOrEmpty(v)).Distinct().OrderBy(v => v).ToList();
+        }
+
+        /// <summary>
         /// The ids of every row under the given rows, at any depth.
         /// </summary>
         public IList<RenglonDePresupuestoIdDto> ObtenerIdsJerarquiaInferior(int[] oids)

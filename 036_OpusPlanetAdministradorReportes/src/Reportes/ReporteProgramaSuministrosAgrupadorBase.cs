@@ -11,6 +11,7 @@ using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
 using JalreRex.Commons.Data.Programacion;
 using JalreRex.Commons.Services.DbAccess;
+using JalreRex.Data;
 using JalreRex.Commons.Services.Reporting;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Commons.Services.Reporting.Custom.Servicios;
@@ -437,7 +438,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             // 
             this.Ordenarpor.Description = "Ordenar por";
             this.Ordenarpor.Name = "Ordenarpor";
-            this.Ordenarpor.Type = typeof(JalreRex.Commons.Data.Programacion.TipoReporte);
+            this.Ordenarpor.Type = typeof(Opus.Planet.AdministradorReportes.Reportes.ERExplosionConceptosOrden);
             this.Ordenarpor.ValueInfo = "PorInsumo";
             // 
             // CombinarDatosOrdenados

@@ -15,6 +15,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
+// The order and grouping options of the supply reports are those of the resource reports (ReporteProgramaSuministros reads them so).
+using OrdenSuministros = Opus.Planet.AdministradorReportes.Reportes.ERRecursosOrden;
+using AgrupacionSuministros = Opus.Planet.AdministradorReportes.Reportes.ERRecursosAgrupacion;
 
 namespace Opus.Planet.AdministradorReportes.Reportes
 {
