@@ -311,6 +311,33 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos
         }
 
         /// <summary>
+        /// Adds another line of the same resource to this one. A percentage line sums the base
+        /// amounts it applies to (each base scaled by the other line's quantity) at quantity 1.
+        /// </summary>
+        public void AcumulaCantidades(DetalleExplosionBase otro)
+        {
+            if (EsPorcentaje)
+            {
+                foreach (DetalleExplosionRecurso baseDelPorcentaje in otro.DetallesExplosionables)
+                {
+                    var sumada = new DetalleExplosionRecurso
+                    {
+                        DecInfo = baseDelPorcentaje.DecInfo,
+                        RecursoExplosionable = baseDelPorcentaje.RecursoExplosionable,
+                        RecursoPadre = baseDelPorcentaje.RecursoPadre
+                    };
+                    sumada.Cantidad = baseDelPorcentaje.Cantidad * otro.Cantidad;
+                    DetallesExplosionables.Add(sumada);
+                }
+                Cantidad = 1.0m;
+                CantidadOriginal = 1.0m;
+                return;
+            }
+            Cantidad += otro.Cantidad;
+            CantidadOriginal += otro.CantidadOriginal;
+        }
+
+        /// <summary>
         /// The resources the line was exploded into.
         /// </summary>
         [Reportable(false)]

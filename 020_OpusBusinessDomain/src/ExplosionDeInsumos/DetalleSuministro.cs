@@ -209,11 +209,7 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos
         /// </summary>
         public void AcumulaMontosSuministros(DetalleSuministro suministro)
         {
-            if (!EsPorcentaje)
-            {
-                Cantidad += suministro.Cantidad;
-            }
-            CantidadOriginal += suministro.CantidadOriginal;
+            AcumulaCantidades(suministro);
             VolSumiStd += suministro.Cantidad;
             ImporteMTsCal += suministro.ImporteMTsCal;
             ImporteUCal += suministro.ImporteUCal;

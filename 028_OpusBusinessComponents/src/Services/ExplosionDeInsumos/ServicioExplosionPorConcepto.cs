@@ -413,11 +413,12 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
         /// </summary>
         protected IList<ActividadParaExplosion> ExplotaRenglonesPresupuesto(IList<RenglonDePresupuesto> renglones)
         {
-            return ExplotaRenglonesPresupuesto(renglones.Where(r => r != null).ToList(), r => r.Id);
+            return ExplotaRenglonesPresupuesto(renglones.Where(r => r != null).ToList(), r => r);
         }
 
         /// <summary>
-        /// The concept rows under each grouping row as activities held by that grouping row.
+        /// The concept rows under each grouping row as activities held by that grouping row (their
+        /// supplies too).
         /// </summary>
         protected IList<ActividadParaExplosion> ConvierteAgrupadoresEnConceptosParaExplosion<TAgrupador>(IList<TAgrupador> agrupadores, bool cachea = false)
             where TAgrupador : IActividadSuministrable
@@ -427,7 +428,7 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
             foreach (TAgrupador agrupador in agrupadores)
             {
                 IList<RenglonDePresupuesto> conceptos = repositorio.ObtenerRenglonesPorOids(ProjectSessionId, ConceptosBajo(repositorio, agrupador.Id));
-                actividades.AddRange(ExplotaRenglonesPresupuesto(conceptos, r => agrupador.Id));
+                actividades.AddRange(ExplotaRenglonesPresupuesto(conceptos, r => agrupador));
             }
             return actividades;
         }
@@ -483,13 +484,86 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
             return new List<DetalleExplosionBase> { sinRendimiento };
         }
 
+        /// <summary>
+        /// The budget's explosion lines: the concepts' details summed per resource (a percentage
+        /// stays with its own analysis). Concepts not exploded yet are exploded first.
+        /// </summary>
+        protected void SumaExplosionEnPresupuesto(PresupuestoParaExplosion presupuesto, IList<ConceptoParaExplosion> conceptos, bool ordenar)
+        {
+            var sinExplotar = conceptos.Where(c => c.DetallesExplosionables.Count == 0).Cast<IConceptoExplosionable>().ToList();
+            if (sinExplotar.Count > 0)
+            {
+                ExplotarConceptos(sinExplotar, true, false);
+            }
+            presupuesto.DetallesExplosionables.Clear();
+            foreach (DetalleExplosionConcepto detalle in conceptos.SelectMany(c => c.DetallesExplosionables))
+            {
+                DetalleExplosionPresupuesto linea = detalle.EsPorcentaje ? null
+                    : presupuesto.DetallesExplosionables.FirstOrDefault(l => !l.EsPorcentaje && l.RecursoExplosionable.Oid == detalle.RecursoExplosionable.Oid);
+                if (linea == null)
+                {
+                    linea = new DetalleExplosionPresupuesto { DecInfo = detalle.DecInfo, Presupuesto = presupuesto, RecursoExplosionable = detalle.RecursoExplosionable };
+                    presupuesto.DetallesExplosionables.Add(linea);
+                }
+                linea.AcumulaCantidades(detalle);
+            }
+            presupuesto.CostoDirectoTotal = presupuesto.DetallesExplosionables.Sum(d => d.Importe);
+            presupuesto.ImporteExplosion = presupuesto.CostoDirectoTotal;
+            presupuesto.ImporteExplosionMn = presupuesto.DetallesExplosionables.Sum(d => d.ImporteMn);
+            presupuesto.ImporteExplosionMe = presupuesto.DetallesExplosionables.Sum(d => d.ImporteMe);
+            FiltraYOrdena(presupuesto, ordenar);
+        }
+
+        /// <summary>
+        /// The budget's supply lines: the supplies of its rows summed per resource (a percentage
+        /// stays with its own analysis), with their distributions and the share of each period.
+        /// </summary>
+        protected void SumaSuministrosEnPresupuesto(PresupuestoParaSuministros presupuesto, TipoDeMonedaImportesProgramas tipoDeMoneda)
+        {
+            presupuesto.DetallesExplosionables.Clear();
+            foreach (DetalleSuministroActividad suministro in presupuesto.Renglones.Where(r => r != null).SelectMany(r => r.Suministros))
+            {
+                DetalleSuministroPresupuesto linea = suministro.EsPorcentaje ? null
+                    : presupuesto.DetallesExplosionables.FirstOrDefault(l => !l.EsPorcentaje && l.RecursoExplosionable.Oid == suministro.RecursoExplosionable.Oid);
+                if (linea == null)
+                {
+                    linea = new DetalleSuministroPresupuesto
+                    {
+                        DecInfo = suministro.DecInfo,
+                        Presupuesto = presupuesto,
+                        RecursoExplosionable = suministro.RecursoExplosionable,
+                        FechaInicio = suministro.FechaInicio,
+                        FechaFin = suministro.FechaFin,
+                        EstaProgramada = suministro.EstaProgramada
+                    };
+                    presupuesto.DetallesExplosionables.Add(linea);
+                }
+                linea.FechaInicio = suministro.FechaInicio < linea.FechaInicio ? suministro.FechaInicio : linea.FechaInicio;
+                linea.FechaFin = suministro.FechaFin > linea.FechaFin ? suministro.FechaFin : linea.FechaFin;
+                linea.AcumulaCantidades(suministro);
+                linea.AcumulaDistribuciones(suministro);
+            }
+            presupuesto.ImporteExplosion = presupuesto.DetallesExplosionables.Sum(d => d.Importe);
+            presupuesto.ImporteExplosionMn = presupuesto.DetallesExplosionables.Sum(d => d.ImporteMn);
+            presupuesto.ImporteExplosionMe = presupuesto.DetallesExplosionables.Sum(d => d.ImporteMe);
+            presupuesto.TotalCostoDirectoProgramado = presupuesto.Renglones.Where(r => r != null).Sum(r => r.TotalCostoDirectoProgramado);
+            foreach (DetalleSuministroPresupuesto linea in presupuesto.DetallesExplosionables)
+            {
+                foreach (DateTime fecha in linea.DistribucionCantidades.Keys.ToList())
+                {
+                    linea.PonDistribucionPorcentajes(fecha, tipoDeMoneda);
+                    linea.PonDistribucionPorcentajesATotal(fecha, tipoDeMoneda);
+                }
+            }
+        }
+
         private static int[] ConceptosBajo(NHHojaDePresupuestoRepository repositorio, int agrupadorId)
         {
             var ids = new HashSet<int>(repositorio.ObtenerIdsJerarquiaInferior(new[] { agrupadorId }).Select(r => r.RenglonDePresupuestoId)) { agrupadorId };
             return ids.ToArray();
         }
 
-        private IList<ActividadParaExplosion> ExplotaRenglonesPresupuesto(IList<RenglonDePresupuesto> renglones, Func<RenglonDePresupuesto, int> padre)
+        private IList<ActividadParaExplosion> ExplotaRenglonesPresupuesto(IList<RenglonDePresupuesto> renglones, Func<RenglonDePresupuesto, IActividadSuministrable> padre)
         {
             var conceptos = renglones.Where(r => r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario).ToList();
             CalculaProgramaSuministrosXConcepto(conceptos, null, Periodicidad.Diaria, TipoDeMonedaImportesProgramas.Combinada, false);
@@ -518,8 +592,9 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
                     Esfuerzo = suministrable.Esfuerzo,
                     EstaProgramada = suministrable.EstaProgramada,
                     DistribucionDiaria = suministrable.DistribucionDiaria,
-                    IdRenglonPadre = padre(renglon)
+                    IdRenglonPadre = padre(renglon).Id
                 };
+                suministrable.DetallesExplosionables.ForEach(s => s.ConceptoExplosionable = padre(renglon));
                 actividad.DetallesExplosionables.AddRange(suministrable.DetallesExplosionables);
                 suministrable.DetallesExplosionables.Clear();
                 actividades.Add(actividad);

@@ -49,6 +49,7 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
             presupuesto.ProyectoId = ContainerService.GetInstance<IUnidadDeTrabajoParaExplosion>().ContenedorId;
             CalculaSuministrosPorAgrupador(presupuesto.Renglones, actividades, tipoDeMoneda, ordenar);
             ProjectLogger.EndLog(null, MethodBase.GetCurrentMethod().DeclaringType, "---------------------------");
+            SumaSuministrosEnPresupuesto(presupuesto, tipoDeMoneda);
             presupuesto.UnidadesTs = escala;
             return presupuesto;
         }
@@ -78,8 +79,8 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
         }
 
         /// <summary>
-        /// Conversion yields mixed activity types; only the ConceptoParaExplosion ones are used for
-        /// the category amounts.
+        /// The category amounts come from the concepts exploded under the grouping rows; the
+        /// converted activities give the supplies.
         /// </summary>
         public IList<RenglonDePresupuesto> CalculaExplosionInsumosXAgrupadorDetallado(IList<RenglonDePresupuesto> agrupadores,
                                                                                       TipoDeMonedaImportesProgramas tipoDeMoneda,
@@ -88,7 +89,7 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
             IList<ActividadParaExplosion> actividades;
 
             actividades = ConvierteAgrupadoresEnConceptosParaExplosion(agrupadores);
-            CalculaExplosionPorAgrupador(agrupadores, actividades.OfType<ConceptoParaExplosion>().ToList());
+            CalculaExplosionPorAgrupador(agrupadores, ConceptosExplotadosDeAgrupadores(agrupadores.Select(a => a.Id).ToList()));
             //El enfoque del calculo de suministros es diferente pues la convergencia de suministros para sumarlar
             //no son agrupadas en las actividades, por tanto es necesario desglosar los programas y montos de suministros
             //de los suministros de los conceptos hacia sus agrupadores de renglon
@@ -393,6 +394,7 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
                 CapituloIVA = conceptos.Sum(c => c.CapituloIVA),
                 Renglones = new List<RenglonDePresupuesto>()
             };
+            SumaExplosionEnPresupuesto(presupuesto, conceptos, ordenar);
             foreach (var item in conceptos)
             {
                 // Each concept is added as a row in its own right, so every concept becomes a
