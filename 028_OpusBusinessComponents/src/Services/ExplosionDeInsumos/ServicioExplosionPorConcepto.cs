@@ -132,6 +132,8 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
                     Tipo = renglon.Tipo,
                     ClaveDeRenglon = renglon.ClaveDeRenglon,
                     Origen = renglon.Origen,
+                    Renglon = renglon,
+                    IdRenglonPadre = renglon.RenglonPadre == null ? 0 : renglon.RenglonPadre.Oid,
                     Cantidad = renglon.Cantidad,
                     CostoBase = renglon.CostoBase,
                     CostoBaseMn = renglon.CostoBaseMn,
@@ -402,6 +404,202 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos
                 default:
                     return actividad.DistribucionDiaria;
             }
+        }
+
+        /// <summary>
+        /// The concept rows as activities of the explosion by budget: each row's supplies, spread
+        /// over its daily distribution (the finest, which any scale sums up), move to an activity
+        /// held by the row itself.
+        /// </summary>
+        protected IList<ActividadParaExplosion> ExplotaRenglonesPresupuesto(IList<RenglonDePresupuesto> renglones)
+        {
+            return ExplotaRenglonesPresupuesto(renglones.Where(r => r != null).ToList(), r => r);
+        }
+
+        /// <summary>
+        /// The concept rows under each grouping row as activities held by that grouping row (their
+        /// supplies too).
+        /// </summary>
+        protected IList<ActividadParaExplosion> ConvierteAgrupadoresEnConceptosParaExplosion<TAgrupador>(IList<TAgrupador> agrupadores, bool cachea = false)
+            where TAgrupador : IActividadSuministrable
+        {
+            var repositorio = new NHHojaDePresupuestoRepository(ProjectSessionId);
+            var actividades = new List<ActividadParaExplosion>();
+            foreach (TAgrupador agrupador in agrupadores)
+            {
+                IList<RenglonDePresupuesto> conceptos = repositorio.ObtenerRenglonesPorOids(ProjectSessionId, ConceptosBajo(repositorio, agrupador.Id));
+                actividades.AddRange(ExplotaRenglonesPresupuesto(conceptos, r => agrupador));
+            }
+            return actividades;
+        }
+
+        /// <summary>
+        /// The concepts under the given grouping rows, exploded, each marked with the grouping
+        /// row it was found under.
+        /// </summary>
+        protected IList<ConceptoParaExplosion> ConceptosExplotadosDeAgrupadores(IList<int> agrupadoresIds)
+        {
+            var repositorio = new NHHojaDePresupuestoRepository(ProjectSessionId);
+            var conceptos = new List<ConceptoParaExplosion>();
+            foreach (int agrupadorId in agrupadoresIds)
+            {
+                IList<ConceptoParaExplosion> bajoAgrupador = ObtenerConceptos(ProjectSessionId, ConceptosBajo(repositorio, agrupadorId), FiltroOrigenRenglon.Todos);
+                bajoAgrupador.ToList().ForEach(c => c.IdRenglonPadre = agrupadorId);
+                conceptos.AddRange(bajoAgrupador);
+            }
+            ExplotarConceptos(conceptos.Cast<IConceptoExplosionable>().ToList(), false, false);
+            return conceptos;
+        }
+
+        /// <summary>
+        /// A supply as the inputs and resources it stands for: the explosion above has already
+        /// opened compound resources as far as the explosion level asks, so it is its own input.
+        /// </summary>
+        protected List<DetalleSuministro> ExplodeSuministroInsumosYRecursos(DetalleSuministro suministro)
+        {
+            return new List<DetalleSuministro> { suministro };
+        }
+
+        /// <summary>
+        /// An explosion line as the inputs it stands for, with their calculated amounts.
+        /// </summary>
+        protected List<DetalleExplosionBase> ExplodeExplosionInsumosYRecursos(DetalleExplosionBase detalle)
+        {
+            return new List<DetalleExplosionBase> { detalle };
+        }
+
+        /// <summary>
+        /// Like ExplodeExplosionInsumosYRecursos, with the amounts the line has without its yield.
+        /// </summary>
+        protected List<DetalleExplosionBase> ExplodeExplosionInsumosYRecursosSinRendimiento(DetalleExplosionBase detalle)
+        {
+            var sinRendimiento = new DetalleExplosionRecurso
+            {
+                DecInfo = detalle.DecInfo,
+                RecursoExplosionable = detalle.RecursoExplosionable
+            };
+            sinRendimiento.VolUntTsStd = detalle.CantidadSinRendimiento;
+            sinRendimiento.ImporteUCal = new Monto(detalle.ImporteSinRendimiento);
+            sinRendimiento.ImporteMTsCal = new Monto();
+            return new List<DetalleExplosionBase> { sinRendimiento };
+        }
+
+        /// <summary>
+        /// The budget's explosion lines: the concepts' details summed per resource (a percentage
+        /// stays with its own analysis). Concepts not exploded yet are exploded first.
+        /// </summary>
+        protected void SumaExplosionEnPresupuesto(PresupuestoParaExplosion presupuesto, IList<ConceptoParaExplosion> conceptos, bool ordenar)
+        {
+            var sinExplotar = conceptos.Where(c => c.DetallesExplosionables.Count == 0).Cast<IConceptoExplosionable>().ToList();
+            if (sinExplotar.Count > 0)
+            {
+                ExplotarConceptos(sinExplotar, true, false);
+            }
+            presupuesto.DetallesExplosionables.Clear();
+            foreach (DetalleExplosionConcepto detalle in conceptos.SelectMany(c => c.DetallesExplosionables))
+            {
+                DetalleExplosionPresupuesto linea = detalle.EsPorcentaje ? null
+                    : presupuesto.DetallesExplosionables.FirstOrDefault(l => !l.EsPorcentaje && l.RecursoExplosionable.Oid == detalle.RecursoExplosionable.Oid);
+                if (linea == null)
+                {
+                    linea = new DetalleExplosionPresupuesto { DecInfo = detalle.DecInfo, Presupuesto = presupuesto, RecursoExplosionable = detalle.RecursoExplosionable };
+                    presupuesto.DetallesExplosionables.Add(linea);
+                }
+                linea.AcumulaCantidades(detalle);
+            }
+            presupuesto.CostoDirectoTotal = presupuesto.DetallesExplosionables.Sum(d => d.Importe);
+            presupuesto.ImporteExplosion = presupuesto.CostoDirectoTotal;
+            presupuesto.ImporteExplosionMn = presupuesto.DetallesExplosionables.Sum(d => d.ImporteMn);
+            presupuesto.ImporteExplosionMe = presupuesto.DetallesExplosionables.Sum(d => d.ImporteMe);
+            FiltraYOrdena(presupuesto, ordenar);
+        }
+
+        /// <summary>
+        /// The budget's supply lines: the supplies of its rows summed per resource (a percentage
+        /// stays with its own analysis), with their distributions and the share of each period.
+        /// </summary>
+        protected void SumaSuministrosEnPresupuesto(PresupuestoParaSuministros presupuesto, TipoDeMonedaImportesProgramas tipoDeMoneda)
+        {
+            presupuesto.DetallesExplosionables.Clear();
+            foreach (DetalleSuministroActividad suministro in presupuesto.Renglones.Where(r => r != null).SelectMany(r => r.Suministros))
+            {
+                DetalleSuministroPresupuesto linea = suministro.EsPorcentaje ? null
+                    : presupuesto.DetallesExplosionables.FirstOrDefault(l => !l.EsPorcentaje && l.RecursoExplosionable.Oid == suministro.RecursoExplosionable.Oid);
+                if (linea == null)
+                {
+                    linea = new DetalleSuministroPresupuesto
+                    {
+                        DecInfo = suministro.DecInfo,
+                        Presupuesto = presupuesto,
+                        RecursoExplosionable = suministro.RecursoExplosionable,
+                        FechaInicio = suministro.FechaInicio,
+                        FechaFin = suministro.FechaFin,
+                        EstaProgramada = suministro.EstaProgramada
+                    };
+                    presupuesto.DetallesExplosionables.Add(linea);
+                }
+                linea.FechaInicio = suministro.FechaInicio < linea.FechaInicio ? suministro.FechaInicio : linea.FechaInicio;
+                linea.FechaFin = suministro.FechaFin > linea.FechaFin ? suministro.FechaFin : linea.FechaFin;
+                linea.AcumulaCantidades(suministro);
+                linea.AcumulaDistribuciones(suministro);
+            }
+            presupuesto.ImporteExplosion = presupuesto.DetallesExplosionables.Sum(d => d.Importe);
+            presupuesto.ImporteExplosionMn = presupuesto.DetallesExplosionables.Sum(d => d.ImporteMn);
+            presupuesto.ImporteExplosionMe = presupuesto.DetallesExplosionables.Sum(d => d.ImporteMe);
+            presupuesto.TotalCostoDirectoProgramado = presupuesto.Renglones.Where(r => r != null).Sum(r => r.TotalCostoDirectoProgramado);
+            foreach (DetalleSuministroPresupuesto linea in presupuesto.DetallesExplosionables)
+            {
+                foreach (DateTime fecha in linea.DistribucionCantidades.Keys.ToList())
+                {
+                    linea.PonDistribucionPorcentajes(fecha, tipoDeMoneda);
+                    linea.PonDistribucionPorcentajesATotal(fecha, tipoDeMoneda);
+                }
+            }
+        }
+
+        private static int[] ConceptosBajo(NHHojaDePresupuestoRepository repositorio, int agrupadorId)
+        {
+            var ids = new HashSet<int>(repositorio.ObtenerIdsJerarquiaInferior(new[] { agrupadorId }).Select(r => r.RenglonDePresupuestoId)) { agrupadorId };
+            return ids.ToArray();
+        }
+
+        private IList<ActividadParaExplosion> ExplotaRenglonesPresupuesto(IList<RenglonDePresupuesto> renglones, Func<RenglonDePresupuesto, IActividadSuministrable> padre)
+        {
+            var conceptos = renglones.Where(r => r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario).ToList();
+            CalculaProgramaSuministrosXConcepto(conceptos, null, Periodicidad.Diaria, TipoDeMonedaImportesProgramas.Combinada, false);
+            var actividades = new List<ActividadParaExplosion>();
+            foreach (RenglonDePresupuesto renglon in conceptos)
+            {
+                IActividadSuministrable suministrable = renglon;
+                var actividad = new ActividadParaExplosion
+                {
+                    Presupuesto = suministrable.Presupuesto,
+                    DecInfo = suministrable.DecInfo,
+                    Oid = renglon.Oid,
+                    ConceptoOid = renglon.Concepto == null ? 0 : renglon.Concepto.Oid,
+                    Tipo = renglon.Tipo,
+                    ClaveDeRenglon = renglon.ClaveDeRenglon,
+                    Origen = renglon.Origen,
+                    CostoBase = renglon.CostoBase,
+                    CostoBaseMn = renglon.CostoBaseMn,
+                    CostoBaseMe = renglon.CostoBaseMe,
+                    PrecioUnitario = renglon.PrecioUnitario,
+                    PrecioUnitarioMonedaNacional = renglon.PrecioUnitarioMonedaNacional,
+                    PrecioUnitarioMonedaExtranjera = renglon.PrecioUnitarioMonedaExtranjera,
+                    CantidadProgramada = suministrable.CantidadProgramada,
+                    FechaInicio = suministrable.FechaInicio,
+                    FechaFin = suministrable.FechaFin,
+                    Esfuerzo = suministrable.Esfuerzo,
+                    EstaProgramada = suministrable.EstaProgramada,
+                    DistribucionDiaria = suministrable.DistribucionDiaria,
+                    IdRenglonPadre = padre(renglon).Id
+                };
+                suministrable.DetallesExplosionables.ForEach(s => s.ConceptoExplosionable = padre(renglon));
+                actividad.DetallesExplosionables.AddRange(suministrable.DetallesExplosionables);
+                suministrable.DetallesExplosionables.Clear();
+                actividades.Add(actividad);
+            }
+            return actividades;
         }
 
         /// <summary>
