@@ -2,6 +2,7 @@ namespace Jalrerex.Commons.Services.Utility.DataBaseManagement
 {
     using System;
     using System.Data.SqlClient;
+    using System.Linq;
     using Microsoft.SqlServer.Management.Common;
     using Microsoft.SqlServer.Management.Smo;
 
@@ -84,7 +85,7 @@ namespace Jalrerex.Commons.Services.Utility.DataBaseManagement
 
         private System.Data.SqlClient.SqlConnection GetSqlConnection(InfoConexion infoConexion)
         {
-            return null;
+            return SQLServerConnectionStringFactory.CreateDbConnection(infoConexion, "master");
         }
 
         /// <summary>
@@ -153,9 +154,9 @@ namespace Jalrerex.Commons.Services.Utility.DataBaseManagement
         /// </summary>
         /// <param name="dataBaseName">nombre de la base de datos(Object)</param>
         /// <param name="backupFileLocation">ruta de copia de seguridad</param>
-        private void BackupDatabase(string dataBaseName, string backupFileLocation)
+        public void BackupDatabase(string dataBaseName, string backupFileLocation)
         {
-
+            EjecutarEnServidor("BACKUP DATABASE " + Delimitar(dataBaseName) + " TO DISK = @ruta", new SqlParameter("@ruta", backupFileLocation));
         }
 
         /// <summary>
@@ -205,6 +206,206 @@ namespace Jalrerex.Commons.Services.Utility.DataBaseManagement
         public virtual string GetRealDatabaseName(string databaseName)
         {
             return null;
+        }
+
+        /// <summary>
+        /// Cliente del programa; elige el prefijo (PRO o EXP) de las cadenas de conexión del respaldo.
+        /// </summary>
+        public TipoCliente ClientType { get; set; }
+
+        /// <summary>
+        /// Crea una base de datos vacía con el nombre especificado
+        /// </summary>
+        public void CreateDatabase(string databaseName)
+        {
+            EjecutarEnServidor("CREATE DATABASE " + Delimitar(databaseName));
+        }
+
+        /// <summary>
+        /// Elimina la base de datos cuando existe en el servidor.
+        /// </summary>
+        public void EliminarBaseDeDatos(string databaseName)
+        {
+            if (ExisteBaseDeDatos(databaseName))
+                EjecutarEnServidor("DROP DATABASE " + Delimitar(databaseName));
+        }
+
+        /// <summary>
+        /// Versión mayor y menor del servidor (14, 0 para SQL Server 2017).
+        /// </summary>
+        public Tuple<int, int> GetSqlServerVersion()
+        {
+            using (SqlConnection conexion = GetSqlConnection(infoConexionActual))
+            using (SqlCommand comando = new SqlCommand("SELECT CAST(SERVERPROPERTY('ProductVersion') AS nvarchar(128))", conexion))
+            {
+                conexion.Open();
+                string[] partes = Convert.ToString(comando.ExecuteScalar()).Split('.');
+                return Tuple.Create(int.Parse(partes[0]), int.Parse(partes[1]));
+            }
+        }
+
+        /// <summary>
+        /// Nombre de la versión de SQL Server (SQL SERVER 2017...) de una versión mayor y menor.
+        /// </summary>
+        public static string ObtenerVersionCompatibleConServidor(Tuple<int, int> version)
+        {
+            string nombre;
+            return JalreRex.Data.SqlServerCompatibilityService.KnowVersions.TryGetValue((version.Item1, version.Item2), out nombre)
+                ? nombre
+                : "SQL SERVER " + version.Item1 + "." + version.Item2;
+        }
+
+        /// <summary>
+        /// Nombre de la versión de SQL Server que escribió el respaldo; si este servidor no puede
+        /// leerlo lanza IncompatibleBackupException.
+        /// </summary>
+        public string ObtenerVersionCompatibleConServidor(string rutaDeRespaldo)
+        {
+            try
+            {
+                using (SqlConnection conexion = GetSqlConnection(infoConexionActual))
+                using (SqlCommand comando = new SqlCommand("RESTORE HEADERONLY FROM DISK = @ruta", conexion))
+                {
+                    comando.Parameters.AddWithValue("@ruta", rutaDeRespaldo);
+                    conexion.Open();
+                    using (SqlDataReader lector = comando.ExecuteReader())
+                    {
+                        lector.Read();
+                        return ObtenerVersionCompatibleConServidor(Tuple.Create(Convert.ToInt32(lector["SoftwareVersionMajor"]), Convert.ToInt32(lector["SoftwareVersionMinor"])));
+                    }
+                }
+            }
+            catch (SqlException ex) when (ex.Number == ErrorRespaldoDeVersionIncompatible)
+            {
+                throw new IncompatibleBackupException(ex);
+            }
+        }
+
+        /// <summary>
+        /// Crea las bases de datos de la lista (nombres separados por ';') que aún no existen y
+        /// prepara el convertidor de la versión del programa.
+        /// </summary>
+        public void GenerateEntities(string databaseNames, string version, Action<string> convertidor)
+        {
+            foreach (string databaseName in databaseNames.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                if (!ExisteBaseDeDatos(databaseName))
+                    CreateDatabase(databaseName);
+            }
+            convertidor(version);
+        }
+
+        /// <summary>
+        /// Restaura el respaldo sobre la base de datos, reemplazándola: cada archivo del respaldo
+        /// toma el lugar del archivo del mismo tipo de la base existente, o va a la carpeta dada.
+        /// </summary>
+        public void RestoreDataBase(string databaseName, string backupLocation, string carpetaDeArchivos, string version)
+        {
+            using (SqlConnection conexion = GetSqlConnection(infoConexionActual))
+            {
+                conexion.Open();
+                var archivosDestino = new System.Collections.Generic.List<Tuple<string, string>>();
+                using (SqlCommand comando = new SqlCommand("SELECT CASE type WHEN 1 THEN 'L' ELSE 'D' END, physical_name FROM sys.master_files WHERE database_id = DB_ID(@nombre) ORDER BY file_id", conexion))
+                {
+                    comando.Parameters.AddWithValue("@nombre", databaseName);
+                    using (SqlDataReader lector = comando.ExecuteReader())
+                        while (lector.Read())
+                            archivosDestino.Add(Tuple.Create(lector.GetString(0), lector.GetString(1)));
+                }
+
+                using (SqlCommand restaurar = new SqlCommand { Connection = conexion })
+                {
+                    string movimientos = "";
+                    using (SqlCommand comando = new SqlCommand("RESTORE FILELISTONLY FROM DISK = @ruta", conexion))
+                    {
+                        comando.Parameters.AddWithValue("@ruta", backupLocation);
+                        using (SqlDataReader lector = comando.ExecuteReader())
+                        {
+                            for (int i = 0; lector.Read(); i++)
+                            {
+                                string logico = Convert.ToString(lector["LogicalName"]);
+                                string tipo = Convert.ToString(lector["Type"]) == "L" ? "L" : "D";
+                                Tuple<string, string> destino = archivosDestino.FirstOrDefault(a => a.Item1 == tipo);
+                                archivosDestino.Remove(destino);
+                                string fisico = destino != null ? destino.Item2
+                                    : System.IO.Path.Combine(carpetaDeArchivos, databaseName + "_" + logico + (tipo == "L" ? ".ldf" : ".mdf"));
+                                movimientos += ", MOVE @logico" + i + " TO @fisico" + i;
+                                restaurar.Parameters.AddWithValue("@logico" + i, logico);
+                                restaurar.Parameters.AddWithValue("@fisico" + i, fisico);
+                            }
+                        }
+                    }
+                    restaurar.CommandText = "RESTORE DATABASE " + Delimitar(databaseName) + " FROM DISK = @ruta WITH REPLACE" + movimientos;
+                    restaurar.Parameters.AddWithValue("@ruta", backupLocation);
+                    restaurar.ExecuteNonQuery();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Obras de ajuste del proyecto, de la base de obras de ajuste: base de datos de cada una
+        /// con el id de su obra de licitación, en el orden de ese id. Sin esa base no hay obras.
+        /// </summary>
+        public System.Collections.Generic.Dictionary<string, string> ObtenerObrasAjustePertenecientes(string nombreProyecto, string connectionString)
+        {
+            var obras = new System.Collections.Generic.Dictionary<string, string>();
+            if (!ExisteBaseDeDatos(new SqlConnectionStringBuilder(connectionString).InitialCatalog))
+                return obras;
+            using (SqlConnection conexion = new SqlConnection(connectionString))
+            using (SqlCommand comando = new SqlCommand("SELECT BaseDeDatos, ObralicitacionbaseId FROM ObraDeAjuste WHERE Proyecto = @proyecto ORDER BY ObralicitacionbaseId", conexion))
+            {
+                comando.Parameters.AddWithValue("@proyecto", nombreProyecto);
+                conexion.Open();
+                using (SqlDataReader lector = comando.ExecuteReader())
+                    while (lector.Read())
+                        obras.Add(lector.GetString(0), Convert.ToString(lector[1]));
+            }
+            return obras;
+        }
+
+        /// <summary>
+        /// Nombre con que va en el respaldo la réplica número indice de la base de la cadena de
+        /// conexión: la base, la fecha del respaldo y el número.
+        /// </summary>
+        public string ObtenerNombreBaseDeDatosReplicada(string connectionString, DateTime fecha, int indice)
+        {
+            return new SqlConnectionStringBuilder(connectionString).InitialCatalog + "_" + fecha.ToString("yyyyMMddHHmmss") + "_" + indice;
+        }
+
+        /// <summary>
+        /// Número del error de SQL Server cuando el respaldo viene de una versión que este servidor no lee.
+        /// </summary>
+        private const int ErrorRespaldoDeVersionIncompatible = 3169;
+
+        private bool ExisteBaseDeDatos(string databaseName)
+        {
+            using (SqlConnection conexion = GetSqlConnection(infoConexionActual))
+            using (SqlCommand comando = new SqlCommand("SELECT COUNT(*) FROM sys.databases WHERE name = @nombre", conexion))
+            {
+                comando.Parameters.AddWithValue("@nombre", databaseName);
+                conexion.Open();
+                return Convert.ToInt32(comando.ExecuteScalar()) > 0;
+            }
+        }
+
+        private void EjecutarEnServidor(string sql, params SqlParameter[] parametros)
+        {
+            using (SqlConnection conexion = GetSqlConnection(infoConexionActual))
+            using (SqlCommand comando = new SqlCommand(sql, conexion))
+            {
+                comando.Parameters.AddRange(parametros);
+                comando.CommandTimeout = 0;
+                conexion.Open();
+                comando.ExecuteNonQuery();
+            }
+        }
+
+        /// <summary>
+        /// Nombre de base de datos entre corchetes, para las sentencias que no toman el nombre como parámetro.
+        /// </summary>
+        private static string Delimitar(string databaseName)
+        {
+            return "[" + databaseName.Replace("]", "]]") + "]";
         }
     }
 

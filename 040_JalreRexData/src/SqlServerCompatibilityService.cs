@@ -10,7 +10,7 @@ namespace JalreRex.Data
         /// <summary>
         /// Constantes que determinan el numero de version de SQL Server
         /// </summary>
-        private static readonly Dictionary<(int, int), string> KnowVersions = new Dictionary<(int, int), string>
+        internal static readonly Dictionary<(int, int), string> KnowVersions = new Dictionary<(int, int), string>
         {
             { (9, 0), "SQL SERVER 2005" },
             { (10, 0), "SQL SERVER 2008" },

@@ -411,6 +411,7 @@ namespace JalreRex.Commons.Services.DataBackup
             using (ZipFile zip = ZipFile.Read(zipFilePath))
             {
                 ExtractExistingFileAction overWriteFlag = sobreescribe ? ExtractExistingFileAction.OverwriteSilently : ExtractExistingFileAction.Throw;
+                zip.FlattenFoldersOnExtract = true;
 
                 // Any extraction error stops the loop with no signal, so later entries may be
                 // missing without the caller knowing.

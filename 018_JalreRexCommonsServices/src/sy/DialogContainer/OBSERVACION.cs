@@ -1,0 +1,17 @@
+namespace sy.DialogContainer
+{
+    /// <summary>
+    /// Da la versión del sistema, que nombra las cadenas de conexión del respaldo ("PRO - 1.0.0.118")
+    /// y la versión para la que se generan las bases restauradas.
+    /// </summary>
+    public class OBSERVACION
+    {
+        /// <summary>
+        /// La versión del ensamblado del programa.
+        /// </summary>
+        public string GetVersion()
+        {
+            return typeof(OBSERVACION).Assembly.GetName().Version.ToString();
+        }
+    }
+}
