@@ -4,7 +4,11 @@ namespace JalreRex.Windows
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Forms;
+    using Castle.MicroKernel.Registration;
     using Castle.Windsor;
+    using JalreRex.Commons;
+    using JalreRex.Commons.Services.DataBackup;
+    using Jalrerex.Commons.Services.Utility.DataBaseManagement;
     using DevExpress.XtraBars;
     using JalreRex.Windows.Application;
     using JalreRex.Windows.Commands;
@@ -13,6 +17,7 @@ namespace JalreRex.Windows
     using JalreRex.Windows.EventsArgs;
     using JalreRex.Windows.OPUSHelp;
     using JalreRex.Windows.ProjectContext;
+    using JalreRex.Windows.ProjectSession;
     using JalreRex.Windows.UserInterfaceControls.ProjectExplorer;
     using JalreRex.Windows.UserInterfaceModel;
     using JalreRex.Windows.Views;
@@ -67,6 +72,10 @@ namespace JalreRex.Windows
             AlEjecutar(nameof(CommandGlobalVentanasMosaicoVertical), MdiLayout.TileVertical);
             AlEjecutar(GlobalCommandKeys.ShowReportesExplorerCommand, MostrarExploradorDeReportes);
             AlEjecutar(nameof(CommandGlobalVerExploradorDeReportes), MostrarExploradorDeReportes);
+            // The backup service looks the selected project's session up in the container.
+            container.Register(Component.For<ProjectSessionInfo>().UsingFactoryMethod(ProyectoSeleccionado).LifestyleTransient());
+            AlEjecutar(nameof(CommandProyectoRespaldar), RespaldarProyecto);
+            AlEjecutar(nameof(CommandProyectoRestaurar), RestaurarProyecto);
             AlEjecutar(GlobalCommandKeys.ShowHelpCommand, MostrarAyuda);
             AlEjecutar(nameof(CommandGlobalMostrarAyuda), MostrarAyuda);
 
@@ -447,6 +456,69 @@ namespace JalreRex.Windows
             }
             reportExplorerView.Visible = true;
             BringToFrontPanel(reportExplorerView.Name);
+        }
+
+        private ProjectSessionInfo ProyectoSeleccionado()
+        {
+            return container.Resolve<ProjectSessionService>("projectInfoListService").GetProjectSessionInfo(ObtenerProjectSessionId());
+        }
+
+        private DataBaseBackupService CrearServicioDeRespaldo(ProjectSessionInfo proyecto)
+        {
+            return new DataBaseBackupService(DatabaseServicesFactory.BuildSqlServerManagerFromInfoConexion(new InfoConexion(proyecto)));
+        }
+
+        /// <summary>
+        /// Respalda la obra seleccionada en un archivo zip (018 DataBaseBackupService).
+        /// </summary>
+        private void RespaldarProyecto()
+        {
+            if (applicationModel.ProjectWindows.Selected == null)
+            {
+                return;
+            }
+            ProjectSessionInfo proyecto = ProyectoSeleccionado();
+            using (SaveFileDialog dialogo = new SaveFileDialog { Filter = "Respaldo (*.zip)|*.zip", FileName = proyecto.ShortName + ".zip", OverwritePrompt = true })
+            {
+                if (dialogo.ShowDialog(this) == DialogResult.OK)
+                {
+                    try
+                    {
+                        CrearServicioDeRespaldo(proyecto).RespaldarBaseDeDatos(proyecto, dialogo.FileName, true);
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionMessageDialog.Mostrar("No pudo respaldarse la obra", ex.Message);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Restaura un respaldo en el servidor de la obra seleccionada, con el nombre del archivo.
+        /// </summary>
+        private void RestaurarProyecto()
+        {
+            if (applicationModel.ProjectWindows.Selected == null)
+            {
+                return;
+            }
+            using (OpenFileDialog dialogo = new OpenFileDialog { Filter = "Respaldo (*.zip)|*.zip" })
+            {
+                if (dialogo.ShowDialog(this) == DialogResult.OK)
+                {
+                    try
+                    {
+                        DataBaseBackupService servicio = CrearServicioDeRespaldo(ProyectoSeleccionado());
+                        servicio.VerificaServerCompatible(dialogo.FileName);
+                        servicio.RestaurarRespaldo(dialogo.FileName, System.IO.Path.GetFileNameWithoutExtension(dialogo.FileName));
+                    }
+                    catch (Exception ex)
+                    {
+                        ExceptionMessageDialog.Mostrar("No pudo restaurarse el respaldo", ex.Message);
+                    }
+                }
+            }
         }
 
         private void MostrarAyuda()
