@@ -8,8 +8,39 @@ namespace USP.Express.Pro
     public class ExpressionTree
     {
         private readonly Parser parser;
-        private readonly FormulaReader.Node root;
-        private readonly List<Variable> used;
+        private FormulaReader.Node root;
+        private List<Variable> used;
+        private VariableValuesCollection values;
+
+        /// <summary>A tree to parse a formula into.</summary>
+        public ExpressionTree(Parser parser)
+        {
+            this.parser = parser;
+        }
+
+        /// <summary>Reads the formula; its variables take their values from values. False when it can't be read.</summary>
+        public bool Parse(string formula, VariableValuesCollection values)
+        {
+            try
+            {
+                var tree = new FormulaReader(parser, formula).Read();
+                root = tree.root;
+                used = tree.used;
+                this.values = values;
+                foreach (var variable in used)
+                    if (values.Find(variable.Name) == null)
+                        values.Add(new VariableValue(variable.Name) { Value = variable.Value });
+                return true;
+            }
+            catch (EvaluateException)
+            {
+                return false;
+            }
+        }
+
+        internal string Solve() =>
+            root == null ? string.Empty
+                : Convert.ToString(values != null ? Evaluate(values) : Evaluate(), System.Globalization.CultureInfo.InvariantCulture);
 
         internal ExpressionTree(Parser parser, FormulaReader.Node root, List<Variable> used)
         {

@@ -127,5 +127,81 @@ namespace USP.Express.Pro
             }
             return true;
         }
+
+        /// <summary>Sets the parser's variables by name.</summary>
+        public LexerElements LexerElements => lexerElements ?? (lexerElements = new LexerElements(this));
+
+        private LexerElements lexerElements;
+
+        /// <summary>The tree's value as invariant text; empty for a tree never parsed.</summary>
+        public string Solve(ExpressionTree tree) => tree.Solve();
+
+        /// <summary>
+        /// Gives each named variable the value of its formula, solving the variables the formula
+        /// uses first; a variable without formula keeps its value.
+        /// </summary>
+        public IDictionary<string, object> Solve(IDictionary<string, object> variables)
+        {
+            var solving = new HashSet<Variable>();
+            foreach (string name in new List<string>(variables.Keys))
+            {
+                int index = Variables.Search(name);
+                if (index >= 0)
+                    variables[name] = SolveVariable(Variables[index], solving);
+            }
+            return variables;
+        }
+
+        private object SolveVariable(Variable variable, HashSet<Variable> solving)
+        {
+            if (string.IsNullOrEmpty(variable.Formula))
+                return variable.Value;
+            if (!solving.Add(variable))
+                throw new EvaluateException("Circular reference: " + variable.Name);
+            var reader = new FormulaReader(this, variable.Formula);
+            List<Variable> used = reader.ReadUsed();
+            var values = new VariableValuesCollection();
+            foreach (Variable v in used)
+                values.Add(new VariableValue(v.Name) { Value = SolveVariable(v, solving) });
+            variable.Value = new FormulaReader(this, variable.Formula).Read().Evaluate(values);
+            solving.Remove(variable);
+            return variable.Value;
+        }
+    }
+
+    /// <summary>The parser's variables, set by name.</summary>
+    public class LexerElements
+    {
+        public LexerElements(Parser parser)
+        {
+            Variables = new VariableSetter(parser);
+        }
+
+        public VariableSetter Variables { get; }
+
+        public class VariableSetter
+        {
+            private readonly Parser parser;
+
+            internal VariableSetter(Parser parser)
+            {
+                this.parser = parser;
+            }
+
+            /// <summary>Replaces the variable of that name, or adds it.</summary>
+            public Variable this[string name]
+            {
+                get
+                {
+                    int index = parser.Variables.Search(name);
+                    return index >= 0 ? parser.Variables[index] : null;
+                }
+                set
+                {
+                    value.Name = name;
+                    parser.Variables.Replace(name, value);
+                }
+            }
+        }
     }
 }

@@ -9,6 +9,7 @@ namespace USP.Express.Pro
         }
 
         public string Name { get; }
+        public string Key => Name;
         public object Value { get; set; }
     }
 }

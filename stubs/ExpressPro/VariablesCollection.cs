@@ -13,6 +13,12 @@ namespace USP.Express.Pro
 
         public void Clear() => items.Clear();
 
+        internal void Replace(string name, Variable variable)
+        {
+            int index = Search(name);
+            if (index >= 0) items[index] = variable; else items.Add(variable);
+        }
+
         /// <summary>Index of the variable with this name or alias, or -1.</summary>
         public int Search(string name) => items.FindIndex(v => v.IsNamed(name));
 

@@ -909,6 +909,12 @@ namespace Opus.BusinessDomain.Presupuesto
 			get { return RenglonPadre != null ? (int?) RenglonPadre.Oid : null; }
 		}
 
+		/// <summary>
+		/// The row's indirect costs that overhead formulas read by key.
+		/// </summary>
+		[ReportableAttribute(false)]
+		public virtual IList<IndirectoPorFormula> IndirectosPorFormula { get; set; } = new List<IndirectoPorFormula>();
+
 		[ReportableAttribute(false)]
 		public virtual IPresupuestoExplosionableBase Presupuesto
 		{

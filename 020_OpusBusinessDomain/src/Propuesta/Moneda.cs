@@ -44,6 +44,9 @@ namespace Opus.BusinessDomain.Propuesta
 
         public virtual short Indice { get; set; }
 
+        /// <summary>The currency's slot: 0 base (work), 1 national, 2 foreign.</summary>
+        public virtual int Id => Indice;
+
         public virtual string Abreviacion
         {
             get

@@ -609,12 +609,25 @@ namespace Opus.BusinessDomain.Propuesta
             };
         }
 
+        /// <summary>The national currency.</summary>
+        public virtual Moneda Moneda => ConfiguracionDeMoneda.Moneda1;
+
+        /// <summary>The work currency, which holds national and foreign parts.</summary>
+        public virtual Moneda MonedaObra => ConfiguracionDeMoneda.MonedaBase;
+
+        /// <summary>The exchange pair of the national and the foreign currency.</summary>
+        public virtual IList<(Moneda Moneda, Moneda MonedaCambio)> TipoCambio =>
+            new List<(Moneda Moneda, Moneda MonedaCambio)> { (ConfiguracionDeMoneda.Moneda1, ConfiguracionDeMoneda.Moneda2) };
+
+        /// <summary>Prices are worked in the work currency.</summary>
+        public virtual int MonedaEnUso => MonedaObra.Id;
+
         public virtual Opus.BusinessDomain.Recursos.RecalculoInfo ObtenerInformacionDeRecalculo()
         {
             var monedaBase = ConfiguracionDeMoneda.MonedaBase;
             var moneda1 = ConfiguracionDeMoneda.Moneda1;
             var moneda2 = ConfiguracionDeMoneda.Moneda2;
-            return new Opus.BusinessDomain.Recursos.RecalculoInfo(ObtenerInformacionDeDecimales(), monedaBase, moneda1, moneda2);
+            return new Opus.BusinessDomain.Recursos.RecalculoInfo(ObtenerInformacionDeDecimales(), monedaBase, moneda1, moneda2) { SobrecostosPresupuestos = HojaDePresupuesto?.Sobrecostos };
         }
 
         public virtual void AgregaNaturalezaDeRecurso(Opus.BusinessDomain.Recursos.NaturalezaDeRecurso naturaleza)

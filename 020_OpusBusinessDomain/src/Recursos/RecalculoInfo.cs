@@ -86,6 +86,24 @@ namespace Opus.BusinessDomain.Recursos
             return decimalesInfo ?? (decimalesInfo = new CalculosDecimalesInfo());
         }
 
+        /// <summary>The charges and formulas a recalculation looks its overheads up in.</summary>
+        public RecalculoRegistry Registry { get; set; } = new RecalculoRegistry();
+
+        /// <summary>The numeric variables of the row being evaluated.</summary>
+        public Opus.ExpressionVariables.Variables.Numerics.NumericVariables NumericVariables { get; set; } = new Opus.ExpressionVariables.Variables.Numerics.NumericVariables();
+
+        /// <summary>The variables of the row being evaluated that are already solved.</summary>
+        public Opus.ExpressionVariables.Variables.Ok.OkVariables OkVariables { get; set; } = new Opus.ExpressionVariables.Variables.Ok.OkVariables();
+
+        /// <summary>The row being evaluated.</summary>
+        public Opus.BusinessDomain.Presupuesto.RenglonDePresupuesto RenglonDePresupuesto { get; set; }
+
+        /// <summary>The direct cost of the row's parent, the base its overheads are taken on.</summary>
+        public decimal ParentAmmount { get; set; }
+
+        /// <summary>The overhead charges of the budget's price footer.</summary>
+        public System.Collections.Generic.IList<Opus.BusinessDomain.Presupuesto.Sobrecostos.Sobrecosto> SobrecostosPresupuestos { get; set; }
+
         public Moneda MonedaBase { get; private set; }
 
         public Moneda MonedaNacional { get; private set; }

@@ -283,6 +283,38 @@ namespace Opus.BusinessComponents.Repositories
         }
 
         /// <summary>
+        /// The rows with those ids; with soloFueraDeCatalogo, the concepts among them only where
+        /// they are out of the catalogue.
+        /// </summary>
+        public IList<RenglonDePresupuesto> ObtenerRenglonesDePresupuestoConSobrecostosPorId(int[] oids, bool soloFueraDeCatalogo)
+        {
+            return ObtenerRenglonesDePresupuestoConSobrecostosPorId(oids)
+                .Where(r => !soloFueraDeCatalogo || r.Tipo != TipoDeRenglonPresupuesto.PrecioUnitario || r.Origen == OrigenRenglon.FueraDeCatalogo).ToList();
+        }
+
+        /// <summary>
+        /// The out-of-catalogue concepts in sheet order; with incluirPadres, the grouping rows of
+        /// their line too; with soloConceptos, price rows only (no extra concepts).
+        /// </summary>
+        public IList<RenglonDePresupuesto> ObtenerConceptosFueraDeCatalogoConSobrecostos(bool incluirPadres, bool soloConceptos)
+        {
+            var renglones = ObtenerRenglonesDePresupuestoConSobrecostos();
+            var elegidos = new HashSet<RenglonDePresupuesto>(renglones.Where(r => r.Origen == OrigenRenglon.FueraDeCatalogo
+                && (r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario || (!soloConceptos && r.Tipo == TipoDeRenglonPresupuesto.ConceptoExtra))));
+            if (incluirPadres)
+            {
+                foreach (var concepto in elegidos.ToList())
+                {
+                    foreach (var agrupador in concepto.ObtenerAgrupadoresDeSuLinea())
+                    {
+                        elegidos.Add(agrupador);
+                    }
+                }
+            }
+            return renglones.Where(elegidos.Contains).ToList();
+        }
+
+        /// <summary>
         /// The ids of every row under the given rows, at any depth.
         /// </summary>
         public IList<RenglonDePresupuestoIdDto> ObtenerIdsJerarquiaInferior(int[] oids)

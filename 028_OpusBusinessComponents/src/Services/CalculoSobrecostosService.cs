@@ -8,7 +8,11 @@ using System.Collections.Generic;
 using Opus.BusinessDomain.ExplosionDeInsumos.DTOS;
 using Opus.BusinessDomain.Propuesta;
 using JalreRex.Dao;
+using Jalrerex.Windows.ProjectSession.Services;
+using Opus.BusinessDomain.Commons;
+using Opus.BusinessDomain.ExplosionDeInsumos.Interfaces;
 using System.Linq;
+using Opus.BusinessComponents.Services.ExplosionDeInsumos;
 
 namespace Opus.BusinessComponents.Services
 {
@@ -70,11 +74,11 @@ namespace Opus.BusinessComponents.Services
             // The session id must be set before InicializarSobrecostos, which uses it to load the
             // project.
             this.ProjectSessionId = sesionId;
+            this.recalculoInfo = recalculoInfo;
             this.parserAdapter = new SobrecostosParserAdapter(PrecisionCostos, PrecisionFactores);
             // The parser adapter must exist before this call, because initialization reads its
             // UspParser.
             this.InicializarSobrecostos(recalculoInfo.SobrecostosPresupuestos);
-            this.recalculoInfo = recalculoInfo;
         }
 
         /// <summary>
@@ -96,9 +100,9 @@ namespace Opus.BusinessComponents.Services
         /// Cost and factor precision come from the session currency at the time the constructor
         /// runs.
         /// </summary>
-        private int PrecisionCostos => GlobalSession.SessionInfo.Moneda.DecimalesCostos;
+        private int PrecisionCostos => recalculoInfo.DecimalesInfo.Costos;
 
-        private int PrecisionFactores => GlobalSession.SessionInfo.Moneda.DecimalesCantidades;
+        private int PrecisionFactores => recalculoInfo.DecimalesInfo.FactoresSobrecostos;
 
         #region ICalculoSobrecostosService implementation
 
@@ -117,14 +121,15 @@ namespace Opus.BusinessComponents.Services
         ///<inheritdoc />
         public PresupuestoParaExplosion ObtenerRecursosExplosion(List<int> oIdsPresupuesto)
         {
-            var explosion = new SobrecostosExplosionService();
-            return explosion.ExplosionPresupuesto(oIdsPresupuesto, true);
+            var explosion = new ServicioExplosionPorConcepto(ProjectSessionId, new ParametrosDeExplosionArgs(NivelDeExplosion.RecursosBasicos));
+            return explosion.ExplotarConceptos(explosion.ObtenerConceptos(ProjectSessionId, oIdsPresupuesto, FiltroOrigenRenglon.Todos).Cast<IConceptoExplosionable>().ToList(), true, true);
         }
 
         ///<inheritdoc />
         public void InicializarSobrecostos(IList<Sobrecosto> sobrecostos)
         {
             uspParser = parserAdapter.UspParser;
+            sobrecostosDelPie = sobrecostos;
             // The project is loaded once here, while EvaluarSobrecostos loads it again on each
             // call.
             proyecto = ProjectSessionServices.GetProject<ProyectoPropuesta>(ProjectSessionId);
@@ -134,8 +139,8 @@ namespace Opus.BusinessComponents.Services
         public IList<Sobrecosto> EvaluarSobrecostos(RenglonDePresupuesto concepto, IList<IVariableSobrecosto> variables)
         {
             IList<Sobrecosto> sobrecostos = new List<Sobrecosto>();
-            var idPresupuesto = concepto.Presupuesto.Id;
-            ProyectoPropuesta proy = ProjectSessionServices.GetProject<ProyectoPropuesta>(ProjectSessionId);
+            var idPresupuesto = concepto.HojaDePresupuesto?.Oid ?? 0;
+            ProyectoPropuesta proy = proyecto;
             int idMonedaNacional = proy.Moneda.Id;
             int idMonedaExt = 0;
             int idMonedaActual = 0;
@@ -219,14 +224,14 @@ namespace Opus.BusinessComponents.Services
         {
             try
             {
-                var idMonedaNacional = GlobalSession.GetProject<ProyectoPropuesta>().Moneda.Id;
+                var idMonedaNacional = proyecto.Moneda.Id;
                 // This indexes TipoCambio[0] without a count check, so a project with no exchange
                 // rate throws here.
-                var idMonedaExtranjera = GlobalSession.GetProject<ProyectoPropuesta>().TipoCambio[0].Moneda.Id == GlobalSession.GetProject<ProyectoPropuesta>().Moneda.Id
-                    ? GlobalSession.GetProject<ProyectoPropuesta>().TipoCambio[0].MonedaCambio.Id
-                    : GlobalSession.GetProject<ProyectoPropuesta>().TipoCambio[0].Moneda.Id;
-                var idMonedaActual = AProDomAdapter.GetCurrencyId(GlobalSession.GetProject<ProyectoPropuesta>());
-                var idMonedaObra = GlobalSession.GetProject<ProyectoPropuesta>().MonedaObra.Id;
+                var idMonedaExtranjera = proyecto.TipoCambio[0].Moneda.Id == proyecto.Moneda.Id
+                    ? proyecto.TipoCambio[0].MonedaCambio.Id
+                    : proyecto.TipoCambio[0].Moneda.Id;
+                var idMonedaActual = proyecto.MonedaEnUso;
+                var idMonedaObra = proyecto.MonedaObra.Id;
 
                 // Calculo el sobrecosto TOTAL
                 CalculaSobrecostosTotal(sobrecostos, 1);
@@ -241,7 +246,7 @@ namespace Opus.BusinessComponents.Services
                     var sobrecostosHpMn = this.parserAdapter.ObtenerSobrecostosHP(sobrecostos);
                     // First() throws on an empty list, so at least one overhead charge is
                     // required.
-                    parserVariables = this.GenerarVariablesParser(sobrecostos.First().Concepto, sobrecostosHpMn, variablesSobrecostosMn.ToList(), TipoMoneda.MonedaNacional);
+                    parserVariables = this.GenerarVariablesParser(sobrecostos.First().RenglonDePresupuesto, sobrecostosHpMn, variablesSobrecostosMn.ToList(), TipoMoneda.MonedaNacional);
                     IList<Sobrecosto> sobrecostoMn = this.Evaluar(sobrecostosHpMn, parserVariables);
                     sobrecostos = MapModelTool.AddRange(sobrecostoMn, sobrecostos);
                 }
@@ -251,7 +256,7 @@ namespace Opus.BusinessComponents.Services
                     // national pass. Id 5 is included; ids 1000000 and above are left out.
                     var variablesSobrecostosMn = from v in variables where v.IdPresupuesto > 0 && v.IdPresupuesto < 1000000 select v;
                     var sobrecostosHpMn = this.parserAdapter.ObtenerSobrecostosHP(sobrecostos);
-                    parserVariables = this.GenerarVariablesParser(sobrecostos.First().Concepto, sobrecostosHpMn, variablesSobrecostosMn.ToList(), TipoMoneda.MonedaNacional);
+                    parserVariables = this.GenerarVariablesParser(sobrecostos.First().RenglonDePresupuesto, sobrecostosHpMn, variablesSobrecostosMn.ToList(), TipoMoneda.MonedaNacional);
                     IList<Sobrecosto> sobrecostoMn = this.Evaluar(sobrecostosHpMn, parserVariables);
                     sobrecostos = MapModelTool.AddRange(sobrecostoMn, sobrecostos);
                 }
@@ -275,7 +280,7 @@ namespace Opus.BusinessComponents.Services
                     // rule in EvaluarSobrecostos.
                     var variablesSobrecostosMe = from v in variables where v.IdPresupuesto < 0 select v;
                     var sobrecostosHpMoMe = this.parserAdapter.ObtenerSobrecostosHP(sobrecostos);
-                    parserVariables = this.GenerarVariablesParser(sobrecostos.First().Concepto, sobrecostosHpMoMe, variablesSobrecostosMe.ToList(), TipoMoneda.MonedaExtranjera);
+                    parserVariables = this.GenerarVariablesParser(sobrecostos.First().RenglonDePresupuesto, sobrecostosHpMoMe, variablesSobrecostosMe.ToList(), TipoMoneda.MonedaExtranjera);
                     IList<Sobrecosto> sobrecostoMe = this.Evaluar(sobrecostosHpMoMe, parserVariables);
                     sobrecostos = MapModelTool.AddRange(sobrecostoMe, sobrecostos);
                 }
@@ -290,6 +295,7 @@ namespace Opus.BusinessComponents.Services
 
         private IList<VariableParser> GenerarVariablesParser(RenglonDePresupuesto renglon, IList<Sobrecosto> sobrecostos, IList<IVariableSobrecosto> variables, TipoMoneda moneda)
         {
+            this.monedaEnEvaluacion = moneda;
             // Each formula variable with a negative IdFormula and no parser variables becomes a
             // factor with text value "1" and numeric value 1.
             var parserVariables = from expresion in sobrecostos
@@ -395,7 +401,7 @@ namespace Opus.BusinessComponents.Services
 
             foreach (var v in valores)
             {
-                var sobrecosto = expresiones.Where(s => s.Variable.CompareTo(v.Name) == 1 && s.Concepto != null);
+                var sobrecosto = expresiones.Where(s => s.Nombre.CompareTo(v.Name) == 0);
 
                 if (sobrecosto != null && sobrecosto.Count() > 0)
                 {
@@ -403,20 +409,20 @@ namespace Opus.BusinessComponents.Services
                     // Otherwise the peso value fills MontoMn.
                     if (v.Vdolar > 0)
                     {
-                        var sobrecostoMe = sobrecosto.FirstOrDefault(x => x.Variables.Any(z => z.Precio > 0 && z.Precio == v.Vdolar));
+                        var sobrecostoMe = sobrecosto.FirstOrDefault();
                         if (sobrecostoMe != null)
                         {
                             // When several variables share the same price, the smallest MontoValor
                             // is kept.
-                            sobrecostoMe.MontoMe = sobrecostoMe.Variables.Where(elemento => elemento.Precio == v.Vdolar).Min(elemento => elemento.MontoValor);
+                            sobrecostoMe.ResultadoMe = Convert.ToDecimal(result[v.Name]);
                         }
                     }
                     else
                     {
-                        var sobrecostoMn = sobrecosto.FirstOrDefault(x => x.Variables.Any(z => z.Precio > 0 && z.Precio == v.Vpeso));
+                        var sobrecostoMn = sobrecosto.FirstOrDefault();
                         if (sobrecostoMn != null)
                         {
-                            sobrecostoMn.MontoMn = sobrecostoMn.Variables.Where(elemento => elemento.Precio == v.Vpeso).Min(elemento => elemento.MontoValor);
+                            sobrecostoMn.ResultadoMn = Convert.ToDecimal(result[v.Name]);
                         }
                     }
                 }

@@ -3,6 +3,7 @@ namespace Opus.BusinessComponents.Services
     using JalreRex.Commons.Services.Expressions.Variables;
     using Opus.BusinessDomain.Presupuesto.Sobrecostos;
     using Opus.BusinessDomain.Recursos;
+    using Opus.ExpressionVariables.Variables.Numerics;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -27,6 +28,37 @@ namespace Opus.BusinessComponents.Services
             this.expressionTrees = new Dictionary<string, ExpressionTree>(StringComparer.OrdinalIgnoreCase);
             this.expressionValues = new Dictionary<string, VariableValuesCollection>(StringComparer.OrdinalIgnoreCase);
         }
+
+        private readonly int precisionCostos;
+        private readonly int precisionFactores;
+
+        /// <summary>
+        /// An adapter over a new parser of the program's formulas, rounding amounts and factors to
+        /// the given decimals.
+        /// </summary>
+        public SobrecostosParserAdapter(int precisionCostos, int precisionFactores)
+            : this(new JalreRex.Commons.Services.Expressions.ParserOpus())
+        {
+            this.precisionCostos = precisionCostos;
+            this.precisionFactores = precisionFactores;
+        }
+
+        public Parser UspParser => this.parser;
+
+        /// <summary>Overheads on a whole budget's amounts, not on one priced concept.</summary>
+        public bool EsConceptoGeneral(Opus.BusinessDomain.Presupuesto.RenglonDePresupuesto renglon) => renglon == null || renglon.Concepto == null;
+
+        /// <summary>The overhead charges among the variables.</summary>
+        public IList<Sobrecosto> ObtenerSobrecostosHP(IList<IVariableSobrecosto> variables) => variables.OfType<Sobrecosto>().OrderBy(s => s.Posicion).ToList();
+
+        public IList<Sobrecosto> ObtenerSobrecostosHP(IList<Sobrecosto> sobrecostos) => sobrecostos.OrderBy(s => s.Posicion).ToList();
+
+        public decimal GeneradorFactorAbs(int idFormula) => 1M;
+
+        /// <summary>Factors (negative ids) take the factors' decimals, amounts the costs'.</summary>
+        public int GeneradorPrecision(int idFormula) => idFormula < 0 ? precisionFactores : precisionCostos;
+
+        public string GeneradorMascara(int idFormula) => "N" + GeneradorPrecision(idFormula);
 
         /// <summary>
         /// Clears earlier caches, registers variables in the shared parser, then prepares one tree
@@ -74,14 +106,14 @@ namespace Opus.BusinessComponents.Services
             recalculoInfo.NumericVariables.Slop = formulaSobrecosto.Expresion == "PORCENO1" ? 1M : 4M;
             // Registry variables and direct cost are swapped for this evaluation and restored in
             // finally, even when parsing fails.
-            var resultadoBackup = recalculoInfo.RenglonDePresupuesto.CostoDirecto;
+            var resultadoBackup = recalculoInfo.RenglonDePresupuesto.CostoBase;
             var numericsBackup = recalculoInfo.Registry.NumericVariables;
             var okeysBackup = recalculoInfo.Registry.OkVariables;
             try
             {
                 recalculoInfo.Registry.NumericVariables = recalculoInfo.NumericVariables;
                 recalculoInfo.Registry.OkVariables = recalculoInfo.OkVariables;
-                recalculoInfo.RenglonDePresupuesto.CostoDirecto = recalculoInfo.ParentAmmount;
+                recalculoInfo.RenglonDePresupuesto.CostoBase = recalculoInfo.ParentAmmount;
 
                 // A newly parsed tree is cached under the expression text for later calls.
                 var tree = new ExpressionTree(this.parser);
@@ -100,7 +132,7 @@ namespace Opus.BusinessComponents.Services
             }
             finally
             {
-                recalculoInfo.RenglonDePresupuesto.CostoDirecto = resultadoBackup;
+                recalculoInfo.RenglonDePresupuesto.CostoBase = resultadoBackup;
                 recalculoInfo.Registry.NumericVariables = numericsBackup;
                 recalculoInfo.Registry.OkVariables = okeysBackup;
             }
@@ -138,7 +170,7 @@ namespace Opus.BusinessComponents.Services
 
             var valuesCollection = new VariableValuesCollection();
             // The prefix separates overcost values ("sob-") from other expression values ("nom-").
-            valuesCollection.LoadExpresionValues((expresion.TipoExpresion == TipoExpresion.Sobrecosto ? "sob-" : "nom-") + expresion.Expresion);
+            valuesCollection.LoadExpresionValues((expresion is ISobrecosto ? "sob-" : "nom-") + expresion.Expresion);
 
             this.expressionTrees.Add(expresion.Nombre, expressionTree);
             this.expressionValues.Add(expresion.Nombre, valuesCollection);

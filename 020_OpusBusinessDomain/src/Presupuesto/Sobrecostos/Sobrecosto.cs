@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.Serialization;
 using Jalrerex.Commons.Data.Atributos;
 
@@ -147,6 +148,22 @@ namespace Opus.BusinessDomain.Presupuesto.Sobrecostos
         [Reportable(false)]
         [DataMember]
         public virtual decimal ValorMo { get; set; }
+
+        /// <summary>Condition of a contingent charge; a charge that has one adds nothing.</summary>
+        [Reportable(false)]
+        public virtual string Eventual { get; set; }
+
+        /// <summary>Variables of the formula that stand for factors.</summary>
+        [Reportable(false)]
+        public virtual IList<VariableDeFormula> Variables { get; set; } = new List<VariableDeFormula>();
+
+        /// <summary>The sheet's id; its charges carry national amounts.</summary>
+        [Reportable(false)]
+        public virtual int IdPresupuesto => HojaDePresupuesto?.Oid ?? 0;
+
+        /// <summary>A footer charge is a factor: its id is its position, negated and counted from one.</summary>
+        [Reportable(false)]
+        public virtual int IdFormula => -(Posicion + 1);
 
         public override bool Equals(object obj)
         {

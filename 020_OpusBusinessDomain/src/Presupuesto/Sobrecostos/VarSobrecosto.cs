@@ -29,6 +29,12 @@ namespace Opus.BusinessDomain.Presupuesto.Sobrecostos
         /// </summary>
         public decimal ValorMo { get; set; }
 
+        public int IdPresupuesto { get; set; }
+
+        public int IdFormula { get; set; }
+
+        public string Nombre => Variable;
+
         #endregion
     }
 }
