@@ -609,18 +609,18 @@ namespace Opus.BusinessDomain.Propuesta
             };
         }
 
-        /// <summary>The national currency.</summary>
-        public virtual Moneda Moneda => ConfiguracionDeMoneda.Moneda1;
+        /// <summary>The project's own currency, its base.</summary>
+        public virtual Moneda Moneda => ConfiguracionDeMoneda.MonedaBase;
 
-        /// <summary>The work currency, which holds national and foreign parts.</summary>
+        /// <summary>The currency of the work, which is the project's own.</summary>
         public virtual Moneda MonedaObra => ConfiguracionDeMoneda.MonedaBase;
 
-        /// <summary>The exchange pair of the national and the foreign currency.</summary>
+        /// <summary>The exchange pair of the project's currency and the foreign one.</summary>
         public virtual IList<(Moneda Moneda, Moneda MonedaCambio)> TipoCambio =>
-            new List<(Moneda Moneda, Moneda MonedaCambio)> { (ConfiguracionDeMoneda.Moneda1, ConfiguracionDeMoneda.Moneda2) };
+            new List<(Moneda Moneda, Moneda MonedaCambio)> { (ConfiguracionDeMoneda.MonedaBase, ConfiguracionDeMoneda.Moneda2) };
 
-        /// <summary>Prices are worked in the work currency.</summary>
-        public virtual int MonedaEnUso => MonedaObra.Id;
+        /// <summary>The currency prices are worked in: the project's own.</summary>
+        public virtual int MonedaEnUso => Moneda.Id;
 
         public virtual Opus.BusinessDomain.Recursos.RecalculoInfo ObtenerInformacionDeRecalculo()
         {

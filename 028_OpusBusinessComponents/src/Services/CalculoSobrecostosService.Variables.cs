@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using JalreRex.Commons.Rounding;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Presupuesto.Sobrecostos;
 using Opus.BusinessDomain.Services;
@@ -19,8 +20,10 @@ namespace Opus.BusinessComponents.Services
         /// <summary>The currency of the pass whose variables were generated last.</summary>
         private TipoMoneda monedaEnEvaluacion;
 
-        /// <summary>Each concept's own copies of the footer's charges, so both currency passes fill the same ones.</summary>
-        private readonly Dictionary<RenglonDePresupuesto, IList<Sobrecosto>> sobrecostosPorConcepto = new Dictionary<RenglonDePresupuesto, IList<Sobrecosto>>();
+        /// <summary>The concept evaluated last, and its own copies of the footer's charges, which both currency passes fill.</summary>
+        private RenglonDePresupuesto conceptoEnEvaluacion;
+
+        private IList<Sobrecosto> sobrecostosDelConcepto;
 
         /// <summary>
         /// Direct cost and the footer's percentages as variables: a positive id carries the national
@@ -51,19 +54,33 @@ namespace Opus.BusinessComponents.Services
             }
         }
 
+        /// <summary>
+        /// Each charge's result in the work currency: the national and foreign results converted
+        /// and summed, as resources' unit costs are.
+        /// </summary>
+        private void CalcularResultadosMonedaObra(IList<Sobrecosto> sobrecostos)
+        {
+            short decimales = recalculoInfo.DecimalesInfo.Costos;
+            foreach (var sobrecosto in sobrecostos)
+            {
+                sobrecosto.SetResultadoMo(recalculoInfo.MonedaNacional.ConvertToBase(sobrecosto.ResultadoMn.Precision(decimales)).Precision(decimales)
+                    + recalculoInfo.MonedaExtranjera.ConvertToBase(sobrecosto.ResultadoMe.Precision(decimales)).Precision(decimales));
+            }
+        }
+
         /// <summary>The concept's copies of the footer's charges, made on first use.</summary>
         private IList<Sobrecosto> ObtenerPieDePreciosHP(RenglonDePresupuesto concepto)
         {
-            if (!sobrecostosPorConcepto.TryGetValue(concepto, out var sobrecostos))
+            if (!ReferenceEquals(concepto, conceptoEnEvaluacion))
             {
-                sobrecostos = (sobrecostosDelPie ?? new List<Sobrecosto>()).Select(s => (Sobrecosto)s.Clone()).ToList();
-                foreach (var sobrecosto in sobrecostos)
+                sobrecostosDelConcepto = (sobrecostosDelPie ?? new List<Sobrecosto>()).Select(s => (Sobrecosto)s.Clone()).ToList();
+                foreach (var sobrecosto in sobrecostosDelConcepto)
                 {
                     sobrecosto.RenglonDePresupuesto = concepto;
                 }
-                sobrecostosPorConcepto[concepto] = sobrecostos;
+                conceptoEnEvaluacion = concepto;
             }
-            return sobrecostos;
+            return sobrecostosDelConcepto;
         }
 
         private decimal ObtenerValorDeVariable(TipoMoneda moneda, IVariableSobrecosto variable)

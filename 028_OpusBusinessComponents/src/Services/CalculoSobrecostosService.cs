@@ -97,8 +97,8 @@ namespace Opus.BusinessComponents.Services
         #endregion
 
         /// <summary>
-        /// Cost and factor precision come from the session currency at the time the constructor
-        /// runs.
+        /// Cost and factor precision come from the recalculation's decimals at the time the
+        /// constructor runs.
         /// </summary>
         private int PrecisionCostos => recalculoInfo.DecimalesInfo.Costos;
 
@@ -139,8 +139,8 @@ namespace Opus.BusinessComponents.Services
         public IList<Sobrecosto> EvaluarSobrecostos(RenglonDePresupuesto concepto, IList<IVariableSobrecosto> variables)
         {
             IList<Sobrecosto> sobrecostos = new List<Sobrecosto>();
-            var idPresupuesto = concepto.HojaDePresupuesto?.Oid ?? 0;
-            ProyectoPropuesta proy = proyecto;
+            var idPresupuesto = concepto.HojaDePresupuesto.Oid;
+            ProyectoPropuesta proy = ProjectSessionServices.GetProject<ProyectoPropuesta>(ProjectSessionId);
             int idMonedaNacional = proy.Moneda.Id;
             int idMonedaExt = 0;
             int idMonedaActual = 0;
@@ -233,9 +233,6 @@ namespace Opus.BusinessComponents.Services
                 var idMonedaActual = proyecto.MonedaEnUso;
                 var idMonedaObra = proyecto.MonedaObra.Id;
 
-                // Calculo el sobrecosto TOTAL
-                CalculaSobrecostosTotal(sobrecostos, 1);
-
                 #region Variables variablesSobrecostosMn
                 // Variables generales entidad RenglonDePresupuesto
                 IList<VariableParser> parserVariables;
@@ -285,6 +282,9 @@ namespace Opus.BusinessComponents.Services
                     sobrecostos = MapModelTool.AddRange(sobrecostoMe, sobrecostos);
                 }
                 #endregion
+
+                // Calculo el sobrecosto TOTAL
+                CalculaSobrecostosTotal(sobrecostos, 1);
             }
             catch (Exception e)
             {
@@ -405,15 +405,13 @@ namespace Opus.BusinessComponents.Services
 
                 if (sobrecosto != null && sobrecosto.Count() > 0)
                 {
-                    // A positive dollar value marks a foreign amount, which fills MontoMe.
-                    // Otherwise the peso value fills MontoMn.
+                    // A positive dollar value marks a foreign amount, which fills ResultadoMe.
+                    // Otherwise the solved value fills ResultadoMn.
                     if (v.Vdolar > 0)
                     {
                         var sobrecostoMe = sobrecosto.FirstOrDefault();
                         if (sobrecostoMe != null)
                         {
-                            // When several variables share the same price, the smallest MontoValor
-                            // is kept.
                             sobrecostoMe.ResultadoMe = Convert.ToDecimal(result[v.Name]);
                         }
                     }
@@ -427,8 +425,8 @@ namespace Opus.BusinessComponents.Services
                     }
                 }
             }
-            // The input items themselves receive MontoMn and MontoMe, and the same list is
-            // returned.
+            // The input items themselves receive their results, and the same list is returned.
+            this.CalcularResultadosMonedaObra(expresiones);
             return expresiones;
         }
     }

@@ -33,8 +33,8 @@ namespace Opus.BusinessComponents.Services
         private readonly int precisionFactores;
 
         /// <summary>
-        /// An adapter over a new parser of the program's formulas, rounding amounts and factors to
-        /// the given decimals.
+        /// An adapter over a new parser of the program's formulas, with the decimals of amounts and
+        /// of factors.
         /// </summary>
         public SobrecostosParserAdapter(int precisionCostos, int precisionFactores)
             : this(new JalreRex.Commons.Services.Expressions.ParserOpus())
