@@ -609,12 +609,25 @@ namespace Opus.BusinessDomain.Propuesta
             };
         }
 
+        /// <summary>The project's own currency, its base.</summary>
+        public virtual Moneda Moneda => ConfiguracionDeMoneda.MonedaBase;
+
+        /// <summary>The currency of the work, which is the project's own.</summary>
+        public virtual Moneda MonedaObra => ConfiguracionDeMoneda.MonedaBase;
+
+        /// <summary>The exchange pair of the project's currency and the foreign one.</summary>
+        public virtual IList<(Moneda Moneda, Moneda MonedaCambio)> TipoCambio =>
+            new List<(Moneda Moneda, Moneda MonedaCambio)> { (ConfiguracionDeMoneda.MonedaBase, ConfiguracionDeMoneda.Moneda2) };
+
+        /// <summary>The currency prices are worked in: the project's own.</summary>
+        public virtual int MonedaEnUso => Moneda.Id;
+
         public virtual Opus.BusinessDomain.Recursos.RecalculoInfo ObtenerInformacionDeRecalculo()
         {
             var monedaBase = ConfiguracionDeMoneda.MonedaBase;
             var moneda1 = ConfiguracionDeMoneda.Moneda1;
             var moneda2 = ConfiguracionDeMoneda.Moneda2;
-            return new Opus.BusinessDomain.Recursos.RecalculoInfo(ObtenerInformacionDeDecimales(), monedaBase, moneda1, moneda2);
+            return new Opus.BusinessDomain.Recursos.RecalculoInfo(ObtenerInformacionDeDecimales(), monedaBase, moneda1, moneda2) { SobrecostosPresupuestos = HojaDePresupuesto?.Sobrecostos };
         }
 
         public virtual void AgregaNaturalezaDeRecurso(Opus.BusinessDomain.Recursos.NaturalezaDeRecurso naturaleza)
