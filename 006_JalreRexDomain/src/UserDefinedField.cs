@@ -425,6 +425,16 @@ namespace JalreRex.Domain
             }
         }
 
+        private UdfData udfData;
+
+        /// <summary>
+        /// The editable copy of this field, made on first use.
+        /// </summary>
+        public virtual UdfData UdfData
+        {
+            get { return udfData ?? (udfData = new UdfData(this)); }
+        }
+
         public override bool Equals(object obj)
         {
             return true;

@@ -32,5 +32,9 @@ namespace JalreRex.Data.Services.UserDefinedFields
         string SummarizeRestrictionFormula { get; set; }
         string SessionId { get; set; }
         string FormatString { get; set; }
+        /// <summary>
+        /// The editable copy of the field that the column editor binds to.
+        /// </summary>
+        UdfData UdfData { get; }
     }
 }

@@ -11,7 +11,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraLayout;
 
 using JalreRex.Data.Services.UserDefinedFields;
-using JalreRex.Windows.UserInterfaceControls.AduService;
+using EditColumnController = JalreRex.Windows.UserInterfaceControls.AduService.EditColumnController;
 using System.Collections.Generic;
 
 namespace JalreRex.Gui.UDFServices

@@ -32,7 +32,7 @@ namespace JalreRex.Windows.UserInterfaceControls.AduService
         private IAduService aduService;
         private ProjectSessionInfo projectSessionInfo;
         private List<string> openProjects;
-        private DalServiceParameters dalParameters;
+        private DalServiceParameters dalParameters = new DalServiceParameters();
 
         #endregion
 

@@ -45,12 +45,12 @@ namespace JalreRex.Windows.UserInterfaceControls.AduService
         }
 
         /// <summary>
-        /// The dialog stays open unless ValidateAllData returns false. Only then is AduInfo filled
-        /// and DialogResult set, which closes the modal dialog.
+        /// The dialog stays open unless ValidateAllData returns true (no editor has an error). Only
+        /// then is AduInfo filled and DialogResult set, which closes the modal dialog.
         /// </summary>
         private void buttonOk_Click(object sender, EventArgs e)
         {
-            if (!editColumnSmartPart.ValidateAllData())
+            if (editColumnSmartPart.ValidateAllData())
             {
                 AduInfo = editColumnSmartPart.FillAduInfo();
                 DialogResult = DialogResult.OK;

@@ -64,7 +64,7 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
 
         /// <summary>
         /// Accepting requires both checks to pass: the smart part's ValidateAllData must return
-        /// false and the error provider must hold no errors. Otherwise DialogResult stays unset and
+        /// true (no editor has an error) and the error provider must hold no errors. Otherwise DialogResult stays unset and
         /// the dialog remains open.
         /// </summary>
         private void buttonOk_Click(object sender, EventArgs e)
@@ -76,7 +76,7 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
             ValidateFormula(this.buttonFormula, Controller.ValidateFormula(this.buttonFormula.Text));
             bool c = this.jalreRexErrorProvider.HasErrors;
 
-            if (!b && !c)
+            if (b && !c)
             {
                 // AduInfo is replaced only on a successful accept; a cancelled dialog leaves it as
                 // it was.
