@@ -12,9 +12,9 @@ namespace JalreRex.Gui.Expressions
 	/// Dialog for editing a calculated-field formula. Set Controller and Formula before calling
 	/// Initialize, which fills every list from the controller.
 	/// </summary>
-	public class ExpressionsDialog : DevExpress.XtraEditors.XtraForm
+	public partial class ExpressionsDialog : DevExpress.XtraEditors.XtraForm
 	{
-		private ExpressionsController controller;
+		private JalreRex.Windows.UserInterfaceControls.Expressions.ExpressionsController controller;
 		private string formula;
 
 		private System.ComponentModel.IContainer components;
@@ -48,7 +48,7 @@ namespace JalreRex.Gui.Expressions
 		private DevExpress.XtraGrid.Columns.GridColumn columnCategory;
 		private DevExpress.XtraGrid.Columns.GridColumn columnFieldName;
 
-		public ExpressionsController Controller
+		public JalreRex.Windows.UserInterfaceControls.Expressions.ExpressionsController Controller
 		{
 			get
 			{
@@ -155,8 +155,8 @@ namespace JalreRex.Gui.Expressions
 		{
 			this.listBoxFunciones.Items.Clear();
 			// Null means every function, in the order GetFunctions returns for no category.
-			List<FunctionDescriptorInfo> functions=this.controller.GetFunctions(selected);
-			foreach (FunctionDescriptorInfo function in functions)
+			List<FunctionDescriptor> functions=this.controller.GetFunctions(selected);
+			foreach (FunctionDescriptor function in functions)
 			{
 				this.listBoxFunciones.Items.Add(function);
 			}
@@ -230,7 +230,7 @@ namespace JalreRex.Gui.Expressions
 			this.InsertVariableToFormula(constant);
 		}
 
-		private void SetFunctionPropertiesDisplay(FunctionDescriptorInfo function)
+		private void SetFunctionPropertiesDisplay(FunctionDescriptor function)
 		{
 			if (function!=null)
 			{
@@ -298,12 +298,12 @@ namespace JalreRex.Gui.Expressions
 
 		private void ListBoxFuncionesSelectedValueChanged(object sender, EventArgs e)
 		{
-			FunctionDescriptorInfo function;
+			FunctionDescriptor function;
 			// Clearing the list sets the index to -1, so the guard keeps the details from being
 			// read then.
 			if (this.listBoxFunciones.SelectedIndex>-1)
 			{
-				function=(FunctionDescriptorInfo)this.listBoxFunciones.Items[this.listBoxFunciones.SelectedIndex].Value;
+				function=(FunctionDescriptor)this.listBoxFunciones.Items[this.listBoxFunciones.SelectedIndex].Value;
 				this.SetFunctionPropertiesDisplay(function);
 			}
 		}

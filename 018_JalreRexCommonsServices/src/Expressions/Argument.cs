@@ -105,6 +105,11 @@ namespace JalreRex.Commons.Services.Expressions
 		/// <summary>
 		/// Initializes a new instance of the Argument class whose members are set one by one.
 		/// </summary>
+		/// <summary>
+		/// The index of the icon that the formula dialog shows beside the argument.
+		/// </summary>
+		public int ImageIndex { get; set; }
+
 		public Argument()
 		{
 		}

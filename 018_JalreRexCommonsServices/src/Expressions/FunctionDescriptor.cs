@@ -1,10 +1,10 @@
 namespace JalreRex.Commons.Services.Expressions
 {
 	/// <summary>
-	/// Being a struct, a descriptor is copied on every assignment or pass, so changes to one copy
-	/// never reach the others.
+	/// One function of the formula parser; the formula dialog takes no descriptor (null) as no
+	/// function selected.
 	/// </summary>
-	public struct FunctionDescriptor
+	public class FunctionDescriptor
 	{
 		#region Private Fields (5) 
 
@@ -30,6 +30,22 @@ namespace JalreRex.Commons.Services.Expressions
 
 		public int Category { get { return category; } }
 
+		/// <summary>
+		/// The parameters as the prototype writes them between its parentheses, "" for a function
+		/// that takes none; null when there is no prototype.
+		/// </summary>
+		public string Parameters
+		{
+			get
+			{
+				if (prototype == null)
+					return null;
+				int open = prototype.IndexOf('(');
+				int close = prototype.LastIndexOf(')');
+				return open < 0 || close < open ? null : prototype.Substring(open + 1, close - open - 1);
+			}
+		}
+
 		#endregion Public Properties 
 
 		#region Public Methods (1) 
@@ -42,6 +58,13 @@ namespace JalreRex.Commons.Services.Expressions
 		#endregion Public Methods 
 
 		#region Constructors (1) 
+
+		/// <summary>
+		/// An empty descriptor, whose members the parser adapter fills.
+		/// </summary>
+		public FunctionDescriptor()
+		{
+		}
 
 		public FunctionDescriptor(string name, string description, string prototype, string example, FunctionCategory category)
 		{

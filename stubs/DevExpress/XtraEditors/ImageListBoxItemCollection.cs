@@ -18,7 +18,7 @@ namespace DevExpress.XtraEditors
 
         public int Count => items.Count;
 
-        public object this[int index] => items[index];
+        public ImageListBoxItem this[int index] => new ImageListBoxItem(items[index], ImageIndexes[index]);
 
         public void Add(object value)
         {

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using JalreRex.Commons.Services.Expressions;
 using FunctionCategoryDescriptor = JalreRex.Data.Services.UserDefinedFields.Expressions.FunctionCategoryDescriptor;
+using ExpressionsDialog = JalreRex.Gui.Expressions.ExpressionsDialog;
 
 using JalreRex.Windows.Commons;
 
@@ -31,6 +32,14 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
         public string Formula { get; set; }
         public string Variable { get; set; }
         public Type ReturningType { get; set; }
+
+        /// <summary>
+        /// Whether the formula gives text; a text formula is offered no constants.
+        /// </summary>
+        public bool IsTextFormula
+        {
+            get { return ReturningType == typeof(string); }
+        }
         #endregion
 
         #region Constructors (1)
@@ -109,10 +118,10 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
             var functions = new List<FunctionDescriptor> ();            
             var functionsList = adapter.GetFunctions ();
             if (functionsList != null) {
-                // Category 0 is the "all" entry built by GetCategories, so it returns every
-                // function; any other value filters by category. Names in functionsFailed are
-                // excluded either way.
-                functions.AddRange (selected.Category != 0 ? functionsList.Where (descriptor => descriptor.Category == selected.Category && !functionsFailed.Contains(descriptor.Name)) : functionsList.Where (descriptor => !functionsFailed.Contains(descriptor.Name)));
+                // Category 0 is the "all" entry built by GetCategories, and no category (null) is
+                // how the dialog asks for all, so both return every function; any other value
+                // filters by category. Names in functionsFailed are excluded either way.
+                functions.AddRange (selected != null && selected.Category != 0 ? functionsList.Where (descriptor => descriptor.Category == selected.Category && !functionsFailed.Contains(descriptor.Name)) : functionsList.Where (descriptor => !functionsFailed.Contains(descriptor.Name)));
             }
             return functions;
         }      
