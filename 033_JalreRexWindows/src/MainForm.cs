@@ -18,6 +18,7 @@ namespace JalreRex.Windows
     using JalreRex.Windows.OPUSHelp;
     using JalreRex.Windows.ProjectContext;
     using JalreRex.Windows.ProjectSession;
+    using JalreRex.Windows.UserInterfaceControls.AduService;
     using JalreRex.Windows.UserInterfaceControls.ProjectExplorer;
     using JalreRex.Windows.UserInterfaceModel;
     using JalreRex.Windows.Views;
@@ -76,6 +77,10 @@ namespace JalreRex.Windows
             container.Register(Component.For<ProjectSessionInfo>().UsingFactoryMethod(ProyectoSeleccionado).LifestyleTransient());
             AlEjecutar(nameof(CommandProyectoRespaldar), RespaldarProyecto);
             AlEjecutar(nameof(CommandProyectoRestaurar), RestaurarProyecto);
+            // The user-defined fields manager lists the projects that are not open.
+            AlEjecutar(GlobalCommandKeys.ManageUserCustomAttributesCommand, () => new AduManagerController(applicationModel.ProjectWindows
+                .Select(window => window.UIInterface as IProjectContext).Where(context => context != null)
+                .Select(context => context.ProjectSessionId).ToList()).ShowAduManagerDialog());
             AlEjecutar(GlobalCommandKeys.ShowHelpCommand, MostrarAyuda);
             AlEjecutar(nameof(CommandGlobalMostrarAyuda), MostrarAyuda);
 
