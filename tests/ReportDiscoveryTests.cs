@@ -24,6 +24,8 @@ namespace Tests
 
             var publicos = typeof(ReportTelrovikBase).Assembly.GetExportedTypes().Where(t => t.IsDefined(typeof(ReportePublicoAttribute), false)).ToList();
             Assert.Equal(publicos.Select(t => t.FullName).OrderBy(n => n), servicio.TiposReportes.Keys.OrderBy(n => n));
+            Assert.Contains(typeof(Opus.Planet.AdministradorReportes.Reportes.ReporteListadoConceptos).FullName, servicio.TiposReportes.Keys);
+            Assert.Contains(typeof(ReportePagos).FullName, servicio.TiposReportes.Keys);
             foreach (var tipo in publicos)
             {
                 var displayName = tipo.GetCustomAttributes(typeof(DisplayNameAttribute), false).Cast<DisplayNameAttribute>().FirstOrDefault();
