@@ -93,6 +93,8 @@ namespace JalreRex.Presentation
 
         public virtual Color HeaderColor { get; set; }
 
+        public virtual Color HeaderBackColor { get; set; }
+
         public virtual TextAlignment HeaderAlignment { get; set; }
 
         /// <summary>Columnas que sólo sirven para navegar; el diálogo de columnas no las muestra.</summary>

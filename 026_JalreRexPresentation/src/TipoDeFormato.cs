@@ -28,6 +28,8 @@ namespace JalreRex.Presentation
         /// <summary>
         /// Agrupadores en negritas y con bordes.
         /// </summary>
-        NegritasBordes
+        NegritasBordes,
+        Renglon = Tenue,
+        Fila = Fuerte
     }
 }

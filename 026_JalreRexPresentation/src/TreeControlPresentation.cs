@@ -43,6 +43,11 @@ namespace JalreRex.Presentation
         public override IList<RowPresentation> RowPresentations => Rows;
 
         /// <summary>
+        /// The values of the view's toolbar commands (scale, bar theme...), by bar item name.
+        /// </summary>
+        public virtual IDictionary<string, object> ConfiguracionComandos { get; set; } = new Dictionary<string, object>();
+
+        /// <summary>
         /// Appends a visible row for the given level and also attaches the basic "Concepto"
         /// condition; duplicate levels are not checked, so GetPresentationForLevel returns only the
         /// first one.

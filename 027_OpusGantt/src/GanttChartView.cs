@@ -581,6 +581,53 @@ namespace Opus.Gantt
             get { return bindingSource == null ? null : bindingSource.DataSource; }
         }
 
+        /// <summary>
+        /// Oids of the programmed rows of Data on the critical path: those whose total slack, counted
+        /// backwards from fechaFinal through their successor links (VinculosSucesoras), is zero.
+        /// Slack is in working hours of the Schedule, or in calendar hours without one; a link's
+        /// postponement (Aplazamiento) is in days of 8 working hours.
+        /// </summary>
+        public IEnumerable<int> GetCriticalTaskRowOids(DateTime fechaFinal)
+        {
+            var filas = (Data as System.Collections.IEnumerable ?? new object[0]).Cast<object>()
+                .Where(f => Task.GetValue(f, "EstaProgramada", false)).ToList();
+            var holguras = new Dictionary<object, double>();
+            return filas.Where(f => Holgura(f, fechaFinal, filas, holguras) < 1.0 / 60)
+                .Select(f => Task.GetValue(f, "Oid", 0)).ToList();
+        }
+
+        private double Holgura(object fila, DateTime fechaFinal, List<object> filas, Dictionary<object, double> holguras)
+        {
+            double holgura;
+            if (holguras.TryGetValue(fila, out holgura))
+                return holgura;
+            DateTime inicio = Task.GetValue(fila, "FechaInicio", DateTime.MinValue);
+            DateTime fin = Task.GetValue(fila, "FechaFin", DateTime.MinValue);
+            holgura = HorasEntre(fin, fechaFinal);
+            foreach (object vinculo in Task.GetValue<System.Collections.IEnumerable>(fila, "VinculosSucesoras", new object[0]))
+            {
+                object sucesora = Task.GetValue<object>(vinculo, "RenglonFin", null);
+                if (sucesora == null || !filas.Contains(sucesora))
+                    continue;
+                DependencyType tipo = (DependencyType)Convert.ToInt32(Task.GetValue<object>(vinculo, "Tipo", 0));
+                double aplazamiento = (double)Task.GetValue(vinculo, "Aplazamiento", 0m) * (Schedule != null ? 8 : 24);
+                DateTime desde = tipo == DependencyType.FinishStart || tipo == DependencyType.FinishFinish ? fin : inicio;
+                DateTime hasta = tipo == DependencyType.FinishStart || tipo == DependencyType.StartStart
+                    ? Task.GetValue(sucesora, "FechaInicio", DateTime.MinValue)
+                    : Task.GetValue(sucesora, "FechaFin", DateTime.MinValue);
+                holgura = Math.Min(holgura, Holgura(sucesora, fechaFinal, filas, holguras) + HorasEntre(desde, hasta) - aplazamiento);
+            }
+            holguras[fila] = holgura;
+            return holgura;
+        }
+
+        private double HorasEntre(DateTime desde, DateTime hasta)
+        {
+            if (Schedule == null)
+                return (hasta - desde).TotalHours;
+            return hasta >= desde ? Schedule.GetWork(desde, hasta) : -Schedule.GetWork(hasta, desde);
+        }
+
         #endregion
 
         #region PropertyChanged Event

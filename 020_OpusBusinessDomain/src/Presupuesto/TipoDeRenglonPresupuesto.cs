@@ -19,6 +19,7 @@ namespace Opus.BusinessDomain.Presupuesto
         Concepto = PrecioUnitario,
         Partida = Agrupador,
         General = Agrupador,
+        ID_RENGLON = Agrupador,
         MATRIZ = 6,
         Material = 7,
         PartidaCP = 8

@@ -14,6 +14,11 @@ namespace Opus.Gantt.JalreRex
 		Monto = 2,
 		Porcentaje = 4,
 		PorcentajeSobreTotal = 8,
-		Personas = 16
+		Personas = 16,
+		Cantidades = Cantidad,
+		Importes = Monto,
+		PorcentajeDelCosto = Porcentaje,
+		PorcentajeDelAvance = PorcentajeSobreTotal,
+		PersonalIndirecto = Personas
 	}
 }

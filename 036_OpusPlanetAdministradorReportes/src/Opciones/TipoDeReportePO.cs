@@ -7,6 +7,7 @@ namespace Opus.Planet.AdministradorReportes.Opciones
     {
         ProgramaDeObra,
         PersonalEnIndirectos,
-        ProgramaDeSuministros
+        ProgramaDeSuministros,
+        Presupuesto = ProgramaDeObra
     }
 }

@@ -22,7 +22,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
         }
         public Opus.Planet.AdministradorReportes.Opciones.OpcionesReporteGantt OpcionesReporteGantt { get; set; }
         public IList<int> OidsList { get; set; }
-        public Opus.Gantt.OPUSGantt OpusGantt { get; set; }
+        public Opus.Gantt.GanttChartView OpusGantt { get; set; }
         public bool MostrarRutaCritica { get; set; }
         /// <summary>
         /// Valid only because CreaDatosReporte creates a DatosReporteProgramaObra; changing that
@@ -55,28 +55,28 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 
             using (NHibernate.ISession session = ProjectContext.WorkSpaceDataSession.OpenSession())
             {
-                // A non-null OidsList means the ids are template versions; null asks for the rows
-                // of the current project session.
+                // A non-null OidsList selects those rows; null asks for every row of the current
+                // project session.
                 var fromObraDePlantilla = OidsList != null;
                 var renglonesObtenidos = Opus.BusinessComponents.Services.ReportesPresupuestoService.ObtenRenglones(
                     session: session,
-                    sessionId: ProjectContext.ProjectSessionId,
-                    itsTemplateIds: fromObraDePlantilla,
-                    versionsOidsCollection: OidsList);
+                    projectSessionId: ProjectContext.ProjectSessionId,
+                    seleccionados: fromObraDePlantilla,
+                    OidsList: OidsList);
 
                 IList<Opus.BusinessDomain.Presupuesto.RenglonDePresupuesto> renglones = renglonesObtenidos.Item2;
 
                 var servicioReportesWBS = new JalreRex.Commons.Services.Reporting.Custom.Servicios.ServicioReportesWBS<Opus.BusinessDomain.Presupuesto.RenglonDePresupuesto,
                                                                                     int,
                                                                                     Opus.BusinessDomain.Presupuesto.TipoDeRenglonPresupuesto>
-                (reporteTelrovikBase: this,
-                 expresionCalculoColumna: "",
-                 tituloColumna: "",
-                 nombreColumnaForeingKeyChildHierarchy: "RenglonPadre",
-                 nombreColumnaArbolConAgrupador: "Agrupador",
-                 objetos: renglones,
-                 schemaFunctionObjectChildHierarchyId: c => c.Indice,
-                 tipoPropiedadAgrupador: Opus.BusinessDomain.Presupuesto.TipoDeRenglonPresupuesto.ID_RENGLON, false
+                (reportHost: this,
+                 prefijoDataMember: "",
+                 aliasPrefijoDataMember: "",
+                 namePropertyAgrupador: "RenglonPadre",
+                 aliasNamePropertyAgrupador: "Agrupador",
+                 renglonesPresupuesto: renglones,
+                 keySelector: c => c.Indice,
+                 tipoAgrupador: Opus.BusinessDomain.Presupuesto.TipoDeRenglonPresupuesto.ID_RENGLON, false
                 );
 
                 servicioReportesWBS.ProcesaReporteConWBS();
@@ -95,10 +95,10 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
                 var servicioReportes = new Jalrerex.Commons.Services.VisualReporting.ServicioReportesGantt(
                     reporte: this,
                     opusGantt: OpusGantt,
-                    workSpaceId: ProjectContext.ProjectSessionId,
-                    vistaArbol: treeControl,
-                    opcionesGantt: OpcionesReporteGantt,
-                    indicesRenglonesCriticos: indicesCriticos,
+                    projectSessionId: ProjectContext.ProjectSessionId,
+                    viewPresentation: treeControl,
+                    opcionesReportesGantt: OpcionesReporteGantt,
+                    actividadesCriticas: indicesCriticos,
                     mostrarRutaCritica: MostrarRutaCritica);
 
                 servicioReportes.PreparaReporte(renglones);

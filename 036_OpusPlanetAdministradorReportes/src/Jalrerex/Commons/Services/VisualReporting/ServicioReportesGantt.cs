@@ -31,7 +31,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
         private VinculosService vinculosService;
         private TreeControlPresentation viewPresentation;
         private ReporteGanttSistema reporte;
-        private OPUSGantt opusGantt;
+        private GanttChartView opusGantt;
         private bool mostrarRutaCritica;
         private string temaBarra;
 
@@ -58,7 +58,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
                                                                 "colManoDeObraSalarioBase" ,"colTotalManoDeObraSalarioBase" ,"colManoDeObraSalarioBaseCotizacion" ,"colTotalManoDeObraSalarioBaseCotizacion" ,"colManoDeObraSalarioGravable" ,"colTotalManoDeObraSalarioGravable",
                                                                 "colRendimiento", "colUEjecutoras", "colDiasCalendario", "colDiasTrabajables", "colEsfuerzo" };
 
-        public ServicioReportesGantt(ReporteGanttSistema reporte, OPUSGantt opusGantt, string projectSessionId, TreeControlPresentation viewPresentation, OpcionesReporteGantt opcionesReportesGantt, IList<int> actividadesCriticas, bool mostrarRutaCritica)
+        public ServicioReportesGantt(ReporteGanttSistema reporte, GanttChartView opusGantt, string projectSessionId, TreeControlPresentation viewPresentation, OpcionesReporteGantt opcionesReportesGantt, IList<int> actividadesCriticas, bool mostrarRutaCritica)
         {
             this.opusGantt = opusGantt;
             this.opcionesReporteGantt = opcionesReportesGantt;
@@ -409,7 +409,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
                 new PointF(0, rect.Height),
             };
 
-            cache.Graphics.FillPolygon(mostrarRutaCritica && esCritica ? opusGantt.CriticalWorkBrush : opusGantt.DefaultParentWorkBrush, points);
+            cache.Graphics.FillPolygon(mostrarRutaCritica && esCritica ? opusGantt.GanttChartArea.CriticalWorkBrush : opusGantt.GanttChartArea.DefaultParentWorkBrush, points);
             cache.Graphics.DrawPolygon(mostrarRutaCritica && esCritica ? opusGantt.CriticalPen : opusGantt.DefaultParentPen, points);
 
             // This reverses the translation from the start of the method; without it, every later
@@ -422,7 +422,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
             if (info.SplitParts == null)
             {
                 RectangleF rect = info.ShapeBounds;
-                cache.FillRectangle(mostrarRutaCritica && esCritica ? opusGantt.CriticalWorkBrush : opusGantt.DefaultWorkBrush, rect);
+                cache.FillRectangle(mostrarRutaCritica && esCritica ? opusGantt.GanttChartArea.CriticalWorkBrush : opusGantt.GanttChartArea.DefaultWorkBrush, rect);
                 cache.DrawRectangle(mostrarRutaCritica && esCritica ? opusGantt.CriticalPen : opusGantt.DefaultPen, rect);
                 return;
             }
@@ -438,7 +438,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
                     RectangleF rect = part.ShapeBounds;
                     y = rect.Y;
                     height = rect.Height;
-                    cache.FillRectangle(mostrarRutaCritica && esCritica ? opusGantt.CriticalWorkBrush : opusGantt.DefaultWorkBrush, rect);
+                    cache.FillRectangle(mostrarRutaCritica && esCritica ? opusGantt.GanttChartArea.CriticalWorkBrush : opusGantt.GanttChartArea.DefaultWorkBrush, rect);
                     cache.DrawRectangle(mostrarRutaCritica && esCritica ? opusGantt.CriticalPen : opusGantt.DefaultPen, rect);
                 }
                 else
@@ -446,7 +446,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
                     RectangleF rect = part.ShapeBounds;
                     rect.Y = y;
                     rect.Height = height;
-                    cache.DrawRectangle(opusGantt.DefaultPlannedInterruptionPen, rect);
+                    cache.DrawRectangle(opusGantt.GanttChartArea.DefaultPlannedInterruptionPen, rect);
                 }
             }
         }
