@@ -1,12 +1,15 @@
-using System.Collections.Generic;
+using System.Linq;
 using Castle.MicroKernel.Registration;
 using Castle.Windsor;
 using Jalrerex.Container;
 using JalreRex.Commons.Services;
+using Opus.BusinessComponents.Repositories;
+using Opus.BusinessComponents.Services;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Presupuesto.Sobrecostos;
 using Opus.BusinessDomain.Propuesta;
 using Opus.BusinessDomain.Recursos;
+using Opus.BusinessDomain.Repositories;
 using Opus.BusinessDomain.Services;
 using Xunit;
 
@@ -17,62 +20,62 @@ namespace Tests
     /// </summary>
     public class BudgetTests
     {
-        /// <summary>Overhead evaluation for a budget whose price footer has no lines.</summary>
-        private class SinSobrecostos : ICalculoSobrecostosService
+        /// <summary>The project of the session: the NHibernate repository reads none without a database.</summary>
+        private class ProyectoEnMemoria : NHProyectoPropuestaRepository, IProyectoPropuestaRepository
         {
-            public void InicializarSobrecostos(IList<Sobrecosto> sobrcostos) { }
-            public IList<Sobrecosto> EvaluarSobrecostos(RenglonDePresupuesto concepto, IList<IVariableSobrecosto> variables) => new List<Sobrecosto>();
-            public IList<Sobrecosto> CalcularSobrecostos(IList<Sobrecosto> sobrecostos, List<int> oIdsPresupuesto, decimal costoDirecto, decimal costoDirectoMn, decimal costoDirectoMe) => sobrecostos;
+            private readonly ProyectoPropuesta proyecto;
+            public ProyectoEnMemoria(ProyectoPropuesta proyecto) : base(null) { this.proyecto = proyecto; }
+            public new ProyectoPropuesta ObtenerProyectoPropuesta() => proyecto;
         }
 
         [Fact]
-        public void SheetTotalIsTheSumOfItsRowsQuantityTimesUnitCost()
+        public void SheetTotalAddsTheDefaultFootersOverheadsToEachRowsDirectCost()
         {
+            var proyecto = new ProyectoPropuestaFactory().CrearProyectoPropuestaBasica();
             var container = new WindsorContainer();
             container.Register(
                 Component.For<ISimpleExpressionEvaluator>().ImplementedBy<SimpleExpressionEvaluator>(),
-                Component.For<ICalculoSobrecostosService>().ImplementedBy<SinSobrecostos>());
+                Component.For<IProyectoPropuestaRepository>().Instance(new ProyectoEnMemoria(proyecto)),
+                Component.For<ICalculoSobrecostosService>().ImplementedBy<CalculoSobrecostosService>().Named("calculoSobrecostosService").LifestyleTransient());
             IocContainer.Instance.SetContainer(container);
             DecimalesInfoSingleton.InitializeDefaultDecInfo();
             var peso = new Moneda("MXN") { Nombre = "pesos", TipoDeCambio = 1m };
-            var info = new RecalculoInfo(DecimalesInfoSingleton.GetDecInfo(string.Empty), peso, peso, peso);
+            var dolar = new Moneda("USD") { Nombre = "dolares", TipoDeCambio = 20m };
+            var info = new RecalculoInfo(DecimalesInfoSingleton.GetDecInfo(string.Empty), peso, peso, dolar);
 
-            var proyecto = new ProyectoPropuestaFactory().CrearProyectoPropuestaBasica();
             var fabrica = new RecursoFactory();
-            RecursoConcepto Concepto(decimal cantidadCemento, decimal cantidadArena)
-            {
-                var cemento = fabrica.CrearRecurso(TipoDeRecurso.Material, proyecto);
-                cemento.EstablecerCostoBaseMonedaNacional(150.25m, info);
-                var arena = fabrica.CrearRecurso(TipoDeRecurso.Material, proyecto);
-                arena.EstablecerCostoBaseMonedaNacional(400m, info);
-                var concepto = (RecursoConcepto) fabrica.CrearRecurso(TipoDeRecurso.Concepto, proyecto);
-                concepto.Matriz.InsertarComponente(cemento, 0).ExpresionCantidad = cantidadCemento.ToString(System.Globalization.CultureInfo.InvariantCulture);
-                concepto.Matriz.InsertarComponente(arena, 1).ExpresionCantidad = cantidadArena.ToString(System.Globalization.CultureInfo.InvariantCulture);
-                concepto.RecalculaCostos(info);
-                return concepto;
-            }
+            var cemento = fabrica.CrearRecurso(TipoDeRecurso.Material, proyecto);
+            cemento.EstablecerCostoBaseMonedaNacional(200m, info);
+            var bomba = fabrica.CrearRecurso(TipoDeRecurso.Material, proyecto);
+            bomba.EstablecerCostoBaseMonedaExtranjera(10m, info);
+            var concepto = (RecursoConcepto) fabrica.CrearRecurso(TipoDeRecurso.Concepto, proyecto);
+            concepto.Matriz.InsertarComponente(cemento, 0).ExpresionCantidad = "1";
+            concepto.Matriz.InsertarComponente(bomba, 1).ExpresionCantidad = "1";
+            concepto.RecalculaCostos(info);
 
             var hoja = new HojaDePresupuesto();
             hoja.AgregarRenglonRaiz();
             var partida = hoja.CreaNuevoRenglon(TipoDeRenglonPresupuesto.Agrupador);
             partida.RenglonPadre = hoja.RenglonRaiz;
             hoja.Renglones.Add(partida);
-            foreach (var (cantidad, concepto) in new[] { ("10", Concepto(2m, 0.5m)), ("3.5", Concepto(1m, 0.25m)) })
-            {
-                var renglon = hoja.CreaNuevoRenglon(TipoDeRenglonPresupuesto.PrecioUnitario);
-                renglon.RenglonPadre = partida;
-                renglon.Nivel = 1;
-                renglon.AsignarMatriz(concepto);
-                renglon.EstablecerExpresionCantidad(cantidad);
-                hoja.Renglones.Add(renglon);
-            }
+            var renglon = hoja.CreaNuevoRenglon(TipoDeRenglonPresupuesto.PrecioUnitario);
+            renglon.RenglonPadre = partida;
+            renglon.Nivel = 1;
+            renglon.AsignarMatriz(concepto);
+            renglon.EstablecerExpresionCantidad("2");
+            hoja.Renglones.Add(renglon);
+            var indirectosDeOficina = hoja.Sobrecostos.Single(s => s.Nombre == "IO");
+            indirectosDeOficina.ValorMn = 10m;
+            indirectosDeOficina.ValorMe = 5m;
 
             hoja.CalcularTotal(new RenglonDePresupuestoOpcionesCalculo(true, true, false) { RecalculoInfo = info, ProjectSessionId = "presupuesto" });
 
-            // Unit costs: 2 x 150.25 + 0.5 x 400 = 500.50 and 150.25 + 0.25 x 400 = 250.25.
-            // Total: 10 x 500.50 + 3.5 x 250.25 = 5005.00 + 875.88 (875.875 half to even) = 5880.88.
-            Assert.Equal(5880.88m, hoja.ImporteTotal);
-            Assert.Equal(5880.88m, partida.Total);
+            // Direct cost 200 MXN + 10 USD x 20 = 400; IO = 10% of 200 + 5% of 10 USD = 20 + 0.50 x 20 = 30.
+            Assert.Equal(30m, renglon.Sobrecostos.Single(s => s.Nombre == "IO").ResultadoMo);
+            Assert.Equal(30m, renglon.Sobrecostos.Single(s => s.Nombre == "TOTAL").ResultadoMo);
+            Assert.Equal(430m, renglon.PrecioUnitario);
+            Assert.Equal(860m, hoja.ImporteTotal);
+            Assert.Equal(860m, partida.Total);
         }
 
         [Fact]
