@@ -5,6 +5,9 @@ using Jalrerex.Container;
 using JalreRex.Commons.Services;
 using Opus.BusinessComponents.Repositories;
 using Opus.BusinessComponents.Services;
+using Opus.BusinessComponents.Services.ExplosionDeInsumos;
+using Opus.BusinessDomain.ExplosionDeInsumos;
+using Opus.BusinessDomain.ExplosionDeInsumos.Interfaces;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Presupuesto.Sobrecostos;
 using Opus.BusinessDomain.Propuesta;
@@ -28,10 +31,12 @@ namespace Tests
             public new ProyectoPropuesta ObtenerProyectoPropuesta() => proyecto;
         }
 
-        [Fact]
-        public void SheetTotalAddsTheDefaultFootersOverheadsToEachRowsDirectCost()
+        private readonly ProyectoPropuesta proyecto = new ProyectoPropuestaFactory().CrearProyectoPropuestaBasica();
+        private readonly RecalculoInfo info;
+
+        /// <summary>The overhead service registered as App.config registers it; pesos, and dollars at 20.</summary>
+        public BudgetTests()
         {
-            var proyecto = new ProyectoPropuestaFactory().CrearProyectoPropuestaBasica();
             var container = new WindsorContainer();
             container.Register(
                 Component.For<ISimpleExpressionEvaluator>().ImplementedBy<SimpleExpressionEvaluator>(),
@@ -40,42 +45,90 @@ namespace Tests
             IocContainer.Instance.SetContainer(container);
             DecimalesInfoSingleton.InitializeDefaultDecInfo();
             var peso = new Moneda("MXN") { Nombre = "pesos", TipoDeCambio = 1m };
-            var dolar = new Moneda("USD") { Nombre = "dolares", TipoDeCambio = 20m };
-            var info = new RecalculoInfo(DecimalesInfoSingleton.GetDecInfo(string.Empty), peso, peso, dolar);
+            info = new RecalculoInfo(DecimalesInfoSingleton.GetDecInfo(string.Empty), peso, peso, new Moneda("USD") { Nombre = "dolares", TipoDeCambio = 20m });
+        }
 
-            var fabrica = new RecursoFactory();
-            var cemento = fabrica.CrearRecurso(TipoDeRecurso.Material, proyecto);
-            cemento.EstablecerCostoBaseMonedaNacional(200m, info);
-            var bomba = fabrica.CrearRecurso(TipoDeRecurso.Material, proyecto);
-            bomba.EstablecerCostoBaseMonedaExtranjera(10m, info);
-            var concepto = (RecursoConcepto) fabrica.CrearRecurso(TipoDeRecurso.Concepto, proyecto);
-            concepto.Matriz.InsertarComponente(cemento, 0).ExpresionCantidad = "1";
-            concepto.Matriz.InsertarComponente(bomba, 1).ExpresionCantidad = "1";
+        private Recurso Material(decimal costoMn, decimal costoMe)
+        {
+            var material = new RecursoFactory().CrearRecurso(TipoDeRecurso.Material, proyecto);
+            material.EstablecerCostoBaseMonedaNacional(costoMn, info);
+            material.EstablecerCostoBaseMonedaExtranjera(costoMe, info);
+            return material;
+        }
+
+        private RecursoConcepto Concepto(params (Recurso recurso, string cantidad)[] componentes)
+        {
+            var concepto = (RecursoConcepto) new RecursoFactory().CrearRecurso(TipoDeRecurso.Concepto, proyecto);
+            for (int i = 0; i < componentes.Length; i++)
+            {
+                concepto.Matriz.InsertarComponente(componentes[i].recurso, i).ExpresionCantidad = componentes[i].cantidad;
+            }
             concepto.RecalculaCostos(info);
+            return concepto;
+        }
 
+        /// <summary>A sheet of one group holding a unit-price row per concept.</summary>
+        private static HojaDePresupuesto Hoja(params (string cantidad, RecursoConcepto concepto)[] conceptos)
+        {
             var hoja = new HojaDePresupuesto();
             hoja.AgregarRenglonRaiz();
             var partida = hoja.CreaNuevoRenglon(TipoDeRenglonPresupuesto.Agrupador);
             partida.RenglonPadre = hoja.RenglonRaiz;
             hoja.Renglones.Add(partida);
-            var renglon = hoja.CreaNuevoRenglon(TipoDeRenglonPresupuesto.PrecioUnitario);
-            renglon.RenglonPadre = partida;
-            renglon.Nivel = 1;
-            renglon.AsignarMatriz(concepto);
-            renglon.EstablecerExpresionCantidad("2");
-            hoja.Renglones.Add(renglon);
+            foreach (var (cantidad, concepto) in conceptos)
+            {
+                var renglon = hoja.CreaNuevoRenglon(TipoDeRenglonPresupuesto.PrecioUnitario);
+                renglon.RenglonPadre = partida;
+                renglon.Nivel = 1;
+                renglon.AsignarMatriz(concepto);
+                renglon.EstablecerExpresionCantidad(cantidad);
+                hoja.Renglones.Add(renglon);
+            }
+            return hoja;
+        }
+
+        private void CalcularTotal(HojaDePresupuesto hoja)
+        {
+            hoja.CalcularTotal(new RenglonDePresupuestoOpcionesCalculo(true, true, false) { RecalculoInfo = info, ProjectSessionId = "presupuesto" });
+        }
+
+        [Fact]
+        public void SheetTotalAddsTheDefaultFootersOverheadsToEachRowsDirectCost()
+        {
+            var hoja = Hoja(("2", Concepto((Material(200m, 0m), "1"), (Material(0m, 10m), "1"))));
             var indirectosDeOficina = hoja.Sobrecostos.Single(s => s.Nombre == "IO");
             indirectosDeOficina.ValorMn = 10m;
             indirectosDeOficina.ValorMe = 5m;
 
-            hoja.CalcularTotal(new RenglonDePresupuestoOpcionesCalculo(true, true, false) { RecalculoInfo = info, ProjectSessionId = "presupuesto" });
+            CalcularTotal(hoja);
 
-            // Direct cost 200 MXN + 10 USD x 20 = 400; IO = 10% of 200 + 5% of 10 USD = 20 + 0.50 x 20 = 30.
+            // Direct cost 200 MXN + 10 USD x 20 = 400; IO = 10% of 200 + 5% of 10 USD = 20 + 0.50 x 20 = 30,
+            // the only charge with a percentage, so TOTAL = IO and the unit price is 430.
+            var renglon = hoja.Renglones.Last();
             Assert.Equal(30m, renglon.Sobrecostos.Single(s => s.Nombre == "IO").ResultadoMo);
             Assert.Equal(30m, renglon.Sobrecostos.Single(s => s.Nombre == "TOTAL").ResultadoMo);
             Assert.Equal(430m, renglon.PrecioUnitario);
             Assert.Equal(860m, hoja.ImporteTotal);
-            Assert.Equal(860m, partida.Total);
+            Assert.Equal(860m, hoja.Renglones[1].Total);
+        }
+
+        [Fact]
+        public void ExplosionGivesEachConceptOneDetailPerResourceAndTotalsTheSheetsDirectCost()
+        {
+            Recurso cemento = Material(150.25m, 0m), arena = Material(400m, 0m);
+            var hoja = Hoja(("10", Concepto((cemento, "2"), (arena, "0.5"))), ("3.5", Concepto((cemento, "1"), (arena, "0.25"))));
+            CalcularTotal(hoja);
+            var conceptos = hoja.Renglones.Where(r => r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario).ToList();
+
+            var explosion = new ServicioExplosionPorConcepto("presupuesto", new ParametrosDeExplosionArgs(NivelDeExplosion.RecursosBasicos))
+                .ExplotarConceptos(conceptos.Cast<IConceptoExplosionable>().ToList(), true, false);
+
+            // 10 x (2 cemento + 0.5 arena) and 3.5 x (1 cemento + 0.25 arena); 3.5 x 150.25 = 525.875 rounds to 525.88.
+            Assert.Equal(new[] { (cemento, 20m, 3005m), (arena, 5m, 2000m) }, conceptos[0].DetallesExplosionables.Select(d => ((Recurso) d.RecursoExplosionable, d.Cantidad, d.Importe)));
+            Assert.Equal(new[] { (cemento, 3.5m, 525.88m), (arena, 0.875m, 350m) }, conceptos[1].DetallesExplosionables.Select(d => ((Recurso) d.RecursoExplosionable, d.Cantidad, d.Importe)));
+            Assert.Equal(5880.88m, hoja.Renglones[1].TotalCostoDirecto);
+            Assert.Equal(5880.88m, explosion.ImporteExplosion);
+            Assert.Equal(5880.88m, hoja.ImporteExplosion);
         }
 
         [Fact]
