@@ -179,7 +179,7 @@ namespace JalreRex.Presentation
                                           presentationPath, out fileName))
             {
                 // Creates a wait cursor helper without keeping or disposing the instance.
-                new WaitCursorUtil();
+                new JalreRex.Gui.WaitCursor();
 
                 // A false result only means the chosen file was not found; other load failures
                 // surface as exceptions.

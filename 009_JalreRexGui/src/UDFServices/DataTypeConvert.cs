@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using JalreRex.Commons.Services.DbAccess;
+using DataTypeInfo = JalreRex.Windows.UserInterfaceControls.AduService.DataTypeInfo;
 
 namespace JalreRex.Gui.UDFServices
 {
@@ -26,7 +27,7 @@ namespace JalreRex.Gui.UDFServices
         };
 
         /// <summary>
-        /// The catalogue's types, its description as the alias and its type name as the name.
+        /// The catalogue's types, each with its description and its type name.
         /// </summary>
         public static List<DataTypeInfo> GetAvaiableTypes()
         {

@@ -12,6 +12,7 @@ using DevExpress.XtraLayout;
 
 using JalreRex.Data.Services.UserDefinedFields;
 using EditColumnController = JalreRex.Windows.UserInterfaceControls.AduService.EditColumnController;
+using DataTypeInfo = JalreRex.Windows.UserInterfaceControls.AduService.DataTypeInfo;
 using System.Collections.Generic;
 
 namespace JalreRex.Gui.UDFServices
@@ -171,14 +172,14 @@ namespace JalreRex.Gui.UDFServices
         }
 
         /// <summary>
-        /// Alias is shown and Name is stored, so EditValue holds the type's Name. The first
+        /// The description is shown and the type name is stored, so EditValue holds the type's name. The first
         /// generated column is sorted ascending.
         /// </summary>
         private void LoadTypesList(List<DataTypeInfo> types)
         {
             lookUpEditType.Properties.DataSource = types;
-            lookUpEditType.Properties.DisplayMember = "Alias";
-            lookUpEditType.Properties.ValueMember = "Name";
+            lookUpEditType.Properties.DisplayMember = "DisplayName";
+            lookUpEditType.Properties.ValueMember = "TypeName";
             lookUpEditType.Properties.PopulateColumns();
             LookUpColumnInfo column0 = lookUpEditType.Properties.Columns[0];
             column0.SortOrder = ColumnSortOrder.Ascending;

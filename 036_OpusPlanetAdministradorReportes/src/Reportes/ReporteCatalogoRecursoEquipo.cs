@@ -241,14 +241,14 @@ namespace Opus.Planet.AdministradorReportes.Reportes
          this.ComposicionDeInsumo.Description = "Composicion de insumos";
          this.ComposicionDeInsumo.Name = "ComposicionDeInsumo";
          this.ComposicionDeInsumo.Type = typeof(ERRecursosComposicion);
-         this.ComposicionDeInsumo.ValueInfo = "Todos";
+         this.ComposicionDeInsumo.ValueInfo = "Ambos";
          // 
          // Agrupacion
          // 
          this.Agrupacion.Description = "Agrupar por";
          this.Agrupacion.Name = "Agrupacion";
          this.Agrupacion.Type = typeof(ERRecursosAgrupacion);
-         this.Agrupacion.ValueInfo = "SinAgrupar";
+         this.Agrupacion.ValueInfo = "ETipoAgrupacion.SinAgrupar";
          // 
          // Orden
          // 

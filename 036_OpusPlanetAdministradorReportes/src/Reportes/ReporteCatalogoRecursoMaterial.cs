@@ -166,12 +166,12 @@ namespace Opus.Planet.AdministradorReportes.Reportes
             this.ComposicionDeInsumo.Description = "Composición de insumos";
             this.ComposicionDeInsumo.Name = "ComposicionDeInsumo";
             this.ComposicionDeInsumo.Type = typeof(ERRecursosComposicion);
-            this.ComposicionDeInsumo.ValueInfo = "Todos";
+            this.ComposicionDeInsumo.ValueInfo = "Ambos";
             // Agrupacion
             this.Agrupacion.Description = "Agrupar por";
             this.Agrupacion.Name = "Agrupacion";
             this.Agrupacion.Type = typeof(ERRecursosAgrupacion);
-            this.Agrupacion.ValueInfo = "SinAgrupar";
+            this.Agrupacion.ValueInfo = "ETipoAgrupacion.SinAgrupar";
             // Orden
             this.Orden.Description = "Ordenar por";
             this.Orden.Name = "Orden";

@@ -272,7 +272,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 			this.Agrupacion.Description = "Agrupar por";
 			this.Agrupacion.Name = "Agrupacion";
 			this.Agrupacion.Type = typeof(ERRecursosAgrupacion);
-			this.Agrupacion.ValueInfo = "SinAgrupar";
+			this.Agrupacion.ValueInfo = "ETipoAgrupacion.SinAgrupar";
 			// 
 			// EncabezadoDeAgrupacion
 			// 

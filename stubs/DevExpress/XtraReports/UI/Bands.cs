@@ -14,10 +14,6 @@ namespace DevExpress.XtraReports.UI
 
     public enum PageBreak { None, BeforeBand, BeforeBandExceptFirstEntry, AfterBand, AfterBandExceptLastEntry }
 
-    public enum GroupUnion { None, WholePage, WithFirstDetail }
-
-    public enum GroupFooterUnion { None, WithLastDetail }
-
     public abstract class Band : XRControl
     {
         protected Band()
@@ -86,13 +82,11 @@ namespace DevExpress.XtraReports.UI
     {
         public override BandKind BandKind => BandKind.GroupHeader;
         public GroupFieldCollection GroupFields { get; } = new GroupFieldCollection();
-        public GroupUnion GroupUnion { get; set; }
     }
 
     public class GroupFooterBand : GroupBand
     {
         public override BandKind BandKind => BandKind.GroupFooter;
-        public GroupFooterUnion GroupUnion { get; set; }
         public bool PrintAtBottom { get; set; }
     }
 

@@ -164,12 +164,6 @@ namespace DevExpress.XtraReports.UI
     {
     }
 
-    public class XRLine : XRControl
-    {
-        public int LineWidth { get; set; } = 1;
-        public System.Drawing.Drawing2D.DashStyle LineStyle { get; set; }
-    }
-
     public class XRShape : XRControl
     {
         public int LineWidth { get; set; } = 1;
