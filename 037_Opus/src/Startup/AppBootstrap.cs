@@ -1,4 +1,5 @@
 using System;
+using DevExpress.XtraEditors;
 using OpusExport;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
@@ -14,6 +15,7 @@ namespace Startup
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 			Bootstrap.StartupGuard.DoNothing();
+			Application.ThreadException += (sender, e) => XtraMessageBox.Show(e.Exception.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			Application.Run(new OpusExportForm(args[0]));
 		}
 	}
