@@ -17,7 +17,7 @@ namespace Tests
         private const string ProjectDatabase = "Proyecto Prueba";
         private static readonly Lazy<string> Project = new Lazy<string>(CreateProject);
 
-        private static string ConnectionString(string database)
+        internal static string ConnectionString(string database)
         {
             return new SqlConnectionStringBuilder
             {
@@ -83,7 +83,7 @@ namespace Tests
             }
         }
 
-        private static object Call(object target, string method, params object[] arguments)
+        internal static object Call(object target, string method, params object[] arguments)
         {
             try
             {
