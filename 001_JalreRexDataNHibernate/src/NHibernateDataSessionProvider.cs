@@ -11,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Xml;
 
@@ -35,6 +36,7 @@ namespace JalreRex.Dao
             if (dalParameters == null)
                 return;
 
+            this.connectionString = dalParameters.ConnectionString;
             this.sessionFactory = LoadSessionFactoryWithAdus(dalParameters, xmlDynamicComponents);
         }
 
@@ -174,10 +176,22 @@ namespace JalreRex.Dao
         [MethodImpl(MethodImplOptions.NoInlining)]
         static ISessionFactory LoadSessionFactoryWithAdus(DalServiceParameters dalServiceParameters, IEnumerable<XmlDocument> xmlDynamicComponents)
         {
-            // Mappings come from the assembly named in the parameters. The factory also runs the
-            // startup schema check, so construction can reach the database.
+            // The configuration file, the session's connection string, the named mapping resources
+            // and the mappings of the assembly named in the parameters, each where it is set. The
+            // factory also runs the startup schema check, so construction can reach the database.
             var configuration = new Configuration();
-            configuration.AddAssembly(dalServiceParameters.AssemblyName);
+            if (!string.IsNullOrEmpty(dalServiceParameters.NHConfigFileName))
+                configuration.Configure(dalServiceParameters.NHConfigFileName);
+            if (!string.IsNullOrEmpty(dalServiceParameters.ConnectionString))
+                configuration.SetProperty(NHibernate.Cfg.Environment.ConnectionString, dalServiceParameters.ConnectionString);
+            if (dalServiceParameters.MappingFiles != null && dalServiceParameters.MappingFiles.Length > 0)
+            {
+                var mappingsAssembly = Assembly.Load(dalServiceParameters.MappingFilesAssembly);
+                foreach (var mappingFile in dalServiceParameters.MappingFiles)
+                    configuration.AddResource(dalServiceParameters.MappingFilesAssembly + "." + mappingFile, mappingsAssembly);
+            }
+            if (!string.IsNullOrEmpty(dalServiceParameters.AssemblyName))
+                configuration.AddAssembly(dalServiceParameters.AssemblyName);
 
             if (xmlDynamicComponents != null)
                 configuration = xmlDynamicComponents.Aggregate(configuration, (current, document) => { current.AddDocument(document); return current; });

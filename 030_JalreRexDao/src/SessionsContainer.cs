@@ -20,7 +20,7 @@ namespace JalreRex.Dao
         public IDataSessionProvider CreateProvider(string id, DalServiceParameters dalParameters,
             List<XmlDocument> mappings)
         {
-            return null;
+            return Keep(id, new DataSessionProviderSingleThread(dalParameters, mappings));
         }
 
         /// <summary>
@@ -31,7 +31,16 @@ namespace JalreRex.Dao
         /// <returns>New created instance of ISessionProvider</returns>
         public IDataSessionProvider CreateProvider(string id, Configuration config)
         {
-            return null;
+            return Keep(id, new DataSessionProviderSingleThread(id, config));
+        }
+
+        /// <summary>
+        /// The provider last created under an id is the one the container hands out for it.
+        /// </summary>
+        private IDataSessionProvider Keep(string id, IDataSessionProvider provider)
+        {
+            Items[id] = provider;
+            return provider;
         }
 
         /// <summary>
@@ -43,6 +52,12 @@ namespace JalreRex.Dao
         /// </remarks>
         public override void Release(string id)
         {
+            // Removed first so the container never hands out a disposed provider.
+            if (!Contains(id))
+                return;
+            var provider = GetItem(id);
+            Items.Remove(id);
+            provider.Dispose();
         }
 
         /// <summary>

@@ -13,11 +13,23 @@ namespace Opus.BusinessComponents.Repositories
     /// </summary>
     public class NHBaseRepository
     {
-        protected IDataSessionProvider SessionProvider { get; set; }
+        private IDataSessionProvider sessionProvider;
+
+        /// <summary>
+        /// The provider kept in the sessions container under the project session id, taken on first
+        /// use (the project's data session is built when its context first asks for it).
+        /// </summary>
+        protected IDataSessionProvider SessionProvider
+        {
+            get { return sessionProvider ?? (sessionProvider = Contracts.DalFactory.GetDataSessionProvider(ProjectId)); }
+            set { sessionProvider = value; }
+        }
+
         protected string ProjectId { get; set; }
 
         public NHBaseRepository(string projectSessionId)
         {
+            ProjectId = projectSessionId;
         }
 
         private ISession session;
