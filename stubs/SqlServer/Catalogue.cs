@@ -34,6 +34,13 @@ CREATE OR REPLACE FUNCTION db_id(text) RETURNS integer LANGUAGE sql STABLE
   AS $$ SELECT database_id FROM sys.databases WHERE name = $1::citext $$;
 CREATE OR REPLACE FUNCTION db_id() RETURNS integer LANGUAGE sql STABLE AS $$ SELECT db_id(db_name()) $$;
 CREATE OR REPLACE VIEW sys.sysdatabases AS SELECT name, database_id AS dbid FROM sys.databases;
+-- what 014's backup and restore ask of the server: its version and one data and one log file a database
+CREATE OR REPLACE FUNCTION serverproperty(text) RETURNS text LANGUAGE sql IMMUTABLE
+  AS $$ SELECT CASE lower($1) WHEN 'productversion' THEN '16.0.4096.0' END $$;
+CREATE OR REPLACE VIEW sys.master_files AS
+  SELECT CASE p.datname WHEN 'postgres' THEN 1 ELSE p.oid::integer END AS database_id, f.file_id, f.type,
+    (current_setting('data_directory') || CASE f.type WHEN 0 THEN '/base/' || p.oid ELSE '/pg_wal' END)::citext AS physical_name
+  FROM pg_database p CROSS JOIN (VALUES (1, 0), (2, 1)) AS f(file_id, type) WHERE NOT p.datistemplate;
 CREATE OR REPLACE VIEW sys.objects AS
   SELECT c.oid::integer AS object_id, COALESCE(obj_description(c.oid, 'pg_class'), c.relname)::citext AS name,
     CASE c.relkind WHEN 'v' THEN 'V' ELSE 'U' END AS type, 0 AS parent_object_id

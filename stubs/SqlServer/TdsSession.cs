@@ -12,7 +12,7 @@ using NpgsqlTypes;
 
 namespace SqlServer
 {
-    public class TdsSession
+    public partial class TdsSession
     {
         private const string ServerName = "SQLSERVER";
         private static readonly HashSet<string> PreparedDatabases = new HashSet<string>();
@@ -217,7 +217,8 @@ namespace SqlServer
             }
             catch (Exception) { }
             transaction = null;
-            if (database != loginDatabase) Open(loginDatabase);
+            // a restore (DROP DATABASE ... WITH (FORCE)) closes the connections to the database it replaces
+            if (database != loginDatabase || connection.State != System.Data.ConnectionState.Open) Open(loginDatabase);
         }
 
         private void Batch(byte[] data, TdsWriter response)
@@ -229,6 +230,7 @@ namespace SqlServer
 
         private void Execute(string sql, List<NpgsqlParameter> parameters, TdsWriter response, byte done)
         {
+            if (BackupOrRestore(sql, parameters, response, done)) return;
             var statements = Translator.Translate(sql);
             if (statements.Count == 0) response.DoneToken(done, 0, 0);
             for (int s = 0; s < statements.Count; s++)
