@@ -3,7 +3,7 @@ namespace Jalrerex.Commons.Services.Utility.DataBaseManagement
     using System;
 
     /// <summary>
-    /// El servidor no puede leer el respaldo: lo escribió una versión de SQL Server más reciente.
+    /// El servidor no puede leer el respaldo: lo escribió una versión de SQL Server más reciente, o no es un respaldo.
     /// </summary>
     public class IncompatibleBackupException : Exception
     {

@@ -261,19 +261,28 @@ namespace Jalrerex.Commons.Services.Utility.DataBaseManagement
         /// </summary>
         public string ObtenerVersionCompatibleConServidor(string rutaDeRespaldo)
         {
+            using (SqlConnection conexion = GetSqlConnection(infoConexionActual))
+            using (SqlCommand comando = new SqlCommand("RESTORE HEADERONLY FROM DISK = @ruta", conexion))
+            {
+                comando.Parameters.AddWithValue("@ruta", rutaDeRespaldo);
+                conexion.Open();
+                using (SqlDataReader lector = LeerRespaldo(comando))
+                {
+                    lector.Read();
+                    return ObtenerVersionCompatibleConServidor(Tuple.Create(Convert.ToInt32(lector["SoftwareVersionMajor"]), Convert.ToInt32(lector["SoftwareVersionMinor"])));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Lee el encabezado o la lista de archivos del respaldo; si el servidor no puede leerlo
+        /// lanza IncompatibleBackupException.
+        /// </summary>
+        private static SqlDataReader LeerRespaldo(SqlCommand comando)
+        {
             try
             {
-                using (SqlConnection conexion = GetSqlConnection(infoConexionActual))
-                using (SqlCommand comando = new SqlCommand("RESTORE HEADERONLY FROM DISK = @ruta", conexion))
-                {
-                    comando.Parameters.AddWithValue("@ruta", rutaDeRespaldo);
-                    conexion.Open();
-                    using (SqlDataReader lector = comando.ExecuteReader())
-                    {
-                        lector.Read();
-                        return ObtenerVersionCompatibleConServidor(Tuple.Create(Convert.ToInt32(lector["SoftwareVersionMajor"]), Convert.ToInt32(lector["SoftwareVersionMinor"])));
-                    }
-                }
+                return comando.ExecuteReader();
             }
             catch (SqlException ex) when (ex.Number == ErrorRespaldoDeVersionIncompatible)
             {
@@ -319,7 +328,7 @@ namespace Jalrerex.Commons.Services.Utility.DataBaseManagement
                     using (SqlCommand comando = new SqlCommand("RESTORE FILELISTONLY FROM DISK = @ruta", conexion))
                     {
                         comando.Parameters.AddWithValue("@ruta", backupLocation);
-                        using (SqlDataReader lector = comando.ExecuteReader())
+                        using (SqlDataReader lector = LeerRespaldo(comando))
                         {
                             for (int i = 0; lector.Read(); i++)
                             {
@@ -373,9 +382,10 @@ namespace Jalrerex.Commons.Services.Utility.DataBaseManagement
         }
 
         /// <summary>
-        /// Número del error de SQL Server cuando el respaldo viene de una versión que este servidor no lee.
+        /// Número del error de SQL Server cuando no puede leer el respaldo: lo escribió una versión
+        /// que este servidor no lee, o el archivo no es un respaldo.
         /// </summary>
-        private const int ErrorRespaldoDeVersionIncompatible = 3169;
+        private const int ErrorRespaldoDeVersionIncompatible = 3241;
 
         private bool ExisteBaseDeDatos(string databaseName)
         {
