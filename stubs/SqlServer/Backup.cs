@@ -27,6 +27,19 @@ namespace SqlServer
             RegexOptions.IgnoreCase | RegexOptions.Singleline);
         private static readonly Regex Move = new Regex(@"\bMOVE\s+(?<logical>" + Operand + @")\s+TO\s+" + Operand, RegexOptions.IgnoreCase);
 
+        // Restores so far, and those this session has seen: a restore ends the connections to the
+        // database it replaces, so a pooled session opens its database again on its next reset.
+        private static int restores;
+        private int restoresSeen;
+
+        private bool RestoredSinceLastReset()
+        {
+            int now = restores;
+            if (now == restoresSeen) return false;
+            restoresSeen = now;
+            return true;
+        }
+
         // Runs the batch when it is one backup or restore statement; false when it is none.
         private bool BackupOrRestore(string sql, List<NpgsqlParameter> parameters, TdsWriter response, byte done)
         {
@@ -116,14 +129,15 @@ namespace SqlServer
                 }
                 using (var create = new NpgsqlCommand("CREATE DATABASE \"" + database.Replace("\"", "\"\"") + "\"", admin)) create.ExecuteNonQuery();
             }
-            // The dump brings the catalogue views with it; the first use prepares the rest again.
-            lock (PreparedDatabases) PreparedDatabases.Remove(database);
-            CatalogueNames.TryRemove(database, out _);
             using (var file = File.OpenRead(path))
             {
                 file.Position = start;
                 PostgresTool("pg_restore", database, file, null, "--no-owner", "--no-acl", "--exit-on-error");
             }
+            // The dump brings the catalogue views with it; the first use prepares the rest again.
+            lock (PreparedDatabases) PreparedDatabases.Remove(database);
+            CatalogueNames.TryRemove(database, out _);
+            System.Threading.Interlocked.Increment(ref restores);
         }
 
         // The version and database written at the head of a backup, and where the dump starts;

@@ -217,8 +217,7 @@ namespace SqlServer
             }
             catch (Exception) { }
             transaction = null;
-            // a restore (DROP DATABASE ... WITH (FORCE)) closes the connections to the database it replaces
-            if (database != loginDatabase || connection.State != System.Data.ConnectionState.Open) Open(loginDatabase);
+            if (database != loginDatabase || RestoredSinceLastReset()) Open(loginDatabase);
         }
 
         private void Batch(byte[] data, TdsWriter response)
