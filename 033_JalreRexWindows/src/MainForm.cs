@@ -185,11 +185,15 @@ namespace JalreRex.Windows
         }
 
         /// <summary>
-        /// El grupo de CommandGlobalVentanasMosaicoHorizontal es "Ventanas"; los comandos sin ese
-        /// prefijo van a "Comandos".
+        /// El grupo de CommandGlobalVentanasMosaicoHorizontal es "Ventanas", el de
+        /// CommandProyectoRespaldar "Proyecto" (donde va Abrir obra); los demás van a "Comandos".
         /// </summary>
         private static string ObtenerGrupo(string nombreClase)
         {
+            if (nombreClase.StartsWith("CommandProyecto"))
+            {
+                return "Proyecto";
+            }
             if (!nombreClase.StartsWith(PrefijoComandoGlobal))
             {
                 return "Comandos";
