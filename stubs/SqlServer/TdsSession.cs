@@ -293,6 +293,7 @@ namespace SqlServer
                             if (found == null) throw new SqlServerException(3701, "Cannot drop the database '" + statement.Name + "', because it does not exist or you do not have permission.");
                             NpgsqlConnection.ClearAllPools();
                             sql = "DROP DATABASE \"" + found.Replace("\"", "\"\"") + "\" WITH (FORCE)";
+                            lock (PreparedDatabases) PreparedDatabases.Remove(found);  // one made again under this name is prepared again
                         }
                         using (var command = new NpgsqlCommand(sql, admin)) command.ExecuteNonQuery();
                     }
