@@ -1,5 +1,7 @@
 using System;
+using System.Configuration;
 using System.Windows.Forms;
+using CatalogoGeneral.Utils;
 using Castle.Windsor;
 using Jalrerex.Container;
 using JalreRex.Windows;
@@ -18,6 +20,9 @@ public static class Program
     [STAThread]
     public static void Main()
     {
+        // La llave con que se cifran las credenciales y los parámetros es la de esta instalación.
+        EncryptionService.Key = ConfigurationManager.AppSettings["EncryptionServiceKey"];
+        EncryptionService.IV = ConfigurationManager.AppSettings["EncryptionServiceIV"];
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
         Application.Run(new MainForm(Container));

@@ -22,6 +22,9 @@ namespace AddinReporteadorControl2022 {
         {
             Application.EnableVisualStyles();
             System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("es");
+            // The key with which the main program encrypted the credentials of the project to report on.
+            CatalogoGeneral.Utils.EncryptionService.Key = System.Configuration.ConfigurationManager.AppSettings["EncryptionServiceKey"];
+            CatalogoGeneral.Utils.EncryptionService.IV = System.Configuration.ConfigurationManager.AppSettings["EncryptionServiceIV"];
             InitializeComponent();
         }
         
