@@ -1,5 +1,5 @@
-// Stand-in for Add-in Express (AddinExpress.XL): a task pane, here a form; showing it raises
-// ADXBeforeTaskPaneShow first, as the Excel host would before docking it.
+// Stand-in for Add-in Express (AddinExpress.XL): a task pane, here a form that the task-pane manager
+// docks in an Excel window; showing it raises ADXBeforeTaskPaneShow first.
 using System.Windows.Forms;
 
 namespace AddinExpress.XL
@@ -8,7 +8,7 @@ namespace AddinExpress.XL
     {
         public event ADXBeforeTaskPaneShowEventHandler ADXBeforeTaskPaneShow;
 
-        /// <summary>The Excel application object; null here, where no Excel host runs the pane.</summary>
+        /// <summary>The Excel application object, set by the task-pane manager that creates the pane.</summary>
         public object ExcelAppObj { get; set; }
 
         protected override void SetVisibleCore(bool value)

@@ -1,25 +1,26 @@
 // Stand-in for Microsoft.Office.Interop.Excel (the Excel host, not available here).
-using System.Collections.Generic;
 using System.IO;
+using NPOI.SS.UserModel;
 
 namespace Microsoft.Office.Interop.Excel
 {
     public class Workbooks
     {
-        private readonly List<_Workbook> opened = new List<_Workbook>();
+        private readonly Application application;
 
-        /// <summary>Opens the workbook of an existing file; the file itself is not read.</summary>
+        internal Workbooks(Application application)
+        {
+            this.application = application;
+        }
+
+        /// <summary>Opens the workbook of a file (.xls or .xlsx), read whole; A1 of its active sheet becomes the active cell.</summary>
         public _Workbook Open(string Filename, object UpdateLinks = null, object ReadOnly = null, object Format = null, object Password = null,
             object WriteResPassword = null, object IgnoreReadOnlyRecommended = null, object Origin = null, object Delimiter = null,
             object Editable = null, object Notify = null, object Converter = null, object AddToMru = null, object Local = null, object CorruptLoad = null)
         {
-            if (!File.Exists(Filename))
-                throw new FileNotFoundException(Filename);
-            var workbook = new _Workbook(Filename);
-            opened.Add(workbook);
+            var workbook = new _Workbook(application, Filename, WorkbookFactory.Create(new MemoryStream(File.ReadAllBytes(Filename))));
+            application.ActiveCell = ((Worksheet)workbook.ActiveSheet).Cells[1, 1];
             return workbook;
         }
-
-        public int Count => opened.Count;
     }
 }
