@@ -57,7 +57,8 @@ namespace AddinReporteadorControl2022
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal void CreateDomainContext(System.Collections.Generic.Dictionary<string, object> customParams)
         {
-            if(customParams!=null)
+            // No custom parameters (none, or an empty dictionary as ReportDesignerParams starts with): no project to connect to.
+            if(customParams!=null && customParams.Count > 0)
             {
                 Castle.Windsor.IWindsorContainer container = new Castle.Windsor.WindsorContainer();
                                 

@@ -12,8 +12,9 @@ namespace Opus.Control.Config.Installers
     {
         /// <summary>
         /// Mapping file names handed to NHibernateConfigInfo as MappingFiles, paired with the
-        /// MappingFilesAssembly value "Opus.Control.Domain". The same array instance is given to
-        /// every NHibernateConfigInfo this container resolves.
+        /// MappingFilesAssembly value "App", the assembly that holds the Control domain and its
+        /// mappings. The same array instance is given to every NHibernateConfigInfo this container
+        /// resolves.
         /// </summary>
         private readonly string[] mappings =
                 new[] {          
@@ -100,8 +101,8 @@ namespace Opus.Control.Config.Installers
                         Component
                             .For<JalreRex.Windows.Core.Configuration.NHibernateConfigInfo>()
                             .DependsOn(Property.ForKey("NHibernateConfigPath").Eq("hibernate.cfg.xml"),
-                                       Property.ForKey("EntitiesAssemblyName").Eq("Opus.Control.Domain"),
-                                       Property.ForKey("MappingFilesAssembly").Eq("Opus.Control.Domain"),
+                                       Property.ForKey("EntitiesAssemblyName").Eq("App"),
+                                       Property.ForKey("MappingFilesAssembly").Eq("App"),
                                        Property.ForKey("MappingFiles").Eq(this.mappings)
                                        )
                             .Named("nHibernateConfigInfo")
