@@ -678,6 +678,9 @@ namespace DevExpress.XtraTreeList
             }
             if (hit.Node != null)
             {
+                // The node is focused before the selection changes, so SelectionChanged handlers read the clicked node as focused.
+                bool wasFocused = hit.Node == focusedNode && hit.Column == focusedColumn;
+                SetFocusedNode(hit.Node);
                 if (OptionsSelection.MultiSelect && (ModifierKeys & Keys.Control) == Keys.Control && e.Button == MouseButtons.Left)
                 {
                     if (hit.Node.Selected)
@@ -693,8 +696,6 @@ namespace DevExpress.XtraTreeList
                 {
                     Selection.Set(new[] { hit.Node });
                 }
-                bool wasFocused = hit.Node == focusedNode && hit.Column == focusedColumn;
-                SetFocusedNode(hit.Node);
                 if (hit.Column != null)
                 {
                     FocusedColumn = hit.Column;
