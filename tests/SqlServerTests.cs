@@ -15,7 +15,7 @@ namespace Tests
     public class SqlServerTests
     {
         private const string ProjectDatabase = "Proyecto Prueba";
-        private static readonly Lazy<string> Project = new Lazy<string>(CreateProject);
+        internal static readonly Lazy<string> Project = new Lazy<string>(CreateProject);
 
         private static string ConnectionString(string database)
         {
