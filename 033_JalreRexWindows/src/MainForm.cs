@@ -33,6 +33,7 @@ namespace JalreRex.Windows
     public class MainForm : Form, IMainForm
     {
         private const string PrefijoComandoGlobal = "CommandGlobal";
+        private const string PrefijoComandoProyecto = "CommandProyecto";
 
         private readonly BarManager barManager;
         private readonly CommandProvider commandProvider;
@@ -185,12 +186,12 @@ namespace JalreRex.Windows
         }
 
         /// <summary>
-        /// El grupo de CommandGlobalVentanasMosaicoHorizontal es "Ventanas", el de
-        /// CommandProyectoRespaldar "Proyecto" (donde va Abrir obra); los demás van a "Comandos".
+        /// El grupo de CommandGlobalVentanasMosaicoHorizontal es "Ventanas" y el de los
+        /// CommandProyecto*, "Proyecto"; los demás comandos van a "Comandos".
         /// </summary>
         private static string ObtenerGrupo(string nombreClase)
         {
-            if (nombreClase.StartsWith("CommandProyecto"))
+            if (nombreClase.StartsWith(PrefijoComandoProyecto))
             {
                 return "Proyecto";
             }
