@@ -291,6 +291,8 @@ namespace SqlServer
                             }
                             if (found == null) throw new SqlServerException(3701, "Cannot drop the database '" + statement.Name + "', because it does not exist or you do not have permission.");
                             NpgsqlConnection.ClearAllPools();
+                            // A database made again under this name is prepared again (its catalogue views).
+                            lock (PreparedDatabases) PreparedDatabases.Remove(found);
                             sql = "DROP DATABASE \"" + found.Replace("\"", "\"\"") + "\" WITH (FORCE)";
                         }
                         using (var command = new NpgsqlCommand(sql, admin)) command.ExecuteNonQuery();
