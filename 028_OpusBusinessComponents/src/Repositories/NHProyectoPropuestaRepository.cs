@@ -6,6 +6,8 @@ using Opus.BusinessDomain;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
+using NHibernate.Linq;
 using NHibernate;
 using NHibernate.Criterion;
 using JalreRex.Dao;
@@ -28,9 +30,12 @@ namespace Opus.BusinessComponents.Repositories
             return null;
         }
 
+        /// <summary>
+        /// The project of the session's database (it holds one).
+        /// </summary>
         public ProyectoPropuesta ObtenerProyectoPropuesta()
         {
-            return null;
+            return Session.Query<ProyectoPropuesta>().FirstOrDefault();
         }
 
         /// <summary>
@@ -66,12 +71,12 @@ namespace Opus.BusinessComponents.Repositories
 
         public RecalculoInfo ObtenerInformacionDeRecalculo()
         {
-            return null;
+            return ObtenerProyectoPropuesta().ObtenerInformacionDeRecalculo();
         }
 
         public CalculosDecimalesInfo ObtenerInformacionDeDecimales()
         {
-            return null;
+            return ObtenerProyectoPropuesta().ObtenerInformacionDeDecimales();
         }
 
         public ConfiguracionExplosion ObtenerInformacionDeExplosion()
@@ -96,7 +101,7 @@ namespace Opus.BusinessComponents.Repositories
 
         public ConfiguracionCalculoIndirectos ObtenerConfiguracionIndirectos()
         {
-            return null;
+            return ObtenerProyectoPropuesta().ConfiguracionDeGastosIndirectos;
         }
 
         /// <summary>
@@ -129,7 +134,8 @@ namespace Opus.BusinessComponents.Repositories
         /// </summary>
         public Rango<DateTime> ObtenerRangoDeFechaDelProgramaDeObra()
         {
-            return null;
+            var proyecto = ObtenerProyectoPropuesta();
+            return new Rango<DateTime>(proyecto.FechaInicioProgramaDeObra, proyecto.FechaFinProgramaDeObra);
         }
 
         public Rango<DateTime> ObtenerRangoDeFechasDelCalculoDeIndirectos()
@@ -153,7 +159,7 @@ namespace Opus.BusinessComponents.Repositories
 
         public string ObtenerNombreDeImpuesto()
         {
-            return null;
+            return ObtenerProyectoPropuesta().ConfiguracionDeCalculos.NombreImpuesto;
         }
 
         public decimal ObtenerPorcentajeSobreNomina()
@@ -212,14 +218,17 @@ namespace Opus.BusinessComponents.Repositories
             return null;
         }
 
+        /// <summary>
+        /// The client's and the bidder's logos as their Base64 attachments.
+        /// </summary>
         public string ObtenerClienteLogotipo()
         {
-            return null;
+            return ObtenerProyectoPropuesta().Cliente?.LogotipoAdjunto;
         }
 
         public string ObtenerConcursanteLogotipo()
         {
-            return null;
+            return ObtenerProyectoPropuesta().Concursante?.LogotipoAdjunto;
         }
 
         public ProyectoPropuesta ObtenerProyectoPropuestaParaFsr()
