@@ -154,7 +154,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 		{
 			List<object> z = new List<object> {
 				Path.GetFileName(fileName),
-				Path.GetFullPath(fileName).ToUpper(),
+				Path.GetFullPath(fileName),
 				TipoItem.Archivo
 			};
 			OnBeforeCreateNode(z, Path.GetFullPath(fileName));
@@ -168,7 +168,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 		{
 			List<object> z = new List<object> {
 				Path.GetFileName(pathName),
-				Path.GetFullPath(pathName).ToUpper(),
+				Path.GetFullPath(pathName),
 				TipoItem.Carpeta
 			};
 			OnBeforeCreateNode(z, Path.GetFullPath(pathName));
@@ -183,7 +183,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 		{
 			List<object> z = new List<object> {
 				pathName,
-				pathName.ToUpper(),
+				pathName,
 				TipoItem.Carpeta
 			};
 			OnBeforeCreateNode(z, pathName);
@@ -441,9 +441,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 
 		private void fsw_Deleted(object sender, FileSystemEventArgs e)
 		{
-			// Nodes store FullName upper-cased, so every lookup must upper-case the path too or it
-			// will never match.
-			TreeListNode treeListNode = tlExplorer.FindNodeByFieldValue(STRCOLFULLNAME, e.FullPath.ToUpper());
+			TreeListNode treeListNode = tlExplorer.FindNodeByFieldValue(STRCOLFULLNAME, e.FullPath);
 			if (treeListNode != null)
 			{
 				tlExplorer.DeleteNode(treeListNode);
@@ -468,7 +466,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 			{
 				return;
 			}
-			TreeListNode treeListNode = tlExplorer.FindNodeByFieldValue(STRCOLFULLNAME, Path.GetDirectoryName(e.FullPath).ToUpper());
+			TreeListNode treeListNode = tlExplorer.FindNodeByFieldValue(STRCOLFULLNAME, Path.GetDirectoryName(e.FullPath));
 			if (treeListNode != null)
 			{
 				// A parent that was never expanded has no children yet; loading them first may
@@ -479,7 +477,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 					LoadChilds(treeListNode);
 				}
 				TreeListNode treeListNode2;
-				if ((treeListNode2 = tlExplorer.FindNodeByFieldValue(STRCOLFULLNAME, e.FullPath.ToUpper())) == null)
+				if ((treeListNode2 = tlExplorer.FindNodeByFieldValue(STRCOLFULLNAME, e.FullPath)) == null)
 				{
 					if (tipoItem == TipoItem.Carpeta)
 					{
@@ -509,15 +507,15 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 
 		private void fsw_Renamed(object sender, RenamedEventArgs e)
 		{
-			TreeListNode treeListNode = tlExplorer.FindNodeByFieldValue(STRCOLFULLNAME, e.OldFullPath.ToUpper());
+			TreeListNode treeListNode = tlExplorer.FindNodeByFieldValue(STRCOLFULLNAME, e.OldFullPath);
 			if (treeListNode != null)
 			{
 				treeListNode.SetValue(STRCOLNAME, Path.GetFileName(e.FullPath));
-				treeListNode.SetValue(STRCOLFULLNAME, e.FullPath.ToUpper());
+				treeListNode.SetValue(STRCOLFULLNAME, e.FullPath);
 				if (NodeIsFolder(treeListNode))
 				{
 					RenombraDescendientesOperation op = new RenombraDescendientesOperation();
-					// Children store their own upper-cased full path, so after a folder rename
+					// Children store their own full path, so after a folder rename
 					// every descendant's FullName is rebuilt from its parent's new path.
 					tlExplorer.NodesIterator.DoLocalOperation(op, treeListNode.Nodes);
 				}
@@ -674,7 +672,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 		{
 			// Runs parent-first, so the parent's FullName is already updated when the child's is
 			// rebuilt from it.
-			node.SetValue(FileExplorerPresenter.STRCOLFULLNAME, Path.Combine(node.ParentNode.GetDisplayText(FileExplorerPresenter.STRCOLFULLNAME), node.GetDisplayText(FileExplorerPresenter.STRCOLNAME)).ToUpper());
+			node.SetValue(FileExplorerPresenter.STRCOLFULLNAME, Path.Combine(node.ParentNode.GetDisplayText(FileExplorerPresenter.STRCOLFULLNAME), node.GetDisplayText(FileExplorerPresenter.STRCOLNAME)));
 		}
 	}
 

@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using System.Linq;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Columns;
+using DevExpress.XtraTreeList.Nodes;
+using JalreRex.Commons.Services.Reporting.Custom;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// 043's report explorer over a folder of reports: the tree keeps each item's own path, so the
+    /// folders it reads back exist on a file system that tells upper from lower case.
+    /// </summary>
+    public class ReportExplorerTests
+    {
+        [Fact]
+        public void TheExplorerListsAFolderOfReportsAndReadsItsFoldersBackByTheirOwnPaths()
+        {
+            string raiz = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString(), "Formatos y reportes");
+            string carpeta = Path.Combine(raiz, "Mis Reportes");
+            Directory.CreateDirectory(carpeta);
+            File.WriteAllText(Path.Combine(raiz, "Presupuesto.rm1x"), "");
+            File.WriteAllText(Path.Combine(carpeta, "Listado.rm1x"), "");
+            try
+            {
+                // The explorer view's columns: name, full path and kind of item.
+                var arbol = new TreeList();
+                arbol.Columns.AddRange(new[] { FileExplorerPresenter.STRCOLNAME, FileExplorerPresenter.STRCOLFULLNAME, FileExplorerPresenter.STRCOLTYPE }
+                    .Select(campo => new TreeListColumn { FieldName = campo }).ToArray());
+                new FileExplorerPresenter(raiz, ".rm1x", arbol);
+
+                var hijos = arbol.Nodes[0].Nodes.Cast<TreeListNode>().ToList();
+                var nodoCarpeta = hijos.Single(n => (TipoItem)n.GetValue(FileExplorerPresenter.STRCOLTYPE) == TipoItem.Carpeta);
+                var nodoReporte = hijos.Single(n => (TipoItem)n.GetValue(FileExplorerPresenter.STRCOLTYPE) == TipoItem.Archivo);
+                Assert.Equal("Presupuesto.rm1x", nodoReporte.GetDisplayText(FileExplorerPresenter.STRCOLNAME));
+                Assert.Equal(Path.Combine(raiz, "Presupuesto.rm1x"), nodoReporte.GetDisplayText(FileExplorerPresenter.STRCOLFULLNAME));
+                Assert.Equal(carpeta, nodoCarpeta.GetDisplayText(FileExplorerPresenter.STRCOLFULLNAME));
+
+                nodoCarpeta.Expanded = true;
+                Assert.Equal(Path.Combine(carpeta, "Listado.rm1x"), nodoCarpeta.Nodes[0].GetDisplayText(FileExplorerPresenter.STRCOLFULLNAME));
+            }
+            finally
+            {
+                Directory.Delete(Path.GetDirectoryName(raiz), true);
+            }
+        }
+    }
+}
