@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using DevExpress.XtraReports.UI;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Windows.Application;
@@ -16,6 +17,9 @@ namespace Opus.Planet.AdministradorReportes.Services
         public ServicioReportesUsuarioModulo1()
             : base("AddinReporteadorPresupuestos2022.AddinModule", "Jalrerex\\2022", typeof(ReporteModulo1Base).Assembly)
         {
+            // The assembly holds the control module's reports too: only the budget ones are this module's.
+            foreach (var clase in TiposReportes.Where(t => !typeof(ReporteModulo1Base).IsAssignableFrom(t.Value.Key)).Select(t => t.Key).ToList())
+                TiposReportes.Remove(clase);
         }
 
         protected override void OnLoadReportToPrint(ReportTelrovikBase reportModel, ServicioTraduccionExcelAReporte helperExcelToReport)

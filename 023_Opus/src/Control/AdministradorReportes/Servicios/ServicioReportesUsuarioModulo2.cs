@@ -16,6 +16,9 @@ namespace Opus.Control.AdministradorReportes.Servicios
 		public ServicioReportesUsuarioModulo2()
 			: base("AddinReporteadorControl2022.AddinModule", "Jalrerex\\2022", typeof(ReporteModulo2Base).Assembly)
 		{
+			// The assembly holds the budget module's reports too: only the control ones are this module's.
+			foreach (var clase in TiposReportes.Where(t => !typeof(ReporteModulo2Base).IsAssignableFrom(t.Value.Key)).Select(t => t.Key).ToList())
+				TiposReportes.Remove(clase);
 		}
 
 		protected override void OnBeforePrintReports()
