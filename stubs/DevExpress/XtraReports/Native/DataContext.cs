@@ -62,11 +62,15 @@ namespace DevExpress.XtraReports.Native
             var parts = Split(path).ToList();
             for (int i = 0; i < parts.Count; i++)
             {
-                if (i == 0)
+                // A calculated field stands beside the properties of the list its data member names
+                // (the path so far, by name: the given parts or the translated ones).
+                var members = new[] { parts.Take(i), result }.Select(p => string.Join(".", Split(dataMember).Concat(p)));
+                var field = i < parts.Count - 1 ? null : calculatedFields.FirstOrDefault(f => fieldFrom(f) == parts[i]
+                    && (members.Contains(f.DataMember ?? "") || i == 0 && string.IsNullOrEmpty(f.DataMember)));
+                if (field != null)
                 {
-                    var field = calculatedFields.FirstOrDefault(f => fieldFrom(f) == parts[0]
-                        && (string.IsNullOrEmpty(f.DataMember) || f.DataMember == (dataMember ?? "")));
-                    if (field != null && parts.Count == 1) return fieldTo(field);
+                    result.Add(fieldTo(field));
+                    return string.Join(".", result);
                 }
                 var property = type == null ? null : TypeDescriptor.GetProperties(type).Cast<PropertyDescriptor>().FirstOrDefault(p => from(p) == parts[i]);
                 if (property == null) return null;

@@ -33,11 +33,18 @@ namespace DevExpress.XtraReports.Parameters
             set => this.value = Convert(value);
         }
 
-        /// <summary>The value as the designer writes it: a string converted to the parameter's type (a bool may be written 0 or 1).</summary>
+        /// <summary>
+        /// The value as the designer writes it: a string converted to the parameter's type (a bool
+        /// may be written 0 or 1); one the type does not read ("" for a number) leaves its default.
+        /// </summary>
         public string ValueInfo
         {
             get => System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
-            set => Value = value;
+            set
+            {
+                try { Value = value; }
+                catch (Exception ex) when (ex.InnerException is FormatException || ex.InnerException is IndexOutOfRangeException) { this.value = null; }
+            }
         }
 
         /// <summary>
@@ -72,7 +79,8 @@ namespace DevExpress.XtraReports.Parameters
     {
         public Parameter this[string name] => this.FirstOrDefault(p => p.Name == name);
 
-        public void AddRange(Parameter[] parameters) => base.AddRange(parameters);
+        /// <summary>A parameter already in the collection is not added again (a derived report's designer lists its base's too).</summary>
+        public void AddRange(Parameter[] parameters) => base.AddRange(parameters.Where(p => !Contains(p)).Distinct());
     }
 
     public abstract class LookUpSettings

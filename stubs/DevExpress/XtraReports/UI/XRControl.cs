@@ -28,7 +28,8 @@ namespace DevExpress.XtraReports.UI
             ExpressionBindings = new ExpressionBindingCollection();
         }
 
-        public string Name { get; set; }
+        /// <summary>Empty, not null, for a control its designer did not name.</summary>
+        public string Name { get; set; } = "";
         public virtual string Text { get; set; }
         public object Tag { get; set; }
         public bool Visible { get; set; } = true;

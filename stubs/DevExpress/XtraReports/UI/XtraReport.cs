@@ -238,7 +238,7 @@ namespace DevExpress.XtraReports.UI
         public ReportPrintDocument(XtraReport report)
         {
             this.report = report;
-            DocumentName = report.DisplayName ?? report.Name ?? report.GetType().Name;
+            DocumentName = report.DisplayName ?? (report.Name.Length > 0 ? report.Name : report.GetType().Name);
             if (report.PrinterSettings != null) PrinterSettings = report.PrinterSettings;
             if (!string.IsNullOrEmpty(report.PrinterName)) PrinterSettings.PrinterName = report.PrinterName;
             DefaultPageSettings.Landscape = report.Landscape;
@@ -268,7 +268,7 @@ namespace DevExpress.XtraReports.UI
     {
         public ReportPreviewForm(XtraReport report)
         {
-            Text = report.DisplayName ?? report.Name ?? report.GetType().Name;
+            Text = report.DisplayName ?? (report.Name.Length > 0 ? report.Name : report.GetType().Name);
             Width = 900;
             Height = 700;
             var tabs = new TabControl { Dock = DockStyle.Fill };
