@@ -5,6 +5,9 @@ using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using JalreRex.Commons.Services.Reporting.Custom;
+using JalreRex.Windows.Application;
+using Jalrerex.Container;
+using Opus.Planet.AdministradorReportes.Services;
 using Xunit;
 
 namespace Tests
@@ -45,6 +48,20 @@ namespace Tests
             {
                 Directory.Delete(Path.GetDirectoryName(raiz), true);
             }
+        }
+
+        [Fact]
+        public void AShippedBudgetReportAskedForWithNoProjectWindowIsRefusedWithTheExplorersMessage()
+        {
+            IocContainer.Instance.SetContainer(null);
+            Assert.Null(Program.Container.Resolve<ApplicationModel>().ProjectWindows.Selected);
+            string presupuesto = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Formatos y reportes", "Presupuesto programable", "Presupuesto.rm1x");
+            var servicio = new ServicioReportesUsuarioModulo1();
+
+            // The design workbook is laid out on the printer's paper before the report asks for its project.
+            var rechazo = Assert.Throws<NullReferenceException>(() => servicio.LoadReportToPrint(presupuesto, ReportTarget.Printer));
+
+            Assert.Equal("No se ha establecido la propiedad ProjectContext del reporte", rechazo.Message);
         }
     }
 }

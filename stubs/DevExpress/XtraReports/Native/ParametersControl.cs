@@ -50,6 +50,8 @@ namespace DevExpress.XtraReports.Native
                 info.Editor.Width = 200;
                 editors.Controls.Add(info.Editor);
             }
+            // The panel takes the size its editors and buttons need, which the dialog that holds it reads.
+            Size = BestSize;
             Reset();
         }
 
