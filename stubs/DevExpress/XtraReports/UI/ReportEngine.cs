@@ -119,6 +119,12 @@ namespace DevExpress.XtraReports.UI
                     listPath = member;
                     list = Member(owner, owner.Row, member.Substring(owner.ListPath.Length + 1), out _);
                 }
+                else if (Unwrap(rb.DataSource) is object own)
+                {
+                    // A detail report with a data source of its own reads its member from that source.
+                    listPath = member;
+                    list = member.Length == 0 ? own : Member(null, own, member, out _);
+                }
                 else
                 {
                     listPath = parent.ListPath.Length > 0 && member.Length > 0 ? parent.ListPath + "." + member : member;
