@@ -14,14 +14,23 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemDateEdit Properties { get; } = new RepositoryItemDateEdit();
 
+        /// <summary>A date the picker cannot show (DateTime.MinValue: no date yet), kept as the value until one is picked.</summary>
+        private object unshown;
+
         public object EditValue
         {
-            get { return Value; }
+            get { return unshown ?? Value; }
             set
             {
-                if (value is DateTime)
+                if (value is DateTime date)
                 {
-                    Value = (DateTime)value;
+                    if (date < MinDate || date > MaxDate)
+                    {
+                        unshown = date;
+                        return;
+                    }
+                    unshown = null;
+                    Value = date;
                 }
             }
         }
@@ -30,6 +39,7 @@ namespace DevExpress.XtraEditors
 
         protected override void OnValueChanged(EventArgs eventargs)
         {
+            unshown = null;
             base.OnValueChanged(eventargs);
             EditValueChanged?.Invoke(this, eventargs);
         }

@@ -7,7 +7,8 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
 {
-    public class ImageComboBoxEdit : ComboBoxEdit
+    /// <summary>Its edit value, also through BaseEdit, is the value of the chosen item.</summary>
+    public class ImageComboBoxEdit : ComboBoxEdit, BaseEdit
     {
         public ImageComboBoxEdit()
         {

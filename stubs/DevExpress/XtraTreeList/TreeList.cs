@@ -678,6 +678,9 @@ namespace DevExpress.XtraTreeList
             }
             if (hit.Node != null)
             {
+                // The clicked node takes the focus before the selection changes, so a SelectionChanged handler sees it focused.
+                bool wasFocused = hit.Node == focusedNode && hit.Column == focusedColumn;
+                SetFocusedNode(hit.Node);
                 if (OptionsSelection.MultiSelect && (ModifierKeys & Keys.Control) == Keys.Control && e.Button == MouseButtons.Left)
                 {
                     if (hit.Node.Selected)
@@ -693,8 +696,6 @@ namespace DevExpress.XtraTreeList
                 {
                     Selection.Set(new[] { hit.Node });
                 }
-                bool wasFocused = hit.Node == focusedNode && hit.Column == focusedColumn;
-                SetFocusedNode(hit.Node);
                 if (hit.Column != null)
                 {
                     FocusedColumn = hit.Column;

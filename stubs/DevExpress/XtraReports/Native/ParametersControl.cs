@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraPrinting.Control;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
@@ -77,8 +78,8 @@ namespace DevExpress.XtraReports.Native
             if (type == typeof(DateTime)) return new DateEdit();
             if (type.IsEnum)
             {
-                var combo = new ComboBoxEdit { DropDownStyle = ComboBoxStyle.DropDownList };
-                foreach (var value in Enum.GetValues(type)) combo.Items.Add(value);
+                var combo = new ImageComboBoxEdit();
+                foreach (var value in Enum.GetValues(type)) combo.Properties.Items.Add(new ImageComboBoxItem(value.ToString(), value, -1));
                 return combo;
             }
             return new TextEdit();
