@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
@@ -79,7 +80,8 @@ namespace DevExpress.XtraReports.Native
             if (type.IsEnum)
             {
                 var combo = new ImageComboBoxEdit();
-                foreach (var value in Enum.GetValues(type)) combo.Properties.Items.Add(new ImageComboBoxItem(value.ToString(), value, -1));
+                // An alias (Diario = Diaria) is the same value: one item.
+                foreach (var value in Enum.GetValues(type).Cast<object>().Distinct()) combo.Properties.Items.Add(new ImageComboBoxItem(value.ToString(), value, -1));
                 return combo;
             }
             return new TextEdit();
