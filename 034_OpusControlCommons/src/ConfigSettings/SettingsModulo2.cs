@@ -42,7 +42,7 @@ namespace Opus.Control.Commons.ConfigSettings
 
             public string PathCarpetaRaiz
             {
-                get { return parameters.GetParameter("PathCarpetaRaiz", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), @"Jalrerex\Control de obra\Formatos y reportes")).ToString(); }
+                get { return parameters.GetParameter("PathCarpetaRaiz", Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Jalrerex", "Control de obra", "Formatos y reportes")).ToString(); }
                 set { parameters.AddOrUpdate("PathCarpetaRaiz", value); }
             }
         }

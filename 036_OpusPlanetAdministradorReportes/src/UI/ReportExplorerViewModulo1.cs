@@ -26,14 +26,15 @@ namespace Opus.Planet.AdministradorReportes.UI
         public void Init()
         {
             string rutaReportes;
-            // An empty saved path falls back to the default folder under the user's documents.
+            // An empty saved path falls back to the default folder under the user's documents, built
+            // folder by folder so that the folder watcher finds it on any system.
             if (!String.IsNullOrEmpty(Properties.Settings.Default.RutaReportes))
             {
                 rutaReportes = Properties.Settings.Default.RutaReportes;
             }
             else
             {
-                rutaReportes = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), @"Jalrerex\Presupuesto programable\Formatos y reportes\");
+                rutaReportes = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Jalrerex", "Presupuesto programable", "Formatos y reportes");
             }
             // Only files with the .rm1x extension are listed in this explorer.
             base.Init(rutaReportes, ".rm1x");
