@@ -15,6 +15,7 @@ using JalreRex.Windows.ProjectSchema;
 using JalreRex.Windows.ProjectSchema.Interfaces;
 using JalreRex.Windows.ProjectSession;
 using JalreRex.Windows.UserInterfaceControls.ProjectExplorer;
+using JalreRex.Windows.Views;
 using Jalrerex.Container;
 using Opus.BusinessDomain.ProgramaDeObra;
 using Opus.BusinessDomain.Repositories;
@@ -74,7 +75,7 @@ namespace Tests
                 Assert.Same(form, Program.Container.Resolve<IEventLauncher>().GetItem("MainForm"));
                 Assert.True(form.IsMdiContainer);
                 Assert.True(commands.Count > 90);
-                Assert.All(commands, c => Assert.True(form.CommandProvider.ContainsCommand(c.Id)));
+                Assert.All(commands.Where(c => !(c is MostrarVistaCommand)), c => Assert.True(form.CommandProvider.ContainsCommand(c.Id)));
             }
         }
 

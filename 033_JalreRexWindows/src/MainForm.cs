@@ -47,6 +47,7 @@ namespace JalreRex.Windows
         private readonly Dictionary<string, IDocumentoWindows> documentos = new Dictionary<string, IDocumentoWindows>();
         private readonly Dictionary<string, string> vistasPorVentana = new Dictionary<string, string>();
         private readonly Dictionary<string, string> opcionesAjuste = new Dictionary<string, string>();
+        private readonly HashSet<string> comandosPropios = new HashSet<string>();
 
         public MainForm(IWindsorContainer container)
         {
@@ -61,6 +62,7 @@ namespace JalreRex.Windows
             commandManager.RegisterCommandExecutor(new DxBarButtonItemCommandExecutor());
             commandManager.RegisterCommandExecutor(new ToolStripButtonCommandExecutor());
             commandManager.RegisterCommandExecutor(new ButtonCommandExecutor());
+            commandManager.RegisterCommandExecutor(new DxMenuItemCommandExecutor());
             foreach (Command command in CrearComandosGlobales())
             {
                 commandManager.Commands.Add(command);
@@ -83,6 +85,7 @@ namespace JalreRex.Windows
                 .Select(context => context.ProjectSessionId).ToList()).ShowAduManagerDialog());
             AlEjecutar(GlobalCommandKeys.ShowHelpCommand, MostrarAyuda);
             AlEjecutar(nameof(CommandGlobalMostrarAyuda), MostrarAyuda);
+            DirigirComandosALaVistaSeleccionada();
 
             barManager = new BarManager();
             Bar menu = new Bar { BarName = "Menu principal" };
@@ -127,6 +130,11 @@ namespace JalreRex.Windows
             applicationModel = container.Resolve<ApplicationModel>();
             applicationController = new OpusApplicationController(applicationModel, this);
             projectExplorerController = new ProjectExplorerController(applicationController, projectExplorer);
+            // The explorer runs a view's command by its key: one for each registered view controller.
+            foreach (Castle.MicroKernel.IHandler handler in container.Kernel.GetHandlers(typeof(IViewController)))
+            {
+                commandManager.Commands.Add(new MostrarVistaCommand(handler.ComponentModel.Name));
+            }
         }
 
         public event EventHandler<EdicionGanttEventArgs> EdicionGantt;
@@ -280,7 +288,31 @@ namespace JalreRex.Windows
 
         public IViewController ObtenerViewController()
         {
-            return null;
+            IView view = VistaSeleccionada();
+            return view == null ? null : view.ViewController;
+        }
+
+        /// <summary>
+        /// La vista seleccionada del proyecto seleccionado; null sin proyecto o sin vista.
+        /// </summary>
+        private IView VistaSeleccionada()
+        {
+            ProjectWindow projectWindow = applicationModel.ProjectWindows.Selected;
+            return projectWindow == null || projectWindow.SelectedView == null ? null : projectWindow.SelectedView.UIInterface as IView;
+        }
+
+        /// <summary>
+        /// Los comandos que la ventana no ejecuta ella misma los ejecuta y habilita el manejador de
+        /// comandos de la vista seleccionada; sin vista quedan deshabilitados.
+        /// </summary>
+        private void DirigirComandosALaVistaSeleccionada()
+        {
+            CommandBaseController.GetActiveCommandHandler += (sender, e) => VistaSeleccionada() == null ? null : VistaSeleccionada().ViewContext.CommandHandler;
+            foreach (Command command in commandManager.Commands.Where(command => !comandosPropios.Contains(command.Id)))
+            {
+                command.Execute += (sender, e) => CommandBaseController.ExecuteOnCommandHandler(e.Command);
+                command.Update += (sender, e) => CommandBaseController.UpdateOnCommandHandler(e.Command);
+            }
         }
 
         public void PushCheckButton(bool pushed, string nameControl)
@@ -419,6 +451,7 @@ namespace JalreRex.Windows
             if (commandManager.Commands.Contains(commandId))
             {
                 commandManager.Commands[commandId].Execute += delegate { accion(); };
+                comandosPropios.Add(commandId);
             }
         }
 

@@ -4,6 +4,8 @@ namespace JalreRex.Windows.Views.Base
 	using JalreRex.Windows.ProjectContext;
 	using Jalrerex.Container;
 	using JalreRex.Windows.ProjectSchema.Interfaces;
+	using JalreRex.Windows.Application;
+	using JalreRex.Windows.UserInterfaceModel;
 
 	#region ViewFactory
     /// <summary>
@@ -94,12 +96,21 @@ namespace JalreRex.Windows.Views.Base
         }
 
 		/// <summary>
-		/// In this class nothing is shown and null is returned. Every other ShowView overload ends
-		/// here, so a subclass must override this one to display anything.
+		/// Every other ShowView overload ends here. The view becomes a view window of the session's
+		/// project window (or of the view window named parentView), named after its descriptor;
+		/// the application controller puts it on a page of the project's window.
 		/// </summary>
 		public virtual IViewController ShowView(string projectSessionId, IViewController viewController,string parentView)
 		{
-			return null;
+			ApplicationModel model = IocContainer.Instance.GetContainer().Resolve<ApplicationModel>();
+			ProjectWindow projectWindow = model.ProjectWindows[projectSessionId];
+			DocumentWindow parent = parentView == null ? projectWindow : (DocumentWindow)projectWindow.FindViewWindow(parentView);
+			IViewContext viewContext = viewController.View.ViewContext;
+			viewContext.ViewWindowId = viewContext.ViewDescriptorInfo.ViewDescriptorName;
+			model.AddItem(parent, new ViewWindow(viewContext.ViewWindowId, viewContext.ViewDescriptorInfo.ViewDescriptorText, viewController.View, parent));
+			viewController.ShowView();
+			viewController.AfterShowView();
+			return viewController;
 		}
 
 		public virtual void CloseView(string projectWindowName, string viewWindow, string parentViewName)

@@ -1,0 +1,173 @@
+using System.Collections;
+using System.Linq;
+using DevExpress.XtraTreeList.Nodes;
+using Jalrerex.Container;
+using JalreRex.Commons.Services.Reporting;
+using JalreRex.Commons.Services.Reporting.Custom;
+using JalreRex.Commons.Services.Reporting.IU;
+using JalreRex.Presentation;
+using JalreRex.Windows.Commands;
+using JalreRex.Windows.ProjectContext;
+using JalreRex.Windows.UserInterfaceControls.Expressions;
+using JalreRex.Windows.UserInterfaceControls.ViewControls;
+using JalreRex.Windows.Views.Base;
+using Opus.BusinessComponents.Contracts;
+using Opus.BusinessDomain.Presupuesto;
+using Opus.Planet.AdministradorReportes.Opciones;
+using Opus.Planet.AdministradorReportes.ReportesSistema;
+
+namespace JalreRex.Windows.Views
+{
+    /// <summary>
+    /// Controlador de la hoja de presupuesto (vista "vistaPresupuesto"): los renglones del
+    /// presupuesto del proyecto en un árbol, sus presentaciones, columnas calculadas y su impresión
+    /// como reporte de presupuesto del sistema.
+    /// </summary>
+    public class HojaDePresupuestoViewController : BaseBusinessViewController<BaseTreeView>
+    {
+        public HojaDePresupuestoViewController()
+            : base(new BaseViewContext<BaseTreeView>(new HojaDePresupuestoView()))
+        {
+        }
+
+        public override int DocumentoOleVistaId
+        {
+            get { return 0; }
+        }
+
+        protected override OpcionImpresionReporte OpcionImpresionReporte
+        {
+            get { return OpcionImpresionReporte.Presupuesto; }
+        }
+
+        /// <summary>
+        /// Besides the presentation, print and clipboard commands of every view, the sheet
+        /// expands its tree by levels, by the selected groups or whole.
+        /// </summary>
+        protected override void SubscribeCommandHandlers()
+        {
+            base.SubscribeCommandHandlers();
+            string[] niveles = { GlobalCommandKeys.ExpandirNivel0Command, GlobalCommandKeys.ExpandirNivel1Command,
+                GlobalCommandKeys.ExpandirNivel2Command, GlobalCommandKeys.ExpandirNivel3Command, GlobalCommandKeys.ExpandirNivel4Command };
+            for (int nivel = 0; nivel < niveles.Length; nivel++)
+            {
+                int nivelDelComando = nivel;
+                viewCommandHandler.RegisterSupportedCommand(niveles[nivel], command => ExpandirHastaNivel(nivelDelComando), null);
+            }
+            viewCommandHandler.RegisterSupportedCommand(GlobalCommandKeys.ExpandirHastaNivelCommand,
+                command => ExpandirHastaNivel(((IMainForm)IocContainer.Instance.GetContainer().Resolve<IEventLauncher>().GetItem("MainForm")).NivelExpansionSolicitado), null);
+            viewCommandHandler.RegisterSupportedCommand(GlobalCommandKeys.ExpandirAgrupadorCommand,
+                command => View.HacerOperacionSobreNodos(View.ObtenerNodosSeleccionados(), true, false), null);
+            viewCommandHandler.RegisterSupportedCommand(GlobalCommandKeys.ExpandirTodoElAgrupadorCommand,
+                command => View.HacerOperacionSobreNodos(View.ObtenerNodosSeleccionados(), true, true), null);
+            viewCommandHandler.RegisterSupportedCommand(GlobalCommandKeys.ExpandirTodosLosAgrupadoresCommand,
+                command => View.ExpandAllNodes(), null);
+        }
+
+        /// <summary>
+        /// Shows the rows down to the given tree level: the nodes above it open, the rest close.
+        /// </summary>
+        private void ExpandirHastaNivel(int nivel)
+        {
+            View.HacerOperacionSobreNodos(View.TreeListControl.Nodes.Cast<TreeListNode>().ToArray(), true, true, nivel);
+        }
+
+        /// <summary>
+        /// The rows of the project's budget sheet.
+        /// </summary>
+        protected override IList GetDataSource()
+        {
+            var repositorio = DalFactory.GetHojasRepository(ProjectContext.ProjectSessionId);
+            return repositorio.ObtenerRenglonesDePresupuestoVista(repositorio.ObtenerHojaDePresupuesto()).ToList();
+        }
+
+        public override void RefreshView()
+        {
+            ViewDataSource = GetDataSource();
+            View.BindDataSource(ViewDataSource, null);
+        }
+
+        /// <summary>
+        /// The sheet opens with the first of its stored presentations ("Default" aside).
+        /// </summary>
+        protected override void InitViewPresentation()
+        {
+            View.ViewPresentationKey = PresentationService.GetPresentationsListDB(ProjectContext.ProjectSessionId, View.OpusViewDescriptor)
+                .Select(presentation => presentation.PresentationKey).FirstOrDefault(key => key != "Default");
+            base.InitViewPresentation();
+        }
+
+        /// <summary>
+        /// The calculated columns of the sheet, kept as the project's user-defined fields of the
+        /// view; once the dialog changes them the view takes them again.
+        /// </summary>
+        protected override void ExecuteColumnExpressionsCommand(Command command)
+        {
+            var servicios = (IProjectContextServiceProvider)ProjectContext;
+            var controller = new ExpressionColumnController(ProjectContext.ProjectRootId.ToString(), servicios.Find<ProjectAduService>().GetService(),
+                View.ViewContext.ViewDescriptorInfo, servicios.Find<ProjectExpressionsService>().GetService());
+            if (controller.ShowExpressionColumnDialog())
+            {
+                LoadCustomTypeInfo();
+                View.CreateCustomColumns();
+                RefreshView();
+            }
+        }
+
+        protected override void UpdateColumnExpressionCommand(Command command)
+        {
+            command.Enabled = true;
+        }
+
+        #region Impresión
+
+        protected override void OnBeforePrintView()
+        {
+        }
+
+        /// <summary>
+        /// The sheet prints with the presentation it shows.
+        /// </summary>
+        protected override ControlPresentation ObtenerPresentacionDeReporte(OpcionesImpresionDialog dlg)
+        {
+            return View.PresentationService.GetCurrentPresentation();
+        }
+
+        protected override void OnProcesaParametersEspeciales(OpcionesImpresionDialog dlg)
+        {
+        }
+
+        protected override void OnCompletaParameters(OpcionesImpresionDialog dlg)
+        {
+        }
+
+        protected override void OnParametersValueChanged(OpcionesImpresionDialog dlg, ParametersReportEventArgs e)
+        {
+        }
+
+        protected override void OnParameterInit(OpcionesImpresionDialog dlg, ParameterInitEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// The budget report of the system, with the dialog's options; a selected range prints the
+        /// selected rows.
+        /// </summary>
+        protected override ReportTelrovikBase ObtenReporte(OpcionesImpresionDialog opcionesImpresionDlg)
+        {
+            return new ReportePresupuestoSistema
+            {
+                ProjectContext = ProjectContext,
+                Configuracion = new OpcionesReportePresupuesto(opcionesImpresionDlg, false),
+                OidsList = View.GetSelectedItems<RenglonDePresupuestoVista>().Select(renglon => renglon.Oid).ToList()
+            };
+        }
+
+        protected override bool DebeProcesarPresentacion(ReportTelrovikBase reporte)
+        {
+            return true;
+        }
+
+        #endregion
+    }
+}
