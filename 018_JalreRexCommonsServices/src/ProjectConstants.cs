@@ -9,8 +9,8 @@ namespace JalreRex.Commons.Services
       [MethodImpl(MethodImplOptions.NoInlining)]
       get
         {
-        // Returns null, so any path combined with it must handle null.
-        return null;
+        // The program's folder, where the default presentations are shipped (as 029's copy says).
+        return System.AppDomain.CurrentDomain.BaseDirectory;
         }
       }
     }
