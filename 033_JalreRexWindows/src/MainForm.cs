@@ -33,6 +33,7 @@ namespace JalreRex.Windows
     public class MainForm : Form, IMainForm
     {
         private const string PrefijoComandoGlobal = "CommandGlobal";
+        private const string PrefijoComandoProyecto = "CommandProyecto";
 
         private readonly BarManager barManager;
         private readonly CommandProvider commandProvider;
@@ -185,11 +186,15 @@ namespace JalreRex.Windows
         }
 
         /// <summary>
-        /// El grupo de CommandGlobalVentanasMosaicoHorizontal es "Ventanas"; los comandos sin ese
-        /// prefijo van a "Comandos".
+        /// El grupo de CommandGlobalVentanasMosaicoHorizontal es "Ventanas" y el de los
+        /// CommandProyecto*, "Proyecto"; los demás comandos van a "Comandos".
         /// </summary>
         private static string ObtenerGrupo(string nombreClase)
         {
+            if (nombreClase.StartsWith(PrefijoComandoProyecto))
+            {
+                return "Proyecto";
+            }
             if (!nombreClase.StartsWith(PrefijoComandoGlobal))
             {
                 return "Comandos";

@@ -1,4 +1,5 @@
-// Stand-in for DevExpress XtraBars: Bar, a tool bar of item links, shown as a ToolStrip in its manager's dock control.
+// Stand-in for DevExpress XtraBars: Bar, a tool bar of item links, shown as a ToolStrip in its manager's dock control
+// (the main menu in as many rows as its links need, other bars in one row with an overflow menu).
 using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
@@ -8,7 +9,7 @@ namespace DevExpress.XtraBars
         public Bar()
         {
             LinksPersistInfo = new LinkPersistInfoCollection(ItemLinks);
-            ToolStrip = new ToolStrip { Dock = System.Windows.Forms.DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
+            ToolStrip = new BarToolStrip { Dock = System.Windows.Forms.DockStyle.Top, GripStyle = ToolStripGripStyle.Hidden };
             ItemLinks.Changed += delegate { Rebuild(); };
         }
 
@@ -49,8 +50,24 @@ namespace DevExpress.XtraBars
                 old.Dispose();
             }
             ToolStrip.Items.Clear();
+            // The main menu wraps its links into further rows instead of hiding them.
+            ToolStrip.LayoutStyle = Manager != null && Manager.MainMenu == this ? ToolStripLayoutStyle.Flow : ToolStripLayoutStyle.HorizontalStackWithOverflow;
             ItemLinks.AddViews(ToolStrip.Items, false);
             Manager?.HookViews(ToolStrip);
+        }
+
+        /// <summary>
+        /// Mono's ToolStrip lays out the overflow menu after the bar, so an item that comes back
+        /// from the overflow keeps the menu's place and is drawn over the first item until the next
+        /// layout: the bar lays out twice.
+        /// </summary>
+        private sealed class BarToolStrip : ToolStrip
+        {
+            protected override void OnLayout(LayoutEventArgs e)
+            {
+                base.OnLayout(e);
+                base.OnLayout(e);
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for DevExpress XtraBars: BarItem, a command shown by its links on bars and popup menus.
-// Each link shows as a ToolStrip item; clicking it raises ItemClick.
+// Each link shows as a ToolStrip item; clicking it raises ItemClick. Setting a property to the value it has
+// redraws nothing, so the command manager's update on every idle moment costs nothing when nothing changed.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -46,37 +47,37 @@ namespace DevExpress.XtraBars
         public string Caption
         {
             get { return caption; }
-            set { caption = value ?? string.Empty; UpdateShown(); }
+            set { if (caption != (value ?? string.Empty)) { caption = value ?? string.Empty; UpdateShown(); } }
         }
 
         public string Hint
         {
             get { return hint; }
-            set { hint = value; UpdateShown(); }
+            set { if (hint != value) { hint = value; UpdateShown(); } }
         }
 
         public Image Glyph
         {
             get { return glyph; }
-            set { glyph = value; UpdateShown(); }
+            set { if (glyph != value) { glyph = value; UpdateShown(); } }
         }
 
         public Image LargeGlyph
         {
             get { return largeGlyph; }
-            set { largeGlyph = value; UpdateShown(); }
+            set { if (largeGlyph != value) { largeGlyph = value; UpdateShown(); } }
         }
 
         public bool Enabled
         {
             get { return enabled; }
-            set { enabled = value; UpdateShown(); }
+            set { if (enabled != value) { enabled = value; UpdateShown(); } }
         }
 
         public BarItemVisibility Visibility
         {
             get { return visibility; }
-            set { visibility = value; UpdateShown(); }
+            set { if (visibility != value) { visibility = value; UpdateShown(); } }
         }
 
         public BarItemPaintStyle PaintStyle
