@@ -228,15 +228,20 @@ namespace JalreRex.Data
             return this.Equals(obj as DataRepositoryInfo);
         }
 
+        /// <summary>
+        /// The same database on the same server, reached the same way (Name); case is ignored.
+        /// </summary>
         public bool Equals(DataRepositoryInfo repositoryInfo)
         {
-            return true;
+            return repositoryInfo != null
+                && string.Equals(Name, repositoryInfo.Name, StringComparison.OrdinalIgnoreCase)
+                && string.Equals(DataBaseName, repositoryInfo.DataBaseName, StringComparison.OrdinalIgnoreCase);
         }
         #endregion
 
         public override int GetHashCode()
         {
-            return 0;
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(Name ?? string.Empty) ^ StringComparer.OrdinalIgnoreCase.GetHashCode(DataBaseName ?? string.Empty);
         }
 
         /// <summary>

@@ -18,9 +18,16 @@ namespace Opus.Control.Aplicacion.Services.Dialog
     using Opus.Control.Domain.ExplosionDeRecursos;
     using Opus.Control.Domain.Implementation;
     using System.Data.SqlClient;
+    using System.Windows.Forms;
+    using Opus.Commons.Services;
 
     public class AbrirProyectoController
     {
+        /// <summary>
+        /// The module name under which 017's ProjectService lists budget works.
+        /// </summary>
+        private const string ModuloPresupuesto = "Proyectos";
+
         private ProjectSessionServiceM2 sessionService;
         private ProjectSessionList listaDeSesiones;
 
@@ -60,23 +67,52 @@ namespace Opus.Control.Aplicacion.Services.Dialog
             return this.sessionService.GetProjectSessionExtract(dataSessionInfo);
         }
 
+        /// <summary>
+        /// The session leaves the list and the saved session list; the dialog shows what is left.
+        /// </summary>
         public void EliminarProyectoDelRepositorio(IAbrirProyectoDialogo dialogo, DataRepositoryInfo dataSessionInfo)
         {
-            // Deleting shows the dialog again and only updates Selectedproject. Removing the item
-            // from the repository does not happen here.
-            if (dialogo.Mostrar() == System.Windows.Forms.DialogResult.OK)
+            if (dataSessionInfo != null && listaDeSesiones.Remove(dataSessionInfo))
             {
-                if (this.ObtenerNuevaSesion().Count > 0)
-                {
-                    Selectedproject = dataSessionInfo;
-                }
+                sessionService.SaveProjectSessionList(listaDeSesiones);
+                dialogo.EnlazarListaDeSesiones(listaDeSesiones);
             }
         }
-        
+
+        /// <summary>
+        /// Searches the servers of the listed works for the budget works that the list doesn't hold
+        /// (017 ProjectService), and adds them to the list and the saved session list.
+        /// </summary>
+        public void BuscarProyectos(IAbrirProyectoDialogo dialogo)
+        {
+            ProjectService proyectos = new ProjectService();
+            foreach (DataRepositoryInfo servidor in listaDeSesiones.GroupBy(s => s.Name).Select(g => g.First()).ToList())
+            {
+                try
+                {
+                    foreach (JalreRex.Windows.ProjectSession.ProjectSessionInfo encontrada in proyectos.GetProjectSessionList(new InfoConexion(servidor), ModuloPresupuesto))
+                    {
+                        DataRepositoryInfo obra = sessionService.ToDataRepositoryInfo(encontrada);
+                        if (!listaDeSesiones.Contains(obra))
+                        {
+                            sessionService.AddOrUpdateProjectSession(listaDeSesiones, obra);
+                        }
+                    }
+                }
+                catch (SqlException ex)
+                {
+                    MessageBox.Show(dialogo as Form, servidor.Path + ": " + ex.Message, "Buscar obras", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+            }
+            sessionService.SaveProjectSessionList(listaDeSesiones);
+            dialogo.EnlazarListaDeSesiones(listaDeSesiones);
+        }
+
         private void CargarListaDeSesiones()
         {
             sessionService = new ProjectSessionServiceM2();
-            listaDeSesiones = sessionService.SessionList;
+            // Budget sessions only: a ControlIntegral session is no budget work.
+            listaDeSesiones = sessionService.GetProjectSessionList(JalreRex.Windows.ProjectSession.DataRepositoryModule.PresupuestoProgramable);
         }
 
         /// <summary>
@@ -90,9 +126,9 @@ namespace Opus.Control.Aplicacion.Services.Dialog
 
         private IList<DataRepositoryInfo> ObtenerNuevaSesion()
         {
-            // Selectedproject must not be null here. Sessions are matched by Path, and several can
-            // share one, in which case the first is taken.
-            return listaDeSesiones.Sessions.Where(s => s.Path == Selectedproject.Path).ToList();
+            // Selectedproject must not be null here. Sessions are matched by server and database:
+            // the works of one server share its Path.
+            return listaDeSesiones.Sessions.Where(s => s.Equals(Selectedproject)).ToList();
         }
     }
 }

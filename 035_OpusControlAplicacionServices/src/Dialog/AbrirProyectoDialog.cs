@@ -143,9 +143,8 @@ namespace Opus.Control.Aplicacion.Services.Dialog
 
         private void SimpleButtonBuscarClick(object sender, EventArgs e)
         {
-            // Buscar closes with OK as well, so it passes the same validation as Abrir.
-            this.DialogResult = DialogResult.OK;
-            this.Close();
+            // Buscar adds the works it finds to the list; the dialog stays open to choose one.
+            this.controlador.BuscarProyectos(this);
         }
 
         private void BorrarRegistroItemClick(object sender, EventArgs e)

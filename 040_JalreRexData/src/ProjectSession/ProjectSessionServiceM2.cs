@@ -19,6 +19,11 @@ namespace JalreRex.Data.ProjectSession
         private int projectSessionListMaxItems;
         private string filePath;
 
+        /// <summary>
+        /// The saved sessions handed out as list entries, by session id.
+        /// </summary>
+        private readonly Dictionary<string, ProjectSessionInfo> listadas = new Dictionary<string, ProjectSessionInfo>();
+
         public int ProjectSessionListMaxItems
         {
             get => projectSessionListMaxItems;
@@ -33,11 +38,6 @@ namespace JalreRex.Data.ProjectSession
         public ProjectSessionServiceM2() : this(null)
         {
         }
-
-        /// <summary>
-        /// The saved list of project sessions.
-        /// </summary>
-        public ProjectSessionList SessionList => GetProjectSessionList();
 
         /// <summary>
         /// Summary of a session taken from what its entry holds: title, location and version.
@@ -55,38 +55,98 @@ namespace JalreRex.Data.ProjectSession
 
         /// <summary>
         /// The sessions of the program's session list ("projectInfoListService"), one
-        /// DataRepositoryInfo each, named after their server as the InfoConexion constructor does.
+        /// DataRepositoryInfo each.
         /// </summary>
         public ProjectSessionList GetProjectSessionList()
         {
-            JalreRex.Windows.ProjectSession.ProjectSessionService service = Jalrerex.Container.IocContainer.Instance.GetContainer().Resolve<JalreRex.Windows.ProjectSession.ProjectSessionService>("projectInfoListService");
             ProjectSessionList list = new ProjectSessionList();
-            foreach (ProjectSessionInfo info in service.GetProjectSessionList())
-            {
-                list.Add(new DataRepositoryInfo
-                {
-                    Name = new ServerConnectionIdentifier(info.Path, !info.IntegratedSecurity).ToString(),
-                    Title = info.Title,
-                    Path = info.Path,
-                    DataBaseName = info.DataBaseName,
-                    IntegratedSecurity = info.IntegratedSecurity,
-                    UserId = info.UserId,
-                    Password = info.Password,
-                    SessionId = info.ProjectSessionId,
-                    LastAccessDate = info.LastAccessDate,
-                    DatabaseVersion = info.DatabaseVersion,
-                    ProtectionString = info.ProtectionString
-                });
-            }
+            list.AddRange(Sesiones().GetProjectSessionList().Select(ToDataRepositoryInfo));
             return list;
         }
 
-        public void AddOrUpdateProjectSession(ProjectSessionList projectSessionList, DataRepositoryInfo dri)
+        /// <summary>
+        /// The sessions of one module.
+        /// </summary>
+        public ProjectSessionList GetProjectSessionList(DataRepositoryModule modulo)
         {
+            ProjectSessionList list = new ProjectSessionList();
+            list.AddRange(Sesiones().GetProjectSessionList(modulo).Select(ToDataRepositoryInfo));
+            return list;
         }
 
+        /// <summary>
+        /// A saved session as a list entry, named after its server as the InfoConexion constructor
+        /// does; the service keeps the session, so saving writes back what the entry doesn't hold.
+        /// </summary>
+        public DataRepositoryInfo ToDataRepositoryInfo(ProjectSessionInfo info)
+        {
+            listadas[info.ProjectSessionId] = info;
+            return new DataRepositoryInfo
+            {
+                Name = new ServerConnectionIdentifier(info.Path, !info.IntegratedSecurity).ToString(),
+                Title = info.Title,
+                Path = info.Path,
+                DataBaseName = info.DataBaseName,
+                IntegratedSecurity = info.IntegratedSecurity,
+                UserId = info.UserId,
+                Password = info.Password,
+                SessionId = info.ProjectSessionId,
+                LastAccessDate = info.LastAccessDate,
+                DatabaseVersion = info.DatabaseVersion,
+                ProtectionString = info.ProtectionString
+            };
+        }
+
+        /// <summary>
+        /// An entry for the same database on the same server is replaced and keeps its session id;
+        /// any other is added at the end.
+        /// </summary>
+        public void AddOrUpdateProjectSession(ProjectSessionList projectSessionList, DataRepositoryInfo dri)
+        {
+            int indice = projectSessionList.IndexOf(dri);
+            if (indice < 0)
+            {
+                projectSessionList.Add(dri);
+                return;
+            }
+            dri.SessionId = projectSessionList[indice].SessionId;
+            projectSessionList[indice] = dri;
+        }
+
+        /// <summary>
+        /// Writes the list to the program's session list: each entry with the module, type and root
+        /// of its session, a new entry as a new session; a session that this service listed and the
+        /// list no longer holds is dropped, and those it never listed (another module's) stay.
+        /// </summary>
         public void SaveProjectSessionList(ProjectSessionList list)
         {
+            List<ProjectSessionInfo> sesiones = Sesiones().GetProjectSessionList().Where(info => !listadas.ContainsKey(info.ProjectSessionId)).ToList();
+            foreach (DataRepositoryInfo dri in list)
+            {
+                ProjectSessionInfo info;
+                if (dri.SessionId == null || !listadas.TryGetValue(dri.SessionId, out info))
+                {
+                    info = new ProjectSessionInfo();
+                    dri.SessionId = info.ProjectSessionId;
+                    listadas[info.ProjectSessionId] = info;
+                }
+                info.Title = dri.Title;
+                info.Path = dri.Path;
+                info.DataBaseName = dri.DataBaseName;
+                info.IntegratedSecurity = dri.IntegratedSecurity;
+                info.UserId = dri.UserId;
+                info.Password = dri.Password;
+                info.LastAccessDate = dri.LastAccessDate;
+                info.DatabaseVersion = dri.DatabaseVersion;
+                info.ProtectionString = dri.ProtectionString;
+                sesiones.Add(info);
+            }
+            Sesiones().SaveProjectSessionList(sesiones);
+        }
+
+        private static JalreRex.Windows.ProjectSession.ProjectSessionService Sesiones()
+        {
+            return Jalrerex.Container.IocContainer.Instance.GetContainer().Resolve<JalreRex.Windows.ProjectSession.ProjectSessionService>("projectInfoListService");
         }
 
         /// <summary>
