@@ -179,12 +179,14 @@ namespace JalreRex.Dao
             // The configuration file, the session's connection string, the named mapping resources
             // and the mappings of the assembly named in the parameters, each where it is set. The
             // factory also runs the startup schema check, so construction can reach the database.
+            // Dynamic components given (the ADU service's mappings) are the named mapping files
+            // with the user-defined fields added, and take their place.
             var configuration = new Configuration();
             if (!string.IsNullOrEmpty(dalServiceParameters.NHConfigFileName))
                 configuration.Configure(dalServiceParameters.NHConfigFileName);
             if (!string.IsNullOrEmpty(dalServiceParameters.ConnectionString))
                 configuration.SetProperty(NHibernate.Cfg.Environment.ConnectionString, dalServiceParameters.ConnectionString);
-            if (dalServiceParameters.MappingFiles != null && dalServiceParameters.MappingFiles.Length > 0)
+            if (dalServiceParameters.MappingFiles != null && dalServiceParameters.MappingFiles.Length > 0 && (xmlDynamicComponents == null || !xmlDynamicComponents.Any()))
             {
                 var mappingsAssembly = Assembly.Load(dalServiceParameters.MappingFilesAssembly);
                 foreach (var mappingFile in dalServiceParameters.MappingFiles)

@@ -14,8 +14,11 @@ namespace JalreRex.Gui {
     [ToolboxItem(false)]
     public class JalreRexErrorProvider : DXErrorProvider {
 
+        /// <summary>
+        /// Shows the message beside the control, or clears its error when the message is empty.
+        /// </summary>
         public void ValidateProperty(Control control,string errorMessage){
-
+            SetError(control, errorMessage);
         }
 
     }

@@ -6,7 +6,12 @@ using Jalrerex.Commons.Data.Atributos;
 
 namespace Opus.BusinessDomain
 {
-    public class Aduable : IAduable
+    /// <summary>
+    /// A record with user-defined fields: the stored ones (the data session's dynamic component
+    /// Adus) in baseCustomProperties, the calculated ones in derivedCustomProperties, each keyed by
+    /// its field name.
+    /// </summary>
+    public class Aduable : IAduable, ICustomPropertyStore
     {
         private Hashtable baseCustomProperties = new Hashtable();
         private Hashtable derivedCustomProperties = new Hashtable();
@@ -34,9 +39,40 @@ namespace Opus.BusinessDomain
         }
 
         /// <summary>
-        /// Adus
+        /// Adus: the stored fields' values, as the data session hands them in (any dictionary).
         /// </summary>
         [Reportable(false)]
-        public virtual Object Adus { get; set; }
+        public virtual Object Adus
+        {
+            get { return baseCustomProperties; }
+            set { baseCustomProperties = value as Hashtable ?? (value is IDictionary values ? new Hashtable(values) : null); }
+        }
+
+        public virtual object GetCustomPropertyValue(CustomPropertyInfo propertyInfo)
+        {
+            return GetCustomProperties(propertyInfo)[propertyInfo.PropertyName];
+        }
+
+        public virtual bool SetCustomPropertyValue(CustomPropertyInfo propertyInfo, object value)
+        {
+            GetCustomProperties(propertyInfo)[propertyInfo.PropertyName] = value;
+            return true;
+        }
+
+        public virtual void SetCustomPropertiesValues(IDictionary values)
+        {
+            foreach (DictionaryEntry value in values)
+                GetAdusCollection("baseCustomProperties")[value.Key] = value.Value;
+        }
+
+        public virtual IDictionary GetCustomPropertiesValues()
+        {
+            return GetAdusCollection("baseCustomProperties");
+        }
+
+        private Hashtable GetCustomProperties(CustomPropertyInfo propertyInfo)
+        {
+            return GetAdusCollection(propertyInfo.IsPersistent ? "baseCustomProperties" : "derivedCustomProperties");
+        }
     }
 }

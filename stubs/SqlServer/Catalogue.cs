@@ -4,7 +4,7 @@
 // catalogue views sys.databases, sys.sysdatabases, sys.objects, sys.sysobjects, sys.tables and
 // sys.columns (sys is on the search path, so dbo.sysobjects finds it too), and the (empty) list of
 // CLR assemblies and the types that SqlClient's GetSchema("DataTypes") reads; INFORMATION_SCHEMA
-// (as information_schema_tsql) and the procedures behind SqlClient's other GetSchema collections,
+// (as information_schema_tsql, with the views' definitions) and the procedures behind SqlClient's other GetSchema collections,
 // which NHibernate's SchemaUpdate reads.
 namespace SqlServer
 {
@@ -60,6 +60,10 @@ CREATE OR REPLACE VIEW information_schema_tsql.tables AS
   SELECT db_name()::citext AS table_catalog, 'dbo'::citext AS table_schema, name AS table_name,
     (CASE type WHEN 'V' THEN 'VIEW' ELSE 'BASE TABLE' END)::citext AS table_type
   FROM sys.objects WHERE type IN ('U', 'V');
+CREATE OR REPLACE VIEW information_schema_tsql.views AS
+  SELECT db_name()::citext AS table_catalog, 'dbo'::citext AS table_schema, name AS table_name,
+    ('CREATE VIEW ' || name || ' AS ' || pg_get_viewdef(object_id::oid))::citext AS view_definition
+  FROM sys.objects WHERE type = 'V';
 CREATE OR REPLACE VIEW information_schema_tsql.table_constraints AS
   SELECT db_name()::citext AS constraint_catalog, 'dbo'::citext AS constraint_schema, o.name AS constraint_name,
     db_name()::citext AS table_catalog, 'dbo'::citext AS table_schema, t.name AS table_name,

@@ -234,7 +234,8 @@ namespace JalreRex.Gui.UDFServices
         public bool ValidateAllData()
         {
             ValidateData(lookUpEditType, MessagesServices.GetMessageAt("m15"));
-            ValidateData(textName, MessagesServices.GetMessageAt("m13"));
+            // The name takes its controller's rule and message (not empty, no special characters).
+            jalreRexErrorProvider.SetError(textName, Controller.ValidateName(textName.Text));
             ValidateData(memoDescription, MessagesServices.GetMessageAt("m15"));
             ValidateData(memoComment, MessagesServices.GetMessageAt("m15"));
             ValidateData(spinLenght, MessagesServices.GetMessageAt("m28"));
@@ -292,8 +293,16 @@ namespace JalreRex.Gui.UDFServices
         }
 
         /// <summary>
+        /// Opens the editors that Initialize closed, for a column to be defined.
+        /// </summary>
+        internal void EnableEditors()
+        {
+            memoComment.Enabled = memoDescription.Enabled = lookUpEditType.Enabled = textName.Enabled = spinLenght.Enabled = true;
+        }
+
+        /// <summary>
         /// Loads a user-defined column (ADU) into the editors; FillAduInfo writes the edits back
-        /// into it.
+        /// into it. A stored column keeps its type and length: its database column is made.
         /// </summary>
         public void LoadAduInfo(JalreRex.Commons.Services.Adu.Interfaces.IAduInfo aduInfo)
         {
@@ -307,19 +316,20 @@ namespace JalreRex.Gui.UDFServices
             int length;
             if (Int32.TryParse(aduInfo.Length, out length))
                 spinLenght.EditValue = length;
+            lookUpEditType.Enabled = spinLenght.Enabled = aduInfo.IsCalculated;
             typeChanged?.Invoke(lookUpEditType.EditValue, null);
         }
 
         /// <summary>
         /// The loaded column, or a new one, with the editors' values; a new column takes its
-        /// field name from its name.
+        /// field name from its name, spaces made underscores.
         /// </summary>
         internal JalreRex.Commons.Services.Adu.Interfaces.IAduInfo FillAduInfo()
         {
             JalreRex.Commons.Services.Adu.Interfaces.IAduInfo info = aduInfo ?? new JalreRex.Commons.Services.Adu.AduInfo();
             info.DisplayName = textName.EditValue as string;
             if (string.IsNullOrEmpty(info.FieldName))
-                info.FieldName = info.DisplayName;
+                info.FieldName = info.DisplayName.Replace(' ', '_');
             info.Description = memoDescription.EditValue as string;
             info.Comment = memoComment.EditValue as string;
             info.DomainDataType = lookUpEditType.EditValue as string;

@@ -7,16 +7,23 @@ namespace JalreRex.Commons.Services.Adu
 {
     /// <summary>
     /// A TypeDescriptionProvider controls which descriptor is returned for a type or an instance of
-    /// it.
+    /// it. This one hands on to the provider the type had, adding the type's user-defined fields.
     /// </summary>
     public class AduTypeDescriptionProvider : TypeDescriptionProvider
     {
         private List<IAduInfo> adus;
         private Type type;
 
+        public AduTypeDescriptionProvider(Type type, List<IAduInfo> adus)
+            : base(TypeDescriptor.GetProvider(type))
+        {
+            this.type = type;
+            this.adus = adus;
+        }
+
         public override ICustomTypeDescriptor GetTypeDescriptor(Type objectType, object instance)
         {
-            return default;
+            return new AduTypeDescriptor(base.GetTypeDescriptor(objectType, instance), adus);
         }
 
     }

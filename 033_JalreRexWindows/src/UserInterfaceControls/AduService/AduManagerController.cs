@@ -269,6 +269,19 @@ openProjects = new List<string>();
             return string.Empty;
         }
 
+        /// <summary>
+        /// A field whose name its entity already has (a column, or another field of the view) is
+        /// refused.
+        /// </summary>
+        internal string ValidateAdu(IAduInfo aduInfo)
+        {
+            if (aduService.ContainsAdu(aduInfo))
+            {
+                return string.Format("Ya existe un campo o columna con el nombre {0}", aduInfo.DisplayName);
+            }
+            return string.Empty;
+        }
+
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal void AddAdu(IAduInfo aduInfo)
         {

@@ -194,7 +194,13 @@ namespace JalreRex.Windows.UserInterfaceControls.AduService
                 {
                     SetAduProperties();
 
-                    Controller.AddAdu(AduInfo);
+                    // A name already taken shows its error beside the columns and adds nothing.
+                    ValidateData(buttonEdit, Controller.ValidateAdu(AduInfo));
+                    result = !jalreRexErrorProvider.HasErrors;
+                    if (result)
+                    {
+                        Controller.AddAdu(AduInfo);
+                    }
                 }
                 // PropertiesChanged holds only the outcome of the latest action. A cancelled
                 // dialog or a refused confirmation sets it back to false.

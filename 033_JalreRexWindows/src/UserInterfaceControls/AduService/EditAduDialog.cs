@@ -36,7 +36,8 @@ namespace JalreRex.Windows.UserInterfaceControls.AduService
         public void InitializeEditSmartPart()
         {
             editColumnSmartPart.Controller = new EditColumnController();
-            editColumnSmartPart.Initialize();            
+            editColumnSmartPart.Initialize();
+            editColumnSmartPart.EnableEditors();            
         }
 
         internal void LoadAduInfo(IAduInfo aduInfo)

@@ -49,6 +49,7 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
         {
             editColumnSmartPart.Controller = new UserInterfaceControls.AduService.EditColumnController();
             editColumnSmartPart.Initialize();
+            editColumnSmartPart.EnableEditors();
 
         }
 

@@ -10,13 +10,16 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         private readonly HashSet<Control> withErrors = new HashSet<Control>();
         private ErrorBlinkStyle blinkStyle;
 
+        /// <summary>The icons stand still, as DevExpress draws them (Mono's blinking leaves them hidden).</summary>
         public DXErrorProvider()
         {
+            base.BlinkStyle = System.Windows.Forms.ErrorBlinkStyle.NeverBlink;
         }
 
         public DXErrorProvider(IContainer container)
             : base(container)
         {
+            base.BlinkStyle = System.Windows.Forms.ErrorBlinkStyle.NeverBlink;
         }
 
         /// <summary>Whether any control has an error text set.</summary>
