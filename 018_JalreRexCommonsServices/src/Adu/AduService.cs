@@ -138,7 +138,9 @@ namespace JalreRex.Commons.Services.Adu
             {
                 return mappings;
             }
-            List<IAduInfo> adus = GetAduList(projectId);
+            // A database that the data session's schema update has not made yet has no Adu table,
+            // and so no fields.
+            List<IAduInfo> adus = HasAduTable() ? GetAduList(projectId) : new List<IAduInfo>();
             Assembly assembly = Assembly.Load(dalParameters.MappingFilesAssembly);
             foreach (string mappingFile in dalParameters.MappingFiles)
             {
@@ -269,7 +271,7 @@ namespace JalreRex.Commons.Services.Adu
                 {
                     List<IAduInfo> typeAdus = FindAdusForEntity((string)classElement.Attribute("table"), adus);
                     Type type = GetMappedType(mapping, classElement);
-                    if (typeAdus.Count == 0 || type == null || providers.ContainsKey(type))
+                    if (typeAdus.Count == 0 || !typeof(IAduable).IsAssignableFrom(type) || providers.ContainsKey(type))
                     {
                         continue;
                     }
@@ -306,7 +308,7 @@ namespace JalreRex.Commons.Services.Adu
 
         /// <summary>
         /// The mapping file with a dynamic component Adus, holding the stored fields, in each class
-        /// kept in a table or view that has fields.
+        /// of a record with fields (IAduable) kept in a table or view that has fields.
         /// </summary>
         private string AddAduFields(Assembly assembly, string mappingFile, List<IAduInfo> adus)
         {
@@ -314,7 +316,10 @@ namespace JalreRex.Commons.Services.Adu
             foreach (XElement classElement in mapping.Elements(NhibernateNs + "class"))
             {
                 string table = (string)classElement.Attribute("table");
-                MapPersistenFields(classElement, table, FindAdusForEntity(table, adus));
+                if (typeof(IAduable).IsAssignableFrom(GetMappedType(mapping, classElement)))
+                {
+                    MapPersistenFields(classElement, table, FindAdusForEntity(table, adus));
+                }
             }
             return mapping.ToString();
         }
@@ -368,6 +373,16 @@ namespace JalreRex.Commons.Services.Adu
         {
             return aduList.Where(adu => string.Equals(adu.Entity, entityTable, StringComparison.OrdinalIgnoreCase)
                 || string.Equals(adu.EntityView, entityTable, StringComparison.OrdinalIgnoreCase)).ToList();
+        }
+
+        private bool HasAduTable()
+        {
+            using (IDbConnection cnn = OpenConnection())
+            using (IDbCommand command = cnn.CreateCommand())
+            {
+                command.CommandText = "SELECT COUNT(*) FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'Adu'";
+                return Convert.ToInt32(command.ExecuteScalar()) > 0;
+            }
         }
 
         private IDbConnection OpenConnection()
