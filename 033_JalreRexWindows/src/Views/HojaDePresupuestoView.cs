@@ -23,7 +23,7 @@ namespace JalreRex.Windows.Views
         {
             treeListControl.KeyFieldName = "Oid";
             treeListControl.ParentFieldName = "RenglonPadreOid";
-            AgregaColumna("Clave", "Clave", 90, null);
+            AgregaColumna("ClaveDeRenglon", "Clave", 90, null);
             AgregaColumna("Descripcion", "Descripción", 320, null);
             AgregaColumna("Unidad", "Unidad", 60, null);
             AgregaColumna("Cantidad", "Cantidad", 90, "n2");
