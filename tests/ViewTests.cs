@@ -1,6 +1,13 @@
+using System;
+using System.IO;
+using System.Linq;
+using DevExpress.XtraTreeList.Nodes;
+using JalreRex.Commons.Services;
 using JalreRex.Windows;
 using JalreRex.Windows.Commands;
+using JalreRex.Windows.Views;
 using Jalrerex.Container;
+using Opus.BusinessDomain.Presupuesto;
 using Xunit;
 
 namespace Tests
@@ -24,6 +31,27 @@ namespace Tests
 
                 Assert.False(preview.Enabled);
                 Assert.True(cascade.Enabled);
+            }
+        }
+
+        [Fact]
+        public void TheExplorersCommandShowsTheSampleBudgetSheetAsATreeOfItsRows()
+        {
+            ObraDemo.Open();
+            var container = IocContainer.Instance.GetContainer();
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProjectSchema.xml"), Path.Combine(container.Resolve<PathProviderService>().CommonApplicationPath, "ProjectSchema.xml"));
+            using (var form = new MainForm(container))
+            {
+                form.AbrirProyecto(ObraDemo.SessionId);
+                var command = container.Resolve<CommandManager>().Commands["MostrarHojaDePresupuesto"];
+
+                command.DoExecute();
+
+                var view = ((HojaDePresupuestoViewController)form.ObtenerViewController()).View;
+                TreeListNode concepto = view.TreeListControl.FindNodeByFieldValue("ClaveDeRenglon", "A-02");
+                Assert.Equal(12650m, concepto.GetValue("Total"));
+                Assert.Equal("A", concepto.ParentNode.GetValue("ClaveDeRenglon"));
+                Assert.Equal("Hoja de presupuesto", form.ApplicationController.Application.ProjectWindows.Selected.SelectedView.Title);
             }
         }
     }

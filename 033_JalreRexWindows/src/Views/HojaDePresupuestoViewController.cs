@@ -73,12 +73,16 @@ namespace JalreRex.Windows.Views
         }
 
         /// <summary>
-        /// The rows of the project's budget sheet.
+        /// The rows of the project's budget sheet, in sheet order; the project's data session is
+        /// opened first, so the repository finds it kept under the project session id.
         /// </summary>
         protected override IList GetDataSource()
         {
-            var repositorio = DalFactory.GetHojasRepository(ProjectContext.ProjectSessionId);
-            return repositorio.ObtenerRenglonesDePresupuestoVista(repositorio.ObtenerHojaDePresupuesto()).ToList();
+            using (ProjectContext.WorkSpaceDataSession.OpenSession())
+            {
+                var repositorio = DalFactory.GetHojasRepository(ProjectContext.ProjectSessionId);
+                return repositorio.ObtenerRenglonesDePresupuestoVista(repositorio.ObtenerHojaDePresupuesto()).OrderBy(renglon => renglon.Indice).ToList();
+            }
         }
 
         public override void RefreshView()
