@@ -432,7 +432,11 @@ namespace SqlServer
                 else if (char.IsDigit(c) || c == '.' && i + 1 < sql.Length && char.IsDigit(sql[i + 1]))
                 {
                     while (i < sql.Length && (char.IsLetterOrDigit(sql[i]) || sql[i] == '.')) i++;
-                    yield return new Token(T.Number, sql.Substring(start, i - start));
+                    string number = sql.Substring(start, i - start);
+                    // A binary constant (0x0A1B...) is PostgreSQL's bytea literal in hex
+                    yield return number.StartsWith("0x", StringComparison.OrdinalIgnoreCase)
+                        ? new Token(T.String, "'\\x" + number.Substring(2) + "'")
+                        : new Token(T.Number, number);
                 }
                 else
                 {
