@@ -75,7 +75,7 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos
         #region Metodos públicos
         /// <summary>
         /// Adds another line's distributions into this one, date by date. Ordinary resources add
-        /// quantities; percentage resources add costs and amounts. Both lines must have the same
+        /// quantities, percentage resources costs, and both their amounts. Both lines must have the same
         /// kind, or the casts in the distribution getters fail.
         /// </summary>
         public void AcumulaDistribuciones(DetalleSuministro sc)
@@ -93,10 +93,10 @@ namespace Opus.BusinessDomain.ExplosionDeInsumos
                 {
                     this.AcumulaDistribucion(this.DistribucionCostos, d.Key, d.Value);
                 }
-                foreach (var d in sc.DistribucionImportes)
-                {
-                    this.AcumulaDistribucion(this.DistribucionImportes, d.Key, d.Value);
-                }
+            }
+            foreach (var d in sc.DistribucionImportes)
+            {
+                this.AcumulaDistribucion(this.DistribucionImportes, d.Key, d.Value);
             }
         }
 
