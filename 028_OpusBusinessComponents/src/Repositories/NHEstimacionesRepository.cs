@@ -42,7 +42,8 @@ namespace Opus.BusinessComponents.Repositories
 
         public IList GetBusinessObjectList()
         {
-            return Session.CreateCriteria(typeof(Estimacion)).List();
+            // A List<Estimacion>, as the reports that list the estimates take it.
+            return (IList)Session.CreateCriteria(typeof(Estimacion)).List<Estimacion>();
         }
 
         public void EliminarEstimacion(Estimacion estimacion)

@@ -6,6 +6,7 @@ using Opus.BusinessDomain.Propuesta;
 using Opus.BusinessDomain;
 using Opus.BusinessDomain.Presupuesto;
 using JalreRex.Dao;
+using Opus.BusinessComponents.Repositories;
 
 namespace Opus.BusinessComponents.Services
 {
@@ -19,11 +20,13 @@ namespace Opus.BusinessComponents.Services
         private readonly CalculosDecimalesInfo decInfo;
 
         /// <summary>
-        /// The constructor stores nothing, so projectSessionId, sessionProvider and decInfo stay
-        /// null.
+        /// Reads through the project's data session, with the project's decimals.
         /// </summary>
         public EstimacionesService(string projectSessionId)
         {
+            this.projectSessionId = projectSessionId;
+            sessionProvider = Contracts.DalFactory.GetDataSessionProvider(projectSessionId);
+            decInfo = new NHProyectoPropuestaRepository(projectSessionId).ObtenerInformacionDeDecimales();
         }
 
         /// <summary>
@@ -34,17 +37,44 @@ namespace Opus.BusinessComponents.Services
         /// <param name="estimacion">La estimación base sobre cual se accederán los volumenes</param> 
         public IList<VolumenEstimacionVista> ObtenerVolumenesEstimacion(ProyectoPropuesta proyecto, Estimacion estimacion)
         {
-            return null;
+            var volumenesVista = JoinRenglonesVolumenes(estimacion, ObtenerRenglonesDePresupuesto(), ObtenerVolumenesEstimacion((IDomainObject)estimacion),
+                                                        ObtenerVolumenesAcumulados(estimacion.Numero), ObtenerVolumenesTotales());
+            // Each row hangs from its parent's row, as the reports' outline of the budget reads it.
+            foreach (var volumen in volumenesVista)
+            {
+                volumen.EstimacionOid = estimacion.Oid;
+                volumen.TipoDeEstimacion = estimacion.Tipo;
+                volumen.RenglonPadre = volumenesVista.FirstOrDefault(v => v.Oid == volumen.RenglonPadreOid);
+            }
+            return volumenesVista;
         }
 
+        /// <summary>
+        /// The volume and amount of each budget row estimated before the estimate of the given number.
+        /// </summary>
         public IList<VolumenesAcumuladosVista> ObtenerVolumenesAcumulados(int numero)
         {
-            return null;
+            using (var session = sessionProvider.OpenSession())
+            {
+                return session.Query<VolumenEstimacion>().Where(v => v.Estimacion.Numero < numero).ToList()
+                    .GroupBy(v => v.RenglonDePresupuesto.Oid)
+                    .Select(g => new VolumenesAcumuladosVista { RenglonDePresupuestoId = g.Key, VolumenAcumulado = g.Sum(v => v.VolumenDeEstimacion), ImporteAcumulado = g.Sum(v => v.ImporteDeEstimacion) })
+                    .ToList();
+            }
         }
 
+        /// <summary>
+        /// The volume of each budget row estimated in all the estimates.
+        /// </summary>
         public IList<VolumenesTotalesVista> ObtenerVolumenesTotales()
         {
-            return null;
+            using (var session = sessionProvider.OpenSession())
+            {
+                return session.Query<VolumenEstimacion>().ToList()
+                    .GroupBy(v => v.RenglonDePresupuesto.Oid)
+                    .Select(g => new VolumenesTotalesVista { RenglonDePresupuestoId = g.Key, TotalVolumen = g.Sum(v => v.VolumenDeEstimacion) })
+                    .ToList();
+            }
         }
 
         /// <summary>
@@ -95,10 +125,6 @@ namespace Opus.BusinessComponents.Services
                 var volumenVista = volumenesVista.Single(v => v.Oid == p.RenglonDePresupuestoId);
                 volumenVista.VolumenAcumuladoAnterior = acumulado.VolumenAcumulado;
                 volumenVista.ImporteAcumuladoAnterior = acumulado.ImporteAcumulado;
-
-                // The row passes itself as the volume to add, so its own ImporteEstimacion is added to
-                // itself first and then to each ancestor.
-                AcumulaTotales(volumenesVista, volumenVista.Oid, volumenVista);
             }
 
             foreach (var volTotalEstimacion in volumenesTotales)
@@ -107,8 +133,9 @@ namespace Opus.BusinessComponents.Services
                 var volumenVista = volumenesVista.Single(v => v.Oid == p.RenglonDePresupuestoId);
                 volumenVista.VolumenGlobalEstimado = volTotalEstimacion.TotalVolumen;
 
-                // Totals go up the tree a second time here, so a row listed both as accumulated
-                // and as total adds its amount twice.
+                // Every row estimated so far is listed here once, so the estimate's amount goes up the
+                // tree once: the row passes itself as the volume to add, to itself first and then to
+                // each ancestor.
                 AcumulaTotales(volumenesVista, volumenVista.Oid, volumenVista);
             }
 
@@ -119,12 +146,18 @@ namespace Opus.BusinessComponents.Services
 
         private IList<VolumenEstimacion> ObtenerVolumenesEstimacion(IDomainObject estimacion)
         {
-            return null;
+            using (var session = sessionProvider.OpenSession())
+            {
+                return session.Query<VolumenEstimacion>().Where(v => v.Estimacion.Oid == estimacion.Oid).ToList();
+            }
         }
 
         private IList<RenglonDePresupuestoVista> ObtenerRenglonesDePresupuesto()
         {
-            return null;
+            using (var session = sessionProvider.OpenSession())
+            {
+                return session.Query<RenglonDePresupuestoVista>().OrderBy(r => r.Indice).ToList();
+            }
         }
     }
 }
