@@ -38,12 +38,12 @@ namespace Opus.BusinessComponents.Repositories
 
         public Escalatoria GetBusinessObject(int oid)
         {
-            return null;
+            return Session.Get<Escalatoria>(oid);
         }
 
         public IList GetBusinessObjectList()
         {
-            return null;
+            return Session.CreateCriteria(typeof(Escalatoria)).List();
         }
 
         public void RefreshBusinessObjectList(IList<Escalatoria> escalatorias)
@@ -82,7 +82,7 @@ namespace Opus.BusinessComponents.Repositories
 
         public IList<Relativo> ObtenerRelativosDeEscalatoria(IDomainObject escalatoria)
         {
-            return null;
+            return Session.CreateCriteria(typeof(Relativo)).Add(Restrictions.Eq("Escalatoria.Oid", escalatoria.Oid)).List<Relativo>();
         }
 
         public IList<EscalatoriaConcepto> ObtenerEscalatoriaConceptos(IDomainObject escalatoria)
@@ -92,7 +92,7 @@ namespace Opus.BusinessComponents.Repositories
 
         public IList<EscalatoriaRecurso> ObtenerEscalatoriaRecursos(IDomainObject escalatoria)
         {
-            return null;
+            return Session.CreateCriteria(typeof(EscalatoriaRecurso)).Add(Restrictions.Eq("Escalatoria.Oid", escalatoria.Oid)).List<EscalatoriaRecurso>();
         }
 
         public EscalatoriaRecurso ObtenerEscalatoriaRecursoPorId(int oId)

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Transactions;
 using System.Runtime.CompilerServices;
 using Jalrerex.Container;
@@ -10,6 +11,7 @@ using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Recursos;
 using Opus.BusinessDomain;
 using JalreRex.Windows.ProjectSession;
+using Opus.BusinessComponents.Repositories;
 
 namespace Opus.BusinessComponents.Services.Escalatorias
 {
@@ -34,6 +36,7 @@ namespace Opus.BusinessComponents.Services.Escalatorias
         [MethodImpl(MethodImplOptions.NoInlining)]
         public EscalatoriaRecursoService(IProjectContext context)
         {
+            projectContext = context;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -60,7 +63,7 @@ namespace Opus.BusinessComponents.Services.Escalatorias
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IList<EscalatoriaRecursoRow> ObtenerEscalatoriaRecursosRow(Opus.BusinessDomain.Escalatorias.Escalatoria escalatoria, IList<EscalatoriaRecurso> escalatoriaRecursos)
         {
-            return default(IList<EscalatoriaRecursoRow>);
+            return MergeEscalatoriaRecursosRow(escalatoriaRecursos, escalatoria);
         }
 
         /// <summary>
@@ -98,7 +101,7 @@ namespace Opus.BusinessComponents.Services.Escalatorias
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IList<EscalatoriaRecurso> ObtenerEscalatoriaRecursos(Opus.BusinessDomain.Escalatorias.Escalatoria escalatoria)
         {
-            return default(IList<EscalatoriaRecurso>);
+            return new NHEscalatoriaRepository(projectContext.ProjectSessionId).ObtenerEscalatoriaRecursos(escalatoria);
         }
 
         /// <summary>
@@ -108,7 +111,7 @@ namespace Opus.BusinessComponents.Services.Escalatorias
         [MethodImpl(MethodImplOptions.NoInlining)]
         private IList<EscalatoriaRecursoRow> MergeEscalatoriaRecursosRow(IList<EscalatoriaRecurso> escalatoriaRecursos, Opus.BusinessDomain.Escalatorias.Escalatoria escalatoria)
         {
-            return default(IList<EscalatoriaRecursoRow>);
+            return escalatoriaRecursos.Select(e => new EscalatoriaRecursoRow(e) { EscalatoriaOid = escalatoria.Oid }).ToList();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

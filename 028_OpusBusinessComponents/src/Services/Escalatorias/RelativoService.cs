@@ -2,7 +2,10 @@ namespace Opus.BusinessComponents.Services.Escalatorias
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using System.Runtime.CompilerServices;
+    using NHibernate.Linq;
+    using Opus.BusinessComponents.Repositories;
     using JalreRex.Windows.ProjectContext;
     using Opus.BusinessDomain.Escalatorias;
 
@@ -19,12 +22,25 @@ namespace Opus.BusinessComponents.Services.Escalatorias
         [MethodImpl(MethodImplOptions.NoInlining)]
         public RelativoService(IProjectContext projectContext)
         {
+            this.projectContext = projectContext;
         }
 
+        /// <summary>
+        /// One row for each simple resource of the project (the analyses are adjusted through
+        /// them), with the escalation's index for it when it has one.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public IList<RelativoRow> ObtenerRelativosRowsEscalatoria(Opus.BusinessDomain.Escalatorias.Escalatoria escalatoria)
         {
-            return default(IList<RelativoRow>);
+            using (var session = projectContext.WorkSpaceDataSession.OpenSession())
+            {
+                var recursos = session.Query<Opus.BusinessDomain.Recursos.Recurso>()
+                    .Where(r => r.Composicion != Opus.BusinessDomain.Recursos.ComposicionDeRecurso.Compuesto)
+                    .OrderBy(r => r.Clave).ToList();
+                var rows = MergeLists(recursos, ObtenerRelativosEscalatoria(escalatoria).ToList());
+                rows.ForEach(r => r.EscalatoriaOid = escalatoria.Oid);
+                return rows;
+            }
         }
 
         /// <summary>
@@ -33,7 +49,7 @@ namespace Opus.BusinessComponents.Services.Escalatorias
         [MethodImpl(MethodImplOptions.NoInlining)]
         private List<RelativoRow> MergeLists(IList<Opus.BusinessDomain.Recursos.Recurso> recursos, List<Relativo> relativos)
         {
-            return default(List<RelativoRow>);
+            return recursos.Select(r => new RelativoRow(r, relativos.FirstOrDefault(relativo => relativo.Recurso.Oid == r.Oid))).ToList();
         }
 
         /// <summary>
@@ -49,7 +65,7 @@ namespace Opus.BusinessComponents.Services.Escalatorias
         [MethodImpl(MethodImplOptions.NoInlining)]
         private IList<Relativo> ObtenerRelativosEscalatoria(Opus.BusinessDomain.Escalatorias.Escalatoria escalatoria)
         {
-            return default(IList<Relativo>);
+            return new NHEscalatoriaRepository(projectContext.ProjectSessionId).ObtenerRelativosDeEscalatoria(escalatoria);
         }
     }
 }
