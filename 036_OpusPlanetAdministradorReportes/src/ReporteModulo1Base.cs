@@ -165,6 +165,9 @@ namespace Opus.Planet.AdministradorReportes
 
         public void CargaDatosDecimales()
         {
+            // The first read of the project's data opens its data session, which the repositories
+            // find under the project session id.
+            ProjectContext.WorkSpaceDataSession.GetConnectionString();
             NHProyectoPropuestaRepository rep = new NHProyectoPropuestaRepository(ProjectContext.ProjectSessionId);
             this.DecInfo = rep.ObtenerInformacionDeDecimales();
             // The records the report prints (estimates, adjustments...) round with the process's
