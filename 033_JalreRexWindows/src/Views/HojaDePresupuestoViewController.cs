@@ -163,7 +163,7 @@ namespace JalreRex.Windows.Views
             {
                 ProjectContext = ProjectContext,
                 Configuracion = new OpcionesReportePresupuesto(opcionesImpresionDlg, false),
-                OidsList = View.GetSelectedItems<RenglonDePresupuestoVista>().Select(renglon => renglon.Oid).ToList()
+                OidsList = View.ObtenerNodosSeleccionados().Select(nodo => ((RenglonDePresupuestoVista)View.TreeListControl.GetDataRecordByNode(nodo)).Oid).ToList()
             };
         }
 
