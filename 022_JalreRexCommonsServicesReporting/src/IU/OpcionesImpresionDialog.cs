@@ -71,7 +71,8 @@ namespace JalreRex.Commons.Services.Reporting.IU
             get { return currentPresentation ?? (currentPresentation = obtenerPresentacion?.Invoke(this)); }
         }
 
-        public XtraReport ReportHeader { get; set; } = new XtraReport();
+        /// <summary>The header template of the printed view; by default an empty page header, under which the title goes.</summary>
+        public XtraReport ReportHeader { get; set; } = new XtraReport { Bands = { new PageHeaderBand() } };
 
         public string TituloReporte
         {
