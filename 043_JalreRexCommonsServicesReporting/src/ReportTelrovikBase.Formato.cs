@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Linq;
 using System.Drawing;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -62,7 +63,14 @@ namespace JalreRex.Commons.Services.Reporting.Custom
             if (string.IsNullOrEmpty(fieldName) || DataSource == null)
                 return null;
 
-            PropertyDescriptorCollection propiedades = ListBindingHelper.GetListItemProperties(DataSource, DataMember, null);
+            // The rows' properties: those of the data source's items, or of the list its data member
+            // names (Mono's ListBindingHelper does not take a data member).
+            PropertyDescriptorCollection propiedades = ListBindingHelper.GetListItemProperties(DataSource);
+            if (!string.IsNullOrEmpty(DataMember))
+            {
+                PropertyDescriptor miembro = propiedades.Find(DataMember, true);
+                propiedades = miembro == null ? null : TypeDescriptor.GetProperties(TipoDeElemento(miembro.PropertyType));
+            }
             PropertyDescriptor propiedad = null;
             foreach (string parte in fieldName.Split('.'))
             {
@@ -74,6 +82,14 @@ namespace JalreRex.Commons.Services.Reporting.Custom
                 propiedades = propiedad.GetChildProperties();
             }
             return propiedad;
+        }
+
+        /// <summary>El tipo de los elementos de una lista (IEnumerable&lt;T&gt;); el tipo mismo si no es lista.</summary>
+        private static System.Type TipoDeElemento(System.Type tipo)
+        {
+            System.Type enumerable = tipo.GetInterfaces().Concat(new[] { tipo })
+                .FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(System.Collections.Generic.IEnumerable<>));
+            return enumerable == null ? tipo : enumerable.GetGenericArguments()[0];
         }
 
         /// <summary>Una etiqueta nueva con la fuente del reporte.</summary>

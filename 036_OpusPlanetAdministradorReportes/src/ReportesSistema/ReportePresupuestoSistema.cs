@@ -257,6 +257,9 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 		private void InitializeComponent()
 		{
 			this.cfPieDePreciosPersonalizado = new DevExpress.XtraReports.UI.CalculatedField();
+			this.tblAgrupador = new DevExpress.XtraReports.UI.XRTable();
+			this.tblPieDeAgrupador = new DevExpress.XtraReports.UI.XRTable();
+			this.tblPieDeReporte = new DevExpress.XtraReports.UI.XRTable();
 			((System.ComponentModel.ISupportInitialize)(this.bindingSource)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this)).BeginInit();
 			// 
@@ -265,6 +268,16 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 			this.cfPieDePreciosPersonalizado.DataMember = "Concepto";
 			this.cfPieDePreciosPersonalizado.Expression = "Iif([PieDePreciosPersonalizado]=1, \'Si\' , \'No\')";
 			this.cfPieDePreciosPersonalizado.Name = "cfPieDePreciosPersonalizado";
+			// 
+			// tblAgrupador, tblPieDeAgrupador, tblPieDeReporte: the tables that the budget service fills
+			// with the groups' rows, their totals and the report's totals
+			// 
+			this.tblAgrupador.Name = "tblAgrupador";
+			this.EncabezadoDeAgrupador.Controls.Add(this.tblAgrupador);
+			this.tblPieDeAgrupador.Name = "tblPieDeAgrupador";
+			this.PieDeAgrupador.Controls.Add(this.tblPieDeAgrupador);
+			this.tblPieDeReporte.Name = "tblPieDeReporte";
+			this.PieDeReporte.Controls.Add(this.tblPieDeReporte);
 			// 
 			// ReportePresupuestoSistema
 			// 
@@ -286,6 +299,9 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 
 		}
         private CalculatedField cfPieDePreciosPersonalizado;
+        private XRTable tblAgrupador;
+        private XRTable tblPieDeAgrupador;
+        private XRTable tblPieDeReporte;
         #endregion
         #endregion
     }
