@@ -28,8 +28,8 @@ namespace DevExpress.XtraReports.UI
             ExpressionBindings = new ExpressionBindingCollection();
         }
 
-        public string Name { get; set; }
-        public virtual string Text { get; set; }
+        public string Name { get; set; } = string.Empty;
+        public virtual string Text { get; set; } = string.Empty;
         public object Tag { get; set; }
         public bool Visible { get; set; } = true;
         public bool CanGrow { get; set; } = true;
