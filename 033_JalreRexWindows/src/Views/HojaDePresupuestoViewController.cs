@@ -13,6 +13,7 @@ using JalreRex.Windows.UserInterfaceControls.ViewControls;
 using JalreRex.Windows.Views.Base;
 using Opus.BusinessComponents.Contracts;
 using Opus.BusinessDomain.Presupuesto;
+using Opus.Commons.Settings;
 using Opus.Planet.AdministradorReportes.Opciones;
 using Opus.Planet.AdministradorReportes.ReportesSistema;
 
@@ -125,8 +126,26 @@ namespace JalreRex.Windows.Views
 
         #region Impresión
 
+        /// <summary>
+        /// The sheet prints on the printer and page that the budget module's settings keep
+        /// (its printer's paper by default, 15 mm margins).
+        /// </summary>
         protected override void OnBeforePrintView()
         {
+            var ajustes = new SettingsModulo1().PrinterPreferencesParams;
+            var preferencias = IocContainer.Instance.GetContainer().Resolve<PrinterPreferencesService>().PrinterPreferences;
+            preferencias.PrinterName = ajustes.PrinterName;
+            preferencias.PaperSize = ajustes.PaperSize;
+            preferencias.PaperKind = ajustes.PaperKind;
+            preferencias.PageHeight = ajustes.PageHeight;
+            preferencias.PageWidth = ajustes.PageWidth;
+            preferencias.Landscape = ajustes.Landscape;
+            preferencias.Left = ajustes.Left;
+            preferencias.Top = ajustes.Top;
+            preferencias.Right = ajustes.Right;
+            preferencias.Bottom = ajustes.Bottom;
+            preferencias.TipoEscalamiento = ajustes.TipoEscalamiento;
+            preferencias.ScalingPages = ajustes.ScalingPages;
         }
 
         /// <summary>
