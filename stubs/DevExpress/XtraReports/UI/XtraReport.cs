@@ -268,7 +268,7 @@ namespace DevExpress.XtraReports.UI
     {
         public ReportPreviewForm(XtraReport report)
         {
-            Text = report.DisplayName ?? report.Name ?? report.GetType().Name;
+            Text = new[] { report.DisplayName, report.Name }.FirstOrDefault(name => !string.IsNullOrEmpty(name)) ?? report.GetType().Name;
             Width = 900;
             Height = 700;
             var tabs = new TabControl { Dock = DockStyle.Fill };
