@@ -22,6 +22,12 @@ namespace JalreRex.Windows
     using JalreRex.Windows.UserInterfaceControls.ProjectExplorer;
     using JalreRex.Windows.UserInterfaceModel;
     using JalreRex.Windows.Views;
+    using System.Xml;
+    using JalreRex.Data;
+    using JalreRex.Windows.Commons;
+    using JalreRex.Windows.Core.Configuration;
+    using Opus.Control.AdministradorReportes.GUI;
+    using Opus.Control.Aplicacion.Services.Context;
     using Opus.Control.Aplicacion.Services.Dialog;
     using Opus.Planet.AdministradorReportes.Reportes;
     using Opus.Planet.AdministradorReportes.UI;
@@ -127,6 +133,9 @@ namespace JalreRex.Windows
             applicationModel = container.Resolve<ApplicationModel>();
             applicationController = new OpusApplicationController(applicationModel, this);
             projectExplorerController = new ProjectExplorerController(applicationController, projectExplorer);
+            // A control project's controller is the selected one while its window is active.
+            applicationModel.ProjectWindows.SelectedIndexChanged += (sender, e) => SeleccionarControlador(e.Data);
+            applicationController.ProjectWindowRemoved += (sender, e) => CerrarProyectoDeControl(e.Data.Name);
         }
 
         public event EventHandler<EdicionGanttEventArgs> EdicionGantt;
@@ -445,7 +454,49 @@ namespace JalreRex.Windows
             ProjectWindow projectWindow = new ProjectWindow(projectSessionId, projectContext.ProjectTitle, 0) { UIInterface = projectContext };
             applicationModel.AddItem(projectWindow);
             applicationModel.ProjectWindows.Selected = projectWindow;
+            ProjectSessionInfo sesion = container.Resolve<ProjectSessionService>("projectInfoListService").GetProjectSessionInfo(projectSessionId);
+            if (sesion.Modulo == DataRepositoryModule.ControlIntegral)
+            {
+                AbrirProyectoDeControl(sesion);
+            }
             return projectWindow;
+        }
+
+        /// <summary>
+        /// Una obra de control se abre sobre su contexto de proyecto (035 ProjectContextContainer),
+        /// cuyos datos se leen con los mapeos del control, y su controlador queda seleccionado.
+        /// </summary>
+        private void AbrirProyectoDeControl(ProjectSessionInfo sesion)
+        {
+            JalreRex.Dao.DalServiceParameters parametros = new WorkSpaceDataSessionBuilder().GetDalServiceParameters(sesion, null, null);
+            parametros.MappingFiles = container.Resolve<NHibernateConfigInfo>("nHibernateConfigInfoModulo2").MappingFiles;
+            var proveedor = container.Resolve<JalreRex.Dao.ISessionsContainer>().CreateProvider(sesion.ProjectSessionId, parametros, new List<XmlDocument>());
+            var datos = new ProjectDataContext(sesion.ProjectSessionId, proveedor, new DalServiceParameters { ConnectionString = parametros.ConnectionString, SessionId = sesion.ProjectSessionId });
+            ProjectContextContainer contextos = container.Resolve<ProjectContextContainer>();
+            contextos.SetCurrentContext(contextos.CreateProjectContext(datos, new JalreRex.Data.ProjectSession.ProjectSessionServiceM2().SessionList.First(s => s.SessionId == sesion.ProjectSessionId)));
+            JalreRex.Gui.ControllerContainer controladores = container.Resolve<JalreRex.Gui.ControllerContainer>();
+            controladores.SetSelectedController(controladores.CreateController("controlProjectController", 0, contextos.GetCurrentContext()));
+        }
+
+        private void SeleccionarControlador(ProjectWindow projectWindow)
+        {
+            JalreRex.Gui.ControllerContainer controladores = container.Resolve<JalreRex.Gui.ControllerContainer>();
+            JalreRex.Gui.IController controlador = projectWindow == null ? null : controladores.GetItem(projectWindow.Name);
+            if (controlador != null)
+            {
+                container.Resolve<ProjectContextContainer>().SetCurrentContext(controlador.ProjectContext);
+                controladores.SetSelectedController(controlador);
+            }
+            else
+            {
+                controladores.GetItems().Values.ToList().ForEach(c => c.DisableCommands());
+            }
+        }
+
+        private void CerrarProyectoDeControl(string projectSessionId)
+        {
+            container.Resolve<JalreRex.Gui.ControllerContainer>().GetItem(projectSessionId)?.Dispose();
+            container.Resolve<ProjectContextContainer>().Release(projectSessionId);
         }
 
         /// <summary>
@@ -453,6 +504,15 @@ namespace JalreRex.Windows
         /// </summary>
         private void MostrarExploradorDeReportes()
         {
+            ProjectWindow projectWindow = applicationModel.ProjectWindows.Selected;
+            if (projectWindow != null && container.Resolve<JalreRex.Gui.ControllerContainer>().GetItem(projectWindow.Name) != null)
+            {
+                // El explorador de reportes del control es la vista de la ventana de la obra.
+                ReportExplorerViewModulo2 explorador = new ReportExplorerViewModulo2 { Dock = DockStyle.Fill };
+                applicationModel.AddItem(projectWindow, new ViewWindow(projectWindow.Name + ".ReportesExplorer", "Explorador de reportes", explorador, projectWindow));
+                explorador.Init();
+                return;
+            }
             if (reportExplorerView == null)
             {
                 reportExplorerView = new ReportExplorerViewModulo1 { Name = "reportesExplorer", Dock = DockStyle.Right, Width = 300 };

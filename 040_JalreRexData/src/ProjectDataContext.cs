@@ -41,6 +41,9 @@ namespace JalreRex.Data
         /// </summary>
         public ProjectDataContext(string sessionId, IDataSessionProvider sessionProvider, DalServiceParameters dalParameters)
         {
+            mSessionId = sessionId;
+            mSessionProvider = sessionProvider;
+            mDalParameters = dalParameters;
         }
 
         #endregion

@@ -28,9 +28,7 @@ namespace Opus.Control.Aplicacion.Services.Context
         /// </returns>
         public ProjectContext CreateProjectContext(ProjectDataContext dataContext)
         {
-            // As shown, this returns null, so callers must check the result before registering it
-            // as current.
-            return null;
+            return this.CreateProjectContext(dataContext, null);
         }
 
         /// <summary>
@@ -47,8 +45,10 @@ namespace Opus.Control.Aplicacion.Services.Context
         /// </returns>
         public ProjectContext CreateProjectContext(ProjectDataContext dataContext, DataRepositoryInfo info)
         {
-            // Returns null as shown, even when repository info is supplied.
-            return null;
+            // The context is kept under its data session's id, which is the project session's id.
+            var projectContext = new ProjectContext { Id = dataContext.SessionId, ProjectDataContext = dataContext, DataRepositoryInfo = info };
+            this.AddItem(projectContext.Id, projectContext);
+            return projectContext;
         }
 
         /// <summary>
@@ -59,8 +59,8 @@ namespace Opus.Control.Aplicacion.Services.Context
         /// </returns>
         public ProjectContext GetCurrentContext()
         {
-            // Returns null as shown, regardless of which id SetCurrentContext stored.
-            return null;
+            // Null until SetCurrentContext stores an id, and after that context is released.
+            return this.currentIdContext != null && this.Contains(this.currentIdContext) ? this.GetItem(this.currentIdContext) : null;
         }
 
         /// <summary>
