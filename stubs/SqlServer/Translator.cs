@@ -137,6 +137,11 @@ namespace SqlServer
                 body.Sql = "DO $tds$ BEGIN IF " + Render(condition) + " THEN " + body.Sql + "; END IF; END $tds$";
                 return body;
             }
+            if (first.Is("with") && !tokens[1].Is("recursive"))
+            {
+                // A T-SQL common table expression may refer to itself; PostgreSQL wants that said
+                tokens.Insert(1, new Token(T.Word, "RECURSIVE"));
+            }
             if ((first.Is("delete") && !tokens[1].Is("from")) || (first.Is("insert") && !tokens[1].Is("into")))
             {
                 tokens.Insert(1, new Token(T.Word, first.Is("delete") ? "FROM" : "INTO"));

@@ -21,7 +21,7 @@ namespace Opus.Control.Domain.PlanDeEjecucion
     /// <summary>
     ///   Clase que representa un elemento de la estructura de presupuesto en una obra.
     /// </summary>
-    public class Tarea : EntidadDesglosable, IWBSReportableEntity<Tarea, int, TipoRenglon>, ICosto, IProgramable<Tarea, Vinculo, ComponenteRecurso>
+    public class Tarea : EntidadDesglosable, ITreeEntity, IWBSReportableEntity<Tarea, int, TipoRenglon>, ICosto, IProgramable<Tarea, Vinculo, ComponenteRecurso>
     {
         private ICultureFormat cultureFormat;
 

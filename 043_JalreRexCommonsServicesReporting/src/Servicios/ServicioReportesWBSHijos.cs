@@ -17,7 +17,8 @@ namespace JalreRex.Commons.Services.Reporting.Custom.Servicios
         /// </summary>
         private static void CreaWbsEnHijos(IList<TEntity> renglonesPresupuesto, TEntity padre, Func<TEntity, int> keySelector, TTipoRenglon tipoAgrupador, IDictionary<int, int> anchosNiveles)
         {
-            var hijos = renglonesPresupuesto.Where(r => r.RenglonPadre == padre).OrderBy(keySelector).ToList();
+            // Rows are matched by key: a report may gather them from several data sessions.
+            var hijos = renglonesPresupuesto.Where(r => r.RenglonPadre != null && r.RenglonPadre.Oid.Equals(padre.Oid)).OrderBy(keySelector).ToList();
             padre.NumHijos = hijos.Count;
             var cont = 0;
             foreach (var hijo in hijos)

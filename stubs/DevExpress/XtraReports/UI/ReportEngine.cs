@@ -119,6 +119,13 @@ namespace DevExpress.XtraReports.UI
                     listPath = member;
                     list = Member(owner, owner.Row, member.Substring(owner.ListPath.Length + 1), out _);
                 }
+                else if (rb.DataSource != null)
+                {
+                    // A detail report with a data source of its own takes its member from that source, not from the master's row
+                    listPath = member;
+                    var own = Unwrap(rb.DataSource);
+                    list = member.Length == 0 ? own : Member(null, own, member, out _);
+                }
                 else
                 {
                     listPath = parent.ListPath.Length > 0 && member.Length > 0 ? parent.ListPath + "." + member : member;

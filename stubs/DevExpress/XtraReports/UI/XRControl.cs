@@ -29,7 +29,7 @@ namespace DevExpress.XtraReports.UI
         }
 
         public string Name { get; set; }
-        public virtual string Text { get; set; }
+        public virtual string Text { get; set; } = string.Empty;
         public object Tag { get; set; }
         public bool Visible { get; set; } = true;
         public bool CanGrow { get; set; } = true;
