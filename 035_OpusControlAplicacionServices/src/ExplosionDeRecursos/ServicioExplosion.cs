@@ -70,6 +70,13 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 
 		public IList<TRecurso> ExplotarPlanDeEjecucion(List<Tarea> tareas, ParametrosDeExplosionArgs parametrosDeExplosion)
 		{
+			// The screen's constructor reads no plan: the tasks given are the plan to explode.
+			if (planDeEjecucion == null)
+			{
+				planDeEjecucion = tareas;
+				CargarDatos();
+			}
+
 			//get minimo nivel de estructura
 			var minNivel = tareas.Where(r => r.Nivel != 99).Min(r => r.Nivel);
 
@@ -169,8 +176,11 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 			ParametrosDeExplosion = parametrosDeExplosion;
 
 
-			recursosAnalizados = SeleccionarPreciosUnitarios(newPlanDeEjecucion.Where(t => t.TipoRecurso == TipoRecurso.Concepto).ToList());
-	
+			// The unit prices of the lowest structure level are exploded into their basic resources.
+			var preciosUnitariosDelPlan = newPlanDeEjecucion.Where(t => t.TipoRecurso == TipoRecurso.Concepto).ToList();
+			var minNivelPreciosUnitarios = preciosUnitariosDelPlan.Where(r => r.Nivel != 99).Min(r => r.Nivel);
+			recursosAnalizados = ExplotarPreciosUnitarios(preciosUnitariosDelPlan.Where(r => r.Nivel == minNivelPreciosUnitarios));
+
 			return recursosAnalizados;
 		}
 
@@ -324,6 +334,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 		private IList<TRecurso> ExplotarPreciosUnitarios(IEnumerable<Tarea> tareas)
 		{
 			IList<TRecurso> recursosAnalizados;
+			var recursosDelPlan = new Dictionary<int, TRecurso>();
 
 			foreach (var tarea in tareas)
 			{
@@ -343,10 +354,22 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 				{
 					explosionRecursos.Explosionar(componentePu);
 				}
+
+				// What one unit of the task takes, times the task's quantity, adds to the plan's resources.
+				foreach (var recurso in explosionRecursos.RecursosAcumulados.Values)
+				{
+					explosionRecursos.AcumuladorDeRecursos.Acumular(recurso.Recurso, recurso.Cantidad * tarea.Cantidad, recurso.Cantidad, recurso.CantidadEnMatriz, 0M,
+						recurso.CostoUnitario, recurso.Total, recursosDelPlan, 1M);
+					// A resource is used from the first planned start to the last planned end of the tasks that take it.
+					if (recursosDelPlan[recurso.Recurso.Id] is RecursoAnalizadoActividad actividad)
+					{
+						actividad.FechaInicio = tarea.InicioPlaneado < actividad.FechaInicio ? tarea.InicioPlaneado : actividad.FechaInicio;
+						actividad.FechaFin = tarea.TerminoPlaneado > actividad.FechaFin ? tarea.TerminoPlaneado : actividad.FechaFin;
+					}
+				}
 			}
-			// For any type except Multicontrato, the result is recomputed over all price-unit
-			// tasks in the plan. Rows with Cantidad of zero or less are dropped.
-			recursosAnalizados = ParametrosDeExplosion.TipoExplosion != TipoDeExplosion.Multicontrato ? SeleccionarPreciosUnitarios(planDeEjecucion.Where(r => r.TipoRecurso == TipoRecurso.Concepto).ToList()) : null;
+			// Rows with Cantidad of zero or less are dropped.
+			recursosAnalizados = recursosDelPlan.Values.ToList();
 
 			return recursosAnalizados.Where(r => r.Cantidad > 0).ToList();
 		}
@@ -465,7 +488,8 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 
 			// The remaining entries are flattened into basic resources. Price-unit rows are
 			// dropped.
-			this.recursos = recursosProcesados.Select(r => r.Recursos.Where(recurso => TipoRecurso.Concepto != recurso.TipoRecurso)).SelectMany(r => r.ToList()).ToList();
+			this.recursos = recursosProcesados.Select(r => r.Recursos.Where(recurso => TipoRecurso.Concepto != recurso.TipoRecurso)).SelectMany(r => r.ToList())
+				.GroupBy(recurso => recurso.Id).Select(recursos => recursos.First()).ToList();
 		}
 
 		void CalcularTotalesDeRecursos(ref List<TRecurso> recursosAnalizados, List<TipoRecurso> recursosAdmitidos)

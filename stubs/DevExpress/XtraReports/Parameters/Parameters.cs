@@ -27,9 +27,10 @@ namespace DevExpress.XtraReports.Parameters
             set { type = value ?? typeof(string); if (this.value != null) this.value = Convert(this.value); }
         }
 
+        /// <summary>Unset, a value type's default, and an empty string for a text parameter.</summary>
         public object Value
         {
-            get => value ?? (type.IsValueType ? Activator.CreateInstance(type) : null);
+            get => value ?? (type.IsValueType ? Activator.CreateInstance(type) : type == typeof(string) ? string.Empty : null);
             set => this.value = Convert(value);
         }
 

@@ -26,7 +26,8 @@ namespace DevExpress.XtraReports.UI
         public SubBandCollection SubBands { get; }
         public bool Expanded { get; set; } = true;
         public override float WidthF { get => Report is XtraReport r ? r.PageWidth - r.Margins.Left - r.Margins.Right : base.WidthF; set => base.WidthF = value; }
-        public override XtraReportBase Report => Parent as XtraReportBase;
+        /// <summary>The report the band is in; a report is its own.</summary>
+        public override XtraReportBase Report => this as XtraReport ?? Parent as XtraReportBase;
     }
 
     public class SubBand : Band

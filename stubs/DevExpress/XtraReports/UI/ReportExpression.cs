@@ -122,7 +122,8 @@ namespace DevExpress.XtraReports.UI
             private readonly List<ReportExpression> args;
             public Function(string name, List<ReportExpression> args) { this.name = name; this.args = args; }
 
-            public override bool IsAggregate => Aggregates.Contains(name.ToLowerInvariant());
+            /// <summary>Min and Max of two values are the smaller and the greater of them, not aggregates.</summary>
+            public override bool IsAggregate => Aggregates.Contains(name.ToLowerInvariant()) && args.Count < 2;
 
             public override object Evaluate(IExpressionContext context)
             {
@@ -178,6 +179,8 @@ namespace DevExpress.XtraReports.UI
                 case "startswith": return S(0) != null && S(0).StartsWith(S(1));
                 case "endswith": return S(0) != null && S(0).EndsWith(S(1));
                 case "tostr": return S(0);
+                case "min": return A(0) == null || A(1) == null ? null : Compare(A(0), A(1)) <= 0 ? A(0) : A(1);
+                case "max": return A(0) == null || A(1) == null ? null : Compare(A(0), A(1)) >= 0 ? A(0) : A(1);
                 case "toint": return A(0) == null ? null : (object)Convert.ToInt32(A(0) is Enum ? Convert.ToInt64(A(0)) : A(0), CultureInfo.CurrentCulture);
                 case "tolong": return A(0) == null ? null : (object)Convert.ToInt64(A(0), CultureInfo.CurrentCulture);
                 case "todecimal": return A(0) == null ? null : (object)Convert.ToDecimal(A(0), CultureInfo.CurrentCulture);

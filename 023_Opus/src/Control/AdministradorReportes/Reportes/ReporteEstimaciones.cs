@@ -150,7 +150,8 @@ namespace Opus.Control.AdministradorReportes.Reportes
             using (ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
             {
                 var estimacion = datosReporte.Estimacion[row];
-                var avances = avancesAll.Where(a => a.EntidadPadre == estimacion).ToList();
+                // The estimate is matched by key: the progress items were read in another session.
+                var avances = avancesAll.Where(a => a.PadreId == estimacion.Id).ToList();
 
                 var ambito = (AmbitoEstimacion)ParamAmbito.Value;
                 // ConAvanceEnLaEstimacion keeps items with progress in this estimate;
