@@ -119,11 +119,10 @@ namespace DevExpress.XtraReports.UI
                     listPath = member;
                     list = Member(owner, owner.Row, member.Substring(owner.ListPath.Length + 1), out _);
                 }
-                else if (rb.DataSource != null)
+                else if (Unwrap(rb.DataSource) is object own)
                 {
-                    // A detail report with a data source of its own takes its member from that source, not from the master's row
+                    // A detail report with a data source of its own reads its member from that source.
                     listPath = member;
-                    var own = Unwrap(rb.DataSource);
                     list = member.Length == 0 ? own : Member(null, own, member, out _);
                 }
                 else
