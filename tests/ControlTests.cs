@@ -1,4 +1,22 @@
+using System;
 using System.Collections.Generic;
+using System.Configuration;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Xml;
+using Castle.MicroKernel.Registration;
+using CatalogoGeneral.Utils;
+using Jalrerex.Commons.Services.Utility.DataBaseManagement;
+using Jalrerex.Container;
+using JalreRex.Commons.Services;
+using JalreRex.Commons.Services.Reporting.Custom;
+using JalreRex.Dao;
+using JalreRex.Windows;
+using JalreRex.Windows.Commons;
+using JalreRex.Windows.Core.Configuration;
+using JalreRex.Windows.ProjectSession;
+using Opus.Control.AdministradorReportes.Servicios;
 using Opus.Control.Domain.Implementation;
 using Xunit;
 
@@ -13,6 +31,82 @@ namespace Tests
 
             Assert.Equal("OB000043", GeneradorClaveConsecutivaService.GenerarClaveConsecutiva("OB000041", usadas.Contains));
             Assert.Equal("OB9", GeneradorClaveConsecutivaService.GenerarClaveConsecutiva("OB9", usadas.Contains));
+        }
+
+        /// <summary>
+        /// The sample control project (tests/data/ControlDemo.sql) opened from the session list as a control project
+        /// window; the explosion of inputs of its plan, run by the control report explorer's service over the shipped
+        /// report, gives each resource's quantity in the project's decimals and the plan's direct cost in total.
+        /// </summary>
+        [Fact]
+        public void TheSampleControlProjectsExplosionOfInputsTotalsEachResourceOfItsPlan()
+        {
+            using (ControlDemo.Open())
+            {
+                string archivo = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Formatos y reportes", "Control de obra", "Explosión de insumos.rm2x");
+                var reporte = new ServicioReportesUsuarioModulo2().LoadReportToPrint(archivo, ReportTarget.Printer);
+                reporte.CreateDocument();
+
+                var lineas = reporte.Pages.SelectMany(p => p.Lines).ToList();
+                Assert.Contains(lineas, l => l.Contains("Tonelada\t12.5000\t$2,100.00\t$26,250.00"));
+                Assert.Contains(lineas, l => l.Contains("Jornada\t126.0000\t$450.00\t$56,700.00"));
+                Assert.Contains(lineas, l => l.StartsWith("\t\tTotal") && l.EndsWith("$121,080.00"));
+            }
+        }
+    }
+
+    /// <summary>
+    /// The sample control project on the SQL Server stand-in: a ControlIntegral session of the session list, its
+    /// database made afresh with the schema of the control mappings and loaded with the sample, then opened by the main
+    /// window as the program opens it.
+    /// </summary>
+    public static class ControlDemo
+    {
+        public const string SessionId = "control-demo";
+
+        public static MainForm Open()
+        {
+            var session = new ProjectSessionInfo
+            {
+                ProjectSessionId = SessionId, Title = "Obra de control de demostración", DataBaseName = "ControlDemo", ProjectTypeId = "ControlIntegral",
+                ProjectRootId = 1, Modulo = DataRepositoryModule.ControlIntegral, Path = Environment.GetEnvironmentVariable("SQLSERVER_SERVER"),
+                UserId = Environment.GetEnvironmentVariable("SQLSERVER_USER"), Password = Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD"),
+            };
+            using (var connection = Connect(session, "master"))
+            {
+                var exists = new SqlCommand("SELECT COUNT(*) FROM sys.databases WHERE name = @name", connection);
+                exists.Parameters.AddWithValue("@name", session.DataBaseName);
+                if ((int)exists.ExecuteScalar() > 0)
+                    new SqlCommand("DROP DATABASE " + session.DataBaseName, connection).ExecuteNonQuery();
+                new SqlCommand("CREATE DATABASE " + session.DataBaseName, connection).ExecuteNonQuery();
+            }
+            IocContainer.Instance.SetContainer(null);
+            var container = Program.Container;
+            EncryptionService.Key = ConfigurationManager.AppSettings["EncryptionServiceKey"];
+            EncryptionService.IV = ConfigurationManager.AppSettings["EncryptionServiceIV"];
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProjectSchema.xml"), Path.Combine(folder, "ProjectSchema.xml"));
+            container.Register(Component.For<PathProviderService>().Instance(new PathProviderService(folder, null, null, null, null, null, null)).Named("controlDemoPaths").IsDefault());
+            container.Resolve<ProjectSessionService>("projectInfoListService").SaveProjectSessionList(new List<ProjectSessionInfo> { session });
+
+            // A data session with the control mappings makes the tables, which the sample then fills.
+            var parametros = new WorkSpaceDataSessionBuilder().GetDalServiceParameters(session, null, null);
+            parametros.MappingFiles = container.Resolve<NHibernateConfigInfo>("nHibernateConfigInfoModulo2").MappingFiles;
+            container.Resolve<ISessionsContainer>().CreateProvider(session.ProjectSessionId, parametros, new List<XmlDocument>());
+            using (var connection = Connect(session, session.DataBaseName))
+                new SqlCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ControlDemo.sql")), connection).ExecuteNonQuery();
+
+            var form = new MainForm(container);
+            form.AbrirProyecto(SessionId);
+            return form;
+        }
+
+        private static SqlConnection Connect(ProjectSessionInfo session, string database)
+        {
+            var connection = new SqlConnection(SQLServerConnectionStringFactory.CreateForDataBase(JalreRex.Data.DataRepositoryType.Server, session.Path, database, session.UserId, session.Password, false));
+            connection.Open();
+            return connection;
         }
     }
 }
