@@ -39,6 +39,7 @@ namespace JalreRex.Windows
     public class MainForm : Form, IMainForm
     {
         private const string PrefijoComandoGlobal = "CommandGlobal";
+        private const string PrefijoComandoProyecto = "CommandProyecto";
 
         private readonly BarManager barManager;
         private readonly CommandProvider commandProvider;
@@ -194,11 +195,15 @@ namespace JalreRex.Windows
         }
 
         /// <summary>
-        /// El grupo de CommandGlobalVentanasMosaicoHorizontal es "Ventanas"; los comandos sin ese
-        /// prefijo van a "Comandos".
+        /// El grupo de CommandGlobalVentanasMosaicoHorizontal es "Ventanas" y el de los
+        /// CommandProyecto*, "Proyecto"; los demás comandos van a "Comandos".
         /// </summary>
         private static string ObtenerGrupo(string nombreClase)
         {
+            if (nombreClase.StartsWith(PrefijoComandoProyecto))
+            {
+                return "Proyecto";
+            }
             if (!nombreClase.StartsWith(PrefijoComandoGlobal))
             {
                 return "Comandos";
@@ -473,7 +478,7 @@ namespace JalreRex.Windows
             var proveedor = container.Resolve<JalreRex.Dao.ISessionsContainer>().CreateProvider(sesion.ProjectSessionId, parametros, new List<XmlDocument>());
             var datos = new ProjectDataContext(sesion.ProjectSessionId, proveedor, new DalServiceParameters { ConnectionString = parametros.ConnectionString, SessionId = sesion.ProjectSessionId });
             ProjectContextContainer contextos = container.Resolve<ProjectContextContainer>();
-            contextos.SetCurrentContext(contextos.CreateProjectContext(datos, new JalreRex.Data.ProjectSession.ProjectSessionServiceM2().SessionList.First(s => s.SessionId == sesion.ProjectSessionId)));
+            contextos.SetCurrentContext(contextos.CreateProjectContext(datos, new JalreRex.Data.ProjectSession.ProjectSessionServiceM2().ToDataRepositoryInfo(sesion)));
             JalreRex.Gui.ControllerContainer controladores = container.Resolve<JalreRex.Gui.ControllerContainer>();
             controladores.SetSelectedController(controladores.CreateController("controlProjectController", 0, contextos.GetCurrentContext()));
         }
