@@ -12,7 +12,7 @@ using NpgsqlTypes;
 
 namespace SqlServer
 {
-    public class TdsSession
+    public partial class TdsSession
     {
         private const string ServerName = "SQLSERVER";
         private static readonly HashSet<string> PreparedDatabases = new HashSet<string>();
@@ -217,7 +217,7 @@ namespace SqlServer
             }
             catch (Exception) { }
             transaction = null;
-            if (database != loginDatabase) Open(loginDatabase);
+            if (database != loginDatabase || RestoredSinceLastReset()) Open(loginDatabase);
         }
 
         private void Batch(byte[] data, TdsWriter response)
@@ -229,6 +229,7 @@ namespace SqlServer
 
         private void Execute(string sql, List<NpgsqlParameter> parameters, TdsWriter response, byte done)
         {
+            if (BackupOrRestore(sql, parameters, response, done)) return;
             var statements = Translator.Translate(sql);
             if (statements.Count == 0) response.DoneToken(done, 0, 0);
             for (int s = 0; s < statements.Count; s++)
@@ -294,6 +295,7 @@ namespace SqlServer
                             // A database made again under this name is prepared again (its catalogue views).
                             lock (PreparedDatabases) PreparedDatabases.Remove(found);
                             sql = "DROP DATABASE \"" + found.Replace("\"", "\"\"") + "\" WITH (FORCE)";
+                            lock (PreparedDatabases) PreparedDatabases.Remove(found);  // one made again under this name is prepared again
                         }
                         using (var command = new NpgsqlCommand(sql, admin)) command.ExecuteNonQuery();
                     }

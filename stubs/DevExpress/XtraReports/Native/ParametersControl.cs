@@ -3,8 +3,10 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraPrinting.Control;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
@@ -77,8 +79,9 @@ namespace DevExpress.XtraReports.Native
             if (type == typeof(DateTime)) return new DateEdit();
             if (type.IsEnum)
             {
-                var combo = new ComboBoxEdit { DropDownStyle = ComboBoxStyle.DropDownList };
-                foreach (var value in Enum.GetValues(type)) combo.Items.Add(value);
+                var combo = new ImageComboBoxEdit();
+                // An alias (Diario = Diaria) is the same value: one item.
+                foreach (var value in Enum.GetValues(type).Cast<object>().Distinct()) combo.Properties.Items.Add(new ImageComboBoxItem(value.ToString(), value, -1));
                 return combo;
             }
             return new TextEdit();
