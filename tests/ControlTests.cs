@@ -48,7 +48,7 @@ namespace Tests
                 reporte.CreateDocument();
 
                 var lineas = reporte.Pages.SelectMany(p => p.Lines).ToList();
-                Assert.Contains(lineas, l => l.Contains("Tonelada\t12.5000\t$2,100.00\t$26,250.00"));
+                Assert.Contains(lineas, l => l.Contains("CEM-01\t\tTonelada\t12.5000\t$2,100.00\t$26,250.00"));
                 Assert.Contains(lineas, l => l.Contains("Jornada\t126.0000\t$450.00\t$56,700.00"));
                 Assert.Contains(lineas, l => l.StartsWith("\t\tTotal") && l.EndsWith("$121,080.00"));
             }

@@ -8,7 +8,8 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 {
     /// <summary>
     /// Adds each basic resource reached by the explosion into the line kept under its id: the
-    /// quantity in the price unit, the quantity through matrices and the amount times fsi.
+    /// quantity in the price unit, the quantity through matrices and the amount times fsi. A new
+    /// line takes its resource's key, description, unit and family.
     /// </summary>
     public class AcumuladorDeRecursos<TRecurso> : IAcumuladorDeRecursos<TRecurso> where TRecurso : RecursoAnalizado
     {
@@ -20,6 +21,8 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
                 analizado = Activator.CreateInstance<TRecurso>();
                 analizado.Id = recurso.Id;
                 analizado.Recurso = recurso;
+                analizado.Clave = recurso.Clave;
+                analizado.Descripcion = recurso.Descripcion;
                 analizado.TipoRecurso = recurso.TipoRecurso;
                 analizado.Unidad = recurso.UnidadMedida;
                 analizado.Familia = recurso.Familia;
