@@ -48,7 +48,7 @@ INSERT INTO ProyectoPropuesta (ProyectoPropuestaId, Nombre, Descripcion, Autor, 
   AplicarIndirectoOficina, AplicarIndirectoCampo, AplicarFinanciamiento, AplicarUtilidad, AplicarCargosAdicionales, ManoObraJornadaDeTrabajo, PorcentajeSobreNomina)
   VALUES (1, N'ObraDemo', N'Casa habitación de demostración', N'Ing. Pérez', '2026-01-05', N'proyectoPropuesta', 0, '2026-02-02', '2026-04-30', '2026-02-02', '2026-04-30', 0,
   1, 1, 1, 1, 1, 1, N'Av. Juárez 10', N'Puebla', N'72000', N'México', N'LP-001', N'Licitación pública de demostración', '2026-01-20',
-  N'IVA', 16, 2, 4, 2, 2, 4, 6, 4, 0, 0, N'Indirectos de oficina', N'Indirectos de campo', N'Financiamiento', N'Utilidad', N'Cargos adicionales', N'Otros porcentajes',
+  N'IVA', 16, 2, 4, 2, 2, 4, 6, 4, 0, 0, N'IO', N'IC', N'FN', N'UT', N'CA', N'OT',
   1, 1, 1, 1, 1, 8, 3);
 INSERT INTO NaturalezaDeRecurso (NaturalezaDeRecursoId, TipoRecurso, Alias, ProyectoPropuestaId) VALUES (1, 1, N'Material', 1), (2, 2, N'Mano de obra', 1), (3, 4, N'Equipo', 1), (4, 7, N'Concepto', 1);
 INSERT INTO Recurso (RecursoId, TipoRecurso, Composicion, Clave, Descripcion, UnidadMedida, Familia, UltimaActualizacion, Peso, CostoBase, CostoMonedaNacional, CostoMonedaExtranjera,
@@ -89,6 +89,8 @@ INSERT INTO RenglonDePresupuesto (RenglonDePresupuestoId, HojaDePresupuestoId, R
   (5, 1, 1, 1, 0, 0, 1, 4, N'B', N'Albañilería', NULL, NULL, 1, 0, 0, 0, 24000, 30360, 30360, 0, 24000, 30360, 30360, 0, 4000, 20000, 0, 0, '2026-02-02', '2026-04-30', 88, 76, 0, 0, 0, 0),
   (6, 1, 5, 2, 0, 1, 0, 5, N'B-01', N'Muro de block de 15 cm', 6, N'80', 80, 0, 0, 0, 300, 379.5, 379.5, 0, 24000, 30360, 30360, 0, 4000, 20000, 0, 0, '2026-02-02', '2026-04-30', 88, 76, 0, 0, 0, 0);
 UPDATE HojaDePresupuesto SET RenglonRaizId = 1;
+UPDATE RenglonDePresupuesto SET Familia = N'CIM' WHERE RenglonDePresupuestoId = 2;
+UPDATE RenglonDePresupuesto SET Familia = N'ALB' WHERE RenglonDePresupuestoId = 5;
 INSERT INTO Sobrecosto (SobrecostoId, HojaDePresupuestoId, RenglonDePresupuestoId, Nombre, Descripcion, Posicion, Tipo, Expresion, ValorMn, ValorMe, ValorMo, SumaEnTotal, SeImprime,
   IngresoDeFinanciamiento, EgresoDeFinanciamiento, ResultadoMn, ResultadoMe, ResultadoMo, ResultadoTotalMo) VALUES
   (1, 1, NULL, N'IO', N'Indirectos de oficina', 0, 0, N'CostoDirecto*PIO/100', 10, 0, 10, 1, 1, 0, 0, 0, 0, 0, 0),
