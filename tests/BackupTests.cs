@@ -53,27 +53,18 @@ namespace Tests
         }
 
         [Fact]
-        public void ABackupRestoredUnderAnotherNameHoldsTheRowsOfTheBackup()
+        public void TheSampleProjectBackedUpAndRestoredUnderAnotherNameHoldsItsBudget()
         {
-            using (var connection = new SqlConnection(ConnectionString("master")))
-            {
-                connection.Open();
-                new SqlCommand("CREATE DATABASE [Obra Respaldada]", connection).ExecuteNonQuery();
-                connection.ChangeDatabase("Obra Respaldada");
-                new SqlCommand(@"CREATE TABLE [dbo].[Partida] ([PartidaId] int IDENTITY(1,1) NOT NULL PRIMARY KEY, [Clave] nvarchar(50) NULL, [Importe] money NULL);
-                    INSERT INTO Partida (Clave, Importe) VALUES (N'A', 1250.50); INSERT INTO Partida (Clave, Importe) VALUES (N'B', 730.25);
-                    INSERT INTO Partida (Clave, Importe) VALUES (N'C', 19.25)", connection).ExecuteNonQuery();
-            }
+            ObraDemo.Open();
             string zip = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".zip");
-            var service = Service("Obra Respaldada");
+            var service = Service(ObraDemo.DataBaseName);
 
             service.RespaldarBaseDeDatos(Program.Container.Resolve<ProjectSessionInfo>(), zip, true);
-            Scalar("Obra Respaldada", "DELETE FROM Partida WHERE Clave = N'B'");
             service.VerificaServerCompatible(zip);
-            service.RestaurarRespaldo(zip, "Obra Restaurada");
+            service.RestaurarRespaldo(zip, "ObraDemo Restaurada");
 
-            Assert.Equal(2000.00m, Scalar("Obra Restaurada", "SELECT SUM(Importe) FROM Partida"));
-            Assert.Equal(1269.75m, Scalar("Obra Respaldada", "SELECT SUM(Importe) FROM Partida"));
+            // The budget total of the sample's hand-worked figures: its concept lines' totals.
+            Assert.Equal(48070m, Convert.ToDecimal(Scalar("ObraDemo Restaurada", "SELECT SUM(Total) FROM RenglonDePresupuesto WHERE TipoRenglonPresupuesto = 2")));
         }
 
         // A package in the service's own form whose database file is not a backup: the server

@@ -51,9 +51,9 @@ namespace Tests
             container.Resolve<ProjectSessionService>("projectInfoListService").SaveProjectSessionList(new List<ProjectSessionInfo> { session });
 
             IProjectContext context = container.Resolve<ProjectContextFactory>("projectContextFactory").GetProjectContext(SessionId);
+            context.WorkSpaceDataSession.GetConnectionString();
             if (!loaded)
             {
-                context.WorkSpaceDataSession.GetConnectionString();
                 using (var connection = Connect(session, DataBaseName))
                     new SqlCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ObraDemo.sql")), connection).ExecuteNonQuery();
                 loaded = true;
