@@ -1,0 +1,44 @@
+using System;
+using System.Linq;
+using DevExpress.XtraEditors;
+using Jalrerex.Commons.Services.Utility.DataBaseManagement;
+using JalreRex.Windows.ProjectSession;
+using Xunit;
+
+namespace Tests
+{
+    // The export dialog's budget read (037's MemberAccessors.LoadBudget over DatabaseClient) of the sample project
+    // ObraDemo on the SQL Server stand-in, as ExportWork calls it: every statement the read sends must be answered.
+    public class ExportTests
+    {
+        [Fact]
+        public void TheExportReadsTheBudgetLinesOfTheSampleProjectInTreeOrder()
+        {
+            ObraDemo.Open();
+            var session = new ProjectSessionInfo
+            {
+                Path = Environment.GetEnvironmentVariable("SQLSERVER_SERVER"),
+                DataBaseName = ObraDemo.DataBaseName,
+                UserId = Environment.GetEnvironmentVariable("SQLSERVER_USER"),
+                Password = Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD"),
+            };
+            var exporter = new Exporter.MemberAccessors();
+            SqlServerTests.Call(exporter, "SetReportInfo", null, "OBRA", "/tmp", new LabelControl(), SQLServerConnectionStringFactory.CreateForDataBase(session));
+
+            exporter.LoadBudget();
+
+            // The groupings under the root by their line keys, the concepts by their resources' keys.
+            var lines = exporter.GetDivisionRows();
+            Assert.Equal(new[] { "A", "C-03", "C-01", "B", "C-02" }, lines.Select(line => line.PreComment));
+            Assert.Equal(new[] { 1m, 40m, 50m, 1m, 80m }, lines.Select(line => line.PreVolume));
+            Assert.Equal(new[] { 0, 1, 1, 0, 4 }, lines.Select(line => line.Pre_idpad));
+            Assert.Equal(new[] { "*", "-", "-", "*", "-" }, lines.Select(line => line.Pre_signo));
+            Assert.Equal(new[] { "CIM", "ALB" }, exporter.GetHourlyRows().Select(grouping => grouping.Familia));
+            // The concepts take the sheet's price footer (IO 10 %, IC 5 %, UT 10 %), read through the right join and matched
+            // by the project's footer names.
+            var margins = exporter.GetClientRows().ToDictionary(row => row.Nombre, row => new[] { row.Indirectos, row.Indirecto2, row.Financia, row.Utilidad });
+            Assert.Equal(new[] { "C-01", "C-02", "C-03" }, margins.Keys.OrderBy(key => key));
+            Assert.Equal(new[] { 10m, 5m, 0m, 10m }, margins["C-02"]);
+        }
+    }
+}
