@@ -138,9 +138,7 @@ namespace JalreRex.Commons.Services.Adu
             {
                 return mappings;
             }
-            // A database that the data session's schema update has not made yet has no Adu table,
-            // and so no fields.
-            List<IAduInfo> adus = HasAduTable() ? GetAduList(projectId) : new List<IAduInfo>();
+            List<IAduInfo> adus = GetAduList(projectId);
             Assembly assembly = Assembly.Load(dalParameters.MappingFilesAssembly);
             foreach (string mappingFile in dalParameters.MappingFiles)
             {
@@ -356,14 +354,18 @@ namespace JalreRex.Commons.Services.Adu
 
         /// <summary>
         /// Private overload keyed by a project id. Callers inside the class reach it only when the
-        /// argument's static type is string.
+        /// argument's static type is string. A database that the data session's schema update has
+        /// not made yet has no Adu table, and so no fields.
         /// </summary>
         private List<IAduInfo> GetAduList(string projectId)
         {
             var aduList = new List<IAduInfo>();
             using (IDbConnection cnn = OpenConnection())
             {
-                AduRepository.GetAdus(projectId, cnn, aduList);
+                if (HasAduTable(cnn))
+                {
+                    AduRepository.GetAdus(projectId, cnn, aduList);
+                }
             }
             return aduList;
 
@@ -375,9 +377,8 @@ namespace JalreRex.Commons.Services.Adu
                 || string.Equals(adu.EntityView, entityTable, StringComparison.OrdinalIgnoreCase)).ToList();
         }
 
-        private bool HasAduTable()
+        private static bool HasAduTable(IDbConnection cnn)
         {
-            using (IDbConnection cnn = OpenConnection())
             using (IDbCommand command = cnn.CreateCommand())
             {
                 command.CommandText = "SELECT COUNT(*) FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = 'Adu'";

@@ -156,6 +156,8 @@ namespace JalreRex.Windows.ProjectContext
             if (aduService != null)
             {
                 var aduConfig = aduService.GetAduMappings(ProjectRootId.ToString());
+                // The project's user-defined fields are properties of its records' types from now on.
+                aduService.CreateAduTypeDescriptionProviders(ProjectRootId.ToString());
             
                 WorkSpaceDataSessionBuilder workSpaceDataSessionBuilder = new WorkSpaceDataSessionBuilder();
                 return workSpaceDataSessionBuilder.BuildDataSessionProvider(ProjectSessionInfo, aduConfig, EventListener, Listeners);

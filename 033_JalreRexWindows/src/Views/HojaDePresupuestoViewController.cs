@@ -2,6 +2,7 @@ using System.Collections;
 using System.Linq;
 using DevExpress.XtraTreeList.Nodes;
 using Jalrerex.Container;
+using JalreRex.Commons.Data;
 using JalreRex.Commons.Services.Reporting;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Commons.Services.Reporting.IU;
@@ -12,6 +13,7 @@ using JalreRex.Windows.UserInterfaceControls.Expressions;
 using JalreRex.Windows.UserInterfaceControls.ViewControls;
 using JalreRex.Windows.Views.Base;
 using Opus.BusinessComponents.Contracts;
+using NHibernate;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.Planet.AdministradorReportes.Opciones;
 using Opus.Planet.AdministradorReportes.ReportesSistema;
@@ -62,6 +64,25 @@ namespace JalreRex.Windows.Views
                 command => View.HacerOperacionSobreNodos(View.ObtenerNodosSeleccionados(), true, true), null);
             viewCommandHandler.RegisterSupportedCommand(GlobalCommandKeys.ExpandirTodosLosAgrupadoresCommand,
                 command => View.ExpandAllNodes(), null);
+            View.CellValueChanged += GuardaCampoDefinidoPorElUsuario;
+        }
+
+        /// <summary>
+        /// A value typed in a stored user-defined field's column is saved in the sheet's row.
+        /// </summary>
+        private void GuardaCampoDefinidoPorElUsuario(object sender, ViewCellValueChangedEventArgs e)
+        {
+            CustomPropertyInfo campo = View.ViewContext.ViewCustomTypeInfo?.GetCustomProperty(e.Field);
+            var vista = View.TreeListControl.GetDataRecordByNode(View.TreeListControl.FindNodeByID(e.RowIndex)) as RenglonDePresupuestoVista;
+            if (campo == null || !campo.IsPersistent || vista == null)
+            {
+                return;
+            }
+            using (ISession session = ProjectContext.WorkSpaceDataSession.OpenSession())
+            {
+                session.Get<RenglonDePresupuesto>(vista.Oid).SetCustomPropertyValue(campo, vista.GetCustomPropertyValue(campo));
+                session.Flush();
+            }
         }
 
         /// <summary>
