@@ -3,8 +3,10 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraPrinting.Control;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
@@ -50,6 +52,8 @@ namespace DevExpress.XtraReports.Native
                 info.Editor.Width = 200;
                 editors.Controls.Add(info.Editor);
             }
+            // The panel takes the size its editors and buttons need, which the dialog that holds it reads.
+            Size = BestSize;
             Reset();
         }
 
@@ -75,8 +79,9 @@ namespace DevExpress.XtraReports.Native
             if (type == typeof(DateTime)) return new DateEdit();
             if (type.IsEnum)
             {
-                var combo = new ComboBoxEdit { DropDownStyle = ComboBoxStyle.DropDownList };
-                foreach (var value in Enum.GetValues(type)) combo.Items.Add(value);
+                var combo = new ImageComboBoxEdit();
+                // An alias (Diario = Diaria) is the same value: one item.
+                foreach (var value in Enum.GetValues(type).Cast<object>().Distinct()) combo.Properties.Items.Add(new ImageComboBoxItem(value.ToString(), value, -1));
                 return combo;
             }
             return new TextEdit();
