@@ -22,7 +22,7 @@ namespace Tests
             adu.Entity = "RenglonDePresupuesto";
             adu.EntityView = "RenglonDePresupuestoVista";
             adu.ViewDescriptor = "vistaPresupuesto";
-            adu.FieldName = adu.DisplayName = nombre;
+            adu.DisplayName = nombre;
             adu.DomainDataType = tipo;
             return adu;
         }
@@ -32,7 +32,8 @@ namespace Tests
         {
             IProjectContext context = ObraDemo.Open();
             IAduService service = ((IProjectContextServiceProvider)context).Find<ProjectAduService>().GetService();
-            service.AddAduField(Campo("PesoPrueba", "Money"));
+            IAduInfo peso = Campo("Peso prueba", "Money");
+            service.AddAduField(peso);
             // The project opened again: its data session maps the new field.
             var provider = context.CreateWorkSpaceDataSession();
             var providers = service.CreateAduTypeDescriptionProviders("1");
@@ -41,26 +42,26 @@ namespace Tests
                 using (ISession session = provider.OpenSession())
                 {
                     var renglon = session.Query<RenglonDePresupuesto>().Single(r => r.ClaveDeRenglon == "B-01");
-                    TypeDescriptor.GetProperties(renglon)["PesoPrueba"].SetValue(renglon, 12.5m);
+                    TypeDescriptor.GetProperties(renglon)[peso.FieldName].SetValue(renglon, 12.5m);
                     session.Flush();
                 }
                 using (ISession session = provider.OpenSession())
                 {
                     var vista = session.Query<RenglonDePresupuestoVista>().Single(r => r.ClaveDeRenglon == "B-01");
-                    Assert.Equal(12.5m, TypeDescriptor.GetProperties(vista)["PesoPrueba"].GetValue(vista));
-                    Assert.Equal("PesoPrueba", service.GetAdusForViewDescriptor("1", "vistaPresupuesto").GetCustomProperties().Single().PropertyName);
+                    Assert.Equal(12.5m, TypeDescriptor.GetProperties(vista)[peso.FieldName].GetValue(vista));
+                    Assert.Equal("Peso prueba", service.GetAdusForViewDescriptor("1", "vistaPresupuesto").GetCustomProperty(peso.FieldName).Caption);
                 }
             }
             finally
             {
                 service.RemoveAduTypeDescriptionProviders(providers);
-                service.DeleteAduField("PesoPrueba");
+                service.DeleteAduField(peso.FieldName);
             }
             Assert.Empty(service.GetAdusForViewDescriptor("1", "vistaPresupuesto").GetCustomProperties());
             using (var connection = new SqlConnection(provider.GetConnectionString()))
             {
                 connection.Open();
-                Assert.Equal(0, (int)new SqlCommand("SELECT COUNT(*) FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'RenglonDePresupuesto' AND COLUMN_NAME = 'PesoPrueba'", connection).ExecuteScalar());
+                Assert.Equal(0, (int)new SqlCommand("SELECT COUNT(*) FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'RenglonDePresupuesto' AND COLUMN_NAME = '" + peso.FieldName + "'", connection).ExecuteScalar());
             }
         }
 
@@ -69,7 +70,8 @@ namespace Tests
         {
             IProjectContext context = ObraDemo.Open();
             IAduService service = ((IProjectContextServiceProvider)context).Find<ProjectAduService>().GetService();
-            service.AddAduField(Campo("Observacion", "Varchar"));
+            IAduInfo observacion = Campo("Observacion", "Varchar");
+            service.AddAduField(observacion);
             try
             {
                 Assert.True(service.ContainsAdu(Campo("Cantidad", "Money")));
@@ -78,7 +80,7 @@ namespace Tests
             }
             finally
             {
-                service.DeleteAduField("Observacion");
+                service.DeleteAduField(observacion.FieldName);
             }
         }
     }

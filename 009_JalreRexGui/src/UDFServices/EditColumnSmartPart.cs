@@ -321,15 +321,13 @@ namespace JalreRex.Gui.UDFServices
         }
 
         /// <summary>
-        /// The loaded column, or a new one, with the editors' values; a new column takes its
-        /// field name from its name, spaces made underscores.
+        /// The loaded column, or a new one (its field name is given when it is stored), with the
+        /// editors' values.
         /// </summary>
         internal JalreRex.Commons.Services.Adu.Interfaces.IAduInfo FillAduInfo()
         {
             JalreRex.Commons.Services.Adu.Interfaces.IAduInfo info = aduInfo ?? new JalreRex.Commons.Services.Adu.AduInfo();
             info.DisplayName = textName.EditValue as string;
-            if (string.IsNullOrEmpty(info.FieldName))
-                info.FieldName = info.DisplayName.Replace(' ', '_');
             info.Description = memoDescription.EditValue as string;
             info.Comment = memoComment.EditValue as string;
             info.DomainDataType = lookUpEditType.EditValue as string;

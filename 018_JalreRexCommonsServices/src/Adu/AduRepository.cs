@@ -73,6 +73,17 @@ namespace JalreRex.Commons.Services.Adu
                 Values(adu)));
         }
 
+        /// <summary>
+        /// One more than the greatest id of the fields.
+        /// </summary>
+        internal static int GetNextId(IDbConnection cnn)
+        {
+            using (IDbCommand command = CreateCommand(cnn, "SELECT ISNULL(MAX(Id), 0) + 1 FROM Adu"))
+            {
+                return Convert.ToInt32(command.ExecuteScalar());
+            }
+        }
+
         internal static void DeleteAdu(IDbConnection cnn, string viewDescriptor, string fieldName, string projectId)  
         {
             ExecuteCommand(cnn, CreateCommand(cnn, "DELETE FROM Adu WHERE ViewDescriptor = @ViewDescriptor AND FieldName = @FieldName AND ProjectId = @ProjectId",

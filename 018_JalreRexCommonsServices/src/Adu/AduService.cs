@@ -69,7 +69,9 @@ namespace JalreRex.Commons.Services.Adu
 
         /// <summary>
         /// Stores the field; a stored one also gets its column in its entity's table and view. Its
-        /// SQL type comes from its type and length in the SQL type catalogue.
+        /// SQL type comes from its type and length in the SQL type catalogue; a new field is named
+        /// "CAdu" and a number (its display name is the name its user gave it, which reports also
+        /// take as an alias of it).
         /// </summary>
         public void AddAduField(IAduInfo adu)
         {
@@ -85,6 +87,10 @@ namespace JalreRex.Commons.Services.Adu
             }
             using (IDbConnection cnn = OpenConnection())
             {
+                if (string.IsNullOrEmpty(adu.FieldName))
+                {
+                    adu.FieldName = "CAdu" + AduRepository.GetNextId(cnn);
+                }
                 AduRepository.SaveAdu(cnn, adu);
                 if (!adu.IsCalculated)
                 {
