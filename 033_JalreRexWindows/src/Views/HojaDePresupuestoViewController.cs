@@ -15,6 +15,7 @@ using JalreRex.Windows.Views.Base;
 using Opus.BusinessComponents.Contracts;
 using NHibernate;
 using Opus.BusinessDomain.Presupuesto;
+using Opus.Commons.Settings;
 using Opus.Planet.AdministradorReportes.Opciones;
 using Opus.Planet.AdministradorReportes.ReportesSistema;
 
@@ -146,8 +147,26 @@ namespace JalreRex.Windows.Views
 
         #region Impresión
 
+        /// <summary>
+        /// The sheet prints on the printer and page that the budget module's settings keep
+        /// (its printer's paper by default, 15 mm margins).
+        /// </summary>
         protected override void OnBeforePrintView()
         {
+            var ajustes = new SettingsModulo1().PrinterPreferencesParams;
+            var preferencias = IocContainer.Instance.GetContainer().Resolve<PrinterPreferencesService>().PrinterPreferences;
+            preferencias.PrinterName = ajustes.PrinterName;
+            preferencias.PaperSize = ajustes.PaperSize;
+            preferencias.PaperKind = ajustes.PaperKind;
+            preferencias.PageHeight = ajustes.PageHeight;
+            preferencias.PageWidth = ajustes.PageWidth;
+            preferencias.Landscape = ajustes.Landscape;
+            preferencias.Left = ajustes.Left;
+            preferencias.Top = ajustes.Top;
+            preferencias.Right = ajustes.Right;
+            preferencias.Bottom = ajustes.Bottom;
+            preferencias.TipoEscalamiento = ajustes.TipoEscalamiento;
+            preferencias.ScalingPages = ajustes.ScalingPages;
         }
 
         /// <summary>
@@ -184,7 +203,7 @@ namespace JalreRex.Windows.Views
             {
                 ProjectContext = ProjectContext,
                 Configuracion = new OpcionesReportePresupuesto(opcionesImpresionDlg, false),
-                OidsList = View.GetSelectedItems<RenglonDePresupuestoVista>().Select(renglon => renglon.Oid).ToList()
+                OidsList = View.ObtenerNodosSeleccionados().Select(nodo => ((RenglonDePresupuestoVista)View.TreeListControl.GetDataRecordByNode(nodo)).Oid).ToList()
             };
         }
 
