@@ -134,7 +134,7 @@ namespace Tests
         }
 
         [Fact]
-        public void AbrirObraListsTheBudgetSessionsAndOpensTheChosenOneWithItsSchemaInTheExplorer()
+        public void AbrirObraListsTheSessionsOfBothModulesAndOpensTheChosenOneWithItsSchemaInTheExplorer()
         {
             IocContainer.Instance.SetContainer(null);
             var container = Program.Container;
@@ -150,13 +150,13 @@ namespace Tests
                 WhenShown((dialog, grid) =>
                 {
                     listed = ((List<JalreRex.Data.DataRepositoryInfo>)grid.DataSource).Select(session => session.DataBaseName).ToList();
-                    ((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).FocusedRowHandle = 1;
+                    ((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).FocusedRowHandle = 2;
                     Click(dialog, "Abrir");
                 });
 
                 MenuEntry(form, "Proyecto", "Abrir obra").PerformClick();
 
-                Assert.Equal(new[] { "ObraA", "ObraB" }, listed);
+                Assert.Equal(new[] { "ObraA", "ObraA", "ObraB" }, listed);
                 var window = Assert.Single(container.Resolve<ApplicationModel>().ProjectWindows);
                 Assert.Equal("ObraB", window.Title);
                 Assert.Single(form.MdiChildren);
@@ -171,7 +171,7 @@ namespace Tests
             var container = Program.Container;
             string server = Environment.GetEnvironmentVariable("SQLSERVER_SERVER"), project = SqlServerTests.Project.Value;
             var gone = new ProjectSessionInfo { Path = server, DataBaseName = "Obra borrada", UserId = Environment.GetEnvironmentVariable("SQLSERVER_USER"), Password = Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD") };
-            var control = new ProjectSessionInfo { Path = server, DataBaseName = project, Modulo = DataRepositoryModule.ControlIntegral };
+            var control = new ProjectSessionInfo { Path = server, DataBaseName = "Control de obra", Modulo = DataRepositoryModule.ControlIntegral };
             var sessions = SessionListIn(container, gone, control);
 
             WhenShown((dialog, grid) =>
