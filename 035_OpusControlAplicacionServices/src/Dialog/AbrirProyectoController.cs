@@ -111,8 +111,8 @@ namespace Opus.Control.Aplicacion.Services.Dialog
         private void CargarListaDeSesiones()
         {
             sessionService = new ProjectSessionServiceM2();
-            // Budget sessions only: a ControlIntegral session is no budget work.
-            listaDeSesiones = sessionService.GetProjectSessionList(JalreRex.Windows.ProjectSession.DataRepositoryModule.PresupuestoProgramable);
+            // Budget and control sessions: the main window opens a ControlIntegral session as a control project window.
+            listaDeSesiones = sessionService.GetProjectSessionList();
         }
 
         /// <summary>
