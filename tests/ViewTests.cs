@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using System.Linq;
+using DevExpress.XtraTreeList.Nodes;
+using JalreRex.Commons.Services;
+using JalreRex.Windows;
+using JalreRex.Windows.Commands;
+using JalreRex.Windows.Views;
+using Jalrerex.Container;
+using Opus.BusinessDomain.Presupuesto;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The budget sheet view and the view commands of the main window, which act on the selected view.
+    /// </summary>
+    public class ViewTests
+    {
+        [Fact]
+        public void ViewCommandsAreDisabledWithNoViewWhileTheWindowsOwnCommandsStayEnabled()
+        {
+            IocContainer.Instance.SetContainer(null);
+            using (new MainForm(Program.Container))
+            {
+                var commands = Program.Container.Resolve<CommandManager>().Commands;
+                Command preview = commands[GlobalCommandKeys.PrintPreviewCommand], cascade = commands[GlobalCommandKeys.CascadeWindowsCommand];
+
+                preview.DoUpdate();
+                cascade.DoUpdate();
+
+                Assert.False(preview.Enabled);
+                Assert.True(cascade.Enabled);
+            }
+        }
+
+        [Fact]
+        public void TheExplorersCommandShowsTheSampleBudgetSheetAsATreeOfItsRows()
+        {
+            ObraDemo.Open();
+            var container = IocContainer.Instance.GetContainer();
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ProjectSchema.xml"), Path.Combine(container.Resolve<PathProviderService>().CommonApplicationPath, "ProjectSchema.xml"));
+            using (var form = new MainForm(container))
+            {
+                form.AbrirProyecto(ObraDemo.SessionId);
+                var command = container.Resolve<CommandManager>().Commands["MostrarHojaDePresupuesto"];
+
+                command.DoExecute();
+
+                var view = ((HojaDePresupuestoViewController)form.ObtenerViewController()).View;
+                TreeListNode concepto = view.TreeListControl.FindNodeByFieldValue("ClaveDeRenglon", "A-02");
+                Assert.Equal(12650m, concepto.GetValue("Total"));
+                Assert.Equal("A", concepto.ParentNode.GetValue("ClaveDeRenglon"));
+                Assert.Equal("Hoja de presupuesto", form.ApplicationController.Application.ProjectWindows.Selected.SelectedView.Title);
+            }
+        }
+    }
+}
