@@ -25,7 +25,7 @@ namespace DevExpress.XtraReports.UI
         public PageBreak PageBreak { get; set; }
         public SubBandCollection SubBands { get; }
         public bool Expanded { get; set; } = true;
-        public override float WidthF { get => Report is XtraReport r ? r.PageWidth - r.Margins.Left - r.Margins.Right : base.WidthF; set => base.WidthF = value; }
+        public override float WidthF { get => Report is XtraReport r && r != this ? r.PageWidth - r.Margins.Left - r.Margins.Right : base.WidthF; set => base.WidthF = value; }
         public override XtraReportBase Report => Parent as XtraReportBase;
     }
 

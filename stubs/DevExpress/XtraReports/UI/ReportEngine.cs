@@ -577,6 +577,8 @@ namespace DevExpress.XtraReports.UI
             label.RaiseSummaryReset();
             foreach (var unused in values) label.RaiseSummaryRowChanged();
             var numbers = values.Where(v => v != null).ToList();
+            if (s.Func != SummaryFunc.Custom && label.HasCustomSummary && label.RaiseSummaryGetResult(values, out object handled))
+                return handled;
             switch (s.Func)
             {
                 case SummaryFunc.Count: return numbers.Count;

@@ -33,11 +33,15 @@ namespace DevExpress.XtraReports.UI
 
         internal void RaiseSummaryRowChanged() => SummaryRowChanged?.Invoke(this, EventArgs.Empty);
 
-        internal object RaiseSummaryGetResult(System.Collections.IList values)
+        internal object RaiseSummaryGetResult(System.Collections.IList values) => RaiseSummaryGetResult(values, out object result) ? result : null;
+
+        /// <summary>Whether a handler gave the summary's result (the event is raised for every summary function).</summary>
+        internal bool RaiseSummaryGetResult(System.Collections.IList values, out object result)
         {
             var e = new SummaryGetResultEventArgs(values);
             SummaryGetResult?.Invoke(this, e);
-            return e.Handled ? e.Result : null;
+            result = e.Result;
+            return e.Handled;
         }
     }
 

@@ -81,6 +81,8 @@ namespace DevExpress.XtraReports.UI
         }
 
         public override BandKind BandKind => BandKind.None;
+        /// <summary>A report is its own report (its bands are removed through Report.Bands).</summary>
+        public override XtraReportBase Report => this;
         public ParameterCollection Parameters { get; } = new ParameterCollection();
         public CalculatedFieldCollection CalculatedFields { get; } = new CalculatedFieldCollection();
         public Margins Margins { get; set; }
