@@ -86,6 +86,8 @@ namespace JalreRex.Commons.Services.Reporting.Custom
         /// <summary>Se procesan los campos encontrados en las demás bandas</summary>
         public void ProcesaTagsEspeciales(Band banda, Action<XRControl, XRBinding> procesaTag)
         {
+            // A band the report does not have (the explorer drops the page header before the design is read) has no fields.
+            if (banda == null) return;
             foreach (XRControl control in new ArrayList(banda.Controls))
                 ProcesaTagsEspeciales(control, procesaTag);
         }

@@ -126,11 +126,11 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 var (renglonesRaiz, renglonesConPadres) = ObtenerRenglonesParaReporte();
 
                 // The WBS service gets the full list with parents, linked through "RenglonPadre"
-                // and grouped on "Agrupador". Rows are keyed by Indice, and Concepto marks the row
-                // type the service treats as a concept.
+                // and grouped on "Agrupador". Rows are keyed by Indice, and the grouping rows
+                // (Agrupador) are the ones whose headers and totals the group bands print.
                 ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto> servicioWBS =
                     new ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto>(
-                    this, "", "", "RenglonPadre", "Agrupador", renglonesConPadres, r => r.Indice, TipoDeRenglonPresupuesto.PrecioUnitario, false);
+                    this, "", "", "RenglonPadre", "Agrupador", renglonesConPadres, r => r.Indice, TipoDeRenglonPresupuesto.Agrupador, false);
                 ProcesarWBS(servicioWBS);
 
                 // This step runs after ProcesarWBS, and the service is built from datosReporte

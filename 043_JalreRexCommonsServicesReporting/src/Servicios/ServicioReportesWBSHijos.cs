@@ -12,7 +12,8 @@ namespace JalreRex.Commons.Services.Reporting.Custom.Servicios
     public partial class ServicioReportesWBS<TEntity, TKey, TTipoRenglon>
     {
         /// <summary>
-        /// Asigna a los hijos de un renglón el WBS del padre seguido de su posición, rellenada al ancho de su nivel,
+        /// Asigna a los hijos de un renglón el WBS del padre seguido, sin separador, de su posición rellenada al ancho de su nivel
+        /// (los campos de sección toman del WBS tantos caracteres como suman los anchos de los niveles),
         /// y sigue con los hijos de cada hijo.
         /// </summary>
         private static void CreaWbsEnHijos(IList<TEntity> renglonesPresupuesto, TEntity padre, Func<TEntity, int> keySelector, TTipoRenglon tipoAgrupador, IDictionary<int, int> anchosNiveles)
@@ -23,7 +24,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom.Servicios
             foreach (var hijo in hijos)
             {
                 cont++;
-                hijo.WBS = padre.WBS + "." + cont.ToString().PadLeft(anchosNiveles[hijo.Nivel].ToString().Length, '0');
+                hijo.WBS = padre.WBS + cont.ToString().PadLeft(anchosNiveles[hijo.Nivel].ToString().Length, '0');
                 CreaWbsEnHijos(renglonesPresupuesto, hijo, keySelector, tipoAgrupador, anchosNiveles);
             }
         }
