@@ -30,8 +30,7 @@ namespace DevExpress.XtraReports.UI
 
         /// <summary>Empty, not null, for a control its designer did not name.</summary>
         public string Name { get; set; } = "";
-        /// <summary>Empty, not null, for a control (or band) that shows no text of its own.</summary>
-        public virtual string Text { get; set; } = "";
+        public virtual string Text { get; set; }
         public object Tag { get; set; }
         public bool Visible { get; set; } = true;
         public bool CanGrow { get; set; } = true;
