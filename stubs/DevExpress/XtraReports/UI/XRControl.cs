@@ -30,7 +30,8 @@ namespace DevExpress.XtraReports.UI
 
         /// <summary>Empty, not null, for a control its designer did not name.</summary>
         public string Name { get; set; } = "";
-        public virtual string Text { get; set; }
+        /// <summary>Empty, not null, as a control or band with no text of its own has it.</summary>
+        public virtual string Text { get; set; } = "";
         public object Tag { get; set; }
         public bool Visible { get; set; } = true;
         public bool CanGrow { get; set; } = true;
