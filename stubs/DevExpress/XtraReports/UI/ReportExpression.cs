@@ -122,7 +122,9 @@ namespace DevExpress.XtraReports.UI
             private readonly List<ReportExpression> args;
             public Function(string name, List<ReportExpression> args) { this.name = name; this.args = args; }
 
-            public override bool IsAggregate => Aggregates.Contains(name.ToLowerInvariant());
+            // Min(a, b) and Max(a, b) are the smaller and the larger of two values, not aggregates.
+            public override bool IsAggregate => Aggregates.Contains(name.ToLowerInvariant())
+                && !(args.Count == 2 && (name.Equals("min", StringComparison.OrdinalIgnoreCase) || name.Equals("max", StringComparison.OrdinalIgnoreCase)));
 
             public override object Evaluate(IExpressionContext context)
             {
@@ -183,6 +185,8 @@ namespace DevExpress.XtraReports.UI
                 case "todecimal": return A(0) == null ? null : (object)Convert.ToDecimal(A(0), CultureInfo.CurrentCulture);
                 case "todouble": return A(0) == null ? null : (object)Convert.ToDouble(A(0), CultureInfo.CurrentCulture);
                 case "tofloat": return A(0) == null ? null : (object)Convert.ToSingle(A(0), CultureInfo.CurrentCulture);
+                case "min": return Compare(A(1), A(0)) < 0 ? A(1) : A(0);
+                case "max": return Compare(A(1), A(0)) > 0 ? A(1) : A(0);
                 case "abs": return A(0) == null ? null : (object)Math.Abs(Convert.ToDecimal(A(0)));
                 case "round": return A(0) == null ? null : (object)Math.Round(Convert.ToDecimal(A(0)), v.Length > 1 ? Convert.ToInt32(A(1)) : 0);
                 case "now": return DateTime.Now;
