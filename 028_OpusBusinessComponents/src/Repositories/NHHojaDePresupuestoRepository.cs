@@ -167,13 +167,13 @@ namespace Opus.BusinessComponents.Repositories
         }
 
         /// <summary>
-        /// The rows of the sheet down to the given level (every row when maxNivel is 0), in sheet
-        /// order.
+        /// The grouping rows of the sheet down to the given level (every level when maxNivel is 0),
+        /// in sheet order.
         /// </summary>
         public IList<RenglonDePresupuesto> ObtenerAgrupadoresPorNivel(string projectSessionId, int maxNivel)
         {
             return Session.Query<RenglonDePresupuesto>()
-                .Where(r => maxNivel == 0 || r.Nivel <= maxNivel)
+                .Where(r => r.Tipo == TipoDeRenglonPresupuesto.Agrupador && (maxNivel == 0 || r.Nivel <= maxNivel))
                 .OrderBy(r => r.Indice).ToList();
         }
 
