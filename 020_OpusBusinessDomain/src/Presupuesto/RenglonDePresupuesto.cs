@@ -2034,7 +2034,8 @@ namespace Opus.BusinessDomain.Presupuesto
 		public virtual int? IdAgrupadorDerivado { get; set; }
 
 		/// <summary>
-		/// The resources of the concepts below the row; setting it replaces the row's explosion.
+		/// The resources of the concepts below the row; setting it replaces the row's explosion,
+		/// whose lines are then the row's (their concept is this grouping row).
 		/// </summary>
 		[ReportableAttribute(false)]
 		public virtual List<DetalleExplosionConcepto> ConceptosExplosion
@@ -2046,6 +2047,7 @@ namespace Opus.BusinessDomain.Presupuesto
 				if (ReferenceEquals(detalles, value)) return;
 				detalles.Clear();
 				detalles.AddRange(value);
+				detalles.ForEach(d => d.ConceptoExplosionable = this);
 			}
 		}
 
