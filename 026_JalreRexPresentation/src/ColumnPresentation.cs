@@ -20,7 +20,7 @@ namespace JalreRex.Presentation
 
         public virtual int Oid { get; protected set; }
 
-        public virtual ControlPresentation ControlPresentation { get; protected set; }
+        public virtual ControlPresentation ControlPresentation { get; protected internal set; }
 
         public virtual string ColumnName { get; set; }
 

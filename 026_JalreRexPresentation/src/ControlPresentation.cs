@@ -114,6 +114,19 @@ namespace JalreRex.Presentation
             return GetColumnPresentation(columnName, false);
         }
 
+        /// <summary>
+        /// A presentation read from a file owns its columns again: the file keeps no way back from a
+        /// column to its presentation, which the column's row in the database needs.
+        /// </summary>
+        [System.Runtime.Serialization.OnDeserialized]
+        private void OnDeserialized(System.Runtime.Serialization.StreamingContext context)
+        {
+            foreach (ColumnPresentation column in columns)
+            {
+                column.ControlPresentation = this;
+            }
+        }
+
         public virtual void AddColumn(ColumnPresentation column)
         {
             columns.Add(column);
