@@ -601,6 +601,12 @@ namespace Jalrerex.Commons.Services.VisualReporting
 
 
             }
+            else
+            {
+                // Text that is no field of the rows (a caption, or fields embedded in text such as
+                // "[Agrupador.Descripcion]") is shown as it is.
+                label.Text = fieldName;
+            }
 
             label.Tag = controlM.Tag;
             label.Font = reporte.GetControlFont(controlM);
