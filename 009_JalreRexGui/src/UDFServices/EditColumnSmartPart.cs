@@ -206,7 +206,9 @@ namespace JalreRex.Gui.UDFServices
         /// <returns>Returns if is valid or not.</returns>
         public bool ValidateType()
         {
-            // Throws if no type is selected, because EditValue is dereferenced without a check.
+            // With no type selected there is nothing to compare: the type is not valid.
+            if (lookUpEditType.EditValue == null)
+                return false;
             string message = MessagesServices.GetExceptionAt("ex4");
             Type typeTmp = DataTypeConvert.GetType(lookUpEditType.EditValue.ToString());
             // For a generic type only the first type argument's name is compared. A nullable int,

@@ -43,6 +43,7 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
         {
             InitializeComponent();
             editColumnSmartPart.typeChanged += editColumnSmartPart_typeChanged;
+            editColumnSmartPart.TypeEditorSelectedValueChanged += editColumnSmartPart_typeChanged;
         }
 
         public void InitializeEditSmartPart()
@@ -59,6 +60,8 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
         /// </summary>
         void editColumnSmartPart_typeChanged(object sender, EventArgs e)
         {
+            // The formula gives a value of the column's type, the one chosen (the sender names it).
+            editColumnSmartPart.ReturnType = sender == null ? null : JalreRex.Gui.UDFServices.DataTypeConvert.GetType(sender.ToString());
             jalreRexErrorProvider.SetError(this.buttonFormula, string.Empty);
             this.buttonFormula.Text = String.Empty;
         }
