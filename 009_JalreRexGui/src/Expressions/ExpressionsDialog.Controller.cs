@@ -270,6 +270,25 @@ namespace JalreRex.Gui.Expressions
 			this.Close();
 		}
 
+		/// <summary>
+		/// Accepting takes the formula written once the parser accepts it for the variable it is for
+		/// (of the type asked for, not going round through that variable); else the parser's message
+		/// says why and the dialog stays open.
+		/// </summary>
+		private void ExpressionsDialogFormClosing(object sender, FormClosingEventArgs e)
+		{
+			if (this.DialogResult!=DialogResult.OK)
+				return;
+			string message=string.Empty;
+			if (this.controller.ValidateFormula(this.textFormula.Text,this.contextoFormula,ref message))
+			{
+				this.Formula=this.textFormula.Text;
+				return;
+			}
+			e.Cancel=true;
+			DevExpress.XtraEditors.XtraMessageBox.Show(message,this.Text,MessageBoxButtons.OK,MessageBoxIcon.Error);
+		}
+
 		private void GridControlDoubleClick(object sender, EventArgs e)
 		{
 			// If no row is focused, or the row is not an Argument, an empty string is inserted,
@@ -695,7 +714,9 @@ namespace JalreRex.Gui.Expressions
 			// ExpressionsDialog
 			// 
 			this.AutoScaleBaseSize=new System.Drawing.Size(5,13);
-			this.ClientSize=new System.Drawing.Size(692,392);
+			// The lists docked on the left take 676 of the width; the formula and the function's
+			// details fill what is left beside them.
+			this.ClientSize=new System.Drawing.Size(976,392);
 			this.Controls.Add(this.groupControl7);
 			this.Controls.Add(this.groupControl6);
 			this.Controls.Add(this.groupControl3);
@@ -704,6 +725,7 @@ namespace JalreRex.Gui.Expressions
 			this.Controls.Add(this.groupControl5);
 			this.Controls.Add(this.panelControl1);
 			this.AcceptButton=this.buttonAceptar;
+			this.FormClosing+=new System.Windows.Forms.FormClosingEventHandler(this.ExpressionsDialogFormClosing);
 			this.FormBorderStyle=System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.KeyPreview=true;
 			this.MaximizeBox=false;

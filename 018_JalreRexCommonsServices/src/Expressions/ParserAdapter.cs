@@ -41,6 +41,8 @@ namespace JalreRex.Commons.Services.Expressions
                 arg.DisplayName = ovar.GetDisplayName(CultureInfo.CurrentCulture.TwoLetterISOLanguageName);
                 arg.Type = x.ValueType;
                 arg.Category = ovar.Category;
+                // The editor offers the variables that are available.
+                arg.IsAvailable = ovar.IsAvailable;
                 args.Add(arg);
             }
             return args;

@@ -82,6 +82,8 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
         public NumeroALetra()
             : base()
         {
+            // Named as formulas call it (ParserOpus registers it as LETRA); the function lists read its name.
+            resources = new FunctionResourcesHelper { Name = "LETRA" };
         }
     }
 }
