@@ -1,8 +1,13 @@
+using System;
 using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using DevExpress.XtraTreeList.Nodes;
 using Jalrerex.Container;
 using JalreRex.Commons.Data;
+using JalreRex.Commons.Services.Adu;
+using JalreRex.Commons.Services.Expressions.Variables;
 using JalreRex.Commons.Services.Reporting;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Commons.Services.Reporting.IU;
@@ -18,6 +23,8 @@ using Opus.BusinessDomain.Presupuesto;
 using Opus.Commons.Settings;
 using Opus.Planet.AdministradorReportes.Opciones;
 using Opus.Planet.AdministradorReportes.ReportesSistema;
+using USP.Express.Pro;
+using USP.Express.Pro.Exceptions;
 
 namespace JalreRex.Windows.Views
 {
@@ -103,7 +110,58 @@ namespace JalreRex.Windows.Views
             using (ProjectContext.WorkSpaceDataSession.OpenSession())
             {
                 var repositorio = DalFactory.GetHojasRepository(ProjectContext.ProjectSessionId);
-                return repositorio.ObtenerRenglonesDePresupuestoVista(repositorio.ObtenerHojaDePresupuesto()).OrderBy(renglon => renglon.Indice).ToList();
+                var renglones = repositorio.ObtenerRenglonesDePresupuestoVista(repositorio.ObtenerHojaDePresupuesto()).OrderBy(renglon => renglon.Indice).ToList();
+                EvaluaColumnasCalculadas(renglones);
+                return renglones;
+            }
+        }
+
+        /// <summary>
+        /// The parser of the sheet's formulas: a variable for each field of its rows (category
+        /// "Vista", a calculated column's with its formula), as DataTableExpressionEvaluator gives a
+        /// table's columns to its parser.
+        /// </summary>
+        private Parser CreaParserDeLaHoja()
+        {
+            Parser parser = ((IProjectContextServiceProvider)ProjectContext).Find<ProjectExpressionsService>().GetService();
+            foreach (PropertyDescriptor campo in TypeDescriptor.GetProperties(typeof(RenglonDePresupuestoVista)))
+            {
+                if (Type.GetTypeCode(campo.PropertyType) != TypeCode.Object && !campo.PropertyType.IsEnum)
+                {
+                    parser.Variables.Add(new OpusVariable(campo.Name, campo.PropertyType)
+                        { Category = "Vista", IsConstant = false, Formula = View.ViewContext.ViewCustomTypeInfo?.GetCustomProperty(campo.Name)?.Formula });
+                }
+            }
+            return parser;
+        }
+
+        /// <summary>
+        /// Each calculated column's value in each row: its formula over the row's fields; a row where
+        /// it can't be worked out has none (DataTableExpressionEvaluator's rule).
+        /// </summary>
+        private void EvaluaColumnasCalculadas(IList<RenglonDePresupuestoVista> renglones)
+        {
+            Parser parser = CreaParserDeLaHoja();
+            PropertyDescriptorCollection campos = TypeDescriptor.GetProperties(typeof(RenglonDePresupuestoVista));
+            foreach (CustomPropertyInfo columna in View.ViewContext.ViewCustomTypeInfo?.GetCustomProperties() ?? new CustomPropertyInfo[0])
+            {
+                ExpressionTree formula = string.IsNullOrEmpty(columna.Formula) ? null : parser.Parse(columna.Formula);
+                if (formula == null)
+                    continue;
+                VariableValuesCollection valores = formula.GetUsedVariables();
+                foreach (RenglonDePresupuestoVista renglon in renglones)
+                {
+                    foreach (VariableValue valor in valores)
+                        valor.Value = campos[valor.Name].GetValue(renglon);
+                    try
+                    {
+                        renglon.SetCustomPropertyValue(columna, formula.Evaluate(valores));
+                    }
+                    catch (EvaluateException)
+                    {
+                        renglon.SetCustomPropertyValue(columna, null);
+                    }
+                }
             }
         }
 
@@ -131,9 +189,11 @@ namespace JalreRex.Windows.Views
         {
             var servicios = (IProjectContextServiceProvider)ProjectContext;
             var controller = new ExpressionColumnController(ProjectContext.ProjectRootId.ToString(), servicios.Find<ProjectAduService>().GetService(),
-                View.ViewContext.ViewDescriptorInfo, servicios.Find<ProjectExpressionsService>().GetService());
+                View.ViewContext.ViewDescriptorInfo, CreaParserDeLaHoja());
             if (controller.ShowExpressionColumnDialog())
             {
+                // The rows' types take the columns as they now are.
+                ((AduService)servicios.Find<ProjectAduService>().GetService()).CreateAduTypeDescriptionProviders(ProjectContext.ProjectRootId.ToString());
                 LoadCustomTypeInfo();
                 View.CreateCustomColumns();
                 RefreshView();
