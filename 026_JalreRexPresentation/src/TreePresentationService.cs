@@ -243,7 +243,9 @@ namespace JalreRex.Presentation
 
                 columns.ToList().ForEach(c =>
                 {
-                    ColumnPresentation columnPresentation = presentation.GetColumnPresentation(c.FieldName);
+                    // A column the control shows that the presentation lacks yet (a calculated column
+                    // added since) is added to it.
+                    ColumnPresentation columnPresentation = presentation.GetColumnPresentation(c.FieldName, true);
                     this.CopyColumnPropertiesToPresentation(c, columnPresentation);
                     // The filter keeps only VisibleIndex >= 0, so this always stores VisibleIndex
                     // + 1; the 0 branch is never taken here.
