@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using DevExpress.XtraTreeList.Nodes;
 using JalreRex.Commons.Services;
+using JalreRex.Presentation;
 using JalreRex.Windows;
 using JalreRex.Windows.Commands;
 using JalreRex.Windows.Views;
@@ -53,6 +55,20 @@ namespace Tests
                 Assert.Equal("A", concepto.ParentNode.GetValue("ClaveDeRenglon"));
                 Assert.Equal("Hoja de presupuesto", form.ApplicationController.Application.ProjectWindows.Selected.SelectedView.Title);
             }
+        }
+
+        [Fact]
+        public void AnImportedPresentationIsSavedAndReadBackAsTheSheetsTreePresentationWithItsColumns()
+        {
+            ObraDemo.Open();
+            // "Importar presentaciones" with the presentation file shipped beside App.exe.
+            typeof(PresentationService).GetMethod("ImportPresentationsFromFile", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
+                .Invoke(new DefaultPresentationService(ObraDemo.SessionId), new object[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PresentacionesDefault.xml") });
+
+            var leida = (TreeControlPresentation)PresentationService.GetPresentationDB(ObraDemo.SessionId, "vistaPresupuesto", "Estándar");
+
+            Assert.Empty(leida.Rows);
+            Assert.Equal(new[] { "Clave", "Descripción", "Unidad", "Cantidad", "Precio unitario", "Importe" }, leida.Columns.OrderBy(c => c.Position).Select(c => c.Caption));
         }
     }
 }
