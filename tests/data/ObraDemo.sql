@@ -20,6 +20,9 @@
 --     IVA 16 % 7,691.20; total with tax 55,761.20.
 --   Explosion of resources: cemento 2.2 ton 6,600.00; arena 7.5 m3 3,000.00; cuadrilla 27 jor 27,000.00;
 --     revolvedora 14 hr 1,400.00 (sum 38,000.00).
+--   Indirect costs (annualized, annual income 1,000,000.00; the field's percentages over the direct cost 38,000.00):
+--     Oficina central: renta y gastos 10 months x 10,000.00 = 100,000.00, 10.00 % (the sheet's IO);
+--     Personal de campo: residente de obra 1 person, 2 months x 950.00 = 1,900.00, 5.00 % (the sheet's IC).
 
 INSERT INTO DataBaseConfig (Id, Version, Module) VALUES (1, N'9.0.0.25', N'Modulo1');
 INSERT INTO Cliente (ClienteId, Nombre, Division1, Division2, Division3, Division4, Telefono) VALUES (1, N'Constructora Demo', N'Obras', N'Edificación', N'Zona centro', N'Puebla', N'222 000 0000');
@@ -50,6 +53,15 @@ INSERT INTO ProyectoPropuesta (ProyectoPropuestaId, Nombre, Descripcion, Autor, 
   1, 1, 1, 1, 1, 1, N'Av. Juárez 10', N'Puebla', N'72000', N'México', N'LP-001', N'Licitación pública de demostración', '2026-01-20',
   N'IVA', 16, 2, 4, 2, 2, 4, 6, 4, 0, 0, N'IO', N'IC', N'FN', N'UT', N'CA', N'OT',
   1, 1, 1, 1, 1, 8, 3);
+INSERT INTO Indirecto (IndirectoId, TipoDeIndirecto, Posicion, Descripcion, FechaInicio, FechaTermino, Duracion, Periodos, ImportePeriodoOficina, PorcentajeParticipacion,
+  ImporteParticipacionPeriodoOficina, TotalOficina, ImportePeriodoCampo, TotalCampo, ProyectoPropuestaId, IndirectoPadreId, TipoDeAgrupador, TipoDeAplicacion,
+  PersonasEnOficina, PersonasEnCampo, SalarioBaseUnidad, UsarPlantillaFSR, FactorSalarioBase, SalarioBaseCotizacion, ObligacionObreroPatronal, FactorSalarioGravable,
+  SumaPrestaciones, FSR, SalarioRealUnidad, SalarioBasePeriodo, SalarioRealPeriodo, CuotasPatronalesCampo, CuotasPatronalesOficina, PrestacionesDeLeyCampo, PrestacionesDeLeyOficina) VALUES
+  (1, 0, 1, N'Indirectos', '2026-02-02', '2026-04-30', 0, 0, 0, 0, 0, 0, 0, 0, 1, NULL, 0, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL),
+  (2, 0, 2, N'Oficina central', '2026-02-02', '2026-04-30', 0, 0, 0, 0, 0, 0, 0, 0, 1, 1, 0, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL),
+  (3, 1, 3, N'Renta y gastos de la oficina central', '2026-02-02', '2026-04-30', 10, 10, 10000, 0, 0, 100000, 0, 0, 1, 2, NULL, 4, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL),
+  (4, 0, 4, N'Personal de campo', '2026-02-02', '2026-04-30', 0, 0, 0, 0, 0, 0, 0, 0, 1, 1, 1, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL),
+  (5, 2, 5, N'Residente de obra', '2026-03-01', '2026-04-30', 2, 2, 0, 0, 0, 0, 950, 1900, 1, 4, NULL, NULL, 0, 1, 500, 0, 1, 500, 0, 1, 0, 1.9, 950, 1000, 1900, 0, 0, 0, 0);
 INSERT INTO NaturalezaDeRecurso (NaturalezaDeRecursoId, TipoRecurso, Alias, ProyectoPropuestaId) VALUES (1, 1, N'Material', 1), (2, 2, N'Mano de obra', 1), (3, 4, N'Equipo', 1), (4, 7, N'Concepto', 1);
 INSERT INTO Recurso (RecursoId, TipoRecurso, Composicion, Clave, Descripcion, UnidadMedida, Familia, UltimaActualizacion, Peso, CostoBase, CostoMonedaNacional, CostoMonedaExtranjera,
   CostoUnitario, CostoUnitarioMn, CostoUnitarioMe, Indice1, Indice2, Indice3, Indice4, Indice5, Indice6, NaturalezaDeRecursoId) VALUES

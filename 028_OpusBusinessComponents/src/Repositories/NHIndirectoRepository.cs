@@ -1,12 +1,14 @@
 using Opus.BusinessDomain.Indirectos;
 using Opus.BusinessDomain.Repositories;
 using System.Collections.Generic;
+using System.Linq;
+using NHibernate.Linq;
 
 namespace Opus.BusinessComponents.Repositories
 {
     /// <summary>
-    /// Every member here is an empty body: list and entity getters return null, and save and delete
-    /// calls do nothing, so callers must handle null results.
+    /// The project's indirect costs. Only ObtenerListaIndirectos reads them; the other members are
+    /// empty bodies: list and entity getters return null, and save and delete calls do nothing.
     /// </summary>
     public class NHIndirectoRepository : NHBaseRepository, IIndirectoRepository
     {
@@ -15,9 +17,12 @@ namespace Opus.BusinessComponents.Repositories
         {
         }
 
+        /// <summary>
+        /// The project's indirect costs of the given kind, in their order in the tree.
+        /// </summary>
         public IList<T> ObtenerListaIndirectos<T>() where T : Indirecto
         {
-            return null;
+            return Session.Query<T>().OrderBy(indirecto => indirecto.Posicion).ToList();
         }
 
         public void GuardarIndirecto(Indirecto indirecto)

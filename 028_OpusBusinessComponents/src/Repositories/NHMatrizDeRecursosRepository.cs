@@ -6,7 +6,8 @@ using Opus.BusinessDomain.Repositories;
 namespace Opus.BusinessComponents.Repositories
 {
     /// <summary>
-    /// Every member is an empty body: getters return null or zero, and commands do nothing.
+    /// The unit-price analyses of the project's resources. Only ObtenerMatrizDeRecursos reads them;
+    /// the other members are empty bodies: getters return null or zero, and commands do nothing.
     /// </summary>
     public class NHMatrizDeRecursosRepository : NHBaseRepository, IMatrizDeRecursosRepository
     {
@@ -17,9 +18,21 @@ namespace Opus.BusinessComponents.Repositories
 
         #region IMatrizDeRecursosRepository Members
 
+        /// <summary>
+        /// The unit-price analysis of a composite resource (keyed by the resource's own id), with its
+        /// components and their resources; null for a resource without one.
+        /// </summary>
         public MatrizDeRecursos ObtenerMatrizDeRecursos(IRecurso recurso)
         {
-            return null;
+            var matriz = Session.Get<MatrizDeRecursos>(recurso.Oid);
+            if (matriz != null)
+            {
+                foreach (var componente in matriz.ObtenerComponentesIList())
+                {
+                    NHibernate.NHibernateUtil.Initialize(componente.Recurso);
+                }
+            }
+            return matriz;
         }
 
         public void ActualizarMatrizDeRecursos(IRecurso recurso)

@@ -221,11 +221,16 @@ namespace DevExpress.XtraReports.UI
         {
             if (a == null || b == null) return a == null && b == null;
             if (IsNumber(a) && IsNumber(b)) return Convert.ToDecimal(Numeric(a)) == Convert.ToDecimal(Numeric(b));
+            // An enum against a name compares values, so a name that shares its value with another (an alias) matches too.
+            if (a is Enum && b is string || a is string && b is Enum) return EnumValue(a is Enum ? a : b, a is Enum ? (string)b : (string)a);
             if (a is Enum || b is Enum) return string.Equals(a.ToString(), b.ToString());
             return Equals(a, b) || (a.GetType() != b.GetType() && string.Equals(Convert.ToString(a), Convert.ToString(b)));
         }
 
         private static object Numeric(object v) => v is Enum ? Convert.ToInt64(v) : v;
+
+        private static bool EnumValue(object value, string name)
+            => Enum.GetNames(value.GetType()).Contains(name) ? Convert.ToInt64(value) == Convert.ToInt64(Enum.Parse(value.GetType(), name)) : string.Equals(value.ToString(), name);
 
         public static int Compare(object a, object b)
         {
