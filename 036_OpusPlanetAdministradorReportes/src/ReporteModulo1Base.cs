@@ -167,6 +167,10 @@ namespace Opus.Planet.AdministradorReportes
         {
             NHProyectoPropuestaRepository rep = new NHProyectoPropuestaRepository(ProjectContext.ProjectSessionId);
             this.DecInfo = rep.ObtenerInformacionDeDecimales();
+            // The records the report prints (estimates, adjustments...) round with the process's
+            // decimals, which are this project's while it prints.
+            DecimalesInfoSingleton.ResetDecimalesInfo();
+            DecimalesInfoSingleton.GetDecInfo(ProjectContext.ProjectSessionId);
         }
 
         protected void CargaDatosProyecto(DatosReporteModulo1 datosReporte)
