@@ -356,13 +356,23 @@ namespace Opus.BusinessComponents.Repositories
 
         /// <summary>
         /// The analyses (compound resources) of the given kinds, limited to the given resource ids
-        /// when they are given.
+        /// when they are given, with their components' resources, read in a session of their own
+        /// that is closed again: the reports reattach each analysis to the session they print it in.
         /// </summary>
         public IList<Recurso> ObtenerAnalisisAuxiliares(IList<int> recursosIds, IList<TipoDeRecurso> tipos)
         {
-            return Session.Query<Recurso>().Where(r => r.Composicion == ComposicionDeRecurso.Compuesto).ToList()
-                .Where(r => tipos.Contains(r.TipoDeNaturaleza) && (recursosIds == null || recursosIds.Contains(r.Oid)) && r.Matriz != null)
-                .ToList();
+            using (var session = SessionProvider.OpenSession())
+            {
+                var analisis = session.Query<Recurso>().Where(r => r.Composicion == ComposicionDeRecurso.Compuesto).ToList()
+                    .Where(r => tipos.Contains(r.TipoDeNaturaleza) && (recursosIds == null || recursosIds.Contains(r.Oid)) && r.Matriz != null)
+                    .ToList();
+                foreach (var componente in analisis.SelectMany(r => r.Matriz.ObtieneComponentes()).Where(c => c.Recurso != null))
+                {
+                    NHibernate.NHibernateUtil.Initialize(componente.Recurso);
+                    NHibernate.NHibernateUtil.Initialize(componente.Recurso.Naturaleza);
+                }
+                return analisis;
+            }
         }
         #endregion
 

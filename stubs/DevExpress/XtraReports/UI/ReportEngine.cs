@@ -150,7 +150,7 @@ namespace DevExpress.XtraReports.UI
             IOrderedEnumerable<int> ordered = null;
             foreach (var field in sorts)
             {
-                Func<int, object> key = i => Resolve(frame.At(i), field.FieldName);
+                Func<int, object> key = i => ResolveField(frame.At(i), field.FieldName);
                 var comparer = Comparer<object>.Create(ReportExpression.Compare);
                 if (ordered == null)
                     ordered = field.SortOrder == XRColumnSortOrder.Ascending ? indexes.OrderBy(key, comparer) : indexes.OrderByDescending(key, comparer);
@@ -192,6 +192,14 @@ namespace DevExpress.XtraReports.UI
             foreach (var rb in new[] { (XtraReportBase)report }.Concat(report.Bands.AsEnumerable().OfType<DetailReportBand>()))
                 if (rb.EngineFrame is Frame f && ReferenceEquals(f.Row, row)) return f;
             return null;
+        }
+
+        /// <summary>A group or sort field: a member of the band's own row first (a detail report's fields are its rows').</summary>
+        private object ResolveField(Frame frame, string path)
+        {
+            bool found = false;
+            var value = frame?.Row == null ? null : Member(frame, frame.Row, path, out found);
+            return found ? value : Resolve(frame, path);
         }
 
         private object Resolve(Frame frame, string path)
@@ -350,7 +358,7 @@ namespace DevExpress.XtraReports.UI
         {
             foreach (var header in Headers(frame.Report).Where(h => h.Level >= level))
                 foreach (var field in header.GroupFields)
-                    if (!ReportExpression.ValuesEqual(Resolve(frame.At(a), field.FieldName), Resolve(frame.At(b), field.FieldName)))
+                    if (!ReportExpression.ValuesEqual(ResolveField(frame.At(a), field.FieldName), ResolveField(frame.At(b), field.FieldName)))
                         return false;
             return true;
         }
