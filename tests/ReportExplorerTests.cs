@@ -6,6 +6,7 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Windows.Application;
+using JalreRex.Windows.UserInterfaceModel;
 using Jalrerex.Container;
 using Opus.Planet.AdministradorReportes.Services;
 using Xunit;
@@ -14,7 +15,8 @@ namespace Tests
 {
     /// <summary>
     /// 043's report explorer over a folder of reports: the tree keeps each item's own path, so the
-    /// folders it reads back exist on a file system that tells upper from lower case.
+    /// folders it reads back exist on a file system that tells upper from lower case; a shipped budget
+    /// report through the explorer's service over the sample project.
     /// </summary>
     public class ReportExplorerTests
     {
@@ -62,6 +64,27 @@ namespace Tests
             var rechazo = Assert.Throws<NullReferenceException>(() => servicio.LoadReportToPrint(presupuesto, ReportTarget.Printer));
 
             Assert.Equal("No se ha establecido la propiedad ProjectContext del reporte", rechazo.Message);
+        }
+
+        [Fact]
+        public void TheShippedBudgetReportPrintsTheSampleProjectsGroupsAndTotal()
+        {
+            var obra = ObraDemo.Open();
+            var aplicacion = Program.Container.Resolve<ApplicationModel>();
+            var ventana = new ProjectWindow(ObraDemo.SessionId, obra.ProjectTitle, 0) { UIInterface = obra };
+            aplicacion.AddItem(ventana);
+            aplicacion.ProjectWindows.Selected = ventana;
+            string presupuesto = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Formatos y reportes", "Presupuesto programable", "Presupuesto.rm1x");
+
+            var reporte = new ServicioReportesUsuarioModulo1().LoadReportToPrint(presupuesto, ReportTarget.Printer);
+            reporte.CreateDocument();
+
+            // Each grouping row heads its rows and totals them; the budget's total closes the report.
+            var lineas = reporte.Pages.SelectMany(p => p.Lines).Select(l => l.Split('\t').Where(c => c.Length > 0).ToArray()).ToList();
+            Assert.Contains(new[] { "A", "Cimentación" }, lineas);
+            Assert.Contains(new[] { "Total", "Cimentación", "$17,710.00" }, lineas);
+            Assert.Contains(new[] { "Total", "Albañilería", "$30,360.00" }, lineas);
+            Assert.Equal(new[] { "Total del presupuesto", "$48,070.00" }, lineas.Last());
         }
     }
 }
