@@ -61,7 +61,11 @@ namespace Opus.Planet.AdministradorReportes.Services
                 var application = Jalrerex.Container.IocContainer.Instance.GetContainer().Resolve<ApplicationModel>();
                 if (application.ProjectWindows.Selected != null)
                 {
-                    ((ReporteModulo1Base)reportModel).ProjectContext = application.ProjectWindows.Selected.UIInterface as IProjectContext;
+                    var projectContext = application.ProjectWindows.Selected.UIInterface as IProjectContext;
+                    // The repositories the report reads its project through (its parameters too) find the project's data
+                    // session once it is open.
+                    projectContext?.WorkSpaceDataSession.GetConnectionString();
+                    ((ReporteModulo1Base)reportModel).ProjectContext = projectContext;
                 }
             }
         }
