@@ -137,14 +137,14 @@ namespace JalreRex.Windows
             applicationModel = container.Resolve<ApplicationModel>();
             applicationController = new OpusApplicationController(applicationModel, this);
             projectExplorerController = new ProjectExplorerController(applicationController, projectExplorer);
+            // A control project's controller is the selected one while its window is active.
+            applicationModel.ProjectWindows.SelectedIndexChanged += (sender, e) => SeleccionarControlador(e.Data);
+            applicationController.ProjectWindowRemoved += (sender, e) => CerrarProyectoDeControl(e.Data.Name);
             // The explorer runs a view's command by its key: one for each registered view controller.
             foreach (Castle.MicroKernel.IHandler handler in container.Kernel.GetHandlers(typeof(IViewController)))
             {
                 commandManager.Commands.Add(new MostrarVistaCommand(handler.ComponentModel.Name));
             }
-            // A control project's controller is the selected one while its window is active.
-            applicationModel.ProjectWindows.SelectedIndexChanged += (sender, e) => SeleccionarControlador(e.Data);
-            applicationController.ProjectWindowRemoved += (sender, e) => CerrarProyectoDeControl(e.Data.Name);
         }
 
         public event EventHandler<EdicionGanttEventArgs> EdicionGantt;

@@ -2,6 +2,7 @@ using System.Collections;
 using System.Linq;
 using DevExpress.XtraTreeList.Nodes;
 using Jalrerex.Container;
+using JalreRex.Commons.Data;
 using JalreRex.Commons.Services.Reporting;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Commons.Services.Reporting.IU;
@@ -12,7 +13,9 @@ using JalreRex.Windows.UserInterfaceControls.Expressions;
 using JalreRex.Windows.UserInterfaceControls.ViewControls;
 using JalreRex.Windows.Views.Base;
 using Opus.BusinessComponents.Contracts;
+using NHibernate;
 using Opus.BusinessDomain.Presupuesto;
+using Opus.Commons.Settings;
 using Opus.Planet.AdministradorReportes.Opciones;
 using Opus.Planet.AdministradorReportes.ReportesSistema;
 
@@ -62,6 +65,25 @@ namespace JalreRex.Windows.Views
                 command => View.HacerOperacionSobreNodos(View.ObtenerNodosSeleccionados(), true, true), null);
             viewCommandHandler.RegisterSupportedCommand(GlobalCommandKeys.ExpandirTodosLosAgrupadoresCommand,
                 command => View.ExpandAllNodes(), null);
+            View.CellValueChanged += GuardaCampoDefinidoPorElUsuario;
+        }
+
+        /// <summary>
+        /// A value typed in a stored user-defined field's column is saved in the sheet's row.
+        /// </summary>
+        private void GuardaCampoDefinidoPorElUsuario(object sender, ViewCellValueChangedEventArgs e)
+        {
+            CustomPropertyInfo campo = View.ViewContext.ViewCustomTypeInfo?.GetCustomProperty(e.Field);
+            var vista = View.TreeListControl.GetDataRecordByNode(View.TreeListControl.FindNodeByID(e.RowIndex)) as RenglonDePresupuestoVista;
+            if (campo == null || !campo.IsPersistent || vista == null)
+            {
+                return;
+            }
+            using (ISession session = ProjectContext.WorkSpaceDataSession.OpenSession())
+            {
+                session.Get<RenglonDePresupuesto>(vista.Oid).SetCustomPropertyValue(campo, vista.GetCustomPropertyValue(campo));
+                session.Flush();
+            }
         }
 
         /// <summary>
@@ -125,8 +147,26 @@ namespace JalreRex.Windows.Views
 
         #region Impresión
 
+        /// <summary>
+        /// The sheet prints on the printer and page that the budget module's settings keep
+        /// (its printer's paper by default, 15 mm margins).
+        /// </summary>
         protected override void OnBeforePrintView()
         {
+            var ajustes = new SettingsModulo1().PrinterPreferencesParams;
+            var preferencias = IocContainer.Instance.GetContainer().Resolve<PrinterPreferencesService>().PrinterPreferences;
+            preferencias.PrinterName = ajustes.PrinterName;
+            preferencias.PaperSize = ajustes.PaperSize;
+            preferencias.PaperKind = ajustes.PaperKind;
+            preferencias.PageHeight = ajustes.PageHeight;
+            preferencias.PageWidth = ajustes.PageWidth;
+            preferencias.Landscape = ajustes.Landscape;
+            preferencias.Left = ajustes.Left;
+            preferencias.Top = ajustes.Top;
+            preferencias.Right = ajustes.Right;
+            preferencias.Bottom = ajustes.Bottom;
+            preferencias.TipoEscalamiento = ajustes.TipoEscalamiento;
+            preferencias.ScalingPages = ajustes.ScalingPages;
         }
 
         /// <summary>
@@ -163,7 +203,7 @@ namespace JalreRex.Windows.Views
             {
                 ProjectContext = ProjectContext,
                 Configuracion = new OpcionesReportePresupuesto(opcionesImpresionDlg, false),
-                OidsList = View.GetSelectedItems<RenglonDePresupuestoVista>().Select(renglon => renglon.Oid).ToList()
+                OidsList = View.ObtenerNodosSeleccionados().Select(nodo => ((RenglonDePresupuestoVista)View.TreeListControl.GetDataRecordByNode(nodo)).Oid).ToList()
             };
         }
 
