@@ -25,6 +25,8 @@ public static class Program
         EncryptionService.IV = ConfigurationManager.AppSettings["EncryptionServiceIV"];
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
+        // Como en el arranque de 037: una excepción que termina un clic se muestra y el programa sigue.
+        Application.ThreadException += (sender, e) => DevExpress.XtraEditors.XtraMessageBox.Show(e.Exception.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
         Application.Run(new MainForm(Container));
     }
 }
