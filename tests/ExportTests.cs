@@ -34,11 +34,14 @@ namespace Tests
             Assert.Equal(new[] { 0, 1, 1, 0, 4 }, lines.Select(line => line.Pre_idpad));
             Assert.Equal(new[] { "*", "-", "-", "*", "-" }, lines.Select(line => line.Pre_signo));
             Assert.Equal(new[] { "CIM", "ALB" }, exporter.GetHourlyRows().Select(grouping => grouping.Familia));
-            // The concepts take the sheet's price footer (IO 10 %, IC 5 %, UT 10 %), read through the right join and matched
-            // by the project's footer names.
+            // The concepts and the hourly cost take the sheet's price footer (IO 10 %, IC 5 %, UT 10 %), read through the right
+            // join and matched by the project's footer names.
             var margins = exporter.GetClientRows().ToDictionary(row => row.Nombre, row => new[] { row.Indirectos, row.Indirecto2, row.Financia, row.Utilidad });
-            Assert.Equal(new[] { "C-01", "C-02", "C-03" }, margins.Keys.OrderBy(key => key));
+            Assert.Equal(new[] { "C-01", "C-02", "C-03", "CH-01" }, margins.Keys.OrderBy(key => key));
             Assert.Equal(new[] { 10m, 5m, 0m, 10m }, margins["C-02"]);
+            // The hourly cost's equipment row comes from its CostoHorario row: its economic life and its operation.
+            var horario = Assert.Single(exporter.GetGroupRows());
+            Assert.Equal(new object[] { "CH-01", 8000m, 125m }, new object[] { horario.NOMBRE, horario.VIDA_UTIL, horario.GrossSalary });
         }
     }
 }

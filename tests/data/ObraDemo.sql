@@ -3,7 +3,7 @@
 --
 -- Hand-worked figures (pesos; decimals: costs 2, quantities 2; tax IVA 16 %):
 --   Resources: MAT-01 cemento gris 3,000.00/ton; MAT-02 arena 400.00/m3; MO-01 cuadrilla 1,000.00/jor;
---              EQ-01 revolvedora 100.00/hr.
+--              EQ-01 revolvedora 100.00/hr; CH-01 vibrador (hourly cost, in no concept): 0.125 jor cuadrilla 125.00/hr.
 --   Unit-price analysis (direct cost a unit):
 --     C-01 firme de concreto 10 cm, m2:  0.02 ton cemento 60 + 0.05 m3 arena 20 + 0.10 jor 100 + 0.20 hr 20 = 200.00
 --     C-02 muro de block 15 cm, m2:      0.01 ton cemento 30 + 0.05 m3 arena 20 + 0.25 jor 250          = 300.00
@@ -62,7 +62,7 @@ INSERT INTO Indirecto (IndirectoId, TipoDeIndirecto, Posicion, Descripcion, Fech
   (3, 1, 3, N'Renta y gastos de la oficina central', '2026-02-02', '2026-04-30', 10, 10, 10000, 0, 0, 100000, 0, 0, 1, 2, NULL, 4, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL),
   (4, 0, 4, N'Personal de campo', '2026-02-02', '2026-04-30', 0, 0, 0, 0, 0, 0, 0, 0, 1, 1, 1, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL, NULL),
   (5, 2, 5, N'Residente de obra', '2026-03-01', '2026-04-30', 2, 2, 0, 0, 0, 0, 950, 1900, 1, 4, NULL, NULL, 0, 1, 500, 0, 1, 500, 0, 1, 0, 1.9, 950, 1000, 1900, 0, 0, 0, 0);
-INSERT INTO NaturalezaDeRecurso (NaturalezaDeRecursoId, TipoRecurso, Alias, ProyectoPropuestaId) VALUES (1, 1, N'Material', 1), (2, 2, N'Mano de obra', 1), (3, 4, N'Equipo', 1), (4, 7, N'Concepto', 1);
+INSERT INTO NaturalezaDeRecurso (NaturalezaDeRecursoId, TipoRecurso, Alias, ProyectoPropuestaId) VALUES (1, 1, N'Material', 1), (2, 2, N'Mano de obra', 1), (3, 4, N'Equipo', 1), (4, 7, N'Concepto', 1), (5, 5, N'Costo horario', 1);
 INSERT INTO Recurso (RecursoId, TipoRecurso, Composicion, Clave, Descripcion, UnidadMedida, Familia, UltimaActualizacion, Peso, CostoBase, CostoMonedaNacional, CostoMonedaExtranjera,
   CostoUnitario, CostoUnitarioMn, CostoUnitarioMe, Indice1, Indice2, Indice3, Indice4, Indice5, Indice6, NaturalezaDeRecursoId) VALUES
   (1, 1, 1, N'MAT-01', N'Cemento gris', N'ton', NULL, '2026-01-05', 0, 3000, 3000, 0, 3000, 3000, 0, 0, 0, 0, 0, 0, 0, 1),
@@ -71,12 +71,19 @@ INSERT INTO Recurso (RecursoId, TipoRecurso, Composicion, Clave, Descripcion, Un
   (4, 4, 1, N'EQ-01', N'Revolvedora de un saco', N'hr', NULL, '2026-01-05', 0, 100, 100, 0, 100, 100, 0, 0, 0, 0, 0, 0, 0, 3),
   (5, 7, 2, N'C-01', N'Firme de concreto de 10 cm', N'm2', NULL, '2026-01-05', 0, 200, 200, 0, 200, 200, 0, 0, 0, 0, 0, 0, 0, 4),
   (6, 7, 2, N'C-02', N'Muro de block de 15 cm', N'm2', NULL, '2026-01-05', 0, 300, 300, 0, 300, 300, 0, 0, 0, 0, 0, 0, 0, 4),
-  (7, 7, 2, N'C-03', N'Plantilla de concreto de 5 cm', N'm2', NULL, '2026-01-05', 0, 100, 100, 0, 100, 100, 0, 0, 0, 0, 0, 0, 0, 4);
+  (7, 7, 2, N'C-03', N'Plantilla de concreto de 5 cm', N'm2', NULL, '2026-01-05', 0, 100, 100, 0, 100, 100, 0, 0, 0, 0, 0, 0, 0, 4),
+  (8, 5, 2, N'CH-01', N'Vibrador para concreto', N'hr', NULL, '2026-01-05', 0, 125, 125, 0, 125, 125, 0, 0, 0, 0, 0, 0, 0, 5);
 INSERT INTO ManoDeObra (RecursoId, SalarioBase, SalarioBaseMonedaNacional, SalarioBaseMonedaExtranjera, SalarioTabulado, FactorDeSalarioReal, FactorSalarioBase, FactorSalarioGravable, UtilizarHojaDeFsr)
   VALUES (3, 625, 625, 0, 625, 1.6, 1, 1, 0);
-INSERT INTO Equipo (RecursoId, Propietario, Origen, Marca, Modelo) VALUES (4, 1, 1, N'Demo', N'R-1');
+INSERT INTO Equipo (RecursoId, Propietario, Origen, Marca, Modelo) VALUES (4, 1, 1, N'Demo', N'R-1'), (8, 1, 1, N'Demo', N'V-1');
+INSERT INTO CostoHorario (RecursoId, InsumoValorDeAdquisicionId, VidaEconomica, TiempoTrabajadoPorAnio, MesesTrabajadosPorAnio, PrimaDeSegurosAnual, TasaDeInteresAnual,
+  FactorDeMantenimiento, PorcentajeDeRescate, CoeficienteDeAlmacenamiento, OtrosCargosFijos, Motor, PotenciaNominalEnHp, FactorDeOperacion, CoeficienteDeCombustible,
+  CapacidadDeCarter, TiempoParaCambioDeAceite, FactorDeLubricante, ConsumoDeCombustible, ConsumoDeLubricante, NumeroDeLlantas, VidaEconomicaDeLlantas,
+  VidaEconomicaDePiezasEspeciales, TotalDeCargoFijo, TotalDeCargoFijoEnEspera, TotalDeCargoFijoInactivo, TotalDeOperacion, CostoEnEspera, CostoInactivo, TipoDeCostoHorario, ConsumoDeLlantas)
+  VALUES (8, NULL, 8000, 2000, 10, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 125, 0, 0, 0, 0);
 INSERT INTO MatrizDeRecursos (MatrizDeRecursosId, Rendimiento, Total, TotalMoneda1, TotalMoneda2, TotalDeMaterial, TotalDeManoDeObra, TotalDeHerramienta, TotalDeEquipo) VALUES
-  (5, 1, 200, 200, 0, 80, 100, 0, 20), (6, 1, 300, 300, 0, 50, 250, 0, 0), (7, 1, 100, 100, 0, 40, 50, 0, 10);
+  (5, 1, 200, 200, 0, 80, 100, 0, 20), (6, 1, 300, 300, 0, 50, 250, 0, 0), (7, 1, 100, 100, 0, 40, 50, 0, 10),
+  (8, 1, 125, 125, 0, 0, 125, 0, 0);
 INSERT INTO RecursoComponente (RecursoComponenteId, MatrizDeRecursosId, RecursoId, Indice, ExpresionCantidad, Cantidad, Rendimiento, NoElementos, DefineRendimientoActividad,
   ExcluirDelCalculoDePorcentajes, Costo, Total) VALUES
   (1, 5, 1, 1, N'0.02', 0.02, 1, 1, 0, 0, 3000, 60.00),
@@ -89,7 +96,8 @@ INSERT INTO RecursoComponente (RecursoComponenteId, MatrizDeRecursosId, RecursoI
   (8, 7, 1, 1, N'0.01', 0.01, 1, 1, 0, 0, 3000, 30.00),
   (9, 7, 2, 2, N'0.025', 0.025, 1, 1, 0, 0, 400, 10.000),
   (10, 7, 3, 3, N'0.05', 0.05, 1, 1, 0, 0, 1000, 50.00),
-  (11, 7, 4, 4, N'0.1', 0.1, 1, 1, 0, 0, 100, 10.0);
+  (11, 7, 4, 4, N'0.1', 0.1, 1, 1, 0, 0, 100, 10.0),
+  (12, 8, 3, 1, N'0.125', 0.125, 1, 1, 0, 0, 1000, 125.00);
 INSERT INTO RenglonDePresupuesto (RenglonDePresupuestoId, HojaDePresupuestoId, RenglonPadreId, TipoRenglonPresupuesto, Origen, Nivel, NumHijos, Indice, ClaveDeRenglon, Descripcion,
   RecursoConceptoId, ExpresionCantidad, Cantidad, CantidadExtra, Piezas, TipoDePieDePrecios, CostoBase, PrecioUnitario, PrecioUnitarioMonedaNacional, PrecioUnitarioMonedaExtranjera,
   TotalCostoDirecto, Total, TotalMonedaNacional, TotalMonedaExtranjera, TotalDeMaterial, TotalDeManoDeObra, TotalDeHerramienta, TotalDeEquipo,
