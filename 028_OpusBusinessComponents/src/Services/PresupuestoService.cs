@@ -55,7 +55,7 @@ namespace Opus.BusinessComponents.Services
             IList<RenglonDePresupuesto> agrupadoresDePrimerNivel = new List<RenglonDePresupuesto>();
 
             // maxNivel 0 means no fixed level: a row is first-level when it is not its own
-            // ancestor and no grouping outside its line appears later in the list.
+            // ancestor and none of its parent groupings appears later in the list.
             if (maxNivel == 0)
             {
                 for (int i = 0; i < renglones.Count; i++)
@@ -66,7 +66,7 @@ namespace Opus.BusinessComponents.Services
                     var idsPadres = renglones
                         .Where(r => r.Agrupador)
                         .Select(ren => ren.Id)
-                        .Except(idPadreAgrupadores)
+                        .Intersect(idPadreAgrupadores)
                         .ToArray();
 
                     var renglonesIterados = renglones
