@@ -56,6 +56,8 @@ namespace DevExpress.XtraReports.UI
         private readonly List<int> pageRows = new List<int>();
         private readonly HashSet<Band> printedOnce = new HashSet<Band>();
         private readonly Dictionary<XRControl, string> lastTexts = new Dictionary<XRControl, string>();
+        // A page break after a band starts the next page when a band that takes room follows it, not before.
+        private bool breakPending;
 
         public ReportEngine(XtraReport report)
         {
@@ -376,6 +378,7 @@ namespace DevExpress.XtraReports.UI
             page = new Page();
             pages.Add(page);
             used = 0;
+            breakPending = false;
             pageRows.Clear();
             PrintPageBand(report.Bands[BandKind.TopMargin]);
             PrintPageBand(report.Bands[BandKind.PageHeader]);
@@ -410,7 +413,7 @@ namespace DevExpress.XtraReports.UI
             if (!pageBand)
             {
                 bool first = printedOnce.Add(band);
-                if (page.InnerBricks.Count > 0 && (band.PageBreak == PageBreak.BeforeBand || band.PageBreak == PageBreak.BeforeBandExceptFirstEntry && !first))
+                if (breakPending && band.HeightF > 0 || page.InnerBricks.Count > 0 && (band.PageBreak == PageBreak.BeforeBand || band.PageBreak == PageBreak.BeforeBandExceptFirstEntry && !first))
                     NewPage();
                 else if (used > 0 && used + band.HeightF > PageSpace)
                     NewPage();
@@ -423,7 +426,7 @@ namespace DevExpress.XtraReports.UI
             band.RaiseAfterPrint();
             foreach (SubBand sub in band.SubBands)
                 PrintBand(sub, frame, scope, pageBand);
-            if (!pageBand && band.PageBreak == PageBreak.AfterBand) NewPage();
+            if (!pageBand && band.PageBreak == PageBreak.AfterBand) breakPending = true;
         }
 
         private void Flush(PanelBrick line)
