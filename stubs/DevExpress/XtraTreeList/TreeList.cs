@@ -986,6 +986,12 @@ namespace DevExpress.XtraTreeList
 
         private void ShowMenu(TreeListHitInfo hit, Point point)
         {
+            // The empty area below the rows has no menu of the tree's own: a program shows its popup
+            // there from MouseDown.
+            if (hit.HitInfoType == HitInfoType.Empty)
+            {
+                return;
+            }
             TreeListMenu menu = hit.Node != null ? new TreeListNodeMenu(this, hit.Node)
                 : hit.HitInfoType == HitInfoType.Column ? new TreeListColumnMenu(this, hit.Column)
                 : new TreeListMenu(this, TreeListMenuType.User);
