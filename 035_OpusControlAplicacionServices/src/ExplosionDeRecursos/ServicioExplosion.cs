@@ -365,6 +365,11 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 					{
 						actividad.FechaInicio = tarea.InicioPlaneado < actividad.FechaInicio ? tarea.InicioPlaneado : actividad.FechaInicio;
 						actividad.FechaFin = tarea.TerminoPlaneado > actividad.FechaFin ? tarea.TerminoPlaneado : actividad.FechaFin;
+						// Each day, week, fortnight and month of the task takes what one unit takes times the task's quantity in it.
+						Distribuir(actividad.DistribucionCantidadPorDia, tarea.CantidadesPorDia, recurso.Cantidad);
+						Distribuir(actividad.DistribucionSemanal, tarea.DistribucionSemanal, recurso.Cantidad);
+						Distribuir(actividad.DistribucionQuincenal, tarea.DistribucionQuincenal, recurso.Cantidad);
+						Distribuir(actividad.DistribucionMensual, tarea.DistribucionMensual, recurso.Cantidad);
 					}
 				}
 			}
@@ -372,6 +377,12 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 			recursosAnalizados = recursosDelPlan.Values.ToList();
 
 			return recursosAnalizados.Where(r => r.Cantidad > 0).ToList();
+		}
+
+		private static void Distribuir(IDictionary<DateTime, decimal> delRecurso, IDictionary<DateTime, decimal> deLaTarea, decimal cantidadPorUnidad)
+		{
+			foreach (var periodo in deLaTarea)
+				delRecurso[periodo.Key] = (delRecurso.TryGetValue(periodo.Key, out var previa) ? previa : 0M) + periodo.Value * cantidadPorUnidad;
 		}
 
 		private ExplosionHastaRecursosBasicos<TRecurso> SeleccionarTipoDeExplosion(TipoDeExplosion tipoExplosion)
