@@ -14,7 +14,8 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemDateEdit Properties { get; } = new RepositoryItemDateEdit();
 
-        /// <summary>A date the picker cannot show (DateTime.MinValue: no date yet), kept as the value until one is picked.</summary>
+        /// <summary>A date the picker cannot show (DateTime.MinValue: no date yet), kept as the value until one is picked;
+        /// meanwhile the editor shows no text, as a date editor with no date does.</summary>
         private object unshown;
 
         public object EditValue
@@ -27,9 +28,11 @@ namespace DevExpress.XtraEditors
                     if (date < MinDate || date > MaxDate)
                     {
                         unshown = date;
+                        CustomFormat = " ";
+                        Format = DateTimePickerFormat.Custom;
                         return;
                     }
-                    unshown = null;
+                    Picked();
                     Value = date;
                 }
             }
@@ -37,11 +40,25 @@ namespace DevExpress.XtraEditors
 
         public event EventHandler EditValueChanged;
 
-        protected override void OnValueChanged(EventArgs eventargs)
+        private void Picked()
         {
             unshown = null;
+            Format = DateTimePickerFormat.Short;
+        }
+
+        protected override void OnValueChanged(EventArgs eventargs)
+        {
+            Picked();
             base.OnValueChanged(eventargs);
             EditValueChanged?.Invoke(this, eventargs);
+        }
+
+        /// <summary>A day picked from the calendar is the value even when it is the day the picker held unshown.</summary>
+        protected override void OnCloseUp(EventArgs eventargs)
+        {
+            if (unshown != null)
+                OnValueChanged(eventargs);
+            base.OnCloseUp(eventargs);
         }
     }
 }
