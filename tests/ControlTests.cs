@@ -53,16 +53,39 @@ namespace Tests
                 Assert.Contains(lineas, l => l.StartsWith("\t\tTotal") && l.EndsWith("$121,080.00"));
             }
         }
+
+        /// <summary>
+        /// The supplies programme of the sample's plan, day by day: cement goes on the days of the tasks that take it,
+        /// 3 m3 of footings a day x 0.35 t x 2,100.00 on the 22nd of January, 5 m2 of wall a day x 0.01 t on the 5th of February.
+        /// </summary>
+        [Fact]
+        public void TheSampleControlProjectsSuppliesProgrammeSpreadsEachResourceOverTheDaysOfItsTasks()
+        {
+            using (ControlDemo.Open())
+            {
+                string archivo = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Formatos y reportes", "Control de obra", "Programa de suministros.rm2x");
+                var reporte = new ServicioReportesUsuarioModulo2().LoadReportToPrint(archivo, ReportTarget.Printer);
+                reporte.CreateDocument();
+
+                var lineas = reporte.Pages.SelectMany(p => p.Lines).Select(l => l.Split('\t')).ToList();
+                var dias = lineas.First(l => l.Contains("Clave")).ToList();
+                var cemento = lineas.First(l => l.Contains("CEM-01"));
+                Assert.Equal("$2,205.00", cemento[dias.IndexOf("01/22/2024")]);
+                Assert.Equal("$105.00", cemento[dias.IndexOf("02/05/2024")]);
+                Assert.Equal("$0.00", cemento[dias.IndexOf("01/08/2024")]);
+            }
+        }
     }
 
     /// <summary>
     /// The sample control project on the SQL Server stand-in: a ControlIntegral session of the session list, its
-    /// database made afresh with the schema of the control mappings and loaded with the sample, then opened by the main
+    /// database made afresh (once a run) with the schema of the control mappings and loaded with the sample, then opened by the main
     /// window as the program opens it.
     /// </summary>
     public static class ControlDemo
     {
         public const string SessionId = "control-demo";
+        private static bool loaded;
 
         public static MainForm Open()
         {
@@ -72,6 +95,7 @@ namespace Tests
                 ProjectRootId = 1, Modulo = DataRepositoryModule.ControlIntegral, Path = Environment.GetEnvironmentVariable("SQLSERVER_SERVER"),
                 UserId = Environment.GetEnvironmentVariable("SQLSERVER_USER"), Password = Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD"),
             };
+            if (!loaded)
             using (var connection = Connect(session, "master"))
             {
                 var exists = new SqlCommand("SELECT COUNT(*) FROM sys.databases WHERE name = @name", connection);
@@ -94,8 +118,10 @@ namespace Tests
             var parametros = new WorkSpaceDataSessionBuilder().GetDalServiceParameters(session, null, null);
             parametros.MappingFiles = container.Resolve<NHibernateConfigInfo>("nHibernateConfigInfoModulo2").MappingFiles;
             container.Resolve<ISessionsContainer>().CreateProvider(session.ProjectSessionId, parametros, new List<XmlDocument>());
+            if (!loaded)
             using (var connection = Connect(session, session.DataBaseName))
                 new SqlCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ControlDemo.sql")), connection).ExecuteNonQuery();
+            loaded = true;
 
             var form = new MainForm(container);
             form.AbrirProyecto(SessionId);
