@@ -15,12 +15,12 @@ namespace DevExpress.XtraEditors
         public RepositoryItemDateEdit Properties { get; } = new RepositoryItemDateEdit();
 
         /// <summary>A date the picker cannot show (DateTime.MinValue: no date yet), kept as the value until one is picked;
-        /// meanwhile the editor shows no text, as a date editor with no date does.</summary>
+        /// meanwhile the editor shows no text, as a date editor with no date does. It gives the day it shows, at midnight.</summary>
         private object unshown;
 
         public object EditValue
         {
-            get { return unshown ?? Value; }
+            get { return unshown ?? Value.Date; }
             set
             {
                 if (value is DateTime date)
