@@ -99,6 +99,38 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// 024's pane over a control report of the sample control project: it opens the project's database with the
+        /// connection that "Diseñar" hands it (credentials encrypted), reads its user-defined fields and lists the report's fields.
+        /// </summary>
+        [Fact]
+        public void TheControlPaneOpensTheSampleControlProjectOfTheParamsAndListsTheReportsFields()
+        {
+            using (ControlDemo.Open())
+            {
+                var conexion = new Dictionary<string, object>
+                {
+                    { "PROJECTID", "ProyectoAReportar" }, { "INTEGRATEDSECURITY", false }, { "PATH", Environment.GetEnvironmentVariable("SQLSERVER_SERVER") },
+                    { "DATABASENAME", "ControlDemo" }, { "USERID", CatalogoGeneral.Utils.EncryptionService.Encrypt(Environment.GetEnvironmentVariable("SQLSERVER_USER")) },
+                    { "PASSWORD", CatalogoGeneral.Utils.EncryptionService.Encrypt(Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD")) },
+                };
+                string cfg = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Formatos y reportes", "Control de obra", "Listado de recursos.rm2x");
+                Directory.CreateDirectory(Path.GetDirectoryName(ParamsFile));
+                XmlSerializationService.Serialize(ParamsFile, new ReportDesignerParams { FilePathReportCfg = cfg, CustomParams = conexion });
+                try
+                {
+                    var control = new AddinReporteadorControl2022.ADXExcelTaskPane1();
+                    Assert.Empty(Mensajes(control.Show));
+                    Assert.Contains("Recurso", Controles(control).OfType<TreeView>().Single().Nodes[1].Nodes.Cast<TreeNode>().Select(n => n.Text));
+                    control.Close();
+                }
+                finally
+                {
+                    File.Delete(ParamsFile);
+                }
+            }
+        }
+
         private static IEnumerable<Control> Controles(Control control)
         {
             return control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controles(c)));

@@ -13,7 +13,8 @@ namespace Opus.Control.Config.Installers
         /// <summary>
         /// Mapping file names handed to NHibernateConfigInfo as MappingFiles, paired with the
         /// MappingFilesAssembly value "App", the assembly that holds the Control domain and its
-        /// mappings. The same array instance is given to every NHibernateConfigInfo this container
+        /// mappings: those it holds (004's Mappings), the user-defined fields' table first, which the
+        /// pane reads. The same array instance is given to every NHibernateConfigInfo this container
         /// resolves.
         /// </summary>
         private readonly string[] mappings =
@@ -23,68 +24,28 @@ namespace Opus.Control.Config.Installers
                 "Mappings.EntidadPagable.hbm.xml",
                 "Mappings.Contratista.hbm.xml",
                 "Mappings.Avance.hbm.xml",
-                "Mappings.EstimacionPorCobrar.hbm.xml",
-                "Mappings.ComponenteEstimacionPorCobrar.hbm.xml",
                 "Mappings.Pago.hbm.xml",
-                "Mappings.VistaContrato.hbm.xml",
                 "Mappings.OrdenDeCambio.hbm.xml",
                 "Mappings.ComponenteOrdenDeCambio.hbm.xml",
-                "Mappings.Clasificacion.hbm.xml",
-                "Mappings.TipoDeduccion.hbm.xml",
-                "Mappings.ComponenteDeduccion.hbm.xml",
                 "Mappings.CuentaEDO.hbm.xml",
                 "Mappings.CuentaEDC.hbm.xml",
                 "Mappings.VistaTotalesCuentaEdc.hbm.xml",
-                "Mappings.Frente.hbm.xml",
                 "Mappings.ComponenteRecurso.hbm.xml",
                 "Mappings.VistaComponenteRecurso.hbm.xml",
                 "Mappings.EntidadDesglosable.hbm.xml",
-                "Mappings.VistaTarea.hbm.xml",
                 "Mappings.Familia.hbm.xml",
-                "Mappings.DocumentoOLE.hbm.xml",
-                "Mappings.Fotografia.hbm.xml",
-                "Mappings.RecursoAnalizado.hbm.xml",
-                "Mappings.RecursoAnalizadoActividad.hbm.xml",
-                "Mappings.RecursoF5.hbm.xml",
-                "Mappings.UnidadDeTrabajo.hbm.xml",
                 "Mappings.Calendario.hbm.xml",
-                "Mappings.Vinculo.hbm.xml",
-                "Mappings.Concepto.hbm.xml",
-                "Mappings.TareaConcepto.hbm.xml",
                 "Mappings.EquipoEnObra.hbm.xml",
                 "Mappings.EstadoDeBodega.hbm.xml",
-                "Mappings.VistaEntradasBodega.hbm.xml",
                 "Mappings.DocumentoDeBodega.hbm.xml",
                 "Mappings.MovimientoDeBodega.hbm.xml",
-                "Mappings.VistaEstadoDeBodegaMovimientos.hbm.xml",
                 "Mappings.OrdenDeTrabajo.hbm.xml",
                 "Mappings.ComponenteTareaOrdenDeTrabajo.hbm.xml",
-                "Mappings.ComponenteExplosionOrdenDeTrabajo.hbm.xml",
                 "Mappings.Requisicion.hbm.xml",
                 "Mappings.ComponenteRequisicion.hbm.xml",
-                "Mappings.SolicitudDeCompra.hbm.xml",
-                "Mappings.ComponenteSolicitudDeCompra.hbm.xml",
-                "Mappings.EquipoExplotado.hbm.xml",
-                "Mappings.PlaneacionDeEquipo.hbm.xml",
-                "Mappings.ComponentePlaneacionDeEquipo.hbm.xml",
                 "Mappings.Consumo.hbm.xml",
                 "Mappings.CantidadesDeConsumo.hbm.xml",                
                 "Mappings.ComponenteTarea.hbm.xml",
-                "Mappings.ComponenteEstadoDeBodega.hbm.xml",
-                "Mappings.ComponenteFianza.hbm.xml",
-                "Mappings.ComponenteContrato.hbm.xml",
-                "Mappings.VistaComponenteEstadoDeBodega.hbm.xml",
-                "Mappings.VistaRecurso.hbm.xml",
-                "Mappings.ProtectionSchema.hbm.xml",
-                "Mappings.ReporteAvanceContratista.hbm.xml",
-                "Mappings.ObtenerReporteAvanceContratista.hbm.xml",
-                "Mappings.DocumentosAdjuntos.hbm.xml",
-                "Mappings.TablaIntercambioDocumentos.hbm.xml",
-                "Mappings.ObtenerRecursosParaF5.hbm.xml",
-                "Mappings.StoredProcedures.hbm.xml",
-                "Mappings.BuscarRecursosNoUtilizados.hbm.xml",
-                "Mappings.TareasDondeSeUsa.hbm.xml",
-                "Mappings.VistaCostosTarea.hbm.xml"         
                         };
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
