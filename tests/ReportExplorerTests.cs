@@ -52,6 +52,41 @@ namespace Tests
             }
         }
 
+        /// <summary>
+        /// "Copiar" on an installed (read-only) report and "Pegar" on its folder make a copy beside it, under a new
+        /// name, that can be changed.
+        /// </summary>
+        [Fact]
+        public void APastedCopyOfAnInstalledReportStandsBesideItUnderANewNameAndIsWritable()
+        {
+            string raiz = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            File.WriteAllText(Path.Combine(raiz, "Presupuesto.rm1x"), "");
+            new FileInfo(Path.Combine(raiz, "Presupuesto.rm1x")).IsReadOnly = true;
+            try
+            {
+                var arbol = new TreeList();
+                arbol.Columns.AddRange(new[] { FileExplorerPresenter.STRCOLNAME, FileExplorerPresenter.STRCOLFULLNAME, FileExplorerPresenter.STRCOLTYPE }
+                    .Select(campo => new TreeListColumn { FieldName = campo }).ToArray());
+                var explorador = new FileExplorerPresenter(raiz, ".rm1x", arbol);
+                arbol.Selection.Set(new[] { arbol.Nodes[0].Nodes[0] });
+                Llama(explorador, "CopyToClipboard", false);
+                arbol.FocusedNode = arbol.Nodes[0];
+                Llama(explorador, "PasteFromClipboard");
+
+                Assert.False(new FileInfo(Path.Combine(raiz, "Presupuesto (2).rm1x")).IsReadOnly);
+            }
+            finally
+            {
+                new FileInfo(Path.Combine(raiz, "Presupuesto.rm1x")).IsReadOnly = false;
+                Directory.Delete(raiz, true);
+            }
+        }
+
+        private static void Llama(FileExplorerPresenter explorador, string metodo, params object[] argumentos)
+        {
+            typeof(FileExplorerPresenter).GetMethod(metodo, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(explorador, argumentos);
+        }
+
         [Fact]
         public void AShippedBudgetReportAskedForWithNoProjectWindowIsRefusedWithTheExplorersMessage()
         {

@@ -314,6 +314,8 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 					0
 				};
 				memoryStream.Write(array, 0, array.Length);
+				// Handed over from its start, as the paste reads it (Mono's clipboard hands back this same stream).
+				memoryStream.Position = 0;
 				dataObject.SetData("Preferred DropEffect", memoryStream);
 				Clipboard.SetDataObject(dataObject);
 			}
