@@ -104,8 +104,6 @@ namespace Tests
                     new SqlCommand("DROP DATABASE " + session.DataBaseName, connection).ExecuteNonQuery();
                 new SqlCommand("CREATE DATABASE " + session.DataBaseName, connection).ExecuteNonQuery();
             }
-            // The pooled connections to the database dropped here (a sample opened before in this run) are gone with it.
-            SqlConnection.ClearAllPools();
             IocContainer.Instance.SetContainer(null);
             var container = Program.Container;
             EncryptionService.Key = ConfigurationManager.AppSettings["EncryptionServiceKey"];
