@@ -48,9 +48,19 @@ namespace DevExpress.XtraReports.Native
             editors.RowCount = parameters.Count;
             foreach (var info in parameters)
             {
-                editors.Controls.Add(new Label { Text = info.Parameter.Description ?? info.Parameter.Name, AutoSize = true, Anchor = AnchorStyles.Left });
+                var label = new Label { Text = info.Parameter.Description ?? info.Parameter.Name, AutoSize = true, Anchor = AnchorStyles.Left };
+                editors.Controls.Add(label);
                 info.Editor.Width = 200;
                 editors.Controls.Add(info.Editor);
+                // A value the parameter's type refuses is told under its name and fails the dialog's validation.
+                var editor = info;
+                info.Editor.Validating += (s, e) =>
+                {
+                    bool refused = !Accepts(editor);
+                    label.Text = (editor.Parameter.Description ?? editor.Parameter.Name) + (refused ? "\nInvalid value" : "");
+                    label.ForeColor = refused ? Color.Red : ForeColor;
+                    e.Cancel |= refused;
+                };
             }
             // The panel takes the size its editors and buttons need, which the dialog that holds it reads.
             Size = BestSize;
@@ -66,9 +76,23 @@ namespace DevExpress.XtraReports.Native
         private void Submit()
         {
             foreach (var info in parameters)
-                if (!(info.Editor is CheckEdit))
+                if (!(info.Editor is CheckEdit) && Accepts(info))
                     info.Parameter.Value = ((BaseEdit)info.Editor).EditValue;
             report?.RaiseParametersRequestSubmit(new ParametersRequestEventArgs(parameters.ToArray()));
+        }
+
+        /// <summary>Whether the parameter's type reads the editor's value ("abc" is no number); one it refuses is not stored.</summary>
+        private static bool Accepts(ParameterInfo info)
+        {
+            try
+            {
+                new Parameter { Type = info.Parameter.Type }.Value = ((BaseEdit)info.Editor).EditValue;
+                return true;
+            }
+            catch (Exception ex) when (ex is FormatException || ex.InnerException is FormatException || ex.InnerException is OverflowException)
+            {
+                return false;
+            }
         }
 
         /// <summary>The editor for a parameter's type.</summary>
