@@ -2,6 +2,7 @@ using System.Linq;
 using Castle.MicroKernel;
 using Jalrerex.Container;
 using Opus.BusinessComponents.Repositories;
+using Opus.BusinessComponents.Services;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Repositories;
 using Xunit;
@@ -30,6 +31,22 @@ namespace Tests
                 arbol.Values.Where(r => r.Tipo != TipoDeRenglonPresupuesto.Raiz).OrderBy(r => r.Indice).Select(r => r.ClaveDeRenglon));
             Assert.Equal("A", arbol[arbol.Values.Single(r => r.Clave == "C-01").RenglonPadreOid].ClaveDeRenglon);
             Assert.Equal(30360m, arbol.Values.Single(r => r.ClaveDeRenglon == "B").Total);
+        }
+
+        [Fact]
+        public void AnEstimatesGroupingRowsTakeTheContractedAndPreviouslyEstimatedAmountsOfTheirConcepts()
+        {
+            var context = ObraDemo.Open();
+            using (context.WorkSpaceDataSession.OpenSession())
+            {
+                var estimacion = new NHEstimacionesRepository(context.ProjectSessionId).GetBusinessObject(2);
+                var renglones = new EstimacionesService(context.ProjectSessionId).ObtenerVolumenesEstimacion(null, estimacion);
+
+                // E-02: A had 11,385.00 estimated before it and 6,325.00 in it, all it holds; B 16,698.00 of 30,360.00.
+                var a = renglones.Single(r => r.ClaveDeConcepto == "A");
+                Assert.Equal(new[] { 17710m, 11385m, 6325m, 0m }, new[] { a.ImporteTotalContratado, a.ImporteAcumuladoAnterior, a.ImporteEstimacion, a.ImportePorEjecutar });
+                Assert.Equal(13662m, renglones.Single(r => r.ClaveDeConcepto == "B").ImportePorEjecutar);
+            }
         }
     }
 }

@@ -127,6 +127,16 @@ namespace Opus.BusinessComponents.Services
                 volumenVista.ImporteAcumuladoAnterior = acumulado.ImporteAcumulado;
             }
 
+            // A grouping row takes only the amounts summed here: each concept's contracted and previously
+            // estimated amounts go to every row above it.
+            foreach (var concepto in volumenesVista.Where(v => v.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario))
+                for (var padre = volumenesVista.FirstOrDefault(v => v.Oid == concepto.RenglonPadreOid); padre != null; padre = volumenesVista.FirstOrDefault(v => v.Oid == padre.RenglonPadreOid))
+                {
+                    padre.ImporteDePresupuesto += concepto.ImporteDePresupuesto;
+                    padre.ImporteDePresupuestoExtra += concepto.ImporteDePresupuestoExtra;
+                    padre.ImporteAcumuladoAnterior += concepto.ImporteAcumuladoAnterior;
+                }
+
             foreach (var volTotalEstimacion in volumenesTotales)
             {
                 var p = volTotalEstimacion;
