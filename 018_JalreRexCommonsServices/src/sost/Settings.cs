@@ -2,7 +2,7 @@ namespace sost
 {
     /// <summary>
     /// Ajustes del programa que lee el respaldo: DbFactory antepone su valor a los nombres de las
-    /// cadenas de conexión ("System.Data.SqlClient.PRO - 1.0.0.118").
+    /// cadenas de conexión ("System.Data.SqlClient.PRO - 9.0.0.25").
     /// </summary>
     internal sealed class Settings : global::System.Configuration.ApplicationSettingsBase
     {

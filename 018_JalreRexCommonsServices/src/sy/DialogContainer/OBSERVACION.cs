@@ -1,7 +1,7 @@
 namespace sy.DialogContainer
 {
     /// <summary>
-    /// Da la versión del sistema, que nombra las cadenas de conexión del respaldo ("PRO - 1.0.0.118")
+    /// Da la versión del sistema, que nombra las cadenas de conexión del respaldo ("PRO - 9.0.0.25")
     /// y la versión para la que se generan las bases restauradas.
     /// </summary>
     public class OBSERVACION
