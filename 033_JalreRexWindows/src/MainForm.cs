@@ -488,11 +488,17 @@ namespace JalreRex.Windows
         /// </summary>
         public ProjectWindow AbrirProyecto(string projectSessionId)
         {
+            // Una obra del presupuesto de otra versión se actualiza antes de abrirse (044), o no se abre.
+            ProjectSessionInfo sesion = container.Resolve<ProjectSessionService>("projectInfoListService").GetProjectSessionInfo(projectSessionId);
+            if (sesion.Modulo == DataRepositoryModule.PresupuestoProgramable && !Opus.Modulo1.DatabaseUpdate.DatabaseUpdateService.DatabaseIsUpToDate(sesion)
+                && !Opus.Modulo1.DatabaseUpdate.DatabaseUpdateService.UpdateProjectDatabaseSchema(sesion))
+            {
+                return null;
+            }
             IProjectContext projectContext = container.Resolve<JalreRex.Windows.ProjectContext.ProjectContextFactory>("projectContextFactory").GetProjectContext(projectSessionId);
             ProjectWindow projectWindow = new ProjectWindow(projectSessionId, projectContext.ProjectTitle, 0) { UIInterface = projectContext };
             applicationModel.AddItem(projectWindow);
             applicationModel.ProjectWindows.Selected = projectWindow;
-            ProjectSessionInfo sesion = container.Resolve<ProjectSessionService>("projectInfoListService").GetProjectSessionInfo(projectSessionId);
             if (sesion.Modulo == DataRepositoryModule.ControlIntegral)
             {
                 AbrirProyectoDeControl(sesion);

@@ -72,7 +72,7 @@ namespace Opus.Modulo1.DatabaseUpdate
         private static Assembly ObtenerEnsamblado()
         {
             return AppDomain.CurrentDomain.GetAssemblies().FirstOrDefault(e => e.GetName().Name.Contains("DatabaseUpdate"))
-                   ?? Assembly.Load("Opus.Modulo1.DatabaseUpdate");
+                   ?? typeof(DatabaseUpdateService).Assembly;
         }
 
         private static Version ObtenerVersionEnEnsamblado(Assembly ensamblado)
