@@ -136,10 +136,13 @@ namespace Tests
         [Fact]
         public void AbrirObraListsTheSessionsOfBothModulesAndOpensTheChosenOneWithItsSchemaInTheExplorer()
         {
+            // The chosen work is the sample on the stand-in: a budget work's database version is checked before it opens.
+            ObraDemo.Open();
             IocContainer.Instance.SetContainer(null);
             var container = Program.Container;
             var obraA = new ProjectSessionInfo { Path = "localhost", DataBaseName = "ObraA", ProjectTypeId = "proyectoPropuesta" };
-            var obraB = new ProjectSessionInfo { Path = "localhost", DataBaseName = "ObraB", ProjectTypeId = "proyectoPropuesta" };
+            var obraB = new ProjectSessionInfo { Path = Environment.GetEnvironmentVariable("SQLSERVER_SERVER"), DataBaseName = ObraDemo.DataBaseName, ProjectTypeId = "proyectoPropuesta",
+                UserId = Environment.GetEnvironmentVariable("SQLSERVER_USER"), Password = Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD") };
             var control = new ProjectSessionInfo { Path = "localhost", DataBaseName = "ObraA", Modulo = DataRepositoryModule.ControlIntegral };
             SessionListIn(container, obraA, control, obraB);
 
@@ -156,9 +159,9 @@ namespace Tests
 
                 MenuEntry(form, "Proyecto", "Abrir obra").PerformClick();
 
-                Assert.Equal(new[] { "ObraA", "ObraA", "ObraB" }, listed);
+                Assert.Equal(new[] { "ObraA", "ObraA", ObraDemo.DataBaseName }, listed);
                 var window = Assert.Single(container.Resolve<ApplicationModel>().ProjectWindows);
-                Assert.Equal("ObraB", window.Title);
+                Assert.Equal(ObraDemo.DataBaseName, window.Title);
                 Assert.Single(form.MdiChildren);
                 Assert.NotNull(form.Controls.OfType<ProjectExplorer>().Single().FindByCommandKey(GlobalCommandKeys.ShowReportesExplorerCommand));
             }
