@@ -792,9 +792,8 @@ namespace Opus.Control.Odoo
             AssertionConcern.AssertArgumentNotEmpty(this.configuration.Url, OdooBridgeService.ProvideOdooUrlMsg);
             AssertionConcern.AssertArgumentNotEmpty(this.configuration.Database, OdooBridgeService.ProvideOdooDbMsg);
             AssertionConcern.AssertArgumentNotEmpty(this.user, OdooBridgeService.ProvideOdooUserMsg);
-            // The check reads configuration.Password, while the login below uses this.password,
-            // which came from the constructor.
-            AssertionConcern.AssertArgumentNotEmpty(this.configuration.Password, OdooBridgeService.ProvideOdooPasswordMsg);
+            // The password is the constructor's (OdooCredentialsService keeps it, not the project's configuration).
+            AssertionConcern.AssertArgumentNotEmpty(this.password, OdooBridgeService.ProvideOdooPasswordMsg);
 
             int userId = this.odoo.Login(this.user, this.password);
             // Sets the user's current company in Odoo to the selected one before any operation

@@ -49,6 +49,11 @@ INSERT INTO Contrato (ContratoId, ProyectoId, ContratistaId, TipoContrato, Compo
 INSERT INTO ComponenteTarea (Id, PadreId, TareaId, Posicion, CantidadContratada, CantidadAditiva, CantidadDeductiva, CostoContratado, CantidadEstimada) VALUES (501, 401, 203, 1, 120, 0, 0, 105, 0);
 INSERT INTO ComponenteTarea (Id, PadreId, TareaId, Posicion, CantidadContratada, CantidadAditiva, CantidadDeductiva, CostoContratado, CantidadEstimada) VALUES (502, 401, 204, 2, 30, 0, 0, 1450, 0);
 INSERT INTO ComponenteTarea (Id, PadreId, TareaId, Posicion, CantidadContratada, CantidadAditiva, CantidadDeductiva, CostoContratado, CantidadEstimada) VALUES (503, 402, 206, 1, 200, 0, 0, 300, 80);
+-- The cost structure's one account, which the plan's tasks are charged to, and the contracts' classification (both sent to Odoo).
+INSERT INTO CuentasEDC (Id, Clave, Descripcion, Nivel, LeftIndex, RightIndex, Tipo, PadreId) VALUES (1, 'EDC-01', 'Obra civil', 1, 1, 2, 2, NULL);
+UPDATE PlanDeEjecucion SET CuentaEDCId = 1 WHERE Tipo = 2;
+INSERT INTO Clasificaciones (Id, Nombre, IdOdoo) VALUES (1, 'Obra negra', 0);
+UPDATE Contrato SET ClasificacionId = 1;
 -- An estimate of CTO-002 (80 m2 of wall), paid with its tax.
 INSERT INTO EntidadPagable (EntidadPagableId, Clave, Descripcion, Monto, MontoPagado) VALUES (601, 'EST-001', 'Estimación 1 de muros', 24000, 27840);
 INSERT INTO EstimacionPorPagar (Id, ContratoId, TipoEstimacion, Fecha, FechaInicio, FechaFin, EstadoDeEstimacionFlujo, TipoDeAmortizacionAnticipo, PorcentajeAmortizacionAnticipos, ImporteAmortizadoAcumulado, ImporteAmortizacionAnticipos, PorcentajeFondoGarantia, MontoFondoGarantiaAcumulado, MontoFondoGarantia, ImporteOtrasDeducciones, ImporteOtrasDeduccionesAcumulado, ImporteAcumuladoAnterior, DescuentoMonto, AplicarImpuestoAlTotal) VALUES (601, 402, 0, '2024-02-16', '2024-02-05', '2024-02-16', 1, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0);
