@@ -20,6 +20,7 @@ namespace Opus.Control.Odoo.Credentials
             // keyed by ERP user name.
             string localAppData = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
             string appDir = Path.Combine(localAppData, @"AppData\Local\Jalrerex\2021\Control");
+            Directory.CreateDirectory(appDir);
             this.fileName = Path.Combine(appDir, "ControlOdoo.config");
 
             this.configuration = configuracionOdoo;
