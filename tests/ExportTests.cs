@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.IO;
 using System.Linq;
 using DevExpress.XtraEditors;
 using Jalrerex.Commons.Services.Utility.DataBaseManagement;
@@ -7,14 +9,22 @@ using Xunit;
 
 namespace Tests
 {
-    // The export dialog's budget read (037's MemberAccessors.LoadBudget over DatabaseClient) of the sample project
-    // ObraDemo on the SQL Server stand-in, as ExportWork calls it: every statement the read sends must be answered.
+    // The export dialog's job as ExportWork calls it: the budget read (037's MemberAccessors.LoadBudget over DatabaseClient)
+    // of the sample project ObraDemo on the SQL Server stand-in, every statement of which must be answered, and the
+    // writing of the work's tables (SaveProject, through the Visual FoxPro stand-in) into the copied templates.
     public class ExportTests
     {
         [Fact]
-        public void TheExportReadsTheBudgetLinesOfTheSampleProjectInTreeOrder()
+        public void TheExportWritesTheBudgetLinesOfTheSampleProjectInTreeOrder()
         {
             ObraDemo.Open();
+            // The dialog's copy of the templates: CONV*.DBF/.FPT as the work's OBRA*.DBF/.FPT in a new folder.
+            string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            foreach (string template in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(typeof(ExportTests).Assembly.Location), "Importadores", "OPUS2010", "CONV")))
+            {
+                File.Copy(template, Path.Combine(folder, Path.GetFileName(template).Replace("CONV", "OBRA")));
+            }
+
             var session = new ProjectSessionInfo
             {
                 Path = Environment.GetEnvironmentVariable("SQLSERVER_SERVER"),
@@ -23,7 +33,7 @@ namespace Tests
                 Password = Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD"),
             };
             var exporter = new Exporter.MemberAccessors();
-            SqlServerTests.Call(exporter, "SetReportInfo", null, "OBRA", "/tmp", new LabelControl(), SQLServerConnectionStringFactory.CreateForDataBase(session));
+            SqlServerTests.Call(exporter, "SetReportInfo", null, "OBRA", folder, new LabelControl(), SQLServerConnectionStringFactory.CreateForDataBase(session));
 
             exporter.LoadBudget();
 
@@ -42,6 +52,15 @@ namespace Tests
             // The hourly cost's equipment row comes from its CostoHorario row: its economic life and its operation.
             var horario = Assert.Single(exporter.GetGroupRows());
             Assert.Equal(new object[] { "CH-01", 8000m, 125m }, new object[] { horario.NOMBRE, horario.VIDA_UTIL, horario.GrossSalary });
+
+            // The budget table of the work, read back through the exporter's own runner, holds the lines and their volumes.
+            exporter.SaveProject();
+            var runner = new d.CommandRunner();
+            runner.Abrir_Conexion(folder);
+            var budget = (DataTable)SqlServerTests.Call(runner, "ObtenerTodo", "SELECT * FROM 'OBRA1'", "OBRA1");
+            runner.Cerrar_Conexion();
+            Assert.Equal(new[] { "A", "C-03", "C-01", "B", "C-02" }, budget.Rows.Cast<DataRow>().Select(row => ((string)row["PRECOMMENT"]).Trim()));
+            Assert.Equal(new[] { 1m, 40m, 50m, 1m, 80m }, budget.Rows.Cast<DataRow>().Select(row => (decimal)row["PREVOLUME"]));
         }
     }
 }
