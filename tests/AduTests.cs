@@ -61,7 +61,9 @@ namespace Tests
             using (var connection = new SqlConnection(provider.GetConnectionString()))
             {
                 connection.Open();
-                Assert.Equal(0, (int)new SqlCommand("SELECT COUNT(*) FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'RenglonDePresupuesto' AND COLUMN_NAME = '" + peso.FieldName + "'", connection).ExecuteScalar());
+                var columnas = new SqlCommand("SELECT COUNT(*) FROM INFORMATION_SCHEMA.COLUMNS WHERE TABLE_NAME = 'RenglonDePresupuesto' AND COLUMN_NAME = @name", connection);
+                columnas.Parameters.AddWithValue("@name", peso.FieldName);
+                Assert.Equal(0, (int)columnas.ExecuteScalar());
             }
         }
 

@@ -1,54 +1,68 @@
-using System.Collections.Generic;
+using System;
+using System.IO;
 using System.Linq;
-using DevExpress.XtraReports.UI;
+using JalreRex.Commons.Services.Reporting.Custom;
+using JalreRex.Windows.Application;
+using JalreRex.Windows.ProjectContext;
+using JalreRex.Windows.UserInterfaceModel;
+using NHibernate;
+using NHibernate.Linq;
 using Opus.BusinessDomain.Recursos;
-using Opus.Planet.AdministradorReportes.Datos;
 using Opus.Planet.AdministradorReportes.Reportes;
+using Opus.Planet.AdministradorReportes.Services;
 using Xunit;
 
 namespace Tests
 {
     /// <summary>
-    /// 036's materials catalogue laid out over resources made in memory, with the cells its Excel
-    /// design gives it: the family (the report's own calculated fields) on the group header, key and
-    /// weight a row, the family's weight total on the group footer.
+    /// 036's shipped materials catalogue over the sample project, grouped by family as the explorer's parameters
+    /// save it and previewed through the explorer's service: a group a family, the resources without one under
+    /// "SIN FAMILIA".
     /// </summary>
     public class ReportLayoutTests
     {
-        private static XRLabel Celda(string campo, string formato = null)
-        {
-            var celda = new XRLabel();
-            celda.DataBindings.Add("Text", null, campo, formato);
-            return celda;
-        }
-
-        private static RecursoMaterial Material(string clave, string familia, decimal peso)
-        {
-            return new RecursoMaterial { Clave = clave, Familia = familia, Peso = peso };
-        }
-
         [Fact]
-        public void TheMaterialsCatalogueGroupsByFamilyTotalsEachGroupAndNamesTheMissingFamily()
+        public void TheMaterialsCatalogueGroupedByFamilyHeadsEachFamilyAndNamesTheMissingOne()
         {
-            var reporte = new ReporteCatalogoRecursoMaterial();
-            reporte.Parameters["Agrupacion"].Value = ERRecursosAgrupacion.PorFamilia;
-            // What PreparaReporte does for PorFamilia before it reads the resources.
-            var encabezado = (GroupHeaderBand)reporte.Bands["EncabezadoDeAgrupacion"];
-            encabezado.GroupFields.Add(new GroupField("Familia"));
-            encabezado.Controls.Add(Celda("DatoAgrupacion"));
-            reporte.Bands["Detalle"].Controls.AddRange(new XRControl[] { Celda("Clave"), Celda("Peso", "{0:0.00}") });
-            var total = Celda("Peso", "{0:0.00}");
-            total.Summary = new XRSummary(SummaryRunning.Group, SummaryFunc.Sum, "{0:0.00}");
-            reporte.Bands["PieDeAgrupacion"].Controls.Add(total);
-            reporte.bindingSource.DataSource = new DatosReporteCatalogoRecursoMaterial
+            var obra = ObraDemo.Open();
+            var aplicacion = Program.Container.Resolve<ApplicationModel>();
+            var ventana = new ProjectWindow(ObraDemo.SessionId, obra.ProjectTitle, 0) { UIInterface = obra };
+            aplicacion.AddItem(ventana);
+            aplicacion.ProjectWindows.Selected = ventana;
+            string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string instalado = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Formatos y reportes", "Presupuesto programable", "Catálogo de materiales");
+            string catalogo = Path.Combine(carpeta, "Catálogo de materiales.rm1x");
+            File.Copy(instalado + ".xlsx", Path.ChangeExtension(catalogo, "xlsx"));
+            var servicio = new ServicioReportesUsuarioModulo1();
+            // "Agrupar por: Familia" accepted in the explorer's parameter form.
+            var cfg = servicio.LoadConfigurationReport(instalado + ".rm1x");
+            var modelo = servicio.LoadReportModel(cfg, false);
+            modelo.Parameters["Agrupacion"].Value = ERRecursosAgrupacion.PorFamilia;
+            servicio.SaveConfigurationReport(catalogo, cfg, modelo);
+            FijaFamilia(obra, "MAT-01", "Cemento");
+            try
             {
-                Recurso = new List<RecursoMaterial> { Material("cem-01", "Cemento", 10.5m), Material("are-01", null, 2m), Material("cem-02", "Cemento", 4m) }
-            };
+                var reporte = servicio.LoadReportToPrint(catalogo, ReportTarget.Printer);
+                reporte.CreateDocument();
 
-            reporte.CreateDocument();
+                // The lines between the column titles and the report's footer.
+                var lineas = reporte.Pages.SelectMany(p => p.Lines).Select(l => l.Trim('\t')).SkipWhile(l => !l.StartsWith("Clave")).Skip(1).TakeWhile(l => l.Length > 0);
+                Assert.Equal(new[] { "Familia\tSIN FAMILIA", "MAT-02\tArena\tm3\t$400.00", "Familia\tCemento", "MAT-01\tCemento gris\tton\t$3,000.00" }, lineas);
+            }
+            finally
+            {
+                FijaFamilia(obra, "MAT-01", null);
+                Directory.Delete(carpeta, true);
+            }
+        }
 
-            var lineas = reporte.Pages.SelectMany(p => p.Lines).Where(l => l.Length > 0).ToList();
-            Assert.Equal(new[] { "SIN FAMILIA", "ARE-01\t2.00", "2.00", "Cemento", "CEM-01\t10.50", "CEM-02\t4.00", "14.50" }, lineas);
+        private static void FijaFamilia(IProjectContext obra, string clave, string familia)
+        {
+            using (ISession session = obra.WorkSpaceDataSession.OpenSession())
+            {
+                session.Query<RecursoMaterial>().Single(r => r.Clave == clave).Familia = familia;
+                session.Flush();
+            }
         }
     }
 }
