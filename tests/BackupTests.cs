@@ -16,22 +16,10 @@ namespace Tests
     // (SQLSERVER_SERVER, SQLSERVER_USER, SQLSERVER_PASSWORD).
     public class BackupTests
     {
-        private static string ConnectionString(string database)
-        {
-            return new SqlConnectionStringBuilder
-            {
-                DataSource = Environment.GetEnvironmentVariable("SQLSERVER_SERVER"),
-                UserID = Environment.GetEnvironmentVariable("SQLSERVER_USER"),
-                Password = Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD"),
-                InitialCatalog = database,
-            }.ConnectionString;
-        }
-
         private static object Scalar(string database, string sql)
         {
-            using (var connection = new SqlConnection(ConnectionString(database)))
+            using (var connection = SqlServerTests.Connect(database))
             {
-                connection.Open();
                 return new SqlCommand(sql, connection).ExecuteScalar();
             }
         }

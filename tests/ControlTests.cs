@@ -7,7 +7,6 @@ using System.Linq;
 using System.Xml;
 using Castle.MicroKernel.Registration;
 using CatalogoGeneral.Utils;
-using Jalrerex.Commons.Services.Utility.DataBaseManagement;
 using Jalrerex.Container;
 using JalreRex.Commons.Services;
 using JalreRex.Commons.Services.Reporting.Custom;
@@ -96,14 +95,7 @@ namespace Tests
                 UserId = Environment.GetEnvironmentVariable("SQLSERVER_USER"), Password = Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD"),
             };
             if (!loaded)
-            using (var connection = Connect(session, "master"))
-            {
-                var exists = new SqlCommand("SELECT COUNT(*) FROM sys.databases WHERE name = @name", connection);
-                exists.Parameters.AddWithValue("@name", session.DataBaseName);
-                if ((int)exists.ExecuteScalar() > 0)
-                    new SqlCommand("DROP DATABASE " + session.DataBaseName, connection).ExecuteNonQuery();
-                new SqlCommand("CREATE DATABASE " + session.DataBaseName, connection).ExecuteNonQuery();
-            }
+                SqlServerTests.CreateDatabase(session.DataBaseName);
             IocContainer.Instance.SetContainer(null);
             var container = Program.Container;
             EncryptionService.Key = ConfigurationManager.AppSettings["EncryptionServiceKey"];
@@ -119,20 +111,13 @@ namespace Tests
             parametros.MappingFiles = container.Resolve<NHibernateConfigInfo>("nHibernateConfigInfoModulo2").MappingFiles;
             container.Resolve<ISessionsContainer>().CreateProvider(session.ProjectSessionId, parametros, new List<XmlDocument>());
             if (!loaded)
-            using (var connection = Connect(session, session.DataBaseName))
+            using (var connection = SqlServerTests.Connect(session.DataBaseName))
                 new SqlCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ControlDemo.sql")), connection).ExecuteNonQuery();
             loaded = true;
 
             var form = new MainForm(container);
             form.AbrirProyecto(SessionId);
             return form;
-        }
-
-        private static SqlConnection Connect(ProjectSessionInfo session, string database)
-        {
-            var connection = new SqlConnection(SQLServerConnectionStringFactory.CreateForDataBase(JalreRex.Data.DataRepositoryType.Server, session.Path, database, session.UserId, session.Password, false));
-            connection.Open();
-            return connection;
         }
     }
 }

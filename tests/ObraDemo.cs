@@ -3,12 +3,14 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.IO;
 using Castle.MicroKernel.Registration;
-using Jalrerex.Commons.Services.Utility.DataBaseManagement;
 using Jalrerex.Container;
-using JalreRex.Data;
 using JalreRex.Commons.Services;
 using JalreRex.Windows.ProjectContext;
 using JalreRex.Windows.ProjectSession;
+
+// The program keeps one container a process (019's IocContainer.Instance), which each test that opens the program
+// makes anew: run in parallel, one class's tests would find the container of another's.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
 namespace Tests
 {
@@ -33,16 +35,7 @@ namespace Tests
                 UserId = Environment.GetEnvironmentVariable("SQLSERVER_USER"), Password = Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD"),
             };
             if (!loaded)
-            {
-                using (var connection = Connect(session, "master"))
-                {
-                    var exists = new SqlCommand("SELECT COUNT(*) FROM sys.databases WHERE name = @name", connection);
-                    exists.Parameters.AddWithValue("@name", DataBaseName);
-                    if ((int)exists.ExecuteScalar() > 0)
-                        new SqlCommand("DROP DATABASE " + DataBaseName, connection).ExecuteNonQuery();
-                    new SqlCommand("CREATE DATABASE " + DataBaseName, connection).ExecuteNonQuery();
-                }
-            }
+                SqlServerTests.CreateDatabase(DataBaseName);
             IocContainer.Instance.SetContainer(null);
             var container = Program.Container;
             string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
@@ -54,18 +47,11 @@ namespace Tests
             context.WorkSpaceDataSession.GetConnectionString();
             if (!loaded)
             {
-                using (var connection = Connect(session, DataBaseName))
+                using (var connection = SqlServerTests.Connect(DataBaseName))
                     new SqlCommand(File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "ObraDemo.sql")), connection).ExecuteNonQuery();
                 loaded = true;
             }
             return context;
-        }
-
-        private static SqlConnection Connect(ProjectSessionInfo session, string database)
-        {
-            var connection = new SqlConnection(SQLServerConnectionStringFactory.CreateForDataBase(DataRepositoryType.Server, session.Path, database, session.UserId, session.Password, false));
-            connection.Open();
-            return connection;
         }
     }
 }

@@ -21,11 +21,9 @@ namespace Tests
             template.Worksheets["Interfaz"].Cells[3, 9].AddComment("Opus.Out.manodeobra.fsr.R|Vertical|99");
             var document = Convert.ToBase64String(template.SaveToMemory(FileFormat.Excel8));
 
-            using (var connection = new SqlConnection(ConnectionString("master")))
+            SqlServerTests.CreateDatabase("Plantillas FSR");
+            using (var connection = SqlServerTests.Connect("Plantillas FSR"))
             {
-                connection.Open();
-                new SqlCommand("CREATE DATABASE [Plantillas FSR]", connection).ExecuteNonQuery();
-                connection.ChangeDatabase("Plantillas FSR");
                 new SqlCommand(@"CREATE TABLE [dbo].[DataBaseConfig] ([Version] nvarchar(50) NULL);
                     CREATE TABLE [dbo].[ProyectoPropuesta] ([DocFSROriginal] nvarchar(max) NULL, [DocFSR] nvarchar(max) NULL, [DocFSRIndirectos] nvarchar(max) NULL);
                     INSERT INTO DataBaseConfig VALUES (N'3.0.0.32')", connection).ExecuteNonQuery();
@@ -43,17 +41,6 @@ namespace Tests
                 Assert.Equal("=IF(G5=\"\",\"\",'Factor de Salario Real'!H37)", sheet.Cells[4, 9].Formula);
                 Assert.Equal("3.0.0.33", new SqlCommand("SELECT Version FROM DataBaseConfig", connection).ExecuteScalar());
             }
-        }
-
-        private static string ConnectionString(string database)
-        {
-            return new SqlConnectionStringBuilder
-            {
-                DataSource = Environment.GetEnvironmentVariable("SQLSERVER_SERVER"),
-                UserID = Environment.GetEnvironmentVariable("SQLSERVER_USER"),
-                Password = Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD"),
-                InitialCatalog = database,
-            }.ConnectionString;
         }
     }
 }
