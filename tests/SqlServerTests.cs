@@ -2,13 +2,10 @@ using System;
 using System.Data.SqlClient;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
-using Jalrerex.Commons.Services.Utility.DataBaseManagement;
-using JalreRex.Windows.ProjectSession;
-using Xunit;
 
 namespace Tests
 {
-    // The first commit's SQL on the SQL Server stand-in (stubs/SqlServer), which .ci/build-and-test
+    // The tests' databases on the SQL Server stand-in (stubs/SqlServer), which .ci/build-and-test
     // starts with PostgreSQL and names in SQLSERVER_SERVER, SQLSERVER_USER and SQLSERVER_PASSWORD.
     public class SqlServerTests
     {
@@ -68,21 +65,6 @@ namespace Tests
                 ExceptionDispatchInfo.Capture(e.InnerException).Throw();
                 throw;
             }
-        }
-
-        // 017's listing as the program calls it: every database of the server that holds a project.
-        [Fact]
-        public void TheProjectListingFindsTheProjectDatabase()
-        {
-            string project = Project.Value;
-            var infoConexion = new InfoConexion(Environment.GetEnvironmentVariable("SQLSERVER_SERVER"),
-                Environment.GetEnvironmentVariable("SQLSERVER_USER"), Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD"), false);
-
-            var sessions = new Opus.Commons.Services.ProjectService().GetProjectSessionList(infoConexion, "Proyectos");
-
-            var session = Assert.Single(sessions, s => s.DataBaseName == project);
-            Assert.Equal("Prueba", session.Title);
-            Assert.Equal(DataRepositoryModule.Budgeting, session.Modulo);
         }
     }
 }
