@@ -217,8 +217,10 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 				BeginOperation();
 				try
 				{
-					Directory.CreateDirectory(Path.Combine(GetPathNode(focusedNode), frmNewFolder.NewFolderName));
-					Application.DoEvents();
+					string carpeta = Path.Combine(GetPathNode(focusedNode), frmNewFolder.NewFolderName);
+					int itemsNuevos = Directory.Exists(carpeta) ? 0 : 1;
+					Directory.CreateDirectory(carpeta);
+					EsperaNodosNuevos(itemsNuevos);
 					if (NodesAdded.Count > 0)
 					{
 						tlExplorer.Selection.Set(NodesAdded);
@@ -380,12 +382,16 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 				BeginOperation();
 				try
 				{
+					int itemsNuevos = 0;
 					if (operacion == DragDropEffects.Copy)
 					{
 						// The copy flag is true only when the first item already sits in the
 						// destination folder, compared case-insensitively through ToUpper. Only
 						// the first item is checked, so a mixed selection is judged by it alone.
 						bool b = (filesToProcess.Count > 0) && (Path.GetFullPath(Path.GetDirectoryName(filesToProcess.First()).ToUpper()) == Path.GetFullPath(pathDestino.ToUpper()));
+						// The folders and files of the explorer's extension that the copy creates
+						// (renamed, or not yet in the destination): the watcher gives each a node.
+						itemsNuevos = filesToProcess.Count(f => GetTipoItem(f) != TipoItem.OtroArchivo && (b || !File.Exists(Path.Combine(pathDestino, Path.GetFileName(f))) && !Directory.Exists(Path.Combine(pathDestino, Path.GetFileName(f)))));
 						SystemService.CopyFiles(tlExplorer.Handle, pathDestino, filesToProcess.ToArray(), b);
 					}
 					else
@@ -394,7 +400,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 					}
 					// Pumps the message loop so watcher events, which are marshalled to the tree's
 					// thread, run before NodesAdded and FilesCreatedReally are read below.
-					Application.DoEvents();
+					EsperaNodosNuevos(itemsNuevos);
 					if (NodesAdded.Count > 0)
 					{
 						tlExplorer.Selection.Set(NodesAdded);
@@ -432,6 +438,22 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 			inOperation = true;
 			NodesAdded.Clear();
 			FilesCreatedReally.Clear();
+		}
+
+		/// <summary>
+		/// Pumps the message loop until the watcher has given a node to each of the operation's
+		/// new items, for at most five seconds: its events reach the tree's thread a while after
+		/// the files are written (under Mono through a thread-pool task), not always by the end
+		/// of one DoEvents.
+		/// </summary>
+		private void EsperaNodosNuevos(int itemsNuevos)
+		{
+			DateTime limite = DateTime.Now.AddSeconds(5);
+			do
+			{
+				Application.DoEvents();
+			}
+			while (NodesAdded.Count < itemsNuevos && DateTime.Now < limite);
 		}
 
 		private void EndOperation()
