@@ -6,7 +6,9 @@ using Castle.MicroKernel.Registration;
 using Jalrerex.Container;
 using JalreRex.Commons.Services;
 using JalreRex.Windows.ProjectContext;
+using JalreRex.Windows.Application;
 using JalreRex.Windows.ProjectSession;
+using JalreRex.Windows.UserInterfaceModel;
 
 // The program keeps one container a process (019's IocContainer.Instance), which each test that opens the program
 // makes anew: run in parallel, one class's tests would find the container of another's.
@@ -52,6 +54,17 @@ namespace Tests
                 loaded = true;
             }
             return context;
+        }
+
+        /// <summary>The sample opened as the selected project window of the program's application model.</summary>
+        public static IProjectContext OpenInWindow()
+        {
+            var obra = Open();
+            var aplicacion = Program.Container.Resolve<ApplicationModel>();
+            var ventana = new ProjectWindow(SessionId, obra.ProjectTitle, 0) { UIInterface = obra };
+            aplicacion.AddItem(ventana);
+            aplicacion.ProjectWindows.Selected = ventana;
+            return obra;
         }
     }
 }

@@ -6,7 +6,6 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Windows.Application;
-using JalreRex.Windows.UserInterfaceModel;
 using Jalrerex.Container;
 using Opus.Planet.AdministradorReportes.Services;
 using Xunit;
@@ -104,11 +103,7 @@ namespace Tests
         [Fact]
         public void TheShippedBudgetReportPrintsTheSampleProjectsGroupsAndTotal()
         {
-            var obra = ObraDemo.Open();
-            var aplicacion = Program.Container.Resolve<ApplicationModel>();
-            var ventana = new ProjectWindow(ObraDemo.SessionId, obra.ProjectTitle, 0) { UIInterface = obra };
-            aplicacion.AddItem(ventana);
-            aplicacion.ProjectWindows.Selected = ventana;
+            ObraDemo.OpenInWindow();
             string presupuesto = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Formatos y reportes", "Presupuesto programable", "Presupuesto.rm1x");
 
             var reporte = new ServicioReportesUsuarioModulo1().LoadReportToPrint(presupuesto, ReportTarget.Printer);

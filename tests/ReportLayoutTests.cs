@@ -2,9 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using JalreRex.Commons.Services.Reporting.Custom;
-using JalreRex.Windows.Application;
 using JalreRex.Windows.ProjectContext;
-using JalreRex.Windows.UserInterfaceModel;
 using NHibernate;
 using NHibernate.Linq;
 using Opus.BusinessDomain.Recursos;
@@ -24,11 +22,7 @@ namespace Tests
         [Fact]
         public void TheMaterialsCatalogueGroupedByFamilyHeadsEachFamilyAndNamesTheMissingOne()
         {
-            var obra = ObraDemo.Open();
-            var aplicacion = Program.Container.Resolve<ApplicationModel>();
-            var ventana = new ProjectWindow(ObraDemo.SessionId, obra.ProjectTitle, 0) { UIInterface = obra };
-            aplicacion.AddItem(ventana);
-            aplicacion.ProjectWindows.Selected = ventana;
+            var obra = ObraDemo.OpenInWindow();
             string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
             string instalado = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Formatos y reportes", "Presupuesto programable", "Catálogo de materiales");
             string catalogo = Path.Combine(carpeta, "Catálogo de materiales.rm1x");
