@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using DevExpress.XtraEditors;
@@ -11,7 +12,8 @@ namespace Tests
 {
     // The export dialog's job as ExportWork calls it: the budget read (037's MemberAccessors.LoadBudget over DatabaseClient)
     // of the sample project ObraDemo on the SQL Server stand-in, every statement of which must be answered, and the
-    // writing of the work's tables (SaveProject, through the Visual FoxPro stand-in) into the copied templates.
+    // writing of the work's tables (SaveProject, through the Visual FoxPro stand-in) into the copied templates. The line
+    // B-01, the only one on C-02, is given a description of its own, which the work's resource C-02 takes.
     public class ExportTests
     {
         [Fact]
@@ -35,7 +37,15 @@ namespace Tests
             var exporter = new Exporter.MemberAccessors();
             SqlServerTests.Call(exporter, "SetReportInfo", null, "OBRA", folder, new LabelControl(), SQLServerConnectionStringFactory.CreateForDataBase(session));
 
-            exporter.LoadBudget();
+            SetLineDescription("Muro de block de 15 cm aparente");
+            try
+            {
+                exporter.LoadBudget();
+            }
+            finally
+            {
+                SetLineDescription("Muro de block de 15 cm");
+            }
 
             // The groupings under the root by their line keys, the concepts by their resources' keys.
             var lines = exporter.GetDivisionRows();
@@ -58,9 +68,23 @@ namespace Tests
             var runner = new d.CommandRunner();
             runner.Abrir_Conexion(folder);
             var budget = (DataTable)SqlServerTests.Call(runner, "ObtenerTodo", "SELECT * FROM 'OBRA1'", "OBRA1");
+            var resources = (DataTable)SqlServerTests.Call(runner, "ObtenerTodo", "SELECT * FROM 'OBRAP'", "OBRAP");
+            var settings = (DataTable)SqlServerTests.Call(runner, "ObtenerTodo", "SELECT * FROM 'OBRAC'", "OBRAC");
             runner.Cerrar_Conexion();
             Assert.Equal(new[] { "A", "C-03", "C-01", "B", "C-02" }, budget.Rows.Cast<DataRow>().Select(row => ((string)row["PRECOMMENT"]).Trim()));
             Assert.Equal(new[] { 1m, 40m, 50m, 1m, 80m }, budget.Rows.Cast<DataRow>().Select(row => (decimal)row["PREVOLUME"]));
+            Assert.Equal("Muro de block de 15 cm aparente", resources.Rows.Cast<DataRow>().Single(row => ((string)row["NOMBRE"]).Trim() == "C-02")["DESCRIPCIO"]);
+            Assert.Equal(new object[] { new DateTime(2026, 2, 2), new DateTime(2026, 4, 30) }, new[] { settings.Rows[0]["OBRFINI"], settings.Rows[0]["OBRFTER"] });
+        }
+
+        private static void SetLineDescription(string descripcion)
+        {
+            using (var connection = SqlServerTests.Connect(ObraDemo.DataBaseName))
+            {
+                var update = new SqlCommand("UPDATE RenglonDePresupuesto SET Descripcion = @descripcion WHERE ClaveDeRenglon = 'B-01'", connection);
+                update.Parameters.AddWithValue("@descripcion", descripcion);
+                update.ExecuteNonQuery();
+            }
         }
     }
 }

@@ -84,11 +84,29 @@ namespace Stubs.VfpOleDb
         /// <summary>The field <paramref name="column"/> of every record takes <paramref name="value"/>.</summary>
         public int SetColumn(string column, object value)
         {
-            Field field = fields.Find(item => string.Equals(item.Name, column, StringComparison.OrdinalIgnoreCase)) ?? throw new ArgumentException($"The table {Path.GetFileName(path)} has no field '{column}'.");
-            List<byte[]> live = records.Where(record => record[0] != '*').ToList();
+            return SetColumn(column, value, record => true);
+        }
+
+        /// <summary>The field <paramref name="column"/> takes <paramref name="value"/> in each record whose field <paramref name="whereColumn"/>, trimmed of its padding, equals <paramref name="whereValue"/>.</summary>
+        public int SetColumn(string column, object value, string whereColumn, object whereValue)
+        {
+            Field where = FindField(whereColumn);
+            string wanted = Convert.ToString(whereValue, CultureInfo.InvariantCulture).TrimEnd();
+            return SetColumn(column, value, record => string.Equals(Convert.ToString(Get(record, where), CultureInfo.InvariantCulture).TrimEnd(), wanted, StringComparison.Ordinal));
+        }
+
+        private int SetColumn(string column, object value, Func<byte[], bool> chosen)
+        {
+            Field field = FindField(column);
+            List<byte[]> live = records.Where(record => record[0] != '*' && chosen(record)).ToList();
             live.ForEach(record => Set(record, field, value));
             Save();
             return live.Count;
+        }
+
+        private Field FindField(string column)
+        {
+            return fields.Find(item => string.Equals(item.Name, column, StringComparison.OrdinalIgnoreCase)) ?? throw new ArgumentException($"The table {Path.GetFileName(path)} has no field '{column}'.");
         }
 
         private static string Find(string folder, string fileName)

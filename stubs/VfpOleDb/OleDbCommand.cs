@@ -1,8 +1,10 @@
 // Stand-in for System.Data.OleDb.OleDbCommand with the Visual FoxPro OLE DB provider (VFPOLEDB.1), a
-// Windows-only driver: it runs on the connection's folder the two statements that 037 sends,
-// SELECT * FROM '<table>' (the table's fields and records) and UPDATE '<table>' SET <field> = ? (the
-// field of every record takes the one parameter's value), and refuses any other. It stands in the
-// global namespace, where 037's code finds it before the System.Data.OleDb one.
+// Windows-only driver: it runs on the connection's folder the statements that 037 sends,
+// SELECT * FROM '<table>' (the table's fields and records), UPDATE '<table>' SET <field> = ? (the
+// field of every record takes the one parameter's value) and UPDATE '<table>' SET <field> = ? WHERE
+// <field> = ? (only the records whose second field, trimmed of its padding, equals the second
+// parameter), and refuses any other. It stands in the global namespace, where 037's code finds it
+// before the System.Data.OleDb one.
 using System;
 using System.Data;
 using System.Data.Common;
@@ -12,7 +14,7 @@ using Stubs.VfpOleDb;
 public class OleDbCommand : DbCommand
 {
     private static readonly Regex Select = new Regex(@"^\s*SELECT\s+\*\s+FROM\s+'([^']+)'\s*$", RegexOptions.IgnoreCase);
-    private static readonly Regex Update = new Regex(@"^\s*UPDATE\s+'([^']+)'\s+SET\s+(\w+)\s*=\s*\?\s*$", RegexOptions.IgnoreCase);
+    private static readonly Regex Update = new Regex(@"^\s*UPDATE\s+'([^']+)'\s+SET\s+(\w+)\s*=\s*\?(?:\s+WHERE\s+(\w+)\s*=\s*\?)?\s*$", RegexOptions.IgnoreCase);
 
     public OleDbCommand()
     {
@@ -45,7 +47,9 @@ public class OleDbCommand : DbCommand
     public override int ExecuteNonQuery()
     {
         Match update = Match(Update);
-        return Table(update).SetColumn(update.Groups[2].Value, Parameters[0].Value);
+        return update.Groups[3].Success
+            ? Table(update).SetColumn(update.Groups[2].Value, Parameters[0].Value, update.Groups[3].Value, Parameters[1].Value)
+            : Table(update).SetColumn(update.Groups[2].Value, Parameters[0].Value);
     }
 
     public override object ExecuteScalar()

@@ -349,8 +349,7 @@ namespace Exporter
             }
             SetTablaCAutor(project, ReadString(LoadProjectTable(), "Autor"));
             SetTablaCObrfec(project, ReadDate(LoadProjectTable(), "FechaCreacion"));
-            // Both Obrfini and Obrfter are filled from FechaFinProyecto.
-            SetTablaCObrfini(project, ReadDate(LoadProjectTable(), "FechaFinProyecto"));
+            SetTablaCObrfini(project, ReadDate(LoadProjectTable(), "FechaInicioProyecto"));
             SetTablaCObrfter(project, ReadDate(LoadProjectTable(), "FechaFinProyecto"));
             SetTablaCObrdes(project, ReadString(LoadProjectTable(), "Descripcion"));
             SetTablaCConfec(project, ReadDate(LoadProjectTable(), "ConcursoFechaDeConcurso"));

@@ -185,8 +185,7 @@ private DataTable LoadProjectTable()
     string sqlSentence = default;
     if (projectTable is null)
     {
-        // FechaFinProyecto is selected twice, so the resulting table has two columns for it.
-        sqlSentence = "SELECT Autor, FechaCreacion, FechaFinProyecto, FechaFinProyecto, Descripcion, ConcursoFechaDeConcurso, ConcursoNumero, CalculosDecimalesEnCantidadesMatrices, CalculosDecimalesEnCantidadesPresupuesto, CalculosDecimalesEnCostos, CalculosDecimalesEnPorcentajes, CalculosNombreImpuesto, CalculosPorcentajeImpuesto, Calle, Ciudad, IndirectoOficina, IndirectoCampo, Financiamiento, Utilidad, CargosAdicionales, OtrosPorcentajes FROM ProyectoPropuesta";
+        sqlSentence = "SELECT Autor, FechaCreacion, FechaInicioProyecto, FechaFinProyecto, Descripcion, ConcursoFechaDeConcurso, ConcursoNumero, CalculosDecimalesEnCantidadesMatrices, CalculosDecimalesEnCantidadesPresupuesto, CalculosDecimalesEnCostos, CalculosDecimalesEnPorcentajes, CalculosNombreImpuesto, CalculosPorcentajeImpuesto, Calle, Ciudad, IndirectoOficina, IndirectoCampo, Financiamiento, Utilidad, CargosAdicionales, OtrosPorcentajes FROM ProyectoPropuesta";
         projectTable = LookUpSetting(connection, sqlSentence);
     }
 
