@@ -199,6 +199,7 @@ namespace JalreRex.Infraestructura.Sql
 
             // Exact, case-sensitive match against the registry value names.
             string regInst = registryKey.GetValueNames().FirstOrDefault(v => v.Equals(instance));
+            regInst = regInst == null ? null : registryKey.GetValue(regInst)?.ToString();
             RegistryKey instanceKey = string.IsNullOrEmpty(regInst) ? null : localKey.OpenSubKey(string.Format(SqlServerInstaceKey, regInst));
 
             RegistryKey mssqlServerKey = instanceKey?.OpenSubKey("MSSQLServer");
