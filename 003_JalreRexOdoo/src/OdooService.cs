@@ -31,7 +31,7 @@ namespace JalreRex.Odoo
             [AccessRights.Read] = "read",
             [AccessRights.Create] = "create",
             [AccessRights.Write] = "write",
-            [AccessRights.Delete] = "delete"
+            [AccessRights.Delete] = "unlink"
         };        
 
         /// <summary>
