@@ -36,7 +36,7 @@ namespace Opus.Control.Domain.Contratos
 
 		public virtual decimal CostoContratado { get; set; }
 
-		public virtual decimal ImporteContratado { get; }
+		public virtual decimal ImporteContratado { get { return TotalContratado * CostoContratado; } }
 
 		public virtual decimal ImporteAnteriorAcumulado { get; protected set; }
 
