@@ -152,6 +152,10 @@ namespace Opus.Control.Domain.Contratos
                 if (decimal.Equals(monto, value))
                     return;
                 monto = value;
+                this.RaisePropertyChanged(new PropertyChangedEventArgs(AttributesHelper.GetPropertyName(() => this.PorcentajeDeAmortizacion)));
+                this.RaisePropertyChanged(new PropertyChangedEventArgs(AttributesHelper.GetPropertyName(() => this.ImpuestoMonto)));
+                this.RaisePropertyChanged(new PropertyChangedEventArgs(AttributesHelper.GetPropertyName(() => this.MontoNeto)));
+                this.RaisePropertyChanged(new PropertyChangedEventArgs(AttributesHelper.GetPropertyName(() => this.MontoPendiente)));
                 this.RaisePropertyChanged(new PropertyChangedEventArgs(AttributesHelper.GetPropertyName(() => this.Monto)));
             }
         }
