@@ -33,6 +33,11 @@ namespace Opus.Control.Domain.Contratos
         // is moved onto the task.
         RedistribuirCantidadContratada(0, cantidad);
       }
+      else if (cantidad != 0)
+      {
+        // Other contract types take the quantity passed in, moved onto the task the same way.
+        RedistribuirCantidadContratada(0, cantidad);
+      }
     }
 
     /// <summary>
