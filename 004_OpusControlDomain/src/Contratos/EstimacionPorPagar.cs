@@ -558,7 +558,7 @@ namespace Opus.Control.Domain.Contratos
         /// result is the estimated tax minus each deduction's tax, each rounded on its own, so the
         /// two modes can differ by rounding cents.
         /// </summary>
-        public virtual decimal ImpuestoMonto => (this.Contrato != null && this.Contrato.Proyecto != null) ? (this.AplicarImpuestoAlTotal ? (this.TotalAPagar * this.Contrato.ImpuestoPorcentaje / 100).Precision(this.cultureFormat.CurrencyDecimalDigits) : this.ImporteImpuestoDeEstimado - this.ImporteImpuestoAmortizacionAnticipo - this.ImporteImpuestoRetencionFondoGarantia - this.ImporteImpuestoOtrasDeducciones) : 0.0M;
+        public virtual decimal ImpuestoMonto => (this.Contrato != null && this.Contrato.Proyecto != null) ? (this.AplicarImpuestoAlTotal ? (this.TotalAPagar * this.Contrato.ImpuestoPorcentaje / 100).Precision(this.cultureFormat.CurrencyDecimalDigits) : this.ImporteImpuestoDeEstimado - (this.DescuentoMonto * this.Contrato.ImpuestoPorcentaje / 100).Precision(this.cultureFormat.CurrencyDecimalDigits) - this.ImporteImpuestoAmortizacionAnticipo - this.ImporteImpuestoRetencionFondoGarantia - this.ImporteImpuestoOtrasDeducciones) : 0.0M;
 
         public virtual decimal TotalAPagarConImpuesto => this.TotalAPagar + this.ImpuestoMonto;
         #endregion
