@@ -523,10 +523,10 @@ namespace Opus.Control.Domain.PlanDeEjecucion
         /// </summary>
         public virtual decimal CantidadAvanzadaAFechaCorte { get { return (this.AvanzadoFisico / 100) * this.CantidadProgramada; } }
         /// <summary>
-        /// Returns 0 when AvanzadoFisico is zero to avoid dividing by zero. Otherwise it divides
-        /// Cantidad by the fraction advanced, so 40 on a quantity of 100 gives 250.
+        /// Returns 0 when AvanzadoFisico or Cantidad is zero to avoid dividing by zero. Otherwise it
+        /// relates the advanced quantity to Cantidad as a percentage.
         /// </summary>
-        public virtual decimal PorcentajeAvanzadoAFechaCorte { get { return this.AvanzadoFisico == 0 ? 0 : this.Cantidad / (this.AvanzadoFisico / 100); } }
+        public virtual decimal PorcentajeAvanzadoAFechaCorte { get { return this.AvanzadoFisico == 0 || this.Cantidad == 0 ? 0 : (this.CantidadAvanzadaAFechaCorte / this.Cantidad) * 100; } }
         public virtual decimal ConsumoMateriales { get; set; }
         public virtual decimal ConsumoManoDeObra { get; set; }
         public virtual decimal ConsumoEquipos { get; set; }
