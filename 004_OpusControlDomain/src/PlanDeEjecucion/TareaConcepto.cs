@@ -97,6 +97,10 @@ namespace Opus.Control.Domain.PlanDeEjecucion
                     // 40 gives 10.
                     costoTotal = CantidadConcepto / concepto.Cantidad * PrecioUnitario;
                 }
+                else if (cantidadConcepto == decimal.Zero)
+                {
+                    costoTotal = decimal.Zero;
+                }
                 // Totals are recomputed on every set, even when costoTotal was left as it was.
                 CalculaTotales();
             }
@@ -213,6 +217,11 @@ namespace Opus.Control.Domain.PlanDeEjecucion
             // Remanente is reduced before CantidadConcepto is set, so the cost recalculation runs
             // after the remaining amount is updated.
             concepto.Remanente = concepto.Remanente - nuevo;
+            if (remanente != decimal.Zero)
+            {
+                remanente = concepto.Remanente;
+                totalDistribuido = concepto.Cantidad - concepto.Remanente;
+            }
             CantidadConcepto = cantidad;
 
             return true;
