@@ -711,12 +711,14 @@ namespace Opus.Control.Domain.Recursos
         {
             ActualizaCostoPlaneacion();
             this.total = newTotal;
-            // Quantity is taken back from the total by dividing it by the planning cost, so
-            // CostoPlaneacion must be non-zero or the decimal division throws
-            // DivideByZeroException. ActualizaCostoPlaneacion runs first so that the divisor is
+            // Quantity is taken back from the total by dividing it by the planning cost. A
+            // cost that rounds to zero gives a zero quantity instead of a division by zero.
+            // ActualizaCostoPlaneacion runs first so that the divisor is
             // the resource's current cost, unless the parent task has its costs locked. Example:
             // with a total of 100 and a cost of 30, the quantity is 3.3333 at 4 decimals.
-            Cantidad = (this.total.Precision(this.costoDecimals) / CostoPlaneacion.Precision(this.costoDecimals)).Precision(this.cantidadDecimals);
+            Cantidad = CostoPlaneacion.Precision(this.costoDecimals) != 0
+                ? (this.total.Precision(this.costoDecimals) / CostoPlaneacion.Precision(this.costoDecimals)).Precision(this.cantidadDecimals)
+                : 0;
             Rendimiento = Cantidad != 0 ? 1M / Cantidad : 0;
             var tarea = EntidadPadre as Tarea;
 
