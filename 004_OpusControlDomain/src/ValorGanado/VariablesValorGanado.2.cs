@@ -17,6 +17,7 @@ namespace Opus.Control.Domain.ValorGanado
 
         public VariablesValorGanado(Tarea tarea)
         {
+            Tarea = tarea;
         }
         
 
