@@ -53,7 +53,7 @@ namespace Opus.Control.Odoo.Dieciseis
             var purchaseOrder = GetPurchaseOrderDto(entity.Contrato);
             // Sign picks the document type; a zero amount counts as "in_invoice" but creates
             // nothing below.
-            var moveType = entity.Monto > 0 ? "in_invoice" : "in_refund";
+            var moveType = entity.Monto >= 0 ? "in_invoice" : "in_refund";
             if (moveType == "in_refund")
             {
                 // Bills carry positive amounts, so the sign is flipped for the refund, e.g. -5000
