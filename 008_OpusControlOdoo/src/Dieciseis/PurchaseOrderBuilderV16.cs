@@ -39,7 +39,7 @@ namespace Opus.Control.Odoo.Dieciseis
                              {LineProductUomField, unitOfMeasureId},
                              {LineStateField, OdooLineStateDraft},
                              {LineProductQtyOpusField, (double) quantity.Precision(Format.MatrixDecimalDigits)},
-                             {LinePriceUnitOpusField, (double) entity.Monto.Precision(Format.CurrencyDecimalDigits)}
+                             {LinePriceUnitOpusField, (double) productPrice.Precision(Format.CurrencyDecimalDigits)}
                          };
                                           
             //asociación
