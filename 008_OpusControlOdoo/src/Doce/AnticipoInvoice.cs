@@ -39,6 +39,7 @@ namespace Opus.Control.Odoo.Doce
                     Product productModel = new Product(Context, Odoo, CompanyId, CurrencyId);
                     Clasificacion.IdOdoo = productModel.InsertClassficationProduct(Clasificacion);
                     session.Save(Clasificacion);
+                    session.Flush();
                 }
 
                 mapProductId = Clasificacion.IdOdoo;

@@ -76,10 +76,10 @@ namespace Opus.Control.Odoo.Model
                     {
                         var productModel = new OdooProductModel(Context, Odoo, CompanyId, CurrencyId);
                         Clasificacion.IdOdoo = productModel.InsertClassficationProduct(Clasificacion);
-                        // The session is only opened here and never flushed or committed in this
-                        // method, so whether the new IdOdoo is persisted depends on how the
-                        // session is set up.
+                        // The session is flushed here, so the new IdOdoo is stored before it is
+                        // disposed.
                         session.Save(Clasificacion);
+                        session.Flush();
                     }
 
                     return Clasificacion.IdOdoo;

@@ -266,6 +266,7 @@ namespace Opus.Control.Odoo.Model
                     if (clasificacion.IdOdoo == 0) {
                         clasificacion.IdOdoo = GetProductModel().InsertClassficationProduct(clasificacion);
                         session.Save(clasificacion);
+                        session.Flush();
                     }
                     return clasificacion.IdOdoo;
                 }

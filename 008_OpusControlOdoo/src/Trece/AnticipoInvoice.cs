@@ -55,6 +55,7 @@ namespace Opus.Control.Odoo.Trece
 					var product = new Product(Context, Odoo, CompanyId, CurrencyId);
 					Clasificacion.IdOdoo = product.InsertClassficationProduct(Clasificacion);
 					session.Save(Clasificacion);
+					session.Flush();
 				}
 
 				return Clasificacion.IdOdoo;
