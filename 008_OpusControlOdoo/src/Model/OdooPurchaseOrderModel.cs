@@ -165,7 +165,7 @@ namespace Opus.Control.Odoo.Model
             var result = Odoo.Read(ModelName, new[] { purchaseOrderId }, parameters);
             if (result.Count > 0) {
                 var dictionary = result[0];
-                if (dictionary.ContainsKey(NotesField)) {
+                if (dictionary.ContainsKey(NotesField) && dictionary[NotesField] is string) {
                     notes = dictionary[NotesField].ToString();
                 }
             }
@@ -230,9 +230,9 @@ namespace Opus.Control.Odoo.Model
 
         protected virtual void AddAnalyticTag(Dictionary<string, object> prams, int accountAnalyticTagId)
         {
-            // A many2many command tuple for the ERP. The nested triple holds the tag id alongside
-            // the command codes.
-            prams[LineAnalyticTagIdsField] = new object[] { 6, 0, new object[] { 4, accountAnalyticTagId, 0 } };
+            // A many2many command tuple for the ERP. The nested list holds the tag id that
+            // replaces the current tags.
+            prams[LineAnalyticTagIdsField] = new object[] { new object[] { 6, 0, new object[] { accountAnalyticTagId } } };
         }
 
         //Taxes
@@ -240,7 +240,7 @@ namespace Opus.Control.Odoo.Model
         protected virtual void AddTaxes(Dictionary<string, object> prams, int taxId)
         {
             // Same many2many command shape as the analytic tag, applied to the line's taxes.
-            prams[LineTaxesIdField] = new object[] { 6, 0, new object[] { 4, taxId, 0 } };
+            prams[LineTaxesIdField] = new object[] { new object[] { 6, 0, new object[] { taxId } } };
         }
 
         protected virtual OdooUnitOfMeasureModel GetUnitOfMeasureModel()

@@ -468,7 +468,7 @@ namespace Opus.Control.Odoo.Once
             {
                 // This uses the Odoo many2many command (6, 0, ids), which replaces the whole set
                 // of tags with the given list.
-                purchaseOrderLine[LineAnalyticTagIdsField] = new object[] { 6, 0, new object[] { 4, accountAnalyticTagId, 0 } };
+                purchaseOrderLine[LineAnalyticTagIdsField] = new object[] { new object[] { 6, 0, new object[] { accountAnalyticTagId } } };
             }
         }
 
@@ -481,7 +481,7 @@ namespace Opus.Control.Odoo.Once
             // tax set from here.
             if (taxId > 0)
             {
-                purchaseOrderLine[LineTaxesIdField] = new object[] { 6, 0, new object[] { 4, taxId, 0 } };
+                purchaseOrderLine[LineTaxesIdField] = new object[] { new object[] { 6, 0, new object[] { taxId } } };
             }
         }
         #endregion Métodos protegidos.
