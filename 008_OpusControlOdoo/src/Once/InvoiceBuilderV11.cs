@@ -322,14 +322,14 @@ namespace Opus.Control.Odoo.Once
 			{
 				// Many2many command 6 replaces the whole tag set; here the nested array is passed
 				// as its id list, so the line carries only this one tag.
-				args[AnalyticTagIdField] = new object[] {6, 0, new object[] {4, analyticTagId, 0}};
+				args[AnalyticTagIdField] = new object[] {new object[] {6, 0, new object[] {analyticTagId}}};
 			}
 
 			if (taxId > 0)
 			{
 				// Same replace-set command for taxes; with taxId of 0 or less no tax key is sent
 				// at all, and the line gets no taxes from this call.
-				args[InvoiceLineTaxIds] = new object[] {6, 0, new object[] {4, taxId, 0}};
+				args[InvoiceLineTaxIds] = new object[] {new object[] {6, 0, new object[] {taxId}}};
 			}
 
 			if (purchaseOrder != null)
