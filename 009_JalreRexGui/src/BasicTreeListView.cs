@@ -570,11 +570,15 @@ namespace JalreRex.Gui
         #region Miembros de IDisposable
 
         /// <summary>
-        /// Does not call base.Dispose, so base-class disposal does not run through this override.
+        /// Releases the designer components and then runs base-class disposal.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
         #endregion
@@ -621,9 +625,8 @@ namespace JalreRex.Gui
     {
         public override DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo CreateViewInfo()
         {
-            // Returns null instead of a view-info object. Any code that draws or measures this
-            // editor through the value returned here must handle null.
-            return default(DevExpress.XtraEditors.ViewInfo.BaseEditViewInfo);
+            // Returns the view-info object created by the base button editor.
+            return base.CreateViewInfo();
         }
     }
 }
