@@ -161,6 +161,7 @@ namespace JalreRex.Gui
         }
         protected override void Dispose(bool disposing)
         {
+            base.Dispose(disposing);
         }
         public override object GetMainComponent() { return null; }
 
