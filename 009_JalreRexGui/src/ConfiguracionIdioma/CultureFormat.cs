@@ -85,7 +85,7 @@ namespace JalreRex.Gui.ConfiguracionIdioma
         /// <summary>
         /// Name of the culture
         /// </summary>
-        public string CultureName => this.customCulture.Name;
+        public string CultureName => this.customCulture?.Name ?? MSCultureInfo.CurrentCulture.Name;
 
         /// <summary>
         /// Sets the culture.
