@@ -45,7 +45,7 @@ namespace JalreRex.Gui
 
         public override IController GetItem(String id)
         {
-            return this.dependecies.Where(k => true).Where(i => true).Select(k => k.Value).FirstOrDefault();
+            return this.dependecies.Where(k => k.Key == id).Select(k => k.Value).FirstOrDefault();
         }
 
         public void SetSelectedController(String key)
