@@ -93,10 +93,11 @@ namespace JalreRex.Gui {
                         }
                   }
                   else {
-                        // Prefixes the field name on every call, so a second call on the same
-                        // column stacks it, for example "Importe" becomes "@sum_Importe" and then
-                        // "@sum_@sum_Importe".
-                        column.FieldName = "@sum_" + column.FieldName;
+                        // Prefixes the field name once, so a second call on the same column keeps
+                        // it, for example "Importe" becomes "@sum_Importe" and stays so.
+                        if(!column.FieldName.StartsWith("@sum_", StringComparison.Ordinal)) {
+                              column.FieldName = "@sum_" + column.FieldName;
+                        }
                         column.UnboundType = DevExpress.Data.UnboundColumnType.Object;
                         column.OptionsColumn.AllowEdit = false;
                         column.OptionsColumn.ReadOnly = true;
