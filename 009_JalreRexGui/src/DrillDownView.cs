@@ -284,7 +284,7 @@ namespace JalreRex.Gui
         private void TabControlSelectedPageChanged(object sender, DevExpress.XtraTab.TabPageChangedEventArgs e)
         {
             // Pages without controls are ignored.
-            if (e.Page.Controls.Count > 0)
+            if (e.Page != null && e.Page.Controls.Count > 0)
             {
                 UpdateEditItemViewControl();
             }
@@ -308,14 +308,14 @@ namespace JalreRex.Gui
 
         /// <summary>
         /// Replaces the bar's own context menu; the custom popup opens only when the pointer is
-        /// between 44 and 142 pixels below the top dock control.
+        /// on the top dock control.
         /// </summary>
         private void BarManagerShowToolbarsContextMenu(object sender, ShowToolbarsContextMenuEventArgs e)
         {
             try
             {
                 e.Cancel = true;
-                if (MousePosition.Y > barDockControlTop.Location.Y + 44 && MousePosition.Y < barDockControlTop.Location.Y + 142)
+                if (barDockControlTop.Bounds.Contains(PointToClient(MousePosition)))
                 {
                     popupMenu.ShowPopup(MousePosition);
                 }
