@@ -196,7 +196,7 @@ namespace JalreRex.Gui.Expressions
 		}
 
 		/// <summary>
-		/// Returns the offset of the closing ")" of a token like "F(x)", or -1 when parameters are
+		/// Returns the offset of the character before the closing ")" of a token like "F(x)", or -1 when parameters are
 		/// not accepted, there is no trailing ")", or the token ends in "()". A one-character ")"
 		/// would read before the start at len-2.
 		/// </summary>
@@ -216,7 +216,7 @@ namespace JalreRex.Gui.Expressions
 			{
 				return -1;
 			}
-			return len-1;
+			return len-2;
 		}
 
 		private void SetCaretPosition(int position,int offset)
