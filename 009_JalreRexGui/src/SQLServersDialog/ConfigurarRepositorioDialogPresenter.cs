@@ -16,7 +16,7 @@ namespace JalreRex.Gui.SQLServersDialog {
 
             public ConfigurarRepositorioDialogPresenter(Form ventanaPadre) {
                   dialogo = new ConfigurarRepositorioDialog {
-                        TopLevel = ventanaPadre != null,
+                        TopLevel = true,
                         Owner = ventanaPadre
                   };
                   dialogo.FormBorderStyle = FormBorderStyle.FixedSingle;
