@@ -94,8 +94,9 @@ namespace JalreRex.Gui.UDFServices
             groupControl1.Text = MessagesServices.GetMessageAt("m24");
             buttonEditFormula.Text = string.Empty;
             buttonEditFormula.ErrorText = "";
-            // Clearing the buttons removes the button that would open the expression editor.
+            // The buttons are reset to the single button that opens the expression editor.
             buttonEditFormula.Properties.Buttons.Clear();
+            buttonEditFormula.Properties.Buttons.Add(new EditorButton(ButtonPredefines.Ellipsis));
             if (!isCalculated)
             {
                 //We remove the formula control from the control tree.
@@ -126,6 +127,7 @@ namespace JalreRex.Gui.UDFServices
             if (nhUdf != null)
             {
                 summarize = nhUdf.Aggregatable;
+                checkEditSumarize.Checked = summarize;
             }
             editColumnSmartPart.typeChanged += TypeComboEditTypeChanged;
             editColumnSmartPart.TypeEditorSelectedValueChanged += TypeComboEditTypeChanged;
@@ -250,7 +252,7 @@ namespace JalreRex.Gui.UDFServices
 
         private void CheckEditSumarizeCheckedChanged(object sender, EventArgs e)
         {
-            groupControl1.Visible = checkEditSumarize.Checked;
+            groupControl2.Visible = checkEditSumarize.Checked;
             summarize = checkEditSumarize.Checked;
         }
 
@@ -271,14 +273,14 @@ namespace JalreRex.Gui.UDFServices
 
         private bool IsNumericFieldType()
         {
-            // Reads the type from the controller's field, not from the dialog's clone or its
-            // editors.
-            return DataTypeConvert.GetFieldType(_controller.UserDefinedField.UdfData.Type).Equals(FieldType.Numeric);
+            // Reads the type from the dialog's clone, which the editors change; the controller's
+            // field is used only when no clone is loaded.
+            return DataTypeConvert.GetFieldType(udf != null ? udf.UdfData.Type : _controller.UserDefinedField.UdfData.Type).Equals(FieldType.Numeric);
         }
 
         private bool CanRestrictExpression()
         {
-            return DataTypeConvert.GetFieldType(_controller.UserDefinedField.UdfData.Type).Equals(FieldType.Logical) || checkEditSumarize.Checked;
+            return DataTypeConvert.GetFieldType(udf != null ? udf.UdfData.Type : _controller.UserDefinedField.UdfData.Type).Equals(FieldType.Logical) || checkEditSumarize.Checked;
         }
 
         #endregion
