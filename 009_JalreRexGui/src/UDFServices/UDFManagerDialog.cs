@@ -13,7 +13,7 @@ using JalreRex.Presentation;
 namespace JalreRex.Gui.UDFServices
 {
     /// <summary>
-    /// Lists the fields and closes with OK to signal Add, Edit or Close. The controller uses
+    /// Lists the fields and closes with OK to signal Add or Edit, or Cancel to close. The controller uses
     /// UserDefinedField to tell which one it was.
     /// </summary>
     public class UDFManagerDialog : XtraForm
@@ -105,9 +105,9 @@ namespace JalreRex.Gui.UDFServices
                     if (e.KeyChar == 13) ListBoxColumnsDoubleClick(null, null);
                 };
 
-            // Close also returns OK, so the controller's ShowEditUDFDialog call opens an edit or
+            // Close returns Cancel, so the controller's ShowEditUDFDialog call opens no edit or
             // add dialog.
-            btnExpresion.Click += (s, e) => { DialogResult = DialogResult.OK; Close(); };
+            btnExpresion.Click += (s, e) => { DialogResult = DialogResult.Cancel; Close(); };
             buttonAdd.Click += ButtonAddClick;
             buttonDelete.Click += ButtonDeleteClick;
 
@@ -118,8 +118,8 @@ namespace JalreRex.Gui.UDFServices
 
             layoutInfo.OptionsView.AllowHotTrack = false;
             layoutControlGroup2.GroupBordersVisible = false;
-            // Escape also closes with OK; KeyPreview lets the form see the key first.
-            KeyUp += (s, e) => { if (e.KeyData == Keys.Escape) { DialogResult = DialogResult.OK; Close();} };
+            // Escape closes with Cancel; KeyPreview lets the form see the key first.
+            KeyUp += (s, e) => { if (e.KeyData == Keys.Escape) { DialogResult = DialogResult.Cancel; Close();} };
         }
 
         #endregion
@@ -192,6 +192,7 @@ namespace JalreRex.Gui.UDFServices
                 // Deleted from the store and the view's columns are reloaded before the item
                 // leaves the list.
                 _controller.DeleteUserDefinedField(udf);
+                userDefinedField = _controller.UserDefinedField = null;
                 _controller.LoadColumns(lookUpEditView.Text);
                 listBoxColumns.Items.Remove(udf);
             }
