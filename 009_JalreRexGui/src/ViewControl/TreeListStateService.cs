@@ -89,7 +89,7 @@ namespace JalreRex.Gui.ViewControl
                     //expanding list of nodes tbhat were remembered
                     foreach (int key in this.expanded)
                     {
-                        var node = this.treeList.FindNodeByKeyID(key);
+                        var node = this.treeList.FindNodeByID(key);
                         if (node != null)
                         {
                             // ExpandAll opens the whole subtree below the node, not only the node
@@ -104,7 +104,7 @@ namespace JalreRex.Gui.ViewControl
                     this.treeList.Selection.Clear();
                     foreach (int key in this.selected)
                     {
-                        var node = this.treeList.FindNodeByKeyID(key);
+                        var node = this.treeList.FindNodeByID(key);
                         if (node != null)
                         {
                             node.Selected = true;
