@@ -43,8 +43,14 @@ namespace JalreRex.Gui.ViewPresentation {
 					SortColumns();
 				}
 				foreach(DevExpress.XtraGrid.Columns.GridColumn column in View.Columns) {
-					// Columns that are not visible keep their stored size, alignment and index.
+					// Columns that are not visible keep their stored size and alignment, and are
+					// marked unselected at the end of the list.
 					if(column.VisibleIndex < 0) {
+						ColumnSchema hiddenPresentation = ((ViewPresentationSchema)(ViewPresentation)).GetColumnSchema(column.FieldName);
+						if(hiddenPresentation != null) {
+							hiddenPresentation.Index = 101;
+							hiddenPresentation.IsSelected = false;
+						}
 						continue;
 					}
 					ColumnSchema columnPresentation = ((ViewPresentationSchema)(ViewPresentation)).GetColumnSchema(column.FieldName);
@@ -262,11 +268,14 @@ namespace JalreRex.Gui.ViewPresentation {
 				column.Width = columnPresentation.FieldSize;
                 column.MaxWidth = int.MaxValue;
 			}
-			// The visible position is reused as sort index, then any sort order on the column is
-			// cleared.
-			column.SortIndex = position;
+			// For a column not already sorted, the visible position is reused as sort index, then
+			// any sort order this leaves on the column is cleared.
+			bool alreadySorted = column.SortOrder != DevExpress.Data.ColumnSortOrder.None;
+			if(!alreadySorted) {
+				column.SortIndex = position;
+			}
 			column.GroupIndex = columnPresentation.GroupIndex;
-			if(column.SortOrder != DevExpress.Data.ColumnSortOrder.None) {
+			if(!alreadySorted && column.SortOrder != DevExpress.Data.ColumnSortOrder.None) {
 				column.SortOrder = DevExpress.Data.ColumnSortOrder.None;
 			}
 		}
