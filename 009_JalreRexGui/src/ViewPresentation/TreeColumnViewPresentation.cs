@@ -34,12 +34,11 @@ namespace JalreRex.Gui.ViewPresentation {
 			SchemaChanging = true;
 			try {
                 TreeList tlist = ((TreeList)(View));
-                // EndUpdate is inside the try and not in the finally, so an exception leaves the
-                // tree in update mode.
+                // EndUpdate is in the finally, so the tree leaves update mode even when an
+                // exception is thrown.
                 tlist.BeginUpdate();
 				foreach(TreeListColumn column in View.Columns) {
-					// Columns that are not visible keep their stored size, alignment and index.
-					if(column.VisibleIndex < 0) continue;
+					// Columns that are not visible are unselected and moved to the end of the list.
 					ColumnSchema columnPresentation = ((ViewPresentationSchema)(ViewPresentation)).GetColumnSchema(column.FieldName);
 					if(columnPresentation != null) {
 						if(NodoType.IsPropertyColumn(column.FieldName)) {
@@ -62,9 +61,9 @@ namespace JalreRex.Gui.ViewPresentation {
 						}
 					}
 				}
-                tlist.EndUpdate();
             }
 			finally {
+				((TreeList)(View)).EndUpdate();
 				SchemaChanging = false;
 			}
 		}
