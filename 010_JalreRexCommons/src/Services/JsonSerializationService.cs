@@ -89,7 +89,7 @@ namespace JalreRex.Commons.Services
 
             // FileMode.Open throws FileNotFoundException when the file is missing. Nothing here
             // falls back to a default value.
-            using (var js = new FileStream(filePath, FileMode.Open))
+            using (var js = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
                 objResult = (T)serializer.ReadObject(js);
                 js.Close();

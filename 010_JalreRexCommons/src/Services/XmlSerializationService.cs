@@ -58,9 +58,9 @@ namespace JalreRex.Commons.Services
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static T Deserialize<T>(MemoryStream stream, List<Type> types)
         {
-            // Only the first Length bytes of the buffer are decoded, since GetBuffer can return a
-            // larger array than the data written; the bytes are read as UTF-8.
-            return Deserialize<T>(new StringReader(Encoding.UTF8.GetString(stream.GetBuffer(), 0, (int)stream.Length)), types);
+            // Only the stream's data is decoded, since ToArray copies exactly the bytes written;
+            // the bytes are read as UTF-8.
+            return Deserialize<T>(new StringReader(Encoding.UTF8.GetString(stream.ToArray())), types);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -94,7 +94,7 @@ namespace JalreRex.Commons.Services
         {
             T result;
             // FileMode.Open throws when the file does not exist.
-            var file = new FileStream(filePath, FileMode.Open);
+            var file = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read);
             using (XmlReader reader = XmlReader.Create(file))
                 result = (T)serializer.ReadObject(reader, true);
             file.Close();
