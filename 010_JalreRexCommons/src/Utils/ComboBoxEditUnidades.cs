@@ -67,8 +67,9 @@ namespace JalreRex.Commons.Utils
                 // could be lost.
                 view.CloseEditor();
                 view.UpdateCurrentRow();
-                // No bounds check: on the last visible column this index runs past the end.
-                view.FocusedColumn = view.VisibleColumns[view.FocusedColumn.VisibleIndex + 1];
+                // Focus only moves when a next visible column exists.
+                if (view.FocusedColumn.VisibleIndex + 1 < view.VisibleColumns.Count)
+                    view.FocusedColumn = view.VisibleColumns[view.FocusedColumn.VisibleIndex + 1];
                 view.ShowEditor();
                 e.Handled = true;
             }
@@ -78,8 +79,9 @@ namespace JalreRex.Commons.Utils
                 DoClosePopup(PopupCloseMode.ButtonClick);
                 view.CloseEditor();
                 view.UpdateCurrentRow();
-                // On the first visible column the index becomes -1.
-                view.FocusedColumn = view.VisibleColumns[view.FocusedColumn.VisibleIndex - 1];
+                // Focus only moves when a previous visible column exists.
+                if (view.FocusedColumn.VisibleIndex > 0)
+                    view.FocusedColumn = view.VisibleColumns[view.FocusedColumn.VisibleIndex - 1];
                 view.ShowEditor();
                 e.Handled = true;
             }
