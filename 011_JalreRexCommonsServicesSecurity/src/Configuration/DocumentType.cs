@@ -37,7 +37,7 @@ namespace JalreRex.Commons.Services.Security.Configuration {
         }
 
         public DocumentType(string documentTypeName) : base() {
-
+            this._name = documentTypeName;
         }
 
         /// <summary>
