@@ -84,7 +84,8 @@ namespace JalreRex.Commons.Services.Security.Configuration {
         public SecurityAction ObtenerSecurityAction(ActionType actionType) {
 
             var action = this.Actions.FirstOrDefault(a => a.Type == actionType);
-            action.DocumentType = this.DocumentType;
+            if (action != null)
+                action.DocumentType = this.DocumentType;
             return action;
         }
 
