@@ -79,7 +79,7 @@ namespace JalreRex.Commons.Services.Security.IU
 			this.txtContrasena.Name = "txtContrasena";
 			this.txtContrasena.Properties.Mask.EditMask = "(?=.*\\d).{4,20}";
 			this.txtContrasena.Properties.Mask.IgnoreMaskBlank = true;
-			this.txtContrasena.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.Numeric;
+			this.txtContrasena.Properties.Mask.MaskType = DevExpress.XtraEditors.Mask.MaskType.RegEx;
 			this.txtContrasena.Properties.MaxLength = 20;
 			this.txtContrasena.Properties.PasswordChar = '*';
 			this.txtContrasena.Size = new System.Drawing.Size(151, 20);
