@@ -43,8 +43,8 @@ namespace Jalrerex.Commons.Services.Security
 
         public static void ValidaSchema(Configuration cfg)
         {
-            // If validation of the mapped schema fails, the security tables are dropped and
-            // recreated, losing their stored data.
+            // If validation of the mapped schema fails, the schema is updated in place, keeping
+            // the stored data.
             try
             {
                 var schemaValidator = new SchemaValidator(cfg);
@@ -52,9 +52,8 @@ namespace Jalrerex.Commons.Services.Security
             }
             catch (HibernateException)
             {
-                var schemaExport = new SchemaExport(cfg);
-                schemaExport.Drop(false, true);
-                schemaExport.Create(false, true);
+                var schemaUpdate = new SchemaUpdate(cfg);
+                schemaUpdate.Execute(false, true);
             }
         }
 
