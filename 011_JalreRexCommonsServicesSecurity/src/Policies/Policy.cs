@@ -162,6 +162,7 @@ namespace JalreRex.Commons.Services.Security.Policies
             User user = null;
 
             user = new User(1);
+            lastUserId = Math.Max(lastUserId, 1);
 
             user.Name = "Administrator";
             user.Account = "Administrador";
