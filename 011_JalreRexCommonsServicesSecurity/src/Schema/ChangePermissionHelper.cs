@@ -67,7 +67,7 @@ namespace JalreRex.Commons.Services.Security.Schema
             Permmision permission;
 
             permission = securityAction.Permmisions.Where(
-                p => ((PermmisionType)p.ActionTypeId) == permmisionType && p.Group == actionPermission.Group
+                p => p.Group == actionPermission.Group
             ).SingleOrDefault();
 
             if (permmisionType == PermmisionType.None)
