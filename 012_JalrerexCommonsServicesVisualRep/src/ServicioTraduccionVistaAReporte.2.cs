@@ -75,6 +75,8 @@ namespace Jalrerex.Commons.Services.VisualReporting
                         this.ReportTarget.Report.DetailBand = new DetailBand();
                     }
                     this.ReportTarget.Report.DetailBand.HeightF = 0;
+                    bndPageHeader = this.ReportTarget.Report.PageHeaderBand;
+                    bndDetail = this.ReportTarget.Report.DetailBand;
 
                     tbPageHeader = CreateHeaderBand(bndPageHeader);
                     tbDetail = CreateDetailTable(bndDetail);
@@ -184,7 +186,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
                             {
                                 ///Verifica si quedan renglones visibles en la hoja
                                 int x = (int)(HEIGTH_AVAILABLE) / (int)INTERVALO_FILAS;
-                                while (CantidadFilasPorPagina == x)
+                                while (CantidadFilasPorPagina < x)
                                 {
                                     CantidadFilasPorPagina++;
                                 }
