@@ -230,6 +230,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
         {
             // Calculated fields are copied before the bands so that copied controls bound to them
             // resolve. Only name, type, data member and expression are carried over.
+            if (reportHeader != null)
             foreach (CalculatedField calculatedField in reportHeader.CalculatedFields)
             {
                 CalculatedField newCalcField = new CalculatedField();
@@ -241,17 +242,17 @@ namespace Jalrerex.Commons.Services.VisualReporting
             }
 
             var bTopMarginReport = report.Bands[BandKind.TopMargin];
-            var bTopMarginHeader = reportHeader.Bands[BandKind.TopMargin];
+            var bTopMarginHeader = reportHeader?.Bands[BandKind.TopMargin];
             if (bTopMarginReport != null && bTopMarginHeader != null)
                 CreaPanelHeaderOrFooter(bTopMarginReport, "pnlTopMargin", 0, bTopMarginHeader);
 
             var bReportHeaderReport = report.Bands[BandKind.ReportHeader];
-            var bReportHeaderHeader = reportHeader.Bands[BandKind.ReportHeader];
+            var bReportHeaderHeader = reportHeader?.Bands[BandKind.ReportHeader];
             if (bReportHeaderReport != null && bReportHeaderHeader != null)
                 CreaPanelHeaderOrFooter(bReportHeaderReport, "pnlReportHeader", 0, bReportHeaderHeader);
 
             var bPageHeaderReport = report.Bands[BandKind.PageHeader];
-            var page = reportHeader.Bands[BandKind.PageHeader];
+            var page = reportHeader?.Bands[BandKind.PageHeader];
             if (bPageHeaderReport != null && page != null)
             {
 
@@ -262,7 +263,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
             CreatePageFooter();
 
             var bBottomMarginReport = report.Bands[BandKind.BottomMargin];
-            var bBottomMarginHeader = reportHeader.Bands[BandKind.BottomMargin];
+            var bBottomMarginHeader = reportHeader?.Bands[BandKind.BottomMargin];
             if (bBottomMarginReport != null && bBottomMarginHeader != null)
                 CreaPanelHeaderOrFooter(bBottomMarginReport, "pnlBottomMargin", 0, bBottomMarginHeader);
 
@@ -294,14 +295,14 @@ namespace Jalrerex.Commons.Services.VisualReporting
             lblPageTitle.WordWrap = true;
             lblPageTitle.Font = new Font("Arial", 9f, FontStyle.Bold);
             lblPageTitle.Borders = DevExpress.XtraPrinting.BorderSide.All;
-            lblPageTitle.TopF = GetPanelOfPageHeader().BottomF + 0.01f;
+            lblPageTitle.TopF = GetPanelOfPageHeader() != null ? GetPanelOfPageHeader().BottomF + 0.01f : 0;
             lblPageTitle.WidthF = PageWidth;
         }
 
         void CreateReportFooter()
         {
             var bReportFooterReport = report.Bands[BandKind.ReportFooter];
-            var bReportFooterHeader = reportHeader.Bands[BandKind.ReportFooter];
+            var bReportFooterHeader = reportHeader?.Bands[BandKind.ReportFooter];
             if (bReportFooterReport != null && bReportFooterHeader != null)
                 CreaPanelHeaderOrFooter(bReportFooterReport, "pnlReportFooter", bReportFooterReport.BottomF, bReportFooterHeader);
         }
@@ -309,7 +310,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
         void CreatePageFooter()
         {
             var bPageFooter = report.Bands[BandKind.PageFooter];
-            var pageFooter = reportHeader.Bands[BandKind.PageFooter];
+            var pageFooter = reportHeader?.Bands[BandKind.PageFooter];
             if (bPageFooter != null && pageFooter != null)
                 CreaPanelHeaderOrFooter(bPageFooter, "pnlPageFooter", bPageFooter.BottomF, pageFooter);
         }
