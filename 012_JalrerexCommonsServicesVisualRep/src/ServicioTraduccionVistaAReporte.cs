@@ -419,8 +419,8 @@ Dictionary<string, string> equivalenciasFieldName, Band encabezado, Band detalle
             }
 
             // When the columns overflow the page, the new width is widthPlus + 160. For example, a
-            // PageWidth of 850 and widthPlus of 1000 add 310, giving 1160. Otherwise widthPlus is
-            // added to the current width, so 850 + 600 gives 1450. Every band must exist, which
+            // PageWidth of 850 and widthPlus of 1000 add 310, giving 1160. Otherwise the current
+            // width is kept, so 850 with 600 stays 850. Every band must exist, which
             // CreateHeaderAndFooter ensures.
             if (detalle.LocationF.X + widthPlus > XtraReport.PageWidth)
             {
@@ -434,7 +434,7 @@ Dictionary<string, string> equivalenciasFieldName, Band encabezado, Band detalle
             }
             else
             {
-                XtraReport.PageWidth += Convert.ToInt32(widthPlus);
+                XtraReport.PageWidth = Math.Max(XtraReport.PageWidth, Convert.ToInt32(widthPlus));
                 XtraReport.PageHeaderBand.Width = this.XtraReport.PageWidth;
                 XtraReport.DetailBand.Width = this.XtraReport.PageWidth;
                 XtraReport.ReportHeaderBand.Width = this.XtraReport.PageWidth;
