@@ -339,6 +339,12 @@ namespace Jalrerex.Commons.Services.Utility.DataBaseManagement.Dialogos
         /// <param name="disposing"></param>
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+
+            base.Dispose(disposing);
         }
 
         #region Código generado por el Diseñador de Windows Forms
