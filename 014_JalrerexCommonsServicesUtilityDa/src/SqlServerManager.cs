@@ -619,7 +619,7 @@ namespace Jalrerex.Commons.Services.Utility.DataBaseManagement
 
         public override bool EsServidorLocal()
         {
-            return true;
+            return false;
         }
 
     }
