@@ -143,7 +143,8 @@ namespace JalreRex.Data.Services.UserDefinedFields.Expressions
 				return null;
 
 			int res = Convert.ToInt32( decimales );
-			return Math.Round(Convert.ToDecimal( valor ), res, MidpointRounding.AwayFromZero);
+			decimal d = Convert.ToDecimal( valor );
+			return d - d % new decimal( 1, 0, 0, false, (byte)res );
 		}
 #endregion
 
@@ -251,6 +252,8 @@ namespace JalreRex.Data.Services.UserDefinedFields.Expressions
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		static Object SumaFecha(Object fecha, Object valor, Object argument)
 		{
+			if ( fecha == null )
+				return null;
 			if ( argument == null )
 				argument = "days";
 			
@@ -276,7 +279,7 @@ namespace JalreRex.Data.Services.UserDefinedFields.Expressions
 			if (fecha == null || argument == null)
 				return null;
 			else if (argument.ToString() == "days")
-				return DateTime.Parse(fecha.ToString()).Date;
+				return DateTime.Parse(fecha.ToString()).Day;
 			else if (argument.ToString() == "years")
 				return DateTime.Parse(fecha.ToString()).Year;
 			else if (argument.ToString() == "months")
