@@ -110,7 +110,7 @@ namespace JalreRex.Commons.Services.Adu
                 setObjectMethodILGen.Emit(OpCodes.Nop);
                 setObjectMethodILGen.Emit(OpCodes.Ldc_I4_0);
                 setObjectMethodILGen.Emit(OpCodes.Stloc_0);
-                setObjectMethodILGen.Emit(OpCodes.Br_S, forCheckLabel);
+                setObjectMethodILGen.Emit(OpCodes.Br, forCheckLabel);
                 setObjectMethodILGen.MarkLabel(lbl60);
 
                 int index = 0;
@@ -126,6 +126,7 @@ namespace JalreRex.Commons.Services.Adu
                     setObjectMethodILGen.Emit(OpCodes.Ldarg_1);
                     setObjectMethodILGen.Emit(OpCodes.Ldloc_0);
                     setObjectMethodILGen.Emit(OpCodes.Callvirt, typeof(List<Object>).GetMethod("get_Item"));
+                    setObjectMethodILGen.Emit(OpCodes.Ldc_I4, index);
                     setObjectMethodILGen.Emit(OpCodes.Callvirt, typeof(List<Object>).GetMethod("get_Item"));
 
                     setObjectMethodILGen.Emit(
@@ -156,7 +157,7 @@ namespace JalreRex.Commons.Services.Adu
                 setObjectMethodILGen.Emit(OpCodes.Ceq);
                 setObjectMethodILGen.Emit(OpCodes.Stloc_1);
                 setObjectMethodILGen.Emit(OpCodes.Ldloc_1);
-                setObjectMethodILGen.Emit(OpCodes.Brtrue_S, lbl60);
+                setObjectMethodILGen.Emit(OpCodes.Brtrue, lbl60);
                 setObjectMethodILGen.MarkLabel(forExitLabel);
                 setObjectMethodILGen.Emit(OpCodes.Ret);
 
@@ -230,6 +231,7 @@ namespace JalreRex.Commons.Services.Adu
 
                 ILGenerator saveCountMethodILGen = saveCountMethod.GetILGenerator();
                 saveCountMethodILGen.DeclareLocal(typeof(Jalrerex.Commons.Services.Utility.TreeEntityList));
+                saveCountMethodILGen.DeclareLocal(typeof(bool));
                 saveCountMethodILGen.Emit(OpCodes.Nop);
 
                 saveCountMethodILGen.EmitCall(OpCodes.Call, aplicationServiceProp.GetMethod, null);
@@ -253,12 +255,12 @@ namespace JalreRex.Commons.Services.Adu
                 saveCountMethodILGen.Emit(OpCodes.Ldloc_1);
 
                 label2 = saveCountMethodILGen.DefineLabel();
-                // When the flag is false the method jumps to label2, defined again below, which
-                // returns the saved list as is.
+                // When the flag is false the method jumps to label2, marked below, which
+                // returns a new instance of the base type.
                 saveCountMethodILGen.Emit(OpCodes.Brtrue_S, label2);
 
                 saveCountMethodILGen.Emit(OpCodes.Ldloc_0);
-                saveCountMethodILGen.Emit(OpCodes.Brtrue, label2);
+                saveCountMethodILGen.Emit(OpCodes.Brfalse, label2);
 
                 saveCountMethodILGen.Emit(OpCodes.Nop);
 
@@ -297,8 +299,9 @@ namespace JalreRex.Commons.Services.Adu
                 saveCountMethodILGen.Emit(OpCodes.Ret);
                 saveCountMethodILGen.Emit(OpCodes.Nop);
 
-                // Redefining label2 makes the earlier branches target a fresh label, marked just
-                // before the final return.
+                // The earlier branches target the first label2, marked here; the redefined label2
+                // is marked just before the final return.
+                saveCountMethodILGen.MarkLabel(label2);
                 label2 = saveCountMethodILGen.DefineLabel();
                 saveCountMethodILGen.Emit(OpCodes.Nop);
                 saveCountMethodILGen.Emit(OpCodes.Nop);
@@ -323,7 +326,8 @@ namespace JalreRex.Commons.Services.Adu
                 // getById is built but never emitted; only GetAll is called.
                 var getById = getCustome.GetGenericMethodDefinition().MakeGenericMethod(dynamicTypeBuilder);
 
-                // The container is not loaded before Resolve here, unlike in Save and SaveCount.
+                // The container is loaded before Resolve here, as in Save and SaveCount.
+                getCustomAllMethodILGen.EmitCall(OpCodes.Call, aplicationServiceProp.GetMethod, null);
                 getCustomAllMethodILGen.Emit(OpCodes.Ldsfld, entityServicesInterfaceKeyFieldInfo);
                 getCustomAllMethodILGen.Emit(OpCodes.Callvirt, resolveMethodInfo);
                 getCustomAllMethodILGen.Emit(OpCodes.Callvirt, getEntitySericesMethodInfo);
