@@ -46,6 +46,8 @@ namespace JalreRex.Commons.Services.DataBackup
             CompletarConObrasDeAjuste(psi, respaldos);
             #endregion
 
+            if (sobreEscribirRespaldo && File.Exists(rutaDestinoArchivoZip))
+                File.Delete(rutaDestinoArchivoZip);
             CrearArchivoComprimido(respaldos, rutaDestinoArchivoZip);
         }
 
@@ -56,11 +58,11 @@ namespace JalreRex.Commons.Services.DataBackup
         private void CrearArchivoComprimido(List<string> respaldos, string rutaDestinoArchivoZip)
         {
 
-            if (File.Exists(Path.GetFileName(rutaDestinoArchivoZip)))
+            if (File.Exists(rutaDestinoArchivoZip))
                 throw new ExistingDataBaseBackup();
 
             // FileMode.Create truncates any existing file at the destination.
-            using (FileStream fileToBackup = new FileStream(rutaDestinoArchivoZip, FileMode.Create))
+            using (FileStream fileToBackup = new FileStream(rutaDestinoArchivoZip, FileMode.Create, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete))
             {
                 sy.DialogContainer.OBSERVACION obs = new sy.DialogContainer.OBSERVACION();
                 string version = obs.GetVersion();
@@ -97,7 +99,7 @@ namespace JalreRex.Commons.Services.DataBackup
 
                 var compresor = new ZipCompressor();
                 // Only non-first entries get the ".sqlbackup" suffix, while ObrasNombresBD holds
-                // names without it.
+                // names without it; restore and its check add the suffix back.
                 compresor.Pack(rutaDestinoArchivoZip, respaldos.Select((a, i) => new { Path = a, Name = i == 0 ? nombreBaseDeDatos : serverManager.ObtenerNombreBaseDeDatosReplicada(modelEntity, fecha, i) + ".sqlbackup" }).ToDictionary(kvp => kvp.Path, kvp => kvp.Name), customInfo);
             }
 
@@ -147,7 +149,7 @@ namespace JalreRex.Commons.Services.DataBackup
             foreach(var nbd in customInfo["ObrasNombresBD"].Split(';'))
             {
                 string database = i == 0 ? nombreProyecto : obrasDeAjuste[nbd];
-                this.RestaurarBackupDeBaseDeDatos(database, tempFolder + @"/" + nbd);
+                this.RestaurarBackupDeBaseDeDatos(database, tempFolder + @"/" + nbd + (i == 0 ? "" : ".sqlbackup"));
                 i++;
             }
 
@@ -169,7 +171,7 @@ namespace JalreRex.Commons.Services.DataBackup
 
             var customInfo = compresor.GetCustomInfo(rutaDeArchivoDeRespaldo);
 
-            foreach (var nbd in customInfo["ObrasNombresBD"].Split(';'))
+            foreach (var nbd in customInfo["ObrasNombresBD"].Split(';').Select((n, j) => j == 0 ? n : n + ".sqlbackup"))
             {
                 string strVersionBackup;
                 string strVersionServer;
@@ -443,10 +445,8 @@ namespace JalreRex.Commons.Services.DataBackup
                     foreach (ZipEntry e in zip)
                     {
                         if (e.FileName.Split(new char[] { '/', '\\' }).Any(f => f == "." || f == "..")) continue;
-                        // The condition does not depend on f, so it skips the backup entry and its
-                        // ".pdf" companion whenever files is non-empty, and skips nothing when it
-                        // is empty.
-                        if (files.Any(f => this.GetBackupFileName(zipFilePath).Replace(".sqlbackup", "") + ".pdf" == e.FileName || this.GetBackupFileName(zipFilePath) == e.FileName)) continue;
+                        // Only entries whose names are listed in files are extracted.
+                        if (!files.Contains(e.FileName)) continue;
                         e.Extract(targetExtractPath, overWriteFlag);
                     }
                 }
