@@ -19,6 +19,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
         public RandomFunction_()
             : base()
         {
+            this.resources = new FunctionResourcesHelper { Name = "RANDOM" };
         }
     }
 }
