@@ -19,6 +19,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
         public RoundFunction_()
             : base()
         {
+            this.resources = new FunctionResourcesHelper { Name = "ROUND" };
         }
     }
 }
