@@ -19,6 +19,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
         public Log10Function_()
             : base()
         {
+            this.resources = new FunctionResourcesHelper { Name = "LOG10" };
         }
     }
 }

@@ -19,6 +19,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
         public PowerFunction_()
             : base()
         {
+            this.resources = new FunctionResourcesHelper { Name = "POWER" };
         }
     }
 }

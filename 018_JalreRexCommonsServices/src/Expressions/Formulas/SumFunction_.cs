@@ -19,6 +19,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
         public SumFunction_()
             : base()
         {
+            this.resources = new FunctionResourcesHelper { Name = "SUM" };
         }
     }
 }
