@@ -211,7 +211,7 @@ namespace Opus.BusinessDomain.CalendarioDeTrabajo
             // Moves reference back to the first month of its group; in quarters, May becomes
             // April.
             int divBy = monthsRef / months;
-            reference = calendar.AddMonths(reference.Date, (divBy * months) - monthsRef);
+            reference = calendar.AddMonths(calendar.AddDays(reference.Date, 1 - calendar.GetDayOfMonth(reference)), (divBy * months) - monthsRef);
             // Group index since year 0, so years and groups subtract directly.
             int monthsTime = (year * unitsPerYear) + ((calendar.GetMonth(time) - 1) / months);
             int refToTimes = (calendar.GetYear(reference) * unitsPerYear)
