@@ -296,6 +296,9 @@ namespace Opus.BusinessDomain.CalendarioDeTrabajo
 			AssertNotReadOnly();
 			for (int i = 0; i < 7; i++) {
 				WorkingDay wd = cal._workingDays[i];
+				if (wd == null && IsBaseCalendar) {
+					wd = cal.GetWorkingDay((DayOfWeek)i);
+				}
 				_workingDays[i] = (wd != null) ? (WorkingDay)wd.Clone() : null;
 			}
 			Periods.Clear();
@@ -304,7 +307,7 @@ namespace Opus.BusinessDomain.CalendarioDeTrabajo
 			}
 			// Periods copied from a calendar with another base may carry standard periods of that
 			// base, so they are rebuilt from this calendar's base.
-			if (cal.BaseCalendar != BaseCalendar) {
+			if (!IsBaseCalendar && cal.BaseCalendar != BaseCalendar) {
 				InheritBasePeriods();
 			}
 			OnChanged(EventArgs.Empty);
@@ -730,9 +733,9 @@ namespace Opus.BusinessDomain.CalendarioDeTrabajo
 					Period p = (Period) _periods[i];
 					DateTime t = time.Date;
                     // Walking back from the last period, a date before the current period's start
-                    // means no earlier working period can contain it.
+                    // means this period lies wholly after it, so it is skipped.
                     if (t < p.StartDate) {
-						return false;
+						continue;
 					}
 					if (p.IsWorking) {
 						if (t > p.StartDate) {
