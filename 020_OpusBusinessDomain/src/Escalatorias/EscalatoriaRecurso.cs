@@ -112,6 +112,7 @@ namespace Opus.BusinessDomain.Escalatorias
                 this.CostoDeAjuste = escalatoriaRecurso.CostoDeAjuste;
                 this.FactorDeAjuste = escalatoriaRecurso.FactorDeAjuste;
                 this.CostoDeContrato = escalatoriaRecurso.CostoDeContrato;
+                this.Total = escalatoriaRecurso.Total;
             }
             else
             {
