@@ -565,6 +565,8 @@ namespace Opus.BusinessDomain.Estimaciones
 					fechaFinal = DateDayUtility.LastDayOfMonth(fecha);
 					break;
 			}
+			OnPropertyChanged(cq.FechaInicial);
+			OnPropertyChanged(cq.FechaFinal);
 		}
 
 		/// <summary>
