@@ -49,8 +49,7 @@ namespace Opus.BusinessDomain.Indirectos
         }
         
         /// <summary>
-        /// Reuses one enumerator across calls until it reports the end, then builds a new one; two
-        /// iterations running at once share the same state.
+        /// Builds a new enumerator on each call, so iterations running at once keep their own state.
         /// </summary>
         public override IEnumerator<Indirecto> GetEnumerator()
         {
@@ -59,7 +58,7 @@ namespace Opus.BusinessDomain.Indirectos
                 enumerator.Dispose();
                 enumerator = null;
             }
-            return enumerator ?? (enumerator = new IndirectoEnumerator(desglose.GetEnumerator()));
+            return enumerator = new IndirectoEnumerator(desglose.GetEnumerator());
         }
     }
 }
