@@ -931,8 +931,8 @@ namespace Opus.BusinessDomain.Presupuesto
 
 		public virtual Confiabilidad ConfiabilidadMatriz
 		{
-			// This assumes Concepto.Matriz is not null whenever a concept is set.
-			get { return Concepto != null ? Concepto.Matriz.Confiabilidad : Confiabilidad.Preliminar; }
+			// A concept without a matrix falls back to the preliminary reliability.
+			get { return Concepto != null && Concepto.Matriz != null ? Concepto.Matriz.Confiabilidad : Confiabilidad.Preliminar; }
 		}
 
 		#endregion
@@ -1076,10 +1076,10 @@ namespace Opus.BusinessDomain.Presupuesto
 			for (int i = Sobrecostos.Count - 1; i >= 0; i--)
 			{
 				var sobrecosto = Sobrecostos[i];
-				if (!sobrecostosToMerge.Contains(sobrecosto))
+				if (sobrecostosToMerge != null && !sobrecostosToMerge.Contains(sobrecosto))
 				{
-					// If sobrecostosToMerge is null, Contains throws here before JoinInSobrecostos
-					// can clear the list.
+					// If sobrecostosToMerge is null, nothing is removed here and JoinInSobrecostos
+					// clears the list.
 					sobrecostos.Remove(sobrecosto);
 				}
 			}
