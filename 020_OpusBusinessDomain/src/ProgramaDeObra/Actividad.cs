@@ -256,9 +256,9 @@ namespace Opus.BusinessDomain.ProgramaDeObra
             {
                 cantidadProgramada = value;
                 Remanente = Cantidad - value;
-                // This uses the local precioUnitario field, not PrecioUnitario, so a price read
-                // from the budget line is not used unless it was also set here.
-                total = cantidadProgramada * precioUnitario;
+                // This uses PrecioUnitario, so a price read from the budget line is used when one
+                // is attached.
+                total = cantidadProgramada * PrecioUnitario;
             }
         }
 
@@ -428,10 +428,10 @@ namespace Opus.BusinessDomain.ProgramaDeObra
             // Example: days 10 and 30 with a new total of 80 become 20 and 60.
             if (cantidadProgramadaAnterior != decimal.Zero)
             {
-                // If every existing daily amount is zero, this total is zero and the division
-                // below throws DivideByZeroException.
+                // If every existing daily amount is zero, this total is zero and the amounts are
+                // left as they are.
                 var totalActual = CantidadesPorDia.Sum(s => s.Value);
-                for (var i = 0; i < CantidadesPorDia.Count; i++)
+                for (var i = 0; totalActual != decimal.Zero && i < CantidadesPorDia.Count; i++)
                 {
                     // ElementAt is used so keys are read by position while values are overwritten;
                     // changing a value during a foreach would invalidate the enumerator.
@@ -513,14 +513,15 @@ namespace Opus.BusinessDomain.ProgramaDeObra
         {
             // Calendar days are counted inclusively: from the 1st to the 3rd is 3 days.
             var numeroDias = (fechaFin.Date - fechaInicio.Date).Days + 1;
-            // A one-day activity gets no daily amounts, and its weekly, fortnightly and monthly
-            // totals are not regenerated.
-            if (numeroDias == 1) return;
+            // An activity that ends before it starts gets no daily amounts, and its weekly,
+            // fortnightly and monthly totals are not regenerated.
+            if (numeroDias < 1) return;
             var diaInicio = fechaInicio;
-            // An even spread is rebuilt when nothing exists, when the day count no longer matches
+            // An even spread is rebuilt when nothing exists, when the days no longer match
             // the dates, or when no earlier total was recorded; otherwise the existing shape is
             // kept for rescaling.
-            if (CantidadesPorDia.Count == 0 || CantidadesPorDia.Count != numeroDias || cantidadProgramadaAnterior == 0)
+            if (CantidadesPorDia.Count == 0 || CantidadesPorDia.Count != numeroDias || cantidadProgramadaAnterior == 0
+                || !CantidadesPorDia.ContainsKey(fechaInicio.Date) || !CantidadesPorDia.ContainsKey(fechaFin.Date))
                 DistribuirCantidadUniformemente(sessionId, numeroDias, diaInicio);
             CompletaDistribuciones();
         }
