@@ -242,8 +242,7 @@ namespace Opus.BusinessDomain.Propuesta
     public virtual ConfiguracionCalculos Clonar()
     {
       // The clone is created through the public setters, so each precision value goes through
-      // validation again. FactoresSobrecostos and ConsolidarCambiosEnPresupuesto are not copied
-      // and keep the constructor defaults (2 and true).
+      // validation again.
       ConfiguracionCalculos info = new ConfiguracionCalculos();
       info.NombreImpuesto = NombreImpuesto;
       info.PorcentajeImpuesto = PorcentajeImpuesto;
@@ -253,10 +252,12 @@ namespace Opus.BusinessDomain.Propuesta
       info.Porcentajes = Porcentajes;
       info.CantidadesEnPresupuesto = CantidadesEnPresupuesto;
       info.CantidadesFASAR = CantidadesFASAR;
+      info.FactoresSobrecostos = FactoresSobrecostos;
       info.AplicarAjustepp2423 = AplicarAjustepp2423;
       info.AplicarAjustepp4439 = AplicarAjustepp4439;
       info.AplicarAjustepp5147 = AplicarAjustepp5147;
       info.AplicarAjustepp5167 = AplicarAjustepp5167;
+      info.ConsolidarCambiosEnPresupuesto = ConsolidarCambiosEnPresupuesto;
 
       return info;
     }
