@@ -149,11 +149,13 @@ namespace Opus.BusinessDomain.Propuesta
         /// <returns>Configuración de sobrecostos duplicada.</returns>
         public virtual ConfiguracionSobrecostos Clonar()
         {
-            // Propuesta, both annual interest rates and all Formato strings are not copied. The
+            // Propuesta and all Formato strings are not copied. The
             // clone keeps their defaults, with the financing dates taken from the source.
             return new ConfiguracionSobrecostos
             {
                 OrigenPorcentajesIndirectos = this.OrigenPorcentajesIndirectos,
+                InteresAnualAPagar = this.InteresAnualAPagar,
+                InteresAnualAFavor = this.InteresAnualAFavor,
                 PeriodoPrimeraEstimacion = this.PeriodoPrimeraEstimacion,
                 ISR = this.ISR,
                 PTU = this.PTU,
