@@ -7,6 +7,7 @@ namespace Opus.BusinessDomain.Recursos.FSR
     using System.Reflection;
     using System.Xml.Linq;
     using System.Data;
+    using System.Globalization;
     using System.Xml;
 
     /// <summary>
@@ -112,8 +113,8 @@ namespace Opus.BusinessDomain.Recursos.FSR
 
         /// <summary>
         /// Handles only string, decimal, float and int. Any other type, or a parse failure, returns
-        /// null. Numbers are parsed with the current culture, so the text must match the culture it
-        /// was written in.
+        /// null. Decimal and float values are parsed with the invariant culture, matching the text the
+        /// XML writer produces.
         /// </summary>
         private object StringToType(string value, Type type)
         {
@@ -125,11 +126,11 @@ namespace Opus.BusinessDomain.Recursos.FSR
                 }
                 else if (type == typeof(decimal))
                 {
-                    return decimal.Parse(value);
+                    return decimal.Parse(value, CultureInfo.InvariantCulture);
                 }
                 else if (type == typeof(float))
                 {
-                    return float.Parse(value);
+                    return float.Parse(value, CultureInfo.InvariantCulture);
                 }
                 else if (type == typeof(int))
                 {
