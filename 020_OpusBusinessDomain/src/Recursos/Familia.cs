@@ -106,15 +106,13 @@ namespace Opus.BusinessDomain.Recursos
         /// <returns>Código hash.</returns>
         public override int GetHashCode()
         {
-            // The hash mixes in the Oid, which Equals ignores. Two families that are equal but
-            // have different Oids can therefore hash apart. The name hash is also case-sensitive
-            // while Equals is not.
+            // The hash uses only the name, ignoring case, in the same way as Equals.
             if (string.IsNullOrEmpty(this.Nombre))
             {
-                return this.Oid.GetHashCode() ^ string.Empty.GetHashCode();
+                return string.Empty.GetHashCode();
             }
 
-            return this.Oid.GetHashCode() ^ this.Nombre.GetHashCode();
+            return StringComparer.OrdinalIgnoreCase.GetHashCode(this.Nombre);
         }
 
         /// <summary>
