@@ -513,8 +513,8 @@ namespace Opus.BusinessDomain.Recursos.Matrices
             totalCalculado += this.CalcularTotalPorTipoyMoneda(tipoDeRecurso, recalculoInfo.MonedaNacional, paraCalculoDePorcentajes);
             if (this.recursoPadre is CostoHorario)
             {
-                // The hourly-cost adjustment is chosen by the base currency's index.
-                this.AcumulaTotalPorTipoyMonedaEnCostoHorario(tipoDeComponente, tipoDeRecurso, paraCalculoDePorcentajes, recalculoInfo.MonedaBase.Indice, ref totalCalculado, recalculoInfo.DecimalesInfo.Costos);
+                // The hourly-cost adjustment is chosen by the national currency's index.
+                this.AcumulaTotalPorTipoyMonedaEnCostoHorario(tipoDeComponente, tipoDeRecurso, paraCalculoDePorcentajes, recalculoInfo.MonedaNacional.Indice, ref totalCalculado, recalculoInfo.DecimalesInfo.Costos);
             }
 
             return totalCalculado;
@@ -536,7 +536,7 @@ namespace Opus.BusinessDomain.Recursos.Matrices
             totalCalculado += this.CalcularTotalPorTipoyMoneda(tipoDeRecurso, recalculoInfo.MonedaExtranjera, paraCalculoDePorcentajes);
             if (this.recursoPadre is CostoHorario)
             {
-                this.AcumulaTotalPorTipoyMonedaEnCostoHorario(tipoDeComponente, tipoDeRecurso, paraCalculoDePorcentajes, recalculoInfo.MonedaBase.Indice, ref totalCalculado, recalculoInfo.DecimalesInfo.Costos);
+                this.AcumulaTotalPorTipoyMonedaEnCostoHorario(tipoDeComponente, tipoDeRecurso, paraCalculoDePorcentajes, recalculoInfo.MonedaExtranjera.Indice, ref totalCalculado, recalculoInfo.DecimalesInfo.Costos);
             }
 
             return totalCalculado;
@@ -857,14 +857,14 @@ namespace Opus.BusinessDomain.Recursos.Matrices
         }
 
         /// <summary>
-        /// A renglon at or beyond the second-to-last position appends. Otherwise the component is
+        /// A renglon at or beyond the count appends. Otherwise the component is
         /// inserted at renglon and later components shift down. For example, with a count of 3,
-        /// renglon 2 appends at index 3 and renglon 1 inserts at index 1.
+        /// renglon 3 appends at index 3 and renglon 1 inserts at index 1.
         /// </summary>
         public virtual void AgregarEnMatriz(RecursoComponente componente, int renglon)
         {
             // insertamos el recurso componente a la matriz
-            if (renglon >= this.matriz.Count - 1)
+            if (renglon >= this.matriz.Count)
             {
                 this.matriz.Add(componente);
             }
