@@ -382,6 +382,8 @@ namespace Opus.BusinessDomain.Recursos
                 // The formula getters fall back to Naturaleza's formulas, so changing it can
                 // change both effective formulas and their trees.
                 naturaleza = value;
+                expressionTreeMN = null;
+                expressionTreeME = null;
 
                 OnPropertyChanged("TipoDeNaturaleza");
                 OnPropertyChanged("FormulaDeCostoUnitarioMn");
@@ -658,6 +660,7 @@ namespace Opus.BusinessDomain.Recursos
 
                 // On a Compuesto resource, any assigned formula is stored as empty.
                 formulaDeCostoUnitarioMn = composicion == ComposicionDeRecurso.Compuesto ? string.Empty : value;
+                expressionTreeMN = null;
 
                 OnPropertyChanged("ExpressionTreeMN");
                 OnPropertyChanged("FormulaDeCostoUnitarioMn");
@@ -701,6 +704,7 @@ namespace Opus.BusinessDomain.Recursos
                 // On a Compuesto resource, any assigned foreign-currency formula is stored as
                 // empty.
                 formulaDeCostoUnitarioMe = composicion == ComposicionDeRecurso.Compuesto ? string.Empty : value;
+                expressionTreeME = null;
                 OnPropertyChanged("ExpressionTreeME");
                 OnPropertyChanged("FormulaDeCostoUnitarioMe");
             }
@@ -1382,7 +1386,7 @@ namespace Opus.BusinessDomain.Recursos
                 return base.GetHashCode();
             }
 
-            return Oid.GetHashCode() ^ Clave.GetHashCode();
+            return Clave.GetHashCode();
         }
 
         public override string ToString()
@@ -1570,9 +1574,9 @@ namespace Opus.BusinessDomain.Recursos
         }
 
         /// <summary>
-        /// The tree is parsed once, on first use, from the formula in effect at that moment.
-        /// Raising PropertyChanged("ExpressionTreeMN") only notifies listeners; it does not reset
-        /// this field. The variable types come from decimal values.
+        /// The tree is parsed on first use from the formula in effect at that moment, and again
+        /// after the formula or Naturaleza changes. Changing a cost or index does not reset this
+        /// field. The variable types come from decimal values.
         /// </summary>
         private ExpressionTree ExpressionTreeMN
         {
@@ -1592,8 +1596,8 @@ namespace Opus.BusinessDomain.Recursos
         }
 
         /// <summary>
-        /// The tree is parsed once, on first use, with the foreign-currency cost and Indice4 to
-        /// Indice6 as variables. The notifications do not clear this field.
+        /// The tree is parsed on first use, and again after the formula or Naturaleza changes,
+        /// with the foreign-currency cost and Indice4 to Indice6 as variables.
         /// </summary>
         private ExpressionTree ExpressionTreeME
         {
