@@ -189,8 +189,11 @@ namespace Opus.BusinessDomain.Recursos
                 return;
             }
 
-            // A name that is not in the catalogue falls back to Volumen, not to Otro.
-            this.Tipo = TipoUnidadMedida.Volumen;
+            // A name that is not in the catalogue keeps its stored type; only a unit with no type falls back to Volumen.
+            if (this.Tipo == TipoUnidadMedida.Ninguno)
+            {
+                this.Tipo = TipoUnidadMedida.Volumen;
+            }
         }
     }
 }
