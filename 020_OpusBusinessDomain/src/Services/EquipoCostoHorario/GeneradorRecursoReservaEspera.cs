@@ -149,8 +149,9 @@ namespace Opus.BusinessDomain.Services.EquipoCostoHorario
                costoHorario.TotalDeOtrosConsumosInactivoMe +
                costoHorario.TotalDeOperacionInactivoMe,
                this.recalculoInfo);
-            // Reserve does not copy FamiliaDeIndices, unlike the standby resource.
+            // Reserve copies FamiliaDeIndices, like the standby resource.
             enReserva.Unidad = costoHorario.Unidad;
+            enReserva.FamiliaDeIndices = costoHorario.FamiliaDeIndices;
             enReserva.Familia = costoHorario.Familia;
             enReserva.Subfamilia = costoHorario.Subfamilia;
             enReserva.ClaveUsuario = costoHorario.ClaveUsuario;
