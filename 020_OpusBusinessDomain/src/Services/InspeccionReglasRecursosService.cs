@@ -163,12 +163,13 @@ namespace Opus.BusinessDomain.Services
             return !noDebeSerEliminado;
         }
         /// <summary>
-        /// Budget rows used by rules 002 and 003. Only the second constructor sets them.
+        /// Budget rows used by rules 002 and 003. The first constructor leaves them empty.
         /// </summary>
         private readonly List<RenglonDePresupuesto> conceptos;
         public InspeccionReglasRecursosService(RecursoRegistry recursoRegistry, RecursoComponenteRegistry recursoComponenteRegistry)
         {
             this.recursoRegistry = recursoRegistry;
+            this.conceptos = new List<RenglonDePresupuesto>();
             this.recursoComponenteRegistry = recursoComponenteRegistry;
             InicializarReglas();
         }
