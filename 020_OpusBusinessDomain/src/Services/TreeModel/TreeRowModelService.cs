@@ -156,6 +156,10 @@ namespace Opus.BusinessDomain.Services.TreeModel
             IList<T> _renglones = this.OrdenaListaPorPosicion(seleccion, false);
             foreach (T renglon in _renglones)
 			{
+				if (_renglones.Contains(this.ObtieneRenglonAnterior(renglon)))
+				{
+					continue;
+				}
 				IntercambiaRenglon(renglon, MoverRenglonDireccion.Arriba);
 			}
 		}
@@ -583,7 +587,7 @@ namespace Opus.BusinessDomain.Services.TreeModel
         /// <param name="direccion">preferencia del renglon (arriba/abajo)</param>
         private void IntercambiaRenglon(T renglonReferencia, MoverRenglonDireccion direccion)
 		{
-			IList<T> hermanos = ObtieneListaHermanos(renglonReferencia);
+			IList<T> hermanos = renglonReferencia.Padre != null ? renglonReferencia.Padre.Hijos<T>() : treeModel.GetRootRows();
 			int count = hermanos.Count;
 			int oldPosition = hermanos.IndexOf(renglonReferencia);
 			int offset = 0;
@@ -659,7 +663,15 @@ namespace Opus.BusinessDomain.Services.TreeModel
 				{
 					// Children are cloned under the new copy, in position order, so the copy keeps
 					// the same subtree.
-					ClonaRenglon(hijo, renglonClonado);
+					T hijoClonado = ClonaRenglon(hijo, renglonClonado);
+					if (hijoClonado != null)
+					{
+						IList<T> lista = hijoClonado.Padre != null ? hijoClonado.Padre.Hijos<T>() : treeModel.GetRootRows();
+						RemueveRenglon(lista, hijoClonado);
+						hijoClonado.Padre = renglonClonado;
+						IList<T> hijosClonados = renglonClonado.Hijos<T>();
+						PosicionaRenglon(renglonClonado, hijosClonados.Count > 0 ? hijosClonados[hijosClonados.Count - 1] : null, hijoClonado);
+					}
 				}
 			}
 			return renglonClonado;
@@ -691,13 +703,16 @@ namespace Opus.BusinessDomain.Services.TreeModel
 			}
 
 			// PosicionaRenglon has already inserted the row into the target list; the Add calls
-			// after it then add the row again.
+			// after it only add the row when it is missing from that list.
 			PosicionaRenglon((T)renglon.Padre, renglonDestino, renglon);
-			if (renglon.Padre != null)
+			if (renglon.Padre != null && !renglon.Padre.Hijos<T>().Contains(renglon))
 			{
                 renglon.Padre.Hijos<T>().Add(renglon);
 			}
-			treeModel.GetRootRows().Add(renglon);
+			if (renglon.Padre == null && !treeModel.GetRootRows().Contains(renglon))
+			{
+				treeModel.GetRootRows().Add(renglon);
+			}
         }
 
 		#region Tree Row State Classes
@@ -789,7 +804,7 @@ namespace Opus.BusinessDomain.Services.TreeModel
 					{
 						if (renglonOriginal.Padre != null)
 						{
-							renglonOriginal.Padre.Hijos<T>().Remove(renglonOriginal);
+							TreeRowModelService<T>.RemueveRenglon(renglonOriginal.Padre.Hijos<T>(), renglonOriginal);
 						}
 						renglonOriginal.Padre = this.Padre;
 					}
