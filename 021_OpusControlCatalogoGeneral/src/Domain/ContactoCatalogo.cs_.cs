@@ -38,17 +38,17 @@ namespace Opus.Control.CatalogoGeneral.Domain
         }
         public override int GetHashCode()
 			{
-				return 0;
+				return base.GetHashCode();
 			}
 			
 			public override bool Equals( object obj )
 			{
-				return true;
+				return ReferenceEquals( this, obj );
 			}
 			
 			public bool Equals( ContactoCatalogo otro )
 			{
-				return true;
+				return ReferenceEquals( this, otro );
 			}
 	}
 }
