@@ -69,9 +69,13 @@ namespace JalreRex.Commons.Services.Reporting {
         }
 
         /// <summary>
-        /// Only cross-band lines that sit directly in the band are refitted here.
+        /// The non-excluded controls of the band, when they overflow the page, and the cross-band
+        /// lines that sit directly in the band are refitted here.
         /// </summary>
         private void FitControlsInBand(Band band, float factor, string[] nameControlExclusiones,  bool scaleFont) {
+            foreach (XRControl control in band.Controls)
+                if (factor > 1f && nameControlExclusiones.All(item => control.Name != item))
+                    FitControl(control, factor, nameControlExclusiones, scaleFont);
             var cbLineList = band.Controls.OfType<XRCrossBandLine>().ToList();
             foreach (var cbLine in cbLineList) FitCbLine(cbLine, factor);
         }
