@@ -63,20 +63,23 @@ namespace JalreRex.Commons.Services.Reporting {
                 foreach (var item in parametersToDelete)
                     categorySchema.Parameters.Remove(item);
 
-                // The same applies here: each selected item is null, so the defaults loop below
-                // only does anything when this list is empty.
+                // Stored entries whose parameter is in the schema; the defaults loop below fills in
+                // the values they lack.
                 var parametersToAdd = (from scatsch in categorySchema.Parameters
-                                       where !listParameterReportCategory.Select(d => d.ParameterReport.Code).Contains(scatsch.Id)
+                                       where listParameterReportCategory.Select(d => d.ParameterReport.Code).Contains(scatsch.Id)
                                        select listParameterReportCategory.Find(h => h.ParameterReport.Code == scatsch.Id)).ToList();
                 // Setejarm els defaults, si l'usuari no en té
                 foreach (var item in parametersToAdd) {
                     var cscsfsd = categorySchema.Parameters.Find(i => i.Id == item.ParameterReport.Code);
                     item.OptionValueString = item.OptionValueString ?? cscsfsd.ValorOmision;
-                    // A ValorOmision that is not numeric, boolean or a date makes these
-                    // conversions throw rather than giving null.
-                    item.OptionValueInt = item.OptionValueInt ?? (cscsfsd.ValorOmision == null ? (int?)null : Convert.ToInt32(cscsfsd.ValorOmision));
-                    item.OptionValueBoolean = item.OptionValueBoolean ?? (cscsfsd.ValorOmision == null ? (bool?)null : Convert.ToBoolean(cscsfsd.ValorOmision));
-                    item.OptionValueDateEdit = item.OptionValueDateEdit ?? (cscsfsd.ValorOmision == null ? (DateTime?)null : Convert.ToDateTime(cscsfsd.ValorOmision));
+                    // A ValorOmision that is not numeric, boolean or a date gives null for
+                    // that value.
+                    int intDefault;
+                    bool boolDefault;
+                    DateTime dateDefault;
+                    item.OptionValueInt = item.OptionValueInt ?? (int.TryParse(cscsfsd.ValorOmision, out intDefault) ? intDefault : (int?)null);
+                    item.OptionValueBoolean = item.OptionValueBoolean ?? (bool.TryParse(cscsfsd.ValorOmision, out boolDefault) ? boolDefault : (bool?)null);
+                    item.OptionValueDateEdit = item.OptionValueDateEdit ?? (DateTime.TryParse(cscsfsd.ValorOmision, out dateDefault) ? dateDefault : (DateTime?)null);
                 }
             }
             return categorySchema;
