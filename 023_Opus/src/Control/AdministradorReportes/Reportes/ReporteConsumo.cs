@@ -89,12 +89,12 @@ namespace Opus.Control.AdministradorReportes.Reportes {
                 }
                 lista = criterio.List<Consumo>();
                 if (!imprimirTodo) {
-                    string claveDesde = Parameters["ClaveDesde"] != null ? Parameters["ClaveDesde"].Value.ToString() : string.Empty;
-                    string claveHasta = Parameters["ClaveHasta"] != null ? Parameters["ClaveHasta"].Value.ToString() : string.Empty;
+                    string claveDesde = Parameters["ClaveDesde"] != null ? Convert.ToString(Parameters["ClaveDesde"].Value) : string.Empty;
+                    string claveHasta = Parameters["ClaveHasta"] != null ? Convert.ToString(Parameters["ClaveHasta"].Value) : string.Empty;
                     // Ordinal-culture string comparison, inclusive at both ends: with keys "A10"
                     // to "A20", "A15" passes and "A2" also passes, since it sorts after "A10" and
-                    // before "A20".
-                    lista = lista.Where(o => o.Contrato.Clave.CompareTo(claveDesde) >= 0 && o.Contrato.Clave.CompareTo(claveHasta) <= 0).ToList();
+                    // before "A20". A blank key leaves that end of the range open.
+                    lista = lista.Where(o => (string.IsNullOrEmpty(claveDesde) || o.Contrato.Clave.CompareTo(claveDesde) >= 0) && (string.IsNullOrEmpty(claveHasta) || o.Contrato.Clave.CompareTo(claveHasta) <= 0)).ToList();
                 }
             }
             return lista;

@@ -86,16 +86,16 @@ namespace Opus.Control.AdministradorReportes.Reportes {
 
                 if (!imprimirTodo)
                 {
-                    var claveDesde = (this.Parameters["ClaveDesde"] != null) ? this.Parameters["ClaveDesde"].Value.ToString() : string.Empty;
-                    var claveHasta = (this.Parameters["ClaveHasta"] != null) ? this.Parameters["ClaveHasta"].Value.ToString() : string.Empty;
+                    var claveDesde = (this.Parameters["ClaveDesde"] != null) ? Convert.ToString(this.Parameters["ClaveDesde"].Value) : string.Empty;
+                    var claveHasta = (this.Parameters["ClaveHasta"] != null) ? Convert.ToString(this.Parameters["ClaveHasta"].Value) : string.Empty;
 
                     // This range is compared in the database, so ordering follows the database
                     // collation rather than the .NET comparison the equipment report uses. An
-                    // empty ClaveHasta matches only empty codes.
-                    criteria.Add(Restrictions.And(
-                        Restrictions.Ge("Clave", claveDesde),
-                        Restrictions.Le("Clave", claveHasta)
-                    ));
+                    // empty bound leaves that end of the range open.
+                    if (!string.IsNullOrEmpty(claveDesde))
+                        criteria.Add(Restrictions.Ge("Clave", claveDesde));
+                    if (!string.IsNullOrEmpty(claveHasta))
+                        criteria.Add(Restrictions.Le("Clave", claveHasta));
                 }
 
                 datasource = criteria.List<Contratista>();

@@ -59,16 +59,15 @@ namespace Opus.Control.AdministradorReportes.Reportes {
 
                 if (!imprimirTodo)
                 {
-                    // Without a parameter the bound is an empty string. An empty ClaveHasta keeps
-                    // only rows whose Clave is empty, since every non-empty code compares greater
-                    // than it.
-                    var claveDesde = (this.Parameters["ClaveDesde"] != null) ? this.Parameters["ClaveDesde"].Value.ToString() : string.Empty;
-                    var claveHasta = (this.Parameters["ClaveHasta"] != null) ? this.Parameters["ClaveHasta"].Value.ToString() : string.Empty;
+                    // Without a parameter or a chosen code the bound is an empty string, which
+                    // leaves that end of the range open.
+                    var claveDesde = (this.Parameters["ClaveDesde"] != null) ? Convert.ToString(this.Parameters["ClaveDesde"].Value) : string.Empty;
+                    var claveHasta = (this.Parameters["ClaveHasta"] != null) ? Convert.ToString(this.Parameters["ClaveHasta"].Value) : string.Empty;
 
                     // CompareTo is a culture-sensitive string comparison, so "10" sorts before
                     // "9"; numeric codes of different lengths do not filter numerically. A null
                     // Clave throws here.
-                    datosReport = datosReport.Where(r => r.Clave.CompareTo(claveDesde) >= 0 && r.Clave.CompareTo(claveHasta) <= 0).ToList();
+                    datosReport = datosReport.Where(r => (string.IsNullOrEmpty(claveDesde) || r.Clave.CompareTo(claveDesde) >= 0) && (string.IsNullOrEmpty(claveHasta) || r.Clave.CompareTo(claveHasta) <= 0)).ToList();
                 }
 
                 return datosReport;

@@ -88,15 +88,15 @@ namespace Opus.Control.AdministradorReportes.Reportes
                 // fetch is eager to read RecursoClave without the session.
                 if (!imprimirTodo)
                 {
-                    // A missing parameter gives an empty bound; an empty ClaveHasta keeps only
-                    // codes that compare at or below it.
-                    string claveDesde = Parameters["ClaveDesde"] != null ? Parameters["ClaveDesde"].Value.ToString() : string.Empty;
-                    string claveHasta = Parameters["ClaveHasta"] != null ? Parameters["ClaveHasta"].Value.ToString() : string.Empty;
+                    // A missing parameter or an unselected lookup gives an empty bound, which
+                    // leaves that end of the range open.
+                    string claveDesde = Parameters["ClaveDesde"] != null ? Convert.ToString(Parameters["ClaveDesde"].Value) : string.Empty;
+                    string claveHasta = Parameters["ClaveHasta"] != null ? Convert.ToString(Parameters["ClaveHasta"].Value) : string.Empty;
                     // Ordinal-free string comparison with CompareTo is culture-sensitive; both
                     // bounds are inclusive, so a material whose code equals ClaveDesde or
                     // ClaveHasta is printed. If ClaveDesde sorts after ClaveHasta, the list is
                     // empty.
-                    return material.Where(r => r.RecursoClave.CompareTo(claveDesde) >= 0 && r.RecursoClave.CompareTo(claveHasta) <= 0).ToList();
+                    return material.Where(r => (string.IsNullOrEmpty(claveDesde) || r.RecursoClave.CompareTo(claveDesde) >= 0) && (string.IsNullOrEmpty(claveHasta) || r.RecursoClave.CompareTo(claveHasta) <= 0)).ToList();
                 }
                 return material;
             }

@@ -144,9 +144,9 @@ namespace Opus.Control.AdministradorReportes.Reportes
                     .List<EstadoDeBodega>();
                 if (!imprimirTodo)
                 {
-                    var claveDesde = this.Parameters["ClaveDesde"] != null ? this.Parameters["ClaveDesde"].Value.ToString() : string.Empty;
-                    var claveHasta = this.Parameters["ClaveHasta"] != null ? this.Parameters["ClaveHasta"].Value.ToString() : string.Empty;
-                    return materiales.Where(r => r.RecursoClave.CompareTo(claveDesde) >= 0 && r.RecursoClave.CompareTo(claveHasta) <= 0).ToList();
+                    var claveDesde = this.Parameters["ClaveDesde"] != null ? Convert.ToString(this.Parameters["ClaveDesde"].Value) : string.Empty;
+                    var claveHasta = this.Parameters["ClaveHasta"] != null ? Convert.ToString(this.Parameters["ClaveHasta"].Value) : string.Empty;
+                    return materiales.Where(r => (string.IsNullOrEmpty(claveDesde) || r.RecursoClave.CompareTo(claveDesde) >= 0) && (string.IsNullOrEmpty(claveHasta) || r.RecursoClave.CompareTo(claveHasta) <= 0)).ToList();
                 }
                 else
                 {

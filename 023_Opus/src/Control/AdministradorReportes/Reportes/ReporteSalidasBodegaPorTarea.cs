@@ -118,13 +118,13 @@ namespace Opus.Control.AdministradorReportes.Reportes
 
                 // With ImprimirTodo unchecked, only tasks whose key falls between ClaveDesde and
                 // ClaveHasta, inclusive, are kept; the comparison is on strings, so "10" sorts
-                // before "9".
+                // before "9". A blank key leaves that end of the range open.
                 if (!imprimirTodo)
                 {
-                    string claveDesde = Parameters["ClaveDesde"] != null ? Parameters["ClaveDesde"].Value.ToString() : string.Empty;
-                    string claveHasta = Parameters["ClaveHasta"] != null ? Parameters["ClaveHasta"].Value.ToString() : string.Empty;
+                    string claveDesde = Parameters["ClaveDesde"] != null ? Convert.ToString(Parameters["ClaveDesde"].Value) : string.Empty;
+                    string claveHasta = Parameters["ClaveHasta"] != null ? Convert.ToString(Parameters["ClaveHasta"].Value) : string.Empty;
 
-                    tareasList = tareasList.Where(t => t.Clave.CompareTo(claveDesde) >= 0 && t.Clave.CompareTo(claveHasta) <= 0).ToList();
+                    tareasList = tareasList.Where(t => (string.IsNullOrEmpty(claveDesde) || t.Clave.CompareTo(claveDesde) >= 0) && (string.IsNullOrEmpty(claveHasta) || t.Clave.CompareTo(claveHasta) <= 0)).ToList();
                 }
 
                 // Documents are not narrowed by the key range; each task's movements are narrowed
