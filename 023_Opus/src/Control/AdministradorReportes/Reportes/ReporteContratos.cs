@@ -94,9 +94,8 @@ namespace Opus.Control.AdministradorReportes.Reportes
                 if (datosReporte.Tarea != null)
                     datosReporte.Tarea.Clear();
                 // Rows are ordered by WBS so each contract's tasks print in work-breakdown order;
-                // any component that is not a ComponenteTarea becomes null here and its Tarea
-                // access throws.
-                componentes.Select(c => c as ComponenteTarea).OrderBy(c => c.Tarea.WBS).ToList().ForEach(c => { datosReporte.Tarea.Add(c); });
+                // any component that is not a ComponenteTarea is skipped here.
+                componentes.OfType<ComponenteTarea>().OrderBy(c => c.Tarea.WBS).ToList().ForEach(c => { datosReporte.Tarea.Add(c); });
 
             }
         }
