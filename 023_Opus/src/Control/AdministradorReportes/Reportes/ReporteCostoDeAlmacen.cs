@@ -92,11 +92,11 @@ namespace Opus.Control.AdministradorReportes.Reportes
                 // With ImprimirTodo set, the key range parameters are ignored.
                 if (imprimirTodo) return dataSource;
 
-                var claveDesde = Parameters["ClaveDesde"] != null ? Parameters["ClaveDesde"].Value.ToString() : string.Empty;
-                var claveHasta = Parameters["ClaveHasta"] != null ? Parameters["ClaveHasta"].Value.ToString() : string.Empty;
+                var claveDesde = Parameters["ClaveDesde"] != null ? Convert.ToString(Parameters["ClaveDesde"].Value) : string.Empty;
+                var claveHasta = Parameters["ClaveHasta"] != null ? Convert.ToString(Parameters["ClaveHasta"].Value) : string.Empty;
                 // Ordinal-culture string comparison on RecursoClave, inclusive at both ends. A
-                // missing parameter becomes an empty string.
-                return dataSource.Where(r => r.RecursoClave.CompareTo(claveDesde) >= 0 && r.RecursoClave.CompareTo(claveHasta) <= 0).ToList();
+                // missing or blank parameter leaves that end of the range open.
+                return dataSource.Where(r => (string.IsNullOrEmpty(claveDesde) || r.RecursoClave.CompareTo(claveDesde) >= 0) && (string.IsNullOrEmpty(claveHasta) || r.RecursoClave.CompareTo(claveHasta) <= 0)).ToList();
             }
         }
 
