@@ -87,9 +87,14 @@ namespace Opus.Control.AdministradorReportes.Reportes
 			{
 				if (cuenta.PadreId != -1 && cuenta.Nivel > 0)
 				{
-					// A parent absent from the list, such as one excluded by the query, makes
-					// parent null and the recursive call throws.
+					// A parent absent from the list, such as one excluded by the query, leaves
+					// the account with its own Clave.
 					var parent = this.cuentas.ToList().Find(c => c.Id == cuenta.PadreId);
+					if (parent == null)
+					{
+						cuenta.FullKey = cuenta.Clave;
+						return cuenta.FullKey;
+					}
 					var cadenaPadre = GetFullClave(parent);
 					var cadenaHija = string.Format("{0}{1}{2}", cadenaPadre,"-", cuenta.Clave);
 					cuenta.FullKey = cadenaHija;
