@@ -333,6 +333,7 @@ namespace Opus.Control.AdministradorReportes.Reportes {
 			        this.IncluirMatrices,
 			        this.IncluirFletes,
 			        this.IncluirSubcontratos,
+			        this.Ordenarpor,
 			        this.CombinarDatosOrdenados} );
 	        this.Version = "13.2";
 	        this.Controls.SetChildIndex( this.PieDeFamilia, 0 );
