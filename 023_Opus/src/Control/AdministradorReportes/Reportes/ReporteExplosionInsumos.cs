@@ -62,6 +62,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
 
             // Orden is cast straight to the enum, so a null or wrongly typed parameter value
             // throws here.
+            Detalle.SortFields.Clear();
             if ((ERRecursosOrden)Orden.Value == ERRecursosOrden.PorClave)
             {
                 Detalle.SortFields.AddRange(new GroupField[]
@@ -97,6 +98,14 @@ namespace Opus.Control.AdministradorReportes.Reportes
                 var groupFields = EncabezadoDeAgrupacion.GroupFields;
                 groupFields.Clear();
                 groupFields.Add(new GroupField(campoAgrupacion));
+                if (!this.Report.Bands.Contains(this.EncabezadoDeAgrupacion))
+                {
+                    this.Report.Bands.Add(this.EncabezadoDeAgrupacion);
+                }
+                if (!this.Report.Bands.Contains(this.PieDeAgrupacion))
+                {
+                    this.Report.Bands.Add(this.PieDeAgrupacion);
+                }
             }
             else
             {
@@ -305,7 +314,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
             this.IncluirMatrices.Description = "Incluir matrices";
             this.IncluirMatrices.Name = "IncluirMatrices";
             this.IncluirMatrices.Type = typeof(bool);
-            this.IncluirMatrices.ValueInfo = "0";
+            this.IncluirMatrices.ValueInfo = "False";
             // 
             // NombreAgrupador
             // 
