@@ -86,13 +86,13 @@ namespace Opus.Control.AdministradorReportes.Reportes
                 bool todos = Convert.ToBoolean(Parameters["ImprimirTodo"].Value);
                 if (!todos)
                 {
-                    // The indexer is checked for null but Value is not, so an unselected lookup
-                    // must still hold a value for ToString to succeed.
-                    string claveDesde = Parameters["ClaveDesde"] != null ? Parameters["ClaveDesde"].Value.ToString() : string.Empty;
-                    string claveHasta = Parameters["ClaveHasta"] != null ? Parameters["ClaveHasta"].Value.ToString() : string.Empty;
+                    // A missing parameter or an unselected lookup (null Value) yields an empty code.
+                    string claveDesde = Parameters["ClaveDesde"] != null ? Convert.ToString(Parameters["ClaveDesde"].Value) : string.Empty;
+                    string claveHasta = Parameters["ClaveHasta"] != null ? Convert.ToString(Parameters["ClaveHasta"].Value) : string.Empty;
                     // The range is inclusive at both ends and uses culture-sensitive string
-                    // comparison, so "A10" falls between "A1" and "A2" rather than after "A9".
-                    recursos = recursos.Where(r => r.Clave.CompareTo(claveDesde) >= 0 && r.Clave.CompareTo(claveHasta) <= 0).ToList();
+                    // comparison, so "A10" falls between "A1" and "A2" rather than after "A9". An
+                    // empty code leaves that end of the range open.
+                    recursos = recursos.Where(r => (string.IsNullOrEmpty(claveDesde) || r.Clave.CompareTo(claveDesde) >= 0) && (string.IsNullOrEmpty(claveHasta) || r.Clave.CompareTo(claveHasta) <= 0)).ToList();
                 }
 
                 datos.Recurso = recursos;
