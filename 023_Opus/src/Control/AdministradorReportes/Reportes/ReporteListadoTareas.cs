@@ -70,15 +70,15 @@ namespace Opus.Control.AdministradorReportes.Reportes
                 // compared as plain strings, so "10" sorts before "2".
                 if (!Convert.ToBoolean(Parameters["ImprimirTodo"].Value))
                 {
-                    // A missing parameter falls back to the first WBS code; First() throws if no
-                    // concept rows remain.
-                    string claveInicial = Parameters["ClaveDesde"] != null ? Parameters["ClaveDesde"].Value.ToString() :
-                               listaTareas.First().WBS;
+                    // A missing or empty parameter falls back to the first WBS code (none when no
+                    // concept rows remain, and then nothing is compared).
+                    string claveInicial = Parameters["ClaveDesde"] != null && !string.IsNullOrEmpty(Convert.ToString(Parameters["ClaveDesde"].Value)) ? Parameters["ClaveDesde"].Value.ToString() :
+                               listaTareas.FirstOrDefault()?.WBS;
 
-                    // A missing parameter falls back to the last WBS code; Last() throws if no
-                    // concept rows remain.
-                    string claveFinal = Parameters["ClaveHasta"] != null ? Parameters["ClaveHasta"].Value.ToString() :
-                     listaTareas.Last().WBS;
+                    // A missing or empty parameter falls back to the last WBS code (none when no
+                    // concept rows remain).
+                    string claveFinal = Parameters["ClaveHasta"] != null && !string.IsNullOrEmpty(Convert.ToString(Parameters["ClaveHasta"].Value)) ? Parameters["ClaveHasta"].Value.ToString() :
+                     listaTareas.LastOrDefault()?.WBS;
 
                     listaTareas = listaTareas.Where(r => claveInicial.CompareTo(r.WBS) <= 0 &&
                         (claveFinal).CompareTo(r.WBS) >= 0 && r.Tipo == TipoRenglon.Concepto).OrderBy(r => r.WBS).ToList();
