@@ -186,9 +186,10 @@ namespace Opus.Control.AdministradorReportes.Reportes
 
             using (var contex = ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
             {
-                // The range is inclusive on both ends and is compared against FechaFin only.
+                // The range is inclusive on both ends, the end covering the whole day, and is
+                // compared against FechaFin only.
                 var estimacionesPorPagar = contex.CreateCriteria(typeof(EstimacionPorPagar))
-                    .Add(Restrictions.And(Restrictions.Ge("FechaFin", fechaDesde), Restrictions.Le("FechaFin", fechaHasta)))
+                    .Add(Restrictions.And(Restrictions.Ge("FechaFin", fechaDesde), Restrictions.Lt("FechaFin", fechaHasta.Date.AddDays(1))))
                     .List<EstimacionPorPagar>();
 
                 return estimacionesPorPagar;

@@ -112,9 +112,9 @@ namespace Opus.Control.AdministradorReportes.Reportes
                     // orders starting today are listed.
                     DateTime FechaDesde = Parameters["FechaDesde"] != null ? Convert.ToDateTime(Parameters["FechaDesde"].Value) : DateTime.Today;
                     DateTime FechaHasta = Parameters["FechaHasta"] != null ? Convert.ToDateTime(Parameters["FechaHasta"].Value) : DateTime.Today;
-                    // Both bounds are inclusive on FechaInicio. A bound with a time part of
-                    // midnight leaves out later times on that day.
-                    criteria.Add(Restrictions.And(Restrictions.Ge("FechaInicio", FechaDesde), Restrictions.Le("FechaInicio", FechaHasta)));
+                    // Both bounds are inclusive on FechaInicio; the end bound covers the whole
+                    // day, including later times on that day.
+                    criteria.Add(Restrictions.And(Restrictions.Ge("FechaInicio", FechaDesde), Restrictions.Lt("FechaInicio", FechaHasta.Date.AddDays(1))));
                 }
                 ordenes = criteria.List<OrdenDeTrabajo>();
             }
@@ -268,7 +268,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
         private void Reporte_DataSourceRowChanged(object sender, DataSourceRowEventArgs e)
         {
             // With no documents there is no row to index, so the movements list is left untouched.
-            if (datosReporte.Documento.Count == 0)
+            if (datosReporte.Documento == null || datosReporte.Documento.Count == 0)
             {
                 return;
             }
@@ -345,8 +345,9 @@ namespace Opus.Control.AdministradorReportes.Reportes
 
                     DateTime FechaDesde = Parameters["FechaDesde"] != null ? Convert.ToDateTime(Parameters["FechaDesde"].Value) : DateTime.Today;
                     DateTime FechaHasta = Parameters["FechaHasta"] != null ? Convert.ToDateTime(Parameters["FechaHasta"].Value) : DateTime.Today;
-                    // Both bounds are inclusive on Fecha. A missing bound falls back to today.
-                    criteria.Add(Restrictions.And(Restrictions.Ge("Fecha", FechaDesde), Restrictions.Le("Fecha", FechaHasta)));
+                    // Both bounds are inclusive on Fecha; the end bound covers the whole day. A
+                    // missing bound falls back to today.
+                    criteria.Add(Restrictions.And(Restrictions.Ge("Fecha", FechaDesde), Restrictions.Lt("Fecha", FechaHasta.Date.AddDays(1))));
                 }
                 lista = criteria.List<DocumentoDeBodega>();
             }

@@ -63,12 +63,11 @@ namespace Opus.Control.AdministradorReportes.Reportes {
 			        // at midnight.
 			        DateTime fechaDesde = (this.Parameters["FechaDesde"] != null) ? Convert.ToDateTime(this.Parameters["FechaDesde"].Value) : DateTime.Today;
 			        DateTime fechaHasta = (this.Parameters["FechaHasta"] != null) ? Convert.ToDateTime(this.Parameters["FechaHasta"].Value) : DateTime.Today;
-                    // Both bounds are inclusive. If Fecha carries a time of day, a payment later
-                    // on the FechaHasta day compares greater than that date at midnight and is
-                    // left out.
+                    // Both bounds are inclusive; the end bound covers the whole FechaHasta day,
+                    // including payments later on that day.
                     criteria.Add(Restrictions.And(
                         Restrictions.Ge("Fecha", fechaDesde),
-                        Restrictions.Le("Fecha", fechaHasta)
+                        Restrictions.Lt("Fecha", fechaHasta.Date.AddDays(1))
                     ));
                 }
 

@@ -90,7 +90,7 @@ namespace Opus.Control.AdministradorReportes.Reportes {
                     criterio.Add(
                         Restrictions.And(
                             Restrictions.Ge("Fecha", fechaDesde),
-                            Restrictions.Le("Fecha", fechaHasta))
+                            Restrictions.Lt("Fecha", fechaHasta.Date.AddDays(1)))
                     );
                 }
                 lista = criterio.List<Requisicion>();
