@@ -100,6 +100,8 @@ namespace Opus.Control.AdministradorReportes.Reportes
 
                 IList<Contrato> listaContratos = new List<Contrato>();
 
+                diccionario.Clear();
+
                 foreach ( var orden in ordenes.ToList() )
                 {
                     var contrato = orden.Contrato;
@@ -116,9 +118,8 @@ namespace Opus.Control.AdministradorReportes.Reportes
                                 listaContratos.Add(contrato);
                             }
 
-                            // Dictionary.Add throws on a repeated key, so a second call with
-                            // filtrar true on the same instance fails on the first order already
-                            // stored.
+                            // Dictionary.Add throws on a repeated key; the dictionary is emptied
+                            // at the start of each call, so every order is stored once.
                             diccionario.Add(orden, contrato);
                         }
                     }
