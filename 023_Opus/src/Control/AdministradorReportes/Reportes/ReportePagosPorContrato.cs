@@ -73,8 +73,8 @@ namespace Opus.Control.AdministradorReportes.Reportes
 		IList<Contrato> GetContratos(IList<Pago> pagos)
 		{
 			var imprimirTodo = Convert.ToBoolean(Parameters["ImprimirTodo"].Value);
-			var claveDesde = Parameters["ClaveDesde"] != null ? Parameters["ClaveDesde"].Value.ToString() : String.Empty;
-			var claveHasta = Parameters["ClaveHasta"] != null ? Parameters["ClaveHasta"].Value.ToString() : String.Empty;
+			var claveDesde = Parameters["ClaveDesde"] != null ? Convert.ToString(Parameters["ClaveDesde"].Value) : String.Empty;
+			var claveHasta = Parameters["ClaveHasta"] != null ? Convert.ToString(Parameters["ClaveHasta"].Value) : String.Empty;
 			System.Collections.Generic.List<Contrato> contratos = new List<Contrato>();
 			pagos.ToList().ForEach(p => 
 			{
@@ -83,8 +83,8 @@ namespace Opus.Control.AdministradorReportes.Reportes
 				{
 					// Keys compare with string CompareTo, so the range is inclusive on both ends
 					// and ordered by text, not by number: with ClaveDesde "2" and ClaveHasta "3",
-					// key "10" falls outside.
-					var flag = contrato.Clave.CompareTo(claveDesde) >= 0 && contrato.Clave.CompareTo(claveHasta) <= 0 ? true : false;
+					// key "10" falls outside. A blank key leaves that end of the range open.
+					var flag = (string.IsNullOrEmpty(claveDesde) || contrato.Clave.CompareTo(claveDesde) >= 0) && (string.IsNullOrEmpty(claveHasta) || contrato.Clave.CompareTo(claveHasta) <= 0) ? true : false;
 					if (imprimirTodo || flag)
 					{
 						// Contracts are matched by Id rather than by reference, since payments can
