@@ -299,7 +299,7 @@ namespace Opus.Control.AdministradorReportes.Reportes
 			// 
 			this.Escala.Description = "Escala";
 			this.Escala.Name = "Escala";
-			this.Escala.Type = typeof(int);
+			this.Escala.Type = typeof(Periodicidad);
 			this.Escala.ValueInfo = "Mensual";
 			// 
 			// FechaInicial
