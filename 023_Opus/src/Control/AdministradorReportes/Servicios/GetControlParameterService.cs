@@ -68,7 +68,7 @@ namespace Opus.Control.AdministradorReportes.Servicios
             }
             // Re-applies the stored value each time the popup opens, so the checkboxes match the
             // current text.
-            SetSeleccionados(gridView, (string)editor.EditValue);
+            SetSeleccionados(gridView, (string)editor.EditValue ?? string.Empty);
         }
 
         private void GridLookUpEdit_EditValueChanged(object sender, EventArgs e)
@@ -83,9 +83,8 @@ namespace Opus.Control.AdministradorReportes.Servicios
                 editor.ShowPopup();
             }
 
-            // Throws if EditValue is null, since the cast yields null and Split is then called on
-            // it.
-            SetSeleccionados(gridView, (string)editor.EditValue);
+            // A null EditValue selects nothing, like an empty one.
+            SetSeleccionados(gridView, (string)editor.EditValue ?? string.Empty);
 
             gridView.SelectionChanged += GridView_SelectionChanged;
         }
