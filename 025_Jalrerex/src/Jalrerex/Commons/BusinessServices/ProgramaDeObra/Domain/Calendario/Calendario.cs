@@ -102,14 +102,24 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario
         public virtual bool EsDiaLaborable(DateTime fecha)
         {
             TimeSpan horas = new TimeSpan();
+            var enRango = false;
 
             foreach (var rango in RangosDeFechas)
             {
                 // Every matching range overwrites the total, so when ranges overlap, the last one
-                // enumerated decides. If no range holds the date, the result is false, whatever
-                // the weekday schedules say.
+                // enumerated decides. If no range holds the date, the weekday schedule or the
+                // default hours decide.
                 if (FechaEstaEnRango(rango, fecha))
+                {
                     horas = ObtenerTotalHorasTrabajables(rango.HorariosDeTrabajo);
+                    enRango = true;
+                }
+            }
+
+            if (!enRango)
+            {
+                var dia = ObtenerDiaDeLaSemana(fecha.DayOfWeek);
+                horas = dia != null ? ObtenerTotalHorasTrabajables(dia.HorariosDeTrabajo) : HorasTrabajables;
             }
            
             if (horas == TimeSpan.Zero)
