@@ -98,6 +98,7 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services
             if (insumos.Count > 1)
             {
                 msj = string.Format(PresentationMessage.IMPORTADOR_TRABAJOATIEMPO_DEMASIADOS_RECURSOS_RENDIMIENTO, clave, renglon.RenglonPadre.ClaveDeRenglon);
+                return;
             }
             else
             {
@@ -221,7 +222,7 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services
                 IList<DateTime> fechas = new List<DateTime>();
                 // A programmed row starts at the latest of: the requested date, the start implied
                 // by its predecesor links, and the link-implied start of its own group or of its
-                // parent group.
+                // parent group, including their ancestor groups.
                 if (renglon.TipoRenglonPrograma == TipoRenglonPrograma.Agrupador)
                     fechas = ObtieneFechasPorVinculosDeAgrupador(renglon);
                 else if (renglon.RenglonPadre != null)
@@ -429,7 +430,7 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services
             decimal unidadesEjecutorasAsignadas = value;
             renglon.UEjecutoras = unidadesEjecutorasAsignadas;
 
-            if (renglon.ProgramaSegunRendimiento == true)
+            if (renglon.ProgramaSegunRendimiento == true && unidadesEjecutorasAsignadas != 0)
             {
                 // The end is recomputed from the new unit count. Units are not back-calculated
                 // again, because that would overwrite the value just set.
@@ -750,13 +751,12 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services
                     // group, so their working-time offset from the group start is kept.
                     var fechaPosible = work == 0 ? nuevaFechaInicioOrigen : ObtieneFechaInicioSiguiente(renglonHijo.FechaInicio, deslizamiento);
                     double workPosible = schedule.GetWork(nuevaFechaInicioOrigen, fechaPosible);
-                    // This adjusts the candidate by the working-hour difference, treated as days,
-                    // until its work offset from the new group start matches the old offset to 4
-                    // decimals. The loop only ends when the calendar allows that match.
-                    while (Math.Round(workPosible, 4) != Math.Round(work, 4))
+                    // When the candidate's work offset from the new group start differs from the
+                    // old offset to 4 decimals, the candidate is placed at the old work offset
+                    // from the new group start.
+                    if (Math.Round(workPosible, 4) != Math.Round(work, 4))
                     {
-                        fechaPosible = fechaPosible.AddDays(workPosible - work);
-                        workPosible = schedule.GetWork(nuevaFechaInicioOrigen, fechaPosible);
+                        fechaPosible = schedule.GetFinish(nuevaFechaInicioOrigen, work);
                     }
 
                     if (renglonHijo.TipoRenglonPrograma == TipoRenglonPrograma.Agrupador)
@@ -795,12 +795,13 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services
         private IList<DateTime> ObtieneFechasPorVinculosDeAgrupador(TProgramable renglonAgrupador)
 
         {
-            // Only this group's own predecessors are collected.
+            // This group's predecessors and those of its ancestor groups are collected.
             IList<DateTime> fechas = new List<DateTime>();
             if (renglonAgrupador.VinculosPredecesoras.Count() > 0)
                 fechas.Add(AjustaFechaInicioPorVinculosPredecesores(renglonAgrupador.VinculosPredecesoras.ToList()));
             if (renglonAgrupador.RenglonPadre != null)
-                ObtieneFechasPorVinculosDeAgrupador(renglonAgrupador.RenglonPadre);
+                foreach (var fechaPadre in ObtieneFechasPorVinculosDeAgrupador(renglonAgrupador.RenglonPadre))
+                    fechas.Add(fechaPadre);
 
             return fechas;
         }
@@ -1120,10 +1121,10 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services
             renglon.EstaProgramada = false;
             renglon.DiasCalendario = 0;
             renglon.DiasTrabajables = 0;
-            // The interruption and distribution collections become null, not empty. Code that
-            // enumerates them needs them re-created first.
-            renglon.Interrupciones = null;
-            renglon.InterrupcionesFechas = null;
+            // The interruption collections become empty and the distribution collections become
+            // null. Code that enumerates the distributions needs them re-created first.
+            renglon.Interrupciones = new Dictionary<double, double>();
+            renglon.InterrupcionesFechas = new Dictionary<DateTime, DateTime>();
             renglon.CantidadesPorDia = null;
             renglon.DistribucionSemanal = null;
             renglon.DistribucionQuincenal = null;
@@ -1979,7 +1980,7 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services
         internal void RebuildInterruptionDates(TProgramable renglon)
         {
             // The method uses InterrupcionesFechas and Interrupciones without null checks. After
-            // ReiniciaRenglon both are null, so this needs them to be set again first.
+            // ReiniciaRenglon both are empty, not null.
             renglon.InterrupcionesFechas.Clear();
             foreach (var i in renglon.Interrupciones)
             {
