@@ -428,12 +428,15 @@ namespace Opus.BusinessComponents.Services.ProgramaDeObra.Services
                     // Nudges the child's start by half days until the working hours between the
                     // group start and the child start equal what they were before the move, so
                     // each child keeps its working offset from the group even when the day shift
-                    // lands on non-working days. The loop only ends when the two work totals match
-                    // exactly.
+                    // lands on non-working days. The loop ends when the two work totals match
+                    // exactly or when a half-day step crosses past the original total.
                     while (!Equals(trabajoHijoNuevo, trabajoHijoOriginal))
                     {
-                        fechaDeInicio = trabajoHijoNuevo < trabajoHijoOriginal ? fechaDeInicio.AddDays(.5) : fechaDeInicio.AddDays(-.5);
+                        var haciaAdelante = trabajoHijoNuevo < trabajoHijoOriginal;
+                        fechaDeInicio = haciaAdelante ? fechaDeInicio.AddDays(.5) : fechaDeInicio.AddDays(-.5);
                         trabajoHijoNuevo = schedule.GetWork(fechaInicioPropuestaEnDiaLaborable, fechaDeInicio);
+                        if (haciaAdelante != (trabajoHijoNuevo < trabajoHijoOriginal))
+                            break;
                     }   
                     if (renglon.TipoRenglonPrograma == TipoRenglonPrograma.Agrupador)
                         MueveAgrupador(renglon, fechaDeInicio, tipoMovimiento);
@@ -453,10 +456,9 @@ namespace Opus.BusinessComponents.Services.ProgramaDeObra.Services
             var fechasDeInicio = new List<DateTime>();
             if (renglonAgrupador.VinculosPredecesoras.Count > 0)
                 fechasDeInicio.Add(AjustaFechaInicioPorVinculosPredecesores(renglonAgrupador.VinculosPredecesoras.ToList()));
-            // The result of the recursive call is discarded, so only the links of this group
-            // itself are collected, not those of groups further up.
+            // The dates demanded by the links of groups further up are collected as well.
             if (renglonAgrupador.RenglonPadre != null)
-                FechaDeInicioPorRestriccionDeVinculosEnAgrupadores(renglonAgrupador.RenglonPadre);
+                fechasDeInicio.AddRange(FechaDeInicioPorRestriccionDeVinculosEnAgrupadores(renglonAgrupador.RenglonPadre));
             return fechasDeInicio;
         }
 
@@ -683,8 +685,8 @@ namespace Opus.BusinessComponents.Services.ProgramaDeObra.Services
             renglon.EstaProgramada = false;
             renglon.DiasCalendario = 0.0m;
             renglon.DiasTrabajables = 0.0m;
-            renglon.Interrupciones = null;
-            renglon.InterrupcionesFechas = null;
+            renglon.Interrupciones = new Dictionary<double, double>();
+            renglon.InterrupcionesFechas = new Dictionary<DateTime, DateTime>();
             renglon.CantidadesPorDia = null;
             renglon.DistribucionSemanal = null;
             renglon.DistribucionQuincenal = null;
