@@ -306,9 +306,8 @@ namespace Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services
         /// <param name="compensar"></param>
         private void ActualizaDistribucionEnUnPeriodo(TProgramable renglon, DateTime diaInicio, DateTime diaFin, decimal cantidadDistribuir,bool compensar)
         {
-            // The per-day loop keeps the time of day of diaInicio, so these removals only hit keys
-            // when diaInicio falls at midnight.
-            for (var i = diaInicio; i <= diaFin; i = i.AddDays(1)) renglon.CantidadesPorDia.Remove(i);
+            // The per-day loop walks whole dates, so every day of the period is removed.
+            for (var i = diaInicio.Date; i <= diaFin.Date; i = i.AddDays(1)) renglon.CantidadesPorDia.Remove(i);
            
             DistribuyeUnPeriodo(renglon, diaInicio, diaFin,cantidadDistribuir,compensar);
         }
