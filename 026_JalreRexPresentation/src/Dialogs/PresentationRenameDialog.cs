@@ -50,15 +50,13 @@ namespace JalreRex.Presentation.Dialogs
         }
 
         /// <summary>
-        /// Runs when focus leaves the box, including when Accept is clicked. An empty box sets
-        /// DialogResult to None, which keeps the window open; any other text sets OK. The check is
+        /// Runs when focus leaves the box, including when Accept is clicked. An empty box cancels
+        /// validation, which keeps focus in the box and the window open. The check is
         /// on the untrimmed text, so spaces alone pass.
         /// </summary>
         private void TextEditNombreValidating(object sender, CancelEventArgs e)
         {
-            DialogResult = String.IsNullOrEmpty(textEditNombre.Text) 
-                ? DialogResult.None 
-                : DialogResult.OK;
+            e.Cancel = String.IsNullOrEmpty(textEditNombre.Text);
         }
 
         /// <summary>
@@ -116,6 +114,7 @@ namespace JalreRex.Presentation.Dialogs
             // 
             this.buttonCancelar.Appearance.BackColor = System.Drawing.Color.White;
             this.buttonCancelar.Appearance.Options.UseBackColor = true;
+            this.buttonCancelar.CausesValidation = false;
             this.buttonCancelar.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.buttonCancelar.Location = new System.Drawing.Point(408, 60);
             this.buttonCancelar.Name = "buttonCancelar";
