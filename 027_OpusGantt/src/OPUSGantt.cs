@@ -840,7 +840,7 @@ namespace Opus.Gantt
 				// time part has no second element.
 				string[] fechaHora = treeList.FocusedNode.GetValue(ConstantesOpusGantt.Field.START_FECHA).ToString().Split(' ');
 				posicionEnNodo.fecha = fechaHora[0];
-				posicionEnNodo.hora = fechaHora[1];
+				posicionEnNodo.hora = fechaHora.Length > 1 ? fechaHora[1] : "";
 				TreeListNode node = treeList.GetNodeByVisibleIndex(hitInfo.RowInfo.Index);
 				posicionEnNodo.indiceNodo = node.Id;
 
@@ -1176,8 +1176,8 @@ namespace Opus.Gantt
 										// escalaMayorIndexSeleccionada is only set when
 										// appointmentInfo.Color is not transparent, so the step
 										// here can use the value left from an earlier row or call;
-										// at index 0 it is zero and the loop cannot advance.
-										posicionInicial += 192 * escalaMayorIndexSeleccionada;
+										// at index 0 the step would be zero, so marking ends there.
+										posicionInicial = escalaMayorIndexSeleccionada > 0 ? posicionInicial + 192 * escalaMayorIndexSeleccionada : posicionFinal + 1;
 										break;
 								}
 							}
