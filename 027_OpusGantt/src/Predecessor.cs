@@ -23,27 +23,27 @@ namespace Opus.Gantt
         public virtual int Index
         {
             get { return this.index; }
-            // These setters never call OnPropertyChanged, so bound views are not told of edits
+            // These setters call OnPropertyChanged, so bound views are told of edits
             // made through them.
-            set { this.index = value; }
+            set { this.index = value; this.OnPropertyChanged("Index"); }
         }
 
         public virtual DependencyType DependencyType
         {
             get { return this.dependencyType; }
-            set { this.dependencyType = value; }
+            set { this.dependencyType = value; this.OnPropertyChanged("DependencyType"); }
         }
 
         public virtual double Lag
         {
             get { return this.lag; }
-            set { this.lag = value; }
+            set { this.lag = value; this.OnPropertyChanged("Lag"); }
         }
 
         public virtual Pen Pen
         {
             get { return this.pen; }
-            set { this.pen = value; }
+            set { this.pen = value; this.OnPropertyChanged("Pen"); }
         }
 
         int index;

@@ -26,8 +26,8 @@ namespace Opus.Gantt
         }
 
         /// <summary>
-        /// Adding an existing task number updates that link in place instead of adding a duplicate,
-        /// so no ListChanged is raised for it.
+        /// Adding an existing task number updates that link in place instead of adding a duplicate;
+        /// each property it sets on the link raises an ItemChanged ListChanged.
         /// </summary>
         public virtual void Add(int index, DependencyType dependencyType, double lag, Pen pen)
         {
