@@ -41,6 +41,13 @@ namespace Opus.Gantt.ResourceLoad
         }
 
         /// <summary>
+        /// The paints of the scale area and the scale header, which the attached panels forward to
+        /// their PostPaint.
+        /// </summary>
+        internal event PaintEventHandler ResourceLoadScaleAreaPaint;
+        internal event PaintEventHandler ResourceLoadScaleHeaderPaint;
+
+        /// <summary>
         /// The percent value at height y of the given scale part: the maximum at its top edge,
         /// the minimum at its bottom edge.
         /// </summary>

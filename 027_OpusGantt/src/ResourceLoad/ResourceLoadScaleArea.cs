@@ -37,7 +37,13 @@ namespace Opus.Gantt.ResourceLoad {
         /// </summary>
         internal ResourceLoadChartView InternalResourceLoadChartView {
             get { return resourceLoadChartView; }
-            set { resourceLoadChartView = value; }
+            set {
+                if(resourceLoadChartView != null)
+                    resourceLoadChartView.ResourceLoadScaleAreaPaint -= ResourceLoadChartView_ResourceLoadScaleAreaPaint;
+                resourceLoadChartView = value;
+                if(resourceLoadChartView != null)
+                    resourceLoadChartView.ResourceLoadScaleAreaPaint += ResourceLoadChartView_ResourceLoadScaleAreaPaint;
+            }
         }
 
         /// <summary>

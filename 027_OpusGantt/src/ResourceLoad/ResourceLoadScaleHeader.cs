@@ -35,7 +35,13 @@ namespace Opus.Gantt.ResourceLoad {
         /// </summary>
         internal ResourceLoadChartView InternalResourceLoadChartView {
             get { return resourceLoadChartView; }
-            set { resourceLoadChartView = value; }
+            set {
+                if(resourceLoadChartView != null)
+                    resourceLoadChartView.ResourceLoadScaleHeaderPaint -= ResourceLoadChartView_ResourceLoadScaleHeaderPaint;
+                resourceLoadChartView = value;
+                if(resourceLoadChartView != null)
+                    resourceLoadChartView.ResourceLoadScaleHeaderPaint += ResourceLoadChartView_ResourceLoadScaleHeaderPaint;
+            }
         }
 
         /// <summary>
