@@ -87,8 +87,8 @@ namespace Opus.Gantt
 		{
 			this.ganttChartView = ganttChartView;
 			this.dataObject = dataObject;
-			// Slack is read from the chart's Data rather than from this task's data item.
-			slack = Task.GetSlack(ganttChartView.Data, ganttChartView);
+			// Slack is read from this task's data item.
+			slack = Task.GetSlack(dataObject, ganttChartView);
 			lc = 0;
 			// Index is set before the parent, indent and expanded lookups because those three read
 			// by row index and not from the data item.
