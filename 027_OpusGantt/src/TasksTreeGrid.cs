@@ -244,6 +244,9 @@ namespace Opus.Gantt
 
                     treeColumn = value;
 
+                    if (value != null && value.Index >= 0)
+                        treeColumnIndex = value.Index;
+
                     refreshTreeColumn();
                 }
             }
@@ -1771,7 +1774,7 @@ namespace Opus.Gantt
 
                     clearDataSource();
 
-                    refreshTree();
+                    setDataSource();
 
                     duringRemoval = false;
 
@@ -1945,7 +1948,7 @@ namespace Opus.Gantt
             {
                 // Selection is cleared after every mouse-up at run time, not only after tree
                 // clicks.
-                SetSelectedRowCore(-1, false);
+                ClearSelection();
             }
         }
 
@@ -2775,10 +2778,10 @@ namespace Opus.Gantt
                                 else
                                     operationResult = DialogResult.Cancel;
 
-                                // Choosing Yes leaves operationResult at No, so this branch
-                                // re-expands the row. Cancel takes the else branch, which removes
+                                // Choosing Cancel sets operationResult to Cancel, so this branch
+                                // re-expands the row. Yes takes the else branch, which removes
                                 // the row from boldList and records it as expanded.
-                                if (operationResult == DialogResult.No)
+                                if (operationResult == DialogResult.Cancel)
                                 {
                                     //If data is not saved, expand row and break for loop
                                     SetIsExpanded(currentRowIndex, true);
