@@ -38,6 +38,7 @@ namespace Opus.BusinessComponents.AjusteDePrecio
                         decimal difDeUsuarioConNoAfectados = deseadoSinNoParticipantes - totalSinNoParticipantes;
                         decimal deseadoSinNoAfectadosConCambios;
                         decimal aumentoReal;
+                        decimal cantidadOriginal = recursoPrimerNivel.Cantidad;
 
                         // When the second-level adjustment reaches the target, this resource needs
                         // no third-level iterations and no record of its own.
@@ -71,7 +72,7 @@ namespace Opus.BusinessComponents.AjusteDePrecio
                             else
                                 break;
                         }
-                        datosDeAjuste.Add(CreaDatosDeAjusteCantidad(recursoPrimerNivel, recursoPrimerNivel.Cantidad));
+                        datosDeAjuste.Add(CreaDatosDeAjusteCantidad(recursoPrimerNivel, cantidadOriginal));
                     }
                 }
 
@@ -169,6 +170,8 @@ namespace Opus.BusinessComponents.AjusteDePrecio
                 {
                     divisor = Math.Round(TotalNoParticipantes(recursoPrimerNivel.MatrizDeRecursos.Recursos.First(), tipos,
                         TipoDeRenglon.Compuesto), 2);
+                    if (divisor == 0m)
+                        divisor = .00001m;
                 }
                 else
                     break;
