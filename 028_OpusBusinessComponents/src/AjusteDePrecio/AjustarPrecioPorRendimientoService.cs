@@ -34,10 +34,12 @@ namespace Opus.BusinessComponents.AjusteDePrecio
                         p1 => p1.EsTipoRecursoAAjustar && recursosConRendimiento.Contains(p1.Recurso.TipoRecurso)).
                         Select(p2 => p2.Total).Sum();
 
-                // Dividing by 1 when nothing qualifies avoids a division by zero. The yield
-                // expression below still divides by costoTotalValidos.
+                // Dividing by 1 when nothing qualifies avoids a division by zero. A line item whose
+                // qualifying cost is zero is skipped, as the yield expression below divides by it.
                 decimal factorCorrecion =
                     parametrosAjuste.DescuentoDeseado / (costoTotalValidos == 0 ? 1 : costoTotalValidos);
+                if (costoTotalValidos == 0)
+                    continue;
 
                 List<RecursoComponente> recursosTipoRecurso =
                     renglonDePresupuesto.MatrizDeRecurso.Recursos.Where(
@@ -48,14 +50,14 @@ namespace Opus.BusinessComponents.AjusteDePrecio
                 {
                     if (!EstaEnTipos(tipoRecurso.Recurso.TipoRecurso, tipos, tipoDeRenglon, marcaAjuste))
                         continue;
-                    // The break means only the first qualifying resource sets the factor for each
-                    // participating resource.
+                    // The break means the inner loop runs once; each participating resource
+                    // uses its own total.
                     foreach (RecursoComponente recurso in recursosTipoRecurso)
                     {
-                        datosDeAjusteRendimiento.Add(CreaDatosDeAjusteRendimiento(renglonDePresupuesto,((costoTotalValidos - ((recurso.Total * factorCorrecion)) / costoTotalValidos) * tipoRecurso.Rendimiento)));
-                        // New yield = (C − T·f / C) · R, using the operator precedence as written.
-                        // Example: C=100, T=50, f=0.1, R=2 gives (100 − 0.05)·2 = 199.9.
-                        tipoRecurso.Rendimiento = ((costoTotalValidos - ((recurso.Total * factorCorrecion)) / costoTotalValidos) * tipoRecurso.Rendimiento);
+                        datosDeAjusteRendimiento.Add(CreaDatosDeAjusteRendimiento(renglonDePresupuesto,(((costoTotalValidos - (tipoRecurso.Total * factorCorrecion)) / costoTotalValidos) * tipoRecurso.Rendimiento)));
+                        // New yield = ((C − T·f) / C) · R.
+                        // Example: C=100, T=50, f=0.1, R=2 gives ((100 − 5) / 100)·2 = 1.9.
+                        tipoRecurso.Rendimiento = (((costoTotalValidos - (tipoRecurso.Total * factorCorrecion)) / costoTotalValidos) * tipoRecurso.Rendimiento);
                         break;
                     }
                 }
