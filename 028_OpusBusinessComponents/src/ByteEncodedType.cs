@@ -23,11 +23,13 @@ namespace Opus.BusinessComponents
         }
 
         /// <summary>
-        /// No copy is made, so NHibernate's dirty check compares the entity's value with itself and
-        /// misses changes made inside the collection.
+        /// A T value is copied by serializing and deserializing it, so NHibernate's dirty check
+        /// compares the entity's value with a separate snapshot. Other values are returned as is.
         /// </summary>
         public object DeepCopy(object value)
         {
+            if (value is T)
+                return ToDictionary(ToByte((T)value));
             return value;
         }
 
@@ -53,8 +55,9 @@ namespace Opus.BusinessComponents
         }
 
         /// <summary>
-        /// Two nulls count as equal; a null against a value does not. Anything else relies on the
-        /// runtime type's Equals, which for dictionaries and sets compares references.
+        /// Two nulls count as equal; a null against a value does not. Two T values are equal when
+        /// they serialize to the same bytes, so the copy DeepCopy keeps matches an unchanged value.
+        /// Anything else relies on the runtime type's Equals.
         /// </summary>
         public bool Equals(object x, object y)
         {
@@ -62,6 +65,8 @@ namespace Opus.BusinessComponents
                 return true;
             if (x == null || y == null)
                 return false;
+            if (x is T && y is T)
+                return System.Linq.Enumerable.SequenceEqual(ToByte((T)x), ToByte((T)y));
 
             return x.Equals(y);
         }
