@@ -49,10 +49,10 @@ namespace Opus.BusinessComponents.Repositories
         public IList<T> ObtenerUnidadesDeTrabajo<T>(Calendario calendario)
         {
             var hours = calendario.GetHorasDeTrabajo();
-            var result = hours["Horas"] as IList<object>;
+            var result = hours["Horas"] as System.Collections.IList;
 
-            // A list that is not an IList<T> makes this cast throw.
-            return (IList<T>)result ?? new List<T>();
+            // A list whose elements are not all of type T makes this cast throw.
+            return result == null ? new List<T>() : (result as IList<T> ?? result.Cast<T>().ToList());
         }
 
         /// <summary>
