@@ -57,7 +57,7 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos {
         protected void ExplotarRecurso(IRecursoExplosionable recurso) {
             // Components are matched by the parent's integer id, which is why RecursoOid goes
             // through ToInt first.
-            var componentesDelRecurso = Componentes.Where(c => c.RecursoPadreOid == recurso.RecursoOid.ToInt());
+            var componentesDelRecurso = Componentes.Where(c => c.RecursoPadreOid == recurso.RecursoOid.ToInt()).ToList();
             foreach (var componente in componentesDelRecurso) {
                 // First() throws if a component points to a child that is not in RecursosHijos,
                 // which aborts the whole run.
@@ -106,7 +106,7 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos {
             Where(c => c is DetalleExplosionRecurso).
             Where(c => c.Asignacion.Carga.RecursoId == recursoHijo.RecursoOid.ToInt() &&
                        Math.Abs(c.Cantidad - decInfo.Redondear(cantidadDetalle * rendimiento * recursoPadre.TandaDesde, TipoDeCalculo.Estimacion)) < 8 &&
-                       Math.Abs(((DetalleExplosionRecurso)c).Cantidad - cantidadDetalleExplo) < 8 &&
+                       Math.Abs(((DetalleExplosionRecurso)c).CantidadExplosion - cantidadDetalleExplo) < 8 &&
                        ((DetalleExplosionRecurso)c).PorcentajeCantidadExplosion == 0).
             FirstOrDefault();
 
@@ -138,15 +138,14 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos {
         public void AcumulaComponentePorcentajeEnExplosion(IRecursoExplosionable recursoPadre, IRecursoExplosionable recursoHijo,
                                                            decimal cantidadDetalle, decimal cantidadDetalleExplo,
                                                            decimal rendimiento, CalculosDecimalesInfo decInfo, GeneradorDeIdentidades genIdentity) {
-            // This uses the same tolerance match as the fixed-quantity path and still requires a
-            // zero percentage, so lines that already carry a percentage are never reused.
+            // This uses the same tolerance match as the fixed-quantity path, but against the
+            // stored percentage, so a line that already carries this percentage is reused.
             var detalle = recursoPadre.LineasDetalle.
             Where(c => c.Asignacion != null && c.Asignacion.Carga != null && c.Asignacion.Carga.TipoDeCarga != null).
             Where(c => c is DetalleExplosionRecurso).
             Where(c => c.Asignacion.Carga.RecursoId == recursoHijo.RecursoOid.ToInt() &&
                        Math.Abs(c.Cantidad - decInfo.Redondear(cantidadDetalle * rendimiento * recursoPadre.TandaDesde, TipoDeCalculo.Estimacion)) < 8 &&
-                       Math.Abs(((DetalleExplosionRecurso)c).Cantidad - cantidadDetalleExplo) < 8 &&
-                       ((DetalleExplosionRecurso)c).PorcentajeCantidadExplosion == 0).
+                       Math.Abs(((DetalleExplosionRecurso)c).PorcentajeCantidadExplosion - cantidadDetalleExplo) < 8).
             FirstOrDefault();
 
             DetalleExplosionRecurso detalleExplosion;
@@ -176,12 +175,13 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos {
 
         private void AcumulaExplosionDeComponente(IRecursoExplosionable recursoPadre,
                                                   ComponenteParaExplosion componente, IRecursoExplosionable recursoHijo) {
-            // Searches the child, not the parent, for a plain line, meaning one with neither an
+            // Searches the parent for a plain line of this child, meaning one with neither an
             // explosion quantity nor a percentage, whose quantity is within 8 of the component's.
-            var detalleExplosion = recursoHijo.LineasDetalle.
+            var detalleExplosion = recursoPadre.LineasDetalle.
                                     Where(d => d is DetalleExplosionRecurso).
                                     Select(d => d as DetalleExplosionRecurso).
-                                    Where(d => Math.Abs(d.Cantidad - componente.Cantidad) < 8 &&
+                                    Where(d => d.RecursoHijoId == recursoHijo.RecursoOid.ToInt() &&
+                                               Math.Abs(d.Cantidad - componente.Cantidad) < 8 &&
                                                d.CantidadExplosion == 0 &&
                                                d.PorcentajeCantidadExplosion == 0).
                                     FirstOrDefault();
@@ -261,7 +261,7 @@ namespace Opus.BusinessComponents.Services.ExplosionDeInsumos {
                                     Where(d => d is DetalleExplosionRecurso).
                                     Select(d => d as DetalleExplosionRecurso).
                                     Where(d => Math.Abs(d.Cantidad - decInfo.Redondear(cantidadDetalle, TipoDeCalculo.Estimacion)) < 8 &&
-                                               Math.Abs(d.Cantidad - decInfo.Redondear(cantidadDetalleExplo, TipoDeCalculo.Estimacion)) < 8 &&
+                                               Math.Abs(d.CantidadExplosion - decInfo.Redondear(cantidadDetalleExplo, TipoDeCalculo.Estimacion)) < 8 &&
                                                d.PorcentajeCantidadExplosion == 0).
                                     FirstOrDefault();
             
