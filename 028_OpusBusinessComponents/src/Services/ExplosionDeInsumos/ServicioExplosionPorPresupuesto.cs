@@ -314,7 +314,7 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
         /// <summary>
         /// Like AcumulaSuministros, but each supply is first exploded into its inputs and
         /// resources. Accumulation is keyed by the exploded insumo id. A new accumulator row is
-        /// built from the supply's base constructor, not from the exploded item.
+        /// built from the supply's base constructor and takes the exploded item's insumo.
         /// </summary>
         private void ExplotaYAcumulaSuministros<TDetalleSumiAcumulador, TDetalleSuministroSumando>(IList<TDetalleSumiAcumulador> acumSuministros,IList<TDetalleSuministroSumando> suministros)
             where TDetalleSumiAcumulador :DetalleSuministro, new()
@@ -328,6 +328,7 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
                     if (acumSuministro == null)
                     {
                         acumSuministro = DomainFactory.GetInstance<TDetalleSumiAcumulador>(ss.DetalleBaseConstructor());
+                        acumSuministro.InsumoRef = n.Insumo;
                         acumSuministros.Add(acumSuministro);
                     }
                     acumSuministro.AcumulaMontosSuministros(n); //Se actualiza volumenes de actividad, mas no volumenes de renglon//
@@ -336,10 +337,10 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
         }
 
         /// <summary>
-        /// Sets the standard unit weight of each accumulated supply from the grand total of the
-        /// chosen currency's calculated amounts. The supply's own total appears in both numerator
-        /// and denominator, so the weight is grandTotal / 100 / VolSumiStd. For example, a grand
-        /// total of 5000 and a volume of 10 give 5000 / 100 / 10 = 5.
+        /// Sets the standard unit weight of each accumulated supply from its share of the grand
+        /// total of the chosen currency's calculated amounts. The weight is the supply's percentage
+        /// of the grand total divided by VolSumiStd. For example, an own total of 500, a grand
+        /// total of 5000 and a volume of 10 give (100 * 500 / 5000) / 10 = 1.
         /// </summary>
         private void FinalizaDistribuciones<TDetalleSumiAcumulador>(IList<TDetalleSumiAcumulador> acumSuministros,
                                                                     TipoDeMonedaImportesProgramas tipoDeMoneda)
@@ -353,15 +354,15 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
                 elementosCalculo = acumSuministros.Sum(s => s.ImporteMTsCal.Total);
                 acumSuministros.ToList().ForEach(acumSuministro =>
                 {
-                    // A supply with zero volume gets a weight of 0, so the division below never
-                    // runs with a zero volume.
-                    if (acumSuministro.VolSumiStd == 0)
+                    // A supply with zero volume, or a zero grand total, gets a weight of 0, so the
+                    // division below never runs with a zero divisor.
+                    if (acumSuministro.VolSumiStd == 0 || elementosCalculo == 0)
                     {
                         acumSuministro.PsoUntTsStd = 0;
                     }
                     else
                     {
-                        acumSuministro.PsoUntTsStd = ((elementosCalculo * acumSuministro.ImporteMTsCal.Total) / (100 * acumSuministro.ImporteMTsCal.Total)) / acumSuministro.VolSumiStd;
+                        acumSuministro.PsoUntTsStd = ((100 * acumSuministro.ImporteMTsCal.Total) / elementosCalculo) / acumSuministro.VolSumiStd;
                     }
                 });
             }
@@ -370,13 +371,13 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
                 elementosCalculo = acumSuministros.Sum(s => s.ImporteUCal.Total);
                 acumSuministros.ToList().ForEach(acumSuministro =>
                 {
-                    if (acumSuministro.VolSumiStd == 0)
+                    if (acumSuministro.VolSumiStd == 0 || elementosCalculo == 0)
                     {
                         acumSuministro.PsoUntTsStd = 0;
                     }
                     else
                     {
-                        acumSuministro.PsoUntTsStd = ((elementosCalculo * acumSuministro.ImporteUCal.Total) / (100 * acumSuministro.ImporteUCal.Total)) / acumSuministro.VolSumiStd;
+                        acumSuministro.PsoUntTsStd = ((100 * acumSuministro.ImporteUCal.Total) / elementosCalculo) / acumSuministro.VolSumiStd;
                     }
                 });
             }
