@@ -45,10 +45,10 @@ namespace Opus.BusinessComponents.Services
 
         public static (IList<RenglonDePresupuesto> renglones, IList<RenglonDePresupuesto> agrupadoresDePersonalDePrimerNivel) ObtenAgrupadoresParaReporte(string projectSessionId, IList<RenglonDePresupuesto> allRenglones, int maxNivel)
         {
-            // Only saved grouping rows up to maxNivel, ordered by level so parents come before
-            // children.
+            // Only saved grouping rows up to maxNivel (any level when maxNivel is 0), ordered by
+            // level so parents come before children.
             var renglones = allRenglones
-                .Where(r => r.Agrupador && r.Nivel <= maxNivel && r.EsRenglonGuardado)
+                .Where(r => r.Agrupador && (maxNivel == 0 || r.Nivel <= maxNivel) && r.EsRenglonGuardado)
                 .OrderBy(r => r.Nivel)
                 .ToList();
 
