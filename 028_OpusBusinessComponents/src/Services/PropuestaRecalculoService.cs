@@ -313,7 +313,7 @@ namespace Opus.BusinessComponents.Services
                     renglon.NumericVariables = numericVariablesCopy;
                     renglon.OkeyVariables = okeysCopy;
                     OpusParserBuilder.Instance.LexerElements.Strings = stringsCopy;
-                    OpusParserBuilder.Instance.LexerElements.Strings.Registry = recalculoInfoCopy.Registry;
+                    OpusParserBuilder.Instance.LexerElements.Strings.Registry = recalculoInfo.Registry;
                     padreTemp.Parent().RecalculaPartidasSuperiores(recalculoInfo);
                     padreTemp.Parent().Detach();
                     continue;
