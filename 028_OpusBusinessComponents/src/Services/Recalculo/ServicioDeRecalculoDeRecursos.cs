@@ -108,8 +108,8 @@ namespace Opus.BusinessComponents.Services.Recalculo
 
                 // This loop runs only when recalcularHijos is true. Otherwise the list keeps just
                 // the requested resource. Each pass queries the next set of resources from the
-                // Oids of the current set, and it stops when the query returns null or an empty
-                // list.
+                // Oids of the current set, and it stops when the query returns null or no resource
+                // that is not already included.
                 while (recursos != null &&
                        recursos.Count > 0 && recalcularHijos)
                     {
@@ -125,6 +125,8 @@ namespace Opus.BusinessComponents.Services.Recalculo
                     recursosIncluidos.AddRange(recursos);
 
                     recursos = session.GetByExample<Recurso>(expressionBuilder.GetExpressionFromFilters());
+                    if (recursos != null)
+                        recursos = recursos.Where(r => !recursosIncluidos.Any(i => i.Oid == r.Oid)).ToList();
                     }
 
                 // The calendar is read only when the first remaining resource has a non-empty
