@@ -128,7 +128,7 @@ namespace Opus.BusinessComponents.Services
                         formulaSobrecosto.Expresion,
                         string.Join(",", variables.Select(kv => kv.Key + "=" + kv.Value).ToArray())));
 
-                return decimal.Parse(this.parser.Solve(this.expressionTrees[sobrecosto.Expresion]));
+                return decimal.Parse(this.parser.Solve(tree));
             }
             finally
             {
