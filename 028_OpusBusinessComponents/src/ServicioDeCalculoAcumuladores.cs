@@ -254,10 +254,10 @@ namespace Opus.BusinessComponents {
             .Where(d => d.TipoDeResultado == TipoDeResultado.Tipo16)
             .Sum(d => d.CantidadTotal * d.CostoUnitario_US);
 
-      // Unlike the entry check in CalculaAcumuladoresDeRenglon, this adds any non-null extra when
-      // the flag is set, including zero, negative or NaN values. The multipliers below can
-      // therefore differ from the CantidadTotal stored on the explosion.
-      var cantidad = calcularConCantidadExtra ? r.Cantidad + (r.CantidadExtra != null ? r.CantidadExtra.Value : 0) : r.Cantidad;
+      // As in the entry check in CalculaAcumuladoresDeRenglon, the extra is added only when the
+      // flag is set and the extra is positive and not NaN, so the multipliers below match the
+      // CantidadTotal stored on the explosion.
+      var cantidad = (calcularConCantidadExtra && r.CantidadExtra > 0 && !double.IsNaN(r.CantidadExtra.Value)) ? r.Cantidad + r.CantidadExtra.Value : r.Cantidad;
 
       // Id -1 marks direct amounts. Importe is summed as is, with no quantity factor at this step.
       r.Acumuladores.Materiales = detallesExplosion.Where(d => d.TipoDeRenglon == TipoDeRenglon.Material && d.Id == -1).Sum(d => d.Importe);
@@ -438,9 +438,9 @@ namespace Opus.BusinessComponents {
             .Where(d => d.TipoDeResultado == TipoDeResultado.Tipo16)
             .Sum(d => d.CostoUnitario_US * d.CantidadTotal);
 
-        // Any non-null extra is added here whenever the flag is set, with the same rule as the
-        // resource version.
-        var cantidad = calcularConCantidadExtra ? r.Cantidad + (r.CantidadExtra != null ? r.CantidadExtra.Value : 0) : r.Cantidad;
+        // The extra is added here only when the flag is set and the extra is positive and not NaN,
+        // with the same rule as the resource version.
+        var cantidad = (calcularConCantidadExtra && r.CantidadExtra > 0 && !double.IsNaN(r.CantidadExtra.Value)) ? r.Cantidad + r.CantidadExtra.Value : r.Cantidad;
 
 
       r.Acumuladores.Materiales = detallesExplosion.Where(d => d.TipoDeRenglon == TipoDeRenglon.Material && d.Id == -1).Sum(d => d.Importe);
