@@ -89,12 +89,12 @@ namespace JalreRex.Dao
         public IQuery CreateFilter(object collection, string queryString) { return null; }
 
         /// <summary>
-        /// Returns a null task, not a completed one. The other Task-returning members below do the
-        /// same.
+        /// Returns a completed task that yields null. The other Task-returning members below also
+        /// return completed tasks.
         /// </summary>
         public Task<IQuery> CreateFilterAsync(object collection, string queryString, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult<IQuery>(null);
         }
 
         public IMultiQuery CreateMultiQuery() { return null; }
@@ -104,36 +104,36 @@ namespace JalreRex.Dao
         public ISQLQuery CreateSQLQuery(string queryString) { return null; }
 
         /// <summary>
-        /// The result is null, not a task that yields null.
+        /// The result is a completed task that yields null.
         /// </summary>
         public Task<object> GetAsync(System.Type clazz, object id, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult<object>(null);
         }
 
         public Task<object> GetAsync(System.Type clazz, object id, LockMode lockMode, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult<object>(null);
         }
 
         public Task<object> GetAsync(string entityName, object id, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult<object>(null);
         }
 
         public Task<T> GetAsync<T>(object id, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult(default(T));
         }
 
         public Task<T> GetAsync<T>(object id, LockMode lockMode, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult(default(T));
         }
 
         public Task<string> GetEntityNameAsync(object obj, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult<string>(null);
         }
 
         /// <summary>
@@ -152,27 +152,27 @@ namespace JalreRex.Dao
 
         public Task DeleteAsync(object obj, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public Task DeleteAsync(string entityName, object obj, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public Task<int> DeleteAsync(string query, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult(0);
         }
 
         public Task<int> DeleteAsync(string query, object value, NHibernate.Type.IType type, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult(0);
         }
 
         public Task<int> DeleteAsync(string query, object[] values, NHibernate.Type.IType[] types, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult(0);
         }
 
         public void DisableFilter(string filterName) { }
@@ -185,7 +185,7 @@ namespace JalreRex.Dao
 
         public Task EvictAsync(object obj, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         /// <summary>
@@ -195,7 +195,7 @@ namespace JalreRex.Dao
 
         public Task FlushAsync(CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         /// <summary>
@@ -231,7 +231,7 @@ namespace JalreRex.Dao
 
         public Task<bool> IsDirtyAsync(CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult(true);
         }
 
         /// <summary>
@@ -259,82 +259,82 @@ namespace JalreRex.Dao
 
         public Task<object> LoadAsync(System.Type theType, object id, LockMode lockMode, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult<object>(null);
         }
 
         public Task<object> LoadAsync(string entityName, object id, LockMode lockMode, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult<object>(null);
         }
 
         public Task<object> LoadAsync(System.Type theType, object id, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult<object>(null);
         }
 
         public Task<T> LoadAsync<T>(object id, LockMode lockMode, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult(default(T));
         }
 
         public Task<T> LoadAsync<T>(object id, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult(default(T));
         }
 
         public Task<object> LoadAsync(string entityName, object id, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult<object>(null);
         }
 
         public Task LoadAsync(object obj, object id, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public void Lock(object obj, LockMode lockMode) { }
 
         public Task LockAsync(object obj, LockMode lockMode, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public Task LockAsync(string entityName, object obj, LockMode lockMode, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public Task<object> MergeAsync(object obj, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult<object>(null);
         }
 
         public Task<object> MergeAsync(string entityName, object obj, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult<object>(null);
         }
 
         /// <summary>
-        /// The entity passed in is not handed back; the result is null.
+        /// The entity passed in is not handed back; the task yields null.
         /// </summary>
         public Task<T> MergeAsync<T>(T entity, CancellationToken cancellationToken = default) where T : class
         {
-            return null;
+            return Task.FromResult<T>(null);
         }
 
         public Task<T> MergeAsync<T>(string entityName, T entity, CancellationToken cancellationToken = default) where T : class
         {
-            return null;
+            return Task.FromResult<T>(null);
         }
 
         public Task PersistAsync(object obj, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public Task PersistAsync(string entityName, object obj, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         /// <summary>
@@ -346,57 +346,57 @@ namespace JalreRex.Dao
 
         public Task RefreshAsync(object obj, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public Task RefreshAsync(object obj, LockMode lockMode, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public Task ReplicateAsync(object obj, ReplicationMode replicationMode, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public Task ReplicateAsync(string entityName, object obj, ReplicationMode replicationMode, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public Task<object> SaveAsync(object obj, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult<object>(null);
         }
 
         public Task SaveAsync(object obj, object id, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public Task<object> SaveAsync(string entityName, object obj, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.FromResult<object>(null);
         }
 
         public Task SaveAsync(string entityName, object obj, object id, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public Task SaveOrUpdateAsync(object obj, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public Task SaveOrUpdateAsync(string entityName, object obj, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public Task SaveOrUpdateAsync(string entityName, object obj, object id, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public ISharedSessionBuilder SessionWithOptions() { return null; }
@@ -405,22 +405,22 @@ namespace JalreRex.Dao
 
         public Task UpdateAsync(object obj, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public Task UpdateAsync(object obj, object id, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public Task UpdateAsync(string entityName, object obj, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public Task UpdateAsync(string entityName, object obj, object id, CancellationToken cancellationToken = default)
         {
-            return null;
+            return Task.CompletedTask;
         }
 
         public void Reconnect(DbConnection connection) { }
