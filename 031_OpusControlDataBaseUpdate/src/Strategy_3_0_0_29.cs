@@ -10,7 +10,7 @@ namespace Opus.Control.DataBaseUpdate
             // The procedure runs by name with the default command type, after the base update.
             base.Update(version);
             SqlCommand actualizaCostos = new SqlCommand("sp_Modificar_BD", connection);            
-            actualizaCostos.ExecuteReader();
+            actualizaCostos.ExecuteReader().Close();
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Opus.Modulo1.DatabaseUpdate
             base.Update(version);
             // Runs the schema-change procedure on the shared connection.
             var sqlCommand = new SqlCommand("sp_Modificar_BD", connection);
-            sqlCommand.ExecuteReader();
+            sqlCommand.ExecuteReader().Close();
         }
     }
 }
