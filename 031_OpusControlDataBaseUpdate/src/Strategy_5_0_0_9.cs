@@ -87,9 +87,12 @@ namespace Opus.Control.DataBaseUpdate
             {
                 Dictionary<DateTime, decimal> resultado = new Dictionary<DateTime, decimal>();
 
+                if (precioUnitario == 0) // Sin costo no se puede convertir; se conserva la distribucion
+                    return distribucion;
+
                 foreach (var item in distribucion)
                 {
-                    // A unit price of 0 throws DivideByZeroException and stops the update.
+                    // A unit price of 0 never reaches this point; that distribution is kept as is.
                     // Example: 1050 / 35 = 30.00.
                     resultado.Add(item.Key, Math.Round(item.Value / precioUnitario, decimalesCantidad));
                 }
