@@ -59,16 +59,16 @@ namespace Opus.Control.DataBaseUpdate
         private void RecalculaEstadosDeBodega()
         {
             // Only documents with EstatusDocumentoBodega 1 are counted. TipoDeDocumento 0 adds to
-            // Entradas and 1 adds to Salidas. A stock item with no matching movements gets NULL.
+            // Entradas and 1 adds to Salidas. A stock item with no matching movements gets 0.
             var query = @"
                         UPDATE EstadoDeBodega SET
-	                        Entradas = (SELECT SUM(Cantidad) 
+	                        Entradas = (SELECT ISNULL(SUM(Cantidad), 0) 
 				                        FROM MovimientoDeBodega m
 				                        INNER JOIN DocumentoDeBodega d ON m.PadreID = d.Id
 				                        WHERE m.EstadoDeBodegaId = EstadoDeBodega.Id 
                                               AND m.TipoDeDocumento = 0 
                                               AND d.EstatusDocumentoBodega = 1 ), 
-                            Salidas = (SELECT SUM(Cantidad) 
+                            Salidas = (SELECT ISNULL(SUM(Cantidad), 0) 
 				                        FROM MovimientoDeBodega m
 				                        INNER JOIN DocumentoDeBodega d ON m.PadreID = d.Id
 				                        WHERE m.EstadoDeBodegaId = EstadoDeBodega.Id 
@@ -77,8 +77,7 @@ namespace Opus.Control.DataBaseUpdate
                     ";
             ExecuteNonQuery(query);
             
-            // This has to run after the totals above. If Entradas or Salidas is NULL, Existencia
-            // also becomes NULL. For example, 10 in and 4 out gives 6.
+            // This has to run after the totals above. For example, 10 in and 4 out gives 6.
             query = "UPDATE EstadoDeBodega SET Existencia = (Entradas - Salidas)";
             ExecuteNonQuery(query);
         }
