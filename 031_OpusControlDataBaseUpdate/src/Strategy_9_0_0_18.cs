@@ -75,7 +75,7 @@ namespace Opus.Control.DataBaseUpdate
         {
             // The week start is inferred from the first key of the distribution of the
             // earliest-starting scheduled row of type 1 or higher.
-            string query = "SELECT TOP 1 pe1.DistribucionSemanal FROM PlanDeEjecucion pe1 WHERE pe1.InicioPlaneado = (SELECT MIN(pe2.InicioPlaneado) FROM PlanDeEjecucion pe2 WHERE pe2.Tipo >= 1 AND pe2.EstaProgramada = 1) AND pe1.Tipo >= 1";
+            string query = "SELECT TOP 1 pe1.DistribucionSemanal FROM PlanDeEjecucion pe1 WHERE pe1.InicioPlaneado = (SELECT MIN(pe2.InicioPlaneado) FROM PlanDeEjecucion pe2 WHERE pe2.Tipo >= 1 AND pe2.EstaProgramada = 1) AND pe1.Tipo >= 1 AND pe1.EstaProgramada = 1";
             DataTable dt = new DataTable();
             SqlDataAdapter da = new SqlDataAdapter(new SqlCommand(query, connection));
             da.Fill(dt);
