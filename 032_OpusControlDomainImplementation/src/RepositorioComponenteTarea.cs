@@ -26,8 +26,9 @@ namespace Opus.Control.Domain.Implementation
             // parent returns null.
             if (padre is Tarea)
             {
+                var ordenId = (padre as Tarea).OrdenDeTrabajo?.Id;
                 return this.projectContext.UnitOfWork.GetAll<ComponenteTarea>().Where(c => c.PadreID == 0 &&
-                (c.TareaExiste.Id == (padre as Tarea).Id || c.OrdenDeTrabajoExiste.Id == (padre as Tarea).OrdenDeTrabajo.Id)).ToList();
+                (c.TareaExiste.Id == (padre as Tarea).Id || c.OrdenDeTrabajoExiste.Id == ordenId)).ToList();
             }
             if (padre is Contrato)
             {
@@ -56,9 +57,8 @@ namespace Opus.Control.Domain.Implementation
                 tareasNecesarias.UnionWith(padre.Desglose.TareasAsignadas(partida));
             }
 
-            // Each required leaf is replaced by the last leaf already output, so after the first
-            // one required leaves repeat their predecessor. For example, [A, B*, C*] gives [A, A,
-            // A].
+            // Each required leaf is output as it is. For example, [A, B*, C*] gives [A, B,
+            // C].
             IList<Tarea> hojas = padre.arbolDeTareas.Hojas;
             IList<Tarea> hojasOutput = new List<Tarea>();
 
@@ -66,7 +66,7 @@ namespace Opus.Control.Domain.Implementation
             {
                 if (tareasNecesarias.Contains(hoja))
                 {
-                    hojasOutput.Add(hojasOutput.Count == 0 ? hoja : hojasOutput.Last());
+                    hojasOutput.Add(hoja);
                 }
                 else
                 {
@@ -94,7 +94,7 @@ namespace Opus.Control.Domain.Implementation
             {
                 if (tareasNecesarias.Contains(hoja))
                 {
-                    hojasOutput.Add(hojasOutput.Count == 0 ? hoja : hojasOutput.Last());
+                    hojasOutput.Add(hoja);
                 }
                 else
                 {
