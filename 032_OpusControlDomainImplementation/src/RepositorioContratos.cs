@@ -475,7 +475,7 @@ namespace Opus.Control.Domain.Implementation
                     orden.TipoOrden == OrdenDeTrabajo.OrdenFinal.MsSBaseDatos ||
                     orden.TipoOrden == OrdenDeTrabajo.OrdenFinal.NsSBaseDatos)
                 {
-                    continuarQuery = " f right join fetch f.NumeroParteMaterial";
+                    continuarQuery = " right join fetch f.NumeroParteMaterial";
                 }
 
                 IQuery query =
@@ -1028,7 +1028,7 @@ namespace Opus.Control.Domain.Implementation
                 dt.Columns.Add(new DataColumn("TipoAnticipo"));
                 dt.Columns.Add(new DataColumn("TipoAnticipoGeneral"));
 
-                result.OrderBy(c => c.Clave).ForEach(c =>
+                result.Distinct().OrderBy(c => c.Clave).ForEach(c =>
                     {
                         // Cancelled estimates are skipped; the query's ORDER BY is repeated in
                         // memory because the fetch joins do not keep distinct ordered roots.
@@ -1094,9 +1094,9 @@ namespace Opus.Control.Domain.Implementation
             {
                 IQuery query = null;
 
-                // A non-zero contratoId returns every row with an advance discount and no contract
-                // filter; the contract filter is applied only when contratoId is 0.
-                if (contratoId != 0)
+                // A zero contratoId returns every row with an advance discount and no contract
+                // filter; the contract filter is applied only when contratoId is not 0.
+                if (contratoId == 0)
                 {
                     query =
                         projectContext.CreateQuery(@"FROM ReporteAvanceContratista R WHERE R.DescuentoAnticipo <> null");
@@ -1107,14 +1107,14 @@ namespace Opus.Control.Domain.Implementation
                     {
                         query =
                             projectContext.CreateQuery(
-                                @"FROM ReporteAvanceContratista R WHERE R.DescuentoAnticipo <> null AND R.Contrato.Id<>:contratoId");
+                                @"FROM ReporteAvanceContratista R WHERE R.DescuentoAnticipo <> null AND R.Contrato.Id=:contratoId");
                         query.SetParameter("contratoId", contratoId);
                     }
                     else
                     {
                         query =
                             projectContext.CreateQuery(
-                                @"FROM ReporteAvanceContratista R WHERE R.DescuentoAnticipo <> null AND R.EstimacionPorPagar.Id<>:estimacionId");
+                                @"FROM ReporteAvanceContratista R WHERE R.DescuentoAnticipo <> null AND R.EstimacionPorPagar.Id=:estimacionId");
                         query.SetParameter("estimacionId", estimacionId);
                     }
                 }
