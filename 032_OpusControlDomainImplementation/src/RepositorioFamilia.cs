@@ -104,6 +104,10 @@ namespace Opus.Control.Domain.Implementation
 			if (String.IsNullOrEmpty(padre))
 			{
 				query.Where(a => a.Familia.ContieneEntityId == familia.ContieneEntityId);
+				foreach (var insumoFamilia in query.List())
+				{
+					insumoFamilia.Familia = null;
+				}
 			}
 			else
 			{
