@@ -37,6 +37,7 @@ namespace Opus.Control.Domain.Implementation
 
 		public RepositorioM1(string projectSessionId)
 		{
+			_projectId = projectSessionId;
 		}
 
 		protected IDataSessionProvider SessionProvider
@@ -96,14 +97,14 @@ namespace Opus.Control.Domain.Implementation
 			"(unidades_de_producto(c) > 1 then ' Mult:' + unidades_de_producto(c) else '' endif + if rendimiento_del_recurso(c) > 0 and duracion_inicial(c) and unidades_de_la_actividad(c) > 0 then " +
 			"' Rendim: ' + arredondar(1 / (rendimiento_del_recurso(c) / (duracion_inicial(c) * unidades_de_la_actividad(c))), 10) else '' endif + if grupo(c) then ' Matriz:' + grupo(c) else '' endif + if concepto_contenido_del_contratista(c) > 0 " +
 			"then ' Cantidad Total:' + concepto_contenido_del_contratista(c) else '' endif)); " +
-			"let RECURSOS := ejecuta( resrecursos(modulo) where (modulo=%1%) , resrecursos ) do begin " +
+			"let RECURSOS := ejecuta( resrecursos(modulo) where (modulo={0}) , resrecursos ) do begin " +
 			"let MATRIZ := obten(RECURSOS, 'Id', 0); " +
-			"let SUBMATRIZ := " + (matrizId > 0 ? "(detalle(%1%))" : "grupo(MATRIZ)") + "; " +
+			"let SUBMATRIZ := " + (matrizId > 0 ? "(detalle({0}))" : "grupo(MATRIZ)") + "; " +
 			"if SUBMATRIZ#MATRIZ then " +
 			"	if submatriz(MATRIZ) then " +
 			"		etiqueta(submatriz(MATRIZ)) " +
 			"	else " +
-			"		etiqueta(partidaraiz()) " + (matrizId > 0 ? "+ ' //' + nombre(%1%)" : "") +
+			"		etiqueta(partidaraiz()) " + (matrizId > 0 ? "+ ' //' + nombre({0})" : "") +
 			"	endif " +
 			"else " +
 			"	etiqueta(MATRIZ) " +
