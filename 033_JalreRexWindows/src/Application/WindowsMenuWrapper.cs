@@ -49,12 +49,12 @@ namespace JalreRex.Windows.Application
             if (menu.Parent != null)
             {
                 // Count - 1 inserts before the last existing entry rather than appending; on an
-                // empty strip or parent it is -1, which Insert rejects.
+                // empty parent it is -1, which Insert rejects.
                 this.AddItem(menu.Parent.Items.Count - 1, menu);
             }
             else
             {
-                this.AddItem(_strip.Items.Count - 1, menu);
+                this.AddItem(_strip.Items.Count, menu);
             }
         }
 
