@@ -398,6 +398,7 @@ namespace JalreRex.Windows.Commands
         /// <summary>
         /// Índice en la lista imágenes correspondiente a la imagen asociada al comando.
         /// </summary>
+        [UpdatableProperty]
         public int LargeImageIndex
         {
             get
