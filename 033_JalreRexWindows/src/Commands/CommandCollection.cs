@@ -72,7 +72,8 @@ namespace JalreRex.Windows.Commands
 			if (Count > index)
 			{
 				this[index].CommandManager = null;
-				sortedCommands[this.Items[index].Id] = item;
+				sortedCommands.Remove(this.Items[index].Id);
+				sortedCommands[item.Id] = item;
 			}
 			base.SetItem(index, item);
 			item.CommandManager = Parent;
