@@ -98,7 +98,10 @@ namespace JalreRex.Windows.Commands
 			}
 
 			targets.Remove(target);
-			commands.Remove(commandId);
+			if (!targets.ContainsValue(commandId))
+			{
+				commands.Remove(commandId);
+			}
 		}
 	}
 }
