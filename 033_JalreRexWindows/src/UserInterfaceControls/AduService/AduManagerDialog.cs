@@ -202,9 +202,9 @@ namespace JalreRex.Windows.UserInterfaceControls.AduService
                         Controller.AddAdu(AduInfo);
                     }
                 }
-                // PropertiesChanged holds only the outcome of the latest action. A cancelled
-                // dialog or a refused confirmation sets it back to false.
-                PropertiesChanged = result;
+                // PropertiesChanged records whether any action in this session saved a change. A
+                // cancelled dialog or a refused confirmation leaves it as it was.
+                PropertiesChanged |= result;
             }
         }
 
@@ -224,7 +224,7 @@ namespace JalreRex.Windows.UserInterfaceControls.AduService
                     AduInfo.FieldName = column.PropertyName;
                     Controller.UpdateAdu(AduInfo);
                 }
-                PropertiesChanged = result;
+                PropertiesChanged |= result;
             }
         }
 
@@ -249,7 +249,7 @@ namespace JalreRex.Windows.UserInterfaceControls.AduService
                     var selectedView = lookUpEditView.EditValue as ViewDescriptor;
                     Controller.LoadColumns(selectedView.Name);
                 }
-                PropertiesChanged = result;
+                PropertiesChanged |= result;
             }
         }
 
