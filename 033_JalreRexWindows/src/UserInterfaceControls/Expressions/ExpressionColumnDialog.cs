@@ -39,8 +39,8 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
         }
 
         /// <summary>
-        /// Holds the outcome of the most recent add, delete or double-click. Each of these
-        /// overwrites the value left by the one before.
+        /// Holds whether the add, delete or double-click actions changed anything. A delete or
+        /// double-click that changes nothing keeps the value left by the one before.
         /// </summary>
         private bool mPropertiesChanged;
         public bool PropertiesChanged
@@ -131,9 +131,8 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
                 {
                     this.Controller.DeleteColumn(customProperty.PropertyName);
                 }
-                // Records the answer to this confirmation only: OK gives true and Cancel gives
-                // false, whatever an earlier action had set.
-                this.PropertiesChanged = propertiesChanged;
+                // OK gives true; Cancel keeps whatever an earlier action had set.
+                this.PropertiesChanged = this.PropertiesChanged || propertiesChanged;
             }
         }
 
@@ -157,9 +156,10 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
             {
                 // The controller's result decides whether anything is copied or updated. When it
                 // is false, AduInfo is left untouched.
-                this.PropertiesChanged = this.Controller.LoadAduProperties(_item.PropertyName);
-                if (this.PropertiesChanged)
+                bool aduChanged = this.Controller.LoadAduProperties(_item.PropertyName);
+                if (aduChanged)
                 {
+                    this.PropertiesChanged = true;
                     // This must run before FieldName is set, because it replaces AduInfo with the
                     // controller's object, and the field name has to go on that object before
                     // UpdateAdu.
