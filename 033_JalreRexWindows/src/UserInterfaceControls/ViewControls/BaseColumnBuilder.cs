@@ -180,10 +180,9 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls {
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected bool IsReadOnlyProperty(CustomPropertyInfo customProperty) {
-            // A column is locked only when both hold: the property is marked read-only and it has
-            // a non-empty formula. A read-only property with a null or empty formula stays
-            // editable.
-            return customProperty.IsReadOnly && !string.IsNullOrEmpty(customProperty.Formula);
+            // A column is locked whenever the property is marked read-only, whether or not it has
+            // a formula.
+            return customProperty.IsReadOnly;
         }
     }
 }
