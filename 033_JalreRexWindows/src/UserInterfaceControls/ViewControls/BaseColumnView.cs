@@ -510,7 +510,7 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls
                 // ListSourceChanged is raised only while EnableBindingSourceListChange is true;
                 // the constructor sets it false, so subclasses must opt in before list changes
                 // from the binding source reach subscribers.
-                this.OnBindingContextChanged(e);
+                this.OnBindingSourceChanged(e);
             }
         }
 
