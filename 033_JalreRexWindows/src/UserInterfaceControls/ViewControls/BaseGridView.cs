@@ -569,9 +569,13 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls {
 
                 if (gridView.VisibleColumns[i].ColumnType.IsEnum | gridView.VisibleColumns[i].ColumnType.IsClass) {
                 } else {
-                    // Nullable types are not handled here, so a visible nullable column makes
-                    // setting DataType throw.
-                    dt.Columns[i].DataType = gridView.VisibleColumns[i].ColumnType;
+                    // Nullable columns stay untyped because DataTable columns cannot use Nullable
+                    // types.
+                    if (gridView.VisibleColumns[i].ColumnType.Name.ToLower().Contains("nullable")) {
+                        dt.Columns[i].AllowDBNull = true;
+                    } else {
+                        dt.Columns[i].DataType = gridView.VisibleColumns[i].ColumnType;
+                    }
                 }
             }
 
@@ -727,7 +731,8 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls {
         /// </summary>
         protected bool IsInDesignMode() {
             var thisTypeAssemblyName = Assembly.GetAssembly(typeof (BaseGridView)).GetName().FullName;
-            return !Assembly.GetEntryAssembly().GetRecursiveReferencedAssemblyNames().Where(assemblyName => assemblyName.FullName == thisTypeAssemblyName).Any();
+            var entryAssembly = Assembly.GetEntryAssembly();
+            return entryAssembly == null || !entryAssembly.GetRecursiveReferencedAssemblyNames().Where(assemblyName => assemblyName.FullName == thisTypeAssemblyName).Any();
         }
 
         #endregion

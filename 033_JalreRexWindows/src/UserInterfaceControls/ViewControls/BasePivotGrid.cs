@@ -90,8 +90,9 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls
             // counts as no reference.
             var thisTypeAssemblyName = System.Reflection.Assembly.GetAssembly(typeof(BasePivotGrid)).GetName().FullName;
             // GetEntryAssembly can return null when no managed entry point exists, for example
-            // under some designer or test hosts.
-            return !(System.Reflection.Assembly.GetEntryAssembly()
+            // under some designer or test hosts; that counts as design mode.
+            var entryAssembly = System.Reflection.Assembly.GetEntryAssembly();
+            return entryAssembly == null || !(entryAssembly
                 .GetRecursiveReferencedAssemblyNames()
                 .Where(assemblyName => assemblyName.FullName == thisTypeAssemblyName)
                 .Any());
