@@ -112,6 +112,8 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls
 
             menuItemClearFilter = new DevExpress.Utils.Menu.DXMenuItem();
             menuItemShowFilterEditor = new DevExpress.Utils.Menu.DXMenuItem();
+            menuItemGridColumnCustomization = new DevExpress.Utils.Menu.DXMenuItem();
+            menuItemGridBestFitAllColumns = new DevExpress.Utils.Menu.DXMenuItem();
             menuItemFiltrosAutomaticos = new DevExpress.Utils.Menu.DXMenuItem();
             menuItemPanelFilter = new DevExpress.Utils.Menu.DXMenuItem();
             menuItemOrdenAscendente = new DevExpress.Utils.Menu.DXMenuItem();
@@ -648,10 +650,11 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls
         }
 
         public TreeListNode GetLastVisibleNode(){
-            var countOperation = new TreeListOperationCount(TreeListControl.Nodes);
-            TreeListControl.NodesIterator.DoOperation(countOperation);
-            // Counts the nodes the iterator reaches and takes the node at visible index Count-1.
-            return TreeListControl.GetNodeByVisibleIndex(countOperation.Count - 1);
+            // Walks from the first visible node through the next visible nodes and takes the last.
+            var node = TreeListControl.GetNodeByVisibleIndex(0);
+            while (node != null && node.NextVisibleNode != null)
+                node = node.NextVisibleNode;
+            return node;
         }
 
         /// <summary>
@@ -857,7 +860,7 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls
                 foreach (TreeListColumn column in columns)
                 {
                     if (column.ColumnType == typeof(Boolean)){
-                        if ((Boolean)node.GetValue(column)){
+                        if (node.GetValue(column) is Boolean && (Boolean)node.GetValue(column)){
                             temp += "Si";
                         } else{
                             temp += "No";
