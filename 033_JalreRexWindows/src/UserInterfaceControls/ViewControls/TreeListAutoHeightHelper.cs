@@ -115,7 +115,7 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls
             this.UnsubscribeFromEvents();
             try
             {
-                this.columnPanelHeightChanged?.Invoke(this, EventArgs.Empty);
+                this.SetColumnPanelHeight();
             }
             finally
             {
