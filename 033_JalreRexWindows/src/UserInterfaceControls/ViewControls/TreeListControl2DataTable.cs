@@ -70,7 +70,7 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls
                 	// PrecioUnitario uses the raw value instead of display text and is left empty
                 	// for group nodes.
                 	if (column.ColumnName == "PrecioUnitario" && node.GetValue(column.ColumnName) != null) {
-						if (node.GetValue("Tipo").ToString() != "Agrupador") {
+						if (System.Convert.ToString(node.GetValue("Tipo")) != "Agrupador") {
 							displayed = node.GetValue(column.ColumnName).ToString();
 						}	
                 	} else {
