@@ -341,8 +341,8 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls
                         break;
 
                     case DataTransferOperation.SelectAll:
-                        // Only the length is set, so this selects all text only when the selection
-                        // starts at position zero.
+                        // The selection starts at position zero and spans the whole text.
+                        editor.SelectionStart = 0;
                         editor.SelectionLength = editor.Text.Length;
                         break;
                 }
