@@ -419,9 +419,10 @@ namespace JalreRex.Windows.Views.Base
             var printerPreferences = IocContainer.Instance.GetContainer().Resolve<PrinterPreferencesService>().PrinterPreferences;
             var reporte = ObtenReporte(opcionesImpresionDlg);
             bool debeProcesarPresentacion = DebeProcesarPresentacion(reporte);
-            // These handlers are added on every print or preview and never removed here, so each
-            // further print adds one more subscription and the before/after handlers then run once
-            // per earlier print as well.
+            // These handlers are removed before being added on every print or preview, so this
+            // controller keeps a single subscription and the before/after handlers run once.
+            ServicioReportesSistema.BeforePrintReports -= ServicioReportesSistema_BeforePrintReports;
+            ServicioReportesSistema.AfterPrintReports -= ServicioReportesSistema_AfterPrintReports;
             ServicioReportesSistema.BeforePrintReports += ServicioReportesSistema_BeforePrintReports;
             ServicioReportesSistema.AfterPrintReports += ServicioReportesSistema_AfterPrintReports;
             // preview selects between preview and direct printing; both calls get the same report,
