@@ -121,6 +121,10 @@ namespace JalreRex.Windows.Views.Base
             // Only failed columns receive an error, and the message is the evaluator's exception
             // text.
             IList<EvaluationResult> errorResults = processedList.Where(eval => eval.HasError).ToList();
+            foreach (EvaluationResult okResult in processedList.Where(eval => !eval.HasError))
+            {
+                dataRow.SetColumnError(okResult.FieldName, string.Empty);
+            }
             SetErrorsEvaluationToRow(dataRow, errorResults);
         }
 
@@ -250,6 +254,8 @@ namespace JalreRex.Windows.Views.Base
                 return alreadyEvaluated;
 
             VariableValuesCollection variableValuesCollection = expressionValues[calculatedColumn];
+            EvaluationResult evaluationResult = new EvaluationResult(calculatedColumn);
+            processed.Add(evaluationResult);
             
             // Formula columns used as inputs are evaluated recursively first, and plain columns
             // are read from the row. Values are stored in the tree's own collection, so it holds
@@ -260,7 +266,6 @@ namespace JalreRex.Windows.Views.Base
                     ? EvaluateColumnExpression(variableValue.Name, dataRow, processed).Result
                     : dataRow[variableValue.Name];
             }
-            EvaluationResult evaluationResult = new EvaluationResult(calculatedColumn);
             try
             {
                 evaluationResult.Result = expressionTrees[calculatedColumn].Evaluate(variableValuesCollection);
@@ -275,7 +280,6 @@ namespace JalreRex.Windows.Views.Base
             }
             // The value is written even on error, so the cell does not keep an earlier result.
             dataRow[calculatedColumn] = evaluationResult.Result;
-            processed.Add(evaluationResult);
             return evaluationResult;
         }
         #endregion
