@@ -45,11 +45,15 @@ namespace JalreRex.Windows.Views.DataTransfer
 		private void MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			// Modifier keys held at press time disarm the drag, because the earlier hit info is
-			// kept and Alt, Shift or Ctrl only take effect once the drag starts.
+			// cleared and Alt, Shift or Ctrl only take effect once the drag starts.
 			if (e.Button == MouseButtons.Left && ModifierKeys == 0)
 			{
 				var gridView = GetGridControlGridView(sender);
 				if (gridView != null) dragStartHitInfo = gridView.CalcHitInfo(new System.Drawing.Point(e.X, e.Y));
+			}
+			else if (e.Button == MouseButtons.Left)
+			{
+				dragStartHitInfo = null;
 			}
 		}
         

@@ -26,11 +26,15 @@ namespace JalreRex.Windows.Views.DataTransfer
 			if (e.Button == MouseButtons.Left)
 			{
 				// Only a press with no modifier or with Alt records hit info; a Shift or Ctrl
-				// press keeps any earlier hit info.
+				// press clears any earlier hit info.
 				if (ModifierKeys == Keys.None || ModifierKeys == Keys.Alt)
 				{
 					TreeList control = (TreeList) sender;
 					dragStartHitInfo = control.CalcHitInfo(new System.Drawing.Point(e.X, e.Y));
+				}
+				else
+				{
+					dragStartHitInfo = null;
 				}
 			}
 		}
