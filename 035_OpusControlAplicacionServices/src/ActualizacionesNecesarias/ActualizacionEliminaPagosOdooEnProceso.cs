@@ -178,7 +178,7 @@ namespace Opus.Control.Aplicacion.Services.ActualizacionesNecesarias
         {
             var m = session.CreateSQLQuery(query);
             m.SetParameter("idAdministradora", proyecto.GeneralProyecto.IdAdministradora);
-            return m.List<object[]>().Distinct().ToList();
+            return m.List<object>().Select(x => new object[] { x }).Distinct().ToList();
         }
         /// <summary>
         /// Deletes a single attachment row by the id in the first column of the row.
