@@ -19,7 +19,7 @@ namespace Opus.Control.Aplicacion.Services.ActualizacionesNecesarias
         {
             // Null task keys get replaced before any empty name is filled in from the key.
             if (proyecto.PlanEjecucion.Estructura.Where(e => e.Clave == null).Count() > 0)
-                proyecto.PlanEjecucion.Estructura = CambiaClavesVacias(proyecto.PlanEjecucion.Estructura);
+                CambiaClavesVacias(proyecto.PlanEjecucion.Estructura);
             if (proyecto.PlanEjecucion.Estructura.Where(e => String.IsNullOrEmpty(e.Nombre)).Any())
             {
                 proyecto.PlanEjecucion.Estructura.Where(e => String.IsNullOrEmpty(e.Nombre)).ToList().ForEach(tarea => {
@@ -49,8 +49,8 @@ namespace Opus.Control.Aplicacion.Services.ActualizacionesNecesarias
                                   tareasmodificadas.Add(hijo);
                               });
                           });
-            // Only the changed tasks are returned, and the caller puts this list in place of the
-            // whole structure.
+            // Only the changed tasks are returned; their keys are set on the tasks in the plan
+            // itself.
             return tareasmodificadas;
         }
         #endregion
