@@ -101,9 +101,9 @@ namespace Opus.Control.Aplicacion.Services.Avances
                                     if (contrato.DatosAdicionales.NoCalcularPorTasa == true)
                                         imp.Valores[est.Numero - 1].Valor = imp.Valores[est.Numero - 1].Valor;
                                     else
-                                        imp.Valores[est.Numero - 1].Valor = (decimal)(est.ImporteNeto / est.TotalContrato * imp.Porcentaje / 100 * est.TotalContrato / est.ImporteNeto);
+                                        imp.Valores[est.Numero - 1].Valor = (decimal)(est.ImporteNeto * imp.Porcentaje / 100);
                                 else
-                                    imp.Valores.Add(new ImpuestoValor { Numero = est.Numero, Valor = (decimal)(est.ImporteNeto / est.TotalContrato * imp.Porcentaje / 100 * est.TotalContrato / est.ImporteNeto) });
+                                    imp.Valores.Add(new ImpuestoValor { Numero = est.Numero, Valor = (decimal)(est.ImporteNeto * imp.Porcentaje / 100) });
                                 context.Save<ImpuestoDocumento>(imp);
                             }
                             // The tax values are committed and the session closed before the
@@ -212,10 +212,10 @@ namespace Opus.Control.Aplicacion.Services.Avances
                     {
                         contratoNuevo.AnticiposDelContrato.Add(ant);
                     }
-                    // Only the last advance of the clone is saved, and the payment document is
-                    // then redirected to the last advance of the original contract.
+                    // Only the last advance of the clone is saved, and the payment document
+                    // keeps the advance being paid.
                     BaseDao<Anticipo>.Save(contratoNuevo.AnticiposDelContrato[contratoNuevo.AnticiposDelContrato.Count - 1]);
-                    d.Documento = contrato.AnticiposDelContrato[contrato.AnticiposDelContrato.Count - 1];
+                    d.Documento = anticipo;
                     anticipo = d.Documento as Anticipo;
                 }
 
