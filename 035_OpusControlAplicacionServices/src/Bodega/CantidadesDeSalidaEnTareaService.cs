@@ -92,6 +92,8 @@ namespace Opus.Control.Aplicacion.Services.Bodega
 						m.Key.ConsumoMateriales.ImporteReal += (int) (m.Value*100);
 					}
 				};
+			// These paths already update the task totals themselves, so only the amount is added.
+			Action<KeyValuePair<Tarea, decimal>> sumaSoloModificadas = m => modificadas.Sumar(m);
 			foreach (var documento in documentos)
 			{
 				// Only documents whose warehouse movement type is "SC" are charged; any other
@@ -102,12 +104,12 @@ namespace Opus.Control.Aplicacion.Services.Bodega
 					// project, and an unknown code charges nothing.
 					if (proyecto.TipoDeContrato.Codigo == "<C")
 					{
-						ActualizaConsumoMaterialesEnTareaPorContratoTarea(documento, acumular).ForEach(sumaModificadas);
+						ActualizaConsumoMaterialesEnTareaPorContratoTarea(documento, acumular).ForEach(sumaSoloModificadas);
 					}
 					if (proyecto.TipoDeContrato.Codigo == "<OT")
 					{
 						ActualizaConsumoMaterialesEnTareaPorOrdenTrabajo(documento, soloSuministros).ForEach(
-							sumaModificadas);
+							sumaSoloModificadas);
 					}
 					if (proyecto.TipoDeContrato.Codigo == "<CA")
 					{
@@ -117,11 +119,11 @@ namespace Opus.Control.Aplicacion.Services.Bodega
 					if (proyecto.TipoDeContrato.Codigo == "<CP")
 					{
 						ActualizaConsumoMaterialesEnTareaPorContrato(documento, soloSuministros).ForEach(
-							sumaModificadas);
+							sumaSoloModificadas);
 					}
 					if (proyecto.TipoDeContrato.Codigo == "<AG")
 					{
-						ActualizaConsumoMaterialesEnTareaPorAgrupador(documento, soloSuministros).ForEach(sumaModificadas);
+						ActualizaConsumoMaterialesEnTareaPorAgrupador(documento, soloSuministros).ForEach(sumaSoloModificadas);
 					}
 				}
 			}
@@ -345,12 +347,13 @@ namespace Opus.Control.Aplicacion.Services.Bodega
 			var salidas =ObtenerSalidas(documento);
 			if (salidas != null && salidas.Any())
 			{
-				// Origen is cast directly, so it must be a Tarea here, or InvalidCastException is
-				// thrown. No null check is made on the contract.
-				var contrato = ((Tarea) documento.Origen).Contrato;
-				ObtenerConsumoMaterialesEnTareaPorContrato(contrato, salidas, soloSuministros).ForEach
-					(m => modificadas.Sumar(m)
-						);
+				// Origen is the work order whose contract holds the components; any other origin,
+				// or a work order with no contract, adds nothing.
+				var origen = documento.Origen as OrdenDeTrabajo;
+				if (origen != null && origen.Contrato != null)
+					ObtenerConsumoMaterialesEnTareaPorContrato(origen.Contrato, salidas, soloSuministros).ForEach
+						(m => modificadas.Sumar(m)
+							);
 			}
 			return modificadas;
 		}
@@ -582,8 +585,8 @@ namespace Opus.Control.Aplicacion.Services.Bodega
 			IList<ComponenteTareaOrdenDeTrabajo> tareas)
 		{
 			var explosiones = new Dictionary<Tarea, IList<RecursoAnalizado>>();
-			// Dictionary.Add throws ArgumentException if two components point to the same task.
-			tareas.ForEach(componente =>explosiones.Add(componente.ComponenteDeTarea.Tarea, componente.ComponenteDeTarea.Tarea.Explosion(projectDataContext)));
+			// A task named by several components is exploded only once.
+			tareas.ForEach(componente => { if (!explosiones.ContainsKey(componente.ComponenteDeTarea.Tarea)) explosiones.Add(componente.ComponenteDeTarea.Tarea, componente.ComponenteDeTarea.Tarea.Explosion(projectDataContext)); });
 			return explosiones;
 		}
 
