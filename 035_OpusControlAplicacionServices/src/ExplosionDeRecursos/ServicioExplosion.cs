@@ -605,9 +605,9 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 					if (tareasOrdenadas.Any(x => x.IdFilaRecursoP == string.Join(";", componente.IdFilas)))
 					{
 						var parent = GetParent(plan, tareasOrdenadas.First(x => x.IdFilaRecursoP == string.Join(";", componente.IdFilas)).PadreId);
-						// Everything under the outermost parent's superior is expanded, not just
-						// the matched branch.
-						foreach (var pu in GetChild(plan, parent.First().PadreId))
+						// Everything under the outermost parent is expanded, not just the matched
+						// branch.
+						foreach (var pu in parent)
 						{
 							//explosion contratos solo muestra materiales y no por fila
 							foreach (var componentePu in GetChild(plan, pu.Id))
@@ -635,8 +635,8 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 									PorcentajeDeRecurso = 100
 								};
 
-								// Deduplication is by price-unit id.
-								if (!recursosAnalizados.Exists(r => r.Recurso.Id == pu.Id))
+								// Deduplication is by component row id.
+								if (!recursosAnalizados.Exists(r => r.Recurso.Id == componentePu.Id))
 								{
 
 									recursosProcesado.PrecioUnitarioId = pu.Id;
