@@ -466,9 +466,9 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 					if (tareasOrdenadas.Any(x => x.IdFilaRecursoP == string.Join(";", componente.IdFilas)))
 					{
 						var parent = GetParent(plan, tareasOrdenadas.First(x => x.IdFilaRecursoP == string.Join(";", componente.IdFilas)).IdTareaSuperior);
-						// GetParent climbs to the outermost price unit. Its superior's descendants
-						// are then all expanded, not just the matched branch.
-						foreach (var pu in GetChild(plan, parent.First().IdTareaSuperior))
+						// GetParent climbs to the outermost price unit. Its descendants are then
+						// all expanded, not just the matched branch.
+						foreach (var pu in parent)
 						{
 							//explosion contratos solo muestra materiales y no por fila
 							foreach (var componentePu in GetChild(plan, pu.IdTarea))
@@ -496,9 +496,9 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 									PorcentajeDeRecurso = 100
 								};
 
-								// Deduplication is by price-unit id, so once a price unit is
-								// recorded, its later components are not added.
-								if (!recursosAnalizados.Exists(r => r.Recurso.Id == pu.IdTarea))
+								// Deduplication is by component row id, so once a component is
+								// recorded, it is not added again.
+								if (!recursosAnalizados.Exists(r => r.Recurso.Id == componentePu.IdTarea))
 								{
 
 									recursosProcesado.PrecioUnitarioId = pu.IdTarea;
