@@ -125,7 +125,9 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 
             var contratos = ObtenerContratos(seleccionados);
 
-            foreach (var contrato in contratos)
+            // A contract selected more than once, directly or through its components, is
+            // processed once.
+            foreach (var contrato in contratos.Distinct())
             {
                 var tareas = new List<Tarea>();
                 // The task list is rebuilt for each contract, so every contract is checked against
@@ -175,8 +177,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
                         recursos.Add(explosion.RecursoAnalizado);
 
                         // Dictionary.Add throws ArgumentException if the same contract is added
-                        // twice, for example when the selection holds the same contract more than
-                        // once and its task matches again.
+                        // twice, that is when two of its tasks match it at contract level.
                         diccionario.Add(contrato, recursos);
                     }
                     else
