@@ -35,6 +35,7 @@ namespace Opus.Control.Dialog
         {
             InitializeComponent();
             gridView.SelectionChanged += GridViewSelectionChanged;
+            simpleButtonLimpiar.Click += (sender, args) => Clear();
 
             // Sets the result explicitly as well as through the button's DialogResult property, so
             // Cancel closes the dialog with Cancel either way.
@@ -217,9 +218,8 @@ namespace Opus.Control.Dialog
 
         internal void SetFilter(string fieldName, string filtro)
         {
-            // The filter is always set, even for an empty value, where it matches rows whose field
-            // equals an empty string.
-            gridView.ActiveFilterString = string.Format("{0}=='{1}'", fieldName, filtro );
+            // The filter is set only for a non-empty value; an empty value leaves no filter.
+            gridView.ActiveFilterString = !String.IsNullOrEmpty(filtro) ? string.Format("{0}=='{1}'", fieldName, filtro ) : null;
             filterInfo = !String.IsNullOrEmpty(filtro) ? string.Format("({0}='{1}')", fieldName, filtro) : "";
             checkButtonFiltro.Text = !String.IsNullOrEmpty(filtro) ? string.Format("Ocultar sin: {0}", filtro) : "";
             filterFieldName = fieldName;
