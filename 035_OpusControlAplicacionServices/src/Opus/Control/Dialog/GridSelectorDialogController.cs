@@ -157,7 +157,7 @@ namespace Opus.Control.Dialog
                                 left join fetch c.TipoGeneradorDeCosto tg
                                 where c.CatalogoDeConceptosConNivelesYCuentaPadre is not null";
 
-            return projectDataContext.Session.CreateQuery(hql).List<Concepto>();
+            return projectDataContext.Session.CreateQuery(hql).List<Concepto>().Distinct().ToList();
         }
         private IList<VistaTotalesCuentaEdc> GetDataSourceEdc()
         {
@@ -169,7 +169,7 @@ namespace Opus.Control.Dialog
                    left join edc.CuentaEDCPadre cuentaEDCPadre
                    join edc.TipoDeCostoRecurso tcr
                    where edc.activo=1 ";
-         return   projectDataContext.Session.CreateQuery(hql).List<VistaTotalesCuentaEdc>();
+         return   GetEdcChildLessItems(projectDataContext.Session.CreateQuery(hql).List<VistaTotalesCuentaEdc>());
         }
         /// <summary>
         /// Keeps only leaf rows: any item whose Id belongs to an item with children is dropped. A
