@@ -203,8 +203,8 @@ namespace Opus.Control.Aplicacion.Services.Recalculo
             var precios = repositoryContratos.ObtenerCantidadTotalINumerodePrecios(tarea.Id);
             // With no prices the status is left unchanged. Exactly one price gives status 3, and
             // more than one gives status 4.
-            if (precios.Item1 == 0) return;
-            tarea.IdEstatusContratoSubcontrato = precios.Item1 == 1? 3: 4;
+            if (precios.Item2 == 0) return;
+            tarea.IdEstatusContratoSubcontrato = precios.Item2 == 1? 3: 4;
             tarea.Update();
 
         }
@@ -240,13 +240,14 @@ namespace Opus.Control.Aplicacion.Services.Recalculo
                 
 
                 var actividades = this.ExplotaTareas(dataContext, tareasConFletes, tipos);
+                // Runs once before the activity loop. It reloads every eligible task, sets its
+                // EstatusContratoTrabajoEquipo back to NO_APLICA and submits.
+                if (actividades.Count > 0)
+                    IncializaEstatusTareas(dataContext);
                 foreach (var d in actividades)
                 {
                     
-                    // Runs on every iteration of the activity loop. It reloads every eligible
-                    // task, sets its EstatusContratoTrabajoEquipo back to NO_APLICA and submits,
-                    // so statuses written for earlier activities in this loop are reset each time.
-                    IncializaEstatusTareas(dataContext);
+                    // The task statuses were reset once before this loop.
 
                    
                     
@@ -547,7 +548,7 @@ namespace Opus.Control.Aplicacion.Services.Recalculo
                 // covered.
                 var estatus = EstatusContratoFleteTrabajoEquipo.CON_FLETE_SIN_TRABAJO_EQUIPO_CON_CONTRATO;
 
-                if(contrato.Avance.Cantidad.AlmenosIgualA(suma.CantidadSolicitada))
+                if(suma.CantidadSolicitada > 0 && contrato.Avance.Cantidad.AlmenosIgualA(suma.CantidadSolicitada))
                 {
                     estatus = EstatusContratoFleteTrabajoEquipo.CON_FLETE_CON_TRABAJO_EQUIPO_CON_CONTRATO;
                 }
@@ -717,10 +718,9 @@ namespace Opus.Control.Aplicacion.Services.Recalculo
             {
                 var projectRepository = new ProjectRepository();
                 var recursos = projectRepository.ObtenerRecursosEquiposPorClaves(new List<string>() { "E020", "E021", "E022" }, t.Id);
-                // FirstOrDefault on the subsections returns null when no subsection has type 5.
-                // Reading ClaveRecurso then throws.
+                // A resource with no type-5 subsection does not match.
                 var recurso = recursos.FirstOrDefault(r =>
-                    r.Subsecciones.FirstOrDefault(s => s.IdTipoRecurso == 5).ClaveRecurso == "E020");
+                    r.Subsecciones.Where(s => s.IdTipoRecurso == 5).Select(s => s.ClaveRecurso).FirstOrDefault() == "E020");
 
                 if (recurso != null)
                     ActualizaEstadoEnTarea(new List<ComponenteRecurso>() { recurso }, recurso.Recurso, recurso.Recurso
@@ -741,10 +741,10 @@ namespace Opus.Control.Aplicacion.Services.Recalculo
                 var projectRepository = new ProjectRepository();
                 var recursos = projectRepository.ObtenerRecursosEquiposPorClaves(new List<string>() { "EXXX" }, t.Id);
 
-                // The same type-5 subsection lookup is used here and throws the same way when it
-                // finds nothing.
+                // The same type-5 subsection lookup is used here. A resource with no type-5
+                // subsection does not match.
                 recursos.Where(r =>
-                    r.Subsecciones.FirstOrDefault(s => s.IdTipoRecurso == 5).ClaveRecurso == "EXXX").ToList().ForEach(e =>
+                    r.Subsecciones.Where(s => s.IdTipoRecurso == 5).Select(s => s.ClaveRecurso).FirstOrDefault() == "EXXX").ToList().ForEach(e =>
                 {
                     ActualizaEstadoEnTarea(new List<ComponenteRecurso>() { e }, e.Recurso, e.Recurso
                     , session, new List<Tarea> {tarea}, new List<Tarea>() { tarea }, projectDataContext);
@@ -766,21 +766,21 @@ namespace Opus.Control.Aplicacion.Services.Recalculo
                 // Each key is handled in its own pass, so a task with several of these resources
                 // is updated once per key in this order.
                 recursos.Where(r =>
-                    r.Subsecciones.FirstOrDefault(s => s.IdTipoRecurso == 5).ClaveRecurso == "EXTR7345").ToList().ForEach(e =>
+                    r.Subsecciones.Where(s => s.IdTipoRecurso == 5).Select(s => s.ClaveRecurso).FirstOrDefault() == "EXTR7345").ToList().ForEach(e =>
                 {
                     ActualizaEstadoEnTarea(new List<ComponenteRecurso>() { e }, e.Recurso, e.Recurso
                     , session, new List<Tarea> { tarea }, new List<Tarea>() { tarea }, projectDataContext);
                 });
 
                 recursos.Where(r =>
-                    r.Subsecciones.FirstOrDefault(s => s.IdTipoRecurso == 5).ClaveRecurso == "EXTR7131").ToList().ForEach(e =>
+                    r.Subsecciones.Where(s => s.IdTipoRecurso == 5).Select(s => s.ClaveRecurso).FirstOrDefault() == "EXTR7131").ToList().ForEach(e =>
                     {
                         ActualizaEstadoEnTarea(new List<ComponenteRecurso>() { e }, e.Recurso, e.Recurso
                           , session, new List<Tarea> { tarea }, new List<Tarea>() { tarea }, projectDataContext);
                     });
 
                 recursos.Where(r =>
-                    r.Subsecciones.FirstOrDefault(s => s.IdTipoRecurso == 5).ClaveRecurso == "EXTR6334").ToList().ForEach(e =>
+                    r.Subsecciones.Where(s => s.IdTipoRecurso == 5).Select(s => s.ClaveRecurso).FirstOrDefault() == "EXTR6334").ToList().ForEach(e =>
                     {
                         ActualizaEstadoEnTarea(new List<ComponenteRecurso>() { e }, e.Recurso, e.Recurso
                           , session, new List<Tarea> { tarea }, new List<Tarea>() { tarea }, projectDataContext);
