@@ -1,12 +1,15 @@
 using System;
 using System.ComponentModel;
+using System.Configuration;
 using Castle.Windsor;
+using CatalogoGeneral.Utils;
 using JalreRex.Commons.Data;
 using JalreRex.Commons.Localization;
 using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario;
 using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services;
 using Jalrerex.Container;
 using Opus.Control.Domain.Contratos;
+using Opus.Control.Domain.Proyecto;
 using Xunit;
 
 namespace Tests
@@ -24,6 +27,26 @@ namespace Tests
 
             Assert.Equal(850.00m, estimacion.TotalAPagar);
             Assert.Equal(850.00m, estimacion.MontoPendiente);
+        }
+
+        /// <summary>
+        /// Tax line by line (the default) on an estimate of 1,000.00 less a discount of 100.00, at the contract's 16%:
+        /// the 160.00 on the estimate less the 16.00 on the discount, as 16% of the 900.00 to pay.
+        /// </summary>
+        [Fact]
+        public void EstimateTaxLineByLineTakesOffTheDiscountsTax()
+        {
+            var container = new WindsorContainer();
+            container.Register(Castle.MicroKernel.Registration.Component.For<ICultureFormat>().Instance(new JalreRex.Gui.ConfiguracionIdioma.CultureFormat { CurrencyDecimalDigits = 2 }));
+            IocContainer.Instance.SetContainer(container);
+
+            EncryptionService.Key = ConfigurationManager.AppSettings["EncryptionServiceKey"];
+            EncryptionService.IV = ConfigurationManager.AppSettings["EncryptionServiceIV"];
+            var contrato = new Contrato { Proyecto = new CProyecto(), ImpuestoPorcentaje = 16m };
+            var estimacion = new EstimacionPorPagar { Contrato = contrato, Monto = 1000m, DescuentoMonto = 100m };
+
+            Assert.Equal(144.00m, estimacion.ImpuestoMonto);
+            Assert.Equal(1044.00m, estimacion.TotalAPagarConImpuesto);
         }
 
         [Fact]
