@@ -132,6 +132,25 @@ namespace Tests
         }
 
         [Fact]
+        public void AnalysisKeepsItsRowOrderAndUnitCostFollowsAChangedFormula()
+        {
+            Recurso[] m = { Material(1m, 0m), Material(2m, 0m), Material(3m, 0m), Material(100m, 0m) };
+            for (int i = 0; i < m.Length; i++) m[i].Clave = "M" + i;
+            var concepto = Concepto((m[0], "1"), (m[1], "1"), (m[2], "1"));
+
+            // Inserted after the second of three rows, M3 lands before the last one.
+            concepto.Matriz.InsertarComponente(m[3], 1);
+            Assert.Equal(new[] { "M0", "M1", "M3", "M2" }, Enumerable.Range(0, concepto.Matriz.Count).Select(i => concepto.Matriz[i].Recurso.Clave));
+
+            // A formula changed after a recalculation gives the new cost, 100 x 3.
+            m[3].FormulaDeCostoUnitarioMn = "CostoMonedaNacional * 2";
+            m[3].RecalculaCostos(info);
+            m[3].FormulaDeCostoUnitarioMn = "CostoMonedaNacional * 3";
+            m[3].RecalculaCostos(info);
+            Assert.Equal(300m, m[3].CostoUnitario);
+        }
+
+        [Fact]
         public void ProductRoundsEachOperandToItsDecimalsHalfToEven()
         {
             // As a row's scheduled total: quantity (2 decimals) times unit price (0 decimals), to 2 decimals.
