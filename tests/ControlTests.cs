@@ -74,6 +74,24 @@ namespace Tests
                 Assert.Equal("$0.00", cemento[dias.IndexOf("01/08/2024")]);
             }
         }
+
+        /// <summary>
+        /// The shipped warehouse-cost report leaves "print all" unchecked and no key range chosen: every material with
+        /// movements is listed, the sample's cement with its four movements.
+        /// </summary>
+        [Fact]
+        public void TheSampleControlProjectsWarehouseCostReportWithNoKeyRangeListsEachMaterial()
+        {
+            using (ControlDemo.Open())
+            {
+                string archivo = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Formatos y reportes", "Control de obra", "Reporte costo de almacen.rm2x");
+                var reporte = new ServicioReportesUsuarioModulo2().LoadReportToPrint(archivo, ReportTarget.Printer);
+                reporte.CreateDocument();
+
+                var lineas = reporte.Pages.SelectMany(p => p.Lines).ToList();
+                Assert.Contains(lineas, l => l.Contains("CEM-01\tCemento gris\tTonelada\t15.0000\t12.0000\t3.0000\t$2,100.00"));
+            }
+        }
     }
 
     /// <summary>
