@@ -48,5 +48,27 @@ namespace Tests
                 Assert.Equal(13662m, renglones.Single(r => r.ClaveDeConcepto == "B").ImportePorEjecutar);
             }
         }
+
+        // The works programme changes a row's day quantities in place; saving the row writes them.
+        [Fact]
+        public void ADayQuantityChangedInPlaceIsSavedWithItsRow()
+        {
+            var context = ObraDemo.Open();
+            var hojas = new NHHojaDePresupuestoRepository(context.ProjectSessionId);
+            var renglon = hojas.ObtenerRenglonesDePresupuesto().First(r => r.CantidadesPorDia != null && r.CantidadesPorDia.Count > 0);
+            var dia = renglon.CantidadesPorDia.Keys.First();
+            var cantidad = renglon.CantidadesPorDia[dia];
+            renglon.CantidadesPorDia[dia] = cantidad + 1;
+            try
+            {
+                hojas.GuardarRenglon(renglon, true);
+                Assert.Equal(cantidad + 1, new NHHojaDePresupuestoRepository(context.ProjectSessionId).ObtenerRenglonDePresupuestoPorId(renglon.Oid).CantidadesPorDia[dia]);
+            }
+            finally
+            {
+                renglon.CantidadesPorDia[dia] = cantidad;
+                hojas.GuardarRenglon(renglon, true);
+            }
+        }
     }
 }
