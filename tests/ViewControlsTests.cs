@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using DevExpress.XtraTreeList;
 using JalreRex.Windows.UserInterfaceControls.ViewControls;
@@ -33,6 +34,25 @@ namespace Tests
             Assert.False(tree.FindNodeByKeyID(2).Expanded);
             Assert.False(tree.FindNodeByKeyID(4).Expanded);
             Assert.Equal(4, tree.FocusedNode["ID"]);
+        }
+
+        [Fact]
+        public void CopiedRowsOfATreeViewReadNoForAYesNoCellWithNoValue()
+        {
+            var table = new DataTable();
+            table.Columns.Add("ID", typeof(int));
+            table.Columns.Add("ParentID", typeof(int));
+            table.Columns.Add("Nombre");
+            table.Columns.Add("Terminado", typeof(bool));
+            table.Rows.Add(1, 0, "Obra", true);
+            table.Rows.Add(2, 0, "Urbanización", DBNull.Value);
+            using (var view = new BaseTreeView())
+            {
+                view.TreeListControl.DataSource = table;
+                view.SelectAllItems();
+
+                Assert.Equal("Obra\tSi\r\nUrbanización\tNo\r\n", view.GetSelectedItemsAsText());
+            }
         }
     }
 }
