@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using DevExpress.XtraReports.UI;
+using JalreRex.Commons.Services.Reporting;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Windows.ProjectContext;
 using NHibernate;
@@ -15,7 +17,7 @@ namespace Tests
     /// <summary>
     /// 036's shipped materials catalogue over the sample project, grouped by family as the explorer's parameters
     /// save it and previewed through the explorer's service: a group a family, the resources without one under
-    /// "SIN FAMILIA".
+    /// "SIN FAMILIA". And a printed view's columns fitted to the page (022's AjusteControlesReporteService).
     /// </summary>
     public class ReportLayoutTests
     {
@@ -48,6 +50,22 @@ namespace Tests
                 FijaFamilia(obra, "MAT-01", null);
                 Directory.Delete(carpeta, true);
             }
+        }
+
+        // A view printed with "scale to page" whose columns run past the printable width (850 less
+        // margins of 100 and 100): its table is narrowed to that width.
+        [Fact]
+        public void AViewsColumnsWiderThanThePageAreNarrowedToIt()
+        {
+            var reporte = new XtraReport();
+            var tabla = new XRTable { WidthF = 1300 };
+            var detalle = new DetailBand();
+            detalle.Controls.Add(tabla);
+            reporte.Bands.Add(detalle);
+
+            new AjusteControlesReporteService().FitReport(reporte, 1, new string[0], false);
+
+            Assert.InRange(tabla.WidthF, 600, 650);
         }
 
         private static void FijaFamilia(IProjectContext obra, string clave, string familia)
