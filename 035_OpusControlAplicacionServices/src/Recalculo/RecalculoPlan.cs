@@ -221,8 +221,11 @@ namespace Opus.Control.Aplicacion.Services.Recalculo
                 // Example: with VCosto 1000, alza 0.1 and baja 0.05, the limits come out as 1100
                 // up and 950 down, with a calibration limit of 1000.
                 a.VLimiteCostosDirectosCalibracion = a.VCosto;
-                a.VLimiteCostosDirectosAlza = a.VCosto + (a.VCosto * a.RaizProyecto.VMoldeMaximoAlza);
-                a.VLimiteCostosDirectosBaja = a.VCosto - (a.VCosto * a.RaizProyecto.VMoldeMaximoBaja);
+                if (a.RaizProyecto != null)
+                {
+                    a.VLimiteCostosDirectosAlza = a.VCosto + (a.VCosto * a.RaizProyecto.VMoldeMaximoAlza);
+                    a.VLimiteCostosDirectosBaja = a.VCosto - (a.VCosto * a.RaizProyecto.VMoldeMaximoBaja);
+                }
 
                 // When VCosto is positive, the old value is kept in VCostoVersion and VCosto is
                 // replaced by the rolled-up direct cost before the unit price is set.
@@ -236,7 +239,7 @@ namespace Opus.Control.Aplicacion.Services.Recalculo
 
                 // Costos
                 if (a.RaizProyecto != null && (a.RaizProyecto.VMoldeMaximoAlza > 0 || a.RaizProyecto.VMoldeMaximoBaja > 0))
-                    a.VNetoTotal = (a.CBSRValorConIgv > a.RaizProyecto.VLimiteCostosDirectosAlza && a.CBSRValorConIgv <= a.RaizProyecto.VLimiteCostosDirectosBaja) ? a.CBSRValorConIgv : a.VNetoTotal;
+                    a.VNetoTotal = (a.CBSRValorConIgv > a.RaizProyecto.VLimiteCostosDirectosBaja && a.CBSRValorConIgv <= a.RaizProyecto.VLimiteCostosDirectosAlza) ? a.CBSRValorConIgv : a.VNetoTotal;
 
                 a.AplicarCalculoCostosTotales();
             });
