@@ -17,7 +17,7 @@ namespace Opus.Control.Aplicacion.Services.Users
         }
 
         /// <summary>
-        /// Keeps users whose "user;" appears in m2Users.dat inside their controller folder.
+        /// Keeps users listed as a "user;" entry in m2Users.dat inside their controller folder.
         /// Controller is the name of the path's parent directory, and values are trimmed.
         /// </summary>
         public string GetUser(IList<(string computerPath, string user)> usersString)
@@ -32,7 +32,7 @@ namespace Opus.Control.Aplicacion.Services.Users
                                 let filePath = $@"{controller}\m2Users.dat"
                                 where File.Exists(filePath)
                                 let m2Ips = File.ReadAllText(filePath)
-                                where user != null && m2Ips.Contains($@"{user};")
+                                where user != null && m2Ips.Split(';').AsEnumerable().Reverse().Skip(1).Any(e => e.Trim() == user)
                                 select new User { Controller = nombreControler, Logon = user }).ToList();
             // Entries from the local file take the current Windows user name as Controller and are
             // not trimmed.
@@ -44,7 +44,7 @@ namespace Opus.Control.Aplicacion.Services.Users
                                let user1 = item.user
                                let controller = item.computerPath
                                where controller != null
-                               where user1 != null && m2Ips.Contains($@"{user1};")
+                               where user1 != null && m2Ips.Split(';').AsEnumerable().Reverse().Skip(1).Any(e => e.Trim() == user1.Trim())
                                select new User { Controller = nombreControler, Logon = user1 };
                 users.AddRange(subUsers);
             }
