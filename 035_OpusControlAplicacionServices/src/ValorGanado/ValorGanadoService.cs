@@ -64,7 +64,7 @@ namespace Opus.Control.Aplicacion.Services.ValorGanado
       
       CalculaTotalesAFechaCorte(tareas, fechasCorte, fechaCorte, inicioProyecto, listaValores);
 
-      CompensarUltimoElemento(tareas);
+      CompensarUltimoElemento(tareas, listaValores);
 
       return listaValores;
     }
@@ -110,7 +110,8 @@ namespace Opus.Control.Aplicacion.Services.ValorGanado
     /// Y entonces el total no coincide.
     /// </summary>
     /// <param name="tareas"></param>
-    private void CompensarUltimoElemento(Dictionary<int, Tarea> tareas)
+    /// <param name="listaValoresGanados"></param>
+    private void CompensarUltimoElemento(Dictionary<int, Tarea> tareas, List<VariablesValorGanado> listaValoresGanados)
     {
       // Only tasks with advances attached by LeeTareas take part in the contracted total.
       var tareasConAvances = tareas.Where(t => t.Value.AvanceAsignado.Count() > 0).Select(c => c.Value).ToList();
@@ -121,17 +122,6 @@ namespace Opus.Control.Aplicacion.Services.ValorGanado
       }
 
       var imp = tareasConAvances.Sum(u => u.ImporteContratadoTotal);    
-
-      IList<VariablesValorGanado> 
-        listaValoresGanados;
-
-      ICriterio criterio = Expression.Eq(VariablesValorGanado.Fields.Contrato
-        , this.projectContext.GetObject<Contrato>());
-
-      // The ascending FechaCorte order makes the last element the contract's latest stored cut,
-      // which receives the total.
-      listaValoresGanados = projectContext.GetObjects<VariablesValorGanado>(criterio
-        , OrderBy.Asc(VariablesValorGanado.Fields.FechaCorte));
 
       if (listaValoresGanados.Count == 0)
       {
@@ -366,7 +356,7 @@ namespace Opus.Control.Aplicacion.Services.ValorGanado
       DateTime inicioPeriodo,
       DateTime fechaCorte)
     {
-      // Both period ends are inclusive and the date used is FechaDato. Only advances of the task's
+      // The period's end is excluded and the date used is FechaDato. Only advances of the task's
       // contract that have an applied consumption are summed, and the sum is over Avance.Cantidad,
       // not the consumed quantity.
       var avancesFiltro =
@@ -375,7 +365,7 @@ namespace Opus.Control.Aplicacion.Services.ValorGanado
             a.Contrato == tarea.Contrato
             && a.AplicacionDeConsumo != null)
           .Where(a => a.FechaDato >= inicioPeriodo)
-          .Where(a => a.FechaDato <= fechaCorte)
+          .Where(a => a.FechaDato < fechaCorte)
           .ToList();
 
       return avancesFiltro.Sum(a => a.Cantidad);
@@ -436,7 +426,7 @@ namespace Opus.Control.Aplicacion.Services.ValorGanado
 
         // This window is half-open (from inicio, before termino) and uses FechaReporteDate, so an
         // advance on a cut date counts only in the next period.
-        // ObtenerCantidadEjecutadaEntreFechas instead uses FechaDato with both ends included.
+        // ObtenerCantidadEjecutadaEntreFechas uses the same half-open window over FechaDato.
         var avancesTareaEjecutados =
           tarea.AvanceAsignado
             .Where(a => a.FechaReporteDate >= inicio)
@@ -567,7 +557,8 @@ namespace Opus.Control.Aplicacion.Services.ValorGanado
         this.ObtenerImportePlaneadoContratoTarea(documento);
 
 
-      // Accumulated amounts per task come from MirTareasDocumentosDiccionario. ToDictionary throws
+      // Accumulated amounts per task start from MirTareasDocumentosDiccionario and are kept in
+      // ImportesSalidas across documents. ToDictionary throws
       // if a task appears twice, and tasks missing from it are skipped by the loop below.
       Dictionary<Tarea, ImportesPactadoPlaneado> diccionarioEjecutadoAFechaCorte =
         this.projectContext
@@ -586,7 +577,7 @@ namespace Opus.Control.Aplicacion.Services.ValorGanado
       {
         if(diccionarioEjecutadoAFechaCorte.ContainsKey(m.Value))
         {
-          importesEjecutadoAFechaCorteAcumulado = diccionarioEjecutadoAFechaCorte[m.Value];
+          importesEjecutadoAFechaCorteAcumulado = m.Value.ImportesSalidas ?? diccionarioEjecutadoAFechaCorte[m.Value];
 
           // Material valued at Anticipo is taken off executed and planned only when
           // Configuration.ActualMovementsCOR is set or the document is EsPorContratoML.
@@ -657,6 +648,8 @@ namespace Opus.Control.Aplicacion.Services.ValorGanado
             importesEjecutadoAFechaCorteAcumulado.CostoDirectoContratado = importesEjecutadoAFechaCorteAcumulado.CostoDirectoContratado + importePlaneadoContratoPorTarea;
             importesEjecutadoAFechaCorteAcumulado.CostoDirectoPlaneado = importesEjecutadoAFechaCorteAcumulado.CostoDirectoPlaneado + importePlaneadoContratoPorTarea;
           }
+
+          m.Value.ImportesSalidas = importesEjecutadoAFechaCorteAcumulado;
         }
       }
       return diccionario;
