@@ -35,8 +35,8 @@ namespace Opus.Control.Aplicacion.Services.Wbs
         /// </summary>
         public void GenerarWBS()
         {
-            // The session is opened and disposed here, so every change below lives only within
-            // this call.
+            // The session is opened, flushed and disposed here, so every change below is written
+            // before this call returns.
             using (ISession session = NHibernateHelper.OpenSession())
             {
                 // Root groupers are loaded first and root non-groupers appended, so groupers
@@ -52,6 +52,7 @@ namespace Opus.Control.Aplicacion.Services.Wbs
                 var root = wbsBuilder.Build(entities.AsTreeEntities(), keySelector);
                 // Numbering starts at level 1 for the root's children.
                 CreaWbsEnHijos(root, 1, session);
+                session.Flush();
             }
         }
         
@@ -110,7 +111,7 @@ namespace Opus.Control.Aplicacion.Services.Wbs
                 // the key selector.
                 Tarea tarea =
                session.Get<Tarea>(keySelector(session.Query<Tarea>().FirstOrDefault(r => r.MatchTree(hijo))));
-                if (tarea != null)
+                if (tarea != null && subLevel != null)
                 {
                     tarea.WBS = subLevel.ToString();
                     session.SaveOrUpdate(tarea);
