@@ -86,7 +86,7 @@ namespace Opus.Control.Aplicacion.Services.Wbs
             // second column.
             var result = session.QueryOver<Tarea>()
                 .Where(r => r.TipoRenglon == TipoRenglon.Agrupador).OrderBy(x => x.TipoRenglon)
-                .Desc.SelectList(list => list.SelectGroup(r => r.TipoRenglon).WithAlias(() => typeof(TipoRenglon)).SelectCount(r => r.TipoRenglon))
+                .Desc.SelectList(list => list.SelectGroup(r => r.TipoRenglon).WithAlias(() => tipoAgrupador).SelectCount(r => r.TipoRenglon))
                 .Future<object[]>().ToList();
             var levels = result
                 .Select(elemento => new NivelCount((int)(TipoRenglon)elemento[0], (int)elemento[1]))
@@ -170,8 +170,8 @@ namespace Opus.Control.Aplicacion.Services.Wbs
 
                 T entidad = session.Get<T>(keySelector(ler));                
 
-                // Only rows that reload through the key selector receive a code and are saved.
-                if (entidad != null)
+                // Only rows that reload through the key selector and have a sublevel receive a code and are saved.
+                if (entidad != null && subLevel != null)
                 {
                     entidad.WBS = subLevel.ToString();
                     session.SaveOrUpdate(entidad);
