@@ -577,7 +577,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
 
             // The numeric format and mask apply only when the column name is in columnasNumericas;
             // other columns print as plain text.
-            if (EsColumnaNumerica(treeListColumn.Name))
+            if (EsColumnaNumerica("col" + treeListColumn.FieldName))
             {
                 treeListColumn.Format.FormatType = DevExpress.Utils.FormatType.Numeric;
                 treeListColumn.Format.FormatString = columnPresentation.DisplayMask;
