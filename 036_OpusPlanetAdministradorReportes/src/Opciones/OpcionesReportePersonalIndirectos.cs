@@ -59,9 +59,8 @@ namespace Opus.Planet.AdministradorReportes.Opciones
                 this.TotalesPorRenglonPorcentajes = (this.TipoDeDistribucion & TipoDeDistribucionEnGantt.Porcentaje) != 0;
             }
             this.TipoDeReportePO = TipoDeReportePO.PersonalEnIndirectos;
-            // Unlike the work schedule, there is no fallback: an empty or non-numeric width throws
-            // FormatException and the options object is not built.
-            this.AnchoPeriodo = int.Parse(dlg.GetOptionValueString(OpcionesReportePersonalIndirectos.OPCPERINDANCHODEPERIODO));
+            // As in the work schedule, an empty or non-numeric width falls back to 100.
+            this.AnchoPeriodo = int.TryParse(dlg.GetOptionValueString(OpcionesReportePersonalIndirectos.OPCPERINDANCHODEPERIODO), out int anchoPeriodo) ? anchoPeriodo : 100;
             this.AplicarColor = (ColorEnImpresion) dlg.GetOptionValueInt(OpcionesReportePersonalIndirectos.OPCPERIMPRESIONDECOLOR);
             // In monochrome printing, any non-transparent bar colour is replaced with silver; this
             // must stay after AplicarColor is read.

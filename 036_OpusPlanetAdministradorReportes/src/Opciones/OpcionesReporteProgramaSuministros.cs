@@ -73,9 +73,8 @@ namespace Opus.Planet.AdministradorReportes.Opciones
             TotalesPorRenglonCantidades = dlg.GetOptionValueBoolean(OpcionesReporteProgramaSuministros.OPCPROTOTALCANTIDADES);
             TotalesPorRenglonMontos = dlg.GetOptionValueBoolean(OpcionesReporteProgramaSuministros.OPCPROTOTALMONTOS);
             TotalesPorRenglonPorcentajes = dlg.GetOptionValueBoolean(OpcionesReporteProgramaSuministros.OPCPROTOTALPORCENTAJES);
-            // The width is parsed with no fallback, so an empty or non-numeric entry throws
-            // FormatException.
-            AnchoPeriodo = int.Parse(dlg.GetOptionValueString(OpcionesReporteProgramaSuministros.OPCPROANCHODEPERIODO));
+            // As in the work schedule, an empty or non-numeric width falls back to 100.
+            AnchoPeriodo = int.TryParse(dlg.GetOptionValueString(OpcionesReporteProgramaSuministros.OPCPROANCHODEPERIODO), out int anchoPeriodo) ? anchoPeriodo : 100;
             AplicarColor = (ColorEnImpresion)dlg.GetOptionValueInt(OpcionesReporteProgramaSuministros.OPCPROIMPRESIONDECOLOR);
             // Dates are copied as the dialog returns them; nothing here checks that the start
             // comes before the end.
