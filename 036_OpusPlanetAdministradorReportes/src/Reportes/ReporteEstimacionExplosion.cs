@@ -161,7 +161,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 		{
 			// Zero is the parameter's default value, so a zero here means no estimate was picked
 			// and the dialog cannot be confirmed.
-			if ((int)((LookUpEdit)sender).EditValue == 0)
+			if (((LookUpEdit)sender).EditValue == null || (int)((LookUpEdit)sender).EditValue == 0)
 			{
 				((LookUpEdit)sender).ErrorText = "Debe proporcionar una estimación.";
 				e.Cancel = true;
