@@ -102,11 +102,11 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 // independientemente de si viene o no de un reporte dinamico 
                 if (listaPersonalTecnico == null)
                 {
-                    // Head-office staff is requested only under the Anualizado calculation and
+                    // Head-office staff is requested only when the calculation is not Anualizado and
                     // only when IncluirCentral is true. IncluirCentral must hold a bool, or the
                     // cast throws.
                     var service = new PersonalDeIndirectosService(this.ProjectContext.ProjectSessionId,
-                                (this.datosReporte.Proyecto.ConfiguracionDeGastosIndirectos.TipoDeDeCalculoOficinaCentral == TipoDeCalculoOficinaCentral.Anualizado) &&
+                                (this.datosReporte.Proyecto.ConfiguracionDeGastosIndirectos.TipoDeDeCalculoOficinaCentral != TipoDeCalculoOficinaCentral.Anualizado) &&
                                 (bool)this.IncluirCentral.Value);
 
                     this.listaPersonalTecnico = service.CalculaProgramaDePersonalIndirectos();
