@@ -201,11 +201,11 @@ namespace Opus.Planet.AdministradorReportes.Reportes
         private void PorcentajeReporte_GetValue(object sender, GetValueEventArgs e)
         {
             RenglonDePresupuesto current = (RenglonDePresupuesto)GetCurrentRow();
-            // Relative-to-project percentages divide by the sheet's ImporteTotal but test
-            // ImportePrograma for zero, so the two checks are not the same guard. Relative-to-row
-            // percentages use the row's own Total and yield zero when that total is zero.
+            // Relative-to-project percentages divide by the sheet's ImporteTotal and yield zero
+            // when it is zero. Relative-to-row percentages use the row's own Total and yield zero
+            // when that total is zero.
             if ((TipoPorcentajes)TipoDePorcentajes.Value == TipoPorcentajes.RelativosAlPrograma)
-                if (current.HojaDePresupuesto != null && current.HojaDePresupuesto.ImportePrograma != 0)
+                if (current.HojaDePresupuesto != null && current.HojaDePresupuesto.ImporteTotal != 0)
                     e.Value = current.TotalProgramado / current.HojaDePresupuesto.ImporteTotal;
                 else
                     e.Value = 0.0M;

@@ -282,12 +282,10 @@ namespace Opus.Planet.AdministradorReportes.Reportes
         {
             RenglonDePresupuesto renglon = (RenglonDePresupuesto)GetCurrentRow();
 
-            // RelativosAlRenglon checks ImportePrograma for zero but divides by ImporteTotal.
-            // ImportePrograma is set only on the first row's sheet in PreparaReporte, so the check
-            // depends on rows sharing that sheet. Otherwise the adapter's period percentages are
-            // summed.
+            // RelativosAlRenglon divides by ImporteTotal and yields zero when ImporteTotal is
+            // zero. Otherwise the adapter's period percentages are summed.
             e.Value = (TipoPorcentajes)TipoDePorcentajes.Value == TipoPorcentajes.RelativosAlRenglon ?
-                (renglon.HojaDePresupuesto != null && renglon.HojaDePresupuesto.ImportePrograma != (decimal)0.0) ?
+                (renglon.HojaDePresupuesto != null && renglon.HojaDePresupuesto.ImporteTotal != (decimal)0.0) ?
                     renglon.TotalProgramado / renglon.HojaDePresupuesto.ImporteTotal :
                     (decimal)0.0 :
                 new ConceptoProgramableAdapter(renglon, (JalreRex.Commons.Data.Programacion.Periodicidad)Escala.Value, DecInfo, renglon.HojaDePresupuesto.ImporteTotal).DistribucionPorcentajes.Sum(p => p.Value);
