@@ -55,9 +55,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 				 (ERRecursosOrden)Orden.Value);
 
 			// Llamar el procesa base
-			base.PreparaReporte();
-
-			return true;
+			return base.PreparaReporte();
 		}
 
 		protected override void Dispose(bool disposing)
