@@ -158,17 +158,11 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 // calculated period fields exist when binding happens.
                 servicioPeriodos.ProcesaBandasConBindingsPeriodos();
                 //Obtener los tipos de Recursos.
-                if (TiposDeRecursoAdmitidos == null)
-                {
-                    TiposDeRecursoAdmitidos = ObtenerTiposSeleccionados();
-                }
+                var tiposAdmitidos = TiposDeRecursoAdmitidos ?? ObtenerTiposSeleccionados();
                 
                 //Carga los suministros.
-                if (parametrosDeExplosion == null)
-                {
-                    parametrosDeExplosion = new ParametrosDeExplosionArgs(NivelDeExplosion.Actividad, TiposDeRecursoAdmitidos);
-                }
-                var renglones = new ServicioExplosionPorPresupuesto(ProjectContext.ProjectSessionId, parametrosDeExplosion)
+                var parametros = parametrosDeExplosion ?? new ParametrosDeExplosionArgs(NivelDeExplosion.Actividad, tiposAdmitidos);
+                var renglones = new ServicioExplosionPorPresupuesto(ProjectContext.ProjectSessionId, parametros)
                     .CalculaProgramaSuministrosXAgrupadorDetallado(renglonAgrupadores, (JalreRex.Commons.Data.Programacion.Periodicidad)this.Escala.Value, TipoDeMonedaImportesProgramas.MonedaBase, true, true);
                 // Sorting by WBS, then resource type, then key must match the group bands
                 // (activity, type, resource); without it the group headers would break into

@@ -98,9 +98,9 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                     ParametrosDeExplosionArgs parametrosDeExplosion = null;
                     List<int> listaAlmacenesSeleccionados = new List<int>();
                     // A type set assigned by the caller wins over the Incluir check boxes. The set
-                    // built from the check boxes is also stored, so it is reused on later runs.
-                    if (TiposDeRecursoAdmitidos == null) TiposDeRecursoAdmitidos = this.ObtenerTiposSeleccionados();
-                    parametrosDeExplosion = new ParametrosDeExplosionArgs(NivelDeExplosion.DeProyecto, TiposDeRecursoAdmitidos);
+                    // built from the check boxes is used for this run only and is not stored.
+                    HashSet<TipoDeRecurso> tiposAdmitidos = TiposDeRecursoAdmitidos ?? this.ObtenerTiposSeleccionados();
+                    parametrosDeExplosion = new ParametrosDeExplosionArgs(NivelDeExplosion.DeProyecto, tiposAdmitidos);
                     lstSumnistros = new ServicioExplosionPorPresupuesto(ProjectContext.ProjectSessionId, parametrosDeExplosion)
                         .GeneraSuministrosPresupuesto(listaAlmacenesSeleccionados, (JalreRex.Commons.Data.Programacion.Periodicidad)this.Escala.Value, TipoDeMonedaImportesProgramas.MonedaProyectoPropuesta, true, false).DetallesExplosionables;
                 }
@@ -113,10 +113,10 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                     RangoFechaInicio.Value = rangoFechasDelPrograma.Inferior;
                     RangoFechaFin.Value = rangoFechasDelPrograma.Superior;
                 }
-                else if ((PeriodoPrograma)this.PeriodoPrograma.Value == Opus.Planet.AdministradorReportes.Reportes.PeriodoPrograma.DelConjuntoDeDatosAImprimir)
+                else if ((PeriodoPrograma)this.PeriodoPrograma.Value == Opus.Planet.AdministradorReportes.Reportes.PeriodoPrograma.DelConjuntoDeDatosAImprimir
+                         && lstSumnistros.Count > 0)
                 {
-                    // Min and Max throw on an empty sequence, so this option needs at least one
-                    // supply in the list. The range runs from the earliest start to the latest end
+                    // With no supplies in the list the typed dates are kept. The range runs from the earliest start to the latest end
                     // among the printed supplies.
                     RangoFechaInicio.Value = lstSumnistros.Min(x => x.FechaInicio);
                     RangoFechaFin.Value = lstSumnistros.Max(x => x.FechaFin);

@@ -85,20 +85,14 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 
                 var hojaPropuestaRepo = new NHHojaDePresupuestoRepository(base.ProjectContext.ProjectSessionId);
                 // Options given through CargarParameters win; the report's own check boxes are
-                // read only when nothing was set.
-                if (TiposDeRecursoAdmitidos == null)
-                {
-                    TiposDeRecursoAdmitidos = ObtenerTiposSeleccionados();
-                }
+                // read only when nothing was set, for this run only.
+                var tiposAdmitidos = TiposDeRecursoAdmitidos ?? ObtenerTiposSeleccionados();
 
                 // The explosion runs down to basic resources and keeps only the admitted types, so
                 // the type set must be settled before this point.
-                if (parametrosDeExplosion == null)
-                {
-                    parametrosDeExplosion = new ParametrosDeExplosionArgs(NivelDeExplosion.HastaRecursoBasico, TiposDeRecursoAdmitidos);
-                }
+                var parametros = parametrosDeExplosion ?? new ParametrosDeExplosionArgs(NivelDeExplosion.HastaRecursoBasico, tiposAdmitidos);
 
-                var servicioExplosionPorConcepto = new ServicioExplosionPorConcepto(ProjectContext.ProjectSessionId, parametrosDeExplosion);
+                var servicioExplosionPorConcepto = new ServicioExplosionPorConcepto(ProjectContext.ProjectSessionId, parametros);
 
                 IList<RenglonDePresupuesto> agrupadores = new List<RenglonDePresupuesto>();
                 NHProyectoPropuestaRepository proyectoRepo;
