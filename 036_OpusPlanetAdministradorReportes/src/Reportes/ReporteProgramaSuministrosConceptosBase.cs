@@ -141,7 +141,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                     this.RangoFechaInicio.Value = periodo.Inferior;
                     this.RangoFechaFin.Value = periodo.Superior;
                 }
-                else if ((Opus.Planet.AdministradorReportes.Reportes.PeriodoPrograma.DelConjuntoDeDatosAImprimir == (PeriodoPrograma)this.PeriodoPrograma.Value))
+                else if ((Opus.Planet.AdministradorReportes.Reportes.PeriodoPrograma.DelConjuntoDeDatosAImprimir == (PeriodoPrograma)this.PeriodoPrograma.Value) && suministros.Any())
                 {
                     // Min and Max throw on an empty sequence, so this branch needs at least one
                     // supply row.
