@@ -1094,12 +1094,14 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
             this.SubBandPieComponente2MO.Dpi = 254F;
             this.SubBandPieComponente2MO.HeightF = 0F;
             this.SubBandPieComponente2MO.Name = "SubBandPieComponente2MO";
+            this.SubBandPieComponente2MO.Visible = false;
             // 
             // SubBandPieComponente2EQ
             // 
             this.SubBandPieComponente2EQ.Dpi = 254F;
             this.SubBandPieComponente2EQ.HeightF = 0F;
             this.SubBandPieComponente2EQ.Name = "SubBandPieComponente2EQ";
+            this.SubBandPieComponente2EQ.Visible = false;
             // 
             // calculatedFieldCantidad
             // 
