@@ -87,8 +87,13 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
                     ((Jalrerex.Commons.Services.VisualReporting.
                     ServicioTraduccionVistaAReporte)ServicioTraduccionBaseAReporte).ViewPresentation;
 
-                // The critical path is computed up to the latest row end date. Max throws
-                // InvalidOperationException when there are no rows, so an empty budget fails here.
+                // The critical path is computed up to the latest row end date. Max needs at least
+                // one row, so an empty budget is bound as it is and prints nothing.
+                if (renglones.Count == 0)
+                {
+                    bindingSource.DataSource = DatosReporteProgramaObra;
+                    return true;
+                }
                 var indicesCriticos = OpusGantt.GetCriticalTaskRowOids(
                     fechaFinal: renglones.Select(r => r.FechaFin).Max()).ToList();
 
