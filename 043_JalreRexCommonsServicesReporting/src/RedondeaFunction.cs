@@ -11,9 +11,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 	public class RedondeaFunction : ICustomFunctionOperatorBrowsable
 	{
 		public Type ResultType(params Type[] operands) {
-			if (operands.Any())
-				return operands[0];
-			return typeof(double);
+			return typeof(decimal);
 		}
 		public object Evaluate(params object[] operands) {
 			return Math.Round(Convert.ToDecimal(operands[0]), Convert.ToInt16(operands[1]), MidpointRounding.AwayFromZero);

@@ -62,10 +62,8 @@ namespace Opus.Planet.AdministradorReportes.Services {
     }
 
     public Type ResultType(params Type[] operands) {
-      // The declared type mirrors the first operand, while the runtime value is decimal.
-      if (operands.Any())
-        return operands.FirstOrDefault();
-      return typeof(double);
+      // The declared type matches the runtime value, which is decimal.
+      return typeof(decimal);
     }
     #endregion
   }

@@ -10,9 +10,7 @@ namespace Opus.Planet.AdministradorReportes.Services {
   public class RedondearFunction :  ICustomFunctionOperatorBrowsable, ICustomFunctionOperator {
 
     public Type ResultType(params Type[] operands) {
-      if (operands.Any())
-        return operands.FirstOrDefault();
-      return typeof(double);
+      return typeof(decimal);
     }
 
     public object Evaluate(params object[] operands)
