@@ -62,11 +62,9 @@ namespace Opus.Planet.AdministradorReportes.Services {
     }
 
     public Type ResultType(params Type[] operands) {
-      // The declared type echoes the operand type, although Evaluate always returns decimal; for
-      // example, an Int32 input is declared Int32 but returns -5m for 5.
-      if (operands.Any())
-        return operands.FirstOrDefault();
-      return typeof(double);
+      // The declared type is decimal, matching Evaluate, which always returns decimal; for
+      // example, an Int32 input is declared decimal and returns -5m for 5.
+      return typeof(decimal);
     }
     #endregion
   }
