@@ -45,7 +45,7 @@ namespace Opus.Planet.AdministradorReportes.Services {
         || type == typeof(double?)
         || type == typeof(decimal?)
         || type == typeof(int?)))
-        || (operandIndex == 1 && type == typeof(Int16));
+        || (operandIndex == 1 && (type == typeof(Int16) || type == typeof(Int32)));
     }
 
     public int MinOperandCount
