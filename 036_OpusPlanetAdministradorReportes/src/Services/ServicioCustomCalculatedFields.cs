@@ -86,7 +86,8 @@ namespace Opus.Planet.AdministradorReportes.Services
                         calculatedFields.Add(calculatedFieldNombre);
                     }
 
-                    // Every property, persistent or not, also gets an alias named by its caption.
+                    // Every property, persistent or not, whose caption differs from its name also
+                    // gets an alias named by its caption.
                     // The alias points at the property name, so report formulas can use either
                     // name.
                     CalculatedField calculatedFieldCaption = new CalculatedField()
@@ -97,7 +98,8 @@ namespace Opus.Planet.AdministradorReportes.Services
                         DataMember = dataMember
                     };
 
-                    calculatedFields.Add(calculatedFieldCaption);
+                    if (item.Caption != item.PropertyName)
+                        calculatedFields.Add(calculatedFieldCaption);
                 }
 
                 reporte.CalculatedFields.AddRange(calculatedFields.ToArray());
