@@ -717,6 +717,7 @@ namespace Opus.Planet.AdministradorReportes.Services
                 AgregaAscendencia(agrupadores, r.RenglonPadre);
             }
 
+            decimal total = 0.0m;
             // Keys are taken in descending order so deeper groupers are folded into their parents
             // before those parents are folded further up. Every ancestor key exists because
             // AgregaAscendencia added it.
@@ -730,18 +731,15 @@ namespace Opus.Planet.AdministradorReportes.Services
                 {
                     agrupadores[padre.WBS] += (agrupador.Cantidad.Precision((int)decInfo.CantidadesEnPresupuesto) * agrupadores[a]).Precision((int)decInfo.Costos);
                 }
+                else
+                {
+                    total += agrupadores[a];
+                }
             }
 
-            // Only the grouper with WBS "1" is returned. If none of the page's rows descend from
-            // it, the page amount is 0.
-            if (agrupadores.Keys.Contains("1"))
-            {
-                return agrupadores["1"];
-            }
-            else
-            {
-                return 0.0m;
-            }
+            // The amounts of all top-level groupers are returned together. If none of the page's
+            // rows descend from one, the page amount is 0.
+            return total;
         }
 
         /// <summary>
