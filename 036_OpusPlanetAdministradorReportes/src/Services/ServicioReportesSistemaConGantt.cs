@@ -337,8 +337,8 @@ public void ProcesaLabelAgrupadorConWBSParaSuministros( string prefijoAgrupador)
                             }
 
                             //Agrega el control correspondiente al Agrupador
-                            if ((encabezadoBand != null && opcionesDeReporte.CantidadesEnAgrupadores)
-                                    || columna == "Clave" || columna == "ClaveDeRenglon" || columna == "Descripcion")
+                            if (encabezadoBand != null && (opcionesDeReporte.CantidadesEnAgrupadores
+                                    || columna == "Clave" || columna == "ClaveDeRenglon" || columna == "Descripcion"))
                             {
                                 XRTableCell celda = service.CreaCeldaEnRow(tbRowEncabezadoAgrupador, control, "",
                                     control.Name + "Group", true);
@@ -347,7 +347,7 @@ public void ProcesaLabelAgrupadorConWBSParaSuministros( string prefijoAgrupador)
                                 celda.DataBindings.Add(new XRBinding("Text", binding.DataSource,
                                     prefijoAgrupador + ".RenglonPadre." + columna, formatoDeCelda));
                             }
-                            else
+                            else if (encabezadoBand != null)
                             {
                                 service.CreaTableCellEnRow(control, "", tbRowEncabezadoAgrupador,
                                     columna + "Group" + indexControl);
@@ -1177,14 +1177,13 @@ private void procesarCantidadesPorPeriodoDetalle(XRTable table, string prefijoBa
                     cell3 = this.CreaCeldaValoresPorPeriodo(tableRowCantidad);
                 }
 
-                if (this.opcionesDeReporte.TotalesPorRenglonCantidades || this.opcionesDeReporte.TotalesPorRenglonPersonas)
+                if (cell3 != null && (this.opcionesDeReporte.TotalesPorRenglonCantidades || this.opcionesDeReporte.TotalesPorRenglonPersonas))
                 {
                     if (this.opcionesDeReporte.TotalesPorRenglonPersonas)
                     {
                         // Personas takes priority over every report type, including Presupuesto.
-                        // This binding and the ones below assume cell3 exists. That holds because
-                        // either totals flag, together with the Cantidades or PersonalIndirecto
-                        // bit that opened this block, makes DebeImprimirSumasPorRenglon true.
+                        // This binding and the ones below run only when cell3 was created, that
+                        // is, when DebeImprimirSumasPorRenglon is true.
                         cell3.DataBindings.Add("Text", reporte.DataSource, reporte.DataMember + ".Personas",
                                                FormatoDecimales("cantidades"));
                     }
