@@ -55,15 +55,15 @@ namespace Opus.Planet.AdministradorReportes.Services
             ServicioManejoDeTags<ReporteModulo1Base> service =
                new ServicioManejoDeTags<ReporteModulo1Base>((ReporteModulo1Base)reporte);
 
-            Band detailBand = ((XtraReportBase)reporte).Bands[BandKind.Detail];
+            Band groupHeaderBand = ((XtraReportBase)reporte).Bands.GetBandByType(typeof(GroupHeaderBand));
             Band groupFooterBand = ((XtraReportBase)reporte).Bands.GetBandByType(typeof(GroupFooterBand));
-            XRTable tableOfHeader = service.ObtenerContenedor(detailBand);
+            XRTable tableOfHeader = service.ObtenerContenedor(groupHeaderBand);
             // Each table stays between BeginInit and EndInit while rows and cells are added; the
             // finally block resizes and closes both even when tag processing throws.
             tableOfHeader.BeginInit();
             XRTableRow tbRowGroupHeader = new XRTableRow();
             tableOfHeader.Rows.Add(tbRowGroupHeader);
-            tbRowGroupHeader.Name = "tbRow" + detailBand.Name;
+            tbRowGroupHeader.Name = "tbRow" + groupHeaderBand.Name;
 
             XRTable tableOfFooter = service.ObtenerContenedor(groupFooterBand);
             tableOfFooter.BeginInit();
