@@ -196,7 +196,7 @@ namespace Opus.Planet.AdministradorReportes.Services
                     string dataMember = null;
                     // The data member is split at the first dot, so "Concepto.Total" gives
                     // "Total". If there is no dot, dataMember stays null; the equality checks
-                    // below are then false, and the Contains call on it throws.
+                    // below are then false, and the "ADU_" check is skipped.
                     int index = b.DataMember.IndexOf('.');
                     if (index >= 0)
                         dataMember = b.DataMember.Substring(index + 1);
@@ -295,7 +295,7 @@ namespace Opus.Planet.AdministradorReportes.Services
                             this.serviceManejoDeTags.CreaTableCellEnRow(c, "[Agrupador." + dataMember + maskCantidades + "]", tbRowGroupHeader, c.Name + i + "Group");
                         }
                     }
-                    else if (dataMember.Contains("ADU_"))
+                    else if (dataMember != null && dataMember.Contains("ADU_"))
                     {
                         if (opDialogoPresupuesto.PosicionDeTotales == Opus.Planet.AdministradorReportes.Reportes.PosicionTotales.AlPieDeAgrupador)
                         {
