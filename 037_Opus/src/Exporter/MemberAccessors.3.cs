@@ -189,7 +189,7 @@ namespace Exporter
 				{
 					// tablaP may be null here when the line has no resource. The overhead
 					// percentages are copied only when a client row exists for the resource.
-					var regCodigoBasico = FindClientRowById(tablaP.Oid);
+					var regCodigoBasico = tablaP != null ? FindClientRowById(tablaP.Oid) : null;
 					if (regCodigoBasico != null)
 					{
 						PriceMargins financiamiento = LoadLineOverheads(Convert.ToInt32(rowHijo["RenglonDePresupuestoId"]));
@@ -418,10 +418,9 @@ namespace Exporter
 			foreach (DataRow row in ((DatabaseClient)connection).QueryTable(strSql).Rows)
 			{
 				TablaN tablaN = FindClientRowById(Convert.ToInt32(row["MatrizDeRecursosId"]));
-				// The loop stops at the first matrix that has no client row, so the rows after it
-				// get no yield.
+				// A matrix that has no client row is skipped and gets no yield.
 				if (tablaN == null)
-				{ return; }
+				{ continue; }
 
 				// A missing yield defaults to 1.
 				decimal rendimiento = Decimal.One;
