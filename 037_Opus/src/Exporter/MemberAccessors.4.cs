@@ -210,8 +210,8 @@ namespace Exporter
                 case "System.Int64":
                     return OleDbType.BigInt;
                 case "System.Byte":
-                    // System.Byte maps to Binary, not to an integer type.
-                    return OleDbType.Binary;
+                    // System.Byte maps to an unsigned tiny integer.
+                    return OleDbType.UnsignedTinyInt;
                 case "System.Decimal":
                     return OleDbType.Decimal;
                 case "System.Single":
