@@ -84,12 +84,14 @@ public partial class OpusExportForm : XtraForm
         if (string.IsNullOrEmpty(workNameEdit.Text))
         {
             XtraMessageBox.Show("Falta ingresar el nombre de la obra en OPUS 2010", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            DialogResult = DialogResult.None;
             return;
         }
 
         if (string.IsNullOrEmpty(txtDirectorio.Text))
         {
             XtraMessageBox.Show("Falta ingresar la ruta de la obra en OPUS 2010", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            DialogResult = DialogResult.None;
             return;
         }
 
