@@ -16,7 +16,7 @@ namespace Startup
 			Application.SetCompatibleTextRenderingDefault(false);
 			Bootstrap.StartupGuard.DoNothing();
 			Application.ThreadException += (sender, e) => XtraMessageBox.Show(e.Exception.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Hand);
-			Application.Run(new OpusExportForm(args[0]));
+			Application.Run(new OpusExportForm(args.Length > 0 ? args[0] : string.Empty));
 		}
 	}
 }
