@@ -13,6 +13,8 @@ namespace d
     {
         private IDbConnection Conexión;
 
+        private bool Reintentando;
+
         #region Métodos Públicos
 
         /// <summary>
@@ -93,8 +95,7 @@ namespace d
             try
             {
                 // If Update throws, the table is detached from this DataSet and the method calls
-                // itself again with the same arguments; a failure that repeats recurses with no
-                // limit until the stack overflows.
+                // itself again once with the same arguments; a failure that repeats is rethrown.
                 odb.Update(dataSet, Nombre);
             }
             catch (Exception)
@@ -102,9 +103,19 @@ namespace d
                 dataSet.Tables.Clear();
                 cmd.Dispose();
                 odb.Dispose();
+                if (Reintentando)
+                    throw;
+                Reintentando = true;
                 // A DataTable can belong to only one DataSet, so the tables are cleared before the
                 // retry call adds the same table to a new DataSet.
-                ActualizarTabla(Tabla, Nombre);
+                try
+                {
+                    ActualizarTabla(Tabla, Nombre);
+                }
+                finally
+                {
+                    Reintentando = false;
+                }
             }
 
             cmd.Dispose();
