@@ -177,7 +177,7 @@ namespace JalreRex.Data.ProjectSession
 
             foreach (DataRepositoryInfo sri in itemsGrtOne)
             {
-                int index = items.FindIndex((s) => true);
+                int index = items.FindIndex((s) => s.SessionId == sri.SessionId);
                 if (index == -1)
                 {
                     items.Add(sri);
