@@ -25,9 +25,11 @@ namespace JalreRex.Commons.Data
 		#region Fields 
 
 		/// <summary>Occurs when a property value is changing.</summary>
+		[NonSerialized]
 		private PropertyChangingEventHandler PropertyChangingHandler;
 
 		/// <summary>Occurs when a property value is changed.</summary>
+		[NonSerialized]
 		private PropertyChangedEventHandler PropertyChangedHandler;
 
 		/// <summary>Keeps a list of properties names which are bindable.</summary>
@@ -384,7 +386,7 @@ namespace JalreRex.Commons.Data
 
 			public override void OnBeginEdit() 
 			{
-                // The cache is created once and then reused; a commit only clears it.
+                // The cache is created once and then reused; a commit or a cancel only clears it.
                 if (((BindableBusinessObject)this.oObjectReference).propertiesValuesCache == null)
                 {
 					((BindableBusinessObject)this.oObjectReference).propertiesValuesCache = new HybridDictionary();
@@ -444,6 +446,7 @@ namespace JalreRex.Commons.Data
 			public override void OnCancelEdit()
 			{
 				this.CaptureEditValues();
+				((BindableBusinessObject)this.oObjectReference).propertiesValuesCache.Clear();
                 ((BindableBusinessObject)this.oObjectReference).currentEditObject = ((BindableBusinessObject)this.oObjectReference).editObjectDictionary[EditStateKey.Ready];
 			}
 
