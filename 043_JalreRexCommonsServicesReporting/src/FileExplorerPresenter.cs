@@ -337,6 +337,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 			int num = 5;
 			if (memoryStream != null)
 			{
+				memoryStream.Position = 0;
 				num = memoryStream.ReadByte();
 			}
 			switch (num)
@@ -474,9 +475,8 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 					NodesAdded.Remove(treeListNode);
 				}
 				// Deleting the focused node or one of its ancestors leaves FocusedNode detached
-				// from the tree, so focus is cleared. This assumes FocusedNode is not null at this
-				// point.
-				if (tlExplorer.FocusedNode.TreeList == null)
+				// from the tree, so focus is cleared. Nothing is done when no node is focused.
+				if (tlExplorer.FocusedNode != null && tlExplorer.FocusedNode.TreeList == null)
 				{
 					tlExplorer.FocusedNode = null;
 				}
