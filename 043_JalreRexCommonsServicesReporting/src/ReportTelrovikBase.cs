@@ -183,7 +183,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
             var sb = new StringBuilder();
 
             // Primero aseguramos que todas las dll se carguen desde al ruta base
-            string[] refArray = references.Split(';');
+            string[] refArray = references.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             for(var i = 1; i <= refArray.Length; i++)
             {
                 string currentReference = Path.Combine
@@ -210,6 +210,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
         {
             if(RequestParameters)
                 CustomOnParametersRequestBeforeShow(e);
+            base.OnParametersRequestBeforeShow(e);
         }
 
         /// <summary>Pone parámetros.</summary>
@@ -233,6 +234,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
                 foreach(ParameterInfo pi in e.ParametersInformation)
                     if(pi.Parameter.Type == typeof (bool))
                         pi.Parameter.Value = ((CheckEdit) pi.Editor).EditValue;
+            base.OnParametersRequestSubmit(e);
         }
 
         #endregion metodos sobreescritos
