@@ -549,6 +549,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
                 if (fullPathTemplate == null)
                 {
                     MessageBox.Show(String.Format("No existe el archivo de diseño asociado al reporte {0}.", fullNameReportCfg));
+                    return;
                 }
 
                 //Formatos personalizados
