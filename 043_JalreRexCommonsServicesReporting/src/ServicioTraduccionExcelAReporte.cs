@@ -86,6 +86,8 @@ namespace JalreRex.Commons.Services.Reporting.Custom
                 if (shapeaux.Type == SpreadsheetGear.Shapes.ShapeType.Picture && FindBandWithRow(shapeaux.TopLeftCell.Row, out nameBand, out rangeBand))
                 {
                     Band band = GetBandWithName(report, nameBand);
+                    if (band == null)
+                        continue;
                     XRPictureBox box = new XRPictureBox();
                     // Left is taken from the sheet edge unchanged, since band ranges always start
                     // at column 0.
@@ -503,8 +505,8 @@ namespace JalreRex.Commons.Services.Reporting.Custom
                     var lstFormat = new List<string>();
                     foreach (string parteSys in sysParts)
                     {
-                        // SingleOrDefault throws if two format parts contain the same letter.
-                        string es = sep.SingleOrDefault(p => p.IndexOf(parteSys.Substring(0, 1), StringComparison.CurrentCultureIgnoreCase) >= 0);
+                        // When several format parts contain the same letter the first one is used.
+                        string es = sep.FirstOrDefault(p => p.IndexOf(parteSys.Substring(0, 1), StringComparison.CurrentCultureIgnoreCase) >= 0);
                         if (es != null)
                             lstFormat.Add(es);
                     }
@@ -901,11 +903,9 @@ namespace JalreRex.Commons.Services.Reporting.Custom
             nameBand = null;
             inRow = 0;
 
-            // Scanning stops at UsedRange.RowCount + 1 rather than at the used range's last row
-            // index, so a used range that does not start at row 0 may leave trailing marker rows
-            // unread; a fromRow already past that bound never equals it and the loop then relies
-            // on finding a marker.
-            while (!encontrado && fromRow != ws.UsedRange.RowCount + 1)
+            // Scanning stops one row past the used range's last row index; a fromRow already past
+            // that bound ends the scan without a marker.
+            while (!encontrado && fromRow <= ws.UsedRange.Row + ws.UsedRange.RowCount)
             {
                 // Only column A is inspected for band markers; the text is the displayed value, so
                 // a formula producing "{...}" also counts as a marker.
