@@ -512,7 +512,11 @@ namespace JalreRex.Commons.Services.Reporting.Custom.Servicios
                 }
                 // Stripping "DataMember." leaves field paths relative to the report's own data
                 // member.
-                control.Text = (EmbeddedFieldsHelper.AssembleStringFromEmbeddedFields(control.Text, fieldInfos, strings)).Replace(String.Format("{0}.", this.reportWBS.DataMember), "");
+                control.Text = EmbeddedFieldsHelper.AssembleStringFromEmbeddedFields(control.Text, fieldInfos, strings);
+                if (!string.IsNullOrEmpty(this.reportWBS.DataMember))
+                {
+                    control.Text = control.Text.Replace(String.Format("{0}.", this.reportWBS.DataMember), "");
+                }
             }
             else if (control.DataBindings.Count > 0)
             {
