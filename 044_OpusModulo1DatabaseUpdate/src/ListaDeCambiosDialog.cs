@@ -41,7 +41,7 @@ namespace Opus.Modulo1.DatabaseUpdate
         {
             // The column FieldNames "Key" and "Value" match KeyValuePair properties, so each entry
             // binds without any mapping. An empty dictionary shows an empty grid.
-            gridControl1.DataSource = cambios;
+            gridControl1.DataSource = new List<KeyValuePair<string, string>>(cambios);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
