@@ -31,9 +31,10 @@ namespace Opus.Modulo1.DatabaseUpdate
         [MethodImpl(MethodImplOptions.NoInlining)]
         public override bool Release(object instance)
         {
-            if(this.perEntityInstances.Keys.Contains(instance))
+            var entry = this.perEntityInstances.FirstOrDefault(e => ReferenceEquals(e.Value, instance));
+            if(entry.Key != null)
             {
-                this.perEntityInstances.Remove(instance);
+                this.perEntityInstances.Remove(entry.Key);
                 return true;
             }
 
