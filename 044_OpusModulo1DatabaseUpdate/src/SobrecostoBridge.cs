@@ -49,7 +49,7 @@ namespace Opus.Modulo1.DatabaseUpdate
             // Int flags are written as booleans, matching what the constructor reads back.
             info.AddValue("esSubtotal", EsSubtotal == 1);
             info.AddValue("esFinanciable", EsFinanciable == 1);
-            info.AddValue("esIngresoDeFinanciamiento", EsIngresosDeFinanciamiento == 1);
+            info.AddValue("esIngresosDeFinanciamiento", EsIngresosDeFinanciamiento == 1);
             info.AddValue("esImprimible", EsImprimible == 1);
             
             info.AddValue("factorMo", FactorMo);
@@ -104,6 +104,14 @@ namespace Opus.Modulo1.DatabaseUpdate
             catch (Exception)
             {
                 FactorMo = 0;
+            }
+            try
+            {
+                Factor = info.GetDecimal("factor");
+            }
+            catch (Exception)
+            {
+                Factor = 0;
             }
             try
             {
