@@ -25,6 +25,7 @@ namespace Opus.Modulo1.DatabaseUpdate
 				};
 				insumos.Add(insumo);
 			}
+			reader.Close();
 			if (insumos.Count == 0)
 			{
 				return;
