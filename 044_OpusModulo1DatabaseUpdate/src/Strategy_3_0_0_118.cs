@@ -135,12 +135,18 @@ namespace Opus.Modulo1.DatabaseUpdate
             try
             {
                 var data = selectFsrCommand.ExecuteScalar();
-                // DocFSR is stored as Base64 text. A DBNull, invalid Base64 or an already dropped
-                // column all give null.
-                return data is DBNull ? null : Convert.FromBase64String((string) data);
+                // DocFSR is stored as Base64 text. No row, a DBNull or an already dropped column
+                // give null; any other failure is thrown so the import does not succeed.
+                return data == null || data is DBNull ? null : Convert.FromBase64String((string) data);
             }
-            catch (Exception)
+            catch (SqlException ex)
             {
+                // 207: invalid column name, the column was already dropped.
+                if (ex.Number != 207)
+                {
+                    throw;
+                }
+
                 return null;
             }
         }
