@@ -129,7 +129,7 @@ namespace Opus.Modulo1.DatabaseUpdate
             // another family, the default is used instead.
             var fontElements = serializedFont.Split(';');
 
-            if (font == null || !fontElements[0].Equals(font.FontFamily.ToString()))
+            if (font == null || !fontElements[0].Equals(font.FontFamily.Name))
             {
                 return new Font("Tahoma", 8.25f);
             }
