@@ -69,8 +69,8 @@ namespace Opus.Modulo1.DatabaseUpdate
 
         /// <summary>
         /// Type 1 is returned unchanged. Type 2 amounts are turned into quantities by dividing by
-        /// unit price. Any other type is emptied. A type-2 row with a unit price of 0 throws
-        /// DivideByZeroException.
+        /// unit price. Any other type is emptied. A type-2 row with a unit price of 0 gets
+        /// quantities of 0 before the last entry is adjusted.
         /// </summary>
         private IDictionary<DateTime, decimal> ConvierteDistribucion(IDictionary<DateTime, decimal> distribucion, decimal programado, decimal precioUnitario, int tipoRenglonPresupuesto)
         {
@@ -89,7 +89,7 @@ namespace Opus.Modulo1.DatabaseUpdate
             {
                 // Example: with an amount of 1000 and a unit price of 3, the quantity is 333.33 at
                 // 2 decimals.
-                resultado.Add(kvp.Key, Math.Round(kvp.Value/precioUnitario,this.decimalesCantidad));
+                resultado.Add(kvp.Key, precioUnitario == 0 ? 0 : Math.Round(kvp.Value/precioUnitario,this.decimalesCantidad));
             }
 
             this.CompensarUltimoElemento(resultado, programado);
