@@ -46,6 +46,10 @@ namespace Opus.Modulo1.DatabaseUpdate
 				workbook = new WorkbookView();
 
 				var rutaArchivo = docFSR.Rows[0][i].ToString();
+				if (string.IsNullOrEmpty(rutaArchivo))
+				{
+					continue;
+				}
 				//Cargar el excel dentro del control Workbook y seleccionar su hoja activa.
 				CargarExcel(rutaArchivo);
 
@@ -106,8 +110,7 @@ namespace Opus.Modulo1.DatabaseUpdate
 		}
 
 		/// <summary>
-		/// Expects a base64 string; a null or empty column value yields an empty or invalid input
-		/// and FromBase64String throws.
+		/// Expects a base64 string; Update skips a null or empty column value.
 		/// </summary>
 		private void CargarExcel(string binary)
 		{

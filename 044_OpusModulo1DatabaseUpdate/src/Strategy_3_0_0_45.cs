@@ -29,6 +29,10 @@ namespace Opus.Modulo1.DatabaseUpdate
                 // An empty or NULL cell gives an empty string, and FromBase64String then yields no
                 // bytes to open.
                 string docToBinary = sqlData.Rows[0][i].ToString();
+                if (string.IsNullOrEmpty(docToBinary))
+                {
+                    continue;
+                }
                 CargarExcel(docToBinary);
                 if (QuitarProteccionCategoria())
                 {

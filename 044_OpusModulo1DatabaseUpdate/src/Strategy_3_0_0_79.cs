@@ -88,6 +88,10 @@ namespace Opus.Modulo1.DatabaseUpdate
                 // up as the active workbook of the next.
                 workbook = new WorkbookView();
                 string docToString = docsFSR.Rows[0][c].ToString();
+                if (string.IsNullOrEmpty(docToString))
+                {
+                    continue;
+                }
                 this.CargarExcel(docToString);
 
                 // Nothing is written back when the sheet is missing or cleaning throws, so the
@@ -134,8 +138,8 @@ namespace Opus.Modulo1.DatabaseUpdate
         /// <param name="binary"></param>
         private void CargarExcel(string binary)
         {
-            // The column holds base64 text. A value that is not valid base64, such as a DBNull
-            // read as an empty string, makes FromBase64String throw here.
+            // The column holds base64 text. A value that is not valid base64 makes
+            // FromBase64String throw here.
             byte[] image = System.Convert.FromBase64String(binary);
             workbook.ActiveWorkbookSet.GetLock();
             workbook.ActiveWorkbookSet.Workbooks.OpenFromMemory(image);
