@@ -33,8 +33,9 @@ namespace Opus.Modulo1.DatabaseUpdate
                 catch (Exception)
                 {
                     // Any failure rolls everything back, including base.Update, and the exception
-                    // is not rethrown.
+                    // is rethrown.
                     transaction.Rollback();
+                    throw;
                 }
             }
             finally
