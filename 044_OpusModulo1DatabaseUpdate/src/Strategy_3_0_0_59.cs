@@ -79,6 +79,7 @@ namespace Opus.Modulo1.DatabaseUpdate
 
         private void AgregarTag()
         {
+            bool protegida = false;
             try
             {
                 workbook.GetLock();
@@ -97,6 +98,7 @@ namespace Opus.Modulo1.DatabaseUpdate
                     // Unprotecting is needed before comments can be cleared or added on a
                     // protected sheet.
                     book.Worksheets["Datos"].Unprotect("<sheet-password>");
+                    protegida = true;
                 }
 
                 // The target cell is found by its comment text, not by address, so a workbook
@@ -115,7 +117,14 @@ namespace Opus.Modulo1.DatabaseUpdate
                 r.AddComment("ImporteManoObraSalarioBaseCotizacion");
             }
             catch (System.Exception) { return; }
-            finally { workbook.ReleaseLock(); }
+            finally
+            {
+                if (protegida)
+                {
+                    book.Worksheets["Datos"].Protect("<sheet-password>");
+                }
+                workbook.ReleaseLock();
+            }
         }
 
         private bool ExisteHoja(string name)

@@ -26,6 +26,8 @@ namespace SpreadsheetGear
 
         void Unprotect(string password);
 
+        void Protect(string password);
+
         void Select();
 
         void Delete();

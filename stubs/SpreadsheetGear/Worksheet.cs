@@ -71,6 +71,11 @@ namespace SpreadsheetGear
             Sheet.ProtectSheet(null);
         }
 
+        public void Protect(string password)
+        {
+            Sheet.ProtectSheet(password);
+        }
+
         public void Select()
         {
             Workbook.Book.SetActiveSheet(Index);
