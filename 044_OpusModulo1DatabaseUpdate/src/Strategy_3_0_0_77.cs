@@ -29,18 +29,42 @@ namespace Opus.Modulo1.DatabaseUpdate
 			//Obtener los datos de la tabla factorEquipoCH para todos los ids mayores a 12.
 			DataTable factoresCH = ObtenerDT("SELECT FactorEquipoCHId, Categoria, PorcentajeEnEspera, PorcentajeInactivo FROM FactorEquipoCH WHERE FactorEquipoCHId > 12", "FactoresCH");
 
-			//Eliminar todos los factores (Desde la tabla ConfiguracionFactorEquipoCH) cuyos ids sean superiores a 12.
-			EjecutaDeleteSimple("DELETE FROM ConfiguracionFactorEquipoCH WHERE FactorEquipoCHId > 12");
+			transaction = connection.BeginTransaction();
+			try
+			{
+				//Eliminar todos los factores (Desde la tabla ConfiguracionFactorEquipoCH) cuyos ids sean superiores a 12.
+				EjecutaDeleteSimple("DELETE FROM ConfiguracionFactorEquipoCH WHERE FactorEquipoCHId > 12");
 
-			//Eliminar todos los factores (Desde la tabla FactorEquipoCH) cuyos ids sean superiores a 12.
-			EjecutaDeleteSimple("DELETE FROM FactorEquipoCH WHERE FactorEquipoCHId > 12");
+				//Eliminar todos los factores (Desde la tabla FactorEquipoCH) cuyos ids sean superiores a 12.
+				EjecutaDeleteSimple("DELETE FROM FactorEquipoCH WHERE FactorEquipoCHId > 12");
 
-			//Insertar los nuevos factores, tomando en cuenta que deben de llevar el mismo id de la categoría. Iteración sobre
-			//la tabla de factorEquipoCH.
-			EjecutaInsertEspecifico(factoresCH);
+				//Insertar los nuevos factores, tomando en cuenta que deben de llevar el mismo id de la categoría. Iteración sobre
+				//la tabla de factorEquipoCH.
+				EjecutaInsertEspecifico(factoresCH);
 
-			//Insertar todas las configuraciones asociadas a los nuevos factores. Iteración sobre la tabla de ConfiguracionFactorEquipoCH.
-			EjecutaInsertEspecifico(configuracionFactores);
+				// Each configuration is pointed at the new id of the factor it referenced.
+				foreach (DataRow configuracion in configuracionFactores.Rows)
+				{
+					for (int j = 0; j < factoresCH.Rows.Count; j++)
+					{
+						if (Equals(configuracion[3], factoresCH.Rows[j][0]))
+						{
+							configuracion[3] = 13 + j;
+							break;
+						}
+					}
+				}
+
+				//Insertar todas las configuraciones asociadas a los nuevos factores. Iteración sobre la tabla de ConfiguracionFactorEquipoCH.
+				EjecutaInsertEspecifico(configuracionFactores);
+
+				transaction.Commit();
+			}
+			catch
+			{
+				transaction.Rollback();
+				throw;
+			}
 		}
 
 		/// <summary>
@@ -67,7 +91,7 @@ namespace Opus.Modulo1.DatabaseUpdate
 		/// <param name="sqlDelete">Se esperan comandos delete simples asociados a la tabla FactorEquipoCH y ConfiguracionFactorEquipoCH.</param>
 		private void EjecutaDeleteSimple(string sqlDelete)
 		{
-			SqlCommand sqlCommand = new SqlCommand(sqlDelete, connection);
+			SqlCommand sqlCommand = new SqlCommand(sqlDelete, connection, transaction);
 			sqlCommand.ExecuteNonQuery();
 		}
 
@@ -85,7 +109,7 @@ namespace Opus.Modulo1.DatabaseUpdate
 				if (dt.TableName == "FactoresCH")
 				{
 					command = new SqlCommand("INSERT INTO FactorEquipoCH (FactorEquipoCHId, Categoria, PorcentajeEnEspera, PorcentajeInactivo)" +
-																			" VALUES (@FactorEquipoCHId, @Categoria, @PorcentajeEnEspera, @PorcentajeInactivo)", connection);
+																			" VALUES (@FactorEquipoCHId, @Categoria, @PorcentajeEnEspera, @PorcentajeInactivo)", connection, transaction);
 
 					// Ids are renumbered by row order: the first saved row becomes 13 with
 					// Categoria 2, the second 14 with Categoria 3, whatever the old ids were.
@@ -102,16 +126,16 @@ namespace Opus.Modulo1.DatabaseUpdate
 				else if (dt.TableName == "ConfiguracionFactores")
 				{
 					command = new SqlCommand("INSERT INTO ConfiguracionFactorEquipoCH (ConfiguracionFactorEquipoCHId, PorcentajeEnEspera, PorcentajeInactivo, FactorEquipoCHId, ConfiguracionEquipoId)" +
-																			" VALUES (@ConfiguracionFactorEquipoCHId, @PorcentajeEnEspera, @PorcentajeInactivo, @FactorEquipoCHId, @ConfiguracionEquipoId)", connection);
+																			" VALUES (@ConfiguracionFactorEquipoCHId, @PorcentajeEnEspera, @PorcentajeInactivo, @FactorEquipoCHId, @ConfiguracionEquipoId)", connection, transaction);
 
 					// Columns are read by position, so they must match the order of the SELECT in
 					// Update.
 					command.Parameters.AddWithValue("@ConfiguracionFactorEquipoCHId", dt.Rows[i][0]);
 					command.Parameters.AddWithValue("@PorcentajeEnEspera", dt.Rows[i][1]);
 					command.Parameters.AddWithValue("@PorcentajeInactivo", dt.Rows[i][2]);
-					// Uses the row index of the configuration table, not the old FactorEquipoCHId,
-					// so each configuration row gets its own new factor id in fill order.
-					command.Parameters.AddWithValue("@FactorEquipoCHId", 13 + i);
+					// Uses the FactorEquipoCHId already mapped in Update to the new id of the
+					// factor that the configuration referenced.
+					command.Parameters.AddWithValue("@FactorEquipoCHId", dt.Rows[i][3]);
 					command.Parameters.AddWithValue("@ConfiguracionEquipoId", dt.Rows[i][4]);
 				}
 
