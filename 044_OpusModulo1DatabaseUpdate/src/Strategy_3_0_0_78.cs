@@ -55,7 +55,7 @@ namespace Opus.Modulo1.DatabaseUpdate
 
             // Only the two percentage columns are used. FactorEquipoCHId is read but not used to
             // choose the target field.
-            DataTable table = this.ObtenerDT("SELECT FactorEquipoCHId, PorcentajeEnEspera, PorcentajeInactivo FROM ConfiguracionFactorEquipoCH", "Factores");
+            DataTable table = this.ObtenerDT("SELECT FactorEquipoCHId, PorcentajeEnEspera, PorcentajeInactivo FROM ConfiguracionFactorEquipoCH ORDER BY FactorEquipoCHId", "Factores");
 
             // If the table has more than 14 rows, rows 14 and beyond match no case and are
             // ignored. If it has fewer, the factors for the missing positions keep the value 0
@@ -65,8 +65,8 @@ namespace Opus.Modulo1.DatabaseUpdate
 
                 // The position of each row, not the FactorEquipoCHId value, decides which factor
                 // it fills. Row 0 goes to depreciation, row 1 to investment, and so on up to row
-                // 13 for operation. The query has no ORDER BY, so this mapping holds only while
-                // the server returns the rows in that sequence.
+                // 13 for operation. The query orders the rows by FactorEquipoCHId to keep that
+                // sequence.
                 switch (i)
                 {
 
