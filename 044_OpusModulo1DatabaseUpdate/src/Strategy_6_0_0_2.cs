@@ -16,11 +16,11 @@ namespace Opus.Modulo1.DatabaseUpdate
 
         private string q_ObtenerCostoHorarioIds = "SELECT RecursoId FROM CostoHorario";
         /// <summary>
-        /// Both tables are read under the column names RecursoId and Cantidad. UNION removes rows
+        /// Both tables are read under the column names RecursoId and Cantidad. UNION ALL keeps rows
         /// that are identical in both values, so a repeated consumption with the same quantity is
-        /// inserted only once.
+        /// inserted once per source row.
         /// </summary>
-        private string q_ObtenerConsumos_Operacion = "SELECT OperacionId as RecursoId, Cantidad FROM EquipoOperacion WHERE CostoHorarioId = @id UNION SELECT ConsumoId, Cantidad FROM EquipoOtrosConsumos WHERE CostoHorarioId = @id";
+        private string q_ObtenerConsumos_Operacion = "SELECT OperacionId as RecursoId, Cantidad FROM EquipoOperacion WHERE CostoHorarioId = @id UNION ALL SELECT ConsumoId, Cantidad FROM EquipoOtrosConsumos WHERE CostoHorarioId = @id";
         private string q_InsertInMatriz = "INSERT INTO RecursoComponente (RecursoComponenteId, TipoDeComponente, MatrizDeRecursosId, RecursoId, Cantidad) VALUES (@RECURSOCOMPONENTEID, @TIPODECOMPONENTE, @MATRIZDERECURSOSID, @RECURSOID, @CANTIDAD)";
         private string q_ExisteTabla = "SELECT * FROM sys.objects WHERE object_id = OBJECT_ID(N'[dbo].[{0}]') AND type in (N'U')";
         private string q_DropOperacion = "DROP TABLE EquipoOperacion";
