@@ -108,21 +108,21 @@ namespace Opus.Control.DataBaseUpdate
             }
 
             // The first key becomes the week that holds fechaInicio, aligned to the configured
-            // start, and each later key is seven days after the one before it.
+            // start, and each later key keeps its number of weeks after the earliest old key.
             DateTime date = ServicioFechas.ObtenerSemanaParGuardar(fechaInicio, inicioDeSemana);
             IDictionary<DateTime, decimal> semanal = new Dictionary<DateTime, decimal>();
 
-            // Values are taken in the dictionary's enumeration order, so each old week keeps its
-            // position and only its date key changes. For example, three weeks starting from a
-            // Monday 1st become the 1st, 8th and 15th.
-            foreach (KeyValuePair<DateTime, decimal> kv in distribucionSemanal)
+            // Values are taken in date order, so each old week keeps its distance from the first
+            // one and only its date key changes. For example, three weeks starting from a Monday
+            // 1st become the 1st, 8th and 15th.
+            DateTime primera = distribucionSemanal.Keys.DefaultIfEmpty().Min();
+            foreach (KeyValuePair<DateTime, decimal> kv in distribucionSemanal.OrderBy(d => d.Key))
             {
-                if (!semanal.ContainsKey(date))
+                DateTime semana = date.AddDays(7 * ((kv.Key - primera).Days / 7));
+                if (!semanal.ContainsKey(semana))
                 {
-                    semanal.Add(date, kv.Value);
+                    semanal.Add(semana, kv.Value);
                 }
-
-                date = date.AddDays(7);
             }
             return semanal;
         }

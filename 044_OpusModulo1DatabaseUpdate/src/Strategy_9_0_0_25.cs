@@ -118,19 +118,21 @@ namespace Opus.Modulo1.DatabaseUpdate
             DateTime semanaGuardar = ServicioFechas.ObtenerSemanaParGuardar(fechaInicio, inicioDeSemana);
             IDictionary<DateTime, decimal> nuevaDistribucionSemanal = new Dictionary<DateTime, decimal>();
 
-            // Values are kept in the dictionary's enumeration order and placed on consecutive
-            // weeks starting at the week of fechaInicio. Three entries become the week start, +7
-            // days and +14 days, whatever their old dates were.
-            foreach (var item in distribucionSemanal)
+            // Values are taken in date order and placed starting at the week of fechaInicio,
+            // keeping the number of weeks between each entry and the earliest one.
+            DateTime semanaInicial = semanaGuardar;
+            DateTime? primeraFecha = null;
+            foreach (var item in distribucionSemanal.OrderBy(d => d.Key))
             {
-                // Keys always increase by seven days, so this check never skips a value in
-                // practice.
+                if (!primeraFecha.HasValue)
+                    primeraFecha = item.Key;
+                semanaGuardar = semanaInicial.AddDays(7 * ((item.Key - primeraFecha.Value).Days / 7));
+                // Keys always increase by at least seven days, so this check never skips a value
+                // in practice.
                 if (!nuevaDistribucionSemanal.ContainsKey(semanaGuardar))
                 {
                     nuevaDistribucionSemanal.Add(semanaGuardar, item.Value);
                 }
-
-                semanaGuardar = semanaGuardar.AddDays(7);
             }
 
             return nuevaDistribucionSemanal;
