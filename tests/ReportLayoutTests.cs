@@ -52,6 +52,36 @@ namespace Tests
             }
         }
 
+        // "Período de fechas: del conjunto de datos a imprimir" with every "Incluir" box cleared: no supply to take
+        // the dates from, so the report keeps the typed ones and prints its titles without rows.
+        [Fact]
+        public void TheSuppliesProgrammeOfNoResourceTypeOverItsOwnDatesPrintsNoRows()
+        {
+            ObraDemo.OpenInWindow();
+            string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string instalado = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Formatos y reportes", "Presupuesto programable", "Programa de suministros");
+            string programa = Path.Combine(carpeta, "Programa de suministros.rm1x");
+            File.Copy(instalado + ".xlsx", Path.ChangeExtension(programa, "xlsx"));
+            var servicio = new ServicioReportesUsuarioModulo1();
+            var cfg = servicio.LoadConfigurationReport(instalado + ".rm1x");
+            var modelo = servicio.LoadReportModel(cfg, false);
+            foreach (var incluir in modelo.Parameters.Cast<DevExpress.XtraReports.Parameters.Parameter>().Where(p => p.Name.StartsWith("Incluir")))
+                incluir.Value = false;
+            modelo.Parameters["PeriodoPrograma"].Value = PeriodoPrograma.DelConjuntoDeDatosAImprimir;
+            servicio.SaveConfigurationReport(programa, cfg, modelo);
+            try
+            {
+                var reporte = servicio.LoadReportToPrint(programa, ReportTarget.Printer);
+                reporte.CreateDocument();
+
+                Assert.Empty(reporte.Pages.SelectMany(p => p.Lines).SkipWhile(l => !l.Trim('\t').StartsWith("Clave")).Skip(1));
+            }
+            finally
+            {
+                Directory.Delete(carpeta, true);
+            }
+        }
+
         // A view printed with "scale to page" whose columns run past the printable width (850 less
         // margins of 100 and 100): its table is narrowed to that width.
         [Fact]
