@@ -77,6 +77,44 @@ namespace Tests
             Assert.Equal(new object[] { new DateTime(2026, 2, 2), new DateTime(2026, 4, 30) }, new[] { settings.Rows[0]["OBRFINI"], settings.Rows[0]["OBRFTER"] });
         }
 
+        [Fact]
+        public void TheExportTakesAConceptLineWithNoResourceAndItsOwnPriceFooter()
+        {
+            ObraDemo.Open();
+            var session = new ProjectSessionInfo
+            {
+                Path = Environment.GetEnvironmentVariable("SQLSERVER_SERVER"),
+                DataBaseName = ObraDemo.DataBaseName,
+                UserId = Environment.GetEnvironmentVariable("SQLSERVER_USER"),
+                Password = Environment.GetEnvironmentVariable("SQLSERVER_PASSWORD"),
+            };
+            var exporter = new Exporter.MemberAccessors();
+            SqlServerTests.Call(exporter, "SetReportInfo", null, "OBRA", Path.GetTempPath(), new LabelControl(), SQLServerConnectionStringFactory.CreateForDataBase(session));
+
+            SetLine(DBNull.Value, true);
+            try
+            {
+                exporter.LoadBudget();
+            }
+            finally
+            {
+                SetLine(6, false);
+            }
+
+            Assert.Equal(new[] { "A", "C-03", "C-01", "B", "" }, exporter.GetDivisionRows().Select(line => line.PreComment));
+        }
+
+        private static void SetLine(object recurso, bool pieDePrecios)
+        {
+            using (var connection = SqlServerTests.Connect(ObraDemo.DataBaseName))
+            {
+                var update = new SqlCommand("UPDATE RenglonDePresupuesto SET RecursoConceptoId = @recurso, TipoDePieDePrecios = @pie WHERE ClaveDeRenglon = 'B-01'", connection);
+                update.Parameters.AddWithValue("@recurso", recurso);
+                update.Parameters.AddWithValue("@pie", pieDePrecios);
+                update.ExecuteNonQuery();
+            }
+        }
+
         private static void SetLineDescription(string descripcion)
         {
             using (var connection = SqlServerTests.Connect(ObraDemo.DataBaseName))
