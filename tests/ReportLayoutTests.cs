@@ -1,12 +1,14 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using DevExpress.XtraReports.UI;
 using JalreRex.Commons.Services.Reporting;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Windows.ProjectContext;
 using NHibernate;
 using NHibernate.Linq;
+using NPOI.XSSF.UserModel;
 using Opus.BusinessDomain.Recursos;
 using Opus.Planet.AdministradorReportes.Reportes;
 using Opus.Planet.AdministradorReportes.Services;
@@ -96,6 +98,28 @@ namespace Tests
             new AjusteControlesReporteService().FitReport(reporte, 1, new string[0], false);
 
             Assert.InRange(tabla.WidthF, 600, 650);
+        }
+
+        // A design laid out from the sheet's fourth row: its last band marker and the rows under it are read too.
+        [Fact]
+        public void ADesignStartingBelowTheFirstRowsGivesEachBandItsOwnRows()
+        {
+            string diseno = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
+            var libro = new XSSFWorkbook();
+            var hoja = libro.CreateSheet();
+            string[] filas = { "{Detalle}", "Clave", "{PieDeReporte}", "Total" };
+            for (int i = 0; i < filas.Length; i++)
+                hoja.CreateRow(3 + i).CreateCell(0).SetCellValue(filas[i]);
+            using (var archivo = File.Create(diseno))
+                libro.Write(archivo);
+            var reporte = new ReportTelrovikBase();
+            var traduccion = new ServicioTraduccionExcelAReporte(reporte, SpreadsheetGear.Factory.GetWorkbook(diseno), ReportTarget.Printer);
+            File.Delete(diseno);
+
+            typeof(ServicioTraduccionExcelAReporte).GetMethod("ConvierteDisenioAReporte", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(traduccion, null);
+
+            Assert.Equal(new[] { "Clave" }, reporte.Bands["Detalle"].Controls.Cast<XRControl>().Select(c => c.Text));
+            Assert.Equal(new[] { "Total" }, reporte.Bands["PieDeReporte"].Controls.Cast<XRControl>().Select(c => c.Text));
         }
 
         private static void FijaFamilia(IProjectContext obra, string clave, string familia)
