@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 044's version check, which the main window runs before it opens a budget project.
+    /// 044's version check, which the main window runs before it opens a budget project, and its update steps.
     /// </summary>
     public class DatabaseUpdateTests
     {
@@ -61,6 +61,31 @@ namespace Tests
 
                 var diario = ByteEncodedType<IDictionary<DateTime, decimal>>.ToDictionary((byte[])new SqlCommand("SELECT CantidadesPorDia FROM RenglonDePresupuesto", connection).ExecuteScalar());
                 Assert.Equal(new[] { 0m, 10m }, diario.Values);
+            }
+        }
+
+        // Step 3.0.0.77 renumbers the special hourly-cost factors (ids over 12) from 13 on; two
+        // machines whose configurations use the same two factors keep pointing at those factors.
+        [Fact]
+        public void Update3_0_0_77KeepsEachConfigurationOnItsFactor()
+        {
+            SqlServerTests.CreateDatabase("Factores CH");
+            using (var connection = SqlServerTests.Connect("Factores CH"))
+            {
+                new SqlCommand(@"CREATE TABLE [dbo].[DataBaseConfig] ([Version] nvarchar(50) NULL);
+                    CREATE TABLE [dbo].[FactorEquipoCH] ([FactorEquipoCHId] int NOT NULL PRIMARY KEY, [Categoria] int NULL, [PorcentajeEnEspera] decimal(18, 4) NULL, [PorcentajeInactivo] decimal(18, 4) NULL);
+                    CREATE TABLE [dbo].[ConfiguracionFactorEquipoCH] ([ConfiguracionFactorEquipoCHId] int NOT NULL PRIMARY KEY, [PorcentajeEnEspera] decimal(18, 4) NULL, [PorcentajeInactivo] decimal(18, 4) NULL, [FactorEquipoCHId] int NULL, [ConfiguracionEquipoId] int NULL);
+                    INSERT INTO DataBaseConfig VALUES (N'3.0.0.76');
+                    INSERT INTO FactorEquipoCH VALUES (20, 2, 50, 0), (21, 3, 75, 0);
+                    INSERT INTO ConfiguracionFactorEquipoCH VALUES (1, 50, 0, 20, 1), (2, 75, 0, 21, 1), (3, 50, 0, 20, 2), (4, 75, 0, 21, 2)", connection).ExecuteNonQuery();
+
+                var strategy = new Strategy_3_0_0_77();
+                strategy.SetConnection(connection);
+                strategy.Update("3.0.0.77");
+
+                // Each configuration carries its factor's standby percentage, so the join finds all four.
+                Assert.Equal(4, new SqlCommand(@"SELECT COUNT(*) FROM ConfiguracionFactorEquipoCH c JOIN FactorEquipoCH f
+                    ON f.FactorEquipoCHId = c.FactorEquipoCHId AND f.PorcentajeEnEspera = c.PorcentajeEnEspera", connection).ExecuteScalar());
             }
         }
 
