@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 using DevExpress.XtraReports.UI;
 using JalreRex.Commons.Services.Reporting;
 using JalreRex.Commons.Services.Reporting.Custom;
@@ -116,7 +117,9 @@ namespace Tests
             var traduccion = new ServicioTraduccionExcelAReporte(reporte, SpreadsheetGear.Factory.GetWorkbook(diseno), ReportTarget.Printer);
             File.Delete(diseno);
 
-            typeof(ServicioTraduccionExcelAReporte).GetMethod("ConvierteDisenioAReporte", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(traduccion, null);
+            // A scan that misses the last marker runs on through the whole sheet: it fails here instead of hanging.
+            var conversion = Task.Run(() => typeof(ServicioTraduccionExcelAReporte).GetMethod("ConvierteDisenioAReporte", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(traduccion, null));
+            Assert.True(conversion.Wait(TimeSpan.FromMinutes(1)), "The design's conversion did not end.");
 
             Assert.Equal(new[] { "Clave" }, reporte.Bands["Detalle"].Controls.Cast<XRControl>().Select(c => c.Text));
             Assert.Equal(new[] { "Total" }, reporte.Bands["PieDeReporte"].Controls.Cast<XRControl>().Select(c => c.Text));
