@@ -70,7 +70,7 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (oid == value)
 					return;
 				oid = value; 
-				OnPropertyChanged(cq.Oid);
+				OnPropertyChanged(PropertyChangedEventArgsCache.Oid);
 			}
 		}
 
@@ -83,7 +83,7 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (numero == value)
 					return;
 				numero = value; 
-				OnPropertyChanged(cq.Numero);
+				OnPropertyChanged(PropertyChangedEventArgsCache.Numero);
 			}
 		}
 
@@ -96,7 +96,7 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (tipo == value)
 					return;
 				tipo = value; 
-				OnPropertyChanged(cq.Tipo);
+				OnPropertyChanged(PropertyChangedEventArgsCache.Tipo);
 			}
 		}
 
@@ -109,7 +109,7 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (tipoDePeriodo == value)
 					return;
 				tipoDePeriodo = value; 
-				OnPropertyChanged(cq.TipoDePeriodo);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TipoDePeriodo);
 				// The dates are re-evaluated against the new period, using the current start date.
 				ProcesaFechasPeriodoEstimacion(fechaInicial);
 			}
@@ -125,7 +125,7 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (string.Equals(clave, value, StringComparison.Ordinal))
 					return;
 				clave = value; 
-				OnPropertyChanged(cq.Clave);
+				OnPropertyChanged(PropertyChangedEventArgsCache.Clave);
 			}
 		}
 
@@ -139,7 +139,7 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (DateTime.Equals(fechaDeCaptura, value))
 					return;
 				fechaDeCaptura = value; 
-				OnPropertyChanged(cq.FechaDeCaptura);
+				OnPropertyChanged(PropertyChangedEventArgsCache.FechaDeCaptura);
 			}
 		}
 
@@ -152,7 +152,7 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (DateTime.Equals(fechaInicial, value))
 					return;
 				fechaInicial = value;
-				OnPropertyChanged(cq.FechaInicial);
+				OnPropertyChanged(PropertyChangedEventArgsCache.FechaInicial);
 				ProcesaFechasPeriodoEstimacion(fechaInicial);
 			}
 		}
@@ -166,7 +166,7 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (DateTime.Equals(fechaFinal, value))
 					return;
 				fechaFinal = value;
-				OnPropertyChanged(cq.FechaFinal);
+				OnPropertyChanged(PropertyChangedEventArgsCache.FechaFinal);
 				// The end date is what drives the calculation here, so choosing a later end date
 				// can also move the start date.
 				ProcesaFechasPeriodoEstimacion(fechaFinal);
@@ -184,15 +184,15 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Decimal.Equals(porcentajeImpuesto, value))
 					return;
 				porcentajeImpuesto = value; 
-				OnPropertyChanged(cq.TotalImpuesto);
-				OnPropertyChanged(cq.TotalConImpuesto);
-				OnPropertyChanged(cq.TotalConImpuestoAcumulado);
-				OnPropertyChanged(cq.TotalNeto);
-				OnPropertyChanged(cq.AmortizacionAnticipoImpuesto);
-				OnPropertyChanged(cq.AmortizacionAnticipoConImpuesto);
-				OnPropertyChanged(cq.AmortizacionAnticipoAcumuladaConImpuesto);
-				OnPropertyChanged(cq.TotalDeducciones);
-				OnPropertyChanged(cq.PorcentajeImpuesto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalImpuesto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalConImpuesto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalConImpuestoAcumulado);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalNeto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipoImpuesto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipoConImpuesto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipoAcumuladaConImpuesto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalDeducciones);
+				OnPropertyChanged(PropertyChangedEventArgsCache.PorcentajeImpuesto);
 			}
 		}
 
@@ -207,23 +207,23 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Decimal.Equals(total, value))
 					return;
 				total = value; 
-				OnPropertyChanged(cq.TotalImpuesto);
-				OnPropertyChanged(cq.TotalConImpuesto);
-				OnPropertyChanged(cq.TotalConImpuestoAcumulado);
-				OnPropertyChanged(cq.TotalNeto);
-				OnPropertyChanged(cq.TotalAcumulado);
-				OnPropertyChanged(cq.AmortizacionAnticipo);
-				OnPropertyChanged(cq.AmortizacionAnticipoImpuesto);
-				OnPropertyChanged(cq.AmortizacionAnticipoConImpuesto);
-				OnPropertyChanged(cq.AmortizacionAnticipoAcumuladaConImpuesto);
-				OnPropertyChanged(cq.TotalDeducciones);
-				OnPropertyChanged(cq.AmortizacionAnticipoAcumulada);
-				OnPropertyChanged(cq.RetencionFondoGarantia);
-				OnPropertyChanged(cq.RetencionAcumuladaFondoGarantia);
-				OnPropertyChanged(cq.ImporteDeduccionAdicional1);
-				OnPropertyChanged(cq.ImporteDeduccionAdicional2);
-				OnPropertyChanged(cq.ImporteDeduccionAdicional3);
-				OnPropertyChanged(cq.Total);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalImpuesto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalConImpuesto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalConImpuestoAcumulado);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalNeto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalAcumulado);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipo);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipoImpuesto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipoConImpuesto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipoAcumuladaConImpuesto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalDeducciones);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipoAcumulada);
+				OnPropertyChanged(PropertyChangedEventArgsCache.RetencionFondoGarantia);
+				OnPropertyChanged(PropertyChangedEventArgsCache.RetencionAcumuladaFondoGarantia);
+				OnPropertyChanged(PropertyChangedEventArgsCache.ImporteDeduccionAdicional1);
+				OnPropertyChanged(PropertyChangedEventArgsCache.ImporteDeduccionAdicional2);
+				OnPropertyChanged(PropertyChangedEventArgsCache.ImporteDeduccionAdicional3);
+				OnPropertyChanged(PropertyChangedEventArgsCache.Total);
 			}
 		}
 
@@ -246,8 +246,8 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Decimal.Equals(totalAcumuladoAnterior, value))
 					return;
 				totalAcumuladoAnterior = value;
-				OnPropertyChanged(cq.TotalAcumulado);
-				OnPropertyChanged(cq.TotalAcumuladoAnterior);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalAcumulado);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalAcumuladoAnterior);
 			}
 		}
 
@@ -262,8 +262,8 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Decimal.Equals(totalConImpuestoAcumuladoAnterior, value))
 					return;
 				totalConImpuestoAcumuladoAnterior = value;
-				OnPropertyChanged(cq.TotalConImpuestoAcumulado);
-				OnPropertyChanged(cq.TotalConImpuestoAcumuladoAnterior);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalConImpuestoAcumulado);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalConImpuestoAcumuladoAnterior);
 			}
 		}
 
@@ -278,14 +278,14 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Decimal.Equals(porcentajeAmortizacionAnticipo, value))
 					return;
 				porcentajeAmortizacionAnticipo = value;
-				OnPropertyChanged(cq.AmortizacionAnticipo);
-				OnPropertyChanged(cq.AmortizacionAnticipoImpuesto);
-				OnPropertyChanged(cq.AmortizacionAnticipoConImpuesto);
-				OnPropertyChanged(cq.AmortizacionAnticipoAcumuladaConImpuesto);
-				OnPropertyChanged(cq.TotalDeducciones);
-				OnPropertyChanged(cq.TotalNeto);
-				OnPropertyChanged(cq.AmortizacionAnticipoAcumulada);
-				OnPropertyChanged(cq.PorcentajeAmortizacionAnticipo);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipo);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipoImpuesto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipoConImpuesto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipoAcumuladaConImpuesto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalDeducciones);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalNeto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipoAcumulada);
+				OnPropertyChanged(PropertyChangedEventArgsCache.PorcentajeAmortizacionAnticipo);
 			}
 		}
 
@@ -304,8 +304,8 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Decimal.Equals(amortizacionAnticipoAcumuladaAnterior, value))
 					return;
 				amortizacionAnticipoAcumuladaAnterior = value;
-				OnPropertyChanged(cq.AmortizacionAnticipoAcumulada);
-				OnPropertyChanged(cq.AmortizacionAnticipoAcumuladaAnterior);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipoAcumulada);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipoAcumuladaAnterior);
 			}
 		}
 
@@ -320,8 +320,8 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Decimal.Equals(amortizacionAnticipoAcumuladaAnteriorConImpuesto, value))
 					return;
 				amortizacionAnticipoAcumuladaAnteriorConImpuesto = value;
-				OnPropertyChanged(cq.AmortizacionAnticipoAcumuladaConImpuesto);
-				OnPropertyChanged(cq.AmortizacionAnticipoAcumuladaAnteriorConImpuesto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipoAcumuladaConImpuesto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.AmortizacionAnticipoAcumuladaAnteriorConImpuesto);
 			}
 		}
 
@@ -336,8 +336,8 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Decimal.Equals(retencionAcumuladaFondoGarantiaAnterior, value))
 					return;
 				retencionAcumuladaFondoGarantiaAnterior = value;
-				OnPropertyChanged(cq.RetencionAcumuladaFondoGarantia);
-				OnPropertyChanged(cq.RetencionAcumuladaFondoGarantiaAnterior);
+				OnPropertyChanged(PropertyChangedEventArgsCache.RetencionAcumuladaFondoGarantia);
+				OnPropertyChanged(PropertyChangedEventArgsCache.RetencionAcumuladaFondoGarantiaAnterior);
 			}
 		}
 
@@ -350,11 +350,11 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Decimal.Equals(porcentajeRetencionFondoGarantia, value))
 					return;
 				porcentajeRetencionFondoGarantia = value;
-				OnPropertyChanged(cq.RetencionFondoGarantia);
-				OnPropertyChanged(cq.RetencionAcumuladaFondoGarantia);
-				OnPropertyChanged(cq.TotalDeducciones);
-				OnPropertyChanged(cq.TotalNeto);
-				OnPropertyChanged(cq.PorcentajeRetencionFondoGarantia);
+				OnPropertyChanged(PropertyChangedEventArgsCache.RetencionFondoGarantia);
+				OnPropertyChanged(PropertyChangedEventArgsCache.RetencionAcumuladaFondoGarantia);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalDeducciones);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalNeto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.PorcentajeRetencionFondoGarantia);
 			}
 		}
 
@@ -371,10 +371,10 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Decimal.Equals(porcentajeDeduccionAdicional1, value))
 					return;
 				porcentajeDeduccionAdicional1 = value;
-				OnPropertyChanged(cq.ImporteDeduccionAdicional1);
-				OnPropertyChanged(cq.TotalDeducciones);
-				OnPropertyChanged(cq.TotalNeto);
-				OnPropertyChanged(cq.PorcentajeDeduccionAdicional1);
+				OnPropertyChanged(PropertyChangedEventArgsCache.ImporteDeduccionAdicional1);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalDeducciones);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalNeto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.PorcentajeDeduccionAdicional1);
 			}
 		}
 
@@ -389,10 +389,10 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Decimal.Equals(porcentajeDeduccionAdicional2, value))
 					return;
 				porcentajeDeduccionAdicional2 = value;
-				OnPropertyChanged(cq.ImporteDeduccionAdicional2);
-				OnPropertyChanged(cq.TotalDeducciones);
-				OnPropertyChanged(cq.TotalNeto);
-				OnPropertyChanged(cq.PorcentajeDeduccionAdicional2);
+				OnPropertyChanged(PropertyChangedEventArgsCache.ImporteDeduccionAdicional2);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalDeducciones);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalNeto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.PorcentajeDeduccionAdicional2);
 			}
 		}
 
@@ -407,10 +407,10 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Decimal.Equals(porcentajeDeduccionAdicional3, value))
 					return;
 				porcentajeDeduccionAdicional3 = value;
-				OnPropertyChanged(cq.ImporteDeduccionAdicional3);
-				OnPropertyChanged(cq.TotalDeducciones);
-				OnPropertyChanged(cq.TotalNeto);
-				OnPropertyChanged(cq.PorcentajeDeduccionAdicional3);
+				OnPropertyChanged(PropertyChangedEventArgsCache.ImporteDeduccionAdicional3);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalDeducciones);
+				OnPropertyChanged(PropertyChangedEventArgsCache.TotalNeto);
+				OnPropertyChanged(PropertyChangedEventArgsCache.PorcentajeDeduccionAdicional3);
 			}
 		}
 
@@ -439,7 +439,7 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Equals(escalatoria, value))
 					return;
 				escalatoria = value;
-				OnPropertyChanged(cq.Escalatoria);
+				OnPropertyChanged(PropertyChangedEventArgsCache.Escalatoria);
 				// Assigning null leaves Factor, ImporteEscalado and ImporteEscalatoria at their
 				// last values.
 				if (escalatoria != null)
@@ -470,7 +470,7 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Nullable.Equals(factor, value))
 					return;
 				factor = value;
-				OnPropertyChanged(cq.Factor);
+				OnPropertyChanged(PropertyChangedEventArgsCache.Factor);
 			}
 		}
 
@@ -484,7 +484,7 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Nullable.Equals(importeEscalado, value))
 					return;
 				importeEscalado = value;
-				OnPropertyChanged(cq.ImporteEscalado);
+				OnPropertyChanged(PropertyChangedEventArgsCache.ImporteEscalado);
 			}
 		}
 
@@ -498,7 +498,7 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Nullable.Equals(importeEscalatoria, value))
 					return;
 				importeEscalatoria = value;
-				OnPropertyChanged(cq.ImporteEscalatoria);
+				OnPropertyChanged(PropertyChangedEventArgsCache.ImporteEscalatoria);
 			}
 		}
 
@@ -515,7 +515,7 @@ namespace Opus.BusinessDomain.Estimaciones
 				if (Equals(volumenes, value))
 					return;
 				volumenes = value;
-				OnPropertyChanged(cq.Volumenes);
+				OnPropertyChanged(PropertyChangedEventArgsCache.Volumenes);
 			}
 		}
 
@@ -565,8 +565,8 @@ namespace Opus.BusinessDomain.Estimaciones
 					fechaFinal = DateDayUtility.LastDayOfMonth(fecha);
 					break;
 			}
-			OnPropertyChanged(cq.FechaInicial);
-			OnPropertyChanged(cq.FechaFinal);
+			OnPropertyChanged(PropertyChangedEventArgsCache.FechaInicial);
+			OnPropertyChanged(PropertyChangedEventArgsCache.FechaFinal);
 		}
 
 		/// <summary>

@@ -8,7 +8,7 @@ namespace Opus.BusinessDomain.Estimaciones
 /// constructor must match the property name exactly, because bindings compare names as strings and
 /// a mismatch silently stops the UI from refreshing.
 /// </summary>
-internal static class cq
+internal static class PropertyChangedEventArgsCache
 {
     /// <summary>
     /// Each field name equals the property name it carries; renaming a property requires renaming
