@@ -259,12 +259,12 @@ namespace Opus.BusinessComponents.Services
         {
             // With recalcularConceptos false both exception options are added; otherwise null is
             // added.
-            var telrovik = !recalcularConceptos ? RenglonDePresupuestoOpcionesCalculo.RecalculoGeneralExceptua : null;
-            var cua = !recalcularConceptos ? RenglonDePresupuestoOpcionesCalculo.OtroRecalculoGeneralExceptua : null;
+            var recalculoGeneralExceptua = !recalcularConceptos ? RenglonDePresupuestoOpcionesCalculo.RecalculoGeneralExceptua : null;
+            var otroRecalculoGeneralExceptua = !recalcularConceptos ? RenglonDePresupuestoOpcionesCalculo.OtroRecalculoGeneralExceptua : null;
 
             return RenglonDePresupuestoOpcionesCalculo.PotencialRecalculoGeneralExceptua
-                .Add(telrovik)
-                .Add(cua);
+                .Add(recalculoGeneralExceptua)
+                .Add(otroRecalculoGeneralExceptua);
         }
 
         /// <summary>
