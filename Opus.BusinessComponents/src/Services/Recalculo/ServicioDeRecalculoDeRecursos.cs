@@ -153,7 +153,7 @@ namespace Opus.BusinessComponents.Services.Recalculo
         /// resource is set. A leasing resource returns the maximum consumption accrual, and any
         /// other type returns 0.
         /// </summary>
-        private decimal rr(DetalleExplosionRecurso d)
+        private decimal ObtenerDevengueMaximoConsumo(DetalleExplosionRecurso d)
             {
             if (recalculoInfo.Recurso.TipoRecurso == TipoRecurso.LocacionOLeasing)
                 return d.DevengueMaximoConsumo;
@@ -165,7 +165,7 @@ namespace Opus.BusinessComponents.Services.Recalculo
         /// A leasing resource returns the theoretical maximum cost, and a labour resource returns
         /// its maximum yield. Any other type returns 0.
         /// </summary>
-        private decimal rt(DetalleExplosionRecurso d)
+        private decimal ObtenerCostoTeoricoMaximo(DetalleExplosionRecurso d)
             {
             if (recalculoInfo.Recurso.TipoRecurso == TipoRecurso.LocacionOLeasing)
                 return d.CostoTheoricoApruebaMaximo;
@@ -180,7 +180,7 @@ namespace Opus.BusinessComponents.Services.Recalculo
         /// A leasing resource returns the maximum accrual, and a labour resource returns its
         /// maximum yield. Any other type returns 0.
         /// </summary>
-        private decimal ru(DetalleExplosionRecurso d)
+        private decimal ObtenerDevengueMaximo(DetalleExplosionRecurso d)
             {
             if (recalculoInfo.Recurso.TipoRecurso == TipoRecurso.LocacionOLeasing)
                 return d.DevengueMaximoApruebaMaximo;
