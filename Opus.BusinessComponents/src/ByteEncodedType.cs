@@ -145,14 +145,12 @@ namespace Opus.BusinessComponents
         /// </summary>
         public static T ToDictionary(byte[] result)
         {
-            var dictionary = Seriazer.SerializeToClass<T>(result);
-            return dictionary;
+            return Seriazer.SerializeToClass<T>(result);
         }
 
         public static byte[] ToByte(T x)
         {
-            var result = Seriazer.SerializeToBytes(x);
-            return result;
+            return Seriazer.SerializeToBytes(x);
         }
     }
 }

@@ -92,14 +92,12 @@ namespace Opus.BusinessComponents.Repositories
 
         public EncabezadoReporte ObtenerEncabezadoReporte(string nombre)
         {
-            var encabezado = Session.Query<EncabezadoReporte>().FirstOrDefault(it => it.Nombre == nombre);
-            return encabezado;
+            return Session.Query<EncabezadoReporte>().FirstOrDefault(it => it.Nombre == nombre);
         }
 
         public EncabezadoReporte ObtenerEncabezadoReporte(int oid)
         {
-            var encabezado = Session.Query<EncabezadoReporte>().FirstOrDefault(it => it.Oid == oid);
-            return encabezado;
+            return Session.Query<EncabezadoReporte>().FirstOrDefault(it => it.Oid == oid);
         }
 
         /// <summary>

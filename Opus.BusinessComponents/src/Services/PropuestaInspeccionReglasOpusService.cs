@@ -41,8 +41,7 @@ namespace Opus.BusinessComponents.Services
 
             var loader = new BusinessDomain.Services.InspeccionReglasOpus.ReglasOpusLoader(
                 parser, numericVars, okeys, strings, this.proyecto.RendimientoDeManoDeObraAnual);
-            var service = new BusinessDomain.Services.InspeccionReglasOpus.InspeccionReglasOpusService(loader);
-            return service;
+            return new BusinessDomain.Services.InspeccionReglasOpus.InspeccionReglasOpusService(loader);
         }
 
         protected virtual RecursoRegistry ObtenerRecursoRegistry()

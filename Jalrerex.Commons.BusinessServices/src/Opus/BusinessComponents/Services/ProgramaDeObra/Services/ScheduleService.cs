@@ -92,8 +92,7 @@ namespace Opus.BusinessComponents.Services.ProgramaDeObra.Services
                 }
             }
 
-            Schedule s = new Schedule(regularDay, daysOfWeek, daysWithRangeException);
-            return s;
+            return new Schedule(regularDay, daysOfWeek, daysWithRangeException);
         }
     }
 }
