@@ -146,7 +146,7 @@ namespace Opus.BusinessDomain.Propuesta
             proyectoPropuesta.ConfiguracionDeSobrecostos.TipoCalculo = 1;
             // Written as 4 - 1, which looks like a zero-based period index, so the stored value is
             // 3.
-            proyectoPropuesta.ConfiguracionDeSobrecostos.PeriodoPrimeraEstimacion = (int)4 - 1;
+            proyectoPropuesta.ConfiguracionDeSobrecostos.PeriodoPrimeraEstimacion = 4 - 1;
             // The financing start and end dates are both set to today, so the financing window
             // starts out empty.
             proyectoPropuesta.ConfiguracionDeSobrecostos.FechaInicioFinanciamiento = System.DateTime.Today;
