@@ -24,9 +24,9 @@ namespace Opus.Control.Domain.PlanDeEjecucion.Servicios
                 return 0M;
             }
             // Example: UnoRendimiento 0.5, Cantidad 8, UEjecutoras 2 gives 0.5 * 8 / 2 = 2.
-            decimal num = (componente.UnoRendimiento * componente.Cantidad) / componente.UEjecutoras;
-            componente.TotalRendimiento = num;
-            return num;
+            decimal totalRendimiento = (componente.UnoRendimiento * componente.Cantidad) / componente.UEjecutoras;
+            componente.TotalRendimiento = totalRendimiento;
+            return totalRendimiento;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -43,28 +43,28 @@ namespace Opus.Control.Domain.PlanDeEjecucion.Servicios
                 componente.TotalRendimiento = 0M;
                 return 0M;
             }
-            decimal num = (componente.UnoRendimiento * tarea.Cantidad) / componente.UEjecutoras;
-            componente.TotalRendimiento = num;
-            return num;
+            decimal totalRendimiento = (componente.UnoRendimiento * tarea.Cantidad) / componente.UEjecutoras;
+            componente.TotalRendimiento = totalRendimiento;
+            return totalRendimiento;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static decimal CalculaRendimiento(ComponenteRecurso componente)
         {
-            decimal num = 0M;
+            decimal rendimiento = 0M;
             // A zero UnoRendimiento gives Rendimiento 0 instead of a division by zero.
             if (componente.UnoRendimiento != 0M)
             {
-                num = 1M / componente.UnoRendimiento;
+                rendimiento = 1M / componente.UnoRendimiento;
             }
-            componente.Rendimiento = num;
-            return num;
+            componente.Rendimiento = rendimiento;
+            return rendimiento;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static decimal CalculaUnoRendimiento(ComponenteRecurso componente)
         {
-            decimal num = 0M;
+            decimal unoRendimiento = 0M;
             // With neither Rendimiento nor Cantidad set, both stay at zero.
             if ((componente.Rendimiento == 0M) && (componente.Cantidad == 0M))
             {
@@ -79,10 +79,10 @@ namespace Opus.Control.Domain.PlanDeEjecucion.Servicios
             }
             if (componente.Rendimiento != 0M)
             {
-                num = 1M / componente.Rendimiento;
+                unoRendimiento = 1M / componente.Rendimiento;
             }
-            componente.UnoRendimiento = num;
-            return num;
+            componente.UnoRendimiento = unoRendimiento;
+            return unoRendimiento;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
