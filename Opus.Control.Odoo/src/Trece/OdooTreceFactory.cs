@@ -19,7 +19,7 @@ namespace Opus.Control.Odoo.Trece
         {
             // The as cast gives null, not an exception, when Product is not an OdooModel<T> for
             // the requested T.
-            return (object)new Product(context, service, companyId, currencyId) as OdooModel<T>;
+            return new Product(context, service, companyId, currencyId) as OdooModel<T>;
         }
 
         internal override OdooModel<T> MakeProjectModel<T>(ProjectDataContext context, OdooService service, int companyId, int currencyId, CProyecto project)
@@ -30,9 +30,9 @@ namespace Opus.Control.Odoo.Trece
             switch (type.Name)
             {
                 case "CProyecto":
-                    return (object)new Project(context, service, companyId, currencyId) as OdooModel<T>;
+                    return new Project(context, service, companyId, currencyId) as OdooModel<T>;
                 case "VariablesValorGanado":
-                    return (object)new OdooValorGanadoProjectModel(context, service, companyId, currencyId, project) as OdooModel<T>;
+                    return new OdooValorGanadoProjectModel(context, service, companyId, currencyId, project) as OdooModel<T>;
                 // Any type not listed here throws InvalidOperationException instead of returning
                 // null.
                 default:
@@ -42,12 +42,12 @@ namespace Opus.Control.Odoo.Trece
 
         internal override OdooModel<T> MakeWarehouseModel<T>(ProjectDataContext context, OdooService service, int companyId, int currencyId)
         {
-            return (object)new OdooWarehouseModel(context, service, companyId, currencyId) as OdooModel<T>;
+            return new OdooWarehouseModel(context, service, companyId, currencyId) as OdooModel<T>;
         }
 
         internal override OdooModel<T> MakeAccountAnalyticAccountModel<T>(ProjectDataContext contex, OdooService odoo, int companyId, int currencyId)
         {
-            return (object)new OdooProjectAccountAnalyticAccountModel(contex, odoo, companyId, currencyId) as OdooModel<T>;
+            return new OdooProjectAccountAnalyticAccountModel(contex, odoo, companyId, currencyId) as OdooModel<T>;
         }
 
         /// <summary>
@@ -60,11 +60,11 @@ namespace Opus.Control.Odoo.Trece
             switch (type.Name)
             {
                 case "EstimacionPorPagar":
-                    return (object)new EstimacionInvoice(context, odoo, companyId, currencyId, project) as OdooModel<T>;
+                    return new EstimacionInvoice(context, odoo, companyId, currencyId, project) as OdooModel<T>;
                 case "ComponenteAnticipo":
-                    return (object)new AnticipoInvoice(context, odoo, companyId, currencyId, project) as OdooModel<T>;
+                    return new AnticipoInvoice(context, odoo, companyId, currencyId, project) as OdooModel<T>;
                 case "CantidadesDeConsumo":
-                    return (object)new ConsumoInvoice(context, odoo, companyId, currencyId, project) as OdooModel<T>;
+                    return new ConsumoInvoice(context, odoo, companyId, currencyId, project) as OdooModel<T>;
                 default:
                     throw new InvalidOperationException(string.Format(NotSupportedTypeMsg, type.Name));
             }
@@ -72,7 +72,7 @@ namespace Opus.Control.Odoo.Trece
 
         internal override OdooModel<T> MakePaymentModel<T>(ProjectDataContext context, OdooService odoo, int companyId, int currencyId, CProyecto project)
         {
-            return (object)new Payment(context, odoo, companyId, currencyId, project) as OdooModel<T>;
+            return new Payment(context, odoo, companyId, currencyId, project) as OdooModel<T>;
         }
 
         /// <summary>
@@ -85,9 +85,9 @@ namespace Opus.Control.Odoo.Trece
             switch (type.Name)
             {
                 case "Contrato":
-                    return (object)new ContratoPurchaseOrder(context, service, companyId, currencyId, project) as OdooModel<T>;
+                    return new ContratoPurchaseOrder(context, service, companyId, currencyId, project) as OdooModel<T>;
                 case "OrdenDeCambio":
-                    return (object)new OrdenDeCambioPurchaseOrder(context, service, companyId, currencyId, project) as OdooModel<T>;
+                    return new OrdenDeCambioPurchaseOrder(context, service, companyId, currencyId, project) as OdooModel<T>;
                 default:
                     throw new InvalidOperationException(string.Format(NotSupportedTypeMsg, type.Name));
             }
@@ -95,7 +95,7 @@ namespace Opus.Control.Odoo.Trece
 
         internal override OdooModel<T> MakeStockMoveModel<T>(ProjectDataContext context, OdooService odoo, int companyId, int currencyId)
         {
-            return (object)new StockMove(context, odoo, companyId, currencyId) as OdooModel<T>;
+            return new StockMove(context, odoo, companyId, currencyId) as OdooModel<T>;
         }
 
         /// <summary>
@@ -108,9 +108,9 @@ namespace Opus.Control.Odoo.Trece
             switch (type.Name)
             {
                 case "Requisicion":
-                    return (object)new RequisicionStockPicking(context, odoo, companyId, currencyId, proyecto) as OdooModel<T>;
+                    return new RequisicionStockPicking(context, odoo, companyId, currencyId, proyecto) as OdooModel<T>;
                 case "DocumentoDeBodega":
-                    return (object)new EntradaBodegaStockPicking(context, odoo, companyId, currencyId, proyecto) as OdooModel<T>;
+                    return new EntradaBodegaStockPicking(context, odoo, companyId, currencyId, proyecto) as OdooModel<T>;
                 default:
                     throw new InvalidOperationException(string.Format(NotSupportedTypeMsg, type.Name));
             }
@@ -122,7 +122,7 @@ namespace Opus.Control.Odoo.Trece
         /// </summary>
         internal override OdooModel<T> MakePurchaseRequisition<T>(ProjectDataContext context, OdooService odoo, int companyId, int currencyId, CProyecto proyecto)
         {
-            return (object) new PurchaseRequisition(context, odoo, companyId, currencyId, proyecto) as OdooModel<T>;
+            return new PurchaseRequisition(context, odoo, companyId, currencyId, proyecto) as OdooModel<T>;
         }
     }
 }
