@@ -1058,13 +1058,13 @@ namespace Opus.Control.Domain.PlanDeEjecucion
                         return string.Empty;
                     if (TotalProgramado == 0)
                         return 0.ToString("P2");
-                    return Math.Round((decimal)ImporteEjecutado / (decimal)TotalProgramado, 2).ToString("P2");
+                    return Math.Round(ImporteEjecutado / TotalProgramado, 2).ToString("P2");
                 }
                 if (Avanzado == 0)
                     return string.Empty;
                 if (CantidadProgramada == 0)
                     return 0.ToString("P2");
-                return Math.Round((decimal)Avanzado / (decimal)CantidadProgramada, 2).ToString("P2");
+                return Math.Round(Avanzado / CantidadProgramada, 2).ToString("P2");
             }
             set { }
         }
@@ -1462,13 +1462,13 @@ namespace Opus.Control.Domain.PlanDeEjecucion
         #endregion Contratistas
 
         /// <summary>
-        /// Casts through object to Tarea, so a Padre of any other type throws InvalidCastException.
+        /// Casts Padre to Tarea, so a Padre of any other type throws InvalidCastException.
         /// A null Padre gives null.
         /// </summary>
         [DisplayName("Agrupador")]
         public virtual Tarea RenglonPadre
         {
-            get { return (Tarea)(object)Padre; }
+            get { return (Tarea)Padre; }
         }
 
         /// <summary>

@@ -361,7 +361,7 @@ namespace Opus.Control.Odoo.Interfaces
         /// </summary>
         protected virtual int GetUnitOfMeasure(Recurso recurso, OdooProductModel productModel, OdooUnitOfMeasureModel uomModel)
         {
-            int productId = recurso.IdOdoo == 0 ? productModel.Insert(recurso) : (int)recurso.IdOdoo;
+            int productId = recurso.IdOdoo == 0 ? productModel.Insert(recurso) : recurso.IdOdoo;
             int uomIdProduct = productModel.GetProductUnitOfMeasure(productId);
             return uomIdProduct == 0 ? uomModel.Insert(recurso.UnidadMedida.Clave) : uomIdProduct;
         }
