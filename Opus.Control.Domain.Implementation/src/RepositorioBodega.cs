@@ -225,8 +225,7 @@ namespace Opus.Control.Domain.Implementation
                         v.TipoDeDocumento == TipoMovimientoEstadoBodega.Salida)
                 .ToList();
 
-            var cantidad = vistaEstadoBodegaMovimientos.Sum(v => v.Cantidad);
-            return cantidad;
+            return vistaEstadoBodegaMovimientos.Sum(v => v.Cantidad);
         }
         public decimal ObtenerConsumoAnteriorPorOrdenDeTrabajo(DocumentoDeBodega documento, MovimientoDeBodega movimiento)
         {
@@ -239,8 +238,7 @@ namespace Opus.Control.Domain.Implementation
                         v.TipoDeDocumento == TipoMovimientoEstadoBodega.Salida)
                 .ToList();
 
-            var cantidad = vistaEstadoBodegaMovimientos.Sum(v => v.Cantidad);
-            return cantidad;
+            return vistaEstadoBodegaMovimientos.Sum(v => v.Cantidad);
         }
         public decimal ObtenerConsumoAnteriorPorContratoTarea(DocumentoDeBodega documento, MovimientoDeBodega movimiento)
         {
@@ -253,8 +251,7 @@ namespace Opus.Control.Domain.Implementation
                         v.TipoDeDocumento == TipoMovimientoEstadoBodega.Salida)
                 .ToList();
 
-            var cantidad = vistaEstadoBodegaMovimientos.Sum(v => v.Cantidad);
-            return cantidad;
+            return vistaEstadoBodegaMovimientos.Sum(v => v.Cantidad);
         }
         public decimal ObtenerPrecioPromedio(int estadoDeBodegaId)
         {

@@ -18,14 +18,12 @@ namespace Opus.Control.Odoo.Doce
 
         protected override OdooUnitOfMeasureModel GetUnitOfMeasureModel()
         {
-            OdooUnitOfMeasureModel unitOfMeasure = new UnitOfMeasure(Context, Odoo, CompanyId, CurrencyId);
-            return unitOfMeasure;
+            return new UnitOfMeasure(Context, Odoo, CompanyId, CurrencyId);
         }
 
         protected override OdooProductModel GetProductModel()
         {
-            OdooProductModel product = new Product(Context, Odoo, CompanyId, CurrencyId);
-            return product;
+            return new Product(Context, Odoo, CompanyId, CurrencyId);
         }
 
         /// <summary>
@@ -34,8 +32,7 @@ namespace Opus.Control.Odoo.Doce
         /// </summary>
         protected override OdooOrdenDeCambioPurchaseOrderModel BuildOrdenDeCambioPurchaseOrder()
         {
-            OdooOrdenDeCambioPurchaseOrderModel ordenDeCambioPurchaseOrder = new OrdenDeCambioPurchaseOrder(Context, Odoo, CompanyId, CurrencyId, Project);
-            return ordenDeCambioPurchaseOrder;
+            return new OrdenDeCambioPurchaseOrder(Context, Odoo, CompanyId, CurrencyId, Project);
         }
 
 

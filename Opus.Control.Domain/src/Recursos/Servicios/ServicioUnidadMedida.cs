@@ -55,8 +55,7 @@ namespace Opus.Control.Domain.Recursos.Servicios
         public static UnidadMedida GetUnidadMedidaTrabajoDefault()
         {
             // If the configured name is not already present it is added as a time unit.
-            UnidadMedida unidad = ObtainUnidadMedida(TipoUnidadMedida.Tiempo, Properties.Resources.Jornada);
-            return unidad;
+            return ObtainUnidadMedida(TipoUnidadMedida.Tiempo, Properties.Resources.Jornada);
         }
         /// <summary>
         /// Regrasa unidades de medida de superifcie
