@@ -41,18 +41,18 @@ namespace Opus.Control.Domain.PlanDeEjecucion
 		{
 			get
 			{
-				switch ((int)Tipo)
+				switch (Tipo)
 				{
-					case (int)TipoDeVinculo.II:
+					case TipoDeVinculo.II:
 						tipoString = "Inicio a inicio (II)";
 						break;
-					case (int)TipoDeVinculo.IF:
+					case TipoDeVinculo.IF:
 						tipoString = "Inicio a fin (IF)";
 						break;
-					case (int)TipoDeVinculo.FI:
+					case TipoDeVinculo.FI:
 						tipoString = "Fin a inicio (FI)";
 						break;
-					case (int)TipoDeVinculo.FF:
+					case TipoDeVinculo.FF:
 						tipoString = "Fin a fin (FF)";
 						break;
 				}
