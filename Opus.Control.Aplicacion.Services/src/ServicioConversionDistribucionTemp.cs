@@ -160,7 +160,7 @@ namespace Opus.Control.Aplicacion.Services
             foreach (var item in iDictionary)
             {
                 // Each value is divided by 8 and truncated to two decimals, e.g. 20 becomes 2.5.
-                decimal valorCalculado = Truncar(item.Value / (decimal)8, 2);
+                decimal valorCalculado = Truncar(item.Value / 8, 2);
                 // Every date gets at least 0.01, so dates with little or no value still show a
                 // headcount; the last date then compensates.
                 if (valorCalculado < (decimal)0.01)

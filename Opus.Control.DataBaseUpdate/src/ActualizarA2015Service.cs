@@ -28,7 +28,7 @@ namespace Opus.Control.DataBaseUpdate
         /// </summary>
         public void ActualizarBaseDeDatos(DataRepositoryInfo databaseInfo)
         {
-            string connectionString = SQLServerConnectionStringFactory.CreateForDataBase((JalreRex.Windows.ProjectSession.IDataRepositoryInfo)databaseInfo);
+            string connectionString = SQLServerConnectionStringFactory.CreateForDataBase(databaseInfo);
 
             using (SqlConnection connection = new SqlConnection(connectionString))
             {

@@ -506,7 +506,7 @@ namespace Opus.Gantt
             {
                 // Converts the scroll bar's Minimum into a date through the linked view. This
                 // throws a NullReferenceException until InternalGanttChartView has been assigned.
-                return ganttChartView.DateHour((int)this.Minimum);
+                return ganttChartView.DateHour(this.Minimum);
             }
         }
 

@@ -123,7 +123,7 @@ namespace Opus.Gantt
         public String KeyField {
             get
             {
-                return (String)null;
+                return null;
             }
             set
             {
@@ -154,7 +154,7 @@ namespace Opus.Gantt
             get
             {
 
-                return (String)null;
+                return null;
             }
             set
             {
@@ -170,7 +170,7 @@ namespace Opus.Gantt
             get
             {
 
-                return (String)null;
+                return null;
             }
             set
             {
@@ -182,7 +182,7 @@ namespace Opus.Gantt
             get
             {
 
-                return (String)null;
+                return null;
             }
             set
             {
@@ -194,7 +194,7 @@ namespace Opus.Gantt
             get
             {
 
-                return (String)null;
+                return null;
             }
             set
             {
@@ -246,7 +246,7 @@ namespace Opus.Gantt
             get
             {
 
-                return (String)null;
+                return null;
             }
             set
             {
@@ -261,7 +261,7 @@ namespace Opus.Gantt
             get
             {
 
-                return (String)null;
+                return null;
             }
             set
             {
@@ -315,7 +315,7 @@ namespace Opus.Gantt
             get
             {
 
-                return (String)null;
+                return null;
             }
             set
             {
@@ -327,7 +327,7 @@ namespace Opus.Gantt
             get
             {
 
-                return (String)null;
+                return null;
             }
             set
             {
@@ -339,7 +339,7 @@ namespace Opus.Gantt
             get
             {
 
-                return (String)null;
+                return null;
             }
             set
             {
@@ -363,7 +363,7 @@ namespace Opus.Gantt
             get
             {
 
-                return (String)null;
+                return null;
             }
             set
             {
@@ -375,7 +375,7 @@ namespace Opus.Gantt
             get
             {
 
-                return (String)null;
+                return null;
             }
             set
             {
@@ -387,7 +387,7 @@ namespace Opus.Gantt
             get
             {
 
-                return (String)null;
+                return null;
             }
             set
             {
@@ -428,7 +428,7 @@ namespace Opus.Gantt
             get
             {
 
-                return (Pen)null;
+                return null;
             }
             set
             {
@@ -440,7 +440,7 @@ namespace Opus.Gantt
             get
             {
 
-                return (Brush)null;
+                return null;
             }
             set
             {
@@ -452,7 +452,7 @@ namespace Opus.Gantt
             get
             {
 
-                return (Brush)null;
+                return null;
             }
             set
             {

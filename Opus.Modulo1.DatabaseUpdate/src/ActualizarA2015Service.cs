@@ -23,7 +23,7 @@ namespace Opus.Modulo1.DatabaseUpdate
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ActualizarBaseDeDatos(IDataRepositoryInfo databaseInfo)
         {
-            var connection = SQLServerConnectionStringFactory.CreateDbConnection(databaseInfo.Path, databaseInfo.DataBaseName, databaseInfo.UserId, databaseInfo.Password, databaseInfo.IntegratedSecurity) as SqlConnection;
+            var connection = SQLServerConnectionStringFactory.CreateDbConnection(databaseInfo.Path, databaseInfo.DataBaseName, databaseInfo.UserId, databaseInfo.Password, databaseInfo.IntegratedSecurity);
 
             if (connection == null)
             {

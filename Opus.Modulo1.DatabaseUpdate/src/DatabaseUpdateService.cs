@@ -152,7 +152,7 @@ namespace Opus.Modulo1.DatabaseUpdate
         private static SqlConnection ObtenerSqlConnection(IDataRepositoryInfo repositoryInfo)
         {
             return SQLServerConnectionStringFactory.CreateDbConnection(repositoryInfo.Path, repositoryInfo.DataBaseName,
-                repositoryInfo.UserId, repositoryInfo.Password, repositoryInfo.IntegratedSecurity) as SqlConnection;
+                repositoryInfo.UserId, repositoryInfo.Password, repositoryInfo.IntegratedSecurity);
         }
 
         private static void RegeneraAdus(SqlConnection cnn)

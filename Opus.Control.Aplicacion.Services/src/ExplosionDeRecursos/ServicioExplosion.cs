@@ -526,7 +526,7 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 			if (this.projectDataContext.Contratos.Any() && this.projectDataContext.Contratos.First().TipoContrato == TipoContrato.Precio_Unitario)
 			{
 				var listaPreciosUnitariosAprovisionables = this.projectDataContext.PreciosUnitarios_ObtenerAprovisionables(conMultiContratos);
-				_fsi = 1 / (listaPreciosUnitariosAprovisionables.Sum(setting => setting.TotalCostoDirecto) / (decimal)listaPreciosUnitariosAprovisionables.Sum(parametrosEmpresa => parametrosEmpresa.Total));
+				_fsi = 1 / (listaPreciosUnitariosAprovisionables.Sum(setting => setting.TotalCostoDirecto) / listaPreciosUnitariosAprovisionables.Sum(parametrosEmpresa => parametrosEmpresa.Total));
 
 			}
 			else
@@ -624,13 +624,13 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 										Producto = componentePu.Producto,
 										Monetario = componentePu.Monetario,
 										Clave = componentePu.Clave,
-										PrecioUnitario = (decimal)componentePu.PrecioUnitario,
+										PrecioUnitario = componentePu.PrecioUnitario,
 										ManoDeObra = (decimal)(componentePu.CostoIndirecto + componentePu.CostoMO),
 										Proveedor = componentePu.Proveedor,
 										Material = componentePu.Material
 									},
 									Cantidad = componentePu.CantXCU,
-									Total = componentePu.CantXCU * (decimal)componentePu.PrecioUnitario
+									Total = componentePu.CantXCU * componentePu.PrecioUnitario
 									,
 									PorcentajeDeRecurso = 100
 								};
@@ -677,13 +677,13 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 									Producto = recurso.Producto,
 									Monetario = recurso.Monetario,
 									Clave = desglose == null ? recurso.Clave : desglose.Clave,
-									PrecioUnitario = (decimal)recurso.PrecioUnitario,
+									PrecioUnitario = recurso.PrecioUnitario,
 									ManoDeObra = (decimal)(recurso.CostoIndirecto + recurso.CostoMO),
 									Proveedor = recurso.Proveedor,
 									Material = recurso.Material
 								},
 								Cantidad = recurso.CantXCU,
-								Total = recurso.CantXCU * (decimal)recurso.PrecioUnitario
+								Total = recurso.CantXCU * recurso.PrecioUnitario
 								,
 								PorcentajeDeRecurso = 100
 							};

@@ -208,7 +208,7 @@ namespace Opus.Control.Dialog
 
         private static bool IsColored(Color color)
         {
-            return (int) color.R + (int) color.G + (int) color.B != 255*3;
+            return color.R + color.G + color.B != 255*3;
         }
 
         internal void SelectAll()
