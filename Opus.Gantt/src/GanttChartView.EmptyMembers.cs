@@ -547,8 +547,7 @@ namespace Opus.Gantt
         /// Returns null, so any caller must check for null before using the adapter.
         /// </summary>
         private AdaptadorGanttJalreRex CreaAdaptador() {
-            AdaptadorGanttJalreRex ret = null;
-            return ret;
+            return null;
         }
 
         /// <summary>
@@ -556,47 +555,39 @@ namespace Opus.Gantt
         /// cannot tell a rounded date from "no date" by comparing with MinValue.
         /// </summary>
         public DateTime GetDiaHora(DateTime dateTime) {
-            DateTime ret = DateTime.MinValue;
-            return ret;
+            return DateTime.MinValue;
         }
 
         public DateTime GetDia(DateTime dateHour) {
-            DateTime ret = DateTime.MinValue;
-            return ret;
+            return DateTime.MinValue;
         }
 
         public DateTime GetSemana(DateTime dateHour) {
-            DateTime ret = DateTime.MinValue;
-            return ret;
+            return DateTime.MinValue;
         }
 
         public DateTime GetQuincena(DateTime dateHour) {
-            DateTime ret = DateTime.MinValue;
-            return ret;
+            return DateTime.MinValue;
         }
 
 
         public DateTime GetMes(DateTime dateHour) {
-            DateTime ret = DateTime.MinValue;
-            return ret;
+            return DateTime.MinValue;
         }
 
         public DateTime GetTrimestre(DateTime dateHour) {
-            DateTime ret = DateTime.MinValue;
-            return ret;
+            return DateTime.MinValue;
         }
 
         public DateTime GetAno(DateTime dateHour) {
-            DateTime ret = DateTime.MinValue;
-            return ret;
+            return DateTime.MinValue;
         }
 
         /// <summary>
         /// Always DateTime.MinValue.
         /// </summary>
         public DateTime GetLastVisibleDay() {
-            DateTime ret = DateTime.MinValue;
-            return ret;
+            return DateTime.MinValue;
         }
 
         /// <summary>
@@ -610,8 +601,7 @@ namespace Opus.Gantt
         /// Always 0, like GetLastDisplayedRowIndex.
         /// </summary>
         public int GetLastDisplayedRowIndexFromTreeJalreRex() {
-            int ret = 0;
-            return ret;
+            return 0;
         }
 
         public void DragOverJalreRex(Point p) {
@@ -622,8 +612,7 @@ namespace Opus.Gantt
         /// index paired with itself.
         /// </summary>
         public bool PermiteDependenciaDesdeOid(int indexOrigen, int indexDestino) {
-            bool ret = true;
-            return ret;
+            return true;
         }
 
         /// <summary>
@@ -631,8 +620,7 @@ namespace Opus.Gantt
         /// exists.
         /// </summary>
         public bool PermiteDependencia(int childRowIndex, int parentRowIndex) {
-            bool ret = true;
-            return ret;
+            return true;
         }
 
         /// <summary>
@@ -648,8 +636,7 @@ namespace Opus.Gantt
         /// control's default cursor.
         /// </summary>
         private Cursor SetCursor(string cursorName) {
-            Cursor ret = null;
-            return ret;
+            return null;
         }
 
         #endregion
@@ -712,9 +699,7 @@ namespace Opus.Gantt
         /// Every date maps to position 0.
         /// </summary>
         private float GetDateHourPosition(DateTime dt) {
-            float result = 0;
-
-            return result;
+            return 0;
         }
 
         #region Array de ancho de escala menor según el area de escala
@@ -784,8 +769,7 @@ namespace Opus.Gantt
         /// Reports every index as visible, including negative or out-of-range ones.
         /// </summary>
         private bool IsVisible(int index) {
-            bool ret = true;
-            return ret;
+            return true;
         }
 
         #endregion

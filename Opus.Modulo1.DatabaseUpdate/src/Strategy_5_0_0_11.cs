@@ -702,8 +702,7 @@ namespace Opus.Modulo1.DatabaseUpdate
             cmd.ExecuteNonQuery();
             // The cast to int throws if the procedure leaves the output as DBNull, and the upgrade
             // stops before any rows are inserted.
-            int result = (int)cmd.Parameters[0].Value;
-            return result;
+            return (int)cmd.Parameters[0].Value;
         }
 
         /// <summary>

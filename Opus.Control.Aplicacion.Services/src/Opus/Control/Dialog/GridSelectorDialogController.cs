@@ -57,9 +57,7 @@ namespace Opus.Control.Dialog
             this.InicializaFiltro();
             this.gridSelectorDialog.PermiteLimpiar(multiSelect);
 
-            var result = this.gridSelectorDialog.ShowDialog();
-
-            return result;
+            return this.gridSelectorDialog.ShowDialog();
         }
 
         public void SetDataSource(object dataSource)
