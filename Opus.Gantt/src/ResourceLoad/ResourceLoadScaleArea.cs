@@ -12,7 +12,7 @@ namespace Opus.Gantt.ResourceLoad {
     [DefaultEvent("PostPaint")]
     [DefaultProperty("MaximumPercentValue")]
     public class ResourceLoadScaleArea : Panel {
-        PaintEventHandler ld = null;
+        PaintEventHandler postPaint = null;
         ResourceLoadChartView resourceLoadChartView;
         IContainer components;
 
@@ -103,8 +103,8 @@ namespace Opus.Gantt.ResourceLoad {
         public virtual event PaintEventHandler PostPaint {
             // Handlers are combined by hand into a private delegate rather than through
             // Control.Events, so they are raised only from OnPostPaint.
-            add { ld = (PaintEventHandler)Delegate.Combine(ld, value); }
-            remove { ld = (PaintEventHandler)Delegate.Remove(ld, value); }
+            add { postPaint = (PaintEventHandler)Delegate.Combine(postPaint, value); }
+            remove { postPaint = (PaintEventHandler)Delegate.Remove(postPaint, value); }
         }
 
         /// <summary>
@@ -116,8 +116,8 @@ namespace Opus.Gantt.ResourceLoad {
             // Every post-paint resizes the panel to the clip rectangle it was given, so the chart
             // view's paint call decides where this panel sits and how large it is.
             Bounds = clipRectangle;
-            if(ld != null)
-                ld(this, new PaintEventArgs(graphics, clipRectangle));
+            if(postPaint != null)
+                postPaint(this, new PaintEventArgs(graphics, clipRectangle));
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ namespace Opus.Gantt.ResourceLoad {
     [DefaultProperty("ResourceName")]
     [DefaultEvent("PostPaint")]
     public class ResourceLoadScaleHeader : Panel {
-        PaintEventHandler le;
+        PaintEventHandler postPaint;
         ResourceLoadChartView resourceLoadChartView;
         IContainer components;
 
@@ -74,8 +74,8 @@ namespace Opus.Gantt.ResourceLoad {
         [Category("Appearance"), Description("Occurs after the Resource Load Scale header is painted")]
         public virtual event PaintEventHandler PostPaint {
             // Handlers are kept in a private delegate and raised only from OnPostPaint.
-            add { le = (PaintEventHandler)Delegate.Combine(le, value); }
-            remove { le = (PaintEventHandler)Delegate.Remove(le, value); }
+            add { postPaint = (PaintEventHandler)Delegate.Combine(postPaint, value); }
+            remove { postPaint = (PaintEventHandler)Delegate.Remove(postPaint, value); }
         }
 
         /// <summary>
@@ -87,8 +87,8 @@ namespace Opus.Gantt.ResourceLoad {
             // Each post-paint resizes the header to the clip rectangle passed by the chart view,
             // so the view controls its placement.
             Bounds = clipRectangle;
-            if(le != null)
-                le(this, new PaintEventArgs(graphics, clipRectangle));
+            if(postPaint != null)
+                postPaint(this, new PaintEventArgs(graphics, clipRectangle));
         }
 
         /// <summary>
