@@ -65,7 +65,7 @@ namespace Tests
 
             // The budget table of the work, read back through the exporter's own runner, holds the lines and their volumes.
             exporter.SaveProject();
-            var runner = new d.CommandRunner();
+            var runner = new Dbf.CommandRunner();
             runner.Abrir_Conexion(folder);
             var budget = (DataTable)SqlServerTests.Call(runner, "ObtenerTodo", "SELECT * FROM 'OBRA1'", "OBRA1");
             var resources = (DataTable)SqlServerTests.Call(runner, "ObtenerTodo", "SELECT * FROM 'OBRAP'", "OBRAP");

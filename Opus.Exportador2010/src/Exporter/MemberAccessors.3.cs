@@ -375,7 +375,7 @@ namespace Exporter
 			// The project key is a format string, and the table prefix is filled into it to build
 			// the connection string.
 			var connectionString = string.Format((string)ProjectKey, TablePrefix);
-			var DB = new d.CommandRunner();
+			var DB = new Dbf.CommandRunner();
 			SetRunnerText(DB, connectionString);
 			var comand = (OleDbCommand)GetRunnerResult(DB);
 			comand.CommandText = string.Format("UPDATE '{0}P' SET Descripcio = ? WHERE Nombre = ?", TablePrefix);

@@ -140,7 +140,7 @@ namespace Exporter
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveProjectData(d.CommandRunner opusOleDbConnection)
+        private void SaveProjectData(Dbf.CommandRunner opusOleDbConnection)
         {
             ShowStatus("Guardando configuracion del proyecto...                                    ");
             SaveCalendars(opusOleDbConnection);
@@ -169,17 +169,17 @@ namespace Exporter
         public void SaveProject()
         {
             string ArchivoProcedmdb = default(string);
-            d.CommandRunner db = default(d.CommandRunner);
+            Dbf.CommandRunner db = default(Dbf.CommandRunner);
 
             ArchivoProcedmdb = (string)FormatString(ProjectKey, TablePrefix);
-            db = new d.CommandRunner();
+            db = new Dbf.CommandRunner();
             SetRunnerText(db, ArchivoProcedmdb);
             SaveProjectData(db);
             ExecuteRunner(db);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ExportTable(string tableName, IEnumerable<object> list, d.CommandRunner opusOleDbConnection)
+        private void ExportTable(string tableName, IEnumerable<object> list, Dbf.CommandRunner opusOleDbConnection)
         {
             TableExportContext context = new TableExportContext();
             context.tableName = tableName;
@@ -238,14 +238,14 @@ namespace Exporter
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ExportList(string tableName, IEnumerable<object> list, d.CommandRunner opusOleDbConnection)
+        private void ExportList(string tableName, IEnumerable<object> list, Dbf.CommandRunner opusOleDbConnection)
         {
             string grilla = string.Format("SELECT * FROM '{0}'", tableName);
             ExportNamedList(grilla, tableName, list, opusOleDbConnection);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void ExportNamedList(string grilla, string tableName, IEnumerable<object> list, d.CommandRunner opusOleDbConnection)
+        private void ExportNamedList(string grilla, string tableName, IEnumerable<object> list, Dbf.CommandRunner opusOleDbConnection)
         {
             ExportContext context = new ExportContext();
             context.opusOleDbConnection = opusOleDbConnection;
@@ -285,55 +285,55 @@ namespace Exporter
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveCalendars(d.CommandRunner opusOleDbConnection)
+        private void SaveCalendars(Dbf.CommandRunner opusOleDbConnection)
         {
             ExportTable((string)ConcatStrings(TablePrefix, "C"), calendars, opusOleDbConnection);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveZones(d.CommandRunner opusOleDbConnection)
+        private void SaveZones(Dbf.CommandRunner opusOleDbConnection)
         {
             ExportTable((string)ConcatStrings(TablePrefix, "Z"), details, opusOleDbConnection);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveEquipment(d.CommandRunner opusOleDbConnection)
+        private void SaveEquipment(Dbf.CommandRunner opusOleDbConnection)
         {
             ExportList((string)ConcatStrings(TablePrefix, "P"), budgetItems, opusOleDbConnection);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveComponents(d.CommandRunner opusOleDbConnection)
+        private void SaveComponents(Dbf.CommandRunner opusOleDbConnection)
         {
             ExportList((string)ConcatStrings(TablePrefix, "F"), componentCosts, opusOleDbConnection);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveBudgetItems(d.CommandRunner opusOleDbConnection)
+        private void SaveBudgetItems(Dbf.CommandRunner opusOleDbConnection)
         {
             ExportList((string)ConcatStrings(TablePrefix, "1"), budgetItems2, opusOleDbConnection);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveGroupers(d.CommandRunner opusOleDbConnection)
+        private void SaveGroupers(Dbf.CommandRunner opusOleDbConnection)
         {
             ExportList((string)ConcatStrings(TablePrefix, "A"), groupers, opusOleDbConnection);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveResources(d.CommandRunner opusOleDbConnection)
+        private void SaveResources(Dbf.CommandRunner opusOleDbConnection)
         {
             ExportList((string)ConcatStrings(TablePrefix, "N"), clientRows, opusOleDbConnection);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveScheduleTasks(d.CommandRunner opusOleDbConnection)
+        private void SaveScheduleTasks(Dbf.CommandRunner opusOleDbConnection)
         {
             ExportList((string)ConcatStrings(TablePrefix, "3"), budgetRows, opusOleDbConnection);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveWorkShifts(d.CommandRunner opusOleDbConnection)
+        private void SaveWorkShifts(Dbf.CommandRunner opusOleDbConnection)
         {
             ExportList((string)ConcatStrings(TablePrefix, "J"), equipmentRecords, opusOleDbConnection);
         }

@@ -261,13 +261,13 @@ namespace Exporter
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetRunnerText(object runner, object text)
         {
-            ((d.CommandRunner)runner).Abrir_Conexion((string)text);
+            ((Dbf.CommandRunner)runner).Abrir_Conexion((string)text);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object GetRunnerResult(object runner)
         {
             // The result is returned as object, so callers have to cast it back themselves.
-            return ((d.CommandRunner)runner).ObtenerComando();
+            return ((Dbf.CommandRunner)runner).ObtenerComando();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetCommandText(object command, object text)
@@ -295,12 +295,12 @@ namespace Exporter
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ExecuteRunnerCommand(object runner, object command)
         {
-            ((d.CommandRunner)runner).EjecutarComando((OleDbCommand)command);
+            ((Dbf.CommandRunner)runner).EjecutarComando((OleDbCommand)command);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void ExecuteRunner(object runner)
         {
-            ((d.CommandRunner)runner).Cerrar_Conexion();
+            ((Dbf.CommandRunner)runner).Cerrar_Conexion();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static int GetTabla1PreIduni(object target)

@@ -508,7 +508,7 @@ namespace Exporter
             public OleDbCommand cmd;
             public string tableName;
             public MemberAccessors TypeMapper;
-            public d.CommandRunner opusOleDbConnection;
+            public Dbf.CommandRunner opusOleDbConnection;
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal void BuildUpdateCommand(object source)
@@ -688,7 +688,7 @@ namespace Exporter
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void Persist(object connection, object command)
             {
-                ((d.CommandRunner)connection).EjecutarComando((OleDbCommand)command);
+                ((Dbf.CommandRunner)connection).EjecutarComando((OleDbCommand)command);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -701,7 +701,7 @@ namespace Exporter
         private sealed partial class ExportContext
         {
             public DataTable dataTable;
-            public d.CommandRunner opusOleDbConnection;
+            public Dbf.CommandRunner opusOleDbConnection;
             public MemberAccessors Accessors;
             public string tableName;
         }

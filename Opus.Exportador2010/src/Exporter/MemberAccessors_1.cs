@@ -31,7 +31,7 @@ namespace Exporter
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
             internal static void PersistRow(object connection, object row)
             {
-                ((d.CommandRunner)connection).PreparaarFila((DataRow)row);
+                ((Dbf.CommandRunner)connection).PreparaarFila((DataRow)row);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -223,7 +223,7 @@ public partial class OpusExportForm : XtraForm
             }
         }
 
-        d.CommandRunner runner = new d.CommandRunner();
+        Dbf.CommandRunner runner = new Dbf.CommandRunner();
         runner.Abrir_Conexion(opusPath);
         if (exists)
         {
@@ -248,7 +248,7 @@ public partial class OpusExportForm : XtraForm
     {
         DataTable table = new DataTable();
         string sql = "SELECT NOMBRE,DIRECTORIO FROM CUCB ORDER BY NOMBRE";
-        d.CommandRunner runner = new d.CommandRunner();
+        Dbf.CommandRunner runner = new Dbf.CommandRunner();
         string opusPath = GetOpusInstallPath();
         // With no install path there is no catalogue to read, so an empty table with no columns is
         // returned.

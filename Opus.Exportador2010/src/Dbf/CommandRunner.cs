@@ -7,7 +7,7 @@ using DevExpress.XtraEditors;
 using static System.Windows.Forms.MessageBoxButtons;
 using static System.Windows.Forms.MessageBoxIcon;
 
-namespace d
+namespace Dbf
 {
     public partial class CommandRunner
     {
