@@ -376,14 +376,14 @@ namespace Exporter
 			// the connection string.
 			var connectionString = string.Format((string)ProjectKey, TablePrefix);
 			var DB = new Dbf.CommandRunner();
-			SetRunnerText(DB, connectionString);
-			var comand = (OleDbCommand)GetRunnerResult(DB);
+			OpenRunnerConnection(DB, connectionString);
+			var comand = (OleDbCommand)GetRunnerCommand(DB);
 			comand.CommandText = string.Format("UPDATE '{0}P' SET Descripcio = ? WHERE Nombre = ?", TablePrefix);
 			comand.Parameters.AddWithValue("@descripcio", descripcion);
 			comand.Parameters.AddWithValue("@nombre", nombre);
 
 			ExecuteRunnerCommand(DB, comand);
-			ExecuteRunner(DB);
+			CloseRunnerConnection(DB);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

@@ -112,7 +112,7 @@ namespace Exporter
             #region EXECUTE
 
             query = (string)ConcatObjects("SELECT * FROM CostoHorario WHERE RecursoId = ", resourceId);
-            table = (DataTable)LookUpSetting(connection, query);
+            table = (DataTable)RunQuery(connection, query);
 
             AddConsumableCosts(resourceId, table);
             #endregion
@@ -202,7 +202,7 @@ namespace Exporter
             query = (string)ConcatObjects("SELECT * FROM Recurso" +
                 " LEFT OUTER JOIN ManoDeObra ON Recurso.RecursoId" +
                 " = ManoDeObra.RecursoId WHERE Recurso.RecursoId = ", resourceId);
-            table = (DataTable)LookUpSetting(connection, query);
+            table = (DataTable)RunQuery(connection, query);
 
             LoadResourceRows(table);
             #endregion

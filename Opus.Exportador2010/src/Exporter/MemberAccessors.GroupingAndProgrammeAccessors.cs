@@ -259,12 +259,12 @@ namespace Exporter
             ((PropertyInfo)property).SetValue(target, value, (object[])index);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetRunnerText(object runner, object text)
+        internal static void OpenRunnerConnection(object runner, object text)
         {
             ((Dbf.CommandRunner)runner).Abrir_Conexion((string)text);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetRunnerResult(object runner)
+        internal static object GetRunnerCommand(object runner)
         {
             // The result is returned as object, so callers have to cast it back themselves.
             return ((Dbf.CommandRunner)runner).ObtenerComando();
@@ -298,7 +298,7 @@ namespace Exporter
             ((Dbf.CommandRunner)runner).EjecutarComando((OleDbCommand)command);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void ExecuteRunner(object runner)
+        internal static void CloseRunnerConnection(object runner)
         {
             ((Dbf.CommandRunner)runner).Cerrar_Conexion();
         }

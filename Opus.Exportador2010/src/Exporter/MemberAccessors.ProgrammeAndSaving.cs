@@ -173,9 +173,9 @@ namespace Exporter
 
             ArchivoProcedmdb = (string)FormatString(ProjectKey, TablePrefix);
             db = new Dbf.CommandRunner();
-            SetRunnerText(db, ArchivoProcedmdb);
+            OpenRunnerConnection(db, ArchivoProcedmdb);
             SaveProjectData(db);
-            ExecuteRunner(db);
+            CloseRunnerConnection(db);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

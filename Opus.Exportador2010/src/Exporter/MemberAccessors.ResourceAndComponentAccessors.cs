@@ -7,10 +7,10 @@ namespace Exporter
         /// Every accessor in this class carries the same attribute.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object LookUpSetting(object target, object value)
+        internal static object RunQuery(object target, object value)
         {
-            // Despite the name, this runs QueryTable on the database client with the given string.
-            // Call SaveSetting first so the client is connected. A target that is not a
+            // This runs QueryTable on the database client with the given string.
+            // Call ConnectDatabase first so the client is connected. A target that is not a
             // DatabaseClient throws InvalidCastException.
             return ((global::Data.DatabaseClient)target).QueryTable((string)value);
         }
@@ -771,21 +771,21 @@ namespace Exporter
         }
 
         /// <summary>
-        /// Despite the name, this opens the database client's connection with the given string. It
-        /// has to run before any LookUpSetting query on the same client.
+        /// This opens the database client's connection with the given string. It
+        /// has to run before any RunQuery on the same client.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void SaveSetting(object target, object value)
+        internal static void ConnectDatabase(object target, object value)
         {
             ((global::Data.DatabaseClient)target).Connect((string)value);
         }
 
         /// <summary>
-        /// Despite the name, this disconnects the database client. Queries made through
-        /// LookUpSetting after this point have no open connection to use.
+        /// This disconnects the database client. Queries made through
+        /// RunQuery after this point have no open connection to use.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ClearSettings(object target)
+        internal static void DisconnectDatabase(object target)
         {
             ((global::Data.DatabaseClient)target).Disconnect();
         }

@@ -186,7 +186,7 @@ private DataTable LoadProjectTable()
     if (projectTable is null)
     {
         sqlSentence = "SELECT Autor, FechaCreacion, FechaInicioProyecto, FechaFinProyecto, Descripcion, ConcursoFechaDeConcurso, ConcursoNumero, CalculosDecimalesEnCantidadesMatrices, CalculosDecimalesEnCantidadesPresupuesto, CalculosDecimalesEnCostos, CalculosDecimalesEnPorcentajes, CalculosNombreImpuesto, CalculosPorcentajeImpuesto, Calle, Ciudad, IndirectoOficina, IndirectoCampo, Financiamiento, Utilidad, CargosAdicionales, OtrosPorcentajes FROM ProyectoPropuesta";
-        projectTable = LookUpSetting(connection, sqlSentence);
+        projectTable = RunQuery(connection, sqlSentence);
     }
 
     return (DataTable)projectTable;
@@ -199,7 +199,7 @@ private DataTable LoadClientTable()
     if (clientTable is null)
     {
         sqlSentence = "SELECT Nombre, Division1, Division2, Division3, Division4 FROM Cliente";
-        clientTable = LookUpSetting(connection, sqlSentence);
+        clientTable = RunQuery(connection, sqlSentence);
     }
 
     return (DataTable)clientTable;
@@ -212,7 +212,7 @@ private DataTable LoadContactTable()
     if (contactTable is null)
     {
         sqlSentence = "SELECT Nombre, Cargo FROM ResponsableCliente";
-        contactTable = LookUpSetting(connection, sqlSentence);
+        contactTable = RunQuery(connection, sqlSentence);
     }
 
     return (DataTable)contactTable;
@@ -225,7 +225,7 @@ private DataTable LoadEquipmentTable()
     if (equipmentTable is null)
     {
         sqlSentence = "SELECT TipoDeCalculoCargosFijos, PrimaSeguroAnualMoneda1, PermitirAnalisisEnRentaEquipo FROM ConfiguracionEquipo";
-        equipmentTable = LookUpSetting(connection, sqlSentence);
+        equipmentTable = RunQuery(connection, sqlSentence);
     }
 
     return (DataTable)equipmentTable;
@@ -238,7 +238,7 @@ private DataTable LoadEquipmentFactorTable()
     if (equipmentFactorTable is null)
     {
         sqlSentence = "SELECT FactorEquipoCHId, ConfiguracionEquipoId, PorcentajeEnEspera, PorcentajeInactivo, Formula, FormulaAlias FROM ConfiguracionFactorEquipoCH";
-        equipmentFactorTable = LookUpSetting(connection, sqlSentence);
+        equipmentFactorTable = RunQuery(connection, sqlSentence);
     }
 
     return (DataTable)equipmentFactorTable;
@@ -251,7 +251,7 @@ private DataTable LoadCurrencyTable()
     if (currencyTable is null)
     {
         sqlSentence = "SELECT Indice,Nombre,Abreviacion,Simbolo,Fraccion,TipoDeCambio FROM MonedaPropuesta";
-        currencyTable = LookUpSetting(connection, sqlSentence);
+        currencyTable = RunQuery(connection, sqlSentence);
     }
 
     return (DataTable)currencyTable;
@@ -264,7 +264,7 @@ private DataTable LoadBudgetSheetTable()
     if (budgetSheetTable is null)
     {
         sqlSentence = "SELECT CantidadesEnAgrupadores FROM HojaDePresupuesto";
-        budgetSheetTable = LookUpSetting(connection, sqlSentence);
+        budgetSheetTable = RunQuery(connection, sqlSentence);
     }
 
     return (DataTable)budgetSheetTable;

@@ -114,7 +114,7 @@ namespace Exporter
         private System.Data.DataRow FindHourlyCost(int resourceId)
         {
             string query = (string)ConcatObjects("SELECT r.CostoUnitarioMn ValorDeAdquisicionMn, r.CostoUnitarioMe ValorDeAdquisicionMe, c.* FROM CostoHorario c LEFT OUTER JOIN Recurso r ON c.InsumoValorDeAdquisicionId = r.RecursoId WHERE c.RecursoId = ", (object)resourceId);
-            System.Data.DataTable table = (System.Data.DataTable)LookUpSetting(connection, query);
+            System.Data.DataTable table = (System.Data.DataTable)RunQuery(connection, query);
             if (GetCollectionCount(GetDataTableRows(table)) == 0)
             {
                 return null;
@@ -156,7 +156,7 @@ namespace Exporter
         private void LoadProposedCurrency()
         {
             string query = "SELECT MonedaPropuestaId FROM MonedaPropuesta WHERE Indice = 1";
-            System.Data.DataTable table = (System.Data.DataTable)LookUpSetting(connection, query);
+            System.Data.DataTable table = (System.Data.DataTable)RunQuery(connection, query);
             if (GetCollectionCount(GetDataTableRows(table)) != 0)
             {
                 exportMode = ToInt(GetRowField(GetRowByIndex(GetDataTableRows(table), 0), "MonedaPropuestaId"));
@@ -174,7 +174,7 @@ namespace Exporter
             // lineId is an int, so the formatted query can only hold digits and an optional minus
             // sign.
             query = (string)FormatString(query, (object)lineId);
-            System.Data.DataTable table = (System.Data.DataTable)LookUpSetting(connection, query);
+            System.Data.DataTable table = (System.Data.DataTable)RunQuery(connection, query);
             return ParseOverheads(table);
         }
         
@@ -292,7 +292,7 @@ namespace Exporter
             // The where clause on SC filters out the unmatched rows of the right join, so only
             // type-0 overhead rows are returned.
             string query = "select Nombre, ValorMn from Sobrecosto SC right join HojaDePresupuesto HP on SC.HojaDePresupuestoId = HP.HojaDePresupuestoId where SC.Tipo = 0";
-            System.Data.DataTable table = (System.Data.DataTable)LookUpSetting(connection, query);
+            System.Data.DataTable table = (System.Data.DataTable)RunQuery(connection, query);
 
             return ParseOverheads(table);
         }
@@ -302,21 +302,21 @@ namespace Exporter
         {
             // Each load opens a new client, and the caption is stored in it before any query runs.
             connection = new global::Data.DatabaseClient();
-            SaveSetting(connection, caption);
+            ConnectDatabase(connection, caption);
             // The currency goes first, so exportMode is set before resources and lines are read.
             LoadProposedCurrency();
             string query = "SELECT * FROM Recurso LEFT OUTER JOIN ManoDeObra ON Recurso.RecursoId = ManoDeObra.RecursoId";
-            System.Data.DataTable table = (System.Data.DataTable)LookUpSetting(connection, query);
+            System.Data.DataTable table = (System.Data.DataTable)RunQuery(connection, query);
             LoadResourceRows(table);
             LoadBudgetLines();
             // Components are loaded for false and then for true, before matrix yields are applied
-            // to them. The project lists are built last, and then the client's settings are
-            // cleared.
+            // to them. The project lists are built last, and then the client is
+            // disconnected.
             LoadResourceComponents(false);
             LoadResourceComponents(true);
             ApplyMatrixYields();
             BuildProjectLists();
-            ClearSettings(connection);
+            DisconnectDatabase(connection);
         }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
