@@ -372,9 +372,9 @@ namespace Exporter
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void UpdateResourceDescription(string descripcion, string nombre)
 		{
-			// The project key is a format string, and the table prefix is filled into it to build
+			// The target folder is a format string, and the table prefix is filled into it to build
 			// the connection string.
-			var connectionString = string.Format((string)ProjectKey, TablePrefix);
+			var connectionString = string.Format((string)TargetFolder, TablePrefix);
 			var DB = new Dbf.CommandRunner();
 			OpenRunnerConnection(DB, connectionString);
 			var comand = (OleDbCommand)GetRunnerCommand(DB);

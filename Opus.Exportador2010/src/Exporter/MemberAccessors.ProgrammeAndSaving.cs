@@ -171,7 +171,7 @@ namespace Exporter
             string ArchivoProcedmdb = default(string);
             Dbf.CommandRunner db = default(Dbf.CommandRunner);
 
-            ArchivoProcedmdb = (string)FormatString(ProjectKey, TablePrefix);
+            ArchivoProcedmdb = (string)FormatString(TargetFolder, TablePrefix);
             db = new Dbf.CommandRunner();
             OpenRunnerConnection(db, ArchivoProcedmdb);
             SaveProjectData(db);

@@ -354,8 +354,8 @@ namespace Exporter
                 BuildEquipmentCosts(tablaP);
             }
 
-            // amount receives the same margin figure even when no rows were processed.
-            amount = GetCostFiguresValueC(margenes);
+            // additionalCharges receives the same margin figure even when no rows were processed.
+            additionalCharges = GetCostFiguresValueC(margenes);
         }
         #endregion
         #endregion

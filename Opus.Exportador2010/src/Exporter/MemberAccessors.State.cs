@@ -29,10 +29,10 @@ public
 private object connection;
 private int currentId;
 private object projectName;
-private object caption;
+private object sourceConnectionString;
 private object conversionCode;
 private object TablePrefix;
-private object ProjectKey;
+private object TargetFolder;
 private List<TablaC> calendars;
 private List<TablaZ> details;
 private List<TablaP> budgetItems;
@@ -43,8 +43,8 @@ private List<TablaN> clientRows;
 private List<Tabla3> budgetRows;
 private List<TablaJ> equipmentRecords;
 private object listCodec;
-private int exportMode;
-private decimal amount;
+private int proposedCurrencyId;
+private decimal additionalCharges;
 private object statusLabel;
 private object projectTable;
 private object clientTable;
@@ -271,13 +271,13 @@ private DataTable LoadBudgetSheetTable()
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-internal void SetReportInfo(string projectName, string tablePrefix, string projectKey, LabelControl statusLabel, string caption)
+internal void SetReportInfo(string projectName, string tablePrefix, string targetFolder, LabelControl statusLabel, string sourceConnectionString)
 {
     this.projectName = projectName;
     TablePrefix = tablePrefix;
-    ProjectKey = projectKey;
+    TargetFolder = targetFolder;
     this.statusLabel = statusLabel;
-    this.caption = caption;
+    this.sourceConnectionString = sourceConnectionString;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]

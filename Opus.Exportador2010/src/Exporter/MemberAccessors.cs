@@ -159,11 +159,11 @@ namespace Exporter
             System.Data.DataTable table = (System.Data.DataTable)RunQuery(connection, query);
             if (GetCollectionCount(GetDataTableRows(table)) != 0)
             {
-                exportMode = ToInt(GetRowField(GetRowByIndex(GetDataTableRows(table), 0), "MonedaPropuestaId"));
+                proposedCurrencyId = ToInt(GetRowField(GetRowByIndex(GetDataTableRows(table), 0), "MonedaPropuestaId"));
             }
             else
             {
-                exportMode = -1;
+                proposedCurrencyId = -1;
             }
         }
         
@@ -300,10 +300,10 @@ namespace Exporter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void LoadBudget()
         {
-            // Each load opens a new client, and the caption is stored in it before any query runs.
+            // Each load opens a new client, and it is connected with the source connection string before any query runs.
             connection = new global::Data.DatabaseClient();
-            ConnectDatabase(connection, caption);
-            // The currency goes first, so exportMode is set before resources and lines are read.
+            ConnectDatabase(connection, sourceConnectionString);
+            // The currency goes first, so proposedCurrencyId is set before resources and lines are read.
             LoadProposedCurrency();
             string query = "SELECT * FROM Recurso LEFT OUTER JOIN ManoDeObra ON Recurso.RecursoId = ManoDeObra.RecursoId";
             System.Data.DataTable table = (System.Data.DataTable)RunQuery(connection, query);
@@ -342,10 +342,10 @@ namespace Exporter
             // The version is fixed at 2000 whatever the data holds.
             SetTablaCVersion(project, new decimal(2000));
             SetTablaCPonotr(project, false);
-            // A zero amount leaves the project's Obrpotr at whatever value it already had.
-            if (DecimalNotEquals(amount, decimal.Zero))
+            // A zero additionalCharges leaves the project's Obrpotr at whatever value it already had.
+            if (DecimalNotEquals(additionalCharges, decimal.Zero))
             {
-                SetTablaCObrpotr(project, amount);
+                SetTablaCObrpotr(project, additionalCharges);
             }
             SetTablaCAutor(project, ReadString(LoadProjectTable(), "Autor"));
             SetTablaCObrfec(project, ReadDate(LoadProjectTable(), "FechaCreacion"));
