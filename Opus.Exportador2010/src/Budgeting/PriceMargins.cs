@@ -7,33 +7,33 @@ namespace Budgeting
 	{
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-		public Decimal GetCosts()
+		public Decimal GetOfficeIndirect()
 		{
-			return costs;
+			return officeIndirect;
 		}
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-		public void SetCosts(Decimal amount)
+		public void SetOfficeIndirect(Decimal amount)
 		{
-			costs = amount;
+			officeIndirect = amount;
 		}
 
-        private decimal costs;
+        private decimal officeIndirect;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-		public Decimal GetSales()
+		public Decimal GetFinancing()
 		{
-			return sales;
+			return financing;
 		}
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-		public void SetSales(decimal amount)
+		public void SetFinancing(decimal amount)
 		{
-			sales = amount;
+			financing = amount;
 		}
 
-        private decimal sales;
+        private decimal financing;
 
         public Decimal Utilidad
 		{
@@ -53,33 +53,33 @@ namespace Budgeting
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-		public Decimal GetDiscount()
+		public Decimal GetAdditionalCharges()
 		{
-			return discount;
+			return additionalCharges;
 		}
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-		public void SetDiscount(decimal amount)
+		public void SetAdditionalCharges(decimal amount)
 		{
-			discount = amount;
+			additionalCharges = amount;
 		}
 
-        private decimal discount;
+        private decimal additionalCharges;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-		public Decimal GetTax()
+		public Decimal GetFieldIndirect()
 		{
-			return tax;
+			return fieldIndirect;
 		}
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
-		public void SetTax(Decimal amount)
+		public void SetFieldIndirect(Decimal amount)
 		{
-			tax = amount;
+			fieldIndirect = amount;
 		}
 
-        private decimal tax;
+        private decimal fieldIndirect;
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void Initialize()

@@ -192,12 +192,12 @@ namespace Exporter
 					var regCodigoBasico = tablaP != null ? FindClientRowById(tablaP.Oid) : null;
 					if (regCodigoBasico != null)
 					{
-						PriceMargins financiamiento = LoadLineOverheads(Convert.ToInt32(rowHijo["RenglonDePresupuestoId"]));
-						regCodigoBasico.Indirectos = financiamiento.GetCosts();
-						regCodigoBasico.Financia = financiamiento.GetSales();
-						regCodigoBasico.Utilidad = financiamiento.Utilidad;
-						regCodigoBasico.Otros = financiamiento.GetDiscount();
-						regCodigoBasico.Indirecto2 = financiamiento.GetTax();
+						PriceMargins margenes = LoadLineOverheads(Convert.ToInt32(rowHijo["RenglonDePresupuestoId"]));
+						regCodigoBasico.Indirectos = margenes.GetOfficeIndirect();
+						regCodigoBasico.Financia = margenes.GetFinancing();
+						regCodigoBasico.Utilidad = margenes.Utilidad;
+						regCodigoBasico.Otros = margenes.GetAdditionalCharges();
+						regCodigoBasico.Indirecto2 = margenes.GetFieldIndirect();
 						regCodigoBasico.Sinporce = " ";
 					}
 				}

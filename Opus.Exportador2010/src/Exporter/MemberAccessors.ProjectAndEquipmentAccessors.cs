@@ -594,13 +594,13 @@ namespace Exporter
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static decimal GetCostFiguresValueA(object margins)
+        internal static decimal GetMarginsOfficeIndirect(object margins)
         {
-            // Each GetCostFigures accessor reads one figure from PriceMargins, and the result is
-            // copied into the TablaN setter that follows it: GetCosts into Indirectos, GetSales
-            // into Financia, Utilidad into Utilidad, GetDiscount into Otros, and GetTax into
+            // Each GetMargins accessor reads one figure from PriceMargins, and the result is
+            // copied into the TablaN setter that follows it: GetOfficeIndirect into Indirectos, GetFinancing
+            // into Financia, Utilidad into Utilidad, GetAdditionalCharges into Otros, and GetFieldIndirect into
             // Indirecto2. A null margins throws NullReferenceException.
-            return ((Budgeting.PriceMargins)margins).GetCosts();
+            return ((Budgeting.PriceMargins)margins).GetOfficeIndirect();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -610,9 +610,9 @@ namespace Exporter
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static decimal GetCostFiguresValueB(object margins)
+        internal static decimal GetMarginsFinancing(object margins)
         {
-            return ((Budgeting.PriceMargins)margins).GetSales();
+            return ((Budgeting.PriceMargins)margins).GetFinancing();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -622,7 +622,7 @@ namespace Exporter
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static decimal GetCostFiguresUtility(object margins)
+        internal static decimal GetMarginsUtilidad(object margins)
         {
             return ((Budgeting.PriceMargins)margins).Utilidad;
         }
@@ -634,9 +634,9 @@ namespace Exporter
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static decimal GetCostFiguresValueC(object margins)
+        internal static decimal GetMarginsAdditionalCharges(object margins)
         {
-            return ((Budgeting.PriceMargins)margins).GetDiscount();
+            return ((Budgeting.PriceMargins)margins).GetAdditionalCharges();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -646,9 +646,9 @@ namespace Exporter
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static decimal GetCostFiguresValueD(object margins)
+        internal static decimal GetMarginsFieldIndirect(object margins)
         {
-            return ((Budgeting.PriceMargins)margins).GetTax();
+            return ((Budgeting.PriceMargins)margins).GetFieldIndirect();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

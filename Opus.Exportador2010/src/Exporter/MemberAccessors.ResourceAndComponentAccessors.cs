@@ -726,21 +726,21 @@ namespace Exporter
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ApplyAjmAmount(object target, decimal amount)
+        internal static void SetMarginsOfficeIndirect(object target, decimal amount)
         {
-            ((global::Budgeting.PriceMargins)target).SetCosts(amount);
+            ((global::Budgeting.PriceMargins)target).SetOfficeIndirect(amount);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ApplyAjuAmount(object target, decimal amount)
+        internal static void SetMarginsFieldIndirect(object target, decimal amount)
         {
-            ((global::Budgeting.PriceMargins)target).SetTax(amount);
+            ((global::Budgeting.PriceMargins)target).SetFieldIndirect(amount);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ApplyAjoAmount(object target, decimal amount)
+        internal static void SetMarginsFinancing(object target, decimal amount)
         {
-            ((global::Budgeting.PriceMargins)target).SetSales(amount);
+            ((global::Budgeting.PriceMargins)target).SetFinancing(amount);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -750,9 +750,9 @@ namespace Exporter
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static void ApplyAjsAmount(object target, decimal amount)
+        internal static void SetMarginsAdditionalCharges(object target, decimal amount)
         {
-            ((global::Budgeting.PriceMargins)target).SetDiscount(amount);
+            ((global::Budgeting.PriceMargins)target).SetAdditionalCharges(amount);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -333,11 +333,11 @@ namespace Exporter
                     TablaN tablaN = new TablaN();
                     SetTablaNOid(tablaN, GetTablaPOid(tablaP));
                     SetTablaNNombre(tablaN, GetTablaPNombre(tablaP));
-                    SetTablaNIndirectos(tablaN, GetCostFiguresValueA(margenes));
-                    SetTablaNFinancia(tablaN, GetCostFiguresValueB(margenes));
-                    SetTablaNUtilidad(tablaN, GetCostFiguresUtility(margenes));
-                    SetTablaNOtros(tablaN, GetCostFiguresValueC(margenes));
-                    SetTablaNIndirecto2(tablaN, GetCostFiguresValueD(margenes));
+                    SetTablaNIndirectos(tablaN, GetMarginsOfficeIndirect(margenes));
+                    SetTablaNFinancia(tablaN, GetMarginsFinancing(margenes));
+                    SetTablaNUtilidad(tablaN, GetMarginsUtilidad(margenes));
+                    SetTablaNOtros(tablaN, GetMarginsAdditionalCharges(margenes));
+                    SetTablaNIndirecto2(tablaN, GetMarginsFieldIndirect(margenes));
                     clientRows.Add(tablaN);
                 }
 
@@ -355,7 +355,7 @@ namespace Exporter
             }
 
             // additionalCharges receives the same margin figure even when no rows were processed.
-            additionalCharges = GetCostFiguresValueC(margenes);
+            additionalCharges = GetMarginsAdditionalCharges(margenes);
         }
         #endregion
         #endregion

@@ -247,18 +247,18 @@ namespace Exporter
                     // equal, the value counts only as office indirect.
                     if (StringsEqual(name, ReadString(LoadProjectTable(), "IndirectoOficina")))
                     {
-                        ApplyAjmAmount(margins, value);
+                        SetMarginsOfficeIndirect(margins, value);
                     }
                     else if (StringsEqual(name, ReadString(LoadProjectTable(), "IndirectoCampo")))
                     {
-                        ApplyAjuAmount(margins, value);
+                        SetMarginsFieldIndirect(margins, value);
                     }
 
                     // The remaining kinds are checked on their own, so one name equal to several
                     // project names applies the same value to each of them.
                     if (StringsEqual(name, ReadString(LoadProjectTable(), "Financiamiento")))
                     {
-                        ApplyAjoAmount(margins, value);
+                        SetMarginsFinancing(margins, value);
                     }
 
                     if (StringsEqual(name, ReadString(LoadProjectTable(), "Utilidad")))
@@ -268,7 +268,7 @@ namespace Exporter
 
                     if (StringsEqual(name, ReadString(LoadProjectTable(), "CargosAdicionales")))
                     {
-                        ApplyAjsAmount(margins, value);
+                        SetMarginsAdditionalCharges(margins, value);
                     }
                 }
             }
