@@ -48,19 +48,19 @@ namespace Tests
             }
 
             // The groupings under the root by their line keys, the concepts by their resources' keys.
-            var lines = exporter.GetDivisionRows();
+            var lines = exporter.GetBudgetLineRows();
             Assert.Equal(new[] { "A", "C-03", "C-01", "B", "C-02" }, lines.Select(line => line.PreComment));
             Assert.Equal(new[] { 1m, 40m, 50m, 1m, 80m }, lines.Select(line => line.PreVolume));
             Assert.Equal(new[] { 0, 1, 1, 0, 4 }, lines.Select(line => line.Pre_idpad));
             Assert.Equal(new[] { "*", "-", "-", "*", "-" }, lines.Select(line => line.Pre_signo));
-            Assert.Equal(new[] { "CIM", "ALB" }, exporter.GetHourlyRows().Select(grouping => grouping.Familia));
+            Assert.Equal(new[] { "CIM", "ALB" }, exporter.GetGroupingRows().Select(grouping => grouping.Familia));
             // The concepts and the hourly cost take the sheet's price footer (IO 10 %, IC 5 %, UT 10 %), read through the right
             // join and matched by the project's footer names.
-            var margins = exporter.GetClientRows().ToDictionary(row => row.Nombre, row => new[] { row.Indirectos, row.Indirecto2, row.Financia, row.Utilidad });
+            var margins = exporter.GetOverheadRows().ToDictionary(row => row.Nombre, row => new[] { row.Indirectos, row.Indirecto2, row.Financia, row.Utilidad });
             Assert.Equal(new[] { "C-01", "C-02", "C-03", "CH-01" }, margins.Keys.OrderBy(key => key));
             Assert.Equal(new[] { 10m, 5m, 0m, 10m }, margins["C-02"]);
             // The hourly cost's equipment row comes from its CostoHorario row: its economic life and its operation.
-            var horario = Assert.Single(exporter.GetGroupRows());
+            var horario = Assert.Single(exporter.GetHourlyCostRows());
             Assert.Equal(new object[] { "CH-01", 8000m, 125m }, new object[] { horario.NOMBRE, horario.VIDA_UTIL, horario.GrossSalary });
 
             // The budget table of the work, read back through the exporter's own runner, holds the lines and their volumes.
@@ -101,7 +101,7 @@ namespace Tests
                 SetLine(6, false);
             }
 
-            Assert.Equal(new[] { "A", "C-03", "C-01", "B", "" }, exporter.GetDivisionRows().Select(line => line.PreComment));
+            Assert.Equal(new[] { "A", "C-03", "C-01", "B", "" }, exporter.GetBudgetLineRows().Select(line => line.PreComment));
         }
 
         private static void SetLine(object recurso, bool pieDePrecios)

@@ -137,7 +137,7 @@ namespace Exporter
 			// a grouping record.
 			tbl1.PreType = Convert.ToInt32(rowHijo["TipoRenglonPresupuesto"]) == 2 ? 0 : 1;
 			tbl1.Pre_nivel = Convert.ToInt32(rowHijo["Nivel"]) + 1;
-			var tbl1Padre = FindDivisionRowById(Convert.ToInt32(rowHijo["RenglonPadreId"]));
+			var tbl1Padre = FindBudgetLineById(Convert.ToInt32(rowHijo["RenglonPadreId"]));
 			// The parent must already have been imported, so parents are always processed before
 			// their children. Lines with no parent found get 0.
 			tbl1.Pre_idpad = tbl1Padre != null ? tbl1Padre.Pre_iduni : 0;
@@ -175,7 +175,7 @@ namespace Exporter
 			tbl1.Reprog = 0;
 		
 			ShowStatus(string.Concat("HP: ", tbl1.PreComment));
-			budgetItems2.Add(tbl1);
+			budgetLines.Add(tbl1);
 			TablaA tablaA = null;
 			if (tbl1.PreType == 1)
 			{
@@ -188,8 +188,8 @@ namespace Exporter
 				if (Convert.ToBoolean(rowHijo["TipoDePieDePrecios"]))
 				{
 					// tablaP may be null here when the line has no resource. The overhead
-					// percentages are copied only when a client row exists for the resource.
-					var regCodigoBasico = tablaP != null ? FindClientRowById(tablaP.Oid) : null;
+					// percentages are copied only when an overhead row exists for the resource.
+					var regCodigoBasico = tablaP != null ? FindOverheadRowById(tablaP.Oid) : null;
 					if (regCodigoBasico != null)
 					{
 						PriceMargins margenes = LoadLineOverheads(Convert.ToInt32(rowHijo["RenglonDePresupuestoId"]));
@@ -293,7 +293,7 @@ namespace Exporter
 									tablaPResult = CloneResource(tablaP, nodoDif["Descripcion"].ToString().Trim(), clave);
 
 									nuevosRegistros.Add(nodoDif["RenglonDePresupuestoId"].ToString(), tablaPResult);
-									budgetItems.Add(tablaPResult);
+									resources.Add(tablaPResult);
 									break;
 								}
 							}
@@ -417,8 +417,8 @@ namespace Exporter
 			
 			foreach (DataRow row in ((DatabaseClient)connection).QueryTable(strSql).Rows)
 			{
-				TablaN tablaN = FindClientRowById(Convert.ToInt32(row["MatrizDeRecursosId"]));
-				// A matrix that has no client row is skipped and gets no yield.
+				TablaN tablaN = FindOverheadRowById(Convert.ToInt32(row["MatrizDeRecursosId"]));
+				// A matrix that has no overhead row is skipped and gets no yield.
 				if (tablaN == null)
 				{ continue; }
 

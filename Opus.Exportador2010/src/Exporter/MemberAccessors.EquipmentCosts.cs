@@ -98,7 +98,7 @@ namespace Exporter
             SetTablaJVePiez(record, ConvertToDecimal(GetRowField(costRow, "VidaEconomicaDePiezasEspeciales")));
             SetTablaJCPiez(record, decimal.Zero);
 
-            equipmentRecords.Add(record);
+            hourlyCosts.Add(record);
 
             LoadHourlyCosts(GetTablaPOid(item));
             #endregion

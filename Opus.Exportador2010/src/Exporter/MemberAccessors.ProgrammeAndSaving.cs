@@ -135,30 +135,30 @@ namespace Exporter
             SetTotalded(nuevo, decimal.Zero);
             ShowStatus((string)ConcatStrings("Programación: ", GetNombre(nuevo)));
             // The task is only collected here. It is written to the table later, by
-            // SaveScheduleTasks, when SaveProjectData runs.
-            budgetRows.Add(nuevo);
+            // SaveProgramme, when SaveProjectData runs.
+            programmeRows.Add(nuevo);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private void SaveProjectData(Dbf.CommandRunner opusOleDbConnection)
         {
             ShowStatus("Guardando configuracion del proyecto...                                    ");
-            SaveCalendars(opusOleDbConnection);
-            SaveZones(opusOleDbConnection);
+            SaveProjectSettings(opusOleDbConnection);
+            SaveProjectParameters(opusOleDbConnection);
             ShowStatus("Guardando recursos...                                    ");
-            SaveEquipment(opusOleDbConnection);
+            SaveResources(opusOleDbConnection);
             ShowStatus("Guardando componentes...                         ");
             SaveComponents(opusOleDbConnection);
             ShowStatus("Guardando hojda de presupuesto...         ");
-            SaveBudgetItems(opusOleDbConnection);
+            SaveBudgetLines(opusOleDbConnection);
             ShowStatus("Actualizando agrupadores...                         ");
             SaveGroupers(opusOleDbConnection);
             ShowStatus("Actualizando porcentajes...                         ");
-            SaveResources(opusOleDbConnection);
+            SaveOverheads(opusOleDbConnection);
             ShowStatus("Guardando programa de obra...                  ");
-            SaveScheduleTasks(opusOleDbConnection);
+            SaveProgramme(opusOleDbConnection);
             ShowStatus("Actualizando equipos...                                 ");
-            SaveWorkShifts(opusOleDbConnection);
+            SaveHourlyCosts(opusOleDbConnection);
             ShowStatus(string.Empty);
         }
 
@@ -285,21 +285,21 @@ namespace Exporter
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveCalendars(Dbf.CommandRunner opusOleDbConnection)
+        private void SaveProjectSettings(Dbf.CommandRunner opusOleDbConnection)
         {
-            ExportTable((string)ConcatStrings(TablePrefix, "C"), calendars, opusOleDbConnection);
+            ExportTable((string)ConcatStrings(TablePrefix, "C"), projectSettings, opusOleDbConnection);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveZones(Dbf.CommandRunner opusOleDbConnection)
+        private void SaveProjectParameters(Dbf.CommandRunner opusOleDbConnection)
         {
-            ExportTable((string)ConcatStrings(TablePrefix, "Z"), details, opusOleDbConnection);
+            ExportTable((string)ConcatStrings(TablePrefix, "Z"), projectParameters, opusOleDbConnection);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveEquipment(Dbf.CommandRunner opusOleDbConnection)
+        private void SaveResources(Dbf.CommandRunner opusOleDbConnection)
         {
-            ExportList((string)ConcatStrings(TablePrefix, "P"), budgetItems, opusOleDbConnection);
+            ExportList((string)ConcatStrings(TablePrefix, "P"), resources, opusOleDbConnection);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -309,9 +309,9 @@ namespace Exporter
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveBudgetItems(Dbf.CommandRunner opusOleDbConnection)
+        private void SaveBudgetLines(Dbf.CommandRunner opusOleDbConnection)
         {
-            ExportList((string)ConcatStrings(TablePrefix, "1"), budgetItems2, opusOleDbConnection);
+            ExportList((string)ConcatStrings(TablePrefix, "1"), budgetLines, opusOleDbConnection);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -321,21 +321,21 @@ namespace Exporter
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveResources(Dbf.CommandRunner opusOleDbConnection)
+        private void SaveOverheads(Dbf.CommandRunner opusOleDbConnection)
         {
-            ExportList((string)ConcatStrings(TablePrefix, "N"), clientRows, opusOleDbConnection);
+            ExportList((string)ConcatStrings(TablePrefix, "N"), overheads, opusOleDbConnection);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveScheduleTasks(Dbf.CommandRunner opusOleDbConnection)
+        private void SaveProgramme(Dbf.CommandRunner opusOleDbConnection)
         {
-            ExportList((string)ConcatStrings(TablePrefix, "3"), budgetRows, opusOleDbConnection);
+            ExportList((string)ConcatStrings(TablePrefix, "3"), programmeRows, opusOleDbConnection);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void SaveWorkShifts(Dbf.CommandRunner opusOleDbConnection)
+        private void SaveHourlyCosts(Dbf.CommandRunner opusOleDbConnection)
         {
-            ExportList((string)ConcatStrings(TablePrefix, "J"), equipmentRecords, opusOleDbConnection);
+            ExportList((string)ConcatStrings(TablePrefix, "J"), hourlyCosts, opusOleDbConnection);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -324,7 +324,7 @@ namespace Exporter
                 ShowStatus("Recurso: " + GetTablaPNombre(tablaP));
 
                 //Agregando partidas a la lista
-                budgetItems.Add(tablaP);
+                resources.Add(tablaP);
 
                 // Only non-basic items get a table N row, which carries the global indirect,
                 // financing, profit and other margins.
@@ -338,7 +338,7 @@ namespace Exporter
                     SetTablaNUtilidad(tablaN, GetMarginsUtilidad(margenes));
                     SetTablaNOtros(tablaN, GetMarginsAdditionalCharges(margenes));
                     SetTablaNIndirecto2(tablaN, GetMarginsFieldIndirect(margenes));
-                    clientRows.Add(tablaN);
+                    overheads.Add(tablaN);
                 }
 
                 // Equipment costs are built only when the prefix is 8 and the resource type is 5.

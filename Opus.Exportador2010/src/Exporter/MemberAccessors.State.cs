@@ -33,15 +33,15 @@ private object sourceConnectionString;
 private object conversionCode;
 private object TablePrefix;
 private object TargetFolder;
-private List<TablaC> calendars;
-private List<TablaZ> details;
-private List<TablaP> budgetItems;
+private List<TablaC> projectSettings;
+private List<TablaZ> projectParameters;
+private List<TablaP> resources;
 private List<TablaF> componentCosts;
-private List<Tabla1> budgetItems2;
+private List<Tabla1> budgetLines;
 private List<TablaA> groupers;
-private List<TablaN> clientRows;
-private List<Tabla3> budgetRows;
-private List<TablaJ> equipmentRecords;
+private List<TablaN> overheads;
+private List<Tabla3> programmeRows;
+private List<TablaJ> hourlyCosts;
 private object listCodec;
 private int proposedCurrencyId;
 private decimal additionalCharges;
@@ -58,125 +58,125 @@ public MemberAccessors() : base()
 {
     Initialize();
     conversionCode = "CONV";
-    calendars = new List<TablaC>();
-    details = new List<TablaZ>();
-    budgetItems = new List<TablaP>();
+    projectSettings = new List<TablaC>();
+    projectParameters = new List<TablaZ>();
+    resources = new List<TablaP>();
     componentCosts = new List<TablaF>();
-    budgetItems2 = new List<Tabla1>();
+    budgetLines = new List<Tabla1>();
     groupers = new List<TablaA>();
-    clientRows = new List<TablaN>();
-    budgetRows = new List<Tabla3>();
-    equipmentRecords = new List<TablaJ>();
+    overheads = new List<TablaN>();
+    programmeRows = new List<Tabla3>();
+    hourlyCosts = new List<TablaJ>();
     // One converter instance is reused for every exported budget row.
     listCodec = new DoubleByteConverter();
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public List<TablaC> GetCostRows()
+public List<TablaC> GetProjectSettingsRows()
 {
-    return calendars;
+    return projectSettings;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public void SetCostRows(List<TablaC> value)
+public void SetProjectSettingsRows(List<TablaC> value)
 {
-    calendars = value;
+    projectSettings = value;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public List<TablaZ> GetZoneRows()
+public List<TablaZ> GetProjectParameterRows()
 {
-    return details;
+    return projectParameters;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public void SetZoneRows(List<TablaZ> value)
+public void SetProjectParameterRows(List<TablaZ> value)
 {
-    details = value;
+    projectParameters = value;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public List<TablaP> GetPriceRows()
+public List<TablaP> GetResourceRows()
 {
-    return budgetItems;
+    return resources;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public void SetPriceRows(List<TablaP> value)
+public void SetResourceRows(List<TablaP> value)
 {
-    budgetItems = value;
+    resources = value;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public List<TablaF> GetFeeRows()
+public List<TablaF> GetComponentRows()
 {
     return componentCosts;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public void SetFeeRows(List<TablaF> value)
+public void SetComponentRows(List<TablaF> value)
 {
     componentCosts = value;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public List<Tabla1> GetDivisionRows()
+public List<Tabla1> GetBudgetLineRows()
 {
-    return budgetItems2;
+    return budgetLines;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public void SetDivisionRows(List<Tabla1> value)
+public void SetBudgetLineRows(List<Tabla1> value)
 {
-    budgetItems2 = value;
+    budgetLines = value;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public List<TablaA> GetHourlyRows()
+public List<TablaA> GetGroupingRows()
 {
     return groupers;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public void SetHourlyRows(List<TablaA> value)
+public void SetGroupingRows(List<TablaA> value)
 {
     groupers = value;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public List<TablaN> GetClientRows()
+public List<TablaN> GetOverheadRows()
 {
-    return clientRows;
+    return overheads;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public void SetClientRows(List<TablaN> value)
+public void SetOverheadRows(List<TablaN> value)
 {
-    clientRows = value;
+    overheads = value;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public List<Tabla3> GetBudgetRows()
+public List<Tabla3> GetProgrammeRows()
 {
-    return budgetRows;
+    return programmeRows;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public void SetBudgetRows(List<Tabla3> value)
+public void SetProgrammeRows(List<Tabla3> value)
 {
-    budgetRows = value;
+    programmeRows = value;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public List<TablaJ> GetGroupRows()
+public List<TablaJ> GetHourlyCostRows()
 {
-    return equipmentRecords;
+    return hourlyCosts;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-public void SetGroupRows(List<TablaJ> value)
+public void SetHourlyCostRows(List<TablaJ> value)
 {
-    equipmentRecords = value;
+    hourlyCosts = value;
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
@@ -322,7 +322,7 @@ private TablaP FindPriceRowById(int id)
 {
     TablaPOidFilter filter = new TablaPOidFilter();
     filter.ExpectedOid = id;
-    return budgetItems.FirstOrDefault(filter.MatchesOid);
+    return resources.FirstOrDefault(filter.MatchesOid);
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
@@ -330,7 +330,7 @@ private IList<TablaP> FindPriceRowsById(int id)
 {
     TablaPOidFilterAlt filter = new TablaPOidFilterAlt();
     filter.ExpectedOid = id;
-    return budgetItems.FindAll(filter.MatchesOid);
+    return resources.FindAll(filter.MatchesOid);
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
@@ -338,23 +338,23 @@ private TablaP FindPriceRowByKey(string key)
 {
     TablaPNameFilter filter = new TablaPNameFilter();
     filter.clave = key;
-    return budgetItems.FirstOrDefault(filter.MatchesName);
+    return resources.FirstOrDefault(filter.MatchesName);
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-private Tabla1 FindDivisionRowById(int id)
+private Tabla1 FindBudgetLineById(int id)
 {
     Tabla1OidFilter filter = new Tabla1OidFilter();
     filter.ExpectedOid = id;
-    return budgetItems2.FirstOrDefault(filter.MatchesOid);
+    return budgetLines.FirstOrDefault(filter.MatchesOid);
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-private TablaN FindClientRowById(int id)
+private TablaN FindOverheadRowById(int id)
 {
     TablaNOidFilter filter = new TablaNOidFilter();
     filter.ExpectedOid = id;
-    return clientRows.FirstOrDefault(filter.MatchesOid);
+    return overheads.FirstOrDefault(filter.MatchesOid);
 }
 
 /// <summary>

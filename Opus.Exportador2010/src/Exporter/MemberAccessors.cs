@@ -69,7 +69,7 @@ namespace Exporter
             SetTablaPPorGen(item, false);
             // The item is added before the component is built, because the component copies the
             // item's prefix, name, price and totals.
-            budgetItems.Add(item);
+            resources.Add(item);
 
             Opus.Exportador2010.Cms.Domain.TablaF cost = new Opus.Exportador2010.Cms.Domain.TablaF();
             // The price row is looked up by the source's id. The component's name and import
@@ -332,8 +332,8 @@ namespace Exporter
             WriteCostParameters(project, division);
             WriteCurrencyRows(project);
             WriteGroupingFlag(project);
-            calendars.Add(project);
-            details.Add(division);
+            projectSettings.Add(project);
+            projectParameters.Add(division);
         }
         
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
