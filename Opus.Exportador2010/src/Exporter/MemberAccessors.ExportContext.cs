@@ -10,7 +10,7 @@ namespace Exporter
             internal void SaveNewRow(object p)
             {
                 // Order matters: the row is handed to the command runner before its values are
-                // copied and before it joins the table, so whatever ho does sees a detached,
+                // copied and before it joins the table, so whatever PreparaarFila does sees a detached,
                 // default-filled row.
                 DataRow n = (DataRow)CreateRow(dataTable);
                 PersistRow(opusOleDbConnection, n);

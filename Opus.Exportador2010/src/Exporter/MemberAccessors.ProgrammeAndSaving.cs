@@ -54,7 +54,7 @@ namespace Exporter
             // "12c".
             SetTabla3Cadura(nuevo, ConcatObjects(GetRowField(fila, "DiasCalendario"), "c"));
             // Only rows whose PreTip is 0 get the scheduled quantity as their assignment; every
-            // other type gets zero. Lines 69 and 94 branch on the same test, so a type-0 row is
+            // other type gets zero. Canoprop and Tiporen below branch on the same test, so a type-0 row is
             // written with Canoprop "S" and Tiporen "A", and any other type with an empty Canoprop
             // and Tiporen "G". Keep the three tests in step.
             SetTabla3Asignado(nuevo, GetTabla1PreTip(row1) == 0 ? ConvertToDecimal(GetRowField(fila, "CantidadProgramada")) : decimal.Zero);
