@@ -50,13 +50,13 @@ namespace ByteCodec
         /// empty string yields an empty list.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public List<double> ParseBlocks(string n)
+        public List<double> ParseBlocks(string encoded)
         {
             List<double> numeros = new List<double>();
-            while (n.Length > 0)
+            while (encoded.Length > 0)
             {
-                string text = n.Substring(0, 8);
-                n = n.Substring(8, n.Length - 8);
+                string text = encoded.Substring(0, 8);
+                encoded = encoded.Substring(8, encoded.Length - 8);
                 byte[] array = new byte[8];
                 for (int i = 0; i <= 7; i++)
                 {
@@ -74,17 +74,17 @@ namespace ByteCodec
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public double ReadDouble(byte[] n)
+        public double ReadDouble(byte[] bytes)
         {
             // Reads the first eight bytes in machine byte order, which matches GetBytes on the
             // same machine.
-            return BitConverter.ToDouble(n, 0);
+            return BitConverter.ToDouble(bytes, 0);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public byte[] ToByteArray(double n)
+        public byte[] ToByteArray(double value)
         {
-            return BitConverter.GetBytes(n);
+            return BitConverter.GetBytes(value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

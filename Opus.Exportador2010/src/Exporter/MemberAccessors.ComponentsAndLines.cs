@@ -375,15 +375,15 @@ namespace Exporter
 			// The target folder is a format string, and the table prefix is filled into it to build
 			// the connection string.
 			var connectionString = string.Format((string)TargetFolder, TablePrefix);
-			var DB = new Dbf.CommandRunner();
-			OpenRunnerConnection(DB, connectionString);
-			var comand = (OleDbCommand)GetRunnerCommand(DB);
-			comand.CommandText = string.Format("UPDATE '{0}P' SET Descripcio = ? WHERE Nombre = ?", TablePrefix);
-			comand.Parameters.AddWithValue("@descripcio", descripcion);
-			comand.Parameters.AddWithValue("@nombre", nombre);
+			var runner = new Dbf.CommandRunner();
+			OpenRunnerConnection(runner, connectionString);
+			var command = (OleDbCommand)GetRunnerCommand(runner);
+			command.CommandText = string.Format("UPDATE '{0}P' SET Descripcio = ? WHERE Nombre = ?", TablePrefix);
+			command.Parameters.AddWithValue("@descripcio", descripcion);
+			command.Parameters.AddWithValue("@nombre", nombre);
 
-			ExecuteRunnerCommand(DB, comand);
-			CloseRunnerConnection(DB);
+			ExecuteRunnerCommand(runner, command);
+			CloseRunnerConnection(runner);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

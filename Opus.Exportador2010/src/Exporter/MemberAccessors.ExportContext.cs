@@ -7,17 +7,17 @@ namespace Exporter
         private sealed partial class ExportContext
         {
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal void SaveNewRow(object p)
+            internal void SaveNewRow(object item)
             {
                 // Order matters: the row is handed to the command runner before its values are
                 // copied and before it joins the table, so whatever PreparaarFila does sees a detached,
                 // default-filled row.
-                DataRow n = (DataRow)CreateRow(dataTable);
-                PersistRow(opusOleDbConnection, n);
-                Accessors.CopyProperties(p, n, tableName);
+                DataRow row = (DataRow)CreateRow(dataTable);
+                PersistRow(opusOleDbConnection, row);
+                Accessors.CopyProperties(item, row, tableName);
                 // Add throws if the row already belongs to a table or breaks a constraint such as
                 // a duplicate primary key; the row is then left detached.
-                AddRow(GetRows(dataTable), n);
+                AddRow(GetRows(dataTable), row);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -15,34 +15,34 @@ namespace Exporter
     public partial class MemberAccessors
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        private void FillTaskFromRow(DataRow fila, Tabla1 row1, TablaP Tabla_P_row, TablaA Tabla_A_row)
+        private void FillTaskFromRow(DataRow fila, Tabla1 budgetLine, TablaP resource, TablaA grouping)
         {
             Tabla3 nuevo = new Tabla3();
 
-            SetTabla3Id(nuevo, GetTabla1PreId(row1));
-            SetTabla3Idunico(nuevo, GetTabla1PreIduni(row1));
+            SetTabla3Id(nuevo, GetTabla1PreId(budgetLine));
+            SetTabla3Idunico(nuevo, GetTabla1PreIduni(budgetLine));
             SetTabla3Frente(nuevo, 0);
             // The description comes from the budget item when one is given and otherwise from the
             // grouper. If both are null, Descripcio is never set and keeps whatever value a new
             // Tabla3 starts with.
-            if (Tabla_P_row != null)
+            if (resource != null)
             {
-                SetTabla3Descripcio(nuevo, GetTablaPDescripcio(Tabla_P_row));
+                SetTabla3Descripcio(nuevo, GetTablaPDescripcio(resource));
             }
-            else if (Tabla_A_row != null)
+            else if (grouping != null)
             {
-                SetTabla3Descripcio(nuevo, GetTablaADesc(Tabla_A_row));
+                SetTabla3Descripcio(nuevo, GetTablaADesc(grouping));
             }
 
             SetTabla3Visto(nuevo, "S");
-            SetTabla3Nivel(nuevo, GetTabla1PreNivel(row1).ToString((IFormatProvider)GetInvariantCulture()));
+            SetTabla3Nivel(nuevo, GetTabla1PreNivel(budgetLine).ToString((IFormatProvider)GetInvariantCulture()));
             // FechAux and Fini are both taken from the same FechaInicio field of the scheduling
             // row.
             SetTabla3FechAux(nuevo, ConvertToDateTime(GetRowField(fila, "FechaInicio")));
-            SetTabla3Signo(nuevo, GetTabla1PreSigno(row1));
-            SetTabla3Nombre(nuevo, GetTabla1PreCom(row1));
+            SetTabla3Signo(nuevo, GetTabla1PreSigno(budgetLine));
+            SetTabla3Nombre(nuevo, GetTabla1PreCom(budgetLine));
             SetTabla3Numcal(nuevo, string.Empty);
-            SetTabla3Cantidad(nuevo, GetTabla1PreVol(row1));
+            SetTabla3Cantidad(nuevo, GetTabla1PreVol(budgetLine));
             SetTabla3Avanzado(nuevo, decimal.Zero);
             SetTabla3Fini(nuevo, ConvertToDateTime(GetRowField(fila, "FechaInicio")));
             SetTabla3Fter(nuevo, ConvertToDateTime(GetRowField(fila, "FechaFin")));
@@ -57,14 +57,14 @@ namespace Exporter
             // other type gets zero. Canoprop and Tiporen below branch on the same test, so a type-0 row is
             // written with Canoprop "S" and Tiporen "A", and any other type with an empty Canoprop
             // and Tiporen "G". Keep the three tests in step.
-            SetTabla3Asignado(nuevo, GetTabla1PreTip(row1) == 0 ? ConvertToDecimal(GetRowField(fila, "CantidadProgramada")) : decimal.Zero);
+            SetTabla3Asignado(nuevo, GetTabla1PreTip(budgetLine) == 0 ? ConvertToDecimal(GetRowField(fila, "CantidadProgramada")) : decimal.Zero);
             SetTabla3Claveusuar(nuevo, GetRowField(fila, "ClaveDeRenglon").ToString());
             // Unidad and Desccorta come only from the budget item, so a task filled from a grouper
             // alone gets empty strings for both.
-            SetTabla3Unidad(nuevo, Tabla_P_row != null ? GetTablaPUnidad(Tabla_P_row) : string.Empty);
+            SetTabla3Unidad(nuevo, resource != null ? GetTablaPUnidad(resource) : string.Empty);
             SetTabla3Uniasig(nuevo, decimal.One);
             SetTabla3Rendi(nuevo, decimal.Zero);
-            SetTabla3Comenta(nuevo, GetTabla1PreCar1(row1));
+            SetTabla3Comenta(nuevo, GetTabla1PreCar1(budgetLine));
             SetTabla3Costo(nuevo, ConvertToDecimal(GetRowField(fila, "TotalProgramado")));
             SetTabla3Tamdis(nuevo, 0);
             SetTabla3Discan(nuevo, string.Empty);
@@ -72,12 +72,12 @@ namespace Exporter
             SetTabla3Hollibre(nuevo, 0);
             SetTabla3Holtotal(nuevo, 0);
             SetTabla3Marca1(nuevo, "0");
-            SetTabla3PreIdun(nuevo, GetTabla1PreIduni(row1));
+            SetTabla3PreIdun(nuevo, GetTabla1PreIduni(budgetLine));
             SetTabla3Archifoto(nuevo, string.Empty);
             SetTabla3Mulvol(nuevo, decimal.One);
             SetTabla3Selcont(nuevo, string.Empty);
             SetTabla3Remcontrat(nuevo, decimal.Zero);
-            SetTabla3Canoprop(nuevo, GetTabla1PreTip(row1) == 0 ? "S" : string.Empty);
+            SetTabla3Canoprop(nuevo, GetTabla1PreTip(budgetLine) == 0 ? "S" : string.Empty);
             SetTabla3Asigacum(nuevo, decimal.Zero);
             SetTabla3Asigacumon(nuevo, decimal.Zero);
             SetTabla3Avanestvol(nuevo, decimal.Zero);
@@ -102,9 +102,9 @@ namespace Exporter
             SetPosy(nuevo, 0);
             SetNumSuc(nuevo, 0);
             SetPosusu(nuevo, string.Empty);
-            SetWbs(nuevo, GetPreWbs(row1));
-            SetDesccorta(nuevo, Tabla_P_row != null ? GetDesccorta(Tabla_P_row) : string.Empty);
-            SetTiporen(nuevo, GetTabla1PreTip(row1) == 0 ? "A" : "G");
+            SetWbs(nuevo, GetPreWbs(budgetLine));
+            SetDesccorta(nuevo, resource != null ? GetDesccorta(resource) : string.Empty);
+            SetTiporen(nuevo, GetTabla1PreTip(budgetLine) == 0 ? "A" : "G");
             SetWbspad(nuevo, string.Empty);
             SetMini(nuevo, 0);
             SetSini(nuevo, 0);
@@ -168,12 +168,12 @@ namespace Exporter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void SaveProject()
         {
-            string ArchivoProcedmdb = default(string);
+            string folderPath = default(string);
             Dbf.CommandRunner db = default(Dbf.CommandRunner);
 
-            ArchivoProcedmdb = (string)FormatString(TargetFolder, TablePrefix);
+            folderPath = (string)FormatString(TargetFolder, TablePrefix);
             db = new Dbf.CommandRunner();
-            OpenRunnerConnection(db, ArchivoProcedmdb);
+            OpenRunnerConnection(db, folderPath);
             SaveProjectData(db);
             CloseRunnerConnection(db);
         }
