@@ -13,7 +13,7 @@ namespace Exporter
                 // copied and before it joins the table, so whatever PreparaarFila does sees a detached,
                 // default-filled row.
                 DataRow row = (DataRow)CreateRow(dataTable);
-                PersistRow(opusOleDbConnection, row);
+                PrepareRow(opusOleDbConnection, row);
                 Accessors.CopyProperties(item, row, tableName);
                 // Add throws if the row already belongs to a table or breaks a constraint such as
                 // a duplicate primary key; the row is then left detached.
@@ -29,7 +29,7 @@ namespace Exporter
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            internal static void PersistRow(object connection, object row)
+            internal static void PrepareRow(object connection, object row)
             {
                 ((Dbf.CommandRunner)connection).PreparaarFila((DataRow)row);
             }

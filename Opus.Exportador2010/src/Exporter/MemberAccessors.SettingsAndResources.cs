@@ -241,9 +241,9 @@ namespace Exporter
                 //Se declara y crea un nuevo objeto, con el fin de limpiarle valores cada que entra el ciclo
                 TablaP tablaP = new TablaP();
                 SetTablaPOid(tablaP, Convert.ToInt32(row["RecursoId"]));
-                // The prefix is the value GetTypeSize gives for the resource type. Later checks
+                // The prefix is the value GetResourcePrefix gives for the resource type. Later checks
                 // compare it with 2 and 8.
-                SetTablaPPrefijo(tablaP, GetTypeSize(Convert.ToInt32(row["TipoRecurso"])));
+                SetTablaPPrefijo(tablaP, GetResourcePrefix(Convert.ToInt32(row["TipoRecurso"])));
                 SetTablaPNombre(tablaP, row["Clave"].ToString());
                 SetTablaPUnidad(tablaP, row["UnidadMedida"].ToString());
 

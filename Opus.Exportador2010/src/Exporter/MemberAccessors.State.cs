@@ -288,7 +288,7 @@ private void ShowStatus(string text)
 }
 
 [MethodImpl(MethodImplOptions.NoInlining)]
-private int GetTypeSize(int type)
+private int GetResourcePrefix(int type)
 {
     switch (type)
     {
