@@ -89,7 +89,7 @@ namespace Dbf
         {
             DataSet dataSet = new DataSet();
             dataSet.Tables.Add(Tabla);
-            OleDbDataAdapter odb = new OleDbDataAdapter((string)$"SELECT * FROM '{Nombre}'", (OleDbConnection)Conexión);
+            OleDbDataAdapter odb = new OleDbDataAdapter($"SELECT * FROM '{Nombre}'", (OleDbConnection)Conexión);
             OleDbCommandBuilder cmd = new OleDbCommandBuilder(odb);
 
             try
@@ -131,7 +131,7 @@ namespace Dbf
         {
             DataSet dataSet = new DataSet();
             dataSet.Tables.Add(Tabla);
-            OleDbDataAdapter odb = new OleDbDataAdapter((string)$"UPDATE '{Nombre}' ", (OleDbConnection)Conexión);
+            OleDbDataAdapter odb = new OleDbDataAdapter($"UPDATE '{Nombre}' ", (OleDbConnection)Conexión);
             OleDbCommandBuilder cmd = new OleDbCommandBuilder(odb);
 
             try

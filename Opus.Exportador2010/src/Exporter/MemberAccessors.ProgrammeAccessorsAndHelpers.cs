@@ -488,7 +488,7 @@ namespace Exporter
                 // 6.0. The division is in double, so a zero price adds Infinity, or NaN for a zero
                 // amount, rather than throwing. The conversion from decimal may also lose digits
                 // beyond double precision.
-                distribuciones.Add((double)ToDouble(monto) / precioUnitario);
+                distribuciones.Add(ToDouble(monto) / precioUnitario);
             }
 
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

@@ -113,7 +113,7 @@ namespace Exporter
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private System.Data.DataRow FindHourlyCost(int resourceId)
         {
-            string query = (string)ConcatObjects("SELECT r.CostoUnitarioMn ValorDeAdquisicionMn, r.CostoUnitarioMe ValorDeAdquisicionMe, c.* FROM CostoHorario c LEFT OUTER JOIN Recurso r ON c.InsumoValorDeAdquisicionId = r.RecursoId WHERE c.RecursoId = ", (object)resourceId);
+            string query = (string)ConcatObjects("SELECT r.CostoUnitarioMn ValorDeAdquisicionMn, r.CostoUnitarioMe ValorDeAdquisicionMe, c.* FROM CostoHorario c LEFT OUTER JOIN Recurso r ON c.InsumoValorDeAdquisicionId = r.RecursoId WHERE c.RecursoId = ", resourceId);
             System.Data.DataTable table = (System.Data.DataTable)RunQuery(connection, query);
             if (GetCollectionCount(GetDataTableRows(table)) == 0)
             {
@@ -173,7 +173,7 @@ namespace Exporter
             string query = "select Nombre, ValorMn from Sobrecosto where RenglonDePresupuestoId = {0}";
             // lineId is an int, so the formatted query can only hold digits and an optional minus
             // sign.
-            query = (string)FormatString(query, (object)lineId);
+            query = (string)FormatString(query, lineId);
             System.Data.DataTable table = (System.Data.DataTable)RunQuery(connection, query);
             return ParseOverheads(table);
         }
@@ -275,7 +275,7 @@ namespace Exporter
             finally
             {
                 // The enumerator is disposed even when a cast or lookup throws partway through.
-                System.IDisposable disposable = (object)rows as System.IDisposable;
+                System.IDisposable disposable = rows as System.IDisposable;
 
                 if (disposable != null)
                 {

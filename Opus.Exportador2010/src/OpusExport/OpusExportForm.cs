@@ -157,7 +157,7 @@ public partial class OpusExportForm : XtraForm
             string directory = txtDirectorio.Text;
             // The source connection is derived from the selected project, so a project must have
             // been chosen before exporting.
-            string connectionString = (string)SQLServerConnectionStringFactory.CreateForDataBase((IDataRepositoryInfo)selectedProject);
+            string connectionString = SQLServerConnectionStringFactory.CreateForDataBase(selectedProject);
 
             exporter.SetReportInfo(workName, fileName, directory, new LabelControl(), connectionString);
             exporter.LoadBudget();
@@ -258,7 +258,7 @@ public partial class OpusExportForm : XtraForm
         }
 
         runner.Abrir_Conexion(opusPath);
-        table = (DataTable)runner.ObtenerTodo(sql, "CUCB");
+        table = runner.ObtenerTodo(sql, "CUCB");
         runner.Cerrar_Conexion();
 
         foreach (DataRow row in table.Rows)
@@ -281,7 +281,7 @@ public partial class OpusExportForm : XtraForm
             return;
         }
 
-        selectedProject = (ProjectSessionInfo)dialog.SelectedProject;
+        selectedProject = dialog.SelectedProject;
         workNameEdit.Text = selectedProject.ShortName;
 
         string directory = ProjectPath;
