@@ -64,7 +64,7 @@ namespace JalreRex.Commons.Services.DataBackup
             // FileMode.Create truncates any existing file at the destination.
             using (FileStream fileToBackup = new FileStream(rutaDestinoArchivoZip, FileMode.Create, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete))
             {
-                sy.DialogContainer.OBSERVACION obs = new sy.DialogContainer.OBSERVACION();
+                OBSERVACION obs = new OBSERVACION();
                 string version = obs.GetVersion();
                 if (string.IsNullOrEmpty(version)) System.Windows.Forms.MessageBox.Show("No se encontro version del sistema");
 
@@ -73,11 +73,11 @@ namespace JalreRex.Commons.Services.DataBackup
                 string prefijo = serverManager.ClientType == TipoCliente.Connect ? "EXP" : "PRO";
                 var nombreBaseDeDatos = prefijo + " - " + version;
 
-                var modelEntity = ConfigurationManager.ConnectionStrings[sost.Settings.Default.DbFactory + "." + nombreBaseDeDatos].ConnectionString;
+                var modelEntity = ConfigurationManager.ConnectionStrings[Settings.Default.DbFactory + "." + nombreBaseDeDatos].ConnectionString;
                 var fecha = DateTime.Now;
 
                 var nombreBaseDeDatosAjuste = prefijo + " OBRAS DE AJUSTE - " + version;
-                var connectionStringAjustes = ConfigurationManager.ConnectionStrings[sost.Settings.Default.DbFactory + "." + nombreBaseDeDatosAjuste].ConnectionString;
+                var connectionStringAjustes = ConfigurationManager.ConnectionStrings[Settings.Default.DbFactory + "." + nombreBaseDeDatosAjuste].ConnectionString;
                 // The adjustment list is queried again here and must come back in the same order
                 // as in CompletarConObrasDeAjuste, or names in the comment will not line up with
                 // the backup files.
@@ -187,7 +187,7 @@ namespace JalreRex.Commons.Services.DataBackup
         /// </summary>
         private bool  isBackupCompatibleWithServer(string rutaDeArchivoDeRespaldo,out string strVersionBackup, out string strVersionServer)
         {
-            sy.DialogContainer.OBSERVACION obs = new sy.DialogContainer.OBSERVACION();
+            OBSERVACION obs = new OBSERVACION();
             var version = obs.GetVersion();
             if (string.IsNullOrEmpty(version)) throw new InvalidOperationException("No se encontro version del sistema");
             try
@@ -213,7 +213,7 @@ namespace JalreRex.Commons.Services.DataBackup
                     // genero las entidados en la base de verificacion
                     serverManager.GenerateEntities(nombre + ";", version, strVersion =>
                     {
-                        sist70.Form01 frmempty = new sist70.Form01();
+                        Form01 frmempty = new Form01();
                         frmempty.GetInstanceForConverter(strVersion);
                     });
                     try
@@ -242,11 +242,11 @@ namespace JalreRex.Commons.Services.DataBackup
         /// </summary>
         public void RestaurarBackupDeBaseDeDatos(string nombreBaseDatos, string rutaDeBackup)
         {
-            sy.DialogContainer.OBSERVACION obs = new sy.DialogContainer.OBSERVACION();
+            OBSERVACION obs = new OBSERVACION();
             var version = obs.GetVersion();
             serverManager.GenerateEntities(nombreBaseDatos + ";", version, strVersion =>
             {
-                sist70.Form01 frmempty = new sist70.Form01();
+                Form01 frmempty = new Form01();
                 frmempty.GetInstanceForConverter(strVersion);
             });
 
@@ -261,13 +261,13 @@ namespace JalreRex.Commons.Services.DataBackup
         /// </summary>
         private void CompletarConObrasDeAjuste(ProjectSessionInfo psi, List<string> respaldos)
         {
-            sy.DialogContainer.OBSERVACION obs = new sy.DialogContainer.OBSERVACION();
+            OBSERVACION obs = new OBSERVACION();
             string version = obs.GetVersion();
             if (string.IsNullOrEmpty(version)) System.Windows.Forms.MessageBox.Show("No se encontro version del sistema");
 
             string prefijoAjuste = serverManager.ClientType == TipoCliente.Connect ? "EXP" : "PRO";
             var nombreBaseDeDatosAjuste = prefijoAjuste + " OBRAS DE AJUSTE - " + version;
-            var connectionStringAjustes = ConfigurationManager.ConnectionStrings[sost.Settings.Default.DbFactory + "." + nombreBaseDeDatosAjuste].ConnectionString;
+            var connectionStringAjustes = ConfigurationManager.ConnectionStrings[Settings.Default.DbFactory + "." + nombreBaseDeDatosAjuste].ConnectionString;
             var obrasAjuste = serverManager.ObtenerObrasAjustePertenecientes(psi.Name, connectionStringAjustes);
             foreach (var database in obrasAjuste.Keys)
             {

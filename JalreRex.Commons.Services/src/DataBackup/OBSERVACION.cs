@@ -1,4 +1,4 @@
-namespace sy.DialogContainer
+namespace JalreRex.Commons.Services.DataBackup
 {
     /// <summary>
     /// Da la versión del sistema, que nombra las cadenas de conexión del respaldo ("PRO - 9.0.0.25")

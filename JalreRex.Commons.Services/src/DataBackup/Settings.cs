@@ -1,4 +1,4 @@
-namespace sost
+namespace JalreRex.Commons.Services.DataBackup
 {
     /// <summary>
     /// Ajustes del programa que lee el respaldo: DbFactory antepone su valor a los nombres de las

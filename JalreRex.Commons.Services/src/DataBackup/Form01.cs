@@ -1,4 +1,4 @@
-namespace sist70
+namespace JalreRex.Commons.Services.DataBackup
 {
     using System.Windows.Forms;
 
