@@ -2,7 +2,6 @@ using JalreRex.Commons;
 using System.ServiceModel.Channels;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
-using TELROVIK = JalreRex.Commons;
 using CommonsData = JalreRex.Commons.Data;
 using System.Runtime;
 using System.Runtime.CompilerServices;
