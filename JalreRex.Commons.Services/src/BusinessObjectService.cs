@@ -24,9 +24,7 @@ namespace JalreRex.Commons.Services
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static int DefineValorBool(string valor)
         {
-            int val = 0;
-
-            return val;
+            return 0;
         }
     }
 }

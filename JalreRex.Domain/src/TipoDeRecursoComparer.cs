@@ -16,8 +16,7 @@ namespace JalreRex.Domain
         public int Compare(TipoRecurso x, TipoRecurso y)
         {
             // Orders by the enum's stored number, ascending.
-            int value = ((int)x).CompareTo((int)y);
-            return value;
+            return ((int)x).CompareTo((int)y);
         }
     }
 }

@@ -414,9 +414,7 @@ namespace JalreRex.Odoo
 
             object[] parameters = { record };
 
-            var retVal = (int)WebService.Execute(databaseName, userId, password, odooModel, "create", parameters, new XmlRpcStruct());
-
-            return retVal;
+            return (int)WebService.Execute(databaseName, userId, password, odooModel, "create", parameters, new XmlRpcStruct());
         }
 
         public int CreateRecord(string odooModel, Dictionary<string, object> fieldValuePair, Dictionary<string, object> kwPrams)
@@ -442,8 +440,7 @@ namespace JalreRex.Odoo
 
             Console.WriteLine(keywordPrams);
 
-            var retVal = (int)WebService.Execute(databaseName, userId, password, odooModel, "create", new object[] { record }, keywordPrams);
-            return retVal;
+            return (int)WebService.Execute(databaseName, userId, password, odooModel, "create", new object[] { record }, keywordPrams);
         }
 
         public void Update(string odooModel, int instanceId, Dictionary<string, object> fieldValuePair)
@@ -518,8 +515,7 @@ namespace JalreRex.Odoo
 
             object[] parameters = { model };
 
-            var retVal = (int)WebService.Execute(databaseName, userId, password, "ir.model", "create", parameters, new XmlRpcStruct());
-            return retVal;
+            return (int)WebService.Execute(databaseName, userId, password, "ir.model", "create", parameters, new XmlRpcStruct());
         }
 
         /// <summary>
@@ -545,8 +541,7 @@ namespace JalreRex.Odoo
 
             object[] parameters = { field };
 
-            var retVal = (int)WebService.Execute(databaseName, userId, password, "ir.model.fields", "create", parameters, new XmlRpcStruct());
-            return retVal;
+            return (int)WebService.Execute(databaseName, userId, password, "ir.model.fields", "create", parameters, new XmlRpcStruct());
         }
     }
 }
