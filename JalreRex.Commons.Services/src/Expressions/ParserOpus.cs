@@ -1,4 +1,3 @@
-using A = USP.Express.Pro.Functions;
 using JalreRex.Commons.Services.Expressions.Formulas;
 
 namespace JalreRex.Commons.Services.Expressions

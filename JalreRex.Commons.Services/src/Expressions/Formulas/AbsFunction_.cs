@@ -1,4 +1,4 @@
-using A = USP.Express.Pro.Functions;
+using ExpressFunctions = USP.Express.Pro.Functions;
 
 namespace JalreRex.Commons.Services.Expressions.Formulas
 {
@@ -6,7 +6,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
     /// Library absolute-value function exposed with editor metadata; Name and texts come from the
     /// resources helper.
     /// </summary>
-    internal class AbsFunction_ : A.AbsFunction, IOpusFunction
+    internal class AbsFunction_ : ExpressFunctions.AbsFunction, IOpusFunction
     {
         private FunctionResourcesHelper resources;
 

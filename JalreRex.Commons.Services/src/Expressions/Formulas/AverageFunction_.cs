@@ -1,4 +1,4 @@
-using A = USP.Express.Pro.Functions;
+using ExpressFunctions = USP.Express.Pro.Functions;
 
 namespace JalreRex.Commons.Services.Expressions.Formulas
 {
@@ -6,7 +6,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
     /// Library average function with editor description, prototype and example taken from
     /// resources, listed under arithmetic.
     /// </summary>
-    internal class AverageFunction_ : A.AverageFunction, IOpusFunction
+    internal class AverageFunction_ : ExpressFunctions.AverageFunction, IOpusFunction
     {
         private FunctionResourcesHelper resources;
 

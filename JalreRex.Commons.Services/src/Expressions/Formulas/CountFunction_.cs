@@ -1,4 +1,4 @@
-using A = USP.Express.Pro.Functions;
+using ExpressFunctions = USP.Express.Pro.Functions;
 
 namespace JalreRex.Commons.Services.Expressions.Formulas
 {
@@ -6,7 +6,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
     /// Library count function with resource-based name and help texts, grouped with the arithmetic
     /// functions in the editor.
     /// </summary>
-    internal class CountFunction_ : A.CountFunction, IOpusFunction
+    internal class CountFunction_ : ExpressFunctions.CountFunction, IOpusFunction
     {
         private FunctionResourcesHelper resources;
 

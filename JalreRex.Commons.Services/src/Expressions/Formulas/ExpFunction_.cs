@@ -1,4 +1,4 @@
-using A = USP.Express.Pro.Functions;
+using ExpressFunctions = USP.Express.Pro.Functions;
 
 namespace JalreRex.Commons.Services.Expressions.Formulas
 {
@@ -6,7 +6,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
     /// Library exponential function with resource-based name and help texts, listed under the
     /// arithmetic category.
     /// </summary>
-    internal class ExpFunction_ : A.ExpFunction, IOpusFunction
+    internal class ExpFunction_ : ExpressFunctions.ExpFunction, IOpusFunction
     {
         private FunctionResourcesHelper resources;
 

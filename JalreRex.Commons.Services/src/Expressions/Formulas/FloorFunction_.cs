@@ -1,4 +1,4 @@
-using A = USP.Express.Pro.Functions;
+using ExpressFunctions = USP.Express.Pro.Functions;
 
 namespace JalreRex.Commons.Services.Expressions.Formulas
 {
@@ -6,7 +6,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
     /// Library floor function carrying resource-based name, description, prototype and example for
     /// the arithmetic category.
     /// </summary>
-    internal class FloorFunction_ : A.FloorFunction, IOpusFunction
+    internal class FloorFunction_ : ExpressFunctions.FloorFunction, IOpusFunction
     {
         private FunctionResourcesHelper resources;
 

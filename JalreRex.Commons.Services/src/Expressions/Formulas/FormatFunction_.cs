@@ -1,4 +1,4 @@
-using A = USP.Express.Pro.Functions;
+using ExpressFunctions = USP.Express.Pro.Functions;
 
 namespace JalreRex.Commons.Services.Expressions.Formulas
 {
@@ -6,7 +6,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
     /// Library format function; although it formats values, the editor lists it under the
     /// arithmetic category.
     /// </summary>
-    internal class FormatFunction_ : A.FormatFunction, IOpusFunction
+    internal class FormatFunction_ : ExpressFunctions.FormatFunction, IOpusFunction
     {
         private FunctionResourcesHelper resources;
 

@@ -1,4 +1,4 @@
-using A = USP.Express.Pro.Functions;
+using ExpressFunctions = USP.Express.Pro.Functions;
 
 namespace JalreRex.Commons.Services.Expressions.Formulas
 {
@@ -6,7 +6,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
     /// Library base-10 logarithm with resource-based name, description, prototype and example,
     /// listed as arithmetic.
     /// </summary>
-    internal class Log10Function_ : A.Log10Function, IOpusFunction
+    internal class Log10Function_ : ExpressFunctions.Log10Function, IOpusFunction
     {
         private FunctionResourcesHelper resources;
 

@@ -1,4 +1,4 @@
-using A = USP.Express.Pro.Functions;
+using ExpressFunctions = USP.Express.Pro.Functions;
 
 namespace JalreRex.Commons.Services.Expressions.Formulas
 {
@@ -6,7 +6,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
     /// Library maximum function with resource-based name and help texts, listed under the
     /// arithmetic category.
     /// </summary>
-    internal class MaxFunction_ : A.MaxFunction, IOpusFunction
+    internal class MaxFunction_ : ExpressFunctions.MaxFunction, IOpusFunction
     {
         private FunctionResourcesHelper resources;
 

@@ -1,4 +1,4 @@
-using A = USP.Express.Pro.Functions;
+using ExpressFunctions = USP.Express.Pro.Functions;
 
 namespace JalreRex.Commons.Services.Expressions.Formulas
 {
@@ -6,7 +6,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
     /// Library negation function with resource-based name and help texts, listed under the
     /// arithmetic category.
     /// </summary>
-    internal class NegFunction_ : A.NegFunction, IOpusFunction
+    internal class NegFunction_ : ExpressFunctions.NegFunction, IOpusFunction
     {
         private FunctionResourcesHelper resources;
 

@@ -1,4 +1,4 @@
-using A = USP.Express.Pro.Functions;
+using ExpressFunctions = USP.Express.Pro.Functions;
 
 namespace JalreRex.Commons.Services.Expressions.Formulas
 {
@@ -6,7 +6,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
     /// Library power function carrying resource-based name, description, prototype and example for
     /// the arithmetic category.
     /// </summary>
-    internal class PowerFunction_ : A.PowerFunction, IOpusFunction
+    internal class PowerFunction_ : ExpressFunctions.PowerFunction, IOpusFunction
     {
         private FunctionResourcesHelper resources;
 

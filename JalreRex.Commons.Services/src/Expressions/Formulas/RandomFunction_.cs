@@ -1,4 +1,4 @@
-using A = USP.Express.Pro.Functions;
+using ExpressFunctions = USP.Express.Pro.Functions;
 
 namespace JalreRex.Commons.Services.Expressions.Formulas
 {
@@ -6,7 +6,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
     /// Library random function; its result varies between evaluations, which matters when formulas
     /// are validated by evaluation.
     /// </summary>
-    internal class RandomFunction_ : A.RandomFunction, IOpusFunction
+    internal class RandomFunction_ : ExpressFunctions.RandomFunction, IOpusFunction
     {
         private FunctionResourcesHelper resources;
 

@@ -1,4 +1,4 @@
-using A = USP.Express.Pro.Functions;
+using ExpressFunctions = USP.Express.Pro.Functions;
 
 namespace JalreRex.Commons.Services.Expressions.Formulas
 {
@@ -6,7 +6,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
     /// Library rounding function carrying resource-based name, description, prototype and example,
     /// listed as arithmetic.
     /// </summary>
-    internal class RoundFunction_ : A.RoundFunction, IOpusFunction
+    internal class RoundFunction_ : ExpressFunctions.RoundFunction, IOpusFunction
     {
         private FunctionResourcesHelper resources;
 

@@ -1,4 +1,4 @@
-using A = USP.Express.Pro.Functions;
+using ExpressFunctions = USP.Express.Pro.Functions;
 
 namespace JalreRex.Commons.Services.Expressions.Formulas
 {
@@ -6,7 +6,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
     /// Library square-root function carrying resource-based name, description, prototype and
     /// example, listed as arithmetic.
     /// </summary>
-    internal class SqrtFunction_ : A.SqrtFunction, IOpusFunction
+    internal class SqrtFunction_ : ExpressFunctions.SqrtFunction, IOpusFunction
     {
         private FunctionResourcesHelper resources;
 

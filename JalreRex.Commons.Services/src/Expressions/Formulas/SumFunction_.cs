@@ -1,4 +1,4 @@
-using A = USP.Express.Pro.Functions;
+using ExpressFunctions = USP.Express.Pro.Functions;
 
 namespace JalreRex.Commons.Services.Expressions.Formulas
 {
@@ -6,7 +6,7 @@ namespace JalreRex.Commons.Services.Expressions.Formulas
     /// Library sum function with resource-based name and help texts, listed under the arithmetic
     /// category.
     /// </summary>
-    internal class SumFunction_ : A.SumFunction, IOpusFunction
+    internal class SumFunction_ : ExpressFunctions.SumFunction, IOpusFunction
     {
         private FunctionResourcesHelper resources;
 
