@@ -32,17 +32,17 @@ namespace JalreRex.Commons.Services
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ParametersManager(string paramsFile1)
-            :this(FolderForSettings.CommonAplicationData, paramsFile1)
+        public ParametersManager(string paramsFileName)
+            :this(FolderForSettings.CommonAplicationData, paramsFileName)
         {
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public ParametersManager(FolderForSettings folderForSettings, string paramsFile1)
+        public ParametersManager(FolderForSettings folderForSettings, string paramsFileName)
         {
-            if (string.IsNullOrEmpty(paramsFile1))
+            if (string.IsNullOrEmpty(paramsFileName))
             {
-                throw new ArgumentNullException(paramsFile1);
+                throw new ArgumentNullException(paramsFileName);
             }
 
             // folderForSettings must be set before GetDefaultPath reads it. BasePath and the file
@@ -51,7 +51,7 @@ namespace JalreRex.Commons.Services
             this.folderForSettings = folderForSettings;
             BasePath = GetDefaultPath();
 
-            ParametersFileName = paramsFile1;
+            ParametersFileName = paramsFileName;
 
             parameters = GetParametersFromFile();
         }
