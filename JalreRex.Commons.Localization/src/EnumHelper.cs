@@ -28,8 +28,8 @@ namespace JalreRex.Commons.Localization
             {
                 // The converter comes from TypeDescriptor, so the text is translated only when the
                 // enum is attributed with a localized converter.
-                var t = TypeDescriptor.GetConverter(value);
-                names[i] = t.ConvertToString(value);
+                var converter = TypeDescriptor.GetConverter(value);
+                names[i] = converter.ConvertToString(value);
                 i++;
             }
 
@@ -39,15 +39,15 @@ namespace JalreRex.Commons.Localization
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static T GetValue<T>(string nombre)
         {
-            var t = TypeDescriptor.GetConverter(typeof(T));
-            return (T) t.ConvertFromString(nombre);
+            var converter = TypeDescriptor.GetConverter(typeof(T));
+            return (T) converter.ConvertFromString(nombre);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetName(Enum enumeration)
         {
-            var t = TypeDescriptor.GetConverter(enumeration);
-            return t.ConvertToString(enumeration);
+            var converter = TypeDescriptor.GetConverter(enumeration);
+            return converter.ConvertToString(enumeration);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
