@@ -20,7 +20,7 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
         private string projectId;
         private string viewDescriptor;
         private Parser parser;
-        private IAduInfo dh;
+        private IAduInfo aduInfo;
 
         public ExpressionColumnController(
             string projectId, 
@@ -39,11 +39,11 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
         {
             get
             {
-                return this.dh;
+                return this.aduInfo;
             }
             set
             {
-                this.dh = value;
+                this.aduInfo = value;
             }
         }
 
