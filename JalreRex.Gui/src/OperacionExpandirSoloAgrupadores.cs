@@ -13,7 +13,7 @@ namespace JalreRex.Gui
         {
         }
 
-        private bool ch(TreeListNode n)
+        private bool EsAgrupador(TreeListNode n)
         {
             return true;
         }
