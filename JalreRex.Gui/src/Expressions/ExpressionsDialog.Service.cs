@@ -254,10 +254,10 @@ namespace JalreRex.Gui.Expressions
 						{
 							arg.Name=value.Trim();
 						}
-						var value1=fieldInfo.DataType;
-						if (value1.HasValue)
+						var dataType=fieldInfo.DataType;
+						if (dataType.HasValue)
 						{
-							arg.Type=TreatDataType(value1.Value);
+							arg.Type=TreatDataType(dataType.Value);
 						}
 						else
 						{
@@ -277,10 +277,10 @@ namespace JalreRex.Gui.Expressions
 				{
 					Argument arg=new Argument();
 					arg.Name=item.Name;
-					var value2=item.Type;
-					if (value2!=null)
+					var columnType=item.Type;
+					if (columnType!=null)
 					{
-						arg.Type=value2;
+						arg.Type=columnType;
 					}
 					arg.Column=false;
 					arg.Category="";
@@ -313,10 +313,10 @@ namespace JalreRex.Gui.Expressions
 						{
 							arg.Name=value.Trim();
 						}
-						var value1=fieldInfo.DataType;
-						if (value1.HasValue)
+						var dataType=fieldInfo.DataType;
+						if (dataType.HasValue)
 						{
-							arg.Type=TreatDataType(value1.Value);
+							arg.Type=TreatDataType(dataType.Value);
 						}
 						else
 						{

@@ -32,10 +32,10 @@ namespace JalreRex.Presentation.OpusTypes
 
         public object NullSafeGet(DbDataReader rs, string[] names, ISessionImplementor session, object owner)
         {
-            object b = NHibernateUtil.String.NullSafeGet(rs, names[0], session);
+            object storedText = NHibernateUtil.String.NullSafeGet(rs, names[0], session);
             // A null column stays null; otherwise the text must parse as an int, so any
             // non-numeric stored value throws here.
-            return (b == null) ? null : Color.FromArgb(int.Parse((string)b));
+            return (storedText == null) ? null : Color.FromArgb(int.Parse((string)storedText));
         }
 
         public void NullSafeSet(DbCommand cmd, object value, int index, ISessionImplementor session)

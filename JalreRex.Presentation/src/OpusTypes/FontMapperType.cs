@@ -30,8 +30,8 @@ namespace JalreRex.Presentation.OpusTypes
 
         public object NullSafeGet(DbDataReader rs, string[] names, ISessionImplementor session, object owner)
         {
-            object b = NHibernateUtil.String.NullSafeGet(rs, names[0], session);
-            return (b == null) ? null : FontConverter.FromBase64String((string)b);
+            object storedText = NHibernateUtil.String.NullSafeGet(rs, names[0], session);
+            return (storedText == null) ? null : FontConverter.FromBase64String((string)storedText);
         }
 
         public void NullSafeSet(DbCommand cmd, object value, int index, ISessionImplementor session)

@@ -63,11 +63,11 @@ namespace JalreRex.Windows.Commons
         public DalServiceParameters GetDalServiceParameters(IDataRepositoryInfo dataRepositoryInfo, ICatalogoGeneralEventListener[] eventListener, List<object> listeners)
         {
             DalServiceParameters parameters = new DalServiceParameters();
-            string str = SQLServerConnectionStringFactory.CreateForDataBase(dataRepositoryInfo);
+            string connectionString = SQLServerConnectionStringFactory.CreateForDataBase(dataRepositoryInfo);
             string nHibernateConfigurationFile = this.GetNHibernateConfigurationFile();
             parameters.EventListener = eventListener;
             parameters.Listeners = listeners;
-            parameters.ConnectionString = str;
+            parameters.ConnectionString = connectionString;
             // The configuration path is resolved next to this assembly, so a relative
             // NHibernateConfigPath depends on where the assembly is deployed.
             parameters.NHConfigFileName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), nHibernateConfigurationFile);

@@ -73,14 +73,14 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
         /// </summary>
         private void buttonOk_Click(object sender, EventArgs e)
         {
-            bool b = this.editColumnSmartPart.ValidateAllData();
+            bool columnDataValid = this.editColumnSmartPart.ValidateAllData();
 
             // The formula check runs on every accept, even when the column data already failed, so
             // both kinds of error show at the same time.
             ValidateFormula(this.buttonFormula, Controller.ValidateFormula(this.buttonFormula.Text));
-            bool c = this.jalreRexErrorProvider.HasErrors;
+            bool hasErrors = this.jalreRexErrorProvider.HasErrors;
 
-            if (b && !c)
+            if (columnDataValid && !hasErrors)
             {
                 // AduInfo is replaced only on a successful accept; a cancelled dialog leaves it as
                 // it was.

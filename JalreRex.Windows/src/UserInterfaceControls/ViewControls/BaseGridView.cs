@@ -798,11 +798,11 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls {
         /// </summary>
         private void ActualizarIndicador() {
             const string columnBlankSpace = "  ";
-            var grpWidth = gridView.GridControl.CreateGraphics();
-            var strLen = bindingSource.List.Count.ToString(CultureInfo.InvariantCulture) + columnBlankSpace;
+            var graphics = gridView.GridControl.CreateGraphics();
+            var widestNumber = bindingSource.List.Count.ToString(CultureInfo.InvariantCulture) + columnBlankSpace;
             var font = new Font(gridView.Appearance.HeaderPanel.Font, FontStyle.Bold);
-            int intwdth = Convert.ToInt32(grpWidth.MeasureString(strLen, font).Width);
-            gridView.IndicatorWidth = intwdth;
+            int indicatorWidth = Convert.ToInt32(graphics.MeasureString(widestNumber, font).Width);
+            gridView.IndicatorWidth = indicatorWidth;
             gridView.Invalidate();
             gridView.GridControl.Update();
         }
