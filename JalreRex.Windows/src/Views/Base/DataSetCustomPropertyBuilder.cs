@@ -21,7 +21,7 @@ namespace JalreRex.Windows.Views.Base
         public DataSetCustomPropertyBuilder(CustomTypeInfo typeInfo, DataSet dataSet)
         {
             this.ADUColumnTag = "IsADUColumn";
-            if ((object)typeInfo == null || dataSet == null)
+            if (typeInfo == null || dataSet == null)
                 throw new ArgumentNullException("typeInfo and dataSet parameters cannot be null");
 
             this.typeInfo = typeInfo;
