@@ -156,8 +156,7 @@ namespace JalreRex.Gui
         {
             // The result is null, not an empty array, so callers must check for null before
             // reading Length or looping.
-            T[] sa = null;
-            return sa;
+            return null;
         }
 
         public override string GetSelectedItemsAsText()

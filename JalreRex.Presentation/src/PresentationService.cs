@@ -824,8 +824,7 @@ namespace JalreRex.Presentation
         protected bool IsColorAbsent(Color color)
         {
             // Empty, black and the configured default font colour all count as "no colour set".
-            bool result = color.IsEmpty || Color.Black == color || DefaultFontColor == color;
-            return result;
+            return color.IsEmpty || Color.Black == color || DefaultFontColor == color;
         }
         #endregion Métodos protegidos
 
@@ -896,8 +895,7 @@ namespace JalreRex.Presentation
         protected override Newtonsoft.Json.Serialization.JsonContract CreateContract(Type objectType)
         {
             // Returns the base contract unchanged.
-            var contract = base.CreateContract(objectType);
-            return contract;
+            return base.CreateContract(objectType);
         }
     }
 }

@@ -170,8 +170,7 @@ namespace JalreRex.Gui.Expressions
 
 		public List<Argument> GetConstants()
 		{
-			List<Argument> result=new List<Argument>(info.ExpressionsService.GetConstants());
-			return result;
+			return new List<Argument>(info.ExpressionsService.GetConstants());
 		}
 
 		public string GetPrototype(FunctionDescriptorInfo function)

@@ -30,8 +30,7 @@ namespace JalreRex.Gui.UDFServices
         {
             ICustomTypeDescriptor defaultTypeDescriptor =
                 base.GetTypeDescriptor(objectType, instance);
-            UdfTypeDescriptor descriptor = new UdfTypeDescriptor(defaultTypeDescriptor, udfs);
-            return descriptor;
+            return new UdfTypeDescriptor(defaultTypeDescriptor, udfs);
         }
     }
 }

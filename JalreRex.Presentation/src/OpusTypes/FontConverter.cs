@@ -11,16 +11,14 @@ namespace JalreRex.Presentation.OpusTypes
         public static string ToBase64String(Font font)
         {
             var fontConverter = new System.Drawing.FontConverter();
-            var fontProperties = fontConverter.ConvertToInvariantString(font);
-            return fontProperties;
+            return fontConverter.ConvertToInvariantString(font);
         }
 
         public static Font FromBase64String(string font)
         {
             var fontConverter = new System.Drawing.FontConverter();
             // Throws on text that FontConverter cannot parse.
-            var fontProperties = (Font)fontConverter.ConvertFromInvariantString(font);
-            return fontProperties;
+            return (Font)fontConverter.ConvertFromInvariantString(font);
         }
     }
 }

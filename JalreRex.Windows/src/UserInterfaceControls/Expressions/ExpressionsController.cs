@@ -182,8 +182,7 @@ namespace JalreRex.Windows.UserInterfaceControls.Expressions
         {
             // Unlike the other variable lists, these are returned without filtering by IsAvailable
             // or sorting.
-            var dataItems = adapter.GetVariablesGeneradores ();
-            return dataItems;
+            return adapter.GetVariablesGeneradores ();
         }
 
         public List<Argument> GetConstants ()
