@@ -768,9 +768,8 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls {
         /// </param>
         /// <returns></returns>
         protected virtual bool IsValidAreaForViewPopup(GridHitInfo gridHitInfo) {
-            // The numbered values are hit areas that have no named member in the enumeration used
-            // here; together with the named ones they are the row areas where the popup may open.
-            return gridHitInfo.HitTest == GridHitTest.EmptyRow || gridHitInfo.HitTest == (GridHitTest)26 || gridHitInfo.HitTest == (GridHitTest)27 || gridHitInfo.HitTest == GridHitTest.RowEdge || gridHitInfo.HitTest == GridHitTest.RowCell || gridHitInfo.HitTest == (GridHitTest)25 || gridHitInfo.HitTest == GridHitTest.RowIndicator;
+            // These are the row areas where the popup may open.
+            return gridHitInfo.HitTest == GridHitTest.EmptyRow || gridHitInfo.HitTest == GridHitTest.RowDetail || gridHitInfo.HitTest == GridHitTest.RowDetailIndicator || gridHitInfo.HitTest == GridHitTest.RowEdge || gridHitInfo.HitTest == GridHitTest.RowCell || gridHitInfo.HitTest == GridHitTest.Row || gridHitInfo.HitTest == GridHitTest.RowIndicator;
         }
 
         protected void gridView_CustomDrawRowIndicator(object sender, RowIndicatorCustomDrawEventArgs e) {
