@@ -773,7 +773,7 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls {
         }
 
         protected void gridView_CustomDrawRowIndicator(object sender, RowIndicatorCustomDrawEventArgs e) {
-            const string empty = " ";
+            const string trailingSpace = " ";
             // Group rows and the new-item or filter rows have negative handles and keep the
             // default indicator drawing.
             if (!e.Info.IsRowIndicator || e.RowHandle < 0) return;
@@ -782,8 +782,8 @@ namespace JalreRex.Windows.UserInterfaceControls.ViewControls {
             e.Appearance.TextOptions.HAlignment = HorzAlignment.Far;
             // Handles start at zero, so the first data row shows "1"; the trailing space keeps the
             // right-aligned number off the border.
-            var str = (e.RowHandle + 1).ToString(CultureInfo.InvariantCulture) + empty;
-            e.Appearance.DrawString(e.Cache, str, e.Bounds);
+            var rowNumber = (e.RowHandle + 1).ToString(CultureInfo.InvariantCulture) + trailingSpace;
+            e.Appearance.DrawString(e.Cache, rowNumber, e.Bounds);
             e.Handled = true;
         }
 
