@@ -1,7 +1,6 @@
 using System;
-using Binding.Setters;
 
-namespace qMebKlvpV0tRaqI3fB
+namespace Binding.Setters
 {
     internal sealed class DelegatePropertySetter<TInstance, TProperty> : IPropertySetter
     {

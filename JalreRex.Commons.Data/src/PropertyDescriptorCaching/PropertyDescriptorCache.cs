@@ -11,7 +11,7 @@ using RNdyjeifr1I4sD6aRW;
 using jZLxHu6eSDO82JpQ2n;
 using zuHCZY3s4EpbFIT4Q5;
 
-namespace d9KrlCq43OmXZ3k7O1
+namespace PropertyDescriptorCaching
 {
   internal static class PropertyDescriptorCache
   {

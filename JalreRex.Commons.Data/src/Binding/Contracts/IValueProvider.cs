@@ -1,4 +1,4 @@
-namespace Y0uWKixkSSffrww0YI {
+namespace Binding.Contracts {
     /// <summary>
     /// Contract yielding a value for the object passed in.
     /// </summary>
