@@ -14,16 +14,14 @@ namespace App.Metadata {
 		internal static global::System.RuntimeTypeHandle GetTypeHandle(int token) {
 			// Throws ArgumentOutOfRangeException when the token is not a valid type token in this
 			// module.
-			var RuntimeTypeHandle = Module.GetRuntimeTypeHandleFromMetadataToken(token);
-			return RuntimeTypeHandle;
+			return Module.GetRuntimeTypeHandleFromMetadataToken(token);
 		}
 
 		[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal static global::System.RuntimeFieldHandle GetFieldHandle(int token) {
 			// Field tokens must also belong to this module; a token from another module resolves
 			// nothing here and throws.
-			var RuntimeFieldHandle = Module.GetRuntimeFieldHandleFromMetadataToken(token);
-			return RuntimeFieldHandle;
+			return Module.GetRuntimeFieldHandleFromMetadataToken(token);
 		}
 	}
 } // end of namespace App.Metadata
