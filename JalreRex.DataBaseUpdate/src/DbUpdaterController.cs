@@ -72,13 +72,13 @@ namespace JalreRex.DataBaseUpdate
                         while (!failed && IsUpdateRequired(assemblyVersion, databaseVersion) < 0)
                             {
                                 string newVersion = GetNewVersion(databaseVersion);
-                                string s = LoadSql(newVersion, scriptsPath);
+                                string script = LoadSql(newVersion, scriptsPath);
                                 // An empty script means GetNewVersion found no successor, so the
                                 // chain cannot reach assemblyVersion. The loop stops without
                                 // adding a notification.
-                                if (!string.IsNullOrEmpty(s))
+                                if (!string.IsNullOrEmpty(script))
                                     {
-                                        result = UpdateSchema(s);
+                                        result = UpdateSchema(script);
                                         // The data step runs only after the schema transaction has
                                         // committed, and outside it, so a data failure does not
                                         // undo the schema.
@@ -211,7 +211,7 @@ namespace JalreRex.DataBaseUpdate
 
 
                 private string LoadSql(string version,
-                                       string scritpsPath)
+                                       string scriptsPath)
                     {
                         if (string.IsNullOrEmpty(version))
                             {
@@ -223,7 +223,7 @@ namespace JalreRex.DataBaseUpdate
 
                         // Resource name is "<dir>.<version>.sql", or "<dir>.<path>.<version>.sql"
                         // with a path, e.g. "V3_0.3.0.0.2.sql".
-                        string file = string.IsNullOrEmpty(scritpsPath) ? $"{resource}.{version}.sql" : $"{resource}.{scritpsPath}.{version}.sql";
+                        string file = string.IsNullOrEmpty(scriptsPath) ? $"{resource}.{version}.sql" : $"{resource}.{scriptsPath}.{version}.sql";
 
                         Stream stream = loader.GetEmbeddedFile(file);
 
@@ -235,8 +235,7 @@ namespace JalreRex.DataBaseUpdate
                                 throw new DatabaseUpdateException(GetType().Name, "LoadSql()", message);
                             }
 
-                        var strm = new StreamReader(stream);
-                        return strm.ReadToEnd();
+                        return new StreamReader(stream).ReadToEnd();
                     }
 
 
@@ -257,19 +256,19 @@ namespace JalreRex.DataBaseUpdate
                                 // Splits on lines holding only GO, in any case and with
                                 // surrounding whitespace, because GO is a client batch separator
                                 // that SQL Server does not accept inside a command.
-                                var arr = Regex.Split(updateString, @"^\s*GO\s*$", options);
+                                var batches = Regex.Split(updateString, @"^\s*GO\s*$", options);
 
                                 var updateCmd = new SqlCommand
                                     {
                                         Connection = connection,
                                         Transaction = trans
                                     };
-                                foreach (string line in arr)
+                                foreach (string batch in batches)
                                     {
                                         // Skips empty pieces, such as the one after a trailing GO.
-                                        if (!string.IsNullOrEmpty(line.Trim()))
+                                        if (!string.IsNullOrEmpty(batch.Trim()))
                                             {
-                                                updateCmd.CommandText = line;
+                                                updateCmd.CommandText = batch;
                                                 updateCmd.ExecuteNonQuery();
                                             }
                                     }
