@@ -64,9 +64,9 @@ namespace JalreRex.Commons.Data
         /// <seealso cref="PropertyDescriptor.GetValue"/>
         public override object GetValue(object component)
         {
-            var component_ = component as ICustomPropertyStore;
+            var store = component as ICustomPropertyStore;
             // Components that are not stores yield null instead of throwing.
-            return component_ != null ? component_.GetCustomPropertyValue(Component) : null;
+            return store != null ? store.GetCustomPropertyValue(Component) : null;
         }
 
         /// <summary>
@@ -104,12 +104,12 @@ namespace JalreRex.Commons.Data
         /// <seealso cref="PropertyDescriptor.ResetValue"/>
         public override void ResetValue(object component)
         {
-            var component_ = component as ICustomPropertyStore;
-            if (component_ != null)
+            var store = component as ICustomPropertyStore;
+            if (store != null)
             {
                 // Clearing writes null through the same store call SetValue uses; non-store
                 // components are left untouched.
-                component_.SetCustomPropertyValue(Component, null);
+                store.SetCustomPropertyValue(Component, null);
             }
         }
 
@@ -121,10 +121,10 @@ namespace JalreRex.Commons.Data
         /// <seealso cref="PropertyDescriptor.SetValue"/>
         public override void SetValue(object component, object value)
         {
-            var component_ = component as ICustomPropertyStore;
-            if (component_ != null)
+            var store = component as ICustomPropertyStore;
+            if (store != null)
             {
-                component_.SetCustomPropertyValue(Component, value);
+                store.SetCustomPropertyValue(Component, value);
                 // Watchers are told only after the store has taken the value, so a handler reading
                 // it sees the new one. Non-store components get neither a write nor an event.
                 OnValueChanged(component, EventArgs.Empty);
