@@ -271,10 +271,10 @@ namespace JalreRex.Commons.Data
 		/// <param name="value"></param>
 		bool ICustomPropertyStore.SetCustomPropertyValue(CustomPropertyInfo propertyInfo, object value)
 		{
-			return SetCustomPropetyValue(propertyInfo, value);
+			return SetCustomPropertyValue(propertyInfo, value);
 		}
 
-		private bool SetCustomPropetyValue(CustomPropertyInfo propertyInfo, object value)
+		private bool SetCustomPropertyValue(CustomPropertyInfo propertyInfo, object value)
 		{
 			// Null means remove. This returns true even when the key was not stored, but false
 			// when there is no store.
