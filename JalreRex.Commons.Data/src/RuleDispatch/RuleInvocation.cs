@@ -53,7 +53,7 @@ namespace RuleDispatch
         /// <summary>
         /// Calls the handler with the stored target and arguments and returns its result unchanged.
         /// </summary>
-        public bool Invoke2()
+        public bool Invoke()
         {
             return _rule(_target, _args);
         }
