@@ -155,27 +155,27 @@ namespace JalreRex.Data.ProjectSession
         /// </summary>
         public virtual void SetProjectListMaxItems(ProjectSessionList items)
         {
-            ProjectSessionList itemsGrtZero = new ProjectSessionList();
-            ProjectSessionList itemsGrtOne = new ProjectSessionList();
+            ProjectSessionList withoutSession = new ProjectSessionList();
+            ProjectSessionList withSession = new ProjectSessionList();
 
             foreach (DataRepositoryInfo i in items)
             {
                 // A null or empty session id both count as having no session.
                 if (i.SessionId == null || string.Empty == i.SessionId)
                 {
-                    itemsGrtZero.Add(i);
+                    withoutSession.Add(i);
                 }
                 else
                 {
-                    itemsGrtOne.Add(i);
+                    withSession.Add(i);
                 }
             }
 
             // The list is cleared and rebuilt so that the order from the split is kept.
             items.Clear();
-            items.AddRange(itemsGrtZero);
+            items.AddRange(withoutSession);
 
-            foreach (DataRepositoryInfo sri in itemsGrtOne)
+            foreach (DataRepositoryInfo sri in withSession)
             {
                 int index = items.FindIndex((s) => s.SessionId == sri.SessionId);
                 if (index == -1)
