@@ -6,7 +6,7 @@ namespace PropertyWrapping {
     /// </summary>
     internal interface IPropertyWrapper {
         object WrappedInstance { get; }
-        object ReadProperty(PropertyInfo p0);
-        void WriteProperty(PropertyInfo p0, object p1);
+        object ReadProperty(PropertyInfo property);
+        void WriteProperty(PropertyInfo property, object value);
     }
 }

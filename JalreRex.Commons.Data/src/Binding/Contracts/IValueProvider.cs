@@ -3,6 +3,6 @@ namespace Binding.Contracts {
     /// Contract yielding a value for the object passed in.
     /// </summary>
     internal interface IValueProvider {
-        object GetValue(object p0);
+        object GetValue(object instance);
     }
 }

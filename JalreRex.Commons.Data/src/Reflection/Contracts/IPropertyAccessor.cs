@@ -9,8 +9,8 @@ namespace Reflection.Contracts
     {
         object WrappedInstance { get; }
 
-        object ReadProperty(PropertyInfo p0);
+        object ReadProperty(PropertyInfo property);
 
-        void WriteProperty(PropertyInfo p0, object p1);
+        void WriteProperty(PropertyInfo property, object value);
     }
 }
