@@ -31,7 +31,7 @@ namespace JalreRex.Data
 
         public static IDataReader GetData(IDbConnection connection, string commandText)
         {
-            // A closed connection is opened, as 044's version check hands it in straight from the factory.
+            // A closed connection is opened, as DatabaseUpdateService's version check hands it in straight from the factory.
             if (connection.State != ConnectionState.Open)
                 connection.Open();
             return CreateCommand(connection, commandText).ExecuteReader();
