@@ -43,8 +43,7 @@ namespace JalreRex.Data.Conexiones
         }
         public List<string> ObtenerBasesDatos(InfoConexion infoConexion)
         {
-            List<string> result = new List<string>();
-	    return result;
+            return new List<string>();
         }
     }
 }

@@ -32,8 +32,7 @@ namespace JalreRex.Data.Conexiones
         public List<InfoConexion> GetInfoConexionList()
         {
             // A new list on each call; the caller owns it and may change it freely.
-            List<InfoConexion> result = new List<InfoConexion>();
-            return result;
+            return new List<InfoConexion>();
         }
 
         /// <summary>

@@ -69,8 +69,7 @@ namespace JalreRex.Data.ProjectSession
         public ProjectSessionList GetProjectSessionList()
         {
             // Returns a new list object on each call, so changes to it do not affect later calls.
-            ProjectSessionList result = new ProjectSessionList();
-            return result;
+            return new ProjectSessionList();
         }
 
         /// <summary>
