@@ -42,60 +42,60 @@ namespace TypeDescriptorCache
         {
           // construct complete descriptor and
           // store it
-          var mem = type.GetProperties();
+          var properties = type.GetProperties();
           // Owner properties are read on every first build; a null ownerType throws here.
-          var menc = ownerType.GetProperties();
-          var descr = new PropertyCache();
+          var ownerProperties = ownerType.GetProperties();
+          var descriptors = new PropertyCache();
 
           // add the browsable properties of the type
           // and remember their names
-          List<string> isOverriden = new List<string>();
-          for (int focus = 0; focus < mem.Length; focus++)
+          List<string> names = new List<string>();
+          for (int index = 0; index < properties.Length; index++)
           {
-            PropertyInfo info = mem[focus];
-            var cd = info.GetCustomAttributes(true)
+            PropertyInfo info = properties[index];
+            var notBrowsable = info.GetCustomAttributes(true)
               .Where(a => a is BrowsableAttribute && ((BrowsableAttribute)a).Browsable == false)
               .ToArray();
             // A property counts as visible unless it carries Browsable(false); it is then read
             // through its own accessors.
-            if (cd.Count() == 0)
+            if (notBrowsable.Count() == 0)
             {
-              descr.Descriptors().Add(CreateBagDescriptor(descr, info));
-              descr.Properties().Add(info);
+              descriptors.Descriptors().Add(CreateBagDescriptor(descriptors, info));
+              descriptors.Properties().Add(info);
               // Recording the name lets a same-named owner property be skipped below, so each name
               // is bound once.
-              isOverriden.Add(info.Name);
+              names.Add(info.Name);
             }
           }
 
           // add the properties of the owner type
           // that the type does not override
-          for (int focus = 0; focus < menc.Length; focus++)
+          for (int index = 0; index < ownerProperties.Length; index++)
           {
-            PropertyInfo info = menc[focus];
-            if (!isOverriden.Contains(info.Name))
+            PropertyInfo info = ownerProperties[index];
+            if (!names.Contains(info.Name))
             {
-              PropertyDescriptor pd = CreateAccessorDescriptor(descr, info);
+              PropertyDescriptor pd = CreateAccessorDescriptor(descriptors, info);
               // A null descriptor leaves the owner property out of both lists, keeping Descriptors
               // and Properties aligned by index.
               if (pd != null)
               {
-                descr.Descriptors().Add(pd);
-                descr.Properties().Add(info);
+                descriptors.Descriptors().Add(pd);
+                descriptors.Properties().Add(info);
               }
             }
           }
-          _registered.Add(type, descr);
+          _registered.Add(type, descriptors);
         }
         return _registered[type];
       }
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
-    static PropertyDescriptor CreateBagDescriptor(PropertyCache mgr, PropertyInfo property)
+    static PropertyDescriptor CreateBagDescriptor(PropertyCache cache, PropertyInfo property)
     {
-      var actualReader = GetReader(property, mgr);
-      var actualWriter = GetWriter(property, mgr);
+      var actualReader = GetReader(property, cache);
+      var actualWriter = GetWriter(property, cache);
       Func<object, object> getter =
         property.CanRead ? (o) => actualReader.GetValue(o) : (Func<object, object>)null;
       Action<object, object> setter;
@@ -108,11 +108,11 @@ namespace TypeDescriptorCache
     }
 
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
-    static PropertyDescriptor CreateAccessorDescriptor(PropertyCache o, PropertyInfo property)
+    static PropertyDescriptor CreateAccessorDescriptor(PropertyCache cache, PropertyInfo property)
     {
       // Called only to register accessors in the cache; the returned values are not used here.
-      GetReader(property, o);
-      GetWriter(property, o);
+      GetReader(property, cache);
+      GetWriter(property, cache);
       // Reads and writes go through the object's property store, so the bound object must be a
       // PropertyBag or the cast throws.
       Func<object, object> getter = property.CanRead ? (p) => ((PropertyBag)p).ReadProperty(property) : (Func<object, object>)null;
