@@ -103,9 +103,9 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 		private void LoadFirstLevel()
 		{
 			tlExplorer.ClearNodes();
-			TreeListNode z = CreateNodeForRootFolder(CurrentSearchPath);
-			AddChildNodes(z);
-			z.Expanded = true;
+			TreeListNode rootNode = CreateNodeForRootFolder(CurrentSearchPath);
+			AddChildNodes(rootNode);
+			rootNode.Expanded = true;
 		}
 
 		protected virtual void OnBeforeCreateNode(List<object> colValues, string fullPathItem)
@@ -152,47 +152,47 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 
 		private TreeListNode CreateNodeForFile(TreeListNode parentNode, string fileName)
 		{
-			List<object> z = new List<object> {
+			List<object> colValues = new List<object> {
 				Path.GetFileName(fileName),
 				Path.GetFullPath(fileName),
 				TipoItem.Archivo
 			};
-			OnBeforeCreateNode(z, Path.GetFullPath(fileName));
-			TreeListNode z2 = tlExplorer.AppendNode(z.ToArray(), parentNode);
-			z2.ImageIndex = 4;
-			z2.SelectImageIndex = 4;
-			return z2;
+			OnBeforeCreateNode(colValues, Path.GetFullPath(fileName));
+			TreeListNode node = tlExplorer.AppendNode(colValues.ToArray(), parentNode);
+			node.ImageIndex = 4;
+			node.SelectImageIndex = 4;
+			return node;
 		}
 
 		private TreeListNode CreateNodeForFolder(TreeListNode parentNode, string pathName, bool hasChildren)
 		{
-			List<object> z = new List<object> {
+			List<object> colValues = new List<object> {
 				Path.GetFileName(pathName),
 				Path.GetFullPath(pathName),
 				TipoItem.Carpeta
 			};
-			OnBeforeCreateNode(z, Path.GetFullPath(pathName));
-			TreeListNode z2 = tlExplorer.AppendNode(z.ToArray(), parentNode);
-			z2.HasChildren = hasChildren;
-			z2.ImageIndex = 0;
-			z2.SelectImageIndex = 0;
-			return z2;
+			OnBeforeCreateNode(colValues, Path.GetFullPath(pathName));
+			TreeListNode node = tlExplorer.AppendNode(colValues.ToArray(), parentNode);
+			node.HasChildren = hasChildren;
+			node.ImageIndex = 0;
+			node.SelectImageIndex = 0;
+			return node;
 		}
 
 		private TreeListNode CreateNodeForRootFolder(string pathName)
 		{
-			List<object> z = new List<object> {
+			List<object> colValues = new List<object> {
 				pathName,
 				pathName,
 				TipoItem.Carpeta
 			};
-			OnBeforeCreateNode(z, pathName);
+			OnBeforeCreateNode(colValues, pathName);
 			// The root node keeps the full path as its display name, unlike other nodes, which
 			// show only the file name.
-			TreeListNode z2 = tlExplorer.AppendNode(z.ToArray(), -1, -1, -1, -1);
-			z2.ImageIndex = 0;
-			z2.SelectImageIndex = 0;
-			return z2;
+			TreeListNode node = tlExplorer.AppendNode(colValues.ToArray(), -1, -1, -1, -1);
+			node.ImageIndex = 0;
+			node.SelectImageIndex = 0;
+			return node;
 		}
 
 		private bool IsNotHiddenOrSystemFolder(DirectoryInfo folder)
@@ -238,31 +238,31 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 		{
 			try
 			{
-				List<string> z = new List<string>();
-				List<string> z2 = new List<string>();
-				z.Add(strSource);
+				List<string> sources = new List<string>();
+				List<string> targets = new List<string>();
+				sources.Add(strSource);
 				if (NodeIsFile(tlExplorer.FocusedNode))
 				{
-					OnAddFileToProcessList(z, strSource);
+					OnAddFileToProcessList(sources, strSource);
 				}
-				string text = Path.Combine(Path.GetDirectoryName(strSource), strTargetName);
+				string targetPath = Path.Combine(Path.GetDirectoryName(strSource), strTargetName);
 				if (NodeIsFile(tlExplorer.FocusedNode))
 				{
 					// The file extension cannot be changed by renaming; the report extension is
 					// always re-applied to the new name.
-					text = Path.ChangeExtension(text, filesExt);
+					targetPath = Path.ChangeExtension(targetPath, filesExt);
 				}
 				BeginOperation();
 				try
 				{
-					z2.Add(text);
+					targets.Add(targetPath);
 					if (GetTipoItem(strSource) == TipoItem.Archivo)
 					{
-						OnAddFileToProcessList(z2, text);
+						OnAddFileToProcessList(targets, targetPath);
 					}
 					// The first array holds the target paths and the second the sources, paired by
 					// position, so both lists must be built in the same order.
-					SystemService.MoveFiles(tlExplorer.Handle, z2.ToArray(), z.ToArray(), true);
+					SystemService.MoveFiles(tlExplorer.Handle, targets.ToArray(), sources.ToArray(), true);
 					return true;
 				}
 				finally
@@ -309,13 +309,13 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 				MemoryStream memoryStream = new MemoryStream(4);
 				// The clipboard "Preferred DropEffect" is a four-byte little-endian DROPEFFECT
 				// value: 2 is move (cut) and 5 is copy combined with link.
-				Byte[] array = new byte[] {
+				Byte[] dropEffect = new byte[] {
 					(byte)(cut ? 2 : 5),
 					0,
 					0,
 					0
 				};
-				memoryStream.Write(array, 0, array.Length);
+				memoryStream.Write(dropEffect, 0, dropEffect.Length);
 				// Handed over from its start, as the paste reads it (Mono's clipboard hands back this same stream).
 				memoryStream.Position = 0;
 				dataObject.SetData("Preferred DropEffect", memoryStream);
@@ -330,24 +330,24 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 			{
 				return;
 			}
-			string[] array = (string[])dataObject.GetData(DataFormats.FileDrop);
+			string[] files = (string[])dataObject.GetData(DataFormats.FileDrop);
 			MemoryStream memoryStream = (MemoryStream)dataObject.GetData("Preferred DropEffect", true);
 			// With no drop effect on the clipboard the paste is treated as a copy; any value other
 			// than 2 or 5 cancels the paste.
-			int num = 5;
+			int dropEffect = 5;
 			if (memoryStream != null)
 			{
 				memoryStream.Position = 0;
-				num = memoryStream.ReadByte();
+				dropEffect = memoryStream.ReadByte();
 			}
-			switch (num)
+			switch (dropEffect)
 			{
 			default:
 				return;
 			case 2:
 			case 5:
-				DragDropEffects ddeOperacion = (num != 2) ? DragDropEffects.Copy : DragDropEffects.Move;
-				RecibeArchivos(array, GetPathNode(tlExplorer.FocusedNode), ddeOperacion);
+				DragDropEffects ddeOperacion = (dropEffect != 2) ? DragDropEffects.Copy : DragDropEffects.Move;
+				RecibeArchivos(files, GetPathNode(tlExplorer.FocusedNode), ddeOperacion);
 				break;
 			}
 		}
@@ -389,11 +389,11 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 						// The copy flag is true only when the first item already sits in the
 						// destination folder, compared case-insensitively through ToUpper. Only
 						// the first item is checked, so a mixed selection is judged by it alone.
-						bool b = (filesToProcess.Count > 0) && (Path.GetFullPath(Path.GetDirectoryName(filesToProcess.First()).ToUpper()) == Path.GetFullPath(pathDestino.ToUpper()));
+						bool renameOnColision = (filesToProcess.Count > 0) && (Path.GetFullPath(Path.GetDirectoryName(filesToProcess.First()).ToUpper()) == Path.GetFullPath(pathDestino.ToUpper()));
 						// The folders and files of the explorer's extension that the copy creates
 						// (renamed, or not yet in the destination): the watcher gives each a node.
-						itemsNuevos = filesToProcess.Count(f => GetTipoItem(f) != TipoItem.OtroArchivo && (b || !File.Exists(Path.Combine(pathDestino, Path.GetFileName(f))) && !Directory.Exists(Path.Combine(pathDestino, Path.GetFileName(f)))));
-						SystemService.CopyFiles(tlExplorer.Handle, pathDestino, filesToProcess.ToArray(), b);
+						itemsNuevos = filesToProcess.Count(f => GetTipoItem(f) != TipoItem.OtroArchivo && (renameOnColision || !File.Exists(Path.Combine(pathDestino, Path.GetFileName(f))) && !Directory.Exists(Path.Combine(pathDestino, Path.GetFileName(f)))));
+						SystemService.CopyFiles(tlExplorer.Handle, pathDestino, filesToProcess.ToArray(), renameOnColision);
 					}
 					else
 					{
@@ -412,9 +412,9 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 					// new place.
 					if (FilesCreatedReally.Count > 0)
 					{
-						foreach (string item2 in FilesCreatedReally)
+						foreach (string fileCreated in FilesCreatedReally)
 						{
-							FileInfo fileInfo = new FileInfo(item2);
+							FileInfo fileInfo = new FileInfo(fileCreated);
 							fileInfo.IsReadOnly = false;
 						}
 					}
@@ -500,24 +500,24 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 				{
 					LoadChilds(treeListNode);
 				}
-				TreeListNode treeListNode2;
-				if ((treeListNode2 = tlExplorer.FindNodeByFieldValue(STRCOLFULLNAME, e.FullPath)) == null)
+				TreeListNode itemNode;
+				if ((itemNode = tlExplorer.FindNodeByFieldValue(STRCOLFULLNAME, e.FullPath)) == null)
 				{
 					if (tipoItem == TipoItem.Carpeta)
 					{
 						DirectoryInfo directoryInfo = new DirectoryInfo(e.FullPath);
-						treeListNode2 = CreateNodeForFolder(treeListNode, e.FullPath, directoryInfo.EnumerateDirectories().Any() || directoryInfo.EnumerateFiles(searchPattern).Any());
+						itemNode = CreateNodeForFolder(treeListNode, e.FullPath, directoryInfo.EnumerateDirectories().Any() || directoryInfo.EnumerateFiles(searchPattern).Any());
 					}
 					else
 					{
-						treeListNode2 = CreateNodeForFile(treeListNode, e.FullPath);
+						itemNode = CreateNodeForFile(treeListNode, e.FullPath);
 					}
 				}
 				// Nodes are recorded only during an operation started here, so selection after
 				// paste or new folder covers just what that operation produced.
-				if (inOperation && treeListNode2 != null)
+				if (inOperation && itemNode != null)
 				{
-					NodesAdded.Add(treeListNode2);
+					NodesAdded.Add(itemNode);
 				}
 			}
 			// This runs even when the parent folder is not in the tree, so a file created in a
@@ -678,15 +678,15 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 
 		protected string GeneraPathUnicoArchivo(string pathPrefijo)
 		{
-			int num = 0;
-			string text;
+			int numero = 0;
+			string path;
 			do
 			{
-				num++;
-				text = Path.ChangeExtension(pathPrefijo + " " + $"{num:00}", filesExt);
+				numero++;
+				path = Path.ChangeExtension(pathPrefijo + " " + $"{numero:00}", filesExt);
 			}
-			while (File.Exists(text));
-			return text;
+			while (File.Exists(path));
+			return path;
 		}
 	}
 
