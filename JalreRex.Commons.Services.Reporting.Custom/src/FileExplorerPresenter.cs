@@ -138,8 +138,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 					CreateNodeForFolder(parentNode, item.FullName, item.EnumerateDirectories().Any() || item.EnumerateFiles(searchPattern).Any());
 				}
 			}
-			DirectoryInfo directoryInfo2 = new DirectoryInfo(parentNode.GetDisplayText(STRCOLFULLNAME));
-			FileInfo[] files = directoryInfo2.GetFiles(searchPattern);
+			FileInfo[] files = directoryInfo.GetFiles(searchPattern);
 			if (files.Length != 0)
 			{
 				foreach (FileInfo fileInfo in files)
@@ -357,8 +356,7 @@ namespace JalreRex.Commons.Services.Reporting.Custom
 			using (new WaitCursor())
 			{
 				List<string> filesToProcess = new List<string>();
-				string[] array = files;
-				foreach (string item in array)
+				foreach (string item in files)
 				{
 					TipoItem tipoItem = GetTipoItem(item);
 					// Paths are deduplicated case-insensitively, so the same item dropped twice is
