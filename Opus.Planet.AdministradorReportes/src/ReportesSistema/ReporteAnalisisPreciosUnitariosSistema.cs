@@ -194,29 +194,29 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 		{
 			var recurso = (RecursoComponente)DetailReport.GetCurrentRow();
 			var calculatedField = sender as CalculatedField;
-			var field = 0.0M;
+			var costo = 0.0M;
 			// One handler serves three calculated fields; the field name picks national, foreign
 			// or combined cost. Renaming a calculated field in the designer silently leaves the
 			// value at 0.
 			switch (calculatedField.Name)
 			{
 				case "calculatedFieldCosto":
-					field = recurso.Costo;
+					costo = recurso.Costo;
 					break;
 				case "calculatedFieldCostoMN":
-					field = recurso.CostoMonedaNacional;
+					costo = recurso.CostoMonedaNacional;
 					break;
 				case "calculatedFieldCostoME":
-					field = recurso.CostoMonedaExtranjera;
+					costo = recurso.CostoMonedaExtranjera;
 					break;
 			}
 			if (recurso.Recurso.Composicion == ComposicionDeRecurso.UnElemento)
 			{
-				e.Value = field;
+				e.Value = costo;
 			}
 			else if (!VaADesglosarRecurso(recurso.Recurso))
 			{
-					e.Value = field;
+					e.Value = costo;
 			}
 		}
 
@@ -224,22 +224,22 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 		{
 			var recurso = (RecursoComponente)DetailReport.GetCurrentRow();
 			var calculatedField = sender as CalculatedField;
-			var field = 0.0M;
-			var field2 = 0.0M;
+			var total = 0.0M;
+			var costo = 0.0M;
 			// The switch keys on the designer names; a name not listed leaves both values at 0.
 			switch (calculatedField.Name)
 			{
 				case "calculatedFieldTotal":
-					field = recurso.Total;
-					field2 = recurso.Costo;
+					total = recurso.Total;
+					costo = recurso.Costo;
 					break;
 				case "calculatedFieldTotalMN":
-					field = recurso.TotalMonedaNacional;
-					field2 = recurso.CostoMonedaNacional;
+					total = recurso.TotalMonedaNacional;
+					costo = recurso.CostoMonedaNacional;
 					break;
 				case "calculatedFieldTotalME":
-					field = recurso.TotalMonedaExtranjera;
-					field2 = recurso.CostoMonedaExtranjera;
+					total = recurso.TotalMonedaExtranjera;
+					costo = recurso.CostoMonedaExtranjera;
 					break;
 			}
 			// Single-element resources that are not database resources always print their own
@@ -247,7 +247,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 			// broken-down resource stay blank.
 			if (recurso.Recurso.Composicion == ComposicionDeRecurso.UnElemento && recurso.Recurso.Tipo != TipoDeRecurso.BaseDeDatos)
 			{
-				e.Value = field;
+				e.Value = total;
 			}
 			else if (!VaADesglosarRecurso(recurso.Recurso))
 			{
@@ -261,13 +261,13 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 					// again, so it matches the printed columns. For example, with 2 cost decimals
 					// and 3 quantity decimals, 12.345 × 1.2345 becomes 12.35 × 1.235 = 15.25225,
 					// printed as 15.25.
-					e.Value = (field2.Precision((int) recalculoInfo.DecimalesInfo.Costos)
+					e.Value = (costo.Precision((int) recalculoInfo.DecimalesInfo.Costos)
 					          * recurso.NoElementos.Precision((int) recalculoInfo.DecimalesInfo.CantidadesEnMatrices))
 					          .Precision((int) recalculoInfo.DecimalesInfo.Costos);
 				}
 				else
 				{
-					e.Value = field;
+					e.Value = total;
 				}
 			}
 		}
