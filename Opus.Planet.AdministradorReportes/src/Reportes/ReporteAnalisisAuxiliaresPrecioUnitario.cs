@@ -590,44 +590,44 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 		{
 			// Kinds not listed in the switch, and listed kinds whose parameter is off, return
 			// false.
-			bool flag = false;
+			bool desglosar = false;
 			switch (tipo)
 			{
 				case TipoDeRecurso.Material:
 					if ((Boolean)DesglosarMateriales.Value)
-						flag = true;
+						desglosar = true;
 					break;
 				case TipoDeRecurso.ManoDeObra:
 					if ((Boolean)DesglosarManoObra.Value)
-						flag = true;
+						desglosar = true;
 					break;
 				case TipoDeRecurso.Herramienta:
 					if ((Boolean)DesglosarHerramienta.Value)
-						flag = true;
+						desglosar = true;
 					break;
 				case TipoDeRecurso.Equipo:
 					if ((Boolean)DesglosarEquipo.Value)
-						flag = true;
+						desglosar = true;
 					break;
 				case TipoDeRecurso.Auxiliar:
 					if ((Boolean)DesglosarAuxiliares.Value)
-						flag = true;
+						desglosar = true;
 					break;
 				case TipoDeRecurso.Concepto:
 					if ((Boolean)DesglosarConceptos.Value)
-						flag = true;
+						desglosar = true;
 					break;
 				case TipoDeRecurso.Flete:
 					if ((Boolean)DesglosarFletes.Value)
-						flag = true;
+						desglosar = true;
 					break;
 				case TipoDeRecurso.Contrato:
 					if ((Boolean)DesglosarSubcontratos.Value)
-						flag = true;
+						desglosar = true;
 					break;
 
 			}
-			return flag;
+			return desglosar;
 		}
 
 		void RelocalizaCalculatedFields(String dataMember)

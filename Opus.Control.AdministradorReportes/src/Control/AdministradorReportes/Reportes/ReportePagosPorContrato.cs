@@ -84,8 +84,8 @@ namespace Opus.Control.AdministradorReportes.Reportes
 					// Keys compare with string CompareTo, so the range is inclusive on both ends
 					// and ordered by text, not by number: with ClaveDesde "2" and ClaveHasta "3",
 					// key "10" falls outside. A blank key leaves that end of the range open.
-					var flag = (string.IsNullOrEmpty(claveDesde) || contrato.Clave.CompareTo(claveDesde) >= 0) && (string.IsNullOrEmpty(claveHasta) || contrato.Clave.CompareTo(claveHasta) <= 0) ? true : false;
-					if (imprimirTodo || flag)
+					var enRango = (string.IsNullOrEmpty(claveDesde) || contrato.Clave.CompareTo(claveDesde) >= 0) && (string.IsNullOrEmpty(claveHasta) || contrato.Clave.CompareTo(claveHasta) <= 0);
+					if (imprimirTodo || enRango)
 					{
 						// Contracts are matched by Id rather than by reference, since payments can
 						// return different instances of the same contract.
