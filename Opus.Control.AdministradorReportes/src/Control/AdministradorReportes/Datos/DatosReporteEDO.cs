@@ -9,11 +9,11 @@ namespace Opus.Control.AdministradorReportes.Datos
     /// </summary>
     public class DatosReporteEDO : DatosReporteModulo2
     {
-        IList<CuentaEDO> ned;
+        IList<CuentaEDO> edo;
         public IList<CuentaEDO> CuentaEDO
         {
-            get { return ned; }
-            set { ned = value; }
+            get { return edo; }
+            set { edo = value; }
         }
     }
 }
