@@ -57,29 +57,29 @@ namespace JalreRex.Commons.Services.Reporting {
 
                 // Every item in this query fails the Find it selects, so the list holds nulls, and
                 // Remove(null) leaves Parameters unchanged.
-                var parametersToDelete = (from liscatsch in listParameterReportCategory
-                                          where !categorySchema.Parameters.Select(d => d.Id).Contains(liscatsch.ParameterReport.Code)
-                                          select categorySchema.Parameters.Find(h => h.Id == liscatsch.ParameterReport.Code)).ToList();
+                var parametersToDelete = (from storedParameter in listParameterReportCategory
+                                          where !categorySchema.Parameters.Select(d => d.Id).Contains(storedParameter.ParameterReport.Code)
+                                          select categorySchema.Parameters.Find(h => h.Id == storedParameter.ParameterReport.Code)).ToList();
                 foreach (var item in parametersToDelete)
                     categorySchema.Parameters.Remove(item);
 
                 // Stored entries whose parameter is in the schema; the defaults loop below fills in
                 // the values they lack.
-                var parametersToAdd = (from scatsch in categorySchema.Parameters
-                                       where listParameterReportCategory.Select(d => d.ParameterReport.Code).Contains(scatsch.Id)
-                                       select listParameterReportCategory.Find(h => h.ParameterReport.Code == scatsch.Id)).ToList();
+                var parametersToAdd = (from schemaParameter in categorySchema.Parameters
+                                       where listParameterReportCategory.Select(d => d.ParameterReport.Code).Contains(schemaParameter.Id)
+                                       select listParameterReportCategory.Find(h => h.ParameterReport.Code == schemaParameter.Id)).ToList();
                 // Setejarm els defaults, si l'usuari no en té
                 foreach (var item in parametersToAdd) {
-                    var cscsfsd = categorySchema.Parameters.Find(i => i.Id == item.ParameterReport.Code);
-                    item.OptionValueString = item.OptionValueString ?? cscsfsd.ValorOmision;
+                    var schemaParameter = categorySchema.Parameters.Find(i => i.Id == item.ParameterReport.Code);
+                    item.OptionValueString = item.OptionValueString ?? schemaParameter.ValorOmision;
                     // A ValorOmision that is not numeric, boolean or a date gives null for
                     // that value.
                     int intDefault;
                     bool boolDefault;
                     DateTime dateDefault;
-                    item.OptionValueInt = item.OptionValueInt ?? (int.TryParse(cscsfsd.ValorOmision, out intDefault) ? intDefault : (int?)null);
-                    item.OptionValueBoolean = item.OptionValueBoolean ?? (bool.TryParse(cscsfsd.ValorOmision, out boolDefault) ? boolDefault : (bool?)null);
-                    item.OptionValueDateEdit = item.OptionValueDateEdit ?? (DateTime.TryParse(cscsfsd.ValorOmision, out dateDefault) ? dateDefault : (DateTime?)null);
+                    item.OptionValueInt = item.OptionValueInt ?? (int.TryParse(schemaParameter.ValorOmision, out intDefault) ? intDefault : (int?)null);
+                    item.OptionValueBoolean = item.OptionValueBoolean ?? (bool.TryParse(schemaParameter.ValorOmision, out boolDefault) ? boolDefault : (bool?)null);
+                    item.OptionValueDateEdit = item.OptionValueDateEdit ?? (DateTime.TryParse(schemaParameter.ValorOmision, out dateDefault) ? dateDefault : (DateTime?)null);
                 }
             }
             return categorySchema;
