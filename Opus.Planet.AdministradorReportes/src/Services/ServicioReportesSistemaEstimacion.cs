@@ -306,10 +306,10 @@ namespace Opus.Planet.AdministradorReportes.Services
                 // The tax rate here comes from the "ProyectoImpuesto" column of the first project
                 // data row, not from PorcentajeImpuesto as in the other handlers. Example: 1000 at
                 // 16 gives 1000 * 16 / 100 + 1000 = 1160.
-                decimal reerr = Convert.ToDecimal(e.Value) * (decimal)reporte.DatosReporte.Obra.Rows[0].Table.Rows[0]["ProyectoImpuesto"] / 100 + Convert.ToDecimal(e.Value);
+                decimal importeConImpuesto = Convert.ToDecimal(e.Value) * (decimal)reporte.DatosReporte.Obra.Rows[0].Table.Rows[0]["ProyectoImpuesto"] / 100 + Convert.ToDecimal(e.Value);
 
                 e.Text = "(* " +
-                    NumeroALetraFunction.NumeroLetra(reerr.ToString(),
+                    NumeroALetraFunction.NumeroLetra(importeConImpuesto.ToString(),
                                 reporte.DatosReporte.Proyecto.ConfiguracionDeMoneda.MonedaBase.Nombre,
                                 reporte.DatosReporte.Proyecto.ConfiguracionDeMoneda.MonedaBase.Abreviacion,
                                 (int)reporte.DatosReporte.Proyecto.ConfiguracionDeCalculos.Costos, false, true) +
@@ -321,9 +321,9 @@ namespace Opus.Planet.AdministradorReportes.Services
         {
             // Amount plus tax using PorcentajeImpuesto as a percentage, e.g. 2500 at 16 gives
             // 2900; the result keeps the cell's own format.
-            decimal reerr = Convert.ToDecimal(e.Value) * (decimal)reporte.DatosReporte.Proyecto.ConfiguracionDeCalculos.PorcentajeImpuesto / 100 + Convert.ToDecimal(e.Value);
+            decimal importeConImpuesto = Convert.ToDecimal(e.Value) * (decimal)reporte.DatosReporte.Proyecto.ConfiguracionDeCalculos.PorcentajeImpuesto / 100 + Convert.ToDecimal(e.Value);
 
-            e.Text = string.Format(e.Format,reerr);                               
+            e.Text = string.Format(e.Format,importeConImpuesto);                               
         }
 
         void cellImporteImpuesto_SummaryCalculated(object sender, TextFormatEventArgs e)

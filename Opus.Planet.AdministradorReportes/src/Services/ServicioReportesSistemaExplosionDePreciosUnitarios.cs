@@ -97,7 +97,7 @@ namespace Opus.Planet.AdministradorReportes.Services
                     // that is "Importe". A member with no dot gives index -1, and -1 + 1 = 0, so
                     // the whole member is kept.
                     int i = binding.DataMember.LastIndexOf('.');
-                    string nameiii = binding.DataMember.Substring(i + 1);
+                    string bindProperty = binding.DataMember.Substring(i + 1);
                     // Only the first detail control becomes the group label, bound to the resource
                     // type alias. Every other control gets a cell of the same size, so the header
                     // columns line up with the detail columns.
@@ -160,7 +160,7 @@ namespace Opus.Planet.AdministradorReportes.Services
                 reporte.ProcesaTagsEspeciales(((DetailReportBand)detailBand).Bands[BandKind.Detail], (control, binding) =>
                 {
                     int i = binding.DataMember.LastIndexOf('.');
-                    string nameiii = binding.DataMember.Substring(i + 1);
+                    string bindProperty = binding.DataMember.Substring(i + 1);
                     // The first column carries the "Total de ..." label. The three amount columns
                     // get a per-group sum, and every other column gets an empty cell so the
                     // subtotal row keeps the detail layout.
@@ -168,15 +168,15 @@ namespace Opus.Planet.AdministradorReportes.Services
                     {
                         ((XRTableCell)serviceManejoDeTags.CreaCeldaEnRow(tbRow, control, "Total de [Componente.Recurso.Naturaleza.Alias]", alinea: true)).TextAlignment = TextAlignment.TopLeft;
                     }
-                    else if (nameiii == refImporte)
+                    else if (bindProperty == refImporte)
                     {
                         serviceManejoDeTags.CreaTotalEnRow(tbRow, control, binding, refImporte, "SUMA");
                     }
-                    else if (nameiii == refImporteMn)
+                    else if (bindProperty == refImporteMn)
                     {
                         serviceManejoDeTags.CreaTotalEnRow(tbRow, control, binding, refImporteMn, "SUMA");
                     }
-                    else if (nameiii == refImporteMe)
+                    else if (bindProperty == refImporteMe)
                     {
                         serviceManejoDeTags.CreaTotalEnRow(tbRow, control, binding, refImporteMe, "SUMA");
                     }
@@ -265,8 +265,8 @@ namespace Opus.Planet.AdministradorReportes.Services
                 this.reporte.ProcesaTagsEspeciales(conceptoDetailRef, (control, binding) =>
                 {
                     int i = binding.DataMember.LastIndexOf('.');
-                    string nameiii = binding.DataMember.Substring(i + 1);
-                    if (nameiii == "Descripcion")
+                    string bindProperty = binding.DataMember.Substring(i + 1);
+                    if (bindProperty == "Descripcion")
                     {
                         serviceManejoDeTags.CreaCeldaEnRow(rCD, control, "Costo directo", alinea: true);
                         if (opcionesImpresion.ImprimirImpuesto)
@@ -282,7 +282,7 @@ namespace Opus.Planet.AdministradorReportes.Services
                             serviceManejoDeTags.CreaCeldaEnRow(rPU, control, "Precio unitario", alinea: true);
                         }
                     }
-                    else if (nameiii == "Importe")
+                    else if (bindProperty == "Importe")
                     {
                         // The list records each amount column once, in the order the columns
                         // appear in the detail band. The footer rows with the amount in words are
@@ -304,7 +304,7 @@ namespace Opus.Planet.AdministradorReportes.Services
                             serviceManejoDeTags.CreaCeldaEnRow(rPU, control, "Concepto.PrecioUnitario", alinea: true, binding: binding);
                         }
                     }
-                    else if (nameiii == "ImporteMn")
+                    else if (bindProperty == "ImporteMn")
                     {
                         if (!totales.Contains("totalMn"))
                         {
@@ -322,7 +322,7 @@ namespace Opus.Planet.AdministradorReportes.Services
                             serviceManejoDeTags.CreaCeldaEnRow(rPU, control, "Concepto.PrecioUnitarioMonedaNacional", alinea: true, binding: binding);
                         }
                     }
-                    else if (nameiii == "ImporteMe")
+                    else if (bindProperty == "ImporteMe")
                     {
                         if (!totales.Contains("totalMe"))
                         {

@@ -184,11 +184,11 @@ namespace Opus.Control.AdministradorReportes.Reportes
             var fechaDesde = Parameters["FechaDesde"] != null ? Convert.ToDateTime(Parameters["FechaDesde"].Value) : DateTime.Today;
             var fechaHasta = Parameters["FechaHasta"] != null ? Convert.ToDateTime(Parameters["FechaHasta"].Value) : DateTime.Today;
 
-            using (var contex = ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
+            using (var session = ProjectContext.ProjectDataContext.SessionProvider.OpenSession())
             {
                 // The range is inclusive on both ends, the end covering the whole day, and is
                 // compared against FechaFin only.
-                var estimacionesPorPagar = contex.CreateCriteria(typeof(EstimacionPorPagar))
+                var estimacionesPorPagar = session.CreateCriteria(typeof(EstimacionPorPagar))
                     .Add(Restrictions.And(Restrictions.Ge("FechaFin", fechaDesde), Restrictions.Lt("FechaFin", fechaHasta.Date.AddDays(1))))
                     .List<EstimacionPorPagar>();
 

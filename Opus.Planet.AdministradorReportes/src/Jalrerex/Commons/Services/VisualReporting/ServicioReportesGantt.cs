@@ -532,16 +532,16 @@ namespace Jalrerex.Commons.Services.VisualReporting
                 if (colPres.IsPrintable && colPres.Visible)
                 {
                     // The quantity expression column prints the numeric Cantidad field instead.
-                    string fiedlName = colPres.FieldName == "ExpresionCantidad" ? "Cantidad" : colPres.FieldName;
+                    string fieldName = colPres.FieldName == "ExpresionCantidad" ? "Cantidad" : colPres.FieldName;
 
                     TreeListColumn col = new TreeListColumn();
-                    col.FieldName = fiedlName;
+                    col.FieldName = fieldName;
                     col.VisibleIndex = colPres.Position;
                     col.Width = colPres.Width;
                     col.Caption = colPres.HeaderCaption;
                     ganttControl.Columns.Add(col);
 
-                    ConfiguraFomratoDeColumna(ganttControl.Columns[fiedlName], colPres);
+                    ConfiguraFomratoDeColumna(ganttControl.Columns[fieldName], colPres);
 
                     // anchoColumnas ends up as the sum of the printed column widths before the
                     // extra 25 pixels below.
