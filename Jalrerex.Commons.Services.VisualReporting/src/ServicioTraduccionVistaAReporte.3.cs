@@ -590,8 +590,7 @@ namespace Jalrerex.Commons.Services.VisualReporting
         {
             // This returns null when the detail table was never created. The name matches the one
             // built by CreateDetailTable.
-            var xt = report.Bands[BandKind.Detail].FindControl("tblDetalle" + report.Bands[BandKind.Detail].Name, true) as XRTable;
-            return xt;
+            return report.Bands[BandKind.Detail].FindControl("tblDetalle" + report.Bands[BandKind.Detail].Name, true) as XRTable;
         }
 
         public XRTableCell CreaCeldaDeDatos()

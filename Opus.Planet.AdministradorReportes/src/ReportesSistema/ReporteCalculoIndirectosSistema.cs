@@ -21,8 +21,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 		{
 			get
 			{
-				var equivalencias = new Dictionary<string, string>();
-				return equivalencias;
+				return new Dictionary<string, string>();
 			}
 		}
 

@@ -110,8 +110,7 @@ namespace Opus.Control.AdministradorReportes.Reportes {
         /// </summary>
         protected override object GetParameterDataSource(string parameterName) {
             using (ISession session = ProjectContext.ProjectDataContext.SessionProvider.OpenSession()) {        
-                var datasource = session.CreateCriteria(typeof(Contratista)).List<Contratista>();
-                return datasource;
+                return session.CreateCriteria(typeof(Contratista)).List<Contratista>();
             }
         }
 

@@ -139,8 +139,7 @@ namespace Opus.Control.AdministradorReportes.Reportes {
         public List<TipoRecurso> ObtenerInsumosSeleccionados() {
             // Always returns all six kinds, whatever the checkboxes say. The per-kind selection is
             // applied afterwards to the explosion result.
-            var lista = new List<TipoRecurso>() { TipoRecurso.Material, TipoRecurso.ManoDeObra, TipoRecurso.Equipo, TipoRecurso.Matriz, TipoRecurso.Servicio, TipoRecurso.Flete };
-            return lista; 
+            return new List<TipoRecurso>() { TipoRecurso.Material, TipoRecurso.ManoDeObra, TipoRecurso.Equipo, TipoRecurso.Matriz, TipoRecurso.Servicio, TipoRecurso.Flete };
         }
 
         /// <summary>
