@@ -29,7 +29,7 @@ namespace AddinReporteadorControl2022
                         (System.IO.Path.Combine(System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData),
                                                                            "Jalrerex\\2022"),
                                                     "ReportDesignerParams.xml"));
-                this.Initialize(reportDesignerParams.FilePathReportCfg,(System.Collections.Generic.Dictionary<string, object>) reportDesignerParams.CustomParams);
+                this.Initialize(reportDesignerParams.FilePathReportCfg, reportDesignerParams.CustomParams);
             }
             catch (Exception ex) 
             {

@@ -79,7 +79,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
                 var nivelDeExplosion = NivelDeExplosion.Recurso;
                 // A null resource-type set is passed here, and filtering by type is done locally
                 // after the explosion.
-                var parametrosDeExplosion = new ParametrosDeExplosionArgs(nivelDeExplosion, (HashSet<TipoDeRecurso>)null);
+                var parametrosDeExplosion = new ParametrosDeExplosionArgs(nivelDeExplosion, null);
                 var servicioExplosion = new ServicioExplosionPorConcepto(ProjectContext.ProjectSessionId, parametrosDeExplosion);
                 // Only the resource-level details of each exploded item are kept below.
                 var resultadoExplosion = servicioExplosion.ExplotarConceptos(new List<int>(), true, false);
@@ -124,7 +124,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
                     // Single throws if no row or more than one row has this Oid, so every
                     // explosion detail must reference a budget row loaded above with Origen =
                     // Concepto.
-                    exp.ConceptoExplosionable = (IConceptoExplosionableBase<DetalleExplosionConcepto>)conceptos.Single(c => c.Oid == exp.ConceptoExplosionable.Oid);
+                    exp.ConceptoExplosionable = conceptos.Single(c => c.Oid == exp.ConceptoExplosionable.Oid);
                 }
 
                 // The two branches remove different group bands, so the sort order below must
@@ -132,7 +132,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes {
                 // use XRColumnSortOrder.None and rely on data order.
                 if ((ERExplosionConceptosOrden)Ordenarpor.Value == ERExplosionConceptosOrden.PorConcepto) {
                     var servicioWbs = new ServicioReportesWBS<RenglonDePresupuesto, int, TipoDeRenglonPresupuesto>(
-                        (ReportTelrovikBase)this, "Concepto.", "Concepto.", "RenglonPadre", "Agrupador",
+                        this, "Concepto.", "Concepto.", "RenglonPadre", "Agrupador",
                         conceptos, m => m.Indice, TipoDeRenglonPresupuesto.PrecioUnitario, false);
                     servicioWbs.ProcesaReporteConWBS();
                     Bands.Remove(EncabezadoDeInsumo);

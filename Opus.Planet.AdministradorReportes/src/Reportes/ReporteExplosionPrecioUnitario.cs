@@ -146,7 +146,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                     {
                         //Agrego los componentes a mostrar en el informe
                         ((DatosReporteExplosionPrecioUnitario)this.datosReporte).Componente.AddRange(
-                            (IEnumerable<DetalleExplosionConcepto>)reporteExplosion.DetallesExplosionables);
+                            reporteExplosion.DetallesExplosionables);
                     }
 
                     //Agrego los sobrecostos del renglon

@@ -46,7 +46,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
         protected override void CustomOnParametersRequestBeforeShow(ParametersRequestEventArgs e)
         {
             base.CustomOnParametersRequestBeforeShow(e);
-            List<Estimacion> estimaciones = (List<Estimacion>)ObtenerDatosProyeccionEstimaciones();
+            List<Estimacion> estimaciones = ObtenerDatosProyeccionEstimaciones();
 
 
             foreach (ParameterInfo pInfo in e.ParametersInformation)

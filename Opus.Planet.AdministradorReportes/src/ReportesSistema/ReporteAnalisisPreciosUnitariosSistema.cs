@@ -367,7 +367,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 			{
 				// This rounds with DecInfo.Costos, not recalculoInfo, so the tax decimals follow
 				// the report's own decimal settings.
-				e.Value = (datosReporteAnalisis.Proyecto.ConfiguracionDeCalculos.PorcentajeImpuesto/100*((Recurso)concepto.Concepto).Matriz.MaterialExplotado).Precision((int)DecInfo.Costos);
+				e.Value = (datosReporteAnalisis.Proyecto.ConfiguracionDeCalculos.PorcentajeImpuesto/100*concepto.Concepto.Matriz.MaterialExplotado).Precision((int)DecInfo.Costos);
 			}
 			else
 			{
@@ -381,7 +381,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 			var concepto = (RenglonDePresupuesto)e.Row;
 			if (opciones.ImpuestoTipo == TipoImpuesto.Materiales)
 			{
-				e.Value = (datosReporteAnalisis.Proyecto.ConfiguracionDeCalculos.PorcentajeImpuesto / 100 * ((Recurso)concepto.Concepto).Matriz.MaterialExplotadoMe).Precision((int)DecInfo.Costos);
+				e.Value = (datosReporteAnalisis.Proyecto.ConfiguracionDeCalculos.PorcentajeImpuesto / 100 * concepto.Concepto.Matriz.MaterialExplotadoMe).Precision((int)DecInfo.Costos);
 			}
 			else
 			{
@@ -395,7 +395,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 			var concepto = (RenglonDePresupuesto)e.Row;
 			if (opciones.ImpuestoTipo == TipoImpuesto.Materiales)
 			{
-				e.Value = (datosReporteAnalisis.Proyecto.ConfiguracionDeCalculos.PorcentajeImpuesto / 100 * ((Recurso)concepto.Concepto).Matriz.MaterialExplotadoMn).Precision((int)DecInfo.Costos);
+				e.Value = (datosReporteAnalisis.Proyecto.ConfiguracionDeCalculos.PorcentajeImpuesto / 100 * concepto.Concepto.Matriz.MaterialExplotadoMn).Precision((int)DecInfo.Costos);
 			}
 			else
 			{

@@ -14,7 +14,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
     /// </summary>
     public class ReporteCatalogoRecursoEquipoSistema : ReporteCatalogoRecursosBaseSistema<EquipoVista>
     {
-        private System.ComponentModel.IContainer components = (IContainer)null;
+        private System.ComponentModel.IContainer components = null;
 
         public override string viewDescriptorName => Modulo1Const.ViewDescriptorVistaRecursosEquipo;
 
@@ -29,7 +29,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
         {
             // Registering with the container lets the container dispose this report along with its
             // other components.
-            container.Add((IComponent)this);
+            container.Add(this);
             InitializeComponent();
         }
 

@@ -14,7 +14,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
     /// </summary>
     public class ReporteCatalogoRecursoMaterialSistema : ReporteCatalogoRecursosBaseSistema<RecursoMaterialVista>
     {
-        private System.ComponentModel.IContainer components = (IContainer)null;
+        private System.ComponentModel.IContainer components = null;
 
         public override string viewDescriptorName => Modulo1Const.ViewDescriptorVistaRecursosMateriales;
 
@@ -28,7 +28,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
           : base(container)
         {
             // Registering with the container ties this report's disposal to the container's.
-            container.Add((IComponent)this);
+            container.Add(this);
             InitializeComponent();
         }
 

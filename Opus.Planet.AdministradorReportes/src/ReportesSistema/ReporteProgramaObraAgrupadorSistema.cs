@@ -49,7 +49,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 
 
             // Registers with the container before InitializeComponent.
-            container.Add((IComponent)this);
+            container.Add(this);
             InitializeComponent();
         }
 

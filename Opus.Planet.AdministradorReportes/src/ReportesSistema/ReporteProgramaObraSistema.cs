@@ -27,7 +27,7 @@ namespace Opus.Planet.AdministradorReportes.ReportesSistema
 
         public ReporteProgramaObraSistema(System.ComponentModel.IContainer container)
         {
-            container.Add((IComponent)this);
+            container.Add(this);
             InitializeComponent();
 
             // Monochrome is applied only through this constructor. The parameterless constructor

@@ -63,7 +63,7 @@ namespace Opus.Planet.AdministradorReportes.Services
         {
             // Any null along this lookup chain throws a NullReferenceException. A null or empty
             // property array adds nothing.
-            CustomPropertyInfo[] colCalculadas = ((IProjectContextServiceProvider)reporte.ProjectContext).Find<ProjectAduService>().GetViewCustomTypeInfo(viewdescriptorName).GetCustomProperties();
+            CustomPropertyInfo[] colCalculadas = reporte.ProjectContext.Find<ProjectAduService>().GetViewCustomTypeInfo(viewdescriptorName).GetCustomProperties();
 
             if (colCalculadas != null && colCalculadas.Length > 0)
             {

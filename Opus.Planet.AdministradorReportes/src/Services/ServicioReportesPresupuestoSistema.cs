@@ -98,7 +98,7 @@ namespace Opus.Planet.AdministradorReportes.Services
                 // Both assume Concepto is a Recurso with a Matriz; a null or other concept type
                 // fails here.
                 decimal impuesto = this.configuracion.ImpuestoTipo == TipoImpuesto.Materiales 
-                    ? (impuestoPorcentaje * ((Recurso)r.Concepto).Matriz.MaterialExplotado).Precision((int)decInfo.Costos) 
+                    ? (impuestoPorcentaje * r.Concepto.Matriz.MaterialExplotado).Precision((int)decInfo.Costos) 
                     : (impuestoPorcentaje * r.PrecioUnitario).Precision((int)decInfo.Costos);
                 // The unit price itself is not rounded here, only the tax part.
                 return r.PrecioUnitario + impuesto;
@@ -111,15 +111,15 @@ namespace Opus.Planet.AdministradorReportes.Services
                     switch (this.configuracion.TipoManoObra)
                     {
                         case OpcionesReporteTipoPresupuestoBase.TipoManoDeObra.SalarioRealPrimerNivel:
-                            return ((Recurso)r.Concepto).Matriz.TotalDeManoDeObra;
+                            return r.Concepto.Matriz.TotalDeManoDeObra;
                         case OpcionesReporteTipoPresupuestoBase.TipoManoDeObra.SalarioRealExplotado:
-                            return ((Recurso)r.Concepto).Matriz.ManoDeObraExplotado;
+                            return r.Concepto.Matriz.ManoDeObraExplotado;
                         case OpcionesReporteTipoPresupuestoBase.TipoManoDeObra.SalarioBase:
-                            return ((Recurso)r.Concepto).Matriz.ManoDeObraSalarioBase;
+                            return r.Concepto.Matriz.ManoDeObraSalarioBase;
                         case OpcionesReporteTipoPresupuestoBase.TipoManoDeObra.SalarioBaseDeCotización:
-                            return ((Recurso)r.Concepto).Matriz.ManoDeObraSalarioBaseCotizacion;
+                            return r.Concepto.Matriz.ManoDeObraSalarioBaseCotizacion;
                         case OpcionesReporteTipoPresupuestoBase.TipoManoDeObra.SalarioGravable:
-                            return ((Recurso)r.Concepto).Matriz.ManoDeObraSalarioGravable;
+                            return r.Concepto.Matriz.ManoDeObraSalarioGravable;
                     }
                 }
                 else
@@ -148,7 +148,7 @@ namespace Opus.Planet.AdministradorReportes.Services
             else if (configuracion.PrecioDeConceptos == OpcionesReporteTipoPresupuestoBase.PrecioDeConcepto.PrecioUnitarioMasImpuesto)
             {
                 decimal impuesto = this.configuracion.ImpuestoTipo == TipoImpuesto.Materiales 
-                    ? (impuestoPorcentaje * ((Recurso)r.Concepto).Matriz.MaterialExplotadoMn).Precision((int)decInfo.Costos) 
+                    ? (impuestoPorcentaje * r.Concepto.Matriz.MaterialExplotadoMn).Precision((int)decInfo.Costos) 
                     : (impuestoPorcentaje * r.PrecioUnitarioMonedaNacional).Precision((int)decInfo.Costos);
                 return r.PrecioUnitarioMonedaNacional + impuesto;
             }
@@ -159,17 +159,17 @@ namespace Opus.Planet.AdministradorReportes.Services
                     switch (this.configuracion.TipoManoObra)
                     {
                         case OpcionesReporteTipoPresupuestoBase.TipoManoDeObra.SalarioRealPrimerNivel:
-                            return ((Recurso)r.Concepto).Matriz.TotalDeManoDeObraMn;
+                            return r.Concepto.Matriz.TotalDeManoDeObraMn;
                         case OpcionesReporteTipoPresupuestoBase.TipoManoDeObra.SalarioRealExplotado:
-                            return ((Recurso)r.Concepto).Matriz.ManoDeObraExplotadoMn;
+                            return r.Concepto.Matriz.ManoDeObraExplotadoMn;
                         case OpcionesReporteTipoPresupuestoBase.TipoManoDeObra.SalarioBase:
                             // SalarioBase, SalarioBaseDeCotización and SalarioGravable return the
                             // same fields as the first-currency version; these have no Mn variant.
-                            return ((Recurso)r.Concepto).Matriz.ManoDeObraSalarioBase;
+                            return r.Concepto.Matriz.ManoDeObraSalarioBase;
                         case OpcionesReporteTipoPresupuestoBase.TipoManoDeObra.SalarioBaseDeCotización:
-                            return ((Recurso)r.Concepto).Matriz.ManoDeObraSalarioBaseCotizacion;
+                            return r.Concepto.Matriz.ManoDeObraSalarioBaseCotizacion;
                         case OpcionesReporteTipoPresupuestoBase.TipoManoDeObra.SalarioGravable:
-                            return ((Recurso)r.Concepto).Matriz.ManoDeObraSalarioGravable;
+                            return r.Concepto.Matriz.ManoDeObraSalarioGravable;
                     }
                 }
                 else
@@ -196,7 +196,7 @@ namespace Opus.Planet.AdministradorReportes.Services
             else if (configuracion.PrecioDeConceptos == OpcionesReporteTipoPresupuestoBase.PrecioDeConcepto.PrecioUnitarioMasImpuesto)
             {
                 decimal impuesto = this.configuracion.ImpuestoTipo == TipoImpuesto.Materiales 
-                    ? (impuestoPorcentaje * ((Recurso)r.Concepto).Matriz.MaterialExplotadoMe).Precision((int)decInfo.Costos) 
+                    ? (impuestoPorcentaje * r.Concepto.Matriz.MaterialExplotadoMe).Precision((int)decInfo.Costos) 
                     : (impuestoPorcentaje * r.PrecioUnitarioMonedaExtranjera).Precision((int)decInfo.Costos);
                 return r.PrecioUnitarioMonedaExtranjera + impuesto;
             }
@@ -208,8 +208,8 @@ namespace Opus.Planet.AdministradorReportes.Services
                     // other wage type, including SalarioBase, falls back to TotalDeManoDeObraMe,
                     // unlike the local and Mn versions.
                     return (configuracion.TipoManoObra == OpcionesReporteTipoPresupuestoBase.TipoManoDeObra.SalarioRealExplotado)
-                        ? ((Recurso)r.Concepto).Matriz.ManoDeObraExplotadoMe
-                        : ((Recurso)r.Concepto).Matriz.TotalDeManoDeObraMe;
+                        ? r.Concepto.Matriz.ManoDeObraExplotadoMe
+                        : r.Concepto.Matriz.TotalDeManoDeObraMe;
                 }
                 else
                     return 0.0M;

@@ -53,7 +53,7 @@ namespace Opus.Planet.AdministradorReportes.Services
                 this.ProcesarReportFooter();
 
             ServicioManejoDeTags<ReporteModulo1Base> service =
-               new ServicioManejoDeTags<ReporteModulo1Base>((ReporteModulo1Base)reporte);
+               new ServicioManejoDeTags<ReporteModulo1Base>(reporte);
 
             Band groupHeaderBand = ((XtraReportBase)reporte).Bands.GetBandByType(typeof(GroupHeaderBand));
             Band groupFooterBand = ((XtraReportBase)reporte).Bands.GetBandByType(typeof(GroupFooterBand));
@@ -143,7 +143,7 @@ namespace Opus.Planet.AdministradorReportes.Services
         private void CreaEtiquetasTotalesPorHoja()
         {
             ServicioManejoDeTags<ReporteModulo1Base> service =
-                new ServicioManejoDeTags<ReporteModulo1Base>((ReporteModulo1Base)reporte);
+                new ServicioManejoDeTags<ReporteModulo1Base>(reporte);
 
             XRTable tableOfFooter = service.servicioTraduccion.GetTableOfPageFooter();
             tableOfFooter.BeginInit();
@@ -195,7 +195,7 @@ namespace Opus.Planet.AdministradorReportes.Services
         private void ProcesarReportFooter()
         {
             ServicioManejoDeTags<ReporteModulo1Base> service =
-                new ServicioManejoDeTags<ReporteModulo1Base>((ReporteModulo1Base)reporte);
+                new ServicioManejoDeTags<ReporteModulo1Base>(reporte);
 
             Band footerBand = ((XtraReportBase)reporte).Bands[BandKind.ReportFooter];
             XRTable tableOfFooter = service.ObtenerContenedor(footerBand);
@@ -321,7 +321,7 @@ namespace Opus.Planet.AdministradorReportes.Services
         {
             // Amount plus tax using PorcentajeImpuesto as a percentage, e.g. 2500 at 16 gives
             // 2900; the result keeps the cell's own format.
-            decimal importeConImpuesto = Convert.ToDecimal(e.Value) * (decimal)reporte.DatosReporte.Proyecto.ConfiguracionDeCalculos.PorcentajeImpuesto / 100 + Convert.ToDecimal(e.Value);
+            decimal importeConImpuesto = Convert.ToDecimal(e.Value) * reporte.DatosReporte.Proyecto.ConfiguracionDeCalculos.PorcentajeImpuesto / 100 + Convert.ToDecimal(e.Value);
 
             e.Text = string.Format(e.Format,importeConImpuesto);                               
         }
@@ -330,7 +330,7 @@ namespace Opus.Planet.AdministradorReportes.Services
         {
             // The percentage becomes a fraction, e.g. 16 gives 0.16, so a sum of 2500 shows a tax
             // of 400.
-            decimal P = (decimal)reporte.DatosReporte.Proyecto.ConfiguracionDeCalculos.PorcentajeImpuesto / 100;
+            decimal P = reporte.DatosReporte.Proyecto.ConfiguracionDeCalculos.PorcentajeImpuesto / 100;
 
             decimal impuesto = Convert.ToDecimal(e.Value) * P;
 

@@ -716,15 +716,15 @@ namespace Opus.Planet.AdministradorReportes.Services
                     {
                         // The percentage uses the decimal count set for percentages. For example,
                         // with 2 decimals, 16 prints as "16.00%".
-                        CreaCeldaEnRow(rowHijo, ((IVariableSobrecosto)kvp.Value).ValorMo.ToString("n" + decInfo.Porcentajes) + "%", false);
+                        CreaCeldaEnRow(rowHijo, kvp.Value.ValorMo.ToString("n" + decInfo.Porcentajes) + "%", false);
                     }
                     else if (kvp.Key == ((IExpresionSobrecosto)kvp.Value).Nombre + "Mn")
                     {
-                        CreaCeldaEnRow(rowHijo, ((IVariableSobrecosto)kvp.Value).ValorMn.ToString("n" + decInfo.Porcentajes) + "%", false);
+                        CreaCeldaEnRow(rowHijo, kvp.Value.ValorMn.ToString("n" + decInfo.Porcentajes) + "%", false);
                     }
                     else if (kvp.Key == ((IExpresionSobrecosto)kvp.Value).Nombre + "Me")
                     {
-                        CreaCeldaEnRow(rowHijo, ((IVariableSobrecosto)kvp.Value).ValorMe.ToString("n" + decInfo.Porcentajes) + "%", false);
+                        CreaCeldaEnRow(rowHijo, kvp.Value.ValorMe.ToString("n" + decInfo.Porcentajes) + "%", false);
                     }
                 }
             }
