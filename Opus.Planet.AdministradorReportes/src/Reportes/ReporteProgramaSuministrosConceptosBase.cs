@@ -104,7 +104,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 {
                     var hojaDePropuesta = hojaPropuestaRepo.ObtenerHojaDePresupuesto();
 
-                    var conceptosCompletos = servicioExplosionPorConcepto.CalculaProgramaSuministrosXActividadCompleto(hojaDePropuesta.Renglones.Where(r => r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario).ToList(), (JalreRex.Commons.Data.Programacion.Periodicidad)(object)this.Escala.Value, default(TipoDeMonedaImportesProgramas), true);
+                    var conceptosCompletos = servicioExplosionPorConcepto.CalculaProgramaSuministrosXActividadCompleto(hojaDePropuesta.Renglones.Where(r => r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario).ToList(), (JalreRex.Commons.Data.Programacion.Periodicidad)this.Escala.Value, default(TipoDeMonedaImportesProgramas), true);
 
                     this.suministros = conceptosCompletos.SelectMany(r => ((IActividadSuministrable)r).DetallesExplosionables).ToList();
                     agrupadores = hojaDePropuesta.Renglones;
@@ -113,7 +113,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 {
                     agrupadores = hojaPropuestaRepo.ObtenerRenglonesPorOids(ProjectContext.ProjectSessionId, this.RenglonesAImprimir.Select(r => r.Oid).ToArray());
                     var conceptos = agrupadores.Where(r => r.Tipo == TipoDeRenglonPresupuesto.PrecioUnitario).ToList();
-                    servicioExplosionPorConcepto.CalculaProgramaSuministrosXConcepto(conceptos, recursos, (JalreRex.Commons.Data.Programacion.Periodicidad)(object)this.Escala.Value, default(TipoDeMonedaImportesProgramas), true);
+                    servicioExplosionPorConcepto.CalculaProgramaSuministrosXConcepto(conceptos, recursos, (JalreRex.Commons.Data.Programacion.Periodicidad)this.Escala.Value, default(TipoDeMonedaImportesProgramas), true);
 
                     this.suministros = conceptos.SelectMany(r => ((IActividadSuministrable)r).DetallesExplosionables).ToList();
 
