@@ -15,7 +15,7 @@ namespace JalreRex.Commons.Localization
         /// in the owner type's resources for the current UI culture; an owner without resources
         /// leaves the control as it is. Returns the same control.
         /// </summary>
-        public static T LocalizeComponent2<T>(T component, Type ownerType) where T : Control
+        public static T LocalizeComponent<T>(T component, Type ownerType) where T : Control
         {
             try
             {

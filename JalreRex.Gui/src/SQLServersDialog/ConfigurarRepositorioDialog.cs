@@ -29,7 +29,7 @@ namespace JalreRex.Gui.SQLServersDialog {
             public ConfigurarRepositorioDialog() {
                   InitializeComponent();
                   radioGroupTipoRepositorio =
-                        LocalizationTool.LocalizeComponent2<RadioGroup>(radioGroupTipoRepositorio,
+                        LocalizationTool.LocalizeComponent<RadioGroup>(radioGroupTipoRepositorio,
                               GetType());
             }
 
