@@ -53,8 +53,8 @@ namespace Opus.Modulo1.DatabaseUpdate
             {
                 // Fonts are stored back in the Base64 form from FontConverter in place of the
                 // converter string.
-                string fontString = FontConverter.ToBase64String(fonts.Font);
-                string headerFontString = FontConverter.ToBase64String(fonts.HeaderFont);
+                string fontString = FontConverter.ToInvariantString(fonts.Font);
+                string headerFontString = FontConverter.ToInvariantString(fonts.HeaderFont);
                 string commandText = "update ColumnPresentation set Font = @font, HeaderFont = @headerFont where ColumnPresentationId = @id";
                 selectFontsCommand.CommandText = commandText;
                 selectFontsCommand.Parameters.Clear();
@@ -93,7 +93,7 @@ namespace Opus.Modulo1.DatabaseUpdate
 
             foreach (RowFont fonts in rowFonts)
             {
-                string fontString = FontConverter.ToBase64String(fonts.Font);
+                string fontString = FontConverter.ToInvariantString(fonts.Font);
                 string commandText = "update RowPresentation set Font = @font where RowPresentationId = @id";
                 selectFontsCommand.CommandText = commandText;
                 selectFontsCommand.Parameters.Clear();

@@ -31,14 +31,14 @@ namespace JalreRex.Presentation.OpusTypes
         public object NullSafeGet(DbDataReader rs, string[] names, ISessionImplementor session, object owner)
         {
             object storedText = NHibernateUtil.String.NullSafeGet(rs, names[0], session);
-            return (storedText == null) ? null : FontConverter.FromBase64String((string)storedText);
+            return (storedText == null) ? null : FontConverter.FromInvariantString((string)storedText);
         }
 
         public void NullSafeSet(DbCommand cmd, object value, int index, ISessionImplementor session)
         {
             // A value that is not a Font becomes null through the 'as' cast before it reaches the
             // converter.
-            NHibernateUtil.String.NullSafeSet(cmd, (value == null) ? null : FontConverter.ToBase64String(value as Font), index, session);
+            NHibernateUtil.String.NullSafeSet(cmd, (value == null) ? null : FontConverter.ToInvariantString(value as Font), index, session);
         }
 
         public object DeepCopy(object value)
@@ -49,7 +49,7 @@ namespace JalreRex.Presentation.OpusTypes
             }
             // Copies by a text round trip, so the copy only carries what the invariant font string
             // records.
-            return FontConverter.FromBase64String(FontConverter.ToBase64String(value as Font));
+            return FontConverter.FromInvariantString(FontConverter.ToInvariantString(value as Font));
         }
 
         public object Replace(object original, object target, object owner)
