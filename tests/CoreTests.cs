@@ -5,6 +5,7 @@ using Castle.Windsor;
 using CatalogoGeneral.Utils;
 using JalreRex.Commons.Data;
 using JalreRex.Commons.Localization;
+using JalreRex.Commons.Services.Security;
 using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Domain.Calendario;
 using Jalrerex.Commons.BusinessServices.ProgramaDeObra.Services;
 using Jalrerex.Container;
@@ -73,6 +74,12 @@ namespace Tests
 
             // Monday 1 January 2024 08:00 to Monday 8 January 08:00: six working days, Sunday off.
             Assert.Equal(6m, fechas.ObtieneDiasTrabajables(new DateTime(2024, 1, 1, 8, 0, 0), new DateTime(2024, 1, 8, 8, 0, 0)));
+        }
+
+        [Fact]
+        public void AnAccountIsNoAdministratorWhenThePoliciesDoNotHoldIt()
+        {
+            Assert.False(new M1SecurityHelper().IsM1Administrator("Administrador", "otra", new byte[0]));
         }
 
         private class Obra : BaseBusinessObject
