@@ -82,6 +82,15 @@ namespace Tests
             Assert.False(new M1SecurityHelper().IsM1Administrator("Administrador", "otra", new byte[0]));
         }
 
+        [Fact]
+        public void SecurityRefusesAnAccountWhileNoPoliciesHoldIt()
+        {
+            Type tipo = typeof(M1SecurityHelper).Assembly.GetType("JalreRex.Commons.Services.Security.Schema.SecurityFactory");
+            object seguridad = Activator.CreateInstance(tipo, true);
+
+            Assert.False((bool)tipo.GetMethod("AuthenticateUser", new[] { typeof(string), typeof(string) }).Invoke(seguridad, new object[] { "Administrador", "otra" }));
+        }
+
         private class Obra : BaseBusinessObject
         {
             public Obra(CustomTypeInfo customTypeInfo) : base(customTypeInfo)

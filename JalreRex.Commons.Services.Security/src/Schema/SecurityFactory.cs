@@ -99,12 +99,12 @@ namespace JalreRex.Commons.Services.Security.Schema
 		}
 
 		/// <summary>
-		/// The result is true for every userAccount and password, so callers cannot tell accounts
-		/// apart by it.
+		/// True only when the loaded policies hold the account with that password; false while no
+		/// policies are loaded.
 		/// </summary>
 		public bool AuthenticateUser(string userAccount, string password)
 		{
-            return true;
+            return policy != null && policy.AccountExists(userAccount, password);
 		}
 	}
 }
