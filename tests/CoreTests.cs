@@ -89,6 +89,7 @@ namespace Tests
             object seguridad = Activator.CreateInstance(tipo, true);
 
             Assert.False((bool)tipo.GetMethod("AuthenticateUser", new[] { typeof(string), typeof(string) }).Invoke(seguridad, new object[] { "Administrador", "otra" }));
+            Assert.False((bool)tipo.GetMethod("AuthenticateUser", new[] { typeof(string), typeof(string), typeof(bool) }).Invoke(seguridad, new object[] { "Administrador", "otra", true }));
         }
 
         private class Obra : BaseBusinessObject

@@ -90,12 +90,13 @@ namespace JalreRex.Commons.Services.Security.Schema
 		#endregion
 
 		/// <summary>
-		/// The obsolete overload returns true for any account, password and administrator flag.
+		/// The obsolete overload checks the account and password as the other one does and, when
+		/// administrator is set, that the account is the policies' system user.
 		/// </summary>
 		[Obsolete]
 		public bool AuthenticateUser(string account, string password, bool administrator)
 		{
-            return true;
+            return AuthenticateUser(account, password) && (!administrator || policy.GetUser(account).IsFromSystem);
 		}
 
 		/// <summary>
