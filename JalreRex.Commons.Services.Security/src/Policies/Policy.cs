@@ -166,7 +166,7 @@ namespace JalreRex.Commons.Services.Security.Policies
 
             user.Name = "Administrator";
             user.Account = "Administrador";
-            user.Password = "administrador";
+            user.Password = System.Configuration.ConfigurationManager.AppSettings["DefaultAdministratorPassword"];
             user.Description = "Administrador";
             user.Status = "S";
             user.IsFromSystem = true;
