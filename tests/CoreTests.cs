@@ -51,6 +51,16 @@ namespace Tests
         }
 
         [Fact]
+        public void ACatalogueContactsNameReadsBackAsItWasSet()
+        {
+            EncryptionService.Key = ConfigurationManager.AppSettings["EncryptionServiceKey"];
+            EncryptionService.IV = ConfigurationManager.AppSettings["EncryptionServiceIV"];
+            var contacto = new Opus.Control.CatalogoGeneral.Domain.ContactoCatalogo { Nombre = "Juan Pérez" };
+
+            Assert.Equal("Juan Pérez", contacto.Nombre);
+        }
+
+        [Fact]
         public void CustomPropertyIsReadAndWrittenThroughTheTypeDescriptor()
         {
             var tipo = new CustomTypeInfo();

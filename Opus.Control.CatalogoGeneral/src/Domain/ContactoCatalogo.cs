@@ -7,33 +7,33 @@ namespace Opus.Control.CatalogoGeneral.Domain
         private string _nombre;
         public virtual string Nombre
         {
-            get { return _nombre; }
+            get { return EncryptionService.Decrypt(_nombre); }
             set { _nombre = EncryptionService.Encrypt(value); }
         }
         private string _telefonos;
         public virtual string Telefonos
         {
-            get { return _telefonos; }
+            get { return EncryptionService.Decrypt(_telefonos); }
             set { _telefonos = EncryptionService.Encrypt(value); }
         }
 
         private string _correoElectronico;
         public virtual string CorreoElectronico
         {
-            get { return _correoElectronico; }
+            get { return EncryptionService.Decrypt(_correoElectronico); }
             set { _correoElectronico = EncryptionService.Encrypt(value); }
         }
 
         private string _movil;
         public virtual string Movil
         {
-            get { return _movil; }
+            get { return EncryptionService.Decrypt(_movil); }
             set { _movil = EncryptionService.Encrypt(value); }
         }
         private string _fax;
         public virtual string Fax
         {
-            get { return _fax; }
+            get { return EncryptionService.Decrypt(_fax); }
             set { _fax = EncryptionService.Encrypt(value); }
         }
         public override int GetHashCode()
