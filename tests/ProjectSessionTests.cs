@@ -35,5 +35,13 @@ namespace Tests
             Assert.Null(service.GetProjectSessionInfo("no-such-id"));
             Assert.Equal(new[] { budget }, service.GetProjectSessionList(DataRepositoryModule.PresupuestoProgramable));
         }
+
+        [Fact]
+        public void AListedSessionsLocationNamesItsUserButNotItsPassword()
+        {
+            var entrada = new JalreRex.Data.DataRepositoryInfo { Name = "srv (SQL)", UserId = "u", Password = "p" };
+
+            Assert.Equal("srv (SQL);User ID=u", entrada.Ubicacion);
+        }
     }
 }

@@ -53,7 +53,7 @@ namespace JalreRex.Data
             // text. A null name stays null.
             this.DataBaseName = databaseName?.ToLower();
             // Integrated security is exactly the opposite of having credentials. ToString relies
-            // on this to decide whether to append the user and password.
+            // on this to decide whether to append the user.
             this.IntegratedSecurity = ic.IntegratedSecurity;
             this.userId = ic.UserName;
             this.password = ic.Password;
@@ -197,7 +197,7 @@ namespace JalreRex.Data
         #region IDataRepositoryInfo Members
 
         /// <summary>
-        /// Comes from ToString, so with SQL authentication it contains the user id and password.
+        /// Comes from ToString, so with SQL authentication it contains the user id.
         /// </summary>
         public string ShortName => ToString();
 
@@ -206,7 +206,7 @@ namespace JalreRex.Data
         #region IDataRepositoryInfoM2 Members
 
         /// <summary>
-        /// Same text as ShortName, credentials included.
+        /// Same text as ShortName, user id included.
         /// </summary>
         public string Ubicacion => ToString();
 
@@ -266,11 +266,11 @@ namespace JalreRex.Data
                 password = password
             };
 
-            // Only SQL authentication adds credentials. For example, name "srv" with user "u" and
-            // password "p" gives "srv;User ID=u;Password=p".
+            // Only SQL authentication adds the user, never the password. For example, name "srv"
+            // with user "u" gives "srv;User ID=u".
             if (!other.IntegratedSecurity)
             {
-                other.Name = $"{other.Name};User ID={other.UserId};Password={other.Password}";
+                other.Name = $"{other.Name};User ID={other.UserId}";
             }
 
             return other.Name;
