@@ -7,7 +7,9 @@ using JalreRex.Odoo;
 using NHibernate.Linq;
 using Opus.Control.Aplicacion.Services.Context;
 using Opus.Control.Domain.Contratos;
+using Opus.Control.Domain.EstructuraDeCostos;
 using Opus.Control.Domain.Proyecto;
+using Opus.Control.Domain.Requisiciones;
 using Opus.Control.Odoo;
 using Xunit;
 
@@ -53,6 +55,45 @@ namespace Tests
                 Assert.Equal(new[] { "Arena 6 x 250 = 1740", "Block de concreto 15x20x40 2500 x 12 = 34800", "Cemento gris 2 x 2100 = 4872" }, lines);
                 var order = reader.Read("purchase.order", new[] { contrato.IdOdoo }, new[] { "state", "amount_untaxed", "opus_contract_code" }).Single();
                 Assert.Equal(new object[] { "draft", 35700.0, "CTO-002" }, new[] { order["state"], order["amount_untaxed"], order["opus_contract_code"] });
+            }
+        }
+
+        /// <summary>
+        /// A material request of a project whose Odoo identifiers lack its warehouse becomes a delivery from the stock of the
+        /// project's warehouse, found by the project's name.
+        /// </summary>
+        [Fact]
+        public void ARequestOfAProjectWithoutItsWarehouseIdLeavesFromThatWarehousesStock()
+        {
+            using (ControlDemo.Open())
+            using (var odoo = new OdooServer.OdooServer(FreePort(), "obra", new Dictionary<string, string> { ["opus"] = "secreto" }))
+            {
+                var context = Program.Container.Resolve<ProjectContextContainer>().GetCurrentContext().ProjectDataContext;
+                CProyecto proyecto;
+                CuentaEDC cuenta;
+                using (var session = context.SessionProvider.OpenSession())
+                {
+                    proyecto = session.Get<CProyecto>(1);
+                    cuenta = session.Get<CuentaEDC>(1);
+                }
+                proyecto.ConfiguracionOdoo = new ConfiguracionOdoo { Url = odoo.Url, Database = "obra", User = "opus", CompanyId = 1, CurrencyId = 1 };
+                proyecto.IdentificadoresOdoo["CompanyId"] = 1;
+                proyecto.IdentificadoresOdoo["CurrencyId"] = 1;
+                proyecto.IdentificadoresOdoo["ProjectId"] = 0;
+                var bridge = new OdooBridgeService(context, proyecto.ConfiguracionOdoo, "opus", "secreto");
+                bridge.AddProject(proyecto);
+                int almacen = proyecto.IdentificadoresOdoo["ProjectWarehouseId"];
+                proyecto.IdentificadoresOdoo.Remove("ProjectWarehouseId");
+
+                var requisicion = new Requisicion { Clave = "REQ-001", Fecha = new DateTime(2024, 2, 1), FechaEnObra = new DateTime(2024, 2, 5), TipoDeRequisicion = TipoDeRequisicion.Anticipo, CuentaEdc = cuenta };
+                bridge.AddStockPicking(proyecto, requisicion);
+
+                var reader = new OdooService(odoo.Url, "obra");
+                reader.Login("opus", "secreto");
+                var picking = reader.Read("stock.picking", new[] { requisicion.IdOdoo }, new[] { "name", "location_id" }).Single();
+                var stock = reader.Read("stock.warehouse", new[] { almacen }, new[] { "lot_stock_id" }).Single();
+                Assert.Equal("Edificio de oficinas/OUT/REQ-001", picking["name"]);
+                Assert.Equal(((object[])stock["lot_stock_id"])[0], ((object[])picking["location_id"])[0]);
             }
         }
 

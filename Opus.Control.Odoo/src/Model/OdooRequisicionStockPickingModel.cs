@@ -130,11 +130,11 @@ namespace Opus.Control.Odoo.Model
             var costAccount = GetCuentaEdc(Project, entity);
 
             var accountAnalyticAccountId = GetAccountAnalyticAccountId(Project, costAccount); // Cuenta analitica
+            // This lookup may fill the project's "ProjectWarehouseId", which GetStockLocationId
+            // below reads, so it runs first.
+            var pickingTypeId = GetStockPickingTypeIdByCode(StockPickingCodeOutgoing); // Tipo de operación
             var stockLocationId = GetStockLocationId(); // Ubicación física
             var destinationLocationId = GetStockLocationIdByUsage(CustomerStockLocationName); // Ubicaciones de destino
-            // This lookup may fill the project's "ProjectWarehouseId", but GetStockLocationId
-            // above reads that key first, so the key must already be present when this runs.
-            var pickingTypeId = GetStockPickingTypeIdByCode(StockPickingCodeOutgoing); // Tipo de operación
 
             var stockPickingName = string.Format(StockPickingNameTemplate, Project.Nombre, entity.Clave);
 
