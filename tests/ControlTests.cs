@@ -16,6 +16,8 @@ using JalreRex.Windows.Commons;
 using JalreRex.Windows.Core.Configuration;
 using JalreRex.Windows.ProjectSession;
 using Opus.Control.AdministradorReportes.Servicios;
+using Opus.Control.Aplicacion.Services.Context;
+using Opus.Control.Domain.Bodega;
 using Opus.Control.Domain.Implementation;
 using Xunit;
 
@@ -90,6 +92,20 @@ namespace Tests
 
                 var lineas = reporte.Pages.SelectMany(p => p.Lines).ToList();
                 Assert.Contains(lineas, l => l.Contains("CEM-01\tCemento gris\tTonelada\t15.0000\t12.0000\t3.0000\t$2,100.00"));
+            }
+        }
+
+        /// <summary>
+        /// The sample's warehouse documents of one date and kind: the exit to the footings on the 25th of January.
+        /// </summary>
+        [Fact]
+        public void TheSampleControlProjectsWarehouseDocumentsOfADateAreThoseOfThatDateAndKind()
+        {
+            using (ControlDemo.Open())
+            {
+                var context = Program.Container.Resolve<ProjectContextContainer>().GetCurrentContext().ProjectDataContext;
+                var documentos = new RepositorioBodega(context).ObtieneDocumentosPorFecha(new DateTime(2024, 1, 25), TipoDeDocumentoBodega.Salida);
+                Assert.Equal(new[] { "SAL-001" }, documentos.Select(d => d.Clave));
             }
         }
     }

@@ -49,7 +49,7 @@ namespace Opus.Control.Domain.Implementation
         {
             var p1 = new Property()
             {
-                Name = nameof(fecha),
+                Name = nameof(DocumentoDeBodega.Fecha),
                 Value = fecha,
             };
             var f1 = new Filter(p1)
@@ -59,7 +59,7 @@ namespace Opus.Control.Domain.Implementation
 
             var p2 = new Property()
             {
-                Name = nameof(tipoDeDocumentoBodega),
+                Name = nameof(DocumentoDeBodega.TipoDeDocumento),
                 Value = tipoDeDocumentoBodega,
             };
             var f2 = new Filter(p2)
