@@ -72,7 +72,7 @@ namespace Opus.Control.Domain.Implementation
         {
             var p1 = new Property()
             {
-                Name = nameof(tipoDeEstadoBodega),
+                Name = nameof(EstadoDeBodega.TipoDeEstadoBodega),
                 Value = tipoDeEstadoBodega,
             };
             var f1 = new Filter(p1)
@@ -115,7 +115,7 @@ namespace Opus.Control.Domain.Implementation
         {
             var p1 = new Property()
             {
-                Name = nameof(clave),
+                Name = nameof(EstadoDeBodega.Clave),
                 Value = clave
             };
 
