@@ -1,9 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading.Tasks;
 using DevExpress.XtraReports.UI;
+using Jalrerex.Commons.Services.VisualReporting;
 using JalreRex.Commons.Services.Reporting;
 using JalreRex.Commons.Services.Reporting.Custom;
 using JalreRex.Windows.ProjectContext;
@@ -99,6 +101,24 @@ namespace Tests
             new AjusteControlesReporteService().FitReport(reporte, 1, new string[0], false);
 
             Assert.InRange(tabla.WidthF, 600, 650);
+        }
+
+        // The footer totals of a report's listed fields: each field gets its own total cell, the first one too.
+        [Fact]
+        public void EveryListedFieldGetsATotalCellInTheFooter()
+        {
+            var reporte = new ReportTelrovikBase { DataSource = new[] { new { Importe = 10m, Porcentaje = 50m } } };
+            var fila = new XRTableRow();
+            fila.Cells.Add(new XRTableCell { Text = "Importe total" });
+            var tabla = new XRTable();
+            tabla.Rows.Add(fila);
+            var pie = new ReportFooterBand();
+            pie.Controls.Add(tabla);
+            reporte.Bands.Add(pie);
+
+            new ServicioManejoDeTags<ReportTelrovikBase>(reporte).CreaSumariosEnBanda(pie, "Importe total", new List<string> { "Importe", "Porcentaje" });
+
+            Assert.Equal(new[] { "labelImporte", "labelPorcentaje" }, fila.Cells.Cast<XRTableCell>().Skip(1).Select(c => c.Controls.Cast<XRControl>().Last().Name));
         }
 
         // A design laid out from the sheet's fourth row: its last band marker and the rows under it are read too.

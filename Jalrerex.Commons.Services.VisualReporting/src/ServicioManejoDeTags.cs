@@ -86,17 +86,11 @@ namespace Jalrerex.Commons.Services.VisualReporting
                 }
                 DarFormatoControlesCoincidentes(band, labelTotal, camposSumarios);
 
-                // Only the second and later fields get a total cell. The first field in the list
-                // never adds one.
                 if(firstSummary)
                 {
                     firstSummary = false;
                 }
-                else
-                {
-                    CreaTotalEnRow(tbRow, new XRLabel(), binding, "label" + property.Name);
-
-                }
+                CreaTotalEnRow(tbRow, new XRLabel(), binding, "label" + property.Name);
                 
             }
         }
