@@ -51,5 +51,11 @@ namespace Tests
             Assert.False(adapter.CheckForCircularReferences("[Importe] + 1", "Total", ref message));
             Assert.Contains("Importe", message);
         }
+
+        [Fact]
+        public void AUserFieldsAmountIsSpelledOutWithItsCents()
+        {
+            Assert.Equal("dos mil quinientos treinta y cuatro con 25/100", JalreRex.Data.Services.UserDefinedFields.Expressions.NumeroALetra.Letra(2534.25m));
+        }
     }
 }

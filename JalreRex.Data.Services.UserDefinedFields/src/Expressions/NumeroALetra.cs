@@ -1,6 +1,7 @@
 #region Using
 using System;
 using System.Runtime.CompilerServices;
+using JalreRex.Commons.CommonFunctions;
 #endregion
 
 namespace JalreRex.Data.Services.UserDefinedFields.Expressions
@@ -45,9 +46,9 @@ namespace JalreRex.Data.Services.UserDefinedFields.Expressions
 
 			switch (cantidad)
 			{
-				// Values below 10^9 produce an empty string here.
+				// Values below 10^9 are spelled by the common conversion; a zero part adds nothing.
 				case 0:
-					return string.Empty;
+					return auxi == 0 ? string.Empty : NumeroALetraFunction.NumeroLetra(auxi.ToString(), string.Empty, string.Empty, 0, false, false).ToLower();
 
 				case 1:
 					return "mil millón " + GetEnteros(auxi);
