@@ -75,14 +75,32 @@ namespace JalreRex.Commons.Services.Adu
 
                 objectMethodILGen.Emit(OpCodes.Newobj, typeof(List<Object>).GetConstructor(new Type[0]));
                 objectMethodILGen.Emit(OpCodes.Stloc_0);
-                // Emits one Add per field, in fieldsDefinition order; the property must already be
-                // defined on the builder, or x is null and its GetMethod access throws.
+                // Defines one property per field, kept in a private field of its type, and emits one
+                // Add of its value per field, in fieldsDefinition order; value types are boxed.
                 foreach (AduFieldTypeDef field in fieldsDefinition)
                 {
                     objectMethodILGen.Emit(OpCodes.Ldloc_0);
                     objectMethodILGen.Emit(OpCodes.Ldarg_0);
-                    var x = dynamicTypeBuilder.GetProperty(field.Name);
-                    objectMethodILGen.Emit(OpCodes.Callvirt, x.GetMethod);
+                    var x = dynamicTypeBuilder.DefineProperty(field.Name, PropertyAttributes.None, field.FieldType, null);
+                    FieldBuilder valueField = dynamicTypeBuilder.DefineField("_" + field.Name, field.FieldType, FieldAttributes.Private);
+                    MethodBuilder getMethod = dynamicTypeBuilder.DefineMethod("get_" + field.Name,
+                        MethodAttributes.Public | MethodAttributes.SpecialName | MethodAttributes.HideBySig, field.FieldType, new Type[0]);
+                    ILGenerator getMethodILGen = getMethod.GetILGenerator();
+                    getMethodILGen.Emit(OpCodes.Ldarg_0);
+                    getMethodILGen.Emit(OpCodes.Ldfld, valueField);
+                    getMethodILGen.Emit(OpCodes.Ret);
+                    MethodBuilder setMethod = dynamicTypeBuilder.DefineMethod("set_" + field.Name,
+                        MethodAttributes.Public | MethodAttributes.SpecialName | MethodAttributes.HideBySig, typeof(void), new Type[] { field.FieldType });
+                    ILGenerator setMethodILGen = setMethod.GetILGenerator();
+                    setMethodILGen.Emit(OpCodes.Ldarg_0);
+                    setMethodILGen.Emit(OpCodes.Ldarg_1);
+                    setMethodILGen.Emit(OpCodes.Stfld, valueField);
+                    setMethodILGen.Emit(OpCodes.Ret);
+                    x.SetGetMethod(getMethod);
+                    x.SetSetMethod(setMethod);
+                    objectMethodILGen.Emit(OpCodes.Callvirt, getMethod);
+                    if (field.FieldType.IsValueType)
+                        objectMethodILGen.Emit(OpCodes.Box, field.FieldType);
                     objectMethodILGen.Emit(OpCodes.Callvirt, typeof(List<Object>).GetMethod("Add"));
                     objectMethodILGen.Emit(OpCodes.Nop);
                     objectMethodILGen.Emit(OpCodes.Nop);
