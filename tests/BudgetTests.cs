@@ -6,6 +6,7 @@ using JalreRex.Commons.Services;
 using Opus.BusinessComponents.Repositories;
 using Opus.BusinessComponents.Services;
 using Opus.BusinessComponents.Services.ExplosionDeInsumos;
+using Opus.BusinessDomain.CatalogoUniversal;
 using Opus.BusinessDomain.ExplosionDeInsumos;
 using Opus.BusinessDomain.ExplosionDeInsumos.Interfaces;
 using Opus.BusinessDomain.Presupuesto;
@@ -148,6 +149,12 @@ namespace Tests
             m[3].FormulaDeCostoUnitarioMn = "CostoMonedaNacional * 3";
             m[3].RecalculaCostos(info);
             Assert.Equal(300m, m[3].CostoUnitario);
+        }
+
+        [Fact]
+        public void AConceptTablesRootRowKeepsItsWholeKey()
+        {
+            Assert.Equal("CATALOGO", new RenglonDeToc(1, null, "CATALOGO", TipoDeRenglonToc.Raiz, 0, "Tabla de conceptos").ClaveToc);
         }
 
         [Fact]

@@ -30,10 +30,10 @@ namespace Opus.BusinessDomain.CatalogoUniversal
         {
             this.Oid = oid;
             this.Parent = parent;
-            // ClaveToc is assigned before TipoRenglon, so at this point the type is still its
-            // default and the root exemption in the setter only applies if that default is Raiz.
-            this.ClaveToc = claveToc;
+            // TipoRenglon is assigned before ClaveToc, so the root exemption in the setter sees
+            // the row's own type.
             this.TipoRenglon = tipoRenglon;
+            this.ClaveToc = claveToc;
             this.Nivel = nivel;
             this.Clave = claveStr;
         }
