@@ -32,6 +32,14 @@ namespace Tests
             public new ProyectoPropuesta ObtenerProyectoPropuesta() => proyecto;
         }
 
+        /// <summary>A destination catalogue that holds the given equivalent of the copied resource and every component as it is.</summary>
+        private class CatalogoDestino : NHRecursoDesglosableRepository, IRecursoRepository
+        {
+            private readonly Recurso origen, equivalente;
+            public CatalogoDestino(Recurso origen, Recurso equivalente) : base(null) { this.origen = origen; this.equivalente = equivalente; }
+            public new Recurso ObtenerRecursoEquivalente(Recurso recurso) => recurso == origen ? equivalente : recurso;
+        }
+
         private readonly ProyectoPropuesta proyecto = new ProyectoPropuestaFactory().CrearProyectoPropuestaBasica();
         private readonly RecalculoInfo info;
 
@@ -149,6 +157,19 @@ namespace Tests
             m[3].FormulaDeCostoUnitarioMn = "CostoMonedaNacional * 3";
             m[3].RecalculaCostos(info);
             Assert.Equal(300m, m[3].CostoUnitario);
+        }
+
+        [Fact]
+        public void AConfirmedReplacementOfAConceptTakesTheSourcesComponentsInPlaceOfItsOwn()
+        {
+            Recurso cemento = Material(100m, 0m), arena = Material(10m, 0m);
+            RecursoConcepto origen = Concepto((cemento, "1")), destino = Concepto((arena, "1"));
+            var clonado = new ClonadoDeRecursosService(new CatalogoDestino(origen, destino)) { OnConfirmarReemplazo = r => r == destino };
+
+            clonado.TransferirRecurso(origen, proyecto, new TransferenciaRecursoParams { TipoTransferencia = TipoDeTransferenciaRecurso.Reemplazar, ConfirmarReemplazoRecursos = true }, DecimalesInfoSingleton.GetDecInfo(string.Empty));
+
+            Assert.Equal(new Recurso[] { cemento }, destino.Matriz.ObtieneComponentes().Select(c => c.Recurso));
+            Assert.Equal(100m, destino.CostoUnitario);
         }
 
         [Fact]

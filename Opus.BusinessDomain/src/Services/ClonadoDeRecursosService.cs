@@ -233,6 +233,8 @@ namespace Opus.BusinessDomain.Services
             {
                 return;
             }
+            // A replaced resource drops its old components, so the source's are not added to them.
+            matrizDestino.RemueveComponentesTodos();
             // Components keep their source index in the destination matrix.
             if (matrizOrigen.Count > 0)
             {
