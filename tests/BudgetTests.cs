@@ -15,6 +15,7 @@ using Opus.BusinessDomain.Propuesta;
 using Opus.BusinessDomain.Recursos;
 using Opus.BusinessDomain.Repositories;
 using Opus.BusinessDomain.Services;
+using Opus.BusinessDomain.Vistas;
 using Xunit;
 
 namespace Tests
@@ -170,6 +171,15 @@ namespace Tests
 
             Assert.Equal(new Recurso[] { cemento }, destino.Matriz.ObtieneComponentes().Select(c => c.Recurso));
             Assert.Equal(100m, destino.CostoUnitario);
+        }
+
+        [Fact]
+        public void AnHourlyCostEquipmentsViewShowsItsInstalledCapacityPerHour()
+        {
+            var equipo = (CostoHorario) new RecursoFactory().CrearRecurso(TipoDeRecurso.EquipoCostoHorario, proyecto);
+            equipo.CapacidadInstaladaPorHora = 5m;
+            equipo.ConsumoDeCapacidadInstalada = 2m;
+            Assert.Equal(5m, new EquipoVista(equipo).CapacidadInstaladaPorHora);
         }
 
         [Fact]

@@ -407,7 +407,7 @@ namespace Opus.BusinessDomain.Vistas
             this.ConsumoEntreCambiosDeAceite = costoHorario.ConsumoEntreCambiosDeAceite;
             this.CantidadDeLubricante = costoHorario.CantidadDeLubricante;
             this.ConsumoDeLubricante = costoHorario.ConsumoDeLubricante;
-            this.CapacidadInstaladaPorHora = costoHorario.ConsumoDeCapacidadInstalada;
+            this.CapacidadInstaladaPorHora = costoHorario.CapacidadInstaladaPorHora;
             this.MesesTrabajadosPorAnio = costoHorario.MesesTrabajadosPorAnio;
             this.FactorDeLubricante = costoHorario.FactorDeLubricante;
             this.PotenciaNominalEnCfm = costoHorario.PotenciaNominalEnCfm;
