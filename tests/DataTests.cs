@@ -49,6 +49,24 @@ namespace Tests
             }
         }
 
+        // Grouping 1.1 sums its own line only, not that of its sibling 1.10.
+        [Fact]
+        public void AGroupingsReportRowSumsItsOwnLinesAndNotThoseOfASiblingSharingItsNumbersStart()
+        {
+            var context = ObraDemo.Open();
+            RenglonDePresupuesto Renglon(TipoDeRenglonPresupuesto tipo, int nivel, string wbs, decimal cargo) =>
+                new RenglonDePresupuesto { Tipo = tipo, Nivel = nivel, WBS = wbs, Cantidad = 1m, CostoDirecto = cargo, CargoDirecto = cargo };
+            var renglones = new[]
+            {
+                Renglon(TipoDeRenglonPresupuesto.Agrupador, 1, "1.1", 0m), Renglon(TipoDeRenglonPresupuesto.PrecioUnitario, 2, "1.1.1", 100m),
+                Renglon(TipoDeRenglonPresupuesto.Agrupador, 1, "1.10", 0m), Renglon(TipoDeRenglonPresupuesto.PrecioUnitario, 2, "1.10.1", 50m),
+            };
+
+            var agrupadores = ReportesPresupuestoService.ObtenAgrupadoresParaReporte(context.ProjectSessionId, renglones, 1).agrupadores;
+
+            Assert.Equal(new decimal?[] { 100m, 50m }, agrupadores.Select(a => a.CargoDirecto));
+        }
+
         // The works programme changes a row's day quantities in place; saving the row writes them.
         [Fact]
         public void ADayQuantityChangedInPlaceIsSavedWithItsRow()

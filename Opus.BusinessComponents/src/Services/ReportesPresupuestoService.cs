@@ -39,9 +39,9 @@ namespace Opus.BusinessComponents.Services
         foreach (var agrupador in agrupadoresEnNivelMaximoDada)
         {
           agrupador.ExistenSubordinados = true;
-          // Prefix match on the number (WBS) collects every descendant, not just direct children; a prefix
-          // like "1.1" would also match "1.10" if positions are not delimited.
-          var renglonesAplanados = renglones.Where(renglon => renglon.WBS.StartsWith(agrupador.WBS)).ToList();
+          // Prefix match on the number (WBS) and its dot collects every descendant, not just direct
+          // children, and leaves out siblings such as "1.10" for "1.1".
+          var renglonesAplanados = renglones.Where(renglon => renglon.WBS.StartsWith(agrupador.WBS + ".")).ToList();
           // Lines with no positive direct, financing or indirect charge are left out of every sum,
           // including the cost totals.
           var renglonesAgrupador = renglonesAplanados
@@ -103,7 +103,7 @@ namespace Opus.BusinessComponents.Services
         foreach (var agrupador in agrupadoresEnNivelMaximoDada)
         {
           agrupador.ExistenSubordinados = true;
-          var renglonesAplanados = renglones.Where(renglon => renglon.WBS.StartsWith(agrupador.WBS)).ToList();
+          var renglonesAplanados = renglones.Where(renglon => renglon.WBS.StartsWith(agrupador.WBS + ".")).ToList();
           var renglonesAgrupador = renglonesAplanados
             .Where(renglon => !renglon.IsAgrupador)
             .Where(renglon => !soloConceptosFueraDeCatalogo || renglon.EsFueraDeCatalogo)
@@ -158,7 +158,7 @@ namespace Opus.BusinessComponents.Services
         foreach (var agrupador in agrupadoresEnNivelMaximoDada)
         {
           agrupador.ExistenSubordinados = true;
-          var renglonesAplanados = renglones.Where(renglon => renglon.WBS.StartsWith(agrupador.WBS)).ToList();
+          var renglonesAplanados = renglones.Where(renglon => renglon.WBS.StartsWith(agrupador.WBS + ".")).ToList();
           var renglonesAgrupador = renglonesAplanados
             .Where(renglon => !renglon.IsAgrupador)
             .Where(renglon =>
@@ -221,7 +221,7 @@ namespace Opus.BusinessComponents.Services
         foreach (var agrupador in agrupadoresEnNivelMaximoDada)
         {
           agrupador.ExistenSubordinados = true;
-          var renglonesAplanados = filteredRenglones.Where(renglon => renglon.WBS.StartsWith(agrupador.WBS)).ToList();
+          var renglonesAplanados = filteredRenglones.Where(renglon => renglon.WBS.StartsWith(agrupador.WBS + ".")).ToList();
           var renglonesAgrupador = renglonesAplanados
             .Where(renglon => renglon.CargoDirecto.GetValueOrDefault() > 0m ||
                               renglon.CargoFinanciamiento.GetValueOrDefault() > 0m ||
