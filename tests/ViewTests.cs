@@ -2,9 +2,11 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using JalreRex.Commons.Services;
 using JalreRex.Presentation;
+using JalreRex.Presentation.Dialogs;
 using JalreRex.Windows;
 using JalreRex.Windows.Commands;
 using JalreRex.Windows.Views;
@@ -69,6 +71,30 @@ namespace Tests
 
             Assert.Empty(leida.Rows);
             Assert.Equal(new[] { "Clave", "Descripción", "Unidad", "Cantidad", "Precio unitario", "Importe" }, leida.Columns.OrderBy(c => c.Position).Select(c => c.Caption));
+        }
+
+        private static ControlPresentation Columnas(params string[] nombres)
+        {
+            var presentation = new ControlPresentation("vistaPresupuesto");
+            foreach (string nombre in nombres)
+            {
+                presentation.GetColumnPresentation(nombre, true).Position = presentation.Columns.Count;
+            }
+            return presentation;
+        }
+
+        [Fact]
+        public void MovingTheLastColumnDownPutsItFirstAndKeepsItSelected()
+        {
+            using (var dialog = new ColumnPresentationConfigDialog(Columnas("Clave", "Descripcion", "Unidad"), "Unidad", new ColumnConfigPresenter(), false, false))
+            {
+                Func<string, object> campo = nombre => typeof(ColumnPresentationConfigDialog).GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                typeof(ColumnPresentationConfigDialog).GetMethod("ChangePositionButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new[] { campo("buttonBajar"), EventArgs.Empty });
+
+                var columnas = (BindingSource)campo("bindingSourceColumns");
+                Assert.Equal(new[] { "Unidad", "Clave", "Descripcion" }, columnas.List.Cast<ColumnPresentation>().Select(c => c.ColumnName));
+                Assert.Equal("Unidad", ((ColumnPresentation)columnas.Current).ColumnName);
+            }
         }
     }
 }

@@ -418,11 +418,12 @@ namespace JalreRex.Presentation.Dialogs
                 source.RemoveAt(currentPosition);
                 newPosition = source.Count - 2;
             } 
-            else if (newPosition == source.Count - 1)
+            else if (newPosition == source.Count)
             {
+                // Moving the last item down puts it first.
                 source.Insert(0, source[currentPosition]);
                 source.RemoveAt(currentPosition + 1);
-                newPosition = 1;
+                newPosition = 0;
             }
             else
             {
