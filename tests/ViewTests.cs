@@ -84,6 +84,31 @@ namespace Tests
         }
 
         [Fact]
+        public void TheColumnFormatDialogHandsBackItsEditsOnAcceptAndNothingOnCancel()
+        {
+            var presentation = Columnas("Clave");
+            bool Editar(string boton)
+            {
+                EventHandler idle = null;
+                idle = (sender, e) =>
+                {
+                    var dialog = Application.OpenForms.OfType<ColumnPresentationConfigDialog>().FirstOrDefault(form => form.Visible);
+                    if (dialog == null) return;
+                    Application.Idle -= idle;
+                    ((ControlPresentation)typeof(ColumnPresentationConfigDialog).GetField("presentation", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Columns[0].Caption = "Código";
+                    dialog.Controls.OfType<Button>().Single(button => button.Text == boton).PerformClick();
+                };
+                Application.Idle += idle;
+                return new ColumnConfigPresenter().ShowDialog(presentation, "Clave", false, false);
+            }
+
+            Assert.False(Editar("Cancelar"));
+            Assert.Null(presentation.Columns[0].Caption);
+            Assert.True(Editar("Aceptar"));
+            Assert.Equal("Código", presentation.Columns[0].Caption);
+        }
+
+        [Fact]
         public void MovingTheLastColumnDownPutsItFirstAndKeepsItSelected()
         {
             using (var dialog = new ColumnPresentationConfigDialog(Columnas("Clave", "Descripcion", "Unidad"), "Unidad", new ColumnConfigPresenter(), false, false))

@@ -5,14 +5,37 @@ namespace JalreRex.Presentation.Dialogs
         private ControlPresentation presentation;
 
         /// <summary>
-        /// Always returns true, whether the dialog was accepted or cancelled.
+        /// True when the dialog was accepted; false when it was cancelled.
         /// </summary>
         public bool ShowDialog(ControlPresentation somePresentation, string focusedColumn, bool commandRenglones, bool mostrarFormatoRenglones)
         {
-            // The dialog edits its own clone, so nothing it changes reaches somePresentation.
+            // The dialog edits its own clone, whose column settings are copied back, by column
+            // name, only when it is accepted.
             using(var dialog = new ColumnPresentationConfigDialog(somePresentation, focusedColumn, this, commandRenglones, mostrarFormatoRenglones))
             {
-                dialog.ShowDialog();
+                if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+                {
+                    return false;
+                }
+                presentation = dialog.Presentation;
+            }
+            foreach (ColumnPresentation editada in presentation.Columns)
+            {
+                ColumnPresentation original = somePresentation.GetColumnPresentation(editada.ColumnName);
+                original.Caption = editada.Caption;
+                original.Width = editada.Width;
+                original.Visible = editada.Visible;
+                original.IsPrintable = editada.IsPrintable;
+                original.PrintParagraph = editada.PrintParagraph;
+                original.PrintJustify = editada.PrintJustify;
+                original.CellTextAlign = editada.CellTextAlign;
+                original.HeaderTextAlign = editada.HeaderTextAlign;
+                original.Color = editada.Color;
+                original.Font = editada.Font;
+                original.HeaderFont = editada.HeaderFont;
+                original.DisplayMask = editada.DisplayMask;
+                original.Prefijo = editada.Prefijo;
+                original.Sufijo = editada.Sufijo;
             }
             return true;
         }

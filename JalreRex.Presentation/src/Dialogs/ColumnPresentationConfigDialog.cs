@@ -122,6 +122,11 @@ namespace JalreRex.Presentation.Dialogs
         internal ColumnConfigPresenter Presenter { get => presenter; private set => presenter = value; }
 
         /// <summary>
+        /// The clone the dialog edits.
+        /// </summary>
+        internal ControlPresentation Presentation => presentation;
+
+        /// <summary>
         /// Cast of the binding source's current item; Current is null when the list is empty.
         /// </summary>
         private ColumnPresentation ColumnPresentation => (ColumnPresentation) bindingSourceColumns.Current;
