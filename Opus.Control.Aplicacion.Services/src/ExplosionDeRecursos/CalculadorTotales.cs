@@ -72,14 +72,14 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
             {
                 // ReSharper disable once BuiltInTypeReferenceStyle
                 Decimal montoTotal = 0.0m;
-                // In this branch only the basic resource types are rounded and summed.
+                // In this branch only the basic resource types are summed and then rounded.
                 recursos.ForEach(r =>
                 {
-                    r.CostoSubtotalParaAjustes = decimal.Round(r.CostoSubtotalParaAjustes.GetValueOrDefault(), 2);
                     montoTotal += r.CostoSubtotalParaAjustes.GetValueOrDefault();
+                    r.CostoSubtotalParaAjustes = decimal.Round(r.CostoSubtotalParaAjustes.GetValueOrDefault(), 2);
                 });
-                // acumulado is built from the same rounded values as montoTotal, so the residue
-                // here comes out zero.
+                // montoTotal holds the unrounded subtotals and acumulado the rounded ones, so the
+                // residue is what the rounding lost.
                 var acumulado = recursos.Sum(r => r.CostoSubtotalParaAjustes.GetValueOrDefault());
                 var residuo = decimal.Round(montoTotal - acumulado, 2);
                 // Recoveries are skipped when choosing the largest resource. If the list is empty,
