@@ -52,6 +52,17 @@ namespace Tests
             Assert.Contains("Importe", message);
         }
 
+        // A report expression Si([Total] > 0, [Total], 'Sin importe'): the editor checks each operand's type.
+        [Fact]
+        public void TheReportsSiFunctionTakesAnyTypeInItsTrueAndFalseBranches()
+        {
+            var si = new Opus.Planet.AdministradorReportes.Services.SiFunction();
+
+            Assert.True(si.IsValidOperandType(0, 3, typeof(bool)));
+            Assert.True(si.IsValidOperandType(1, 3, typeof(decimal)));
+            Assert.True(si.IsValidOperandType(2, 3, typeof(string)));
+        }
+
         [Fact]
         public void AUserFieldsAmountIsSpelledOutWithItsCents()
         {

@@ -100,12 +100,12 @@ namespace Opus.Planet.AdministradorReportes.Services
         }
 
         /// <summary>
-        /// Only the condition operand has a checked type; operands 1 and 2 are rejected by this
-        /// check, so mixed-type branches rely on the engine tolerating that result.
+        /// Only the condition operand has a checked type; operands 1 and 2 take any type, so the
+        /// two branches may differ.
         /// </summary>
         public bool IsValidOperandType(int operandIndex, int operandCount, Type type)
         {
-            return operandIndex == 0 && type == typeof(bool);
+            return operandIndex == 0 ? type == typeof(bool) : operandIndex == 1 || operandIndex == 2;
         }
 
         public Type ResultType(params Type[] operands)
