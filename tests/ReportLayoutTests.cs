@@ -87,6 +87,36 @@ namespace Tests
             }
         }
 
+        // "Incluir personal" off, over overheads whose groupings hold the sums the calculation gives them: the report's
+        // total counts each expense once, not again in each grouping above it.
+        [Fact]
+        public void TheAnnualOverheadReportWithoutPersonnelTotalsEachExpenseOnce()
+        {
+            ObraDemo.OpenInWindow();
+            string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            string instalado = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Formatos y reportes", "Presupuesto programable", "Calculo de Indirectos Anualizado");
+            string anualizado = Path.Combine(carpeta, "Calculo de Indirectos Anualizado.rm1x");
+            File.Copy(instalado + ".xlsx", Path.ChangeExtension(anualizado, "xlsx"));
+            var servicio = new ServicioReportesUsuarioModulo1();
+            var cfg = servicio.LoadConfigurationReport(instalado + ".rm1x");
+            var modelo = servicio.LoadReportModel(cfg, false);
+            modelo.Parameters["pIncluirPersonal"].Value = false;
+            servicio.SaveConfigurationReport(anualizado, cfg, modelo);
+            FijaTotalesDeAgrupadores("100000", "1900");
+            try
+            {
+                var reporte = servicio.LoadReportToPrint(anualizado, ReportTarget.Printer);
+                reporte.CreateDocument();
+
+                Assert.Contains(new[] { "Total", "$100,000.00", "$0.00" }, reporte.Pages.SelectMany(p => p.Lines).Select(l => l.Split('\t').Where(c => c.Length > 0).ToArray()));
+            }
+            finally
+            {
+                FijaTotalesDeAgrupadores("0", "0");
+                Directory.Delete(carpeta, true);
+            }
+        }
+
         // A view printed with "scale to page" whose columns run past the printable width (850 less
         // margins of 100 and 100): its table is narrowed to that width.
         [Fact]
@@ -143,6 +173,13 @@ namespace Tests
 
             Assert.Equal(new[] { "Clave" }, reporte.Bands["Detalle"].Controls.Cast<XRControl>().Select(c => c.Text));
             Assert.Equal(new[] { "Total" }, reporte.Bands["PieDeReporte"].Controls.Cast<XRControl>().Select(c => c.Text));
+        }
+
+        // As the overhead calculation leaves them: each grouping holds the sums of the rows under it.
+        private static void FijaTotalesDeAgrupadores(string oficina, string campo)
+        {
+            using (var connection = SqlServerTests.Connect(ObraDemo.DataBaseName))
+                new System.Data.SqlClient.SqlCommand("UPDATE Indirecto SET TotalOficina = " + oficina + " WHERE IndirectoId IN (1, 2); UPDATE Indirecto SET TotalCampo = " + campo + " WHERE IndirectoId IN (1, 4)", connection).ExecuteNonQuery();
         }
 
         private static void FijaFamilia(IProjectContext obra, string clave, string familia)

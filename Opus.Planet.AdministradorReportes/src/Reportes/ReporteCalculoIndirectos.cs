@@ -64,7 +64,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
                 if ((bool)pIncluirPersonal.Value)
                     datosReporte.Indirecto = listaGastosIndirectos.Where(r => (r.GetType() == typeof(GastoIndirecto) || r.GetType() == typeof(PersonalIndirecto) && (((PersonalIndirecto)r).PersonasEnCampo > 0 || ((PersonalIndirecto)r).PersonasEnOficina > 0)) && (datosReporte.Proyecto.ConfiguracionDeGastosIndirectos.TipoDeAplicacionImportePersonal == TipoDeAplicacionImportePersonal.NoAplicar || !(r is GastoIndirecto) || (((GastoIndirecto)r).Tipo == TipoDeAplicacion.OficinaCentral))).OrderBy(r => r.WBS).ToList();
                 else
-                    datosReporte.Indirecto = listaGastosIndirectos.Where(r => r.GetType() == typeof(GastoIndirecto) && (datosReporte.Proyecto.ConfiguracionDeGastosIndirectos.TipoDeAplicacionImportePersonal == TipoDeAplicacionImportePersonal.NoAplicar || ((GastoIndirecto)r).Tipo == TipoDeAplicacion.OficinaCentral)||r.GetType()==typeof(AgrupadorIndirectos) && ((AgrupadorIndirectos)r).Tipo==TipoDeAgrupador.Indirectos).OrderBy(r=>r.WBS).ToList();
+                    datosReporte.Indirecto = listaGastosIndirectos.Where(r => r.GetType() == typeof(GastoIndirecto) && (datosReporte.Proyecto.ConfiguracionDeGastosIndirectos.TipoDeAplicacionImportePersonal == TipoDeAplicacionImportePersonal.NoAplicar || ((GastoIndirecto)r).Tipo == TipoDeAplicacion.OficinaCentral)).OrderBy(r=>r.WBS).ToList();
             }
             // The data source is set only after the Indirecto list is filled, since the report's
             // DataMember is "Indirecto".
