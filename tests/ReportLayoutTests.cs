@@ -117,6 +117,13 @@ namespace Tests
             }
         }
 
+        // A component row that has lost its resource prints without a breakdown instead of stopping the report.
+        [Fact]
+        public void AComponentWithoutAResourceIsNotBrokenDown()
+        {
+            Assert.False(new ReporteAnalisisAuxiliaresPrecioUnitario().VaADesglosarRecurso(null));
+        }
+
         // A view printed with "scale to page" whose columns run past the printable width (850 less
         // margins of 100 and 100): its table is narrowed to that width.
         [Fact]

@@ -583,7 +583,7 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 		{
 			// Same test DetailReport uses to show the second level, so a control bound to
 			// RecursoDesglosado agrees with what is printed below it.
-			return recurso.Composicion == ComposicionDeRecurso.Compuesto && DesglosarComponente(recurso.Tipo);
+			return recurso != null && recurso.Composicion == ComposicionDeRecurso.Compuesto && DesglosarComponente(recurso.Tipo);
 		}
 
 		bool DesglosarComponente(TipoDeRecurso tipo)
