@@ -117,6 +117,16 @@ namespace Tests
             }
         }
 
+        // "Desglosar equipo" on: a composite hourly-cost equipment among the components is broken down like any other equipment.
+        [Fact]
+        public void TheEquipmentBreakdownAlsoBreaksDownACompositeHourlyCostEquipment()
+        {
+            var reporte = new ReporteAnalisisAuxiliaresPrecioUnitario();
+            reporte.DesglosarEquipo.Value = true;
+
+            Assert.True(reporte.VaADesglosarRecurso(new Recurso(TipoDeRecurso.EquipoCostoHorario) { Composicion = ComposicionDeRecurso.Compuesto }));
+        }
+
         // A component row that has lost its resource prints without a breakdown instead of stopping the report.
         [Fact]
         public void AComponentWithoutAResourceIsNotBrokenDown()

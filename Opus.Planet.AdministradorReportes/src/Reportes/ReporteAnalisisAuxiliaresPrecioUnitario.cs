@@ -605,6 +605,8 @@ namespace Opus.Planet.AdministradorReportes.Reportes
 					if ((Boolean)DesglosarHerramienta.Value)
 						desglosar = true;
 					break;
+				// As in ObtenerTiposSeleccionados, the Equipo switch covers both equipment kinds.
+				case TipoDeRecurso.EquipoCostoHorario:
 				case TipoDeRecurso.Equipo:
 					if ((Boolean)DesglosarEquipo.Value)
 						desglosar = true;
