@@ -46,10 +46,11 @@ namespace Opus.Modulo1.DatabaseUpdate
 					decimal vame = 0;
 
 					// DBNull converts to an empty string, so a missing InsumoValorDeAdquisicionId
-					// and an equipment row without CostoHorario both take this branch.
+					// takes this branch; an equipment row without CostoHorario has no acquisition
+					// value and is skipped, as it has no hourly cost to link the new supply to.
 					string valorAdqId = dt.Rows[i]["InsumoValorDeAdquisicionId"].ToString();
 
-					if (valorAdqId == null || string.IsNullOrEmpty(valorAdqId))
+					if ((valorAdqId == null || string.IsNullOrEmpty(valorAdqId)) && !Convert.IsDBNull(dt.Rows[i]["ValorDeAdquisicion"]))
 					{
 						int recursoId = Convert.ToInt32(dt.Rows[i]["RecursoId"]);
 						// The description goes through the same key routine, so it also receives
