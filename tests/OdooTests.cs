@@ -9,6 +9,7 @@ using Opus.Control.Aplicacion.Services.Context;
 using Opus.Control.Domain.Contratos;
 using Opus.Control.Domain.EstructuraDeCostos;
 using Opus.Control.Domain.Proyecto;
+using Opus.Control.Domain.Recursos;
 using Opus.Control.Domain.Requisiciones;
 using Opus.Control.Odoo;
 using Xunit;
@@ -94,6 +95,43 @@ namespace Tests
                 var stock = reader.Read("stock.warehouse", new[] { almacen }, new[] { "lot_stock_id" }).Single();
                 Assert.Equal("Edificio de oficinas/OUT/REQ-001", picking["name"]);
                 Assert.Equal(((object[])stock["lot_stock_id"])[0], ((object[])picking["location_id"])[0]);
+            }
+        }
+
+        /// <summary>
+        /// A material request of 2 t of cement and of 1 on a line that names no resource becomes a delivery of the cement alone.
+        /// </summary>
+        [Fact]
+        public void ARequestLineThatNamesNoResourceIsLeftOutOfTheDelivery()
+        {
+            using (ControlDemo.Open())
+            using (var odoo = new OdooServer.OdooServer(FreePort(), "obra", new Dictionary<string, string> { ["opus"] = "secreto" }))
+            {
+                var context = Program.Container.Resolve<ProjectContextContainer>().GetCurrentContext().ProjectDataContext;
+                CProyecto proyecto;
+                var requisicion = new Requisicion { Clave = "REQ-002", Fecha = new DateTime(2024, 2, 1), FechaEnObra = new DateTime(2024, 2, 5), TipoDeRequisicion = TipoDeRequisicion.Anticipo };
+                using (var session = context.SessionProvider.OpenSession())
+                {
+                    proyecto = session.Get<CProyecto>(1);
+                    requisicion.CuentaEdc = session.Get<CuentaEDC>(1);
+                    session.Save(requisicion);
+                    session.Save(new ComponenteRequisicion { EntidadPadre = requisicion, Recurso = session.Get<Recurso>(101), CantidadRequisitada = 2M });
+                    session.Save(new ComponenteRequisicion { EntidadPadre = requisicion, CantidadRequisitada = 1M });
+                    session.Flush();
+                }
+                proyecto.ConfiguracionOdoo = new ConfiguracionOdoo { Url = odoo.Url, Database = "obra", User = "opus", CompanyId = 1, CurrencyId = 1 };
+                proyecto.IdentificadoresOdoo["CompanyId"] = 1;
+                proyecto.IdentificadoresOdoo["CurrencyId"] = 1;
+                proyecto.IdentificadoresOdoo["ProjectId"] = 0;
+                var bridge = new OdooBridgeService(context, proyecto.ConfiguracionOdoo, "opus", "secreto");
+                bridge.AddProject(proyecto);
+                bridge.AddStockPicking(proyecto, requisicion);
+
+                var reader = new OdooService(odoo.Url, "obra");
+                reader.Login("opus", "secreto");
+                var moves = reader.SearchRead("stock.move", new List<object[]> { new object[] { "picking_id", "=", requisicion.IdOdoo } }, new[] { "name", "product_uom_qty" })
+                    .Select(m => m["name"] + " " + m["product_uom_qty"]);
+                Assert.Equal(new[] { "[CEM-01] Cemento gris 2" }, moves);
             }
         }
 

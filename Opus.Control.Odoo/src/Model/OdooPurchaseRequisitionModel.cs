@@ -100,9 +100,9 @@ namespace Opus.Control.Odoo.Model
 
 
         /// <summary>
-        /// Builds one line per requisitioned component and skips those whose quantity rounds to 0
-        /// at matrix precision. For example, with 2 matrix digits, 0.004 rounds to 0 and is
-        /// dropped. New resources are inserted; existing ones are updated so the ERP product
+        /// Builds one line per requisitioned component and skips those with no resource or whose
+        /// quantity rounds to 0 at matrix precision. For example, with 2 matrix digits, 0.004
+        /// rounds to 0 and is dropped. New resources are inserted; existing ones are updated so the ERP product
         /// matches the current data.
         /// </summary>
         protected virtual List<Dictionary<string, object>> MakeDetailLines(Requisicion requisicion, CuentaEDC edc)
@@ -112,7 +112,7 @@ namespace Opus.Control.Odoo.Model
             var unitOfMeasureModel = GetUnitOfMeasureModel();
             var lines = new List<Dictionary<string, object>>();
             foreach (var component in components) {
-                if (component.CantidadRequisitada.Precision(DecimalFormat.MatrixDecimalDigits) == 0)
+                if (component.Recurso == null || component.CantidadRequisitada.Precision(DecimalFormat.MatrixDecimalDigits) == 0)
                     continue;
                 if (component.Recurso.IdOdoo == 0) {
                     component.Recurso.IdOdoo = productModel.Insert(component.Recurso);

@@ -211,9 +211,9 @@ namespace Opus.Control.Odoo.Model
 
             var odooValuesList = new List<Dictionary<string, object>>();
 
-            // Lines with zero or negative requested quantity are left out, so a request with none
-            // of them yields a picking with no moves.
-            foreach (var component in requisitionProducts.Where(c => c.CantidadRequisitada > 0.0M))
+            // Lines with no resource or with zero or negative requested quantity are left out, so a
+            // request with no other lines yields a picking with no moves.
+            foreach (var component in requisitionProducts.Where(c => c.Recurso != null && c.CantidadRequisitada > 0.0M))
             {
                 // Quantity is rounded to the matrix precision before being sent as a double.
                 var quantity = component.CantidadRequisitada.Precision(DecimalFormat.MatrixDecimalDigits);
