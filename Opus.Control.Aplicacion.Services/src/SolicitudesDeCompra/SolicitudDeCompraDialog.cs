@@ -81,9 +81,10 @@ namespace Opus.Control.Aplicacion.Services.SolicitudesDeCompra
 
         private void radioGroupTipo_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // Only index 1 maps to OrdenDeTrabajo; index 2 (Aditivas) and no selection (-1) both load
-            // contracts.
-            TipoDeSolicitudDeCompra tipo = (radioGroupTipo.SelectedIndex == 1) ? TipoDeSolicitudDeCompra.OrdenDeTrabajo : TipoDeSolicitudDeCompra.Contrato;
+            // Index 1 maps to OrdenDeTrabajo and index 2 to Aditivas; no selection (-1) loads
+            // contracts, as index 0 does.
+            TipoDeSolicitudDeCompra tipo = (radioGroupTipo.SelectedIndex == 1) ? TipoDeSolicitudDeCompra.OrdenDeTrabajo
+                : (radioGroupTipo.SelectedIndex == 2) ? TipoDeSolicitudDeCompra.Aditivas : TipoDeSolicitudDeCompra.Contrato;
             FillLookUpDocumento(tipo);
         }
 
