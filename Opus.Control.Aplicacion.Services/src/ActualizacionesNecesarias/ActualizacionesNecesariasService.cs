@@ -29,10 +29,10 @@ namespace Opus.Control.Aplicacion.Services.ActualizacionesNecesarias
             var proyecto= context.LoadGraph(context.GetCurrentProject().Empresa.Clave, context.GetCurrentProject().Id+" project vigente");
             // Each upgrade runs in its own transaction and is marked on the project through
             // TareaCambiada.
-            if (proyecto.VersionActualizacion != CurrentVersion.ActualizacionesNecesarias)
+            if (proyecto.VersionActualizacion < CurrentVersion.ActualizacionesNecesarias)
                 EjecutaActualizacionNecesariaEnTransaccion(TipoActualizacionNecesaria.TareasSinClave, (session, project) =>
                          new ActualizacionTareasSinClave(context).Ejecutar(project, session));
-            if (proyecto.VersionActualizacion != CurrentVersion.ActualizacionOC)
+            if (proyecto.VersionActualizacion < CurrentVersion.ActualizacionOC)
                 EjecutaActualizacionNecesariaEnTransaccion(TipoActualizacionNecesaria.AgruparOCHechasPorCambioDeComponenteEnTarea, (session, project) =>
                      new ActualizacionContratosPorRefactorizacionOrdenesDeCambio(context).Ejecutar(project, session));
             // A last flush of the shared session after both upgrades.
