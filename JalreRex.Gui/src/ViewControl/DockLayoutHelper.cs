@@ -11,9 +11,9 @@ namespace JalreRex.Gui.ViewControl
 	public class DockLayoutHelper
 	{
 		/// <summary>
-		/// Collects the name, dock style, position, size and visibility of every panel. Any failure
-		/// is rethrown as ApplicationException, with the original exception kept as the inner
-		/// exception.
+		/// Writes the name, dock style, position, size and visibility of every panel to the file.
+		/// Any failure is rethrown as ApplicationException, with the original exception kept as
+		/// the inner exception.
 		/// </summary>
 		public static void SaveLayout(DockManager dockManager, string fileName)
 		{
@@ -34,6 +34,8 @@ namespace JalreRex.Gui.ViewControl
 
 					dockLayoutDataList.Add(dockLayoutData);
 				}
+
+				Utils.Serializer.Save(dockLayoutDataList, fileName);
 			}
 			catch(Exception ex)
 			{
