@@ -7,6 +7,7 @@ using Opus.BusinessComponents.Repositories;
 using Opus.BusinessComponents.Services;
 using Opus.BusinessComponents.Services.ExplosionDeInsumos;
 using Opus.BusinessDomain.CatalogoUniversal;
+using Opus.BusinessDomain.Escalatorias;
 using Opus.BusinessDomain.ExplosionDeInsumos;
 using Opus.BusinessDomain.ExplosionDeInsumos.Interfaces;
 using Opus.BusinessDomain.Presupuesto;
@@ -186,6 +187,21 @@ namespace Tests
         public void AConceptTablesRootRowKeepsItsWholeKey()
         {
             Assert.Equal("CATALOGO", new RenglonDeToc(1, null, "CATALOGO", TipoDeRenglonToc.Raiz, 0, "Tabla de conceptos").ClaveToc);
+        }
+
+        [Fact]
+        public void AnEscalationsRelativesOfAFamilyAreThoseWhoseResourceIsOfThatFamily()
+        {
+            Recurso cemento = Material(100m, 0m), arena = Material(10m, 0m);
+            cemento.Clave = "CEM-01";
+            cemento.Familia = "CEMENTOS";
+            arena.Clave = "ARE-01";
+            arena.Familia = "AGREGADOS";
+            var escalatoria = new Escalatoria(1, 0m);
+            escalatoria.Relativos.Add(new Relativo(escalatoria, cemento));
+            escalatoria.Relativos.Add(new Relativo(escalatoria, arena));
+
+            Assert.Equal(new[] { "CEM-01" }, escalatoria.ObtenerRelativosPorFamilia("CEMENTOS").Select(r => r.Recurso.Clave));
         }
 
         [Fact]

@@ -130,8 +130,8 @@ namespace Opus.BusinessDomain.Escalatorias
 
         public virtual List<Relativo> ObtenerRelativosPorFamilia(string familia)
         {
-            // Returns a copy of every relative; familia does not filter the result.
-            return this.Relativos.ToList();
+            // Returns a copy of the relatives whose resource belongs to familia.
+            return this.Relativos.Where(r => r.Recurso.Familia == familia).ToList();
         }
 
         #region Metodos privados
