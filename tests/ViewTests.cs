@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraGrid;
 using DevExpress.XtraTreeList.Nodes;
 using JalreRex.Commons.Services;
 using JalreRex.Presentation;
@@ -71,6 +72,25 @@ namespace Tests
 
             Assert.Empty(leida.Rows);
             Assert.Equal(new[] { "Clave", "Descripción", "Unidad", "Cantidad", "Precio unitario", "Importe" }, leida.Columns.OrderBy(c => c.Position).Select(c => c.Caption));
+        }
+
+        [Fact]
+        public void DeletingAllPresentationsOfAViewRemovesThemFromTheDatabase()
+        {
+            ObraDemo.Open();
+            typeof(PresentationService).GetMethod("ImportPresentationsFromFile", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
+                .Invoke(new DefaultPresentationService(ObraDemo.SessionId), new object[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PresentacionesDefault.xml") });
+
+            // The confirmation box is answered "Yes" as soon as it shows.
+            using (var grid = new GridControl())
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
+                timer.Start();
+                new GridPresentationService(grid, ObraDemo.SessionId, "vistaPresupuesto", "").DeletePresentationList();
+            }
+
+            Assert.Empty(PresentationService.GetPresentationsListDB(ObraDemo.SessionId, "vistaPresupuesto"));
         }
 
         private static ControlPresentation Columnas(params string[] nombres)

@@ -773,6 +773,7 @@ namespace JalreRex.Presentation
 
 
             using (ISession session = sessionProvider.OpenSession())
+            using (ITransaction transaction = session.BeginTransaction())
             {
                 string hql = @"from ControlPresentation where DescriptorKey = :descriptorKey";
                 IQuery query = session.CreateQuery(hql);
@@ -780,13 +781,14 @@ namespace JalreRex.Presentation
 
                 IList<ControlPresentation> conrtolPresentations = query.List<ControlPresentation>();
 
-                // Deletes front to back until the list is empty; no transaction or Flush follows,
-                // so persistence depends on the session flush at dispose.
+                // Deletes front to back until the list is empty; the commit writes the deletes.
                 while (conrtolPresentations.Count > 0)
                 {
                     session.Delete(conrtolPresentations[0]);
                     conrtolPresentations.RemoveAt(0);
                 }
+
+                transaction.Commit();
             }
 
             // After deletion the control returns to the layout captured at construction.
