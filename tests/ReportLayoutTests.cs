@@ -102,7 +102,7 @@ namespace Tests
             var modelo = servicio.LoadReportModel(cfg, false);
             modelo.Parameters["pIncluirPersonal"].Value = false;
             servicio.SaveConfigurationReport(anualizado, cfg, modelo);
-            FijaTotalesDeAgrupadores("100000", "1900");
+            FijaTotalesDeAgrupadores(100000m, 1900m);
             try
             {
                 var reporte = servicio.LoadReportToPrint(anualizado, ReportTarget.Printer);
@@ -112,7 +112,7 @@ namespace Tests
             }
             finally
             {
-                FijaTotalesDeAgrupadores("0", "0");
+                FijaTotalesDeAgrupadores(0m, 0m);
                 Directory.Delete(carpeta, true);
             }
         }
@@ -193,10 +193,15 @@ namespace Tests
         }
 
         // As the overhead calculation leaves them: each grouping holds the sums of the rows under it.
-        private static void FijaTotalesDeAgrupadores(string oficina, string campo)
+        private static void FijaTotalesDeAgrupadores(decimal oficina, decimal campo)
         {
             using (var connection = SqlServerTests.Connect(ObraDemo.DataBaseName))
-                new System.Data.SqlClient.SqlCommand("UPDATE Indirecto SET TotalOficina = " + oficina + " WHERE IndirectoId IN (1, 2); UPDATE Indirecto SET TotalCampo = " + campo + " WHERE IndirectoId IN (1, 4)", connection).ExecuteNonQuery();
+            using (var command = new System.Data.SqlClient.SqlCommand("UPDATE Indirecto SET TotalOficina = @oficina WHERE IndirectoId IN (1, 2); UPDATE Indirecto SET TotalCampo = @campo WHERE IndirectoId IN (1, 4)", connection))
+            {
+                command.Parameters.AddWithValue("@oficina", oficina);
+                command.Parameters.AddWithValue("@campo", campo);
+                command.ExecuteNonQuery();
+            }
         }
 
         private static void FijaFamilia(IProjectContext obra, string clave, string familia)
