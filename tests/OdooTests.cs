@@ -38,10 +38,7 @@ namespace Tests
                     proyecto = session.Get<CProyecto>(1);
                     contrato = session.Query<Contrato>().Single(c => c.Clave == "CTO-002");
                 }
-                proyecto.ConfiguracionOdoo = new ConfiguracionOdoo { Url = odoo.Url, Database = "obra", User = "opus", CompanyId = 1, CurrencyId = 1 };
-                proyecto.IdentificadoresOdoo["CompanyId"] = 1;
-                proyecto.IdentificadoresOdoo["CurrencyId"] = 1;
-                proyecto.IdentificadoresOdoo["ProjectId"] = 0;
+                ApuntaAOdoo(proyecto, odoo);
 
                 var refused = Assert.Throws<InvalidOperationException>(() => new OdooBridgeService(context, proyecto.ConfiguracionOdoo, "opus", "secreta"));
                 Assert.Equal("Bad login or password from user 'opus'.", refused.Message);
@@ -77,10 +74,7 @@ namespace Tests
                     proyecto = session.Get<CProyecto>(1);
                     cuenta = session.Get<CuentaEDC>(1);
                 }
-                proyecto.ConfiguracionOdoo = new ConfiguracionOdoo { Url = odoo.Url, Database = "obra", User = "opus", CompanyId = 1, CurrencyId = 1 };
-                proyecto.IdentificadoresOdoo["CompanyId"] = 1;
-                proyecto.IdentificadoresOdoo["CurrencyId"] = 1;
-                proyecto.IdentificadoresOdoo["ProjectId"] = 0;
+                ApuntaAOdoo(proyecto, odoo);
                 var bridge = new OdooBridgeService(context, proyecto.ConfiguracionOdoo, "opus", "secreto");
                 bridge.AddProject(proyecto);
                 int almacen = proyecto.IdentificadoresOdoo["ProjectWarehouseId"];
@@ -119,10 +113,7 @@ namespace Tests
                     session.Save(new ComponenteRequisicion { EntidadPadre = requisicion, CantidadRequisitada = 1M });
                     session.Flush();
                 }
-                proyecto.ConfiguracionOdoo = new ConfiguracionOdoo { Url = odoo.Url, Database = "obra", User = "opus", CompanyId = 1, CurrencyId = 1 };
-                proyecto.IdentificadoresOdoo["CompanyId"] = 1;
-                proyecto.IdentificadoresOdoo["CurrencyId"] = 1;
-                proyecto.IdentificadoresOdoo["ProjectId"] = 0;
+                ApuntaAOdoo(proyecto, odoo);
                 var bridge = new OdooBridgeService(context, proyecto.ConfiguracionOdoo, "opus", "secreto");
                 bridge.AddProject(proyecto);
                 bridge.AddStockPicking(proyecto, requisicion);
@@ -133,6 +124,15 @@ namespace Tests
                     .Select(m => m["name"] + " " + m["product_uom_qty"]);
                 Assert.Equal(new[] { "[CEM-01] Cemento gris 2" }, moves);
             }
+        }
+
+        // The project's Odoo configuration, pointed at the replacement, with the company and currency it holds.
+        static void ApuntaAOdoo(CProyecto proyecto, OdooServer.OdooServer odoo)
+        {
+            proyecto.ConfiguracionOdoo = new ConfiguracionOdoo { Url = odoo.Url, Database = "obra", User = "opus", CompanyId = 1, CurrencyId = 1 };
+            proyecto.IdentificadoresOdoo["CompanyId"] = 1;
+            proyecto.IdentificadoresOdoo["CurrencyId"] = 1;
+            proyecto.IdentificadoresOdoo["ProjectId"] = 0;
         }
 
         static int FreePort()

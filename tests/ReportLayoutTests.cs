@@ -30,30 +30,19 @@ namespace Tests
         public void TheMaterialsCatalogueGroupedByFamilyHeadsEachFamilyAndNamesTheMissingOne()
         {
             var obra = ObraDemo.OpenInWindow();
-            string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-            string instalado = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Formatos y reportes", "Presupuesto programable", "Catálogo de materiales");
-            string catalogo = Path.Combine(carpeta, "Catálogo de materiales.rm1x");
-            File.Copy(instalado + ".xlsx", Path.ChangeExtension(catalogo, "xlsx"));
-            var servicio = new ServicioReportesUsuarioModulo1();
-            // "Agrupar por: Familia" accepted in the explorer's parameter form.
-            var cfg = servicio.LoadConfigurationReport(instalado + ".rm1x");
-            var modelo = servicio.LoadReportModel(cfg, false);
-            modelo.Parameters["Agrupacion"].Value = ERRecursosAgrupacion.PorFamilia;
-            servicio.SaveConfigurationReport(catalogo, cfg, modelo);
             FijaFamilia(obra, "MAT-01", "Cemento");
             try
             {
-                var reporte = servicio.LoadReportToPrint(catalogo, ReportTarget.Printer);
-                reporte.CreateDocument();
+                // "Agrupar por: Familia" accepted in the explorer's parameter form.
+                var impreso = ImprimeInstalado("Catálogo de materiales", modelo => modelo.Parameters["Agrupacion"].Value = ERRecursosAgrupacion.PorFamilia);
 
                 // The lines between the column titles and the report's footer.
-                var lineas = reporte.Pages.SelectMany(p => p.Lines).Select(l => l.Trim('\t')).SkipWhile(l => !l.StartsWith("Clave")).Skip(1).TakeWhile(l => l.Length > 0);
+                var lineas = impreso.Select(l => l.Trim('\t')).SkipWhile(l => !l.StartsWith("Clave")).Skip(1).TakeWhile(l => l.Length > 0);
                 Assert.Equal(new[] { "Familia\tSIN FAMILIA", "MAT-02\tArena\tm3\t$400.00", "Familia\tCemento", "MAT-01\tCemento gris\tton\t$3,000.00" }, lineas);
             }
             finally
             {
                 FijaFamilia(obra, "MAT-01", null);
-                Directory.Delete(carpeta, true);
             }
         }
 
@@ -63,28 +52,14 @@ namespace Tests
         public void TheSuppliesProgrammeOfNoResourceTypeOverItsOwnDatesPrintsNoRows()
         {
             ObraDemo.OpenInWindow();
-            string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-            string instalado = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Formatos y reportes", "Presupuesto programable", "Programa de suministros");
-            string programa = Path.Combine(carpeta, "Programa de suministros.rm1x");
-            File.Copy(instalado + ".xlsx", Path.ChangeExtension(programa, "xlsx"));
-            var servicio = new ServicioReportesUsuarioModulo1();
-            var cfg = servicio.LoadConfigurationReport(instalado + ".rm1x");
-            var modelo = servicio.LoadReportModel(cfg, false);
-            foreach (var incluir in modelo.Parameters.Cast<DevExpress.XtraReports.Parameters.Parameter>().Where(p => p.Name.StartsWith("Incluir")))
-                incluir.Value = false;
-            modelo.Parameters["PeriodoPrograma"].Value = PeriodoPrograma.DelConjuntoDeDatosAImprimir;
-            servicio.SaveConfigurationReport(programa, cfg, modelo);
-            try
+            var impreso = ImprimeInstalado("Programa de suministros", modelo =>
             {
-                var reporte = servicio.LoadReportToPrint(programa, ReportTarget.Printer);
-                reporte.CreateDocument();
+                foreach (var incluir in modelo.Parameters.Cast<DevExpress.XtraReports.Parameters.Parameter>().Where(p => p.Name.StartsWith("Incluir")))
+                    incluir.Value = false;
+                modelo.Parameters["PeriodoPrograma"].Value = PeriodoPrograma.DelConjuntoDeDatosAImprimir;
+            });
 
-                Assert.Empty(reporte.Pages.SelectMany(p => p.Lines).SkipWhile(l => !l.Trim('\t').StartsWith("Clave")).Skip(1));
-            }
-            finally
-            {
-                Directory.Delete(carpeta, true);
-            }
+            Assert.Empty(impreso.SkipWhile(l => !l.Trim('\t').StartsWith("Clave")).Skip(1));
         }
 
         // "Incluir personal" off, over overheads whose groupings hold the sums the calculation gives them: the report's
@@ -93,27 +68,16 @@ namespace Tests
         public void TheAnnualOverheadReportWithoutPersonnelTotalsEachExpenseOnce()
         {
             ObraDemo.OpenInWindow();
-            string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-            string instalado = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Formatos y reportes", "Presupuesto programable", "Calculo de Indirectos Anualizado");
-            string anualizado = Path.Combine(carpeta, "Calculo de Indirectos Anualizado.rm1x");
-            File.Copy(instalado + ".xlsx", Path.ChangeExtension(anualizado, "xlsx"));
-            var servicio = new ServicioReportesUsuarioModulo1();
-            var cfg = servicio.LoadConfigurationReport(instalado + ".rm1x");
-            var modelo = servicio.LoadReportModel(cfg, false);
-            modelo.Parameters["pIncluirPersonal"].Value = false;
-            servicio.SaveConfigurationReport(anualizado, cfg, modelo);
             FijaTotalesDeAgrupadores(100000m, 1900m);
             try
             {
-                var reporte = servicio.LoadReportToPrint(anualizado, ReportTarget.Printer);
-                reporte.CreateDocument();
+                var impreso = ImprimeInstalado("Calculo de Indirectos Anualizado", modelo => modelo.Parameters["pIncluirPersonal"].Value = false);
 
-                Assert.Contains(new[] { "Total", "$100,000.00", "$0.00" }, reporte.Pages.SelectMany(p => p.Lines).Select(l => l.Split('\t').Where(c => c.Length > 0).ToArray()));
+                Assert.Contains(new[] { "Total", "$100,000.00", "$0.00" }, impreso.Select(l => l.Split('\t').Where(c => c.Length > 0).ToArray()));
             }
             finally
             {
                 FijaTotalesDeAgrupadores(0m, 0m);
-                Directory.Delete(carpeta, true);
             }
         }
 
@@ -190,6 +154,31 @@ namespace Tests
 
             Assert.Equal(new[] { "Clave" }, reporte.Bands["Detalle"].Controls.Cast<XRControl>().Select(c => c.Text));
             Assert.Equal(new[] { "Total" }, reporte.Bands["PieDeReporte"].Controls.Cast<XRControl>().Select(c => c.Text));
+        }
+
+        // The installed budget report of that name, its parameters set and saved as the explorer's parameter form saves
+        // them, in a folder of its own, then printed through the explorer's service: the lines of its pages.
+        private static List<string> ImprimeInstalado(string nombre, Action<ReportTelrovikBase> fijaParametros)
+        {
+            string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+            try
+            {
+                string instalado = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Formatos y reportes", "Presupuesto programable", nombre);
+                string copia = Path.Combine(carpeta, nombre + ".rm1x");
+                File.Copy(instalado + ".xlsx", Path.ChangeExtension(copia, "xlsx"));
+                var servicio = new ServicioReportesUsuarioModulo1();
+                var cfg = servicio.LoadConfigurationReport(instalado + ".rm1x");
+                var modelo = servicio.LoadReportModel(cfg, false);
+                fijaParametros(modelo);
+                servicio.SaveConfigurationReport(copia, cfg, modelo);
+                var reporte = servicio.LoadReportToPrint(copia, ReportTarget.Printer);
+                reporte.CreateDocument();
+                return reporte.Pages.SelectMany(p => p.Lines).ToList();
+            }
+            finally
+            {
+                Directory.Delete(carpeta, true);
+            }
         }
 
         // As the overhead calculation leaves them: each grouping holds the sums of the rows under it.
