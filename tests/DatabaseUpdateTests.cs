@@ -89,6 +89,25 @@ namespace Tests
             }
         }
 
+        // Step 1.0.0.147 writes each overhead line as the value list of its insert; a fractional value
+        // keeps its point on a machine whose culture writes a decimal comma.
+        [Fact]
+        public void AnOverheadLineListsAFractionalValueWithAPointOnACommaCulture()
+        {
+            var sobrecosto = Activator.CreateInstance(typeof(Strategy_1_0_0_147).Assembly.GetType("Opus.Modulo1.DatabaseUpdate.Sobrecosto"));
+            sobrecosto.GetType().GetProperty("ValorMn").SetValue(sobrecosto, 10.5m);
+            var cultura = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("es-ES");
+            try
+            {
+                Assert.Equal("'', '', 0, 0, 0, '', 10.5, 0, 0, 0, 0, 0, 0", sobrecosto.ToString());
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = cultura;
+            }
+        }
+
         private static void FijarVersion(ProjectSessionInfo sesion, string version)
         {
             using (var connection = new SqlConnection(SQLServerConnectionStringFactory.CreateForDataBase(DataRepositoryType.Server, sesion.Path, sesion.DataBaseName, sesion.UserId, sesion.Password, false)))

@@ -1,5 +1,6 @@
 using System;
 using System.Data.SqlClient;
+using System.Globalization;
 using Jalrerex.Commons.Services.Utility;
 
 namespace Opus.Modulo1.DatabaseUpdate
@@ -44,8 +45,8 @@ namespace Opus.Modulo1.DatabaseUpdate
         {
             // Order differs from the declared properties: ValorMe comes before ValorMo, so the
             // list must match that column order. Text fields are wrapped in single quotes with no
-            // escaping, and decimals use the current culture's separator.
-            return String.Format("'{0}', '{1}', {2}, {3}, {4}, '{5}', {6}, {7}, {8}, {9}, {10}, {11}, {12}",
+            // escaping, and decimals are written with the invariant culture's point.
+            return String.Format(CultureInfo.InvariantCulture, "'{0}', '{1}', {2}, {3}, {4}, '{5}', {6}, {7}, {8}, {9}, {10}, {11}, {12}",
                 Nombre, Descripcion, Tipo, Posicion, ParentId, Expresion, ValorMn, ValorMe, ValorMo, SumaEnTotal, SeImprime, IngresoDeFinanciamiento, EgresoDeFinanciamiento);
         }
     }
