@@ -53,10 +53,10 @@ namespace Opus.Modulo1.DatabaseUpdate
 					if ((valorAdqId == null || string.IsNullOrEmpty(valorAdqId)) && !Convert.IsDBNull(dt.Rows[i]["ValorDeAdquisicion"]))
 					{
 						int recursoId = Convert.ToInt32(dt.Rows[i]["RecursoId"]);
-						// The description goes through the same key routine, so it also receives
-						// the -VA suffix and a uniqueness check against Clave.
+						// Only the key is cut, suffixed with -VA and checked for uniqueness; the
+						// new supply takes the equipment's description as it stands.
 						string clave = ObtenerClaveValida(dt.Rows[i]["Clave"].ToString());
-						string descripcion = ObtenerClaveValida(dt.Rows[i]["Descripcion"].ToString());
+						string descripcion = dt.Rows[i]["Descripcion"].ToString();
 						// Today's date is the fallback when the stored date cannot be converted
 						// below.
 						string ultimaActualizacion = DateTime.Now.Date.ToString("yyyy-MM-dd");
