@@ -63,6 +63,15 @@ namespace Tests
             Assert.True(si.IsValidOperandType(2, 3, typeof(string)));
         }
 
+        // A report expression ReemplazarTexto([Descripcion], [Clave], '') over a row with no key.
+        [Fact]
+        public void TheReportsReemplazarTextoFunctionLeavesTheTextAsItIsForAnEmptySearchText()
+        {
+            var reemplazar = new Opus.Planet.AdministradorReportes.Services.ReemplazarTextoFunction();
+
+            Assert.Equal("Muro de block", reemplazar.Evaluate("Muro de block", "", "X"));
+        }
+
         [Fact]
         public void AUserFieldsAmountIsSpelledOutWithItsCents()
         {

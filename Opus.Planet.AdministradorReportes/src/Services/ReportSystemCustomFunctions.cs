@@ -128,9 +128,9 @@ namespace Opus.Planet.AdministradorReportes.Services
 
         public object Evaluate(params object[] operands)
         {
-            // A null source yields an empty string; an empty search text makes String.Replace
-            // throw, so the second operand must be non-empty.
-            return Convert.ToString(operands[0]).Replace(Convert.ToString(operands[1]), Convert.ToString(operands[2]));
+            // A null source yields an empty string; an empty or null search text leaves the
+            // source as it is (String.Replace would throw on it).
+            return string.IsNullOrEmpty(Convert.ToString(operands[1])) ? Convert.ToString(operands[0]) : Convert.ToString(operands[0]).Replace(Convert.ToString(operands[1]), Convert.ToString(operands[2]));
         }
 
         public bool IsValidOperandCount(int count)
