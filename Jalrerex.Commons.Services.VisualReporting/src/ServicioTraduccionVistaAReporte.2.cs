@@ -326,10 +326,10 @@ namespace Jalrerex.Commons.Services.VisualReporting
                 rep.Margins.Top = (int)ReportTarget.Margins.Top + ReportTarget.HeaderTopExtra;
             }
 
-            // The default printer is taken to be the first installed one and the alternative the
-            // second. With fewer than two printers installed, a non-default preference throws
-            // ArgumentOutOfRangeException.
-            string currentPrinter = PrinterPreferences.IsDefaultPrinter ? PrinterSettings.InstalledPrinters[0] : PrinterSettings.InstalledPrinters[1];
+            // The default printer is the system's default one and the alternative the first other
+            // installed one; with no other printer installed, the default one is used.
+            string defaultPrinter = new PrinterSettings().PrinterName;
+            string currentPrinter = PrinterPreferences.IsDefaultPrinter ? defaultPrinter : PrinterSettings.InstalledPrinters.Cast<string>().FirstOrDefault(p => p != defaultPrinter) ?? defaultPrinter;
             _pageSetup.PrinterName = currentPrinter;
             // A value of 1 scales output to one page wide; 0 leaves scaling off.
             rep.PrintingSystem.Document.AutoFitToPagesWidth = PrinterPreferences.AutoFitToPage ? 1 : 0;
