@@ -114,6 +114,18 @@ namespace Tests
             Assert.InRange(tabla.WidthF, 600, 650);
         }
 
+        // A manual printer's preferences saved with its own paper of 2159 x 2794.
+        [Fact]
+        public void SavingAManualPrintersPreferencesKeepsItsPaperSize()
+        {
+            var servicio = new PrinterPreferencesService();
+            servicio.GetPrinterPreferences += (s, e) => e.Handled = true;
+
+            servicio.SavePrinterPreferences(new JalreRex.Presentation.Reporting.PrinterPreferences { PrinterType = JalreRex.Presentation.Reporting.PrinterType.Manual, ManualPaperHeightConfiguration = 2794, ManualPaperWithConfiguration = 2159 });
+
+            Assert.Equal(2794, Assert.IsType<JalreRex.Presentation.Reporting.ManualPrinterPreferences>(servicio.PrinterPreferences).PaperHeight);
+        }
+
         // The footer totals of a report's listed fields: each field gets its own total cell, the first one too.
         [Fact]
         public void EveryListedFieldGetsATotalCellInTheFooter()

@@ -9,7 +9,7 @@ namespace JalreRex.Commons.Services.Reporting
         /// <summary>
         /// Created lazily, so this property never returns null.
         /// </summary>
-        public PrinterPreferences PrinterPreferences { get { return pprinterPreferences ?? (pprinterPreferences = new PrinterPreferences());} }
+        public PrinterPreferences PrinterPreferences { get { return pprinterPreferences ?? (pprinterPreferences = new ManualPrinterPreferences());} }
 
         public System.EventHandler<PrinterPreferencesEventArgs> GetPrinterPreferences;
         public System.EventHandler<PrinterPreferencesEventArgs> SavingPrinterPreferences;
