@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Castle.MicroKernel.Registration;
 using Castle.Windsor;
@@ -17,6 +18,7 @@ using Opus.BusinessDomain.Recursos;
 using Opus.BusinessDomain.Repositories;
 using Opus.BusinessDomain.Services;
 using Opus.BusinessDomain.Vistas;
+using Opus.ExpressionVariables.Variables.Numerics;
 using Xunit;
 
 namespace Tests
@@ -202,6 +204,21 @@ namespace Tests
             escalatoria.Relativos.Add(new Relativo(escalatoria, arena));
 
             Assert.Equal(new[] { "CEM-01" }, escalatoria.ObtenerRelativosPorFamilia("CEMENTOS").Select(r => r.Recurso.Clave));
+        }
+
+        [Fact]
+        public void AGeneralConceptIsEvaluatedWhenTheParserHoldsAnOverheadVariable()
+        {
+            // The parser's overhead variable is given to it blank and then with its value.
+            var adaptador = new SobrecostosParserAdapter(2, 4);
+            adaptador.UspParser.Variables.Add(new VariableOpusNumeric { Name = "FACTOR", Prefix = "Obra", Category = "Sobrecosto" });
+            var servicio = new CalculoSobrecostosService(adaptador, info);
+            servicio.InicializarSobrecostos(new List<Sobrecosto>());
+            var indirectos = new Sobrecosto(null, null, "IO", "Indirectos", 0, TipoSobrecosto.Solo_formula) { Expresion = "10" };
+
+            var resultado = servicio.EvaluarSobrecostos(new RenglonDePresupuesto { HojaDePresupuesto = new HojaDePresupuesto { Oid = 5 } }, new List<IVariableSobrecosto> { indirectos });
+
+            Assert.Equal(10m, resultado.Single().ResultadoMn);
         }
 
         [Fact]

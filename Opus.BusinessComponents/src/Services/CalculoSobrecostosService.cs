@@ -391,9 +391,9 @@ namespace Opus.BusinessComponents.Services
         private IList<Sobrecosto> Evaluar(IList<Sobrecosto> expresiones, IList<VariableParser> valores)
         {
             this.InicializarParser(this.ObtenerExpresiones(expresiones), valores);
-            // Each variable name maps to null in the solve input. A duplicate name makes
-            // ToDictionary throw.
-            var variables = valores.ToDictionary(v => v.Name, v => (object)null);
+            // Each variable name maps to null in the solve input, once even when it is given twice
+            // (a parser variable blank and then with its value; the parser keeps the later one).
+            var variables = valores.GroupBy(v => v.Name).ToDictionary(g => g.Key, g => (object)null);
             var result = this.uspParser.Solve(variables);
 
             // The total formula is validated after solving and before results are read back.
