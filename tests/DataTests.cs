@@ -3,6 +3,8 @@ using Castle.MicroKernel;
 using Jalrerex.Container;
 using Opus.BusinessComponents.Repositories;
 using Opus.BusinessComponents.Services;
+using Opus.BusinessComponents.Services.ExplosionDeInsumos;
+using Opus.BusinessDomain.ExplosionDeInsumos;
 using Opus.BusinessDomain.Presupuesto;
 using Opus.BusinessDomain.Repositories;
 using Xunit;
@@ -65,6 +67,21 @@ namespace Tests
             var agrupadores = ReportesPresupuestoService.ObtenAgrupadoresParaReporte(context.ProjectSessionId, renglones, 1).agrupadores;
 
             Assert.Equal(new decimal?[] { 100m, 50m }, agrupadores.Select(a => a.CargoDirecto));
+        }
+
+        // MO-01 stands in C-03, C-01 and C-02 for 50, 100 and 250: its category explosion line sums all three.
+        [Fact]
+        public void TheCategoryExplosionSumsEveryLineOfAResourceUnderTheGroupings()
+        {
+            var context = ObraDemo.Open();
+            var agrupadores = new NHHojaDePresupuestoRepository(context.ProjectSessionId).ObtenerRenglonesDePresupuesto()
+                .Where(r => r.Tipo == TipoDeRenglonPresupuesto.Agrupador).Select(r => r.Oid).ToList();
+
+            var explosion = new ServicioExplosionPorPresupuesto(context.ProjectSessionId, new ParametrosDeExplosionArgs(NivelDeExplosion.RecursosBasicos)).ExplotarPresupuestoPorCategorias(agrupadores);
+
+            var manoDeObra = explosion.Single(d => d.InsumoRef.Clave == "MO-01");
+            Assert.Equal(400m, manoDeObra.MontoMO);
+            Assert.Equal(3, manoDeObra.RecursosExplotados.Count);
         }
 
         // The works programme changes a row's day quantities in place; saving the row writes them.

@@ -433,20 +433,21 @@ namespace  Opus.BusinessComponents.Services.ExplosionDeInsumos
                                                                                                      });
                                                          });
 
-            // resultado holds one entry per insumo id. AcumulaExplosion takes the amounts from the
-            // first resource seen for each id.
+            // resultado holds one entry per insumo id; its amounts and explained resources are then
+            // summed from every resource of that insumo.
+            var recursos = conceptosExplotados.SelectMany(c => c.DCRExplotado).ToList();
             resultado = new List<DetalleExplosionPresupuesto>();
-            conceptosExplotados.SelectMany(c => c.DCRExplotado).ToList().ForEach(r =>
+            recursos.ForEach(r =>
                                                                                          {
                                                                                              AcumulaExplosion(resultado, (DetalleExplosionRecurso)r);
                                                                                          });
 
             resultado.ForEach(de =>
                                       {
-                                          de.MontoMO = resultado.Where(r => r.InsumoRef.Id == de.InsumoRef.Id).Sum(d => d.MontoMO);
-                                          de.MontoEQ = resultado.Where(r => r.InsumoRef.Id == de.InsumoRef.Id).Sum(d => d.MontoEQ);
-                                          de.MontoPU = resultado.Where(r => r.InsumoRef.Id == de.InsumoRef.Id).Sum(d => d.MontoPU);
-                                          de.RecursosExplotados.AddRange(resultado.Where(r => r.InsumoRef.Id == de.InsumoRef.Id).SelectMany(n => n.RecursosExplotados));
+                                          de.MontoMO = recursos.Where(r => r.InsumoRef.Id == de.InsumoRef.Id).Sum(d => d.MontoMO);
+                                          de.MontoEQ = recursos.Where(r => r.InsumoRef.Id == de.InsumoRef.Id).Sum(d => d.MontoEQ);
+                                          de.MontoPU = recursos.Where(r => r.InsumoRef.Id == de.InsumoRef.Id).Sum(d => d.MontoPU);
+                                          de.RecursosExplotados.AddRange(recursos.Where(r => r.InsumoRef.Id == de.InsumoRef.Id));
                                           // Category amounts are totals of the explained resources
                                           // whose category name matches the category's Nombre.
                                           de.CategoriasInsumosYRecursos.ToList().ForEach(i =>
