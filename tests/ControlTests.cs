@@ -56,6 +56,33 @@ namespace Tests
         }
 
         /// <summary>
+        /// E-01 made to take a tenth of C-01's unit price beside its own resources: the explosion still lists its block,
+        /// which no other unit price takes.
+        /// </summary>
+        [Fact]
+        public void TheExplosionOfInputsKeepsTheResourcesOfAUnitPriceThatTakesAnother()
+        {
+            using (ControlDemo.Open())
+            using (var connection = SqlServerTests.Connect("ControlDemo"))
+            {
+                new SqlCommand("INSERT INTO Recursos (Id, Clave, Descripcion, Composicion, TipoRecurso, ClaveUnidad, CostoPlaneacion, CostoBaseOferta, SalarioBase, Peso, Indivisible, EsPorcentaje, Producto, Administrable, FamiliaId) VALUES (203, 'C-01', 'Excavación a mano en cepas', 2, 6, 'Metro Cúbico', 112.5, 112.5, 0, 0, 0, 0, 0, 0, 1); " +
+                    "INSERT INTO ComponenteRecurso (ComponenteID, PadreID, RecursoID, Posicion, Cantidad, CantidadRelativa, CostoPlaneacion, FactorRendimientoBase, FactorRendimiento1, FactorRendimiento2) VALUES (310, 206, 203, 5, 0.1, 20, 112.5, 1, 1, 1)", connection).ExecuteNonQuery();
+                try
+                {
+                    string archivo = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Formatos y reportes", "Control de obra", "Explosión de insumos.rm2x");
+                    var reporte = new ServicioReportesUsuarioModulo2().LoadReportToPrint(archivo, ReportTarget.Printer);
+                    reporte.CreateDocument();
+
+                    Assert.Contains(reporte.Pages.SelectMany(p => p.Lines), l => l.Contains("BLK-01"));
+                }
+                finally
+                {
+                    new SqlCommand("DELETE FROM ComponenteRecurso WHERE ComponenteID = 310; DELETE FROM Recursos WHERE Id = 203", connection).ExecuteNonQuery();
+                }
+            }
+        }
+
+        /// <summary>
         /// The supplies programme of the sample's plan, day by day: cement goes on the days of the tasks that take it,
         /// 3 m3 of footings a day x 0.35 t x 2,100.00 on the 22nd of January, 5 m2 of wall a day x 0.01 t on the 5th of February.
         /// </summary>

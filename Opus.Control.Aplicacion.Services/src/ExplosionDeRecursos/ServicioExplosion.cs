@@ -461,9 +461,9 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 
 			var componenteIdTareaId = this.preciosUnitarios.Select(t => t.Id).ToList();
 
-			// This is a work list. Entries whose components reference other price units are
-			// replaced by one child entry per referenced price unit. The loop ends only when no
-			// component points at a price-unit id.
+			// This is a work list. Entries whose components reference other price units get one
+			// child entry per referenced price unit and keep their own resources. The loop ends
+			// only when no component points at a price-unit id.
 			while (recursosProcesados.Any(ra => ra.Componentes.Any(r => componenteIdTareaId.Contains(r.RecursoId))))
 			{
 				var procesados = recursosProcesados.FirstOrDefault(ra => ra.Componentes.Any(r => componenteIdTareaId.Contains(r.RecursoId)));
@@ -493,8 +493,9 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 					recursosProcesados.Add(registroProcesadoTempo);
 				}
 
-				// The parent is removed only after its children are queued.
-				recursosProcesados.Remove(procesados);
+				// The parent is replaced only after its children are queued, by its resources with
+				// no component left to expand.
+				recursosProcesados[recursosProcesados.IndexOf(procesados)] = new ToProcess(procesados.TareaId, procesados.PadreId, procesados.Cantidad, procesados.Recursos);
 			}
 
 			// The remaining entries are flattened into basic resources. Price-unit rows are

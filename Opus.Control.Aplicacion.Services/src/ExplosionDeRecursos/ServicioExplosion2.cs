@@ -310,8 +310,8 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 
 			var componenteIdTareaId = this.preciosUnitarios.Select(t => t.IdTarea).ToList();
 
-			// This is a work list. Any entry whose components point at another price-unit id is
-			// replaced by one child entry per referenced price unit, and the parent is removed.
+			// This is a work list. Any entry whose components point at another price-unit id gets
+			// one child entry per referenced price unit, and the parent keeps its own resources.
 			// The loop ends only when no remaining component references a price-unit id, so every
 			// basic resource is reached through nested price units.
 			while (recursosProcesados.Any(ra => ra.Componentes.Any(r => componenteIdTareaId.Contains(r.RecursoId))))
@@ -343,9 +343,9 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 					recursosProcesados.Add(registroProcesadoTempo);
 				}
 
-				// The parent is removed only after its children are queued, so the Any check above
-				// still sees work that remains.
-				recursosProcesados.Remove(procesados);
+				// The parent is replaced only after its children are queued, so the Any check above
+				// still sees work that remains; its resources stay, with no component left to expand.
+				recursosProcesados[recursosProcesados.IndexOf(procesados)] = new ToProcess(procesados.TareaId, procesados.PadreId, procesados.Cantidad, procesados.Recursos);
 			}
 
 			// The final resource list is the flat union of every processed entry's resources.
