@@ -493,8 +493,8 @@ namespace Opus.Control.Domain.Implementation
                     var componenteEstadoBodegaCollection = projectContext.UnitOfWork.GetAll<ComponenteEstadoDeBodega>()
                         .Where(c => c.EstadoDeBodega.TipoDeEstadoBodega == TipoDeEstadoBodega.Contrato && c.PadreId == 0 && c.EstadoDeBodega.Clave == contrato.Clave).ToList();
 
-                    // Only saved contracts add their components. The nulls that SingleOrDefault
-                    // returns for unmatched views are added as they are.
+                    // Only saved contracts add their components: those of their view that are not
+                    // held yet and are among the received ones.
                     if (contrato.Id != 0) // Si se guardo no se inicializa
                     {
                         IList<VistaComponenteEstadoDeBodega> vistaComponenteEstadoBodegaCollection = this.GetComponenteEstadoDeBodegaPorContrato(contrato);
@@ -505,7 +505,9 @@ namespace Opus.Control.Domain.Implementation
                         foreach (var vistaentradaBodega in vistaComponenteEstadoBodegaCollection)
                         {
                             // SingleOrDefault throws if two received components share a state ID.
-                            componenteEstadoBodegaCollection.Add(compoentesRecibidos.SingleOrDefault(c => c.EstadoDeBodega.Id == vistaentradaBodega.EstadoDeBodegaId));
+                            var componenteRecibido = compoentesRecibidos.SingleOrDefault(c => c.EstadoDeBodega.Id == vistaentradaBodega.EstadoDeBodegaId);
+                            if (componenteRecibido != null && !componenteEstadoBodegaCollection.Any(c => c.EstadoDeBodega.Id == vistaentradaBodega.EstadoDeBodegaId))
+                                componenteEstadoBodegaCollection.Add(componenteRecibido);
                         }
                     }
 
@@ -514,8 +516,6 @@ namespace Opus.Control.Domain.Implementation
                     documentoDeBodega.Componentes.Clear(); // Se eliminan todos los movmiento que haya en el documento
                     foreach (ComponenteEstadoDeBodega partida in contrato.ComponentesBodega) // Insertar movimiento para cada partida.
                     {
-                        // This match can throw on duplicates, and the null entries added above are
-                        // read through c.EstadoDeBodega.
                         ComponenteEstadoDeBodega componenteEstadoDeBodega = componenteEstadoBodegaCollection.SingleOrDefault(c => c.EstadoDeBodega.Id == partida.EstadoDeBodega.Id);
                         // Items without a matching component get no initial movement.
                         if (componenteEstadoDeBodega == null) continue;
