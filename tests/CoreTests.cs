@@ -102,6 +102,25 @@ namespace Tests
             Assert.False((bool)tipo.GetMethod("AuthenticateUser", new[] { typeof(string), typeof(string), typeof(bool) }).Invoke(seguridad, new object[] { "Administrador", "otra", true }));
         }
 
+        [Fact]
+        public void SecurityFindsTheRelationOfTheGivenDocumentType()
+        {
+            var ensamblado = typeof(M1SecurityHelper).Assembly;
+            Type ayudante = ensamblado.GetType("JalreRex.Commons.Services.Security.Schema.SecurityMaintenanceHelper");
+            Type relacion = ensamblado.GetType("JalreRex.Commons.Services.Security.Schema.SecurityRelation");
+            Type tipoDocumento = ensamblado.GetType("JalreRex.Commons.Services.Security.Configuration.DocumentType");
+            object helper = Activator.CreateInstance(ayudante, true);
+            var relaciones = (System.Collections.IList)ayudante.GetProperty("SecurityRelations").GetValue(helper);
+            foreach (string nombre in new[] { "Obra", "Plantilla" })
+            {
+                object r = Activator.CreateInstance(relacion, true);
+                relacion.GetProperty("DocumentType").SetValue(r, Activator.CreateInstance(tipoDocumento, nombre));
+                relaciones.Add(r);
+            }
+
+            Assert.Same(relaciones[1], ayudante.GetMethod("SearchByDocumentType").Invoke(helper, new object[] { "Plantilla" }));
+        }
+
         private class Obra : BaseBusinessObject
         {
             public Obra(CustomTypeInfo customTypeInfo) : base(customTypeInfo)

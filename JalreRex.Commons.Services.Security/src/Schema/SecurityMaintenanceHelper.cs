@@ -138,7 +138,7 @@ namespace JalreRex.Commons.Services.Security.Schema
 		public SecurityRelation SearchByDocumentType(string idDocumentType)
 		{
 			SecurityRelation result;
-			return ((result = securityRelations.Find(relacion=> relacion == relacion)) !=null) ? result : null;
+			return ((result = securityRelations.Find(relacion=> relacion.DocumentType.Name == idDocumentType)) !=null) ? result : null;
 		}
 
 		#endregion
