@@ -32,7 +32,7 @@ namespace JalreRex.Gui
 
         public IEnumerable<IController> GetItems(Func<ViewDescriptorInfoStruct, bool> func)
         {
-            var controllers = this.dependecies.Where(k => true);
+            var controllers = this.dependecies.Where(k => func(k.Value.ViewDescriptor));
             return controllers.Select(k => k.Value);
         }
 
