@@ -349,8 +349,9 @@ namespace Opus.Control.Aplicacion.Services.ExplosionDeRecursos
 			}
 
 			// The final resource list is the flat union of every processed entry's resources.
-			// Price-unit rows are dropped, leaving only basic resources.
-			this.recursos = recursosProcesados.Select(r => r.Recursos.Where(recurso => TipoRecurso.PrecioUnitario != recurso.TipoRecurso)).SelectMany(r => r.ToList()).ToList();
+			// Price-unit rows are dropped, leaving only basic resources, each once.
+			this.recursos = recursosProcesados.Select(r => r.Recursos.Where(recurso => TipoRecurso.PrecioUnitario != recurso.TipoRecurso)).SelectMany(r => r.ToList())
+				.GroupBy(recurso => recurso.Id).Select(recursos => recursos.First()).ToList();
 		}
 
 		void CalcularTotalesDeRecursos(ref List<TRecurso> recursosAnalizados, List<TipoRecurso> recursosAdmitidos)
