@@ -93,6 +93,18 @@ namespace Tests
             Assert.Empty(PresentationService.GetPresentationsListDB(ObraDemo.SessionId, "vistaPresupuesto"));
         }
 
+        [Fact]
+        public void AGridColumnWithNoEditorOfItsOwnIsAlignedByTheTypeOfItsValues()
+        {
+            ObraDemo.Open();
+            var grid = new GridControl { DataSource = new[] { new { Cantidad = 1m } } };
+            ((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).Columns.AddVisible("Cantidad");
+
+            var service = new GridPresentationService(grid, ObraDemo.SessionId, "vistaSinPresentaciones", "");
+
+            Assert.Equal(TextAlignment.Right, service.GetCurrentPresentation().GetColumnPresentation("Cantidad").CellTextAlign);
+        }
+
         private static ControlPresentation Columnas(params string[] nombres)
         {
             var presentation = new ControlPresentation("vistaPresupuesto");

@@ -393,10 +393,10 @@ namespace JalreRex.Presentation
                     return AlignmentsDictionary[halign];
                 case HorzAlignment.Default:
                     {
-                        // For a plain text editor the column's data type decides alignment; for
-                        // any other editor the type is taken as RepositoryItemTextEdit, which
-                        // falls through to Left. Throws if editor is null on this branch.
-                        Type type = typeof(RepositoryItemTextEdit) == editor.GetType() ? columnType : typeof(RepositoryItemTextEdit);
+                        // For a plain text editor, or none (the column's default one), the
+                        // column's data type decides alignment; for any other editor the type is
+                        // taken as RepositoryItemTextEdit, which falls through to Left.
+                        Type type = editor == null || typeof(RepositoryItemTextEdit) == editor.GetType() ? columnType : typeof(RepositoryItemTextEdit);
                         // Any list type, such as a generic List of int, is folded into IList so it
                         // aligns Center.
                         if (typeof(IList).IsAssignableFrom(type)) type = typeof(IList);
