@@ -105,6 +105,24 @@ namespace Tests
             Assert.Equal(TextAlignment.Right, service.GetCurrentPresentation().GetColumnPresentation("Cantidad").CellTextAlign);
         }
 
+        [Fact]
+        public void AColumnsNewWidthAndTheGridsLayoutAreSavedIntoTheStoredPresentation()
+        {
+            ObraDemo.Open();
+            typeof(PresentationService).GetMethod("ImportPresentationsFromFile", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
+                .Invoke(new DefaultPresentationService(ObraDemo.SessionId), new object[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PresentacionesDefault.xml") });
+            var grid = new GridControl();
+            ((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).Columns.AddVisible("Clave").Caption = "Código";
+            var service = new GridPresentationService(grid, ObraDemo.SessionId, "vistaPresupuesto", "");
+
+            service.UpdateColumnPresentationWidth("Estándar", "Descripcion", 321);
+            service.UpdatePresentationFromControl("Estándar");
+
+            var leida = PresentationService.GetPresentationDB(ObraDemo.SessionId, "vistaPresupuesto", "Estándar");
+            Assert.Equal(321, leida.GetColumnPresentation("Descripcion").Width);
+            Assert.Equal("Código", leida.GetColumnPresentation("Clave").Caption);
+        }
+
         private static ControlPresentation Columnas(params string[] nombres)
         {
             var presentation = new ControlPresentation("vistaPresupuesto");

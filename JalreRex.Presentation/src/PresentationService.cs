@@ -718,7 +718,7 @@ namespace JalreRex.Presentation
         public void UpdateColumnPresentationWidth(string presentationKey, string columnName, int width)
         {
             // The presentation is loaded fresh and its session is already closed, so the width
-            // change is made on a detached object and not saved here.
+            // change is saved through a session of its own.
             ControlPresentation presentation = GetPresentation(presentationKey);
             if (presentation == null)
                 return;
@@ -728,6 +728,7 @@ namespace JalreRex.Presentation
                 return;
             else
                 columnPresentation.Width = width;
+            PersistirPresentaciones(new List<ControlPresentation> { presentation });
         }
 
         public void UpdatePresentationRowHeight(string presentationKey, int height)
@@ -738,6 +739,7 @@ namespace JalreRex.Presentation
                 return;
             else
                 presentation.RowHeight = height;
+            PersistirPresentaciones(new List<ControlPresentation> { presentation });
         }
 
         /// <summary>
@@ -753,6 +755,7 @@ namespace JalreRex.Presentation
             // Subscribers see the presentation before control properties overwrite it.
             OnBeforeSavePresentation(presentation);
             CopyControlPropertiesToPresentation(presentation);
+            PersistirPresentaciones(new List<ControlPresentation> { presentation });
         }
 
         protected abstract void CopyControlPropertiesToPresentation(ControlPresentation presentation);
