@@ -171,5 +171,20 @@ namespace Tests
                 Assert.Equal("Unidad", ((ColumnPresentation)columnas.Current).ColumnName);
             }
         }
+
+        [Fact]
+        public void UncheckingVisibleOnTheOnlyVisibleColumnChecksItAgain()
+        {
+            var presentation = Columnas("Clave", "Unidad");
+            presentation.Columns[1].Visible = false;
+            using (var dialog = new ColumnPresentationConfigDialog(presentation, "Clave", new ColumnConfigPresenter(), false, false))
+            {
+                var visible = (CheckBox)typeof(ColumnPresentationConfigDialog).GetField("checkEditVisible", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+
+                visible.Checked = false;
+
+                Assert.True(visible.Checked);
+            }
+        }
     }
 }

@@ -289,7 +289,7 @@ namespace JalreRex.Presentation.Dialogs
 
         private void CheckEditVisibleOnValidated(object sender, EventArgs eventArgs)
         {
-
+            ColumnPresentation.Visible = checkEditVisible.Checked;
             // Checks the whole presentation, not only the listed columns: when no column is
             // visible, the box is checked again so at least one stays visible.
             if (!presentation.Columns.Any(c => c.Visible))
