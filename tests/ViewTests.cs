@@ -123,6 +123,25 @@ namespace Tests
             Assert.Equal("Código", leida.GetColumnPresentation("Clave").Caption);
         }
 
+        [Fact]
+        public void ApplyingATreePresentationGroupedToLevelThreeTwiceKeepsOneRowALevel()
+        {
+            ObraDemo.Open();
+            var tree = new DevExpress.XtraTreeList.TreeList();
+            tree.Columns.AddField("Descripcion").Visible = true;
+            var service = new TreePresentationService(tree, ObraDemo.SessionId, "vistaPresupuesto", null, null, null, "");
+            var presentation = new TreeControlPresentation("vistaPresupuesto", "Agrupada");
+            ColumnPresentation agrupada = presentation.GetColumnPresentation("Clave", true);
+            agrupada.ShowOnGroup = true;
+            agrupada.Grouping = "3";
+            MethodInfo aplicar = typeof(TreePresentationService).GetMethod("ApplyPresentationToControl", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            aplicar.Invoke(service, new object[] { presentation });
+            aplicar.Invoke(service, new object[] { presentation });
+
+            Assert.Equal(new[] { 0, 1, 2 }, presentation.Rows.Select(r => r.Level));
+        }
+
         private static ControlPresentation Columnas(params string[] nombres)
         {
             var presentation = new ControlPresentation("vistaPresupuesto");

@@ -72,16 +72,16 @@ namespace JalreRex.Presentation
                 if (nivelGroup > 1)
                 {
                     // Example: grouping level 3 gives two iterations, for levels 1 and 2; only
-                    // level 2 gets a new row added.
+                    // level 2 gets a new row added, when the presentation has none for it yet.
                     cantRows = Math.Abs(nivelGroup - 1);
 
                     for (int i = 0; i < cantRows; i++)
                     {
                         var level = i + 1;
                         RowPresentation rowPresentation;
-                        // Each call adds another row, so applying the same presentation repeatedly
-                        // grows Rows with duplicate levels.
-                        if (level > 1) rowPresentation = presentation.AddRowPresentation(level);
+                        // A level that has its row already keeps it, so applying the same
+                        // presentation again adds no duplicate levels.
+                        if (level > 1 && presentation.GetPresentationForLevel(level) == null) rowPresentation = presentation.AddRowPresentation(level);
 
                         rowPresentation = presentation.GetPresentationForLevel(level);
                     }
