@@ -142,6 +142,21 @@ namespace Tests
             Assert.Equal(new[] { 0, 1, 2 }, presentation.Rows.Select(r => r.Level));
         }
 
+        [Fact]
+        public void ApplyingATreePresentationTwiceLeavesOneRowFormatALevelOnTheTree()
+        {
+            ObraDemo.Open();
+            var tree = new DevExpress.XtraTreeList.TreeList();
+            tree.Columns.AddField("Descripcion").Visible = true;
+            var service = new TreePresentationService(tree, ObraDemo.SessionId, "vistaPresupuesto", null, null, null, "");
+            MethodInfo aplicar = typeof(TreePresentationService).GetMethod("ApplyPresentationToControl", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            aplicar.Invoke(service, new object[] { new TreeControlPresentation("vistaPresupuesto", "Niveles") });
+            aplicar.Invoke(service, new object[] { new TreeControlPresentation("vistaPresupuesto", "Niveles") });
+
+            Assert.Equal(3, tree.FormatConditions.Count(c => c.Column == tree.Columns["Descripcion"]));
+        }
+
         private static ControlPresentation Columnas(params string[] nombres)
         {
             var presentation = new ControlPresentation("vistaPresupuesto");

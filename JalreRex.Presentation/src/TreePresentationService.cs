@@ -151,7 +151,8 @@ namespace JalreRex.Presentation
         private void ApplyPresentationToRows(TreeControlPresentation presentation)
         {
             IEnumerable<RowPresentation> allRowsIngrid = presentation.Rows.Where(r => { return true; });
-
+            // The row formats of the presentation applied before give way to this one's.
+            this.TreeList.FormatConditions.Clear();
             allRowsIngrid.ToList().ForEach(rowPresentation =>
             {
                 this.AddRowFormatAgrupador(rowPresentation);
@@ -176,6 +177,8 @@ namespace JalreRex.Presentation
                 //Se determinan las propiedades del formato concecional
                 SetRowProperties(rowPresentation, formatCondition);
             });
+            //Se agrega formato condicional a la fila
+            this.TreeList.FormatConditions.Add(formatCondition);
         }
         /// <summary>
         /// Levels 0 to 2 match on the row's Values; any other level matches on its level number.
