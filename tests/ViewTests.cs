@@ -207,6 +207,23 @@ namespace Tests
         }
 
         [Fact]
+        public void MovingAColumnUpTwiceMovesTheSameColumnAndLeavesTheNavigationColumnOut()
+        {
+            var presentation = Columnas("Navegacion", "Clave", "Descripcion", "Unidad");
+            presentation.Columns[0].EsDeNavegacion = true;
+            using (var dialog = new ColumnPresentationConfigDialog(presentation, "Unidad", new ColumnConfigPresenter(), false, false))
+            {
+                Func<string, object> campo = nombre => typeof(ColumnPresentationConfigDialog).GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                for (int i = 0; i < 2; i++)
+                    typeof(ColumnPresentationConfigDialog).GetMethod("ChangePositionButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new[] { campo("buttonSubir"), EventArgs.Empty });
+
+                var columnas = (BindingSource)campo("bindingSourceColumns");
+                Assert.Equal(new[] { "Unidad", "Clave", "Descripcion" }, columnas.List.Cast<ColumnPresentation>().Select(c => c.ColumnName));
+                Assert.Equal("Unidad", ((ColumnPresentation)columnas.Current).ColumnName);
+            }
+        }
+
+        [Fact]
         public void UncheckingVisibleOnTheOnlyVisibleColumnChecksItAgain()
         {
             var presentation = Columnas("Clave", "Unidad");

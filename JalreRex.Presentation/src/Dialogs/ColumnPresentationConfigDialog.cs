@@ -408,10 +408,9 @@ namespace JalreRex.Presentation.Dialogs
             {
                 return;
             }
-            // The move is done on the full column list sorted by Orden, while the position comes
-            // from the bound list; the two line up only when both hold the same columns in the
-            // same order.
-            var source = OrdenService.OrdenarPorOrden(presentation.Columns);
+            // The move is done on a copy of the bound list, in the order shown, so the position
+            // taken from it names the same column.
+            var source = bindingSourceColumns.List.Cast<ColumnPresentation>().ToList();
             int currentPosition = bindingSourceColumns.Position;
 
             int newPosition = currentPosition + (direction == SwapDirection.Up ? -1 : 1);
