@@ -126,18 +126,12 @@ namespace Tests
         [Fact]
         public void ApplyingATreePresentationGroupedToLevelThreeTwiceKeepsOneRowALevel()
         {
-            ObraDemo.Open();
-            var tree = new DevExpress.XtraTreeList.TreeList();
-            tree.Columns.AddField("Descripcion").Visible = true;
-            var service = new TreePresentationService(tree, ObraDemo.SessionId, "vistaPresupuesto", null, null, null, "");
             var presentation = new TreeControlPresentation("vistaPresupuesto", "Agrupada");
             ColumnPresentation agrupada = presentation.GetColumnPresentation("Clave", true);
             agrupada.ShowOnGroup = true;
             agrupada.Grouping = "3";
-            MethodInfo aplicar = typeof(TreePresentationService).GetMethod("ApplyPresentationToControl", BindingFlags.NonPublic | BindingFlags.Instance);
 
-            aplicar.Invoke(service, new object[] { presentation });
-            aplicar.Invoke(service, new object[] { presentation });
+            AplicarUnaTrasOtra(presentation, presentation);
 
             Assert.Equal(new[] { 0, 1, 2 }, presentation.Rows.Select(r => r.Level));
         }
@@ -145,16 +139,22 @@ namespace Tests
         [Fact]
         public void ApplyingATreePresentationTwiceLeavesOneRowFormatALevelOnTheTree()
         {
+            var tree = AplicarUnaTrasOtra(new TreeControlPresentation("vistaPresupuesto", "Niveles"), new TreeControlPresentation("vistaPresupuesto", "Niveles"));
+
+            Assert.Equal(3, tree.FormatConditions.Count(c => c.Column == tree.Columns["Descripcion"]));
+        }
+
+        // Applies two tree presentations, one after the other, to a budget tree whose one visible column is Descripcion.
+        private static DevExpress.XtraTreeList.TreeList AplicarUnaTrasOtra(TreeControlPresentation primera, TreeControlPresentation segunda)
+        {
             ObraDemo.Open();
             var tree = new DevExpress.XtraTreeList.TreeList();
             tree.Columns.AddField("Descripcion").Visible = true;
             var service = new TreePresentationService(tree, ObraDemo.SessionId, "vistaPresupuesto", null, null, null, "");
             MethodInfo aplicar = typeof(TreePresentationService).GetMethod("ApplyPresentationToControl", BindingFlags.NonPublic | BindingFlags.Instance);
-
-            aplicar.Invoke(service, new object[] { new TreeControlPresentation("vistaPresupuesto", "Niveles") });
-            aplicar.Invoke(service, new object[] { new TreeControlPresentation("vistaPresupuesto", "Niveles") });
-
-            Assert.Equal(3, tree.FormatConditions.Count(c => c.Column == tree.Columns["Descripcion"]));
+            aplicar.Invoke(service, new object[] { primera });
+            aplicar.Invoke(service, new object[] { segunda });
+            return tree;
         }
 
         private static ControlPresentation Columnas(params string[] nombres)
@@ -195,15 +195,7 @@ namespace Tests
         [Fact]
         public void MovingTheLastColumnDownPutsItFirstAndKeepsItSelected()
         {
-            using (var dialog = new ColumnPresentationConfigDialog(Columnas("Clave", "Descripcion", "Unidad"), "Unidad", new ColumnConfigPresenter(), false, false))
-            {
-                Func<string, object> campo = nombre => typeof(ColumnPresentationConfigDialog).GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                typeof(ColumnPresentationConfigDialog).GetMethod("ChangePositionButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new[] { campo("buttonBajar"), EventArgs.Empty });
-
-                var columnas = (BindingSource)campo("bindingSourceColumns");
-                Assert.Equal(new[] { "Unidad", "Clave", "Descripcion" }, columnas.List.Cast<ColumnPresentation>().Select(c => c.ColumnName));
-                Assert.Equal("Unidad", ((ColumnPresentation)columnas.Current).ColumnName);
-            }
+            MoverUnidadLaDejaPrimeraYElegida(Columnas("Clave", "Descripcion", "Unidad"), "buttonBajar", 1);
         }
 
         [Fact]
@@ -211,11 +203,18 @@ namespace Tests
         {
             var presentation = Columnas("Navegacion", "Clave", "Descripcion", "Unidad");
             presentation.Columns[0].EsDeNavegacion = true;
+            MoverUnidadLaDejaPrimeraYElegida(presentation, "buttonSubir", 2);
+        }
+
+        // Presses the column format dialog's move button the given times with Unidad chosen: the list shown then reads
+        // Unidad, Clave, Descripcion, and Unidad is still chosen.
+        private static void MoverUnidadLaDejaPrimeraYElegida(ControlPresentation presentation, string boton, int veces)
+        {
             using (var dialog = new ColumnPresentationConfigDialog(presentation, "Unidad", new ColumnConfigPresenter(), false, false))
             {
                 Func<string, object> campo = nombre => typeof(ColumnPresentationConfigDialog).GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
-                for (int i = 0; i < 2; i++)
-                    typeof(ColumnPresentationConfigDialog).GetMethod("ChangePositionButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new[] { campo("buttonSubir"), EventArgs.Empty });
+                for (int i = 0; i < veces; i++)
+                    typeof(ColumnPresentationConfigDialog).GetMethod("ChangePositionButtonClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new[] { campo(boton), EventArgs.Empty });
 
                 var columnas = (BindingSource)campo("bindingSourceColumns");
                 Assert.Equal(new[] { "Unidad", "Clave", "Descripcion" }, columnas.List.Cast<ColumnPresentation>().Select(c => c.ColumnName));
