@@ -2059,13 +2059,13 @@ namespace Opus.Gantt
             // row index, so the sorted items can be written back into the same slots.
             childRows.Sort(new Comparison<KeyValuePair<int, object>>((a, b) => comparer.Compare(a.Value, b.Value)));
 
-            // Reset the child rows indent levels to their parent's indent level
+            // Reset the child rows indent levels to one level below their parent's indent level
 
             int noChildIndentLevel = parentIndex < 0 ? -1 : indentLevel[parentIndex];
 
             foreach (KeyValuePair<int, object> child in childRows)
             {
-                indentLevel[child.Key] = noChildIndentLevel;
+                indentLevel[child.Key] = noChildIndentLevel + 1;
             }
 
             // Replace the data source values
