@@ -1,6 +1,10 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data.SqlClient;
+using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using Jalrerex.Commons.Services.Utility.DataBaseManagement;
 using JalreRex.Data;
 using JalreRex.Windows.ProjectSession;
@@ -100,11 +104,70 @@ namespace Tests
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("es-ES");
             try
             {
-                Assert.Equal("'', '', 0, 0, 0, '', 10.5, 0, 0, 0, 0, 0, 0", sobrecosto.ToString());
+                Assert.Equal("@Nombre, @Descripcion, 0, 0, 0, @Expresion, 10.5, 0, 0, 0, 0, 0, 0", sobrecosto.ToString());
             }
             finally
             {
                 System.Threading.Thread.CurrentThread.CurrentCulture = cultura;
+            }
+        }
+
+        // Step 1.0.0.147 moves the sheet's stored overheads into the Sobrecosto table; a label with an
+        // apostrophe is written as it reads.
+        [Fact]
+        public void Update1_0_0_147KeepsAnApostropheInAnOverheadsLabel()
+        {
+            var ensamblado = typeof(Strategy_1_0_0_147).Assembly;
+            var tipo = ensamblado.GetType("Opus.Modulo1.DatabaseUpdate.SobrecostoBridge");
+            var formula = FormatterServices.GetUninitializedObject(tipo);
+            tipo.GetProperty("TipoSobrecosto").SetValue(formula, Enum.Parse(ensamblado.GetType("Opus.Modulo1.DatabaseUpdate.TipoDeSobrecosto"), "FormulaSistema"));
+            tipo.GetProperty("Variable").SetValue(formula, "IO");
+            tipo.GetProperty("Etiqueta").SetValue(formula, "Indirectos d'oficina");
+            var lista = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(tipo));
+            lista.Add(formula);
+            var sobrecostos = new MemoryStream();
+            new BinaryFormatter { Binder = new TiposDelPresupuesto() }.Serialize(sobrecostos, lista);
+
+            SqlServerTests.CreateDatabase("Sobrecostos");
+            using (var connection = SqlServerTests.Connect("Sobrecostos"))
+            {
+                new SqlCommand(@"CREATE TABLE [dbo].[DataBaseConfig] ([Version] nvarchar(50) NULL);
+                    CREATE TABLE [dbo].[hibernate_unique_key] ([next_hi] int NULL);
+                    CREATE TABLE [dbo].[HojaDePresupuesto] ([HojaDePresupuestoId] int NOT NULL, [Sobrecostos] varbinary(max) NULL, [TipoDePieDePrecios] int NULL);
+                    CREATE TABLE [dbo].[RenglonDePresupuesto] ([RenglonDePresupuestoId] int NOT NULL, [Sobrecostos] varbinary(max) NULL, [TipoDePieDePrecios] int NULL);
+                    CREATE TABLE [dbo].[Sobrecosto] ([SobrecostoId] int NOT NULL, [Nombre] nvarchar(50) NULL, [Descripcion] nvarchar(255) NULL, [Tipo] int NULL,
+                    [Posicion] int NULL, [HojaDePresupuestoId] int NULL, [RenglonDePresupuestoId] int NULL, [Expresion] nvarchar(max) NULL,
+                    [ValorMn] decimal(28,10) NULL, [ValorMe] decimal(28,10) NULL, [ValorMo] decimal(28,10) NULL, [SumaEnTotal] int NULL, [SeImprime] int NULL,
+                    [IngresoDeFinanciamiento] int NULL, [EgresoDeFinanciamiento] int NULL, [ResultadoMn] decimal(28,10) NULL, [ResultadoMe] decimal(28,10) NULL,
+                    [ResultadoMo] decimal(28,10) NULL, [ResultadoTotalMo] decimal(28,10) NULL);
+                    INSERT INTO DataBaseConfig VALUES (N'1.0.0.146');
+                    INSERT INTO hibernate_unique_key VALUES (1)", connection).ExecuteNonQuery();
+                var insert = new SqlCommand("INSERT INTO HojaDePresupuesto VALUES (1, @s, 0)", connection);
+                insert.Parameters.AddWithValue("@s", sobrecostos.ToArray());
+                insert.ExecuteNonQuery();
+
+                var strategy = new Strategy_1_0_0_147();
+                strategy.SetConnection(connection);
+                strategy.Update("1.0.0.147");
+
+                Assert.Equal("Indirectos d'oficina", new SqlCommand("SELECT Descripcion FROM Sobrecosto WHERE Nombre = N'IO'", connection).ExecuteScalar());
+            }
+        }
+
+        // Writes the stand-ins of the overheads under the names of the budget's own types, as the
+        // program stored them.
+        private class TiposDelPresupuesto : SerializationBinder
+        {
+            public override void BindToName(Type tipo, out string assemblyName, out string typeName)
+            {
+                assemblyName = null;
+                typeName = tipo.Name == "SobrecostoBridge" ? "Opus.BusinessDomain.Presupuesto.Sobrecosto"
+                    : tipo.Name == "TipoDeSobrecosto" ? "Opus.BusinessDomain.Presupuesto.TipoDeSobrecosto" : null;
+            }
+
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                return null;
             }
         }
 

@@ -44,10 +44,10 @@ namespace Opus.Modulo1.DatabaseUpdate
         public override string ToString()
         {
             // Order differs from the declared properties: ValorMe comes before ValorMo, so the
-            // list must match that column order. Text fields are wrapped in single quotes with no
-            // escaping, and decimals are written with the invariant culture's point.
-            return String.Format(CultureInfo.InvariantCulture, "'{0}', '{1}', {2}, {3}, {4}, '{5}', {6}, {7}, {8}, {9}, {10}, {11}, {12}",
-                Nombre, Descripcion, Tipo, Posicion, ParentId, Expresion, ValorMn, ValorMe, ValorMo, SumaEnTotal, SeImprime, IngresoDeFinanciamiento, EgresoDeFinanciamiento);
+            // list must match that column order. Text fields are the parameters @Nombre, @Descripcion
+            // and @Expresion of the command, and decimals are written with the invariant culture's point.
+            return String.Format(CultureInfo.InvariantCulture, "@Nombre, @Descripcion, {0}, {1}, {2}, @Expresion, {3}, {4}, {5}, {6}, {7}, {8}, {9}",
+                Tipo, Posicion, ParentId, ValorMn, ValorMe, ValorMo, SumaEnTotal, SeImprime, IngresoDeFinanciamiento, EgresoDeFinanciamiento);
         }
     }
 }

@@ -106,6 +106,9 @@ namespace Opus.Modulo1.DatabaseUpdate
                 sobrecosto.ParentId = idHojaDePresupuesto;
                 string values = String.Format("{0}, {1}, 0, 0, 0, 0", idSobrecosto, sobrecosto);
                 cmd = new SqlCommand(String.Format(insertIntoSobrecosto, values), connection);
+                cmd.Parameters.AddWithValue("@Nombre", sobrecosto.Nombre ?? String.Empty);
+                cmd.Parameters.AddWithValue("@Descripcion", sobrecosto.Descripcion ?? String.Empty);
+                cmd.Parameters.AddWithValue("@Expresion", sobrecosto.Expresion ?? String.Empty);
                 cmd.ExecuteNonQuery();
             }
         }
@@ -118,6 +121,9 @@ namespace Opus.Modulo1.DatabaseUpdate
                 int idSobrecosto = generator.GenerarNextOid(connection);
                 string values = String.Format("{0}, {1}, 0, 0, 0, 0", idSobrecosto, sobrecosto);
                 SqlCommand cmd = new SqlCommand(String.Format(insertIntoSobrecostoRenglon, values), connection);
+                cmd.Parameters.AddWithValue("@Nombre", sobrecosto.Nombre ?? String.Empty);
+                cmd.Parameters.AddWithValue("@Descripcion", sobrecosto.Descripcion ?? String.Empty);
+                cmd.Parameters.AddWithValue("@Expresion", sobrecosto.Expresion ?? String.Empty);
                 cmd.ExecuteNonQuery();
             }
         }
