@@ -141,15 +141,28 @@ namespace Tests
         {
             var tree = AplicarUnaTrasOtra(new TreeControlPresentation("vistaPresupuesto", "Niveles"), new TreeControlPresentation("vistaPresupuesto", "Niveles"));
 
-            Assert.Equal(3, tree.FormatConditions.Count(c => c.Column == tree.Columns["Descripcion"]));
+            Assert.Equal(3, tree.FormatConditions.Count);
         }
 
-        // Applies two tree presentations, one after the other, to a budget tree whose one visible column is Descripcion.
+        [Fact]
+        public void ARowFormatForLevelThreeMatchesTheRowsLevelField()
+        {
+            var presentation = new TreeControlPresentation("vistaPresupuesto", "Niveles");
+            presentation.AddRowPresentation(3);
+
+            var tree = AplicarUnaTrasOtra(presentation, presentation);
+
+            Assert.Same(tree.Columns["Nivel"], tree.FormatConditions.Single(c => Equals(c.Value1, 3)).Column);
+        }
+
+        // Applies two tree presentations, one after the other, to a budget tree whose one visible column is Descripcion
+        // and which holds the rows' level in a hidden column.
         private static DevExpress.XtraTreeList.TreeList AplicarUnaTrasOtra(TreeControlPresentation primera, TreeControlPresentation segunda)
         {
             ObraDemo.Open();
             var tree = new DevExpress.XtraTreeList.TreeList();
             tree.Columns.AddField("Descripcion").Visible = true;
+            tree.Columns.AddField("Nivel");
             var service = new TreePresentationService(tree, ObraDemo.SessionId, "vistaPresupuesto", null, null, null, "");
             MethodInfo aplicar = typeof(TreePresentationService).GetMethod("ApplyPresentationToControl", BindingFlags.NonPublic | BindingFlags.Instance);
             aplicar.Invoke(service, new object[] { primera });

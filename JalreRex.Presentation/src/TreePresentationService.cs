@@ -166,9 +166,6 @@ namespace JalreRex.Presentation
             IEnumerable <TreeListColumn> allColumnsIngrid = this.TreeList.Columns.Where(c => { return c.VisibleIndex >= 0; });
             StyleFormatCondition formatCondition= this.GetFormatByRowType(rowPresentation);
 
-            // Throws when the tree has no visible columns, because VisibleColumns[0] does not
-            // exist.
-            formatCondition.Column = this.TreeList.VisibleColumns[0];
             formatCondition.Appearance.Options.UseFont = true;
 
             //Se determina toda la fila a formatear
@@ -201,11 +198,7 @@ namespace JalreRex.Presentation
         private void AddRowFormatConcepto(RowPresentation rowPresentation,string field, object value)
         {
             IEnumerable<TreeListColumn> allColumnsIngrid = this.TreeList.Columns.Where(c => { return c.VisibleIndex >= 0; });
-            // Throws when the tree has no visible columns, because VisibleColumns[0] does not
-            // exist.
             StyleFormatCondition formatCondition =  BasicConditionFormat(field, value);
-                
-            formatCondition.Column = this.TreeList.VisibleColumns[0];
 
             //Se determina toda la fila a formatear
             allColumnsIngrid.ToList().ForEach(column =>
@@ -221,6 +214,10 @@ namespace JalreRex.Presentation
         {
             StyleFormatCondition formatCondition = new StyleFormatCondition();
             formatCondition.Condition = FormatConditionEnum.Equal;
+            // The field's column holds the value compared; a tree without that column matches no
+            // row. The format is drawn on the whole row.
+            formatCondition.Column = this.TreeList.Columns[fieldName];
+            formatCondition.ApplyToRow = true;
             formatCondition.Value1 = valueCondition;
             formatCondition.Appearance.Options.UseFont = true;
             return formatCondition;
