@@ -249,5 +249,23 @@ namespace Tests
                 Assert.True(visible.Checked);
             }
         }
+
+        [Fact]
+        public void ALevelsNewBackgroundColourShowsInTheRowPreview()
+        {
+            var presentation = new TreeControlPresentation("vistaPresupuesto", "Niveles");
+            presentation.GetColumnPresentation("Clave", true);
+            using (var dialog = new ColumnPresentationConfigDialog(presentation, "Clave", new ColumnConfigPresenter(), true, true))
+            {
+                Func<string, object> campo = nombre => typeof(ColumnPresentationConfigDialog).GetField(nombre, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                // The stand-in grid reads the rows' fields when bound again, as the real one does when its list is reset.
+                var grid = (GridControl)campo("gridControl");
+                grid.DataSource = grid.DataSource;
+
+                ((DevExpress.XtraGrid.Views.Grid.GridView)campo("gridViewRows")).SetRowCellValue(0, (DevExpress.XtraGrid.Columns.GridColumn)campo("columnColorFondo"), System.Drawing.Color.Red.ToArgb());
+
+                Assert.Equal(System.Drawing.Color.Red.ToArgb(), ((Control)campo("labelRowPreview")).BackColor.ToArgb());
+            }
+        }
     }
 }

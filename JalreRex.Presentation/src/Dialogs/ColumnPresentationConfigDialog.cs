@@ -156,7 +156,7 @@ namespace JalreRex.Presentation.Dialogs
             gridViewRows.CustomColumnDisplayText += GridViewRowsCustomColumnDisplayText;
             repositoryItemButtonEdit.ButtonClick += RepositoryItemButtonEditButtonClick;
             gridViewRows.FocusedRowChanged += GridViewRowsFocusedRowChanged;
-            gridViewRows.CellValueChanging += GridViewRowsCellValueChanging;
+            gridViewRows.CellValueChanged += GridViewRowsCellValueChanging;
             gridViewRows.CustomDrawCell += new DevExpress.XtraGrid.Views.Base.RowCellCustomDrawEventHandler(this.GridViewRowsCustomDrawCell);
             this.radioGroupSeleccionFormato.SelectedIndexChanged += new System.EventHandler(this.radioGroupSeleccionFormato_SelectedIndexChanged);
         }
@@ -519,7 +519,7 @@ namespace JalreRex.Presentation.Dialogs
         {
             var focusedRowHandle = gridViewRows.FocusedRowHandle;
             // Moving the focus away and back raises FocusedRowChanged, so the preview refreshes
-            // while a cell is being edited.
+            // once a cell's new value is in the row.
             gridViewRows.FocusedRowHandle = focusedRowHandle -1;
             gridViewRows.FocusedRowHandle = focusedRowHandle;
         }
