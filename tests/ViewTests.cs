@@ -94,6 +94,33 @@ namespace Tests
         }
 
         [Fact]
+        public void ExportingAViewsPresentationsWritesEachOnce()
+        {
+            ObraDemo.Open();
+            typeof(PresentationService).GetMethod("ImportPresentationsFromFile", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
+                .Invoke(new DefaultPresentationService(ObraDemo.SessionId), new object[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PresentacionesDefault.xml") });
+            string archivo = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+
+            using (var grid = new GridControl())
+            using (var timer = new Timer { Interval = 300 })
+            {
+                // The save box is given the file's name and saved as soon as it shows.
+                timer.Tick += (sender, e) =>
+                {
+                    Form dialogo = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Guardar presentaciones");
+                    if (dialogo == null) return;
+                    timer.Stop();
+                    dialogo.Controls.OfType<ComboBox>().Single(c => c.Text == "").Text = archivo;
+                    dialogo.Controls.OfType<Button>().Single(b => b.Text == "Save").PerformClick();
+                };
+                timer.Start();
+                new GridPresentationService(grid, ObraDemo.SessionId, "vistaPresupuesto", "").SavePresentationsToFile(false);
+            }
+
+            Assert.Equal(6, Assert.Single(new PersistentPresentationManager(archivo).Presentations).Columns.Count);
+        }
+
+        [Fact]
         public void AGridColumnWithNoEditorOfItsOwnIsAlignedByTheTypeOfItsValues()
         {
             ObraDemo.Open();

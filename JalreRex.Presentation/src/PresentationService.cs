@@ -266,15 +266,15 @@ namespace JalreRex.Presentation
             {
                 IList adtPresentationExistentes = new ArrayList();
 
-                // Columns and ViewReports are fetched eagerly so the presentations can be
-                // serialized after the session closes, without lazy loading.
+                // Columns are fetched eagerly so the presentations can be serialized after the
+                // session closes, without lazy loading. The view reports, which the presentation
+                // keeps no list of, are not fetched: NHibernate fetches no two bags at once.
                 IQuery query = session.CreateQuery("from ControlPresentation presentation " +
                     "left join fetch presentation.Columns" +
-                    " left join fetch presentation.ViewReports" +
                     " where presentation.DescriptorKey = :descriptorKey order by presentation.PresentationKey");
                 query.SetString("descriptorKey", descriptorName);
-                // Fetch joins can return the same presentation once per joined row, so the export
-                // list may hold duplicates.
+                // The fetch join returns a presentation once per column, so each is kept once.
+                query.SetResultTransformer(NHibernate.Transform.Transformers.DistinctRootEntity);
                 query.List(adtPresentationExistentes);
 
                 foreach (ControlPresentation presentation in adtPresentationExistentes)
