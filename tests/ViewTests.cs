@@ -121,6 +121,34 @@ namespace Tests
         }
 
         [Fact]
+        public void DeletingTheAppliedPresentationInThePresentationsBoxAppliesTheDefaultOne()
+        {
+            ObraDemo.Open();
+            typeof(PresentationService).GetMethod("ImportPresentationsFromFile", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
+                .Invoke(new DefaultPresentationService(ObraDemo.SessionId), new object[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PresentacionesDefault.xml") });
+            var service = new GridPresentationService(new GridControl(), ObraDemo.SessionId, "vistaPresupuesto", "");
+            service.ApplyPresentation("Estándar");
+
+            // The box deletes the chosen presentation and is accepted as soon as it shows.
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    Form box = Application.OpenForms.OfType<PresentationsForm>().FirstOrDefault();
+                    if (box == null) return;
+                    timer.Stop();
+                    Func<string, Button> boton = texto => box.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<Button>().Single(b => b.Text == texto);
+                    boton("Eliminar").PerformClick();
+                    boton("Aceptar").PerformClick();
+                };
+                timer.Start();
+                service.ManagePresentations();
+            }
+
+            Assert.Equal("Predeterminado", service.GetCurrentPresentation().PresentationKey);
+        }
+
+        [Fact]
         public void AGridColumnWithNoEditorOfItsOwnIsAlignedByTheTypeOfItsValues()
         {
             ObraDemo.Open();

@@ -660,13 +660,18 @@ namespace JalreRex.Presentation
                 // Aplicar la presentación solo si tuve que modificarla
                 if (presentationList.Count > 0 || (selectedPresentation != presentation || (selectedPresentation == null && presentation != null)))
                 {
-                    ApplyPresentation(selectedPresentationKey);
+                    // A key with no stored presentation, as the default one's when none is chosen,
+                    // applies the control's own layout.
+                    ApplyPresentation(GetPresentation(selectedPresentationKey) ?? GetCopyFromDefaultPresentationFromControl());
                 }
             }
-            // Runs whether or not the dialog was accepted, so the current presentation is always
-            // reapplied on close.
-            presentation = GetCurrentPresentation();
-            ApplyPresentation(presentation);
+            else
+            {
+                // Runs when the dialog is cancelled, so the current presentation is reapplied on
+                // close.
+                presentation = GetCurrentPresentation();
+                ApplyPresentation(presentation);
+            }
         }
 
 
