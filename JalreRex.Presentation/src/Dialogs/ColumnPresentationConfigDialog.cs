@@ -526,7 +526,9 @@ namespace JalreRex.Presentation.Dialogs
 
         private void ButtonAgregarNivelClick(object sender, EventArgs eventArgs)
         {
-            bindingSourceRows.AddNew();
+            // RowPresentation has no public parameterless constructor for AddNew to call, so the
+            // new level, numbered after those listed, is built here.
+            bindingSourceRows.Add(new RowPresentation(presentation as TreeControlPresentation, bindingSourceRows.Count));
             RefreshDataSource();
         }
 
