@@ -63,10 +63,7 @@ namespace Tests
         [Fact]
         public void AnImportedPresentationIsSavedAndReadBackAsTheSheetsTreePresentationWithItsColumns()
         {
-            ObraDemo.Open();
-            // "Importar presentaciones" with the presentation file shipped beside App.exe.
-            typeof(PresentationService).GetMethod("ImportPresentationsFromFile", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
-                .Invoke(new DefaultPresentationService(ObraDemo.SessionId), new object[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PresentacionesDefault.xml") });
+            ImportarPresentaciones();
 
             var leida = (TreeControlPresentation)PresentationService.GetPresentationDB(ObraDemo.SessionId, "vistaPresupuesto", "Estándar");
 
@@ -77,9 +74,7 @@ namespace Tests
         [Fact]
         public void DeletingAllPresentationsOfAViewRemovesThemFromTheDatabase()
         {
-            ObraDemo.Open();
-            typeof(PresentationService).GetMethod("ImportPresentationsFromFile", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
-                .Invoke(new DefaultPresentationService(ObraDemo.SessionId), new object[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PresentacionesDefault.xml") });
+            ImportarPresentaciones();
 
             // The confirmation box is answered "Yes" as soon as it shows.
             using (var grid = new GridControl())
@@ -96,9 +91,7 @@ namespace Tests
         [Fact]
         public void ExportingAViewsPresentationsWritesEachOnce()
         {
-            ObraDemo.Open();
-            typeof(PresentationService).GetMethod("ImportPresentationsFromFile", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
-                .Invoke(new DefaultPresentationService(ObraDemo.SessionId), new object[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PresentacionesDefault.xml") });
+            ImportarPresentaciones();
             string archivo = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
 
             using (var grid = new GridControl())
@@ -123,9 +116,7 @@ namespace Tests
         [Fact]
         public void DeletingTheAppliedPresentationInThePresentationsBoxAppliesTheDefaultOne()
         {
-            ObraDemo.Open();
-            typeof(PresentationService).GetMethod("ImportPresentationsFromFile", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
-                .Invoke(new DefaultPresentationService(ObraDemo.SessionId), new object[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PresentacionesDefault.xml") });
+            ImportarPresentaciones();
             var service = new GridPresentationService(new GridControl(), ObraDemo.SessionId, "vistaPresupuesto", "");
             service.ApplyPresentation("Estándar");
 
@@ -148,6 +139,21 @@ namespace Tests
             Assert.Equal("Predeterminado", service.GetCurrentPresentation().PresentationKey);
         }
 
+        // "Importar presentaciones" with the presentation file shipped beside App.exe, in place of the budget sheet's stored ones.
+        private static void ImportarPresentaciones()
+        {
+            ObraDemo.Open();
+            using (NHibernate.ISession session = DataSessionContainer.Instance.GetDataSessionProvider(ObraDemo.SessionId).OpenSession())
+            using (NHibernate.ITransaction transaction = session.BeginTransaction())
+            {
+                foreach (ControlPresentation stored in session.CreateQuery("from ControlPresentation where DescriptorKey = 'vistaPresupuesto'").List<ControlPresentation>())
+                    session.Delete(stored);
+                transaction.Commit();
+            }
+            typeof(PresentationService).GetMethod("ImportPresentationsFromFile", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
+                .Invoke(new DefaultPresentationService(ObraDemo.SessionId), new object[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PresentacionesDefault.xml") });
+        }
+
         [Fact]
         public void AGridColumnWithNoEditorOfItsOwnIsAlignedByTheTypeOfItsValues()
         {
@@ -163,9 +169,7 @@ namespace Tests
         [Fact]
         public void AColumnsNewWidthAndTheGridsLayoutAreSavedIntoTheStoredPresentation()
         {
-            ObraDemo.Open();
-            typeof(PresentationService).GetMethod("ImportPresentationsFromFile", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
-                .Invoke(new DefaultPresentationService(ObraDemo.SessionId), new object[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PresentacionesDefault.xml") });
+            ImportarPresentaciones();
             var grid = new GridControl();
             ((DevExpress.XtraGrid.Views.Grid.GridView)grid.MainView).Columns.AddVisible("Clave").Caption = "Código";
             var service = new GridPresentationService(grid, ObraDemo.SessionId, "vistaPresupuesto", "");
