@@ -16,6 +16,7 @@ using JalreRex.Windows.Commons;
 using JalreRex.Windows.Core.Configuration;
 using JalreRex.Windows.ProjectSession;
 using Opus.Control.AdministradorReportes.Servicios;
+using Opus.Control.Aplicacion.Bodega;
 using Opus.Control.Aplicacion.Services.Context;
 using Opus.Control.Domain.Bodega;
 using Opus.Control.Domain.Implementation;
@@ -133,6 +134,21 @@ namespace Tests
                 var context = Program.Container.Resolve<ProjectContextContainer>().GetCurrentContext().ProjectDataContext;
                 var documentos = new RepositorioBodega(context).ObtieneDocumentosPorFecha(new DateTime(2024, 1, 25), TipoDeDocumentoBodega.Salida);
                 Assert.Equal(new[] { "SAL-001" }, documentos.Select(d => d.Clave));
+            }
+        }
+
+        /// <summary>
+        /// The average cost of the sample's exit of 8 t of cement on the 25th of January leaves that exit itself out: the
+        /// 15 t bought before it for 31,500.00 give 2,100.00 a tonne.
+        /// </summary>
+        [Fact]
+        public void TheAverageCostOfAWarehouseExitLeavesTheExitItselfOut()
+        {
+            using (ControlDemo.Open())
+            {
+                var context = Program.Container.Resolve<ProjectContextContainer>().GetCurrentContext().ProjectDataContext;
+                var cemento = context.UnitOfWork.Get<EstadoDeBodega>(901);
+                Assert.Equal(2100m, new MovimientosDeBodegaServices(context).ObtenerCostoSalida(cemento, new DateTime(2024, 1, 25), 923));
             }
         }
     }

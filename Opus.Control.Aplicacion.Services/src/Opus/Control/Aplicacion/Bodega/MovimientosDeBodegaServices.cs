@@ -287,10 +287,9 @@ namespace Opus.Control.Aplicacion.Bodega
                     m.DocumentoDeBodega.Fecha <= fechaSalida && m.DocumentoDeBodega.TipoDeDocumento == TipoDeDocumentoBodega.Salida);
             decimal costoEntradas = entradas.Sum(m => m.ImporteTotal);
             decimal saldoAnteriorImporte = estado.SaldoAnterior.Importe;
-            // Excludes the issue's own document by comparing the parent Id with idMovimiento,
-            // which the caller passes as a movement Id.
+            // Excludes the issue's own movement, whose Id the caller passes as idMovimiento.
             decimal importeMovimientoSalidaActual =
-                salidas.Where(m => m.DocumentoDeBodega.Fecha <= fechaSalida && m.DocumentoDeBodega.Id != (idMovimiento ?? 0)).Sum(
+                salidas.Where(m => m.DocumentoDeBodega.Fecha <= fechaSalida && m.Id != (idMovimiento ?? 0)).Sum(
                     m => m.ImporteTotal);
             
             decimal movimientoSalidaActual =
