@@ -94,7 +94,7 @@ namespace Opus.Control.Aplicacion.Bodega
 
             // The issue is taken out of the prior balance and added to the current one before the
             // average is computed.
-            estado.SaldoAnterior.Actualizar(-partidaSalida.Cantidad, partidaSalida.ImporteTotal);
+            estado.SaldoAnterior.Actualizar(-partidaSalida.Cantidad, -partidaSalida.ImporteTotal);
             estado.SaldoActual.Actualizar(partidaSalida.Cantidad, partidaSalida.ImporteTotal);
 
             var metodoDeSalida = this.projectDataContext.Query<CProyecto>().First().TipoDeCostoSalidasDeBodega;
