@@ -488,6 +488,7 @@ namespace Opus.Control.Domain.Implementation
                     };
                 }
 
+                documentoDeBodega.Componentes.Clear(); // Se eliminan todos los movmiento que haya en el documento
                 foreach (Contrato contrato in contratos.Where(c => c.Contratista.Id == contratistaId))
                 {
                     var componenteEstadoBodegaCollection = projectContext.UnitOfWork.GetAll<ComponenteEstadoDeBodega>()
@@ -511,9 +512,6 @@ namespace Opus.Control.Domain.Implementation
                         }
                     }
 
-                    // The collection is cleared for every contract, so a contractor with several
-                    // contracts keeps only the movements of the last one processed.
-                    documentoDeBodega.Componentes.Clear(); // Se eliminan todos los movmiento que haya en el documento
                     foreach (ComponenteEstadoDeBodega partida in contrato.ComponentesBodega) // Insertar movimiento para cada partida.
                     {
                         ComponenteEstadoDeBodega componenteEstadoDeBodega = componenteEstadoBodegaCollection.SingleOrDefault(c => c.EstadoDeBodega.Id == partida.EstadoDeBodega.Id);
