@@ -484,7 +484,8 @@ namespace Opus.Control.Domain.Implementation
                     {
                         Estatus = ModoEstadoBodega.Inicializado,
                         TipoDeDocumento = TipoDeDocumentoBodega.Salida,
-                        Contratista = projectContext.UnitOfWork.GetById<Opus.Control.Domain.Contratistas.Contratista>(contratistaId)
+                        Contratista = projectContext.UnitOfWork.GetById<Opus.Control.Domain.Contratistas.Contratista>(contratistaId),
+                        Componentes = new List<IComponente>()
                     };
                 }
 
