@@ -577,7 +577,7 @@ namespace Opus.Control.Domain.Implementation
             else
             {
                 vistaEstadoDeBodegaMovimientos = projectContext.UnitOfWork.GetAll<VistaEstadoDeBodegaMovimientos>()
-                    .Where(m => m.EstadoDeBodegaTipo == TipoDeEstadoBodega.OrdenDeTrabajoPorRecurso && m.Fecha < fecha).ToList();
+                    .Where(m => m.EstadoDeBodegaTipo == TipoDeEstadoBodega.OrdenDeTrabajoPorRecurso && m.TipoDeDocumento == TipoMovimientoEstadoBodega.Salida && m.Fecha < fecha).ToList();
                 return vistaEstadoDeBodegaMovimientos.Select(x => x.Id).Select(id => projectContext.UnitOfWork.Get<MovimientoDeBodega>(id)).ToList();
             }
         }
