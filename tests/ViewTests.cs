@@ -76,14 +76,7 @@ namespace Tests
         {
             ImportarPresentaciones();
 
-            // The confirmation box is answered "Yes" as soon as it shows.
-            using (var grid = new GridControl())
-            using (var timer = new Timer { Interval = 200 })
-            {
-                timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
-                timer.Start();
-                new GridPresentationService(grid, ObraDemo.SessionId, "vistaPresupuesto", "").DeletePresentationList();
-            }
+            BorrarPresentaciones();
 
             Assert.Empty(PresentationService.GetPresentationsListDB(ObraDemo.SessionId, "vistaPresupuesto"));
         }
@@ -143,15 +136,21 @@ namespace Tests
         private static void ImportarPresentaciones()
         {
             ObraDemo.Open();
-            using (NHibernate.ISession session = DataSessionContainer.Instance.GetDataSessionProvider(ObraDemo.SessionId).OpenSession())
-            using (NHibernate.ITransaction transaction = session.BeginTransaction())
-            {
-                foreach (ControlPresentation stored in session.CreateQuery("from ControlPresentation where DescriptorKey = 'vistaPresupuesto'").List<ControlPresentation>())
-                    session.Delete(stored);
-                transaction.Commit();
-            }
+            BorrarPresentaciones();
             typeof(PresentationService).GetMethod("ImportPresentationsFromFile", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(string) }, null)
                 .Invoke(new DefaultPresentationService(ObraDemo.SessionId), new object[] { Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PresentacionesDefault.xml") });
+        }
+
+        // "Eliminar presentaciones" on the budget sheet, its confirmation box answered "Yes" as soon as it shows.
+        private static void BorrarPresentaciones()
+        {
+            using (var grid = new GridControl())
+            using (var timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList().ForEach(f => f.DialogResult = DialogResult.Yes);
+                timer.Start();
+                new GridPresentationService(grid, ObraDemo.SessionId, "vistaPresupuesto", "").DeletePresentationList();
+            }
         }
 
         [Fact]
